@@ -1,0 +1,466 @@
+using System;
+using System.Data;
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace Quanlybanhang
+{
+    public partial class Form1 : System.Windows.Forms.Form
+    {
+        private void OnEditClicked(object sender, EventArgs e)
+        {
+            if (!amountTextBox.ReadOnly)
+            {
+                ShowMessageDialog("Bạn có muốn khóa nhập tiền không?", "", "", "", "", "", "Thông báo", 250, 147, false);
+            }
+            else
+            {
+                isEditing = true;
+                selectAllOrdersIcon.Image = Resources.ImageResources.Checked_Checkbox_256;
+                LoadReport2();
+            }
+        }
+
+        private void CalculateTotals()
+        {
+            bool bool_Check = false;
+            Int64 int64_Result_Moi = 0;
+            Int64 int64_Result_Cu = 0;
+
+            rowIndex = 0;
+
+            while (rowIndex < SalesDetailGrid.RowCount)
+            {
+                if ((SalesDetailGrid.Rows[rowIndex].Cells[13].Value.ToString() == "Not Paid"))
+                {
+                    try
+                    {
+                        splitParts = SalesDetailGrid.Rows[rowIndex].Cells[12].Value.ToString().Split('#');
+
+                        try
+                        {
+                            int64_Result_Moi += Convert.ToInt64(splitParts[1].ToString().Replace(".", "").Replace(" đ", ""));
+                        }
+                        catch { }
+
+                        if (SalesDetailGrid.Rows[rowIndex].Cells[15].Value.ToString() == "Nạp tiền")
+                        {
+                            bool_Check = true;
+                        }
+                        else if (SalesDetailGrid.Rows[rowIndex].Cells[15].Value.ToString() == "Gift Card")
+                        {
+                            bool_Check = true;
+                        }
+                        else if (SalesDetailGrid.Rows[rowIndex].Cells[15].Value.ToString() == "Trả gift Card")
+                        {
+                            int64_Result_Cu -= Convert.ToInt64(splitParts[0].ToString().Replace(".", "").Replace(" đ", ""));
+                        }
+                        else
+                        {
+                            int64_Result_Cu += Convert.ToInt64(splitParts[0].ToString().Replace(".", "").Replace(" đ", ""));
+                        }
+
+                    }
+                    catch { }
+                }
+                rowIndex++;
+            }
+
+            codeTextBox2.Text = FormatAmount(int64_Result_Cu.ToString());
+
+            nameTextBox.Text = FormatAmount(int64_Result_Moi.ToString());
+
+            if (bool_Check == true)
+            {
+                BuildReport2();
+            }
+            else
+            {
+                balanceBox.Text = FormatAmount((int64_Result_Cu - int64_Result_Moi).ToString());
+            }
+        }
+
+        private void BuildReport2()
+        {
+            dataAccess.OpenConnection();
+            string string_Key_ID_GetValue = "";
+            string string_Lib_TienTra_GetValues = "";
+            string string_ThuHo_BanHo_GetValue = "";
+
+            reportTable = new DataTable();
+
+            DataColumn column = reportTable.Columns.Add("ID Phiếu", typeof(string));
+            DataColumn column1 = reportTable.Columns.Add("Thu", typeof(string));
+            DataColumn column2 = reportTable.Columns.Add("Chi", typeof(string));
+
+            rowIndex = 0;
+
+            while (rowIndex < SalesDetailGrid.RowCount)
+            {
+
+                if ((SalesDetailGrid.Rows[rowIndex].Cells[13].Value.ToString() == "Not Paid"))
+                {
+                    string_Key_ID_GetValue = SalesDetailGrid.Rows[rowIndex].Cells[4].Value.ToString();
+                    try
+                    {
+                        splitParts = SalesDetailGrid.Rows[rowIndex].Cells[12].Value.ToString().Split('#');
+
+                        if (SalesDetailGrid.Rows[rowIndex].Cells[15].Value.ToString() == "Nạp tiền")
+                        {
+                            string_Lib_TienTra_GetValues = splitParts[0].ToString().Replace(".", "").Replace(" đ", "");
+                            if (IsKeyAvailable(string_Key_ID_GetValue) == true)
+                            {
+                                reportTable.Rows.Add(string_Key_ID_GetValue, string_Lib_TienTra_GetValues, "");
+                            }
+                        }
+                        else if (SalesDetailGrid.Rows[rowIndex].Cells[15].Value.ToString() == "Trả gift Card")
+                        {
+
+                            string_Lib_TienTra_GetValues = splitParts[0].ToString().Replace(".", "").Replace(" đ", "");
+
+                            if (IsKeyAvailable(string_Key_ID_GetValue) == true)
+                            {
+                                reportTable.Rows.Add(string_Key_ID_GetValue, " đ" + string_Lib_TienTra_GetValues, "");
+                            }
+                        }
+                        else
+                        {
+                            sqlQuery = "SELECT BH_HoaDon_No_KhachTra, BH_HoaDon_ThuHo_BanHo, BH_HoaDon_ThuHo_BanHo_GhiChu FROM BH_HoaDon_Laplai_TuPhieuTra_History WHERE BH_HoaDon_Laplai_TuPhieuTra_History.BH_HoaDon_Ma = '" + string_Key_ID_GetValue.Replace("'", "''") + "'";
+
+                            resultTable = dataAccess.QueryTable(sqlQuery);
+                            if (SalesDetailGrid.Rows[rowIndex].Cells[15].Value.ToString() == "Gift Card")
+                            {
+                                string string_Split_PAY = resultTable.Rows[0][2].ToString().Substring(5);
+                                string[] string_Split_Other_PAY = string_Split_PAY.Split(new[] { "---+++---" }, StringSplitOptions.None);
+                                for (int i = 0; i < string_Split_Other_PAY.Length; i += 5)
+                                {
+                                    try
+                                    {
+                                        string_Key_ID_GetValue = string_Split_Other_PAY[1 + i].ToString();
+                                        string_Lib_TienTra_GetValues = string_Split_Other_PAY[2 + i].ToString().Replace(" đ", "");
+
+                                        if (int_BanHang_BaoCao_CuMoi == 0)
+                                        {
+
+                                            if (IsKeyAvailable(string_Key_ID_GetValue) == true)
+                                            {
+                                                reportTable.Rows.Add(string_Key_ID_GetValue, string_Lib_TienTra_GetValues, "Paid on Grenerate Bill ");
+                                            }
+                                        }
+                                        else
+                                        {
+                                            bool bool_RemoveValues = RemoveKey(string_Key_ID_GetValue);
+                                        }
+                                    }
+                                    catch
+                                    {
+                                    }
+                                }
+
+                            }
+
+
+
+                            string_ThuHo_BanHo_GetValue = resultTable.Rows[0][0].ToString();
+                            string_Lib_TienTra_GetValues = resultTable.Rows[0][1].ToString().Replace(" đ", "");
+
+
+                            if (string_ThuHo_BanHo_GetValue == "")
+                            {
+                                if (IsKeyAvailable(string_Key_ID_GetValue) == true)
+                                {
+                                    reportTable.Rows.Add(string_Key_ID_GetValue, string_Lib_TienTra_GetValues, "");
+                                }
+                            }
+                            else
+                            {
+                                string[] string_Split_Guest_PAYD = string_ThuHo_BanHo_GetValue.Split(new[] { "---+++---" }, StringSplitOptions.None);
+                                for (int i = 0; i < string_Split_Guest_PAYD.Length; i += 5)
+                                {
+                                    try
+                                    {
+                                        string_Key_ID_GetValue = string_Split_Guest_PAYD[4 + i].ToString();
+                                        string_Lib_TienTra_GetValues = string_Split_Guest_PAYD[1 + i].ToString().Replace(" đ", "");
+
+                                        if (IsKeyAvailable(string_Key_ID_GetValue) == true)
+                                        {
+                                            reportTable.Rows.Add(string_Key_ID_GetValue, string_Lib_TienTra_GetValues, "");
+                                        }
+                                    }
+                                    catch
+                                    {
+                                    }
+
+                                }
+                            }
+                        }
+                    }
+                    catch
+                    {
+                    }
+                }
+                rowIndex++;
+            }
+            Int64 int64_ResultNew = 0;
+            rowIndex = 0;
+            while (rowIndex < reportTable.Rows.Count)
+            {
+                try
+                {
+                    if (reportTable.Rows[rowIndex][2].ToString() != "Paid on Grenerate Bill ")
+                    {
+                        int64_ResultNew += Convert.ToInt64(reportTable.Rows[rowIndex][1].ToString());
+                    }
+                }
+                catch
+                {
+                }
+                rowIndex++;
+            }
+
+            balanceBox.Text = FormatAmount(int64_ResultNew.ToString());
+            dataAccess.CloseConnection();
+        }
+
+        private Boolean IsKeyAvailable(String object_KeyValues)
+        {
+            int int_RemoveSave_In_Data_Table = 0;
+            while (int_RemoveSave_In_Data_Table < reportTable.Rows.Count)
+            {
+                if ((reportTable.Rows[int_RemoveSave_In_Data_Table][0].ToString() == object_KeyValues))
+                {
+                    if (reportTable.Rows[int_RemoveSave_In_Data_Table][2].ToString() == "Paid on Grenerate Bill ")
+                    {
+                        reportTable.Rows.RemoveAt(int_RemoveSave_In_Data_Table);
+                    }
+                    return false;
+                }
+                int_RemoveSave_In_Data_Table++;
+            }
+            return true;
+        }
+
+        private Boolean RemoveKey(String object_KeyValues)
+        {
+            int int_RemoveSave_In_Data_Table = 0;
+            while (int_RemoveSave_In_Data_Table < reportTable.Rows.Count)
+            {
+                if ((reportTable.Rows[int_RemoveSave_In_Data_Table][0].ToString() == object_KeyValues))
+                {
+                    reportTable.Rows.RemoveAt(int_RemoveSave_In_Data_Table);
+                    return false;
+                }
+                int_RemoveSave_In_Data_Table++;
+            }
+            return true;
+        }
+
+        private Boolean DeleteKey(String object_KeyValues)
+        {
+            int int_RemoveSave_In_Data_Table = 0;
+            while (int_RemoveSave_In_Data_Table < reportTable.Rows.Count)
+            {
+                if ((reportTable.Rows[int_RemoveSave_In_Data_Table][0].ToString() == object_KeyValues))
+                {
+                    reportTable.Rows.RemoveAt(int_RemoveSave_In_Data_Table);
+                    return false;
+                }
+                int_RemoveSave_In_Data_Table++;
+            }
+            return true;
+        }
+
+        private Int64 ComputeTotal()
+        {
+            string string_Key_ID_GetValue = "";
+            string string_Lib_TienTra_GetValues = "";
+            string string_ThuHo_BanHo_GetValue = "";
+
+            reportTable = new DataTable();
+
+            DataColumn column = reportTable.Columns.Add("ID Phiếu", typeof(string));
+            DataColumn column1 = reportTable.Columns.Add("Thu", typeof(string));
+            DataColumn column2 = reportTable.Columns.Add("Chi", typeof(string));
+
+            dataAccess.OpenConnection();
+
+            rowIndex = 0;
+
+            while (rowIndex < orderGrid.RowCount)
+            {
+                if ((orderGrid.Rows[rowIndex].Cells[12].Value.ToString() == "Not Paid"))
+                {
+                    string_Key_ID_GetValue = orderGrid.Rows[rowIndex].Cells[4].Value.ToString();
+                    try
+                    {
+                        if (orderGrid.Rows[rowIndex].Cells[14].Value.ToString() == "Nạp tiền")
+                        {
+                            splitParts = orderGrid.Rows[rowIndex].Cells[11].Value.ToString().Split('#');
+                            string_Lib_TienTra_GetValues = splitParts[0].ToString().ToString().Replace(" đ", "").Replace(".", "");
+                            if (IsKeyAvailable(string_Key_ID_GetValue) == true)
+                            {
+                                reportTable.Rows.Add(string_Key_ID_GetValue, string_Lib_TienTra_GetValues, "");
+                            }
+                        }
+                        else if (orderGrid.Rows[rowIndex].Cells[14].Value.ToString() == "Trả gift Card")
+                        {
+                            splitParts = orderGrid.Rows[rowIndex].Cells[11].Value.ToString().Split('#');
+                            string_Lib_TienTra_GetValues = splitParts[0].ToString().ToString().Replace(" đ", "");
+                            if (IsKeyAvailable(string_Key_ID_GetValue) == true)
+                            {
+                                reportTable.Rows.Add(string_Key_ID_GetValue, " đ" + string_Lib_TienTra_GetValues, "");
+                            }
+                        }
+                        else
+                        {
+                            sqlQuery = "SELECT BH_HoaDon_No_KhachTra, BH_HoaDon_ThuHo_BanHo, BH_HoaDon_ThuHo_BanHo_GhiChu FROM BH_HoaDon_Laplai_TuPhieuTra_History WHERE BH_HoaDon_Laplai_TuPhieuTra_History.BH_HoaDon_Ma = '" + string_Key_ID_GetValue.Replace("'", "''") + "'";
+
+                            resultTable = dataAccess.QueryTable(sqlQuery);
+                            if (orderGrid.Rows[rowIndex].Cells[15].Value.ToString() == "Gift Card")
+                            {
+                                string string_Split_PAY = resultTable.Rows[0][2].ToString().Substring(5);
+                                string[] string_Split_Other_PAY = string_Split_PAY.Split(new[] { "---+++---" }, StringSplitOptions.None);
+                                for (int i = 0; i < string_Split_Other_PAY.Length; i += 5)
+                                {
+                                    try
+                                    {
+                                        string_Key_ID_GetValue = string_Split_Other_PAY[1 + i].ToString();
+                                        string_Lib_TienTra_GetValues = string_Split_Other_PAY[2 + i].ToString().Replace(" đ", "");
+
+                                        if (IsKeyAvailable(string_Key_ID_GetValue) == true)
+                                        {
+                                            reportTable.Rows.Add(string_Key_ID_GetValue, string_Lib_TienTra_GetValues, "Paid on Grenerate Bill ");
+                                        }
+                                    }
+                                    catch
+                                    {
+                                    }
+                                }
+
+                            }
+
+
+
+                            string_ThuHo_BanHo_GetValue = resultTable.Rows[0][0].ToString();
+                            string_Lib_TienTra_GetValues = resultTable.Rows[0][1].ToString().Replace(" đ", "");
+
+
+                            if (string_ThuHo_BanHo_GetValue == "")
+                            {
+                                if (IsKeyAvailable(string_Key_ID_GetValue) == true)
+                                {
+                                    reportTable.Rows.Add(string_Key_ID_GetValue, string_Lib_TienTra_GetValues, "");
+                                }
+                            }
+                            else
+                            {
+                                string[] string_Split_Guest_PAYD = string_ThuHo_BanHo_GetValue.Split(new[] { "---+++---" }, StringSplitOptions.None);
+                                for (int i = 0; i < string_Split_Guest_PAYD.Length; i += 5)
+                                {
+                                    try
+                                    {
+                                        string_Key_ID_GetValue = string_Split_Guest_PAYD[4 + i].ToString();
+                                        string_Lib_TienTra_GetValues = string_Split_Guest_PAYD[1 + i].ToString().Replace(" đ", "");
+
+                                        if (IsKeyAvailable(string_Key_ID_GetValue) == true)
+                                        {
+                                            reportTable.Rows.Add(string_Key_ID_GetValue, string_Lib_TienTra_GetValues, "");
+                                        }
+                                    }
+                                    catch
+                                    {
+                                    }
+
+                                }
+                            }
+                        }
+                    }
+                    catch
+                    {
+                    }
+                }
+                rowIndex++;
+            }
+
+            dataAccess.CloseConnection();
+
+            Int64 int64_ResultNew = 0;
+            rowIndex = 0;
+
+            while (rowIndex < reportTable.Rows.Count)
+            {
+                try
+                {
+                    if (reportTable.Rows[rowIndex][2].ToString() != "Paid on Grenerate Bill ")
+                    {
+                        int64_ResultNew += Convert.ToInt64(reportTable.Rows[rowIndex][1].ToString().Replace(" đ", ""));
+                    }
+                }
+                catch
+                {
+                }
+                rowIndex++;
+            }
+            return int64_ResultNew;
+        }
+
+        private void ShowAmountTotal()
+        {
+            Int64 int64_Update = 0;
+            rowIndex = 0;
+            while (rowIndex < orderGrid.RowCount)
+            {
+                if ((orderGrid.Rows[rowIndex].Cells[12].Value.ToString() == "Not Paid"))
+                {
+                    try
+                    {
+                        splitParts = orderGrid.Rows[rowIndex].Cells[11].Value.ToString().Split('#');
+                        int64_Update += Convert.ToInt64(splitParts[1].ToString().Replace(" đ", "").Replace(".", ""));
+
+                    }
+                    catch { }
+                }
+                rowIndex++;
+            }
+            amountBox.Text = FormatAmount(int64_Update.ToString());
+        }
+
+        private void OnGridCellClick(object sender, DataGridViewCellEventArgs e)
+        {
+            try
+            {
+                orderGrid.ClearSelection();
+                orderGrid.CurrentRow.Selected = false;
+            }
+            catch { }
+
+            try
+            {
+                if (orderGrid.CurrentRow.Cells[12].Value.ToString() != "")
+                {
+                    if (orderGrid.CurrentRow.Cells[12].Value.ToString() == Resources.StringPool.ReadString(73104))
+                    {
+                        orderGrid.CurrentRow.Cells[12].Value = "Not Paid";
+                        orderGrid.CurrentRow.Cells[1].Value = Resources.ImageResources.Checked_Checkbox_256;
+                        orderGrid.CurrentRow.DefaultCellStyle.BackColor = Color.DeepSkyBlue;
+                        orderGrid.CurrentRow.DefaultCellStyle.ForeColor = Color.White;
+                    }
+                    else
+                    {
+                        orderGrid.CurrentRow.Cells[12].Value = Resources.StringPool.ReadString(73104);
+                        orderGrid.CurrentRow.Cells[1].Value = Resources.ImageResources.Unchecked_Checkbox_256;
+                        orderGrid.CurrentRow.DefaultCellStyle.BackColor = Color.White;
+                        orderGrid.CurrentRow.DefaultCellStyle.ForeColor = Color.Black;
+                    }
+                    ShowAmountTotal();
+                }
+                else
+                {
+                    orderGrid.CurrentRow.DefaultCellStyle.BackColor = Color.White;
+                    orderGrid.CurrentRow.DefaultCellStyle.ForeColor = Color.Black;
+                }
+            }
+            catch { }
+        }
+    }
+}

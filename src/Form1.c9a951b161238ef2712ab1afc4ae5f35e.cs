@@ -1,0 +1,290 @@
+using System;
+using System.Collections.Generic;
+using System.Windows.Forms;
+using Excel = Microsoft.Office.Interop.Excel;
+using StringPool = Resources.StringPool;
+
+namespace Quanlybanhang
+{
+    public partial class Form1 : Form
+    {
+        void ProcessCheckout()
+        {
+            str_TienThanhToan_BanHang = StringPool.ReadString(1377);
+            if (bool_ManHinhThanhToan_NhapHang)
+            {
+                //mở thanh toán
+                ThanhToanBanHang paymentForm = new ThanhToanBanHang(BarcodeTextBox.Text, true);
+                paymentForm.ShowDialog();
+                if (str_TienThanhToan_BanHang == StringPool.ReadString(81314))
+                {
+                    //sự kiện đóng chứ ko phải save
+                    return;
+                }
+            }
+            if (PhoneTextBox.Text.Contains(StringPool.ReadString(1627)))
+            {
+                ShowMessageDialog(StringPool.ReadString(5140), "", "", "", "", "", StringPool.ReadString(2203), 450, 147, false);
+                bool phoneFocused = PhoneTextBox.Focus();
+                return;
+            }
+            if (ReceiptGrid.Rows.Count == 0)
+            {
+                bool emptyShown = ShowMessageDialog(StringPool.ReadString(81319), "", "", "", "", "", StringPool.ReadString(2203), 250, 147, false);
+                bool searchFocused = textSearchKeyword.Focus();
+                return;
+            }
+            //nếu ko có chọn khách hàng
+            sta_str_MaKH_NhapHang = "";
+            if (bool_ChinhSuaNgayLamViec)
+            {
+                if (!ShowMessageDialog(StringPool.ReadString(81348), lblWorkDate.Text, StringPool.ReadString(81427), "", "", StringPool.ReadString(81482), StringPool.ReadString(67901), 450, 200, true))
+                {
+                    return;
+                }
+            }
+            if (StockTextBox.Text == "")
+            {
+                if (!ShowMessageDialog(StringPool.ReadString(81489), StringPool.ReadString(81532), "", "", "", StringPool.ReadString(67896), StringPool.ReadString(67901), 450, 200, true))
+                {
+                    return;
+                }
+                sta_str_MaKH_NhapHang = "";
+                if (!bool_ManHinh_NhapHang_KhachHang_Them)
+                {
+                    bool deniedShown = ShowMessageDialog(StringPool.ReadString(81609), StringPool.ReadString(81686), "", "", "", "", StringPool.ReadString(2203), 450, 147, false);
+                    return;
+                }
+                KhachHang_Auto customerForm = new KhachHang_Auto(SaleCodeTextBox.Text, QuantityTextBox.Text, ExpiryTextBox.Text, true);
+                DialogResult ScChon = customerForm.ShowDialog();
+                if (sta_str_MaKH_NhapHang == "")
+                {
+                    bool noCustomerShown = ShowMessageDialog(StringPool.ReadString(72527), "", "", "", "", "", StringPool.ReadString(2203), 250, 147, false);
+                    return;
+                }
+                StockTextBox.Text = sta_str_MaKH_NhapHang;
+            }
+            bool connected = dataAccess.OpenConnection();
+            if (sta_str_MaKH_NhapHang != "")
+            {
+                LoadComboData();
+            }
+            try
+            {
+                itemName = "";
+                defaultItemValue = StringPool.ReadString(1377);
+                storedValue = 0;
+                enteredValue = 0;//thành tiền
+                rowIndex = 0;
+                while (rowIndex < ReceiptGrid.RowCount)
+                {
+                    try
+                    {
+                        if (ReceiptGrid.Rows[rowIndex].Cells[6].Value.ToString() == "")
+                        {
+                            itemName += StringPool.ReadString(82301) + ReceiptGrid.Rows[rowIndex].Cells[0].Value.ToString() + StringPool.ReadString(1856) + ReceiptGrid.Rows[rowIndex].Cells[1].Value.ToString() + StringPool.ReadString(1856) + ReceiptGrid.Rows[rowIndex].Cells[2].Value.ToString() + StringPool.ReadString(1856) + ReceiptGrid.Rows[rowIndex].Cells[3].Value.ToString() + StringPool.ReadString(1856) + defaultItemValue + StringPool.ReadString(1856) + ReceiptGrid.Rows[rowIndex].Cells[5].Value.ToString() + StringPool.ReadString(1856);
+                        }
+                        else
+                        {
+                            itemName += ReceiptGrid.Rows[rowIndex].Cells[6].Value.ToString() + StringPool.ReadString(1856) + ReceiptGrid.Rows[rowIndex].Cells[0].Value.ToString() + StringPool.ReadString(1856) + ReceiptGrid.Rows[rowIndex].Cells[1].Value.ToString() + StringPool.ReadString(1856) + ReceiptGrid.Rows[rowIndex].Cells[2].Value.ToString() + StringPool.ReadString(1856) + ReceiptGrid.Rows[rowIndex].Cells[3].Value.ToString() + StringPool.ReadString(1856) + defaultItemValue + StringPool.ReadString(1856) + ReceiptGrid.Rows[rowIndex].Cells[5].Value.ToString() + StringPool.ReadString(1856);
+                        }
+                    }
+                    catch
+                    {
+                        itemName += StringPool.ReadString(82301) + ReceiptGrid.Rows[rowIndex].Cells[0].Value.ToString() + StringPool.ReadString(1856) + ReceiptGrid.Rows[rowIndex].Cells[1].Value.ToString() + StringPool.ReadString(1856) + ReceiptGrid.Rows[rowIndex].Cells[2].Value.ToString() + StringPool.ReadString(1856) + ReceiptGrid.Rows[rowIndex].Cells[3].Value.ToString() + StringPool.ReadString(1856) + defaultItemValue + StringPool.ReadString(1856) + ReceiptGrid.Rows[rowIndex].Cells[5].Value.ToString() + StringPool.ReadString(1856);
+                    }
+                    rowIndex++;
+                }
+                itemName = itemName.Remove(itemName.Length - 5);
+                //lấy dữ liệu lưu lịch sử
+                warrantyCode = GenerateOrderCode(true);
+                DateTime dt = DateTime.Now;
+                currentDate = dt.ToShortDateString();
+                DateTime dt1 = DateTime.Now;
+                dateText = dt1.ToString();
+                DateTime dt2 = DateTime.Now.AddSeconds(1);
+                currentUserName = dt2.ToShortDateString();
+                DateTime dt3 = DateTime.Now.AddSeconds(1);
+                currentUserRole = dt3.ToString();
+                //nếu có cập nhật ngày làm việc 
+                if (bool_ChinhSuaNgayLamViec)
+                {
+                    workDatePicker.Text = str_NgayLamViec;
+                    DateTime dttt = workDatePicker.Value;
+                    currentDate = dttt.ToShortDateString();
+                    DateTime dt1ttt = workDatePicker.Value;
+                    dateText = dt1ttt.ToString();
+                    DateTime dt2ttt = workDatePicker.Value.AddSeconds(1);
+                    currentUserName = dt2ttt.ToShortDateString();
+                    DateTime dt3ttt = workDatePicker.Value.AddSeconds(1);
+                    currentUserRole = dt3ttt.ToString();
+                }
+                // không lấy thông tin thanh toán ở màn hình thanh toán khi không phải nhập hàng
+                if (!bool_ManHinhThanhToan_NhapHang)
+                {
+                    if (comboBox05.SelectedIndex == 0)
+                    {
+                        //tiền
+                        statusText = StringPool.ReadString(82314);
+                        if (SupplierComboBox.Text != "")
+                        {
+                            if (!bool_ChietKhau_NhapHang)
+                            {
+                                sqlQuery = StringPool.ReadString(82767) + warrantyCode + StringPool.ReadString(2848) + BarcodeTextBox.Text.Replace(StringPool.ReadString(1765), "") + StringPool.ReadString(2853) + currentDate + StringPool.ReadString(2858) + CashierTextBox.Text + StringPool.ReadString(2848) + storeCode + StringPool.ReadString(1765) + BarcodeTextBox.Text.Replace(StringPool.ReadString(1765), "") + StringPool.ReadString(1765) + StockTextBox.Text + StringPool.ReadString(2853) + dateText + StringPool.ReadString(2858) + itemName + StringPool.ReadString(74503) + PhoneTextBox.Text + StringPool.ReadString(82468) + PhoneTextBox.Text + StringPool.ReadString(1964) + RemoveVietnameseDiacritics(PhoneTextBox.Text) + StringPool.ReadString(82483);
+                            }
+                            else
+                            {
+                                sqlQuery = StringPool.ReadString(82767) + warrantyCode + StringPool.ReadString(2848) + BarcodeTextBox.Text.Replace(StringPool.ReadString(1765), "") + StringPool.ReadString(2853) + currentDate + StringPool.ReadString(2858) + CashierTextBox.Text + StringPool.ReadString(2848) + storeCode + StringPool.ReadString(1765) + BarcodeTextBox.Text.Replace(StringPool.ReadString(1765), "") + StringPool.ReadString(1765) + StockTextBox.Text + StringPool.ReadString(2853) + dateText + StringPool.ReadString(2858) + itemName + StringPool.ReadString(74503) + PhoneTextBox.Text + StringPool.ReadString(82468) + PhoneTextBox.Text + StringPool.ReadString(1964) + RemoveVietnameseDiacritics(PhoneTextBox.Text) + StringPool.ReadString(2858) + DiscountTypeComboBox.SelectedIndex.ToString() + StringPool.ReadString(2580) + SupplierComboBox.Text.Replace(StringPool.ReadString(82494), "") + StringPool.ReadString(2580) + ReturnReasonTextBox.Text + StringPool.ReadString(2580) + WarrantyTextBox.Text + StringPool.ReadString(5471);
+                            }
+                        }
+                        else
+                        {
+                            sqlQuery = StringPool.ReadString(82767) + warrantyCode + StringPool.ReadString(2848) + BarcodeTextBox.Text.Replace(StringPool.ReadString(1765), "") + StringPool.ReadString(2853) + currentDate + StringPool.ReadString(2858) + CashierTextBox.Text + StringPool.ReadString(2848) + storeCode + StringPool.ReadString(1765) + BarcodeTextBox.Text.Replace(StringPool.ReadString(1765), "") + StringPool.ReadString(1765) + StockTextBox.Text + StringPool.ReadString(2853) + dateText + StringPool.ReadString(2858) + itemName + StringPool.ReadString(74503) + PhoneTextBox.Text + StringPool.ReadString(82468) + PhoneTextBox.Text + StringPool.ReadString(1964) + RemoveVietnameseDiacritics(PhoneTextBox.Text) + StringPool.ReadString(82483);
+                        }
+                    }
+                    else
+                    {//chuyển khoản
+                        statusText = StringPool.ReadString(82497);
+                        if (SupplierComboBox.Text != "")
+                        {
+                            if (!bool_ChietKhau_NhapHang)
+                            {
+                                sqlQuery = StringPool.ReadString(82767) + warrantyCode + StringPool.ReadString(2848) + BarcodeTextBox.Text.Replace(StringPool.ReadString(1765), "") + StringPool.ReadString(2853) + currentDate + StringPool.ReadString(2858) + CashierTextBox.Text + StringPool.ReadString(2848) + storeCode + StringPool.ReadString(82574) + StockTextBox.Text + StringPool.ReadString(2853) + dateText + StringPool.ReadString(2858) + itemName + StringPool.ReadString(74503) + PhoneTextBox.Text + StringPool.ReadString(82581) + PhoneTextBox.Text + StringPool.ReadString(1964) + RemoveVietnameseDiacritics(PhoneTextBox.Text) + StringPool.ReadString(82483);
+                            }
+                            else
+                            {
+                                sqlQuery = StringPool.ReadString(82767) + warrantyCode + StringPool.ReadString(2848) + BarcodeTextBox.Text.Replace(StringPool.ReadString(1765), "") + StringPool.ReadString(2853) + currentDate + StringPool.ReadString(2858) + CashierTextBox.Text + StringPool.ReadString(2848) + storeCode + StringPool.ReadString(82574) + StockTextBox.Text + StringPool.ReadString(2853) + dateText + StringPool.ReadString(2858) + itemName + StringPool.ReadString(74503) + PhoneTextBox.Text + StringPool.ReadString(82581) + PhoneTextBox.Text + StringPool.ReadString(1964) + RemoveVietnameseDiacritics(PhoneTextBox.Text) + StringPool.ReadString(2858) + DiscountTypeComboBox.SelectedIndex.ToString() + StringPool.ReadString(2580) + SupplierComboBox.Text.Replace(StringPool.ReadString(82494), "") + StringPool.ReadString(2580) + ReturnReasonTextBox.Text + StringPool.ReadString(2580) + WarrantyTextBox.Text + StringPool.ReadString(5471);
+                            }
+                        }
+                        else
+                        {
+                            sqlQuery = StringPool.ReadString(82767) + warrantyCode + StringPool.ReadString(2848) + BarcodeTextBox.Text.Replace(StringPool.ReadString(1765), "") + StringPool.ReadString(2853) + currentDate + StringPool.ReadString(2858) + CashierTextBox.Text + StringPool.ReadString(2848) + storeCode + StringPool.ReadString(82574) + StockTextBox.Text + StringPool.ReadString(2853) + dateText + StringPool.ReadString(2858) + itemName + StringPool.ReadString(74503) + PhoneTextBox.Text + StringPool.ReadString(82581) + PhoneTextBox.Text + StringPool.ReadString(1964) + RemoveVietnameseDiacritics(PhoneTextBox.Text) + StringPool.ReadString(82483);
+                        }
+                    }
+                }
+                else
+                {
+
+                    if (BarcodeTextBox.Text == str_TienThanhToan_BanHang)
+                    {
+                        //tiền
+                        statusText = StringPool.ReadString(82314);
+                        if (SupplierComboBox.Text != "")
+                        {
+                            if (!bool_ChietKhau_NhapHang)
+                            {
+                                sqlQuery = StringPool.ReadString(82767) + warrantyCode + StringPool.ReadString(2848) + BarcodeTextBox.Text.Replace(StringPool.ReadString(1765), "") + StringPool.ReadString(2853) + currentDate + StringPool.ReadString(2858) + CashierTextBox.Text + StringPool.ReadString(2848) + storeCode + StringPool.ReadString(1765) + BarcodeTextBox.Text.Replace(StringPool.ReadString(1765), "") + StringPool.ReadString(1765) + StockTextBox.Text + StringPool.ReadString(2853) + dateText + StringPool.ReadString(2858) + itemName + StringPool.ReadString(74503) + PhoneTextBox.Text + StringPool.ReadString(82468) + PhoneTextBox.Text + StringPool.ReadString(1964) + RemoveVietnameseDiacritics(PhoneTextBox.Text) + StringPool.ReadString(82483);
+                            }
+                            else
+                            {
+                                sqlQuery = StringPool.ReadString(82767) + warrantyCode + StringPool.ReadString(2848) + BarcodeTextBox.Text.Replace(StringPool.ReadString(1765), "") + StringPool.ReadString(2853) + currentDate + StringPool.ReadString(2858) + CashierTextBox.Text + StringPool.ReadString(2848) + storeCode + StringPool.ReadString(1765) + BarcodeTextBox.Text.Replace(StringPool.ReadString(1765), "") + StringPool.ReadString(1765) + StockTextBox.Text + StringPool.ReadString(2853) + dateText + StringPool.ReadString(2858) + itemName + StringPool.ReadString(74503) + PhoneTextBox.Text + StringPool.ReadString(82468) + PhoneTextBox.Text + StringPool.ReadString(1964) + RemoveVietnameseDiacritics(PhoneTextBox.Text) + StringPool.ReadString(2858) + DiscountTypeComboBox.SelectedIndex.ToString() + StringPool.ReadString(2580) + SupplierComboBox.Text.Replace(StringPool.ReadString(82494), "") + StringPool.ReadString(2580) + ReturnReasonTextBox.Text + StringPool.ReadString(2580) + WarrantyTextBox.Text + StringPool.ReadString(5471);
+                            }
+                        }
+                        else
+                        {
+                            sqlQuery = StringPool.ReadString(82767) + warrantyCode + StringPool.ReadString(2848) + BarcodeTextBox.Text.Replace(StringPool.ReadString(1765), "") + StringPool.ReadString(2853) + currentDate + StringPool.ReadString(2858) + CashierTextBox.Text + StringPool.ReadString(2848) + storeCode + StringPool.ReadString(1765) + BarcodeTextBox.Text.Replace(StringPool.ReadString(1765), "") + StringPool.ReadString(1765) + StockTextBox.Text + StringPool.ReadString(2853) + dateText + StringPool.ReadString(2858) + itemName + StringPool.ReadString(74503) + PhoneTextBox.Text + StringPool.ReadString(82468) + PhoneTextBox.Text + StringPool.ReadString(1964) + RemoveVietnameseDiacritics(PhoneTextBox.Text) + StringPool.ReadString(82483);
+                        }
+                    }
+                    else if (str_TienThanhToan_BanHang == StringPool.ReadString(1377))
+                    {
+                        //chuyển khoản
+                        statusText = StringPool.ReadString(82497);
+                        if (SupplierComboBox.Text != "")
+                        {
+                            if (!bool_ChietKhau_NhapHang)
+                            {
+                                sqlQuery = StringPool.ReadString(82767) + warrantyCode + StringPool.ReadString(2848) + BarcodeTextBox.Text.Replace(StringPool.ReadString(1765), "") + StringPool.ReadString(2853) + currentDate + StringPool.ReadString(2858) + CashierTextBox.Text + StringPool.ReadString(2848) + storeCode + StringPool.ReadString(82574) + StockTextBox.Text + StringPool.ReadString(2853) + dateText + StringPool.ReadString(2858) + itemName + StringPool.ReadString(74503) + PhoneTextBox.Text + StringPool.ReadString(82581) + PhoneTextBox.Text + StringPool.ReadString(1964) + RemoveVietnameseDiacritics(PhoneTextBox.Text) + StringPool.ReadString(82483);
+                            }
+                            else
+                            {
+                                sqlQuery = StringPool.ReadString(82767) + warrantyCode + StringPool.ReadString(2848) + BarcodeTextBox.Text.Replace(StringPool.ReadString(1765), "") + StringPool.ReadString(2853) + currentDate + StringPool.ReadString(2858) + CashierTextBox.Text + StringPool.ReadString(2848) + storeCode + StringPool.ReadString(82574) + StockTextBox.Text + StringPool.ReadString(2853) + dateText + StringPool.ReadString(2858) + itemName + StringPool.ReadString(74503) + PhoneTextBox.Text + StringPool.ReadString(82581) + PhoneTextBox.Text + StringPool.ReadString(1964) + RemoveVietnameseDiacritics(PhoneTextBox.Text) + StringPool.ReadString(2858) + DiscountTypeComboBox.SelectedIndex.ToString() + StringPool.ReadString(2580) + SupplierComboBox.Text.Replace(StringPool.ReadString(82494), "") + StringPool.ReadString(2580) + ReturnReasonTextBox.Text + StringPool.ReadString(2580) + WarrantyTextBox.Text + StringPool.ReadString(5471);
+                            }
+                        }
+                        else
+                        {
+                            sqlQuery = StringPool.ReadString(82767) + warrantyCode + StringPool.ReadString(2848) + BarcodeTextBox.Text.Replace(StringPool.ReadString(1765), "") + StringPool.ReadString(2853) + currentDate + StringPool.ReadString(2858) + CashierTextBox.Text + StringPool.ReadString(2848) + storeCode + StringPool.ReadString(82574) + StockTextBox.Text + StringPool.ReadString(2853) + dateText + StringPool.ReadString(2858) + itemName + StringPool.ReadString(74503) + PhoneTextBox.Text + StringPool.ReadString(82581) + PhoneTextBox.Text + StringPool.ReadString(1964) + RemoveVietnameseDiacritics(PhoneTextBox.Text) + StringPool.ReadString(82483);
+                        }
+
+                    }
+                    else
+                    {
+                        //tiền khách nợ
+                        cashierCode = "";
+                        try
+                        {
+                            resultTable = dataAccess.GetDataTable(StringPool.ReadString(2583) + CashierTextBox.Text + StringPool.ReadString(1627));
+                            if (resultTable.Rows.Count > 0)
+                            {
+                                cashierCode = resultTable.Rows[0][0].ToString();
+                            }
+                        }
+                        catch
+                        {
+                        }
+                        currentBranch = GenerateBillCode(true);
+                        statusText = dateText + StringPool.ReadString(1856) + str_TienThanhToan_BanHang.Replace(StringPool.ReadString(1768), "") + StringPool.ReadString(1856) + CashierTextBox.Text + StringPool.ReadString(1856) + cashierCode + StringPool.ReadString(1856) + currentBranch + StringPool.ReadString(1856);
+                        sqlQuery = StringPool.ReadString(82767) + currentBranch + StringPool.ReadString(2848) + str_TienThanhToan_BanHang.Replace(StringPool.ReadString(1765), "") + StringPool.ReadString(2853) + currentUserName + StringPool.ReadString(2858) + CashierTextBox.Text + StringPool.ReadString(2848) + debtStoreCode + StringPool.ReadString(1765) + str_TienThanhToan_BanHang.Replace(StringPool.ReadString(1765), "") + StringPool.ReadString(1765) + StockTextBox.Text + StringPool.ReadString(2853) + currentUserRole + StringPool.ReadString(2858) + warrantyCode + StringPool.ReadString(2912);
+                        if (!dataAccess.ExecuteCommand(sqlQuery))
+                        {
+                            dataAccess.CloseConnection();
+                            bool debtErrorShown = ShowMessageDialog(StringPool.ReadString(2949), "", "", "", "", "", StringPool.ReadString(2203), 400, 147, false);
+                            return;
+                        }
+                        if (SupplierComboBox.Text != "")
+                        {
+                            if (!bool_ChietKhau_NhapHang)
+                            {
+                                sqlQuery = StringPool.ReadString(82767) + warrantyCode + StringPool.ReadString(2848) + BarcodeTextBox.Text.Replace(StringPool.ReadString(1765), "") + StringPool.ReadString(2853) + currentDate + StringPool.ReadString(2858) + CashierTextBox.Text + StringPool.ReadString(2848) + storeCode + StringPool.ReadString(1765) + str_TienThanhToan_BanHang.Replace(StringPool.ReadString(1765), "") + StringPool.ReadString(1765) + StockTextBox.Text + StringPool.ReadString(2853) + dateText + StringPool.ReadString(2858) + itemName + StringPool.ReadString(2858) + statusText + StringPool.ReadString(2858) + PhoneTextBox.Text + StringPool.ReadString(82596) + PhoneTextBox.Text + StringPool.ReadString(1964) + RemoveVietnameseDiacritics(PhoneTextBox.Text) + StringPool.ReadString(82483);
+                            }
+                            else
+                            {
+                                sqlQuery = StringPool.ReadString(82767) + warrantyCode + StringPool.ReadString(2848) + BarcodeTextBox.Text.Replace(StringPool.ReadString(1765), "") + StringPool.ReadString(2853) + currentDate + StringPool.ReadString(2858) + CashierTextBox.Text + StringPool.ReadString(2848) + storeCode + StringPool.ReadString(1765) + str_TienThanhToan_BanHang.Replace(StringPool.ReadString(1765), "") + StringPool.ReadString(1765) + StockTextBox.Text + StringPool.ReadString(2853) + dateText + StringPool.ReadString(2858) + itemName + StringPool.ReadString(2858) + statusText + StringPool.ReadString(2858) + PhoneTextBox.Text + StringPool.ReadString(82596) + PhoneTextBox.Text + StringPool.ReadString(1964) + RemoveVietnameseDiacritics(PhoneTextBox.Text) + StringPool.ReadString(2858) + DiscountTypeComboBox.SelectedIndex.ToString() + StringPool.ReadString(2580) + SupplierComboBox.Text.Replace(StringPool.ReadString(82494), "") + StringPool.ReadString(2580) + ReturnReasonTextBox.Text + StringPool.ReadString(2580) + WarrantyTextBox.Text + StringPool.ReadString(5471);
+                            }
+                        }
+                        else
+                        {
+                            sqlQuery = StringPool.ReadString(82767) + warrantyCode + StringPool.ReadString(2848) + BarcodeTextBox.Text.Replace(StringPool.ReadString(1765), "") + StringPool.ReadString(2853) + currentDate + StringPool.ReadString(2858) + CashierTextBox.Text + StringPool.ReadString(2848) + storeCode + StringPool.ReadString(1765) + str_TienThanhToan_BanHang.Replace(StringPool.ReadString(1765), "") + StringPool.ReadString(1765) + StockTextBox.Text + StringPool.ReadString(2853) + dateText + StringPool.ReadString(2858) + itemName + StringPool.ReadString(2858) + statusText + StringPool.ReadString(2858) + PhoneTextBox.Text + StringPool.ReadString(82596) + PhoneTextBox.Text + StringPool.ReadString(1964) + RemoveVietnameseDiacritics(PhoneTextBox.Text) + StringPool.ReadString(82483);
+                        }
+                        statusText = StringPool.ReadString(82611);
+                    }
+
+                }
+                if (!dataAccess.ExecuteCommand(sqlQuery))
+                {
+                    dataAccess.CloseConnection();
+                    bool errorShown = ShowMessageDialog(StringPool.ReadString(2949), "", "", "", "", "", StringPool.ReadString(2203), 400, 147, false);
+                    return;
+                }
+
+                rowIndex = 0;
+                while (rowIndex < ReceiptGrid.RowCount)
+                {
+                    enteredValue = System.Convert.ToDouble(ReceiptGrid.Rows[rowIndex].Cells[2].Value.ToString().Replace(StringPool.ReadString(1765), ""));
+                    try
+                    {
+                        enteredValue += System.Convert.ToInt64(ReceiptGrid.Rows[rowIndex].Cells[6].Value.ToString().Replace(StringPool.ReadString(1765), ""));
+                    }
+                    catch
+                    {
+                    }
+                    sqlQuery = StringPool.ReadString(73819) + enteredValue + StringPool.ReadString(5873) + ReceiptGrid.Rows[rowIndex].Cells[3].Value.ToString().Replace(StringPool.ReadString(1765), "") + StringPool.ReadString(73780) + ReceiptGrid.Rows[rowIndex].Cells[0].Value.ToString() + StringPool.ReadString(1627);
+                    bool executed = dataAccess.ExecuteCommand(sqlQuery);
+                    rowIndex++;
+                }
+                LoadSalesData();
+                if (ShowMessageDialog(statusText, "", "", "", "", StringPool.ReadString(6652), StringPool.ReadString(2203), 400, 150, true))
+                {
+                    dataAccess.CloseConnection();
+                    Print printForm = new Print(warrantyCode, true);
+                    printForm.ShowDialog();
+                    PrinterTypeComboBox.SelectedIndex = int_CauHinhInHoaDon_LoaiMayIn_NhapHang;
+                }
+            }
+            catch
+            {
+            }
+            dataAccess.CloseConnection();
+            ResetReceiptForm();
+        }
+    }
+}

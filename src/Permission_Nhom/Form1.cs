@@ -1,0 +1,581 @@
+using System;
+using System.Drawing;
+using Resources;
+using System.Windows.Forms;
+
+namespace Quanlybanhang
+{
+
+  
+    public partial class Form1 : Form
+    {
+        #region Functions
+
+        //========================================================K H A C H   H A N G -   H Ẹ   T H Ố N G
+        private void ReloadSalesGroups() //========================================================================= 
+        {
+            filterGrid.Rows.Clear();
+            DataGridViewRowCollection rowsbanhang = filterGrid.Rows;
+            int index = rowsbanhang.Add(new object[] { "[ Tất cả ]" });
+
+            comboBox_KhachHang_BanHang_Nhom.Items.Clear();
+            int index_cb_BanHang = comboBox_KhachHang_BanHang_Nhom.Items.Add("[ Tất cả ]");
+           
+            try
+            {
+                resultTable = dataAccess.Loc("SELECT* FROM  KhachHang_Nhom");
+                for (rowIndex = 0; rowIndex < resultTable.Rows.Count; rowIndex++)
+                {
+                    rowsbanhang.Add(new object[] { resultTable.Rows[rowIndex][0].ToString() });
+                    int cb_index = comboBox_KhachHang_BanHang_Nhom.Items.Add(resultTable.Rows[rowIndex][0].ToString());
+                }
+            }
+            catch
+            {
+            }
+
+
+            //Xoá Selected
+            try
+            {
+                filterGrid.CurrentRow.Selected = false;
+                filterGrid.ClearSelection();
+            }
+            catch
+            {
+
+            }
+
+            comboBox_KhachHang_BanHang_Nhom.SelectedIndex = 0;
+        }
+
+        private void ReloadPurchaseGroups() //========================================================================= 
+        {
+            categoryGrid.Rows.Clear();
+            DataGridViewRowCollection rowsbanhang = categoryGrid.Rows;
+            int index = rowsbanhang.Add(new object[] { "[ Tất cả ]" });
+
+            comboBox_KhachHang_NhapHang.Items.Clear();
+            int index_cb_BanHang = comboBox_KhachHang_NhapHang.Items.Add("[ Tất cả ]");
+          
+            try
+            {
+                resultTable = dataAccess.Loc("SELECT* FROM NhomCungCap");
+                for (rowIndex = 0; rowIndex < resultTable.Rows.Count; rowIndex++)
+                {
+                    rowsbanhang.Add(new object[] { resultTable.Rows[rowIndex][0].ToString() });
+                    int cb_index = comboBox_KhachHang_NhapHang.Items.Add(resultTable.Rows[rowIndex][0].ToString());
+                }
+            }
+            catch
+            {
+            }
+
+
+            //Xoá Selected
+            try
+            {
+                categoryGrid.CurrentRow.Selected = false;
+                categoryGrid.ClearSelection();
+            }
+            catch
+            {
+
+            }
+
+            comboBox_KhachHang_NhapHang.SelectedIndex = 0;
+        }
+
+        //==========================================================
+        private void OnSalesGroupEditClicked(object sender, EventArgs e)
+        {
+            if (!bool_ManHinh_BanHang_KhachHang_SuaNhom)
+            {
+                _ = ShowMessageDialog(StringTable.StringPool.ReadString(67613), "", "", "", "", "", StringTable.StringPool.ReadString(2203), 450, 147, false);
+                return;
+            }
+               
+            if (filterGrid.CurrentRow.Index == 0)
+            {
+                _ = ShowMessageDialog("Tên nhóm này không được sửa !", "", "", "", "", "", StringTable.StringPool.ReadString(2203), 250, 147, false);
+                return;
+            }
+                
+
+            if (filterGrid.CurrentRow.Selected) //nếu có dòng được chọn thì mới cho nhập
+            {
+                try
+                {
+                    NhomKhachHang NKH = new NhomKhachHang(filterGrid.CurrentRow.Cells[0].Value.ToString());
+                    DialogResult DR = NKH.ShowDialog();
+                }
+                catch //nếu có bug
+                {
+                    _ = ShowMessageDialog("Tên nhóm này không được sửa !", "", "", "", "", "", StringTable.StringPool.ReadString(2203), 250, 147, false);
+                }
+
+            }
+            else
+            {//nếu không có dòng nào được chọn
+              _ =  ShowMessageDialog("Tên nhóm này không được sửa !", "", "", "", "", "", StringTable.StringPool.ReadString(2203), 250, 147, false);
+            }
+
+            if (bool_refresh == true)
+            {
+                dataAccess.DisableControls();
+                ReloadSalesGroups();
+                //==============================
+                dataAccess.EnableControls();
+            }
+
+            bool_refresh = false;
+
+        }
+
+
+
+        //================================================================
+
+        private void OnSalesGroupDeleteClicked(object sender, EventArgs e)
+        {
+            if (!bool_ManHinh_BanHang_KhachHang_XoaNhom)
+            {
+                _ = ShowMessageDialog(StringTable.StringPool.ReadString(67613), "", "", "", "", "", StringTable.StringPool.ReadString(2203), 450, 147, false);
+                return;             
+            }
+               
+            if (filterGrid.CurrentRow.Index == 0)
+            {
+               _=  ShowMessageDialog("Tên nhóm này không được sửa !", "", "", "", "", "", StringTable.StringPool.ReadString(2203), 250, 147, false);
+                return;
+            }
+                
+            //Nếu có dòng được chọn
+            if (!filterGrid.CurrentRow.Selected)
+            {
+              _=   ShowMessageDialog("Tên nhóm này không được sửa !", "", "", "", "", "", StringTable.StringPool.ReadString(2203), 250, 147, false);
+                return;
+            }
+            
+            //Hỏi bạn có chắc
+            if (!ShowMessageDialog(StringTable.StringPool.ReadString(79799), "Xoá", "", "", "",
+                StringTable.StringPool.ReadString(67896), StringTable.StringPool.ReadString(67901)
+                , 450, 147, true)) return;
+
+                dataAccess.DisableControls();
+                if (!dataAccess.Thuc_Hien_Nhieu_Lenh("DELETE FROM KhachHang_Nhom Where Nhom=N'" + filterGrid.CurrentRow.Cells[0].Value.ToString().Replace("'", "''") + "'"))
+                {
+                    dataAccess.EnableControls();
+                    _=  ShowMessageDialog("Lỗi !", "", "", "", "", "", StringTable.StringPool.ReadString(2203), 400, 147, false);
+                    return;
+                }
+
+
+            bool temp;
+            temp = dataAccess.Thuc_Hien_Nhieu_Lenh(StringTable.StringPool.ReadString(92190) + filterGrid.CurrentRow.Cells[0].Value.ToString().Replace("'", "''") + "'");
+
+            ReloadSalesGroups();
+            ReloadAllLists();
+            dataAccess.EnableControls();
+        }
+
+        private void OnSalesGridCellClick(object sender, DataGridViewCellEventArgs e)
+        {
+            ReloadCustomerGrid();
+        }
+
+        //=================================================
+        private void OnSalesGridCellDoubleClick(object sender, DataGridViewCellEventArgs e)
+        {
+            if (!bool_ManHinh_BanHang_KhachHang_SuaNhom)
+            {
+               _= ShowMessageDialog(StringTable.StringPool.ReadString(67613), "", "", "", "", "", StringTable.StringPool.ReadString(2203), 450, 147, false);
+                return;
+            }
+               
+            NhomKhachHang NKH = new NhomKhachHang(filterGrid.CurrentRow.Cells[0].Value.ToString());
+            DialogResult DR = NKH.ShowDialog();
+
+            if (bool_refresh == true)
+            {
+                dataAccess.DisableControls();
+                ReloadSalesGroups();
+                //==============================
+                dataAccess.EnableControls();
+            }
+
+            bool_refresh = false;
+
+
+        }
+
+        //================================NHẬP HÀNG - NHẬP HÀNG=========================================
+
+        //Thêm khác hàng nhóm - Nhập hàng - nhập hàng //======================================================
+        private void OnPurchaseGroupAddClicked(object sender, EventArgs e)
+        {
+            if (!bool_ManHinh_NhapHang_KhachHang_ThemNhom)
+            {
+               _=  ShowMessageDialog(StringTable.StringPool.ReadString(67613), "", "", "", "", "", StringTable.StringPool.ReadString(2203), 450, 147, false);
+                return;
+            }
+               
+
+            NhomKhachHang NKH = new NhomKhachHang(true);
+            DialogResult DR = NKH.ShowDialog();
+
+            if (bool_refresh == true)
+            {
+                dataAccess.DisableControls();
+                ReloadPurchaseGroups();
+                dataAccess.EnableControls();
+            }
+
+            bool_refresh = false;
+
+        }
+
+        //===============================================================================
+        private void OnPurchaseGroupEditClicked(object sender, EventArgs e)
+        {
+            if (!bool_ManHinh_NhapHang_KhachHang_SuaNhom)
+            {
+                _ = ShowMessageDialog(StringTable.StringPool.ReadString(67613), "", "", "", "", "", StringTable.StringPool.ReadString(2203), 450, 147, false);
+                return;
+            }
+              
+            if (categoryGrid.CurrentRow.Index == 0)
+            {
+               _=  ShowMessageDialog("Tên nhóm này không được sửa !", "", "", "", "", "", StringTable.StringPool.ReadString(2203), 250, 147, false);
+                return;
+            }
+               
+
+            if (categoryGrid.CurrentRow.Selected) //nếu có dòng được chọn thì mới cho nhập
+            {
+                try
+                {
+                    NhomKhachHang NKH = new NhomKhachHang(categoryGrid.CurrentRow.Cells[0].Value.ToString(),true);
+                    DialogResult DR = NKH.ShowDialog();
+                }
+                catch //nếu có bug
+                {
+                  _=   ShowMessageDialog("Tên nhóm này không được sửa !", "", "", "", "", "", StringTable.StringPool.ReadString(2203), 250, 147, false);
+                }
+
+            }
+            else
+            {//nếu không có dòng nào được chọn
+              _=   ShowMessageDialog("Tên nhóm này không được sửa !", "", "", "", "", "", StringTable.StringPool.ReadString(2203), 250, 147, false);
+            }
+
+            if (bool_refresh == true)
+            {
+                dataAccess.DisableControls();
+                ReloadPurchaseGroups();
+                //==============================
+                dataAccess.EnableControls();
+            }
+
+            bool_refresh = false;
+
+        }
+
+        //================================================================
+
+        private void OnPurchaseGroupDeleteClicked(object sender, EventArgs e)
+        {
+            if (!bool_ManHinh_NhapHang_KhachHang_XoaNhom)
+            {
+               _=  ShowMessageDialog(StringTable.StringPool.ReadString(67613), "", "", "", "", "", StringTable.StringPool.ReadString(2203), 450, 147, false);
+                return;
+            }
+                
+            if (categoryGrid.CurrentRow.Index == 0)
+            {
+              _=  ShowMessageDialog("Tên nhóm này không được sửa !", "", "", "", "", "", StringTable.StringPool.ReadString(2203), 250, 147, false);
+                return;
+            }
+            //Nếu có dòng được chọn
+            if (!categoryGrid.CurrentRow.Selected)
+            {
+              _=   ShowMessageDialog("Tên nhóm này không được sửa !", "", "", "", "", "", StringTable.StringPool.ReadString(2203), 250, 147, false);
+                return;
+            }
+            
+
+            //Hỏi bạn có chắc
+            if (!ShowMessageDialog(StringTable.StringPool.ReadString(79799), "Xoá", "", "", "",
+                StringTable.StringPool.ReadString(67896), StringTable.StringPool.ReadString(67901)
+                , 450, 147, true)) return;
+
+            dataAccess.DisableControls();
+
+            if(!dataAccess.Thuc_Hien_Nhieu_Lenh("Delete From NhomCungCap Where Nhom=N'" + categoryGrid.CurrentRow.Cells[0].Value.ToString().Replace("'", "''") + "'"))
+            {
+                dataAccess.EnableControls();
+                _ = ShowMessageDialog("Lỗi !", "", "", "", "", "", StringTable.StringPool.ReadString(2203), 400, 147, false);
+                return;
+            }
+
+
+            bool temp;
+            temp = dataAccess.Thuc_Hien_Nhieu_Lenh(StringTable.StringPool.ReadString(92388) + categoryGrid.CurrentRow.Cells[0].Value.ToString().Replace("'", "''") + "'"); //=================
+
+            ReloadPurchaseGroups();
+            LoadComboData();
+            dataAccess.EnableControls();
+        }
+
+        private void OnPurchaseGridCellClick(object sender, DataGridViewCellEventArgs e)
+        {
+            RefreshGrid();
+        }
+
+        //=================================================
+        private void OnPurchaseGridCellDoubleClick(object sender, DataGridViewCellEventArgs e)
+        {
+            if (!bool_ManHinh_NhapHang_KhachHang_SuaNhom)
+            {
+               _= ShowMessageDialog(StringTable.StringPool.ReadString(67613), "", "", "", "", "", StringTable.StringPool.ReadString(2203), 450, 147, false);
+                return;
+            }
+              
+            NhomKhachHang NKH = new NhomKhachHang(categoryGrid.CurrentRow.Cells[0].Value.ToString(), true);
+            NKH.ShowDialog();
+
+            if (bool_refresh == true)
+            {
+                dataAccess.DisableControls();
+                ReloadPurchaseGroups();
+                //==============================
+                dataAccess.EnableControls();
+            }
+
+            bool_refresh = false;
+
+
+        }
+        #endregion
+
+
+        //==========================================================
+        private void OnSplitterMoved(object sender, SplitterEventArgs e)
+        {
+            isLoggedIn = true;
+        }
+
+        private void OnTabKeyDown(object sender, KeyEventArgs e)
+        {
+           if(e.KeyCode == Keys.Return)
+            {
+                SaveSaleItem();
+            }else
+            if(e.KeyCode ==   Keys.Tab)
+            {
+                if( e.Modifiers==(Keys.Shift))
+                {
+                    if (!bool_chinhsuadongia)
+                    {
+                        NameTextBox.Focus();
+                        NameTextBox.SelectAll();
+                    }
+                    else
+                    {
+                        PriceTextBox.Focus();
+                        PriceTextBox.SelectAll();
+                    }
+                }
+                else
+                {
+                    bool temp = textBox_ThanhToan_TongCong.Focus();
+                }
+            }
+        }
+
+        //=======================
+        private void OnDigitsOnlyKeyPress(object sender, KeyPressEventArgs e)
+        {
+            if(!char.IsDigit(e.KeyChar)){
+                if(e.KeyChar !=8)
+                e.Handled = true;
+            } 
+        }
+
+        //==========================================================
+        private void OnPromotionButtonClick(object sender, EventArgs e)
+        {
+            FormatCurrencyInput(BrandTextBox);
+        }
+
+        private void UpdateSalesPromotionVisibility()
+        {
+            if (bool_KhuyenMai_BanHang) // HIỆN;
+            {
+                BrandTextBox.Show();
+                label23.Show();
+                if (str_quanlybanhang!= @"DEVELOPER - Lê Minh Khoa")
+                {
+                    textBox_ThanhToan_TongCong.Location = new Point(443, 98);
+                }
+                else
+                {
+                    textBox_ThanhToan_TongCong.Location = new Point(443, 2);
+                }
+
+                CartGrid.Columns[6].Visible = true;
+                checkBox_KhuyenMai_BanHang.Checked = true;
+            }else // ẨN
+            {
+                BrandTextBox.Hide();
+                label23.Hide();
+                if (str_quanlybanhang != @"DEVELOPER - Lê Minh Khoa")
+                {
+                    textBox_ThanhToan_TongCong.Location = new Point(308, 98);
+                }
+                else
+                {
+                    textBox_ThanhToan_TongCong.Location = new Point(308, 2);
+                }
+                CartGrid.Columns[6].Visible = false;
+                checkBox_KhuyenMai_BanHang.Checked = false;
+            }
+        }
+
+        private void UpdatePurchasePromotionVisibility()
+        {
+            if (bool_KhuyenMai_NhapHang) // HIỆN;
+            {             
+                NoteTextBox.Show();
+                label_KhuyenMai_NhapHang.Show();
+                textBox_ThanhToan_TongChiPhi.Location = new Point(445, 98);
+
+                ReceiptGrid.Columns[6].Visible = true;
+                checkBox_KhuyenMai_NhapHang.Checked = true;
+            }
+            else // ẨN
+            {
+                NoteTextBox.Hide();
+                label_KhuyenMai_NhapHang.Hide();
+                textBox_ThanhToan_TongChiPhi.Location = new Point(305, 98);
+                ReceiptGrid.Columns[6].Visible = false;
+                checkBox_KhuyenMai_NhapHang.Checked = false;
+            }
+        }
+
+        //==========================================================
+        private void OnSalesPromotionCheckedChanged(object sender, EventArgs e)
+        {
+            if (checkBox_KhuyenMai_BanHang.Checked)
+            {
+                bool_KhuyenMai_BanHang = true;
+            }
+            else
+            {
+                bool_KhuyenMai_BanHang = false;
+            }
+            UpdateSalesPromotionVisibility();
+
+            bool temp = dataAccess.Update_DanhSachGiaTriMacDinh_ThanhCong(Update_CauHinh());
+        }
+
+        //==========================================================
+        private void OnReportEmployeeCodeCheckedChanged(object sender, EventArgs e)
+        {
+            if(checkBox2_BaoCao_MaNhanVien.Checked)
+            {
+                bool_BaoCao_MaNhanVien = true;
+                SalesDetailGrid.Columns[3].Visible = true;
+            }
+            else
+            {
+                bool_BaoCao_MaNhanVien = false;
+                SalesDetailGrid.Columns[3].Visible = false;
+            }
+
+            bool temp = dataAccess.Update_DanhSachGiaTriMacDinh_ThanhCong(Update_CauHinh());
+        }
+
+        private void OnReportInvoiceNumberCheckedChanged(object sender, EventArgs e)
+        {
+            if (checkBox3_BaoCao_SoChungTu.Checked)
+            {
+                bool_BaoCao_SoChungTu = true;
+                SalesDetailGrid.Columns[4].Visible = true;
+            }
+            else
+            {
+                bool_BaoCao_SoChungTu = false;
+                SalesDetailGrid.Columns[4].Visible = false;
+            }
+
+            bool temp = dataAccess.Update_DanhSachGiaTriMacDinh_ThanhCong(Update_CauHinh());
+        }
+
+        private void OnReportUnitCheckedChanged(object sender, EventArgs e)
+        {
+            if (checkBox4_BaoCao_DonViTinh.Checked)
+            {
+                bool_BaoCao_DonViTinh = true;
+                SalesDetailGrid.Columns[7].Visible = true;
+            }
+            else
+            {
+                bool_BaoCao_DonViTinh = false;
+                SalesDetailGrid.Columns[7].Visible = false;
+            }
+
+            bool temp = dataAccess.Update_DanhSachGiaTriMacDinh_ThanhCong(Update_CauHinh());
+        }
+
+        private void OnReportPromotionCheckedChanged(object sender, EventArgs e)
+        {
+            if (checkBox5_BaoCao_KhuyenMai.Checked)
+            {
+                bool_BaoCao_KhuyenMai = true;
+                SalesDetailGrid.Columns[11].Visible = true;
+            }
+            else
+            {
+                bool_BaoCao_KhuyenMai = false;
+                SalesDetailGrid.Columns[11].Visible = false;
+            }
+
+            bool temp = dataAccess.Update_DanhSachGiaTriMacDinh_ThanhCong(Update_CauHinh());
+        }
+
+        private void OnReportNoteCheckedChanged(object sender, EventArgs e)
+        {
+            if (checkBox6_BaoCao_GhiChu.Checked)
+            {
+                bool_BaoCao_GhiChu = true;
+                SalesDetailGrid.Columns[17].Visible = true;
+            }
+            else
+            {
+                bool_BaoCao_GhiChu = false;
+                SalesDetailGrid.Columns[17].Visible = false;
+            }
+
+            bool temp = dataAccess.Update_DanhSachGiaTriMacDinh_ThanhCong(Update_CauHinh());
+        }
+
+        //==========================================================
+        private void OnPurchasePromotionCheckedChanged(object sender, EventArgs e)
+        {
+            if(checkBox_KhuyenMai_NhapHang.Checked)
+            {
+                bool_KhuyenMai_NhapHang = true;
+            }
+            else
+            {
+                bool_KhuyenMai_NhapHang = false;
+            }
+            UpdatePurchasePromotionVisibility();
+
+            bool temp = dataAccess.Update_DanhSachGiaTriMacDinh_ThanhCong(Update_CauHinh());
+        }
+
+        //==========================================================
+    }
+}

@@ -1,0 +1,502 @@
+using System;
+using System.Drawing;
+using System.Drawing.Drawing2D;
+using System.Drawing.Imaging;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using ThemeColorPicker;
+using System.Data.SqlClient;
+using System.Management;
+using System.DirectoryServices.AccountManagement;
+using Resources;
+namespace Quanlybanhang
+{
+    public partial class Form1 : Form
+    {
+        private void InitializeMainForm()
+        {
+            StreamReader srreader;
+            if (bool_CheDoBaohanh == true)
+            {
+                srreader = null;
+                try
+                {
+                    srreader = new StreamReader(Application.StartupPath + "\\NhomHD.txt");
+                    string ab;
+                    ab = null;
+                    while ((ab = srreader.ReadLine()) != null)
+                    {
+                        comboBox_NhomHD3.Items.Add(ab);
+                        TypeCombo.Items.Add(ab);
+                    }
+                    srreader.Close();
+                    try
+                    {
+                        comboBox_NhomHD3.SelectedIndex = 0;
+                        TypeCombo.SelectedIndex = 0;
+                    }
+                    catch { }
+                }
+                catch
+                {
+                }
+                try
+                {
+                    if (comboBox_NhomHD3.Items.Count == 0)
+                    {
+                        comboBox_NhomHD3.Hide();
+                    }
+                    else
+                    {
+                        label92.Hide();
+                    }
+                    if (TypeCombo.Items.Count == 0)
+                    {
+                        TypeCombo.Hide();
+                    }
+                    else
+                    {
+                        TypeTextBox.Hide();
+                    }
+                }
+                catch { }
+            }
+            ApplyRoleVisibility();
+            lblWorkDate.Hide();
+            lb_TenTruyCap.Text = static_str_ten_user;
+            ApplyTheme();
+            dataAccess.OpenConnection();
+            resultTable = dataAccess.Listdata("select DuongDan_Backup from User_dangnhap where id = '" + (static_str_user ?? "").Replace("'", "''") + "' limit 1");
+            try
+            {
+                if (resultTable.Rows.Count > 0)
+                {
+                    str_DuongDanBackUp = resultTable.Rows[0][0].ToString();
+                }
+            }
+            catch { }
+            bool kt = false;
+            try
+            {
+                if (str_DuongDanBackUp.Substring(0, 2) == @"\\")
+                {
+                    kt = true;
+                }
+            }
+            catch { }
+            if (kt)
+            {
+                char ck = str_DuongDanBackUp[str_DuongDanBackUp.Length - 1];
+                if (ck.ToString() != @"\")
+                {
+                    str_DuongDanBackUp = str_DuongDanBackUp + @"\";
+                }
+            }
+            else
+            {
+                if (str_DuongDanBackUp != "" && str_DuongDanBackUp != null)
+                {
+                    if (str_DuongDanBackUp[str_DuongDanBackUp.Length - 1].ToString() != @"\")
+                    {
+                        str_DuongDanBackUp = str_DuongDanBackUp + @"\";
+                    }
+                }
+            }
+            ApplyDisplaySettings();
+            Loadcbbor_va_list_thuocnhom();
+            LoadSalesData();
+            if (Str_KiemTraSoLuongTonKho != "")
+            {
+                resultTable = dataAccess.Listdata("SELECT a.Masp, SUM(a.Soluongnhap) - SUM(a.Soluongban) AS TonKho , IFNULL((SELECT Soluong_kiemtraTonKho_HienTai FROM QuanLyKhoHang.QuanLy_hanghoa_caidat_hanghoa limit 1  ),0) AS TonKho_DinhMuc, IFNULL((SELECT p.Tenhang FROM QuanLyKhoHang.QuanLy_hanghoa p WHERE p.Mahanghoa = a.Masp  limit 1  ),'[Đã Xoá]') AS Tenhang, IFNULL((SELECT p.tonkhohientai FROM QuanLyKhoHang.QuanLy_hanghoa p WHERE p.Mahanghoa = a.Masp  limit 1  ),0) AS tonkhohientai FROM (SELECT Mahanghoa AS Masp, SUM(Soluongbanhang) AS Soluongban, 0 AS Soluongnhap, 0 AS Traban, 0 AS Trahang, '0' AS Mansx FROM QuanLyKhoHang.QuanLy_banhang WHERE Mahanghoa = '" + Str_KiemTraSoLuongTonKho.Replace("'","") + "' GROUP BY Mahanghoa UNION ALL SELECT Mahanghoa AS Masp, 0 AS Soluongban, SUM(Soluongnhaphang) AS Soluongnhap, 0 AS Traban, 0 AS Trahang, '0' AS Mansx FROM QuanLyKhoHang.QuanLy_nhaphang WHERE Mahanghoa = '" + Str_KiemTraSoLuongTonKho.Replace("'", "") + "' GROUP BY Mahanghoa UNION ALL SELECT Mahang AS Masp, SUM(Soluongtra) AS Soluongban, 0 AS Soluongnhap, 0 AS Traban, 0 AS Trahang, '0' AS Mansx FROM QuanLyKhoHang.QuanLy_trahang WHERE Mahang = '" + Str_KiemTraSoLuongTonKho.Replace("'", "") + "' GROUP BY Mahang UNION ALL SELECT Mahang AS Masp, 0 AS Soluongban, 0 AS Soluongnhap, 0 AS Traban, SUM(Soluongtrahang) AS Trahang, '0' AS Mansx FROM QuanLyKhoHang.QuanLy_trahang_nhap_tuncc WHERE Mahang = '" + Str_KiemTraSoLuongTonKho.Replace("'", "") + "' GROUP BY Mahang) AS a GROUP BY a.Masp");
+                if (resultTable.Rows.Count > 0)
+                {
+                    KiemTraSoLuongTonKho abc2 = new KiemTraSoLuongTonKho();
+                    DialogResult dialresult_down = abc2.ShowDialog();
+                }
+            }
+            RefreshPermissionControls();
+            ReloadAllLists2();
+            ReloadSalesGroups();
+            ReloadPurchaseGroups();
+            ReloadAllLists();
+            LoadComboData();
+            Load_dsspmuansi();
+            if (bool_CheDoBaohanh)
+            {
+                if (int_GiaoDienBaoHanh == 0)
+                {
+                    ReloadGroups();
+                    LoadShortSelectionResults();
+                    tabControl02.Hide();
+                }
+                else
+                {
+                    LoadSelectionResults();
+                    tabControl03.Hide();
+                }
+            }
+            dataAccess.CloseConnection();
+            if (bool_ManHinh_BanHang == false && bool_ManHinh_NhapHang == false && bool_ManHinh_HangHoa == false && bool_ManHinh_BaoHanh == false && bool_ManHinh_ThuChi == false && bool_ManHinh_NhanVien == false)
+            {
+                ShowGuideScreen();
+            }
+            else if (bool_ManHinh_BanHang == false && bool_ManHinh_NhapHang == false && bool_ManHinh_HangHoa == false && bool_ManHinh_BaoHanh == false && bool_ManHinh_ThuChi == false)
+            {
+                ShowReportScreen();
+            }
+            else if (bool_ManHinh_BanHang == false && bool_ManHinh_NhapHang == false && bool_ManHinh_HangHoa == false && bool_ManHinh_BaoHanh == false)
+            {
+                ShowCashScreen();
+            }
+            else if (bool_ManHinh_BanHang == false && bool_ManHinh_NhapHang == false && bool_ManHinh_HangHoa == false)
+            {
+                ShowWarrantyScreen();
+            }
+            else if (bool_ManHinh_BanHang == false && bool_ManHinh_NhapHang == false)
+            {
+                ShowProductScreen();
+            }
+            else if (bool_ManHinh_BanHang == false)
+            {
+                ShowPurchaseScreen();
+            }
+            else
+            {
+                ShowSalesScreen();
+            }
+            if (bool_CheDoBaohanh && bool_ManHinh_BaoHanh)
+            {
+                groupControl_NhanVien.Enabled = false;
+                label_NhanVien.Hide();
+                groupControl_HangHoa.Enabled = false;
+                label_HangHoa.Hide();
+                groupControl_BanHang.Enabled = false;
+                label_BanHang.Hide();
+                if (bool_ManHinh_BaoHanh_NhanBaoHanh)
+                {
+                    currentMode = 3;
+                    groupControl_BaoHanh_Nhapbaohanh.Enabled = false;
+                    label_BaoHanh_Nhapbaohanh.Hide();
+                }
+                else if (bool_ManHinh_BaoHanh_GuiBaoHanh)
+                {
+                    currentMode = 4;
+                    groupControl_BaoHanh_Guibaohanh.Enabled = false;
+                    label_BaoHanh_Guibaohanh.Hide();
+                    tabControl01.SelectedIndex = 1;
+                }
+                else
+                {
+                    groupControl_BaoHanh.Enabled = false;
+                    label_BaoHanh.Hide();
+                    tabControl01.SelectedIndex = 2;
+                }
+            }
+            if (bool_ManHinh_NhapHang)
+            {
+                if (bool_ManHinh_NhapHang_NhapHang)
+                {
+                    currentMode = 2;
+                    groupControl_NhapHang_NhapHang.Enabled = false;
+                    label_NhapHang_NhapHang.Hide();
+                }
+                else if (bool_ManHinh_NhapHang_KhachHang)
+                {
+                    grCon_NhapHang_Khachhang.Enabled = false;
+                    label_NhapHang_Khachhang.Hide();
+                    xtraTabControl2.SelectedIndex = 1;
+                }
+                else if (bool_ManHinh_NhapHang_BaoCao)
+                {
+                    grCon_NhapHang_Baocao.Enabled = false;
+                    label_NhapHang_Baocao.Hide();
+                    xtraTabControl2.SelectedIndex = 2;
+                }
+                else if (bool_ManHinh_NhapHang_CongNo)
+                {
+                    label17.Enabled = false;
+                    label16.Hide();
+                    xtraTabControl2.SelectedIndex = 3;
+                }
+            }
+            if (bool_ManHinh_BanHang)
+            {
+                if (bool_ManHinh_BanHang_BanHang)
+                {
+                    currentMode = 1;
+                    grC_BanHang_BanHang.Enabled = false;
+                    grCon_BanHang_BanHang.Hide();
+                }
+                else if (bool_ManHinh_BanHang_KhachHang)
+                {
+                    label12.Enabled = false;
+                    label15.Hide();
+                    xtraTabControl1.SelectedIndex = 1;
+                }
+                else if (bool_ManHinh_BanHang_BaoCao)
+                {
+                    label11.Enabled = false;
+                    label14.Hide();
+                    xtraTabControl1.SelectedIndex = 2;
+                }
+                else if (bool_ManHinh_BanHang_CongNo)
+                {
+                    label10.Enabled = false;
+                    label13.Hide();
+                    xtraTabControl1.SelectedIndex = 3;
+                }
+            }
+            if (bool_ManHinh_HangHoa)
+            {
+                if (bool_ManHinh_HangHoa_HangHoa)
+                {
+                    groupControl_HangHoa_Hanghoa.Enabled = false;
+                    label_HangHoa_Hanghoa.Hide();
+                    if (static_str_user_nhom != "User")
+                    {
+                        label04.Hide();
+                    }
+                }
+                else if (bool_ManHinh_HangHoa_TonKho)
+                {
+                    grCon_HangHoa_Tonkho.Enabled = false;
+                    label_HangHoa_Tonkho.Hide();
+                }
+            }
+            if (bool_ManHinh_ThuChi)
+            {
+                if (bool_ManHinh_ThuChi_ThuChi)
+                {
+                    lblSalesTab.Enabled = false;
+                    lblPurchaseTab.Hide();
+                }
+            }
+            if (bool_ManHinh_NhanVien)
+            {
+                if (bool_ManHinh_NhanVien_NhanVien)
+                {
+                    groupControl_NhanVien_NhanVien.Enabled = false;
+                    label_NhanVien_NhanVien.Hide();
+                }
+            }
+            if (bool_ManHinh_ThongKe)
+            {
+                if (bool_ManHinh_ThongKe_DoanhThu)
+                {
+                    lblPanelOn.Enabled = false;
+                    lblPanelOff.Hide();
+                    tabSub.SelectedIndex = 0;
+                }
+                else if (bool_ManHinh_ThongKe_DoanhSo)
+                {
+                    btnStat1.Enabled = false;
+                    lblStat1.Hide();
+                    tabSub.SelectedIndex = 1;
+                }
+                else
+                {
+                    btnStat2.Enabled = false;
+                    lblStat2.Hide();
+                    tabSub.SelectedIndex = 2;
+                }
+            }
+            MaximizedBounds = SystemInformation.WorkingArea;
+            WindowState = FormWindowState.Maximized;
+            if (int_max_splitContainer1 != 0)
+            {
+                splitContainerMain.SplitterDistance = int_max_splitContainer1;
+            }
+            if (int_max_splitContainer2 != 0)
+            {
+                if (str_quanlybanhang == @"IceCream-" + CHECK.java_chuoi())
+                {
+                    splitContainerControl2.SplitterDistance = xtraTabControl1.Width / 2;
+                }
+                else
+                {
+                    splitContainerControl2.SplitterDistance = int_max_splitContainer2;
+                }
+            }
+            if (int_max_splitContainer4 != 0)
+            {
+                splitContainerControl4.SplitterDistance = int_max_splitContainer4;
+            }
+            if (int_max_splitContainer5 != 0)
+            {
+                splitContainerControl6.SplitterDistance = int_max_splitContainer5;
+            }
+            if (int_max_splitContainer7 != 0)
+            {
+                splitSales.SplitterDistance = int_max_splitContainer7;
+            }
+            if (int_max_splitContainer8 != 0)
+            {
+                splitImport.SplitterDistance = int_max_splitContainer8;
+            }
+            isLoggedIn = false;
+            Kichcosp3dong3cot();
+        }
+        private void Kichcosp3dong3cot()
+        {
+            splitContainerControl15.SplitterDistance = splitContainerControl15.Size.Width / 2;
+            splitContainerControl16.SplitterDistance = splitContainerControl16.Size.Width / 2;
+        }
+        private void Load_dsspmuansi()
+        {
+            EmployeeGrid.Rows.Clear();
+            object[] row0 = new object[] { static_str_mauday };
+            int icre1 = EmployeeGrid.Rows.Add(row0);
+            try
+            {
+                resultTable = dataAccess.Listdata("select Tenmau from QuanLyKhoHang.QuanLy_mau");
+                for (rowIndex = 0; rowIndex < resultTable.Rows.Count; rowIndex++)
+                {
+                    object[] row = new object[] { resultTable.Rows[rowIndex][0].ToString() };
+                    int icre = EmployeeGrid.Rows.Add(row);
+                }
+            }
+            catch { }
+            try
+            {
+                EmployeeGrid.CurrentRow.Selected = false;
+                EmployeeGrid.ClearSelection();
+            }
+            catch { }
+        }
+        private void Loadcbbor_va_list_thuocnhom()
+        {
+            cboMenuGroup.Items.Clear();
+            cboProductGroup.Items.Clear();
+            cbbNhomHD_ThemMaVach.Items.Clear();
+            categoryComboBox.Items.Clear();
+            dgvSelected.Rows.Clear();
+            object[] row0 = new object[] { static_str_mauday };
+            int icre1 = dgvSelected.Rows.Add(row0);
+            dsspnhom1.Rows.Clear();
+            object[] row1 = new object[] { static_str_mauday };
+            int icre2 = dsspnhom1.Rows.Add(row1);
+            dgvSelectedLines.Rows.Clear();
+            object[] row2 = new object[] { static_str_mauday };
+            int icre3 = dgvSelectedLines.Rows.Add(row2);
+            cbbNhomHD_ThemMaVach.Items.Add(static_str_mauday);
+            categoryComboBox.Items.Add(static_str_mauday);
+            cboMenuGroup.Items.Add(static_str_mauday);
+            cboProductGroup.Items.Add(static_str_mauday);
+            CustomerGrid.Rows.Clear();
+            object[] row3 = new object[] { static_str_mauday };
+            int icre4 = CustomerGrid.Rows.Add(row3);
+            SupplierGrid.Rows.Clear();
+            object[] row4 = new object[] { static_str_mauday };
+            SupplierGrid.Rows.Add(row4);
+            try
+            {
+                resultTable = dataAccess.Listdata(Resources.MHDanhMuc.dmnhomhanghoa);
+                for (rowIndex = 0; rowIndex < resultTable.Rows.Count; rowIndex++)
+                {
+                    string tenNhom = resultTable.Rows[rowIndex][0].ToString();
+                    object[] rowCustomer = new object[] { tenNhom };
+                    CustomerGrid.Rows.Add(rowCustomer);
+                    object[] rowSupplier = new object[] { tenNhom };
+                    SupplierGrid.Rows.Add(rowSupplier);
+                    object[] rowSelected = new object[] { tenNhom };
+                    dgvSelected.Rows.Add(rowSelected);
+                    object[] rowNhom1 = new object[] { tenNhom };
+                    dsspnhom1.Rows.Add(rowNhom1);
+                    if (bool_CheDoBaohanh)
+                    {
+                        object[] rowLines = new object[] { tenNhom };
+                        dgvSelectedLines.Rows.Add(rowLines);
+                        cbbNhomHD_ThemMaVach.Items.Add(tenNhom);
+                        categoryComboBox.Items.Add(tenNhom);
+                    }
+                    cboMenuGroup.Items.Add(tenNhom);
+                    cboProductGroup.Items.Add(tenNhom);
+                }
+            }
+            catch { }
+            try
+            {
+                cboMenuGroup.SelectedIndex = 0;
+                cboProductGroup.SelectedIndex = 0;
+                cbbNhomHD_ThemMaVach.SelectedIndex = 0;
+                categoryComboBox.SelectedIndex = 0;
+                dgvSelected.CurrentRow.Selected = false;
+                dgvSelected.ClearSelection();
+                dsspnhom1.CurrentRow.Selected = false;
+                dsspnhom1.ClearSelection();
+                dgvSelectedLines.CurrentRow.Selected = false;
+                dgvSelectedLines.ClearSelection();
+                CustomerGrid.CurrentRow.Selected = false;
+                CustomerGrid.ClearSelection();
+                SupplierGrid.CurrentRow.Selected = false;
+                SupplierGrid.ClearSelection();
+            }
+            catch { }
+        }
+        private void cbHeader_truycaptrangchu_CheckedChanged(object sender, EventArgs e)
+        {
+            for (rowIndex = 0; rowIndex < dgv_truycaptrangchu.RowCount; rowIndex++)
+            {
+                dgv_truycaptrangchu[0, rowIndex].Value = ((CheckBox)dgv_truycaptrangchu.Controls.Find("cbHeader", true)[0]).Checked;
+            }
+            bool k = dgv_truycaptrangchu.EndEdit();
+        }
+        private void cbHeader_searchResults_CheckedChanged(object sender, EventArgs e)
+        {
+            for (rowIndex = 0; rowIndex < searchResultsGrid.RowCount; rowIndex++)
+            {
+                searchResultsGrid[0, rowIndex].Value = ((CheckBox)searchResultsGrid.Controls.Find("cbHeader_tthn", true)[0]).Checked;
+            }
+            bool tam = searchResultsGrid.EndEdit();
+        }
+        private void cbHeader_secondSearchResults_CheckedChanged(object sender, EventArgs e)
+        {
+            for (rowIndex = 0; rowIndex < secondSearchResultsGrid.RowCount; rowIndex++)
+            {
+                secondSearchResultsGrid[0, rowIndex].Value = ((CheckBox)secondSearchResultsGrid.Controls.Find("cbHeader", true)[0]).Checked;
+            }
+            secondSearchResultsGrid.EndEdit();
+        }
+        private void cbHeader_checkedOrders_CheckedChanged(object sender, EventArgs e)
+        {
+            for (rowIndex = 0; rowIndex < checkedOrdersGrid.RowCount; rowIndex++)
+            {
+                checkedOrdersGrid[0, rowIndex].Value = ((CheckBox)checkedOrdersGrid.Controls.Find("cbHeader_vts", true)[0]).Checked;
+            }
+            bool df = checkedOrdersGrid.EndEdit();
+        }
+        private void cbHeader_invoice_CheckedChanged(object sender, EventArgs e)
+        {
+            for (rowIndex = 0; rowIndex < invoiceGrid.RowCount; rowIndex++)
+            {
+                invoiceGrid[0, rowIndex].Value = ((CheckBox)invoiceGrid.Controls.Find("cbHeader", true)[0]).Checked;
+            }
+            bool yt = invoiceGrid.EndEdit();
+        }
+        private void cbHeader_reportGrid3_CheckedChanged(object sender, EventArgs e)
+        {
+            for (rowIndex = 0; rowIndex < reportGrid3.RowCount; rowIndex++)
+            {
+                reportGrid3[0, rowIndex].Value = ((CheckBox)reportGrid3.Controls.Find("cbHeader", true)[0]).Checked;
+            }
+            bool vty = reportGrid3.EndEdit();
+        }
+        private void cbHeader_truycaputrungthu_CheckedChanged(object sender, EventArgs e)
+        {
+            for (rowIndex = 0; rowIndex < dgv_truycaputrungthu.RowCount; rowIndex++)
+            {
+                dgv_truycaputrungthu[0, rowIndex].Value = ((CheckBox)dgv_truycaputrungthu.Controls.Find("cbHeader", true)[0]).Checked;
+            }
+            bool u = dgv_truycaputrungthu.EndEdit();
+        }
+        private void cbHeader_product_CheckedChanged(object sender, EventArgs e)
+        {
+            for (rowIndex = 0; rowIndex < productGrid.RowCount; rowIndex++)
+            {
+                productGrid[0, rowIndex].Value = ((CheckBox)productGrid.Controls.Find("cbHeader", true)[0]).Checked;
+            }
+            bool i = productGrid.EndEdit();
+        }
+    }
+}

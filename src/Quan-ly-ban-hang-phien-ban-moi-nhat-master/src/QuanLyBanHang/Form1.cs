@@ -1,0 +1,442 @@
+using Resources;
+using Microsoft.Win32;
+using Quanlybanhang.Properties;
+using System;
+using System.Data;
+using System.Data.OleDb;
+using System.Drawing;
+using System.Drawing.Printing;
+using System.Windows.Forms;
+using DataGridViewCheckBoxColumn = System.Windows.Forms.DataGridViewCheckBoxColumn;
+using Excel = Microsoft.Office.Interop.Excel;
+
+namespace Quanlybanhang
+{
+    public partial class Form1 : Form
+	{
+		private void tab2Button_MouseMove(object sender, MouseEventArgs e)
+		{
+			tab2HoverButton.Show();
+			tab2Button.Hide();
+		}
+
+		private void tab2HoverButton_Click(object sender, EventArgs e)
+		{
+			mainTabControl.SelectedIndex = 2;
+			tab1HoverButton.Enabled = true;
+			tab2HoverButton.Enabled = false;
+			tab3HoverButton.Enabled = true;
+			tab1Button.Show();
+			tab2Button.Hide();
+			tab3Button.Show();
+			tab4HoverButton.Enabled = true;
+			tab4Button.Show();
+			if (str_quanlybanhang != StringPool.ReadString(1870))
+			{
+				label21.Enabled = true;
+				label20.Show();
+			}
+			tab2FirstControl.Select();
+		}
+
+		private void tab2HoverButton_MouseLeave(object sender, EventArgs e)
+		{
+			tab2Button.Show();
+			tab2HoverButton.Hide();
+		}
+
+		private void tab2HoverButton_Paint(object sender, PaintEventArgs e)
+		{
+			ControlPaint.DrawBorder(e.Graphics, tab2HoverButton.ClientRectangle, Color.Gray, ButtonBorderStyle.Solid);
+		}
+
+		private void tab3Button_MouseMove(object sender, MouseEventArgs e)
+		{
+			tab3HoverButton.Show();
+			tab3Button.Hide();
+		}
+
+		private void tab3HoverButton_Click(object sender, EventArgs e)
+		{
+			mainTabControl.SelectedIndex = 3;
+			tab1HoverButton.Enabled = true;
+			tab2HoverButton.Enabled = true;
+			tab3HoverButton.Enabled = false;
+			tab1Button.Show();
+			tab2Button.Show();
+			tab3Button.Hide();
+			tab4HoverButton.Enabled = true;
+			tab4Button.Show();
+			if (str_quanlybanhang != StringPool.ReadString(1870))
+			{
+				label21.Enabled = true;
+				label20.Show();
+			}
+			tab3FirstControl.Select();
+		}
+
+		private void tab3HoverButton_MouseLeave(object sender, EventArgs e)
+		{
+			tab3Button.Show();
+			tab3HoverButton.Hide();
+		}
+
+		private void tab3HoverButton_Paint(object sender, PaintEventArgs e)
+		{
+			ControlPaint.DrawBorder(e.Graphics, tab3HoverButton.ClientRectangle, Color.Gray, ButtonBorderStyle.Solid);
+		}
+
+		private void printDayReportButton_Click(object sender, EventArgs e)
+		{
+			if (reportGrid4.RowCount == 0)
+			{
+				ShowMessageDialog(StringPool.ReadString(72041), "", "", "", "", "", StringPool.ReadString(2203), 250, 147, false);
+				return;
+			}
+			Print printForm;
+			if (fromDatePicker6.Text == toDatePicker2.Text)
+			{
+				printForm = new Print(10, fromDatePicker6.Text, reportGrid4, totalTextBox.Text, StringPool.ReadString(1870), 0);
+				DialogResult result = printForm.ShowDialog();
+				return;
+			}
+			Print rangePrintForm = new Print(10, fromDatePicker6.Text + StringPool.ReadString(70409) + toDatePicker2.Text, reportGrid4, totalTextBox.Text, StringPool.ReadString(1870), 0);
+			DialogResult rangeResult = rangePrintForm.ShowDialog();
+		}
+
+		private void printReport2Button_Click(object sender, EventArgs e)
+		{
+			RefreshReport2();
+			if (reportGrid2.RowCount == 0)
+			{
+				return;
+			}
+			Print printForm;
+			if (fromDatePicker2.Text == toDatePicker3.Text)
+			{
+				printForm = new Print(9, fromDatePicker2.Text, reportGrid2, totalTextBox5.Text, StringPool.ReadString(1867), true, 1, headerTextBox.Text);
+				printForm.ShowDialog();
+				return;
+			}
+			Print rangePrintForm = new Print(9, fromDatePicker2.Text + StringPool.ReadString(70409) + toDatePicker3.Text, reportGrid2, totalTextBox5.Text, StringPool.ReadString(1867), true, 1, headerTextBox.Text);
+			DialogResult rangeResult = rangePrintForm.ShowDialog();
+		}
+
+		private void printTypeReportButton_Click(object sender, EventArgs e)
+		{
+			RefreshSalesByDateAndType();
+			if (typeResultGrid.RowCount == 0)
+			{
+				return;
+			}
+			Print printForm;
+			if (typeFromPicker.Text == typeToPicker.Text)
+			{
+				printForm = new Print(9, typeFromPicker.Text, typeResultGrid, typeTotalBox.Text, StringPool.ReadString(1377), true, 1, typeHeaderTextBox.Text);
+				DialogResult result = printForm.ShowDialog();
+				return;
+			}
+			Print rangePrintForm = new Print(9, typeFromPicker.Text + StringPool.ReadString(70409) + typeToPicker.Text, typeResultGrid, typeTotalBox.Text, StringPool.ReadString(1377), true, 1, typeHeaderTextBox.Text);
+			rangePrintForm.ShowDialog();
+		}
+
+		private void printResultButton_Click(object sender, EventArgs e)
+		{
+			if (resultGrid.RowCount == 0)
+			{
+				ShowMessageDialog(StringPool.ReadString(72041), "", "", "", "", "", StringPool.ReadString(2203), 250, 147, false);
+				return;
+			}
+			Print printForm;
+			if (fromPicker.Text == toPicker.Text)
+			{
+				printForm = new Print(9, fromPicker.Text, resultGrid, totalBox.Text, StringPool.ReadString(1870), true, 1, headerTextBox.Text);
+				printForm.ShowDialog();
+				return;
+			}
+			Print rangePrintForm = new Print(9, fromPicker.Text + StringPool.ReadString(70409) + toPicker.Text, resultGrid, totalBox.Text, StringPool.ReadString(1870), true, 1, headerTextBox.Text);
+			DialogResult rangeResult = rangePrintForm.ShowDialog();
+		}
+
+		private void printMonthReportButton_Click(object sender, EventArgs e)
+		{
+			if (reportGrid4.RowCount == 0)
+			{
+				bool shown = ShowMessageDialog(StringPool.ReadString(72041), "", "", "", "", "", StringPool.ReadString(2203), 250, 147, false);
+				return;
+			}
+			Print printForm;
+			if (monthFromPicker.Text == monthToPicker.Text)
+			{
+				printForm = new Print(10, monthFromPicker.Text, reportGrid4, totalTextBox.Text, StringPool.ReadString(1867), 0);
+				DialogResult result = printForm.ShowDialog();
+				return;
+			}
+			Print rangePrintForm = new Print(10, monthFromPicker.Text + StringPool.ReadString(70409) + monthToPicker.Text, reportGrid4, totalTextBox.Text, StringPool.ReadString(1867), 0);
+			DialogResult rangeResult = rangePrintForm.ShowDialog();
+		}
+
+		private void printPeriodReportButton_Click(object sender, EventArgs e)
+		{
+			if (reportGrid4.RowCount == 0)
+			{
+				ShowMessageDialog(StringPool.ReadString(72041), "", "", "", "", "", StringPool.ReadString(2203), 250, 147, false);
+				return;
+			}
+			Print printForm;
+			if (fromDatePicker7.Text == toDatePicker4.Text)
+			{
+				printForm = new Print(10, fromDatePicker7.Text, reportGrid4, totalTextBox.Text, StringPool.ReadString(1377), 0);
+				printForm.ShowDialog();
+				return;
+			}
+			Print rangePrintForm = new Print(10, fromDatePicker7.Text + StringPool.ReadString(70409) + toDatePicker4.Text, reportGrid4, totalTextBox.Text, StringPool.ReadString(1377), 0);
+			DialogResult rangeResult = rangePrintForm.ShowDialog();
+		}
+
+		private void profitReportButton_Click(object sender, EventArgs e)
+		{
+			BuildProfitReport();
+		}
+
+		private void printProfitReportButton_Click(object sender, EventArgs e)
+		{
+			BuildProfitReport();
+			if (profitGrid.RowCount == 0)
+			{
+				return;
+			}
+			Print printForm;
+			if (profitFromPicker.Text == profitToPicker.Text)
+			{
+				printForm = new Print(12, profitFromPicker.Text, profitGrid, profitTotalBox.Text, profitAmountBox.Text, true);
+				printForm.ShowDialog();
+				return;
+			}
+			Print rangePrintForm = new Print(12, profitFromPicker.Text + StringPool.ReadString(70409) + profitToPicker.Text, profitGrid, profitTotalBox.Text, profitAmountBox.Text, true);
+			DialogResult rangeResult = rangePrintForm.ShowDialog();
+		}
+
+		private void tab4Button_MouseMove(object sender, MouseEventArgs e)
+		{
+			tab4HoverButton.Show();
+			tab4Button.Hide();
+		}
+
+		private void tab4HoverButton_Click(object sender, EventArgs e)
+		{
+			mainTabControl.SelectedIndex = 4;
+			tab4HoverButton.Enabled = false;
+			tab1HoverButton.Enabled = true;
+			tab2HoverButton.Enabled = true;
+			tab3HoverButton.Enabled = true;
+			tab4Button.Hide();
+			tab1Button.Show();
+			tab2Button.Show();
+			tab3Button.Show();
+			if (str_quanlybanhang != StringPool.ReadString(1870))
+			{
+				label21.Enabled = true;
+				label20.Show();
+			}
+			tab4FirstControl.Select();
+		}
+
+		private void tab4HoverButton_MouseLeave(object sender, EventArgs e)
+		{
+			tab4Button.Show();
+			tab4HoverButton.Hide();
+		}
+
+		private void tab4HoverButton_Paint(object sender, PaintEventArgs e)
+		{
+			ControlPaint.DrawBorder(e.Graphics, tab4HoverButton.ClientRectangle, Color.Gray, ButtonBorderStyle.Solid);
+		}
+
+		private void printItemListButton_Click(object sender, EventArgs e)
+		{
+			itemTable = new DataTable();
+			DataColumn column = itemTable.Columns.Add(StringPool.ReadString(68792));
+			rowIndex = 0;
+			bool containsAll;
+			while (rowIndex < itemGrid.RowCount)
+			{
+				if (itemGrid.Rows[rowIndex].Selected)
+				{
+					DataRowCollection rows = itemTable.Rows;
+					object[] values = new object[1];
+					values[0] = itemGrid.Rows[rowIndex].Cells[0].Value.ToString();
+					rows.Add(values);
+				}
+				rowIndex++;
+			}
+			containsAll = false;
+			rowIndex = 0;
+			while (rowIndex < itemTable.Rows.Count)
+			{
+				if (itemTable.Rows[rowIndex][0].ToString().Contains(StringPool.ReadString(68809)))
+				{
+					containsAll = true;
+				}
+				rowIndex++;
+			}
+			if (containsAll || itemTable.Rows.Count == 0)
+			{
+				itemTable = new DataTable();
+				DataColumn newColumn = itemTable.Columns.Add(StringPool.ReadString(68792));
+				rowIndex = 0;
+				while (rowIndex < itemGrid.RowCount)
+				{
+					DataRowCollection newRows = itemTable.Rows;
+					object[] newValues = new object[1];
+					newValues[0] = itemGrid.Rows[rowIndex].Cells[0].Value.ToString();
+					DataRow addedRow = newRows.Add(newValues);
+					rowIndex++;
+				}
+			}
+			Print printForm = new Print(13, itemTable);
+			DialogResult result = printForm.ShowDialog();
+		}
+
+		private void saleEmailCheckBox_CheckedChanged(object sender, EventArgs e)
+		{
+			bool_BanHang_KhacHang_Email = saleEmailCheckBox.Checked;
+			dataAccess.ExecuteNonQuery(Update_CauHinh());
+			if (bool_BanHang_KhacHang_Email)
+			{
+				customerGrid.Columns[7].Visible = true;
+				return;
+			}
+			customerGrid.Columns[7].Visible = false;
+		}
+
+		private void saleTaxCodeCheckBox_CheckedChanged(object sender, EventArgs e)
+		{
+			bool_BanHang_KhacHang_MaSoThue = saleTaxCodeCheckBox.Checked;
+			dataAccess.ExecuteNonQuery(Update_CauHinh());
+			if (bool_BanHang_KhacHang_MaSoThue)
+			{
+				customerGrid.Columns[8].Visible = true;
+				return;
+			}
+			customerGrid.Columns[8].Visible = false;
+		}
+
+		private void saleAccountNumberCheckBox_CheckedChanged(object sender, EventArgs e)
+		{
+			bool_BanHang_KhacHang_SoTaiKhoan = saleAccountNumberCheckBox.Checked;
+			dataAccess.ExecuteNonQuery(Update_CauHinh());
+			if (bool_BanHang_KhacHang_SoTaiKhoan) {
+                customerGrid.Columns[9].Visible = true;
+                return;
+            }
+            customerGrid.Columns[9].Visible = false;
+		}
+
+		private void saleBankCheckBox_CheckedChanged(object sender, EventArgs e)
+		{
+			bool_BanHang_KhacHang_NganHang = saleBankCheckBox.Checked;
+			dataAccess.ExecuteNonQuery(Update_CauHinh());
+			if (bool_BanHang_KhacHang_NganHang) {
+                customerGrid.Columns[10].Visible = true;
+                return;
+            }
+            customerGrid.Columns[10].Visible = false;
+		}
+
+		private void saleFaxCheckBox_CheckedChanged(object sender, EventArgs e)
+		{
+			bool_BanHang_KhacHang_Fax = saleFaxCheckBox.Checked;
+			bool saved = dataAccess.ExecuteNonQuery(Update_CauHinh());
+			if (bool_BanHang_KhacHang_Fax)
+			{
+				customerGrid.Columns[11].Visible = true;
+				return;
+			}
+			customerGrid.Columns[11].Visible = false;
+		}
+
+		private void saleNoteCheckBox_CheckedChanged(object sender, EventArgs e)
+		{
+			bool_BanHang_KhacHang_GhiChu = saleNoteCheckBox.Checked;
+			bool saved = dataAccess.ExecuteNonQuery(Update_CauHinh());
+			if (bool_BanHang_KhacHang_GhiChu)
+			{
+				customerGrid.Columns[12].Visible = true;
+				return;
+			}
+			customerGrid.Columns[12].Visible = false;
+		}
+
+		private void importEmailCheckBox_CheckedChanged(object sender, EventArgs e)
+		{
+			bool_NhapHang_KhacHang_Email = importEmailCheckBox.Checked;
+			bool saved = dataAccess.ExecuteNonQuery(Update_CauHinh());
+			if (bool_NhapHang_KhacHang_Email)
+			{
+				ThirdCheckGrid.Columns[7].Visible = true;
+				return;
+			}
+			ThirdCheckGrid.Columns[7].Visible = false;
+		}
+
+		private void importTaxCodeCheckBox_CheckedChanged(object sender, EventArgs e)
+		{
+			bool_NhapHang_KhacHang_MaSoThue = importTaxCodeCheckBox.Checked;
+			bool saved = dataAccess.ExecuteNonQuery(Update_CauHinh());
+			if (bool_NhapHang_KhacHang_MaSoThue)
+			{
+				ThirdCheckGrid.Columns[8].Visible = true;
+				return;
+			}
+			ThirdCheckGrid.Columns[8].Visible = false;
+		}
+
+		private void importAccountNumberCheckBox_CheckedChanged(object sender, EventArgs e)
+		{
+			bool_NhapHang_KhacHang_SoTaiKhoan = importAccountNumberCheckBox.Checked;
+			bool saved = dataAccess.ExecuteNonQuery(Update_CauHinh());
+			if (bool_NhapHang_KhacHang_SoTaiKhoan)
+			{
+				ThirdCheckGrid.Columns[9].Visible = true;
+				return;
+			}
+			ThirdCheckGrid.Columns[9].Visible = false;
+		}
+
+		private void importBankCheckBox_CheckedChanged(object sender, EventArgs e)
+		{
+			bool_NhapHang_KhacHang_NganHang = importBankCheckBox.Checked;
+			dataAccess.ExecuteNonQuery(Update_CauHinh());
+			if (bool_NhapHang_KhacHang_NganHang) {
+                ThirdCheckGrid.Columns[10].Visible = true;
+                return;
+            }
+            ThirdCheckGrid.Columns[10].Visible = false;
+		}
+
+		private void importFaxCheckBox_CheckedChanged(object sender, EventArgs e)
+		{
+			bool_NhapHang_KhacHang_Fax = importFaxCheckBox.Checked;
+			bool saved = dataAccess.ExecuteNonQuery(Update_CauHinh());
+			if (bool_NhapHang_KhacHang_Fax)
+			{
+				ThirdCheckGrid.Columns[11].Visible = true;
+				return;
+			}
+			ThirdCheckGrid.Columns[11].Visible = false;
+		}
+
+		private void importNoteCheckBox_CheckedChanged(object sender, EventArgs e)
+		{
+			bool_NhapHang_KhacHang_GhiChu = importNoteCheckBox.Checked;
+			dataAccess.ExecuteNonQuery(Update_CauHinh());
+			if (bool_NhapHang_KhacHang_GhiChu)
+			{
+				ThirdCheckGrid.Columns[12].Visible = true;
+				return;
+			}
+			ThirdCheckGrid.Columns[12].Visible = false;
+		}
+	}
+}

@@ -1,0 +1,396 @@
+using System;
+using System.Data;
+using System.Drawing;
+using System.IO.Compression;
+using System.Management;
+using System.Media;
+using System.Net.Mail;
+using System.Windows.Forms;
+using Microsoft.Office.Interop.Excel;
+using Quanlybanhang.InHoaDon;
+
+namespace Quanlybanhang
+{
+	public partial class Form1 : Form
+	{
+		private void LoadDailyReport2()
+		{
+			dateTimePicker1.Value = new DateTime(dateTimePicker1.Value.Year, dateTimePicker1.Value.Month, dateTimePicker1.Value.Day, 0, 0, 0);
+			dateTimePicker2.Value = new DateTime(dateTimePicker2.Value.Year, dateTimePicker2.Value.Month, dateTimePicker2.Value.Day, 23, 59, 59);
+			TimeSpan timeSpan = dateTimePicker2.Value - dateTimePicker1.Value;
+			if (timeSpan.Seconds < 0)
+			{
+				ShowMessageDialog(ResourceStrings.ReadString(71367), "", "", "", "", "", ResourceStrings.ReadString(2203), 400, 147, false);
+				return;
+			}
+			Cursor.Current = Cursors.WaitCursor;
+			dataGridView4.Rows.Clear();
+			dataAccess.OpenConnect();
+			sqlQuery = ResourceStrings.ReadString(102507) + string.Format(ResourceStrings.ReadString(2407), dateTimePicker1.Value) + ResourceStrings.ReadString(71765) + string.Format(ResourceStrings.ReadString(2407), dateTimePicker2.Value) + ResourceStrings.ReadString(86397);
+			long num = 0L;
+			long num2 = 0L;
+			try
+			{
+				DataTable dataTable = dataAccess.Docbang(sqlQuery);
+				for (int i = 0; i < dataTable.Rows.Count; i++)
+				{
+					num = Convert.ToInt64(dataTable.Rows[i][1].ToString());
+					remark = dataTable.Rows[i][0].ToString();
+					try
+					{
+						sqlQuery = ResourceStrings.ReadString(102845) + remark.Replace("'", "''") + ResourceStrings.ReadString(86640) + string.Format(ResourceStrings.ReadString(2407), dateTimePicker1.Value) + ResourceStrings.ReadString(71765) + string.Format(ResourceStrings.ReadString(2407), dateTimePicker2.Value) + ResourceStrings.ReadString(86731);
+						resultTable = dataAccess.Docbang(sqlQuery);
+						num -= Convert.ToInt64(resultTable.Rows[0][0].ToString());
+					}
+					catch
+					{
+					}
+					num2 += num;
+					try
+					{
+						sqlQuery = ResourceStrings.ReadString(2583) + remark.Replace("'", "''") + ResourceStrings.ReadString(1627);
+						resultTable = dataAccess.Docbang(sqlQuery);
+						itemCodeText = resultTable.Rows[0][0].ToString();
+						dataGridView4.Rows.Add((i + 1).ToString(), remark, itemCodeText, num);
+					}
+					catch
+					{
+					}
+				}
+			}
+			catch
+			{
+			}
+			dataAccess.CloseConnect();
+			label161.Text = FormatAmount(num2.ToString());
+			try
+			{
+				dataGridView4.ClearSelection();
+				dataGridView4.CurrentRow.Selected = false;
+			}
+			catch
+			{
+			}
+			if (dataGridView4.RowCount <= 0)
+			{
+				ShowMessageDialog(ResourceStrings.ReadString(72041), "", "", "", "", "", ResourceStrings.ReadString(2203), 250, 147, false);
+			}
+			Cursor = Cursors.Default;
+		}
+
+		private void PrintReport2(object sender, EventArgs e)
+		{
+			if (dataGridView4.RowCount == 0)
+			{
+				ShowMessageDialog(ResourceStrings.ReadString(72041), "", "", "", "", "", ResourceStrings.ReadString(2203), 250, 147, false);
+			}
+			else if (dateTimePicker1.Text == dateTimePicker2.Text)
+			{
+				new Print(9, dateTimePicker1.Text, dataGridView4, label161.Text, ResourceStrings.ReadString(1870), true, "", true, "").ShowDialog();
+			}
+			else
+			{
+				DialogResult dialogResult = new Print(9, dateTimePicker1.Text + ResourceStrings.ReadString(70409) + dateTimePicker2.Text, dataGridView4, label161.Text, ResourceStrings.ReadString(1870), true, "", true, "").ShowDialog();
+			}
+		}
+
+		private void SetFirstLabelFromLookup(object sender, EventArgs e)
+		{
+			resultTable = dataAccess.ReadTable(ResourceStrings.ReadString(2583) + comboBox31.Text.Replace("'", "''") + ResourceStrings.ReadString(1627));
+			if (resultTable.Rows.Count > 0)
+			{
+				textBox71.Text = resultTable.Rows[0][0].ToString();
+			}
+		}
+
+		private void SetSecondLabelFromLookup(object sender, EventArgs e)
+		{
+			resultTable = dataAccess.ReadTable(ResourceStrings.ReadString(2583) + txt_ten_filter_from.Text.Replace("'", "''") + ResourceStrings.ReadString(1627));
+			if (resultTable.Rows.Count > 0)
+			{
+				txt_tk_addr_from.Text = resultTable.Rows[0][0].ToString();
+			}
+		}
+
+		private void SetThirdLabelFromLookup(object sender, EventArgs e)
+		{
+			resultTable = dataAccess.ReadTable(ResourceStrings.ReadString(2583) + filterComboBox2.Text.Replace("'", "''") + ResourceStrings.ReadString(1627));
+			if (resultTable.Rows.Count > 0)
+			{
+				txt_tk_g_addr_from.Text = resultTable.Rows[0][0].ToString();
+			}
+		}
+
+		private void ResetFirstFilter(object sender, EventArgs e)
+		{
+			reportGrid2.Rows.Clear();
+			filterComboBox2.SelectedIndex = -1;
+			txt_tk_g_addr_from.Text = "";
+			totalTextBox5.Text = "";
+		}
+
+		private void FillFourthLabelFromLookup(object sender, EventArgs e)
+		{
+			resultTable = dataAccess.ReadTable(ResourceStrings.ReadString(2583) + comboBox21.Text.Replace("'", "''") + ResourceStrings.ReadString(1627));
+			if (resultTable.Rows.Count > 0)
+			{
+				textBox39.Text = resultTable.Rows[0][0].ToString();
+			}
+		}
+
+		private void ResetSecondFilter(object sender, EventArgs e)
+		{
+			dataGridView5.Rows.Clear();
+			comboBox21.SelectedIndex = -1;
+			textBox39.Text = "";
+			textBox69.Text = "";
+		}
+
+		private void ToggleSalesEmployeeOption(object sender, EventArgs e)
+		{
+			if (static_str_user_nhom != ResourceStrings.ReadString(6514))
+			{
+				bool num = ShowMessageDialog(ResourceStrings.ReadString(67613), "", "", "", "", "", ResourceStrings.ReadString(2203), 450, 147, false);
+				return;
+			}
+			if (bool_NhanVienBanHang)
+			{
+				button8.Image = ImageResources.Unchecked_Checkbox_256;
+				bool_NhanVienBanHang = false;
+				salesStaffComboBox.Enabled = false;
+				salesStaffComboBox.Hide();
+				salesStaffComboBox2.Enabled = false;
+				salesStaffComboBox2.Hide();
+				bool flag0 = dataAccess.Create_Edit_Update_Delete(Update_TenPhieuIn());
+			}
+			else
+			{
+				button8.Image = ImageResources.Checked_Checkbox_256;
+				bool_NhanVienBanHang = true;
+				salesStaffComboBox.Enabled = true;
+				salesStaffComboBox.Show();
+				salesStaffComboBox2.Enabled = true;
+				salesStaffComboBox2.Show();
+				bool flag = dataAccess.Create_Edit_Update_Delete(Update_TenPhieuIn());
+			}
+		}
+
+		private void ToggleReceiptEmployeeName(object sender, EventArgs e)
+		{
+			if (static_str_user_nhom != ResourceStrings.ReadString(6514))
+			{
+				ShowMessageDialog(ResourceStrings.ReadString(67613), "", "", "", "", "", ResourceStrings.ReadString(2203), 450, 147, false);
+			}
+			else if (bool_TenNhanVienPhieuIn)
+			{
+				button12.Image = ImageResources.Unchecked_Checkbox_256;
+				bool_TenNhanVienPhieuIn = false;
+				dataAccess.Create_Edit_Update_Delete(Update_TenPhieuIn());
+			}
+			else
+			{
+				button12.Image = ImageResources.Checked_Checkbox_256;
+				bool_TenNhanVienPhieuIn = true;
+				dataAccess.Create_Edit_Update_Delete(Update_TenPhieuIn());
+			}
+		}
+
+		private void SaveComboSelections(object sender, EventArgs e)
+		{
+			int_BanHang_BaoCao_CuMoi = cbB_BanHang_tonghop.SelectedIndex;
+			int_BanHang_CongNo_CuMoi = comboBox_kieu_cn_KH.SelectedIndex;
+			int_NhapHang_BaoCao_CuMoi = cbB_NhapHang_tonghop.SelectedIndex;
+			int_NhapHang_CongNo_CuMoi = comboBox_kieu_cn_NCC.SelectedIndex;
+			bool flag = dataAccess.Create_Edit_Update_Delete(Update_CauHinh());
+		}
+
+		private void OnCategoryChanged(object sender, EventArgs e)
+		{
+			if (comboBox32.SelectedIndex == 0)
+			{
+				txt_tel_nguoinhan_banhang.Text = "";
+				return;
+			}
+			resultTable = dataAccess.ReadTable(ResourceStrings.ReadString(2583) + comboBox32.Text.Replace("'", "''") + ResourceStrings.ReadString(1627));
+			if (resultTable.Rows.Count > 0)
+			{
+				txt_tel_nguoinhan_banhang.Text = resultTable.Rows[0][0].ToString();
+			}
+		}
+
+		private void OnGroupChanged(object sender, EventArgs e)
+		{
+			if (comboBox7.SelectedIndex == 0)
+			{
+				noteTextBox.Text = "";
+				return;
+			}
+			resultTable = dataAccess.ReadTable(ResourceStrings.ReadString(2583) + comboBox7.Text.Replace("'", "''") + ResourceStrings.ReadString(1627));
+			if (resultTable.Rows.Count > 0)
+			{
+				noteTextBox.Text = resultTable.Rows[0][0].ToString();
+			}
+		}
+
+		private void HandleTabPreviewKey(object sender, PreviewKeyDownEventArgs e)
+		{
+			if (e.KeyCode == Keys.Tab)
+			{
+				e.IsInputKey = true;
+			}
+		}
+
+		private void FocusNextControlOnEnter(object sender, KeyEventArgs e)
+		{
+			if (e.KeyCode == Keys.Return || e.KeyCode == Keys.Tab)
+			{
+				bool flag = button09.Focus();
+			}
+		}
+
+		private void FocusTextBoxOnEnter(object sender, KeyEventArgs e)
+		{
+			if (e.KeyCode == Keys.Return || e.KeyCode == Keys.Tab)
+			{
+				bool flag = NameTextBox.Focus();
+				NameTextBox.SelectAll();
+			}
+		}
+
+		private void FocusAndSelectComboOnEnter(object sender, KeyEventArgs e)
+		{
+			if (e.KeyCode == Keys.Return || e.KeyCode == Keys.Tab)
+			{
+				bool flag = EmailTextBox.Focus();
+				EmailTextBox.SelectAll();
+			}
+		}
+
+		private void ShowHintIfEmpty(object sender, EventArgs e)
+		{
+			if (ReceiptNoTextBox.Text == "")
+			{
+				labelHintBrand.Show();
+			}
+		}
+
+		private void FocusNextOnEnterKey(object sender, KeyEventArgs e)
+		{
+			if (e.KeyCode == Keys.Return || e.KeyCode == Keys.Tab)
+			{
+				bool flag = button21.Focus();
+			}
+		}
+
+		private void FillCodeFromSelection(object sender, EventArgs e)
+		{
+			resultTable = dataAccess.ReadTable(ResourceStrings.ReadString(2583) + filterComboBox.Text.Replace("'", "''") + ResourceStrings.ReadString(1627));
+			if (resultTable.Rows.Count > 0)
+			{
+				selectedCodeTextBox.Text = resultTable.Rows[0][0].ToString();
+			}
+		}
+
+		private void ReopenDropDown(object sender, EventArgs e)
+		{
+			textBox35.Hide();
+			filterComboBox.DroppedDown = true;
+		}
+
+		private void ResetDropDownPanel(object sender, EventArgs e)
+		{
+			reportGrid.Rows.Clear();
+			filterComboBox.SelectedIndex = -1;
+			selectedCodeTextBox.Text = "";
+			totalTextBox3.Text = "";
+			textBox35.Show();
+		}
+
+		private void FillNameFromCode(object sender, EventArgs e)
+		{
+			resultTable = dataAccess.ReadTable(ResourceStrings.ReadString(2583) + listBox1.Text.Replace("'", "''") + ResourceStrings.ReadString(1627));
+			if (resultTable.Rows.Count > 0)
+			{
+				cb_tel_filter_to.Text = resultTable.Rows[0][0].ToString();
+			}
+		}
+
+		private void FillPhoneFromCode(object sender, EventArgs e)
+		{
+			resultTable = dataAccess.ReadTable(ResourceStrings.ReadString(2583) + txt_tk_g_ten_filter_from.Text.Replace("'", "''") + ResourceStrings.ReadString(1627));
+			if (resultTable.Rows.Count > 0)
+			{
+				txt_tk_g_tel_filter_from.Text = resultTable.Rows[0][0].ToString();
+			}
+		}
+
+		private void ResetPanelOne(object sender, EventArgs e)
+		{
+			dataGridView_tk_g_sanpham.Rows.Clear();
+			listBox1.SelectedIndex = -1;
+			cb_tel_filter_to.Text = "";
+			textBox82.Text = "";
+		}
+
+		private void ResetPanelTwo(object sender, EventArgs e)
+		{
+			panelTwoGrid.Rows.Clear();
+			txt_tk_g_ten_filter_from.SelectedIndex = -1;
+			txt_tk_g_tel_filter_from.Text = "";
+			panelTwoTotalTextBox.Text = "";
+		}
+
+		private void FillAddressFromCode(object sender, EventArgs e)
+		{
+			resultTable = dataAccess.ReadTable(ResourceStrings.ReadString(2583) + productTypeBox.Text.Replace("'", "''") + ResourceStrings.ReadString(1627));
+			if (resultTable.Rows.Count > 0)
+			{
+				typeAddressTextBox.Text = resultTable.Rows[0][0].ToString();
+			}
+		}
+
+		private void ResetPanelThree(object sender, EventArgs e)
+		{
+			typeResultGrid.Rows.Clear();
+			productTypeBox.SelectedIndex = -1;
+			typeAddressTextBox.Text = "";
+			typeTotalBox.Text = "";
+		}
+
+		private void ToggleSalesScreenPayment(object sender, EventArgs e)
+		{
+			if (checkBox2.Checked)
+			{
+				bool_ManHinhThanhToan_BanHang = true;
+				comboBox02.Hide();
+			}
+			else
+			{
+				bool_ManHinhThanhToan_BanHang = false;
+				if (str_quanlybanhang == ResourceStrings.ReadString(1377))
+				{
+					comboBox02.Show();
+				}
+			}
+			bool flag = dataAccess.Create_Edit_Update_Delete(Update_CauHinh());
+		}
+
+		private void ToggleImportScreenPayment(object sender, EventArgs e)
+		{
+			if (checkBox3.Checked)
+			{
+				bool_ManHinhThanhToan_NhapHang = true;
+				comboBox05.Hide();
+			}
+			else
+			{
+				bool_ManHinhThanhToan_NhapHang = false;
+				if (str_quanlybanhang == ResourceStrings.ReadString(1377))
+				{
+					comboBox05.Show();
+				}
+			}
+			bool flag = dataAccess.Create_Edit_Update_Delete(Update_CauHinh());
+		}
+	}
+}

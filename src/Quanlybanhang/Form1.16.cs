@@ -1,0 +1,479 @@
+using System;
+using System.ComponentModel;
+using System.Windows.Forms;
+using Microsoft.Reporting.WinForms;
+using Excel = Microsoft.Office.Interop.Excel;
+using JRO;
+using System.Data.OleDb;
+using System.Drawing.Drawing2D;
+using ThemeColorPickerDialog;
+namespace Quanlybanhang
+{
+    public partial class Form1 : Form
+    {
+        void OnProductNameEnter(object sender, EventArgs e)
+        {
+            try
+            {
+    			if(!customerTextBox.ReadOnly){
+    				switch(true){
+    					case true:
+    						customerTextBox.Focus();						customerTextBox.SelectAll();						
+    						break;
+    				}
+    			}
+                
+                if (!customerTextBox.ReadOnly)
+                {
+                    if (customerCodeComboA.Items[0].ToString() != "Không tìm thấy tên nhà cung cấp") customerCodeComboA.DroppedDown = true;
+                }
+            }
+            catch
+            {
+            }
+        }
+
+        void OnProductNameKeyDown2(object sender, KeyEventArgs e)
+        {
+            if (e.KeyCode == Keys.Down)
+            {
+                customerCodeComboA.Focus();
+                customerCodeComboA.SelectedIndex = 0;
+            }
+            else if (e.KeyCode == Keys.Enter)
+            {
+                for (rowIndex = 0; rowIndex < customerListTable.Rows.Count; rowIndex++)
+                {
+                    if (customerListTable.Rows[rowIndex][0].ToString().Contains(customerTextBox.Text))
+                    {
+                        txtCustomerName.ReadOnly = true;
+                        customerTextBox.ReadOnly = true;
+                        txtCode.ReadOnly = true;
+                        txtPaid.ReadOnly = true;
+
+                        txtCustomerName.Text = customerListTable.Rows[rowIndex][1].ToString();
+                        txtCode.Text = customerListTable.Rows[rowIndex][2].ToString();
+                        txtPaid.Text = customerListTable.Rows[rowIndex][3].ToString();
+                        customerTextBox.Text = customerListTable.Rows[rowIndex][0].ToString();
+                        customerCodeComboA.DroppedDown = false;
+                        nextFieldControl.Focus();
+                        return;
+                    }
+                }
+                ShowMessageDialog("Không tìm thấy tên nhà cung cấp", "", "", "", "", "", "Không", 300, 147, false);
+            }
+        }
+
+        void FillProductNameList(object sender, EventArgs e)
+        {
+            if (!customerTextBox.ReadOnly)
+            {
+                try
+                {
+                    customerCodeComboA.Items.Clear();
+                    for (rowIndex = 0; rowIndex < customerListTable.Rows.Count; rowIndex++)
+                    {
+                        if (customerListTable.Rows[rowIndex][0].ToString().Contains(customerTextBox.Text))
+                        {
+                            customerCodeComboA.Items.Add(customerListTable.Rows[rowIndex][0].ToString());
+                        }
+                    }
+                    if (customerCodeComboA.Items.Count == 0)
+                    {
+                        customerCodeComboA.Items.Add("Không tìm thấy tên nhà cung cấp");
+                        customerCodeComboA.DroppedDown = false;
+                    }
+                    else
+                    {
+                        FitDropDownWidth(customerCodeComboA);
+                        customerCodeComboA.DroppedDown = true;
+                    }
+                }
+                catch
+                {
+                }
+            }
+        }
+
+        void OnProductCodeEnter(object sender, EventArgs e)
+        {
+            try
+            {
+    			if(!txtCode.ReadOnly){
+    				switch(true){
+    					case true:
+    						txtCode.Focus();						txtCode.SelectAll();						
+    						break;
+    				}
+    			}
+                
+                if (!txtCode.ReadOnly)
+                {
+                    if (paymentMethodCombo.Items[0].ToString() != "Không tìm thấy tên nhà cung cấp") paymentMethodCombo.DroppedDown = true;
+                }
+            }
+            catch
+            {
+            }
+        }
+
+        void OnProductCodeKeyDown(object sender, KeyEventArgs e)
+        {
+            if (e.KeyCode == Keys.Down)
+            {
+                paymentMethodCombo.Focus();
+                paymentMethodCombo.SelectedIndex = 0;
+            }
+            else if (e.KeyCode == Keys.Enter)
+            {
+                try
+                {
+                    for (rowIndex = 0; rowIndex < DetailTable.Rows.Count; rowIndex++)
+                    {
+                        if (DetailTable.Rows[rowIndex][3].ToString().Contains(txtCode.Text))
+                        {
+                            txtCustomerName.ReadOnly = true;
+                            customerTextBox.ReadOnly = true;
+                            txtCode.ReadOnly = true;
+                            txtPaid.ReadOnly = true;
+
+                            customerTextBox.Text = DetailTable.Rows[rowIndex][0].ToString();
+                            txtCode.Text = DetailTable.Rows[rowIndex][3].ToString();
+                            txtPaid.Text = DetailTable.Rows[rowIndex][4].ToString();
+                            txtCustomerName.Text = DetailTable.Rows[rowIndex][1].ToString();
+                            paymentMethodCombo.DroppedDown = false;
+                            button21.Focus();
+                            return;
+                        }
+                    }
+                    ShowMessageDialog("Không tìm thấy tên sản phẩm", "", "", "", "", "", "Không", 300, 147, false);
+                }
+                catch
+                {
+                }
+            }
+        }
+
+        void FillProductCodeList(object sender, EventArgs e)
+        {
+            if (!txtCode.ReadOnly)
+            {
+                try
+                {
+                    paymentMethodCombo.Items.Clear();
+                    for (rowIndex = 0; rowIndex < DetailTable.Rows.Count; rowIndex++)
+                    {
+                        if (DetailTable.Rows[rowIndex][3].ToString().Contains(txtCode.Text))
+                        {
+                            paymentMethodCombo.Items.Add(DetailTable.Rows[rowIndex][3].ToString());
+                        }
+                    }
+                    if (paymentMethodCombo.Items.Count == 0)
+                    {
+                        paymentMethodCombo.Items.Add("Không tìm thấy tên nhà cung cấp");
+                        paymentMethodCombo.DroppedDown = false;
+                    }
+                    else
+                    {
+                        FitDropDownWidth(paymentMethodCombo);
+                        paymentMethodCombo.DroppedDown = true;
+                    }
+                }
+                catch
+                {
+                }
+            }
+        }
+
+        void LoadProductFromCustomerBox(object sender, EventArgs e)
+        {
+            try
+            {
+                txtCustomerName.ReadOnly = true;
+                customerTextBox.ReadOnly = true;
+                txtCode.ReadOnly = true;
+                txtPaid.ReadOnly = true;
+
+                txtCustomerName.Text = productNameComboB.Text;
+                for (rowIndex = 0; rowIndex < DetailTable.Rows.Count; rowIndex++)
+                {
+                    if (DetailTable.Rows[rowIndex][1].ToString() == productNameComboB.Text)
+                    {
+                        txtCode.Text = DetailTable.Rows[rowIndex][3].ToString();
+                        txtPaid.Text = DetailTable.Rows[rowIndex][4].ToString();
+                        customerTextBox.Text = DetailTable.Rows[rowIndex][0].ToString();
+                        break;
+                    }
+                }
+                nextFieldControl.Focus();
+            }
+            catch
+            {
+            }
+        }
+
+        void SelectProductByName(object sender, EventArgs e)
+        {
+            try
+            {
+                txtCustomerName.ReadOnly = true;
+                customerTextBox.ReadOnly = true;
+                txtCode.ReadOnly = true;
+                txtPaid.ReadOnly = true;
+
+                customerTextBox.Text = customerCodeComboA.Text;
+                for (rowIndex = 0; rowIndex < DetailTable.Rows.Count; rowIndex++)
+                {
+                    if (DetailTable.Rows[rowIndex][0].ToString() == customerCodeComboA.Text)
+                    {
+                        txtCode.Text = DetailTable.Rows[rowIndex][3].ToString();
+                        txtPaid.Text = DetailTable.Rows[rowIndex][4].ToString();
+                        txtCustomerName.Text = DetailTable.Rows[rowIndex][1].ToString();
+                        break;
+                    }
+                }
+                nextFieldControl.Focus();
+            }
+            catch
+            {
+            }
+        }
+
+        void SelectProductByCode(object sender, EventArgs e)
+        {
+            try
+            {
+                txtCustomerName.ReadOnly = true;
+                customerTextBox.ReadOnly = true;
+                txtCode.ReadOnly = true;
+                txtPaid.ReadOnly = true;
+
+                txtCode.Text = paymentMethodCombo.Text;
+                for (rowIndex = 0; rowIndex < DetailTable.Rows.Count; rowIndex++)
+                {
+                    if (DetailTable.Rows[rowIndex][3].ToString() == paymentMethodCombo.Text)
+                    {
+                        txtCustomerName.Text = DetailTable.Rows[rowIndex][1].ToString();
+                        txtPaid.Text = DetailTable.Rows[rowIndex][4].ToString();
+                        customerTextBox.Text = DetailTable.Rows[rowIndex][0].ToString();
+                        break;
+                    }
+                }
+                actionButton.Focus();
+            }
+            catch
+            {
+            }
+        }
+        void OnSearchKeyDown5(object sender, KeyEventArgs e)
+        {
+            if (e.KeyCode == Keys.Enter)
+            {
+                IsLoaded = true;
+                searchTextBox4.Text = searchResultCombo.Text;
+                searchNextTextBox.Focus();
+                searchNextTextBox.SelectAll();
+                IsLoaded = false;
+            }
+        }
+        void OnSearchEnter(object sender, EventArgs e)
+        {
+            try
+            {
+                searchTextBox4.Focus();
+                searchTextBox4.SelectAll();
+                if (searchResultCombo.Items[0].ToString() != "Không tìm thấy tên nhà cung cấp")
+                {
+                    searchResultCombo.DroppedDown = true;
+                }
+            }
+            catch
+            {
+            }
+        }
+
+        void OnSearchComboKeyDown(object sender, KeyEventArgs e)
+        {
+            if (e.KeyCode == Keys.Down)
+            {
+                searchResultCombo.Focus();
+                searchResultCombo.SelectedIndex = 0;
+            }
+            else if (e.KeyCode == Keys.Enter)
+            {
+                for (rowIndex = 0; rowIndex < itemsTable.Rows.Count; rowIndex++)
+                {
+                    if (itemsTable.Rows[rowIndex][3].ToString().Contains(searchTextBox4.Text.ToLower()))
+                    {
+                        searchTextBox4.Text = itemsTable.Rows[rowIndex][0].ToString();
+                        searchResultCombo.DroppedDown = false;
+                        searchNextTextBox.Focus();
+                        return;
+                    }
+                }
+                ShowMessageDialog("Không tìm thấy tên nhà cung cấp", "", "", "", "", "", "Không", 300, 147, false);
+            }
+        }
+
+        void OnSearchTextChanged(object sender, EventArgs e)
+        {
+            if (!IsLoaded)
+            {
+                FillSearchResults();
+            }
+        }
+
+        private void FillSearchResults()
+        {
+            try
+            {
+                searchResultCombo.Items.Clear();
+                for (rowIndex = 0; rowIndex < itemsTable.Rows.Count; rowIndex++)
+                {
+                    if (itemsTable.Rows[rowIndex][3].ToString().Contains(RemoveVietnameseDiacritics(searchTextBox4.Text).ToLower()))
+                    {
+                        if (searchCategoryCombo.SelectedIndex == 0)
+                        {
+                            searchResultCombo.Items.Add(itemsTable.Rows[rowIndex][0].ToString());
+                        }
+                        else if (itemsTable.Rows[rowIndex][4].ToString() == searchCategoryCombo.Text)
+                        {
+                            searchResultCombo.Items.Add(itemsTable.Rows[rowIndex][0].ToString());
+                        }
+                    }
+                }
+                if (searchResultCombo.Items.Count == 0)
+                {
+                    searchResultCombo.Items.Add("Không tìm thấy tên nhà cung cấp");
+                    searchResultCombo.DroppedDown = false;
+                }
+                else
+                {
+                    FitDropDownWidth(searchResultCombo);
+                    searchResultCombo.DroppedDown = true;
+                }
+            }
+            catch
+            {
+            }
+        }
+        private void FillFilterResults()
+        {
+            try
+            {
+                CategoryCombo.Items.Clear();
+                for (rowIndex = 0; rowIndex < NameTable.Rows.Count; rowIndex++)
+                {
+                    if (NameTable.Rows[rowIndex][1].ToString().Contains(RemoveVietnameseDiacritics(CodeTextBox.Text).ToLower()))
+                    {
+                        if (categoryComboBox.SelectedIndex == 0)
+                        {
+                            CategoryCombo.Items.Add(NameTable.Rows[rowIndex][0].ToString());
+                        }
+                        else if (NameTable.Rows[rowIndex][2].ToString() == categoryComboBox.Text)
+                        {
+                            CategoryCombo.Items.Add(NameTable.Rows[rowIndex][0].ToString());
+                        }
+                    }
+                }
+                if (CategoryCombo.Items.Count == 0)
+                {
+                    CategoryCombo.Items.Add("Không tìm thấy tên nhà cung cấp");
+                    CategoryCombo.DroppedDown = false;
+                }
+                else
+                {
+                    FitDropDownWidth(CategoryCombo);
+                    CategoryCombo.DroppedDown = true;
+                }
+            }
+            catch
+            {
+            }
+        }
+
+        void OnCustomerNameEnter(object sender, EventArgs e)
+        {
+            try
+            {
+    			if(!TextBoxBarcode.ReadOnly){
+    				switch(true){
+    					case true:
+    						TextBoxBarcode.Focus();						TextBoxBarcode.SelectAll();						
+    						break;
+    				}
+    			}
+                
+                if (!TextBoxBarcode.ReadOnly)
+                {
+                    if (ComboBoxCode.Items[0].ToString() != "Không tìm thấy tên nhà cung cấp") ComboBoxCode.DroppedDown = true;
+                }
+            }
+            catch
+            {
+            }
+        }
+
+        void OnCustomerNameKeyDown(object sender, KeyEventArgs e)
+        {
+            if (e.KeyCode == Keys.Down)
+            {
+                ComboBoxCode.Focus();
+                ComboBoxCode.SelectedIndex = 0;
+            }
+            else if (e.KeyCode == Keys.Enter)
+            {
+                for (rowIndex = 0; rowIndex < ProductTable.Rows.Count; rowIndex++)
+                {
+                    if (ProductTable.Rows[rowIndex][2].ToString().Contains(TextBoxBarcode.Text))
+                    {
+                        TextBoxBarcode.ReadOnly = true;
+                        ColorTextBox.ReadOnly = true;
+                        ModelTextBox.ReadOnly = true;
+                        ImportPriceTextBox.ReadOnly = true;
+
+                        TextBoxBarcode.Text = ProductTable.Rows[rowIndex][1].ToString();
+                        ModelTextBox.Text = ProductTable.Rows[rowIndex][3].ToString();
+                        ImportPriceTextBox.Text = ProductTable.Rows[rowIndex][4].ToString();
+                        ColorTextBox.Text = ProductTable.Rows[rowIndex][0].ToString();
+                        ComboBoxCode.DroppedDown = false;
+                        ButtonConfirm.Focus();
+                        return;
+                    }
+                }
+                ShowMessageDialog("Không tìm thấy tên khách hàng", "", "", "", "", "", "Không", 300, 147, false);
+            }
+        }
+
+        void FillCustomerNameList(object sender, EventArgs e)
+        {
+            if (!TextBoxBarcode.ReadOnly)
+            {
+                try
+                {
+                    ComboBoxCode.Items.Clear();
+                    for (rowIndex = 0; rowIndex < ProductTable.Rows.Count; rowIndex++)
+                    {
+                        if (ProductTable.Rows[rowIndex][2].ToString().Contains(RemoveVietnameseDiacritics(TextBoxBarcode.Text).ToLower()))
+                        {
+                            ComboBoxCode.Items.Add(ProductTable.Rows[rowIndex][1].ToString());
+                        }
+                    }
+                    if (ComboBoxCode.Items.Count == 0)
+                    {
+                        ComboBoxCode.Items.Add("Không tìm thấy tên nhà cung cấp");
+                        ComboBoxCode.DroppedDown = false;
+                    }
+                    else
+                    {
+                        FitDropDownWidth(ComboBoxCode);
+                        ComboBoxCode.DroppedDown = true;
+                    }
+                }
+                catch
+                {
+                }
+            }
+        }
+    }
+}

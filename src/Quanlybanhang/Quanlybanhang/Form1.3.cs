@@ -1,0 +1,322 @@
+using System;
+using Microsoft.Win32;
+using System.Collections.Generic;
+using System.Windows.Forms;
+using System.Management;
+using System.Security.Cryptography;
+using Excel = Microsoft.Office.Interop.Excel;
+using System.Resources;
+using System.Drawing.Imaging;
+
+namespace Quanlybanhang
+{
+    public partial class Form1: Form
+    {
+        private void CheckoutAndPrintInvoice()
+        {
+            str_TienThanhToan_BanHang = Resources.StringPool.ReadString(1377);
+            if (bool_ManHinhThanhToan_BanHang)
+            {
+                ThanhToanBanHang paymentForm = new ThanhToanBanHang(DescriptionTextBox.Text, false);
+                paymentForm.ShowDialog();
+                if (str_TienThanhToan_BanHang == Resources.StringPool.ReadString(81314))
+                {
+                    return;
+                }
+            }
+            if (AddressTextBox.Text.Contains(Resources.StringPool.ReadString(1627)))
+            {
+                ShowMessageDialog(Resources.StringPool.ReadString(5140), "", "", "", "", "", Resources.StringPool.ReadString(2203), 450, 147, false);
+                AddressTextBox.Focus();
+                return;
+            }
+            if (CartGrid.Rows.Count == 0)
+            {
+                ShowMessageDialog(Resources.StringPool.ReadString(81319), "", "", "", "", "", Resources.StringPool.ReadString(2203), 250, 147, false);
+                textSearchCategory.Focus();
+                return;
+            }
+            sta_str_MaKH_BanHang = "";
+            if (bool_ChinhSuaNgayLamViec)
+            {
+                if (!ShowMessageDialog(Resources.StringPool.ReadString(81348), lblWorkDate.Text, Resources.StringPool.ReadString(81427), "", "", Resources.StringPool.ReadString(81482), Resources.StringPool.ReadString(67901), 450, 200, true))
+                {
+                    return;
+                }
+            }
+            if (ProductNameTextBox.Text == "")
+            {
+                if (!ShowMessageDialog(Resources.StringPool.ReadString(81489), Resources.StringPool.ReadString(81532), "", "", "", Resources.StringPool.ReadString(67896), Resources.StringPool.ReadString(67901), 450, 200, true))
+                {
+                    return;
+                }
+                sta_str_MaKH_BanHang = "";
+                if (!bool_ManHinh_BanHang_KhachHang_Them)
+                {
+                    ShowMessageDialog(Resources.StringPool.ReadString(81609), Resources.StringPool.ReadString(81686), "", "", "", "", Resources.StringPool.ReadString(2203), 450, 147, false);
+                    return;
+                }
+                KhachHang_Auto customerForm = new KhachHang_Auto(ProductCodeTextBox.Text, UnitTextBox.Text, DiscountTextBox.Text);
+                customerForm.ShowDialog();
+                if (sta_str_MaKH_BanHang == "")
+                {
+                    ShowMessageDialog(Resources.StringPool.ReadString(72527), "", "", "", "", "", Resources.StringPool.ReadString(2203), 250, 147, false);
+                    return;
+                }
+                ProductNameTextBox.Text = sta_str_MaKH_BanHang;
+            }
+            dataAccess.OpenConnection();
+            if (sta_str_MaKH_BanHang != "")
+            {
+                ReloadAllLists();
+            }
+            try
+            {
+                itemName = "";
+                formattedAmount = "";
+                storedValue = 0;
+                enteredValue = 0;
+                rowIndex = 0;
+                while (rowIndex < CartGrid.RowCount)
+                {
+                    resultTable = dataAccess.GetDataTable(Resources.StringPool.ReadString(81737) + CartGrid.Rows[rowIndex].Cells[0].Value.ToString() + Resources.StringPool.ReadString(1627));
+                    if (resultTable.Rows.Count > 0)
+                    {
+                        formattedAmount = FormatAmount(resultTable.Rows[0][0].ToString());
+                        storedValue = Convert.ToDouble(resultTable.Rows[0][1].ToString());
+                        enteredValue = Convert.ToDouble(CartGrid.Rows[rowIndex].Cells[2].Value.ToString().Replace(Resources.StringPool.ReadString(1765), ""));
+                        try
+                        {
+                            enteredValue = enteredValue + Convert.ToDouble(CartGrid.Rows[rowIndex].Cells[6].Value.ToString().Replace(Resources.StringPool.ReadString(1765), ""));
+                        }
+                        catch { }
+                        if (bool_KiemTraSoLuongTrongKho)
+                        {
+                            if (enteredValue > storedValue)
+                            {
+                                if (!bool_KhuyenMai_BanHang)
+                                {
+                                    if (!ShowMessageDialog(Resources.StringPool.ReadString(81869), Resources.StringPool.ReadString(81986) + CartGrid.Rows[rowIndex].Cells[0].Value.ToString(), Resources.StringPool.ReadString(82019) + enteredValue.ToString(), Resources.StringPool.ReadString(82052) + storedValue.ToString(), "", Resources.StringPool.ReadString(67896), Resources.StringPool.ReadString(67901), 500, 250, true))
+                                    {
+                                        dataAccess.CloseConnection();
+                                        return;
+                                    }
+                                }
+                                else if (!ShowMessageDialog(Resources.StringPool.ReadString(81869), Resources.StringPool.ReadString(81986) + CartGrid.Rows[rowIndex].Cells[0].Value.ToString(), Resources.StringPool.ReadString(82093) + enteredValue.ToString(), Resources.StringPool.ReadString(82052) + storedValue.ToString(), "", Resources.StringPool.ReadString(67896), Resources.StringPool.ReadString(67901), 500, 250, true))
+                                {
+                                    dataAccess.CloseConnection();
+                                    return;
+                                }
+                            }
+                        }
+                        else
+                        {
+                            if (enteredValue > storedValue)
+                            {
+                                if (!bool_KhuyenMai_BanHang)
+                                {
+                                    dataAccess.CloseConnection();
+                                    ShowMessageDialog(Resources.StringPool.ReadString(82154), Resources.StringPool.ReadString(81986) + CartGrid.Rows[rowIndex].Cells[0].Value.ToString(), Resources.StringPool.ReadString(82019) + enteredValue.ToString(), Resources.StringPool.ReadString(82052) + storedValue.ToString(), "", Resources.StringPool.ReadString(67896), Resources.StringPool.ReadString(67901), 400, 220, false);
+                                    return;
+                                }
+                                dataAccess.CloseConnection();
+                                ShowMessageDialog(Resources.StringPool.ReadString(82154), Resources.StringPool.ReadString(81986) + CartGrid.Rows[rowIndex].Cells[0].Value.ToString(), Resources.StringPool.ReadString(82093) + enteredValue.ToString(), Resources.StringPool.ReadString(82052) + storedValue.ToString(), "", Resources.StringPool.ReadString(67896), Resources.StringPool.ReadString(67901), 400, 220, false);
+                                return;
+                            }
+                        }
+                    }
+                    else
+                    {
+                        ShowMessageDialog(Resources.StringPool.ReadString(82225), Resources.StringPool.ReadString(82272) + CartGrid.Rows[rowIndex].Cells[0].Value.ToString(), "", "", "", "", Resources.StringPool.ReadString(2203), 370, 147, false);
+                        dataAccess.CloseConnection();
+                        return;
+                    }
+
+                    try
+                    {
+                        if (CartGrid.Rows[rowIndex].Cells[6].Value.ToString() == "")
+                        {
+                            itemName = itemName + Resources.StringPool.ReadString(82301) + CartGrid.Rows[rowIndex].Cells[0].Value.ToString() + Resources.StringPool.ReadString(1856) + CartGrid.Rows[rowIndex].Cells[1].Value.ToString() + Resources.StringPool.ReadString(1856) + CartGrid.Rows[rowIndex].Cells[2].Value.ToString() + Resources.StringPool.ReadString(1856) + CartGrid.Rows[rowIndex].Cells[3].Value.ToString() + Resources.StringPool.ReadString(1856) + formattedAmount + Resources.StringPool.ReadString(1856) + CartGrid.Rows[rowIndex].Cells[5].Value.ToString() + Resources.StringPool.ReadString(1856);
+                        }
+                        else
+                        {
+                            itemName = itemName + CartGrid.Rows[rowIndex].Cells[6].Value.ToString() + Resources.StringPool.ReadString(1856) + CartGrid.Rows[rowIndex].Cells[0].Value.ToString() + Resources.StringPool.ReadString(1856) + CartGrid.Rows[rowIndex].Cells[1].Value.ToString() + Resources.StringPool.ReadString(1856) + CartGrid.Rows[rowIndex].Cells[2].Value.ToString() + Resources.StringPool.ReadString(1856) + CartGrid.Rows[rowIndex].Cells[3].Value.ToString() + Resources.StringPool.ReadString(1856) + formattedAmount + Resources.StringPool.ReadString(1856) + CartGrid.Rows[rowIndex].Cells[5].Value.ToString() + Resources.StringPool.ReadString(1856);
+                        }
+                    }
+                    catch
+                    {
+                        itemName = itemName + Resources.StringPool.ReadString(82301) + CartGrid.Rows[rowIndex].Cells[0].Value.ToString() + Resources.StringPool.ReadString(1856) + CartGrid.Rows[rowIndex].Cells[1].Value.ToString() + Resources.StringPool.ReadString(1856) + CartGrid.Rows[rowIndex].Cells[2].Value.ToString() + Resources.StringPool.ReadString(1856) + CartGrid.Rows[rowIndex].Cells[3].Value.ToString() + Resources.StringPool.ReadString(1856) + formattedAmount + Resources.StringPool.ReadString(1856) + CartGrid.Rows[rowIndex].Cells[5].Value.ToString() + Resources.StringPool.ReadString(1856);
+                    }
+                    rowIndex++;
+                }
+                itemName = itemName.Remove(itemName.Length - 5);
+                warrantyCode = GenerateOrderCode(false);
+                currentDate = DateTime.Now.ToShortDateString();
+                dateText = DateTime.Now.ToString();
+                currentUserName = DateTime.Now.AddSeconds(1).ToShortDateString();
+                currentUserRole = DateTime.Now.AddSeconds(1).ToString();
+                if (bool_ChinhSuaNgayLamViec)
+                {
+                    workDatePicker.Text = str_NgayLamViec;
+                    currentDate = workDatePicker.Value.ToShortDateString();
+                    dateText = workDatePicker.Value.ToString();
+                    currentUserName = workDatePicker.Value.AddSeconds(1).ToShortDateString();
+                    currentUserRole = workDatePicker.Value.AddSeconds(1).ToString();
+                }
+                if (!bool_ManHinhThanhToan_BanHang)
+                {
+                    if (comboBox02.SelectedIndex == 0)
+                    {
+                        statusText = Resources.StringPool.ReadString(82314);
+                        if (CategoryComboBox.Text != "")
+                        {
+                            if (!bool_ChietKhau_BanHang)
+                            {
+                                sqlQuery = Resources.StringPool.ReadString(82405) + warrantyCode + Resources.StringPool.ReadString(2848) + DescriptionTextBox.Text.Replace(Resources.StringPool.ReadString(1765), "") + Resources.StringPool.ReadString(2853) + currentDate + Resources.StringPool.ReadString(2858) + StaffCodeTextBox.Text + Resources.StringPool.ReadString(2848) + totalAfterDiscount + Resources.StringPool.ReadString(1765) + DescriptionTextBox.Text.Replace(Resources.StringPool.ReadString(1765), "") + Resources.StringPool.ReadString(1765) + ProductNameTextBox.Text + Resources.StringPool.ReadString(2853) + dateText + Resources.StringPool.ReadString(2858) + itemName + Resources.StringPool.ReadString(74503) + AddressTextBox.Text + Resources.StringPool.ReadString(82468) + AddressTextBox.Text + Resources.StringPool.ReadString(1964) + RemoveVietnameseDiacritics(AddressTextBox.Text) + Resources.StringPool.ReadString(82483);
+                            }
+                            else
+                            {
+                                sqlQuery = Resources.StringPool.ReadString(82405) + warrantyCode + Resources.StringPool.ReadString(2848) + DescriptionTextBox.Text.Replace(Resources.StringPool.ReadString(1765), "") + Resources.StringPool.ReadString(2853) + currentDate + Resources.StringPool.ReadString(2858) + StaffCodeTextBox.Text + Resources.StringPool.ReadString(2848) + totalAfterDiscount + Resources.StringPool.ReadString(1765) + DescriptionTextBox.Text.Replace(Resources.StringPool.ReadString(1765), "") + Resources.StringPool.ReadString(1765) + ProductNameTextBox.Text + Resources.StringPool.ReadString(2853) + dateText + Resources.StringPool.ReadString(2858) + itemName + Resources.StringPool.ReadString(74503) + AddressTextBox.Text + Resources.StringPool.ReadString(82468) + AddressTextBox.Text + Resources.StringPool.ReadString(1964) + RemoveVietnameseDiacritics(AddressTextBox.Text) + Resources.StringPool.ReadString(2858) + DiscountTypeComboBox.SelectedIndex.ToString() + Resources.StringPool.ReadString(2580) + CategoryComboBox.Text.Replace(Resources.StringPool.ReadString(82494), "") + Resources.StringPool.ReadString(2580) + RemainTextBox.Text + Resources.StringPool.ReadString(2580) + ReferenceTextBox.Text + Resources.StringPool.ReadString(5471);
+                            }
+                        }
+                        else
+                        {
+                            sqlQuery = Resources.StringPool.ReadString(82405) + warrantyCode + Resources.StringPool.ReadString(2848) + DescriptionTextBox.Text.Replace(Resources.StringPool.ReadString(1765), "") + Resources.StringPool.ReadString(2853) + currentDate + Resources.StringPool.ReadString(2858) + StaffCodeTextBox.Text + Resources.StringPool.ReadString(2848) + totalAfterDiscount + Resources.StringPool.ReadString(1765) + DescriptionTextBox.Text.Replace(Resources.StringPool.ReadString(1765), "") + Resources.StringPool.ReadString(1765) + ProductNameTextBox.Text + Resources.StringPool.ReadString(2853) + dateText + Resources.StringPool.ReadString(2858) + itemName + Resources.StringPool.ReadString(74503) + AddressTextBox.Text + Resources.StringPool.ReadString(82468) + AddressTextBox.Text + Resources.StringPool.ReadString(1964) + RemoveVietnameseDiacritics(AddressTextBox.Text) + Resources.StringPool.ReadString(82483);
+                        }
+                    }
+                    else
+                    {
+                        statusText = Resources.StringPool.ReadString(82497);
+                        if (CategoryComboBox.Text != "")
+                        {
+                            if (!bool_ChietKhau_BanHang)
+                            {
+                                sqlQuery = Resources.StringPool.ReadString(82405) + warrantyCode + Resources.StringPool.ReadString(2848) + DescriptionTextBox.Text.Replace(Resources.StringPool.ReadString(1765), "") + Resources.StringPool.ReadString(2853) + currentDate + Resources.StringPool.ReadString(2858) + StaffCodeTextBox.Text + Resources.StringPool.ReadString(2848) + totalAfterDiscount + Resources.StringPool.ReadString(82574) + ProductNameTextBox.Text + Resources.StringPool.ReadString(2853) + dateText + Resources.StringPool.ReadString(2858) + itemName + Resources.StringPool.ReadString(74503) + AddressTextBox.Text + Resources.StringPool.ReadString(82581) + AddressTextBox.Text + Resources.StringPool.ReadString(1964) + RemoveVietnameseDiacritics(AddressTextBox.Text) + Resources.StringPool.ReadString(82483);
+                            }
+                            else
+                            {
+                                sqlQuery = Resources.StringPool.ReadString(82405) + warrantyCode + Resources.StringPool.ReadString(2848) + DescriptionTextBox.Text.Replace(Resources.StringPool.ReadString(1765), "") + Resources.StringPool.ReadString(2853) + currentDate + Resources.StringPool.ReadString(2858) + StaffCodeTextBox.Text + Resources.StringPool.ReadString(2848) + totalAfterDiscount + Resources.StringPool.ReadString(82574) + ProductNameTextBox.Text + Resources.StringPool.ReadString(2853) + dateText + Resources.StringPool.ReadString(2858) + itemName + Resources.StringPool.ReadString(74503) + AddressTextBox.Text + Resources.StringPool.ReadString(82581) + AddressTextBox.Text + Resources.StringPool.ReadString(1964) + RemoveVietnameseDiacritics(AddressTextBox.Text) + Resources.StringPool.ReadString(2858) + DiscountTypeComboBox.SelectedIndex.ToString() + Resources.StringPool.ReadString(2580) + CategoryComboBox.Text.Replace(Resources.StringPool.ReadString(82494), "") + Resources.StringPool.ReadString(2580) + RemainTextBox.Text + Resources.StringPool.ReadString(2580) + ReferenceTextBox.Text + Resources.StringPool.ReadString(5471);
+                            }
+                        }
+                        else
+                        {
+                            sqlQuery = Resources.StringPool.ReadString(82405) + warrantyCode + Resources.StringPool.ReadString(2848) + DescriptionTextBox.Text.Replace(Resources.StringPool.ReadString(1765), "") + Resources.StringPool.ReadString(2853) + currentDate + Resources.StringPool.ReadString(2858) + StaffCodeTextBox.Text + Resources.StringPool.ReadString(2848) + totalAfterDiscount + Resources.StringPool.ReadString(82574) + ProductNameTextBox.Text + Resources.StringPool.ReadString(2853) + dateText + Resources.StringPool.ReadString(2858) + itemName + Resources.StringPool.ReadString(74503) + AddressTextBox.Text + Resources.StringPool.ReadString(82581) + AddressTextBox.Text + Resources.StringPool.ReadString(1964) + RemoveVietnameseDiacritics(AddressTextBox.Text) + Resources.StringPool.ReadString(82483);
+                        }
+                    }
+                }
+                else
+                {
+                    if (DescriptionTextBox.Text == str_TienThanhToan_BanHang)
+                    {
+                        statusText = Resources.StringPool.ReadString(82314);
+                        if (CategoryComboBox.Text != "")
+                        {
+                            if (!bool_ChietKhau_BanHang)
+                            {
+                                sqlQuery = Resources.StringPool.ReadString(82405) + warrantyCode + Resources.StringPool.ReadString(2848) + DescriptionTextBox.Text.Replace(Resources.StringPool.ReadString(1765), "") + Resources.StringPool.ReadString(2853) + currentDate + Resources.StringPool.ReadString(2858) + StaffCodeTextBox.Text + Resources.StringPool.ReadString(2848) + totalAfterDiscount + Resources.StringPool.ReadString(1765) + DescriptionTextBox.Text.Replace(Resources.StringPool.ReadString(1765), "") + Resources.StringPool.ReadString(1765) + ProductNameTextBox.Text + Resources.StringPool.ReadString(2853) + dateText + Resources.StringPool.ReadString(2858) + itemName + Resources.StringPool.ReadString(74503) + AddressTextBox.Text + Resources.StringPool.ReadString(82468) + AddressTextBox.Text + Resources.StringPool.ReadString(1964) + RemoveVietnameseDiacritics(AddressTextBox.Text) + Resources.StringPool.ReadString(82483);
+                            }
+                            else
+                            {
+                                sqlQuery = Resources.StringPool.ReadString(82405) + warrantyCode + Resources.StringPool.ReadString(2848) + DescriptionTextBox.Text.Replace(Resources.StringPool.ReadString(1765), "") + Resources.StringPool.ReadString(2853) + currentDate + Resources.StringPool.ReadString(2858) + StaffCodeTextBox.Text + Resources.StringPool.ReadString(2848) + totalAfterDiscount + Resources.StringPool.ReadString(1765) + DescriptionTextBox.Text.Replace(Resources.StringPool.ReadString(1765), "") + Resources.StringPool.ReadString(1765) + ProductNameTextBox.Text + Resources.StringPool.ReadString(2853) + dateText + Resources.StringPool.ReadString(2858) + itemName + Resources.StringPool.ReadString(74503) + AddressTextBox.Text + Resources.StringPool.ReadString(82468) + AddressTextBox.Text + Resources.StringPool.ReadString(1964) + RemoveVietnameseDiacritics(AddressTextBox.Text) + Resources.StringPool.ReadString(2858) + DiscountTypeComboBox.SelectedIndex.ToString() + Resources.StringPool.ReadString(2580) + CategoryComboBox.Text.Replace(Resources.StringPool.ReadString(82494), "") + Resources.StringPool.ReadString(2580) + RemainTextBox.Text + Resources.StringPool.ReadString(2580) + ReferenceTextBox.Text + Resources.StringPool.ReadString(5471);
+                            }
+                        }
+                        else
+                        {
+                            sqlQuery = Resources.StringPool.ReadString(82405) + warrantyCode + Resources.StringPool.ReadString(2848) + DescriptionTextBox.Text.Replace(Resources.StringPool.ReadString(1765), "") + Resources.StringPool.ReadString(2853) + currentDate + Resources.StringPool.ReadString(2858) + StaffCodeTextBox.Text + Resources.StringPool.ReadString(2848) + totalAfterDiscount + Resources.StringPool.ReadString(1765) + DescriptionTextBox.Text.Replace(Resources.StringPool.ReadString(1765), "") + Resources.StringPool.ReadString(1765) + ProductNameTextBox.Text + Resources.StringPool.ReadString(2853) + dateText + Resources.StringPool.ReadString(2858) + itemName + Resources.StringPool.ReadString(74503) + AddressTextBox.Text + Resources.StringPool.ReadString(82468) + AddressTextBox.Text + Resources.StringPool.ReadString(1964) + RemoveVietnameseDiacritics(AddressTextBox.Text) + Resources.StringPool.ReadString(82483);
+                        }
+                    }
+                    else
+                    {
+                        if (str_TienThanhToan_BanHang == Resources.StringPool.ReadString(1377))
+                        {
+                            statusText = Resources.StringPool.ReadString(82497);
+                            if (CategoryComboBox.Text != "")
+                            {
+                                if (!bool_ChietKhau_BanHang)
+                                {
+                                    sqlQuery = Resources.StringPool.ReadString(82405) + warrantyCode + Resources.StringPool.ReadString(2848) + DescriptionTextBox.Text.Replace(Resources.StringPool.ReadString(1765), "") + Resources.StringPool.ReadString(2853) + currentDate + Resources.StringPool.ReadString(2858) + StaffCodeTextBox.Text + Resources.StringPool.ReadString(2848) + totalAfterDiscount + Resources.StringPool.ReadString(82574) + ProductNameTextBox.Text + Resources.StringPool.ReadString(2853) + dateText + Resources.StringPool.ReadString(2858) + itemName + Resources.StringPool.ReadString(74503) + AddressTextBox.Text + Resources.StringPool.ReadString(82581) + AddressTextBox.Text + Resources.StringPool.ReadString(1964) + RemoveVietnameseDiacritics(AddressTextBox.Text) + Resources.StringPool.ReadString(82483);
+                                }
+                                else
+                                {
+                                    sqlQuery = Resources.StringPool.ReadString(82405) + warrantyCode + Resources.StringPool.ReadString(2848) + DescriptionTextBox.Text.Replace(Resources.StringPool.ReadString(1765), "") + Resources.StringPool.ReadString(2853) + currentDate + Resources.StringPool.ReadString(2858) + StaffCodeTextBox.Text + Resources.StringPool.ReadString(2848) + totalAfterDiscount + Resources.StringPool.ReadString(82574) + ProductNameTextBox.Text + Resources.StringPool.ReadString(2853) + dateText + Resources.StringPool.ReadString(2858) + itemName + Resources.StringPool.ReadString(74503) + AddressTextBox.Text + Resources.StringPool.ReadString(82581) + AddressTextBox.Text + Resources.StringPool.ReadString(1964) + RemoveVietnameseDiacritics(AddressTextBox.Text) + Resources.StringPool.ReadString(2858) + DiscountTypeComboBox.SelectedIndex.ToString() + Resources.StringPool.ReadString(2580) + CategoryComboBox.Text.Replace(Resources.StringPool.ReadString(82494), "") + Resources.StringPool.ReadString(2580) + RemainTextBox.Text + Resources.StringPool.ReadString(2580) + ReferenceTextBox.Text + Resources.StringPool.ReadString(5471);
+                                }
+                            }
+                            else
+                            {
+                                sqlQuery = Resources.StringPool.ReadString(82405) + warrantyCode + Resources.StringPool.ReadString(2848) + DescriptionTextBox.Text.Replace(Resources.StringPool.ReadString(1765), "") + Resources.StringPool.ReadString(2853) + currentDate + Resources.StringPool.ReadString(2858) + StaffCodeTextBox.Text + Resources.StringPool.ReadString(2848) + totalAfterDiscount + Resources.StringPool.ReadString(82574) + ProductNameTextBox.Text + Resources.StringPool.ReadString(2853) + dateText + Resources.StringPool.ReadString(2858) + itemName + Resources.StringPool.ReadString(74503) + AddressTextBox.Text + Resources.StringPool.ReadString(82581) + AddressTextBox.Text + Resources.StringPool.ReadString(1964) + RemoveVietnameseDiacritics(AddressTextBox.Text) + Resources.StringPool.ReadString(82483);
+                            }
+                        }
+                        else
+                        {
+                            customerName = "";
+                            try
+                            {
+                                resultTable = dataAccess.GetDataTable(Resources.StringPool.ReadString(2583) + StaffCodeTextBox.Text + Resources.StringPool.ReadString(1627));
+                                if (resultTable.Rows.Count > 0)
+                                {
+                                    customerName = resultTable.Rows[0][0].ToString();
+                                }
+                            }
+                            catch { }
+                            currentBranch = GenerateBillCode(false);
+                            statusText = dateText + Resources.StringPool.ReadString(1856) + str_TienThanhToan_BanHang.Replace(Resources.StringPool.ReadString(1768), "") + Resources.StringPool.ReadString(1856) + StaffCodeTextBox.Text + Resources.StringPool.ReadString(1856) + customerName + Resources.StringPool.ReadString(1856) + currentBranch + Resources.StringPool.ReadString(1856);
+                            sqlQuery = Resources.StringPool.ReadString(82405) + currentBranch + Resources.StringPool.ReadString(2848) + str_TienThanhToan_BanHang.Replace(Resources.StringPool.ReadString(1765), "") + Resources.StringPool.ReadString(2853) + currentUserName + Resources.StringPool.ReadString(2858) + StaffCodeTextBox.Text + Resources.StringPool.ReadString(2848) + paymentNote + Resources.StringPool.ReadString(1765) + str_TienThanhToan_BanHang.Replace(Resources.StringPool.ReadString(1765), "") + Resources.StringPool.ReadString(1765) + ProductNameTextBox.Text + Resources.StringPool.ReadString(2853) + currentUserRole + Resources.StringPool.ReadString(2858) + warrantyCode + Resources.StringPool.ReadString(2912);
+                            if (!dataAccess.ExecuteQuery(sqlQuery))
+                            {
+                                dataAccess.CloseConnection();
+                                ShowMessageDialog(Resources.StringPool.ReadString(2949), "", "", "", "", "", Resources.StringPool.ReadString(2203), 400, 147, false);
+                                return;
+                            }
+                            if (CategoryComboBox.Text != "")
+                            {
+                                if (!bool_ChietKhau_BanHang)
+                                {
+                                    sqlQuery = Resources.StringPool.ReadString(82405) + warrantyCode + Resources.StringPool.ReadString(2848) + DescriptionTextBox.Text.Replace(Resources.StringPool.ReadString(1765), "") + Resources.StringPool.ReadString(2853) + currentDate + Resources.StringPool.ReadString(2858) + StaffCodeTextBox.Text + Resources.StringPool.ReadString(2848) + totalAfterDiscount + Resources.StringPool.ReadString(1765) + str_TienThanhToan_BanHang.Replace(Resources.StringPool.ReadString(1765), "") + Resources.StringPool.ReadString(1765) + ProductNameTextBox.Text + Resources.StringPool.ReadString(2853) + dateText + Resources.StringPool.ReadString(2858) + itemName + Resources.StringPool.ReadString(2858) + statusText + Resources.StringPool.ReadString(2858) + AddressTextBox.Text + Resources.StringPool.ReadString(82596) + AddressTextBox.Text + Resources.StringPool.ReadString(1964) + RemoveVietnameseDiacritics(AddressTextBox.Text) + Resources.StringPool.ReadString(82483);
+                                }
+                                else
+                                {
+                                    sqlQuery = Resources.StringPool.ReadString(82405) + warrantyCode + Resources.StringPool.ReadString(2848) + DescriptionTextBox.Text.Replace(Resources.StringPool.ReadString(1765), "") + Resources.StringPool.ReadString(2853) + currentDate + Resources.StringPool.ReadString(2858) + StaffCodeTextBox.Text + Resources.StringPool.ReadString(2848) + totalAfterDiscount + Resources.StringPool.ReadString(1765) + str_TienThanhToan_BanHang.Replace(Resources.StringPool.ReadString(1765), "") + Resources.StringPool.ReadString(1765) + ProductNameTextBox.Text + Resources.StringPool.ReadString(2853) + dateText + Resources.StringPool.ReadString(2858) + itemName + Resources.StringPool.ReadString(2858) + statusText + Resources.StringPool.ReadString(2858) + AddressTextBox.Text + Resources.StringPool.ReadString(82596) + AddressTextBox.Text + Resources.StringPool.ReadString(1964) + RemoveVietnameseDiacritics(AddressTextBox.Text) + Resources.StringPool.ReadString(2858) + DiscountTypeComboBox.SelectedIndex.ToString() + Resources.StringPool.ReadString(2580) + CategoryComboBox.Text.Replace(Resources.StringPool.ReadString(82494), "") + Resources.StringPool.ReadString(2580) + RemainTextBox.Text + Resources.StringPool.ReadString(2580) + ReferenceTextBox.Text + Resources.StringPool.ReadString(5471);
+                                }
+                            }
+                            else
+                            {
+                                sqlQuery = Resources.StringPool.ReadString(82405) + warrantyCode + Resources.StringPool.ReadString(2848) + DescriptionTextBox.Text.Replace(Resources.StringPool.ReadString(1765), "") + Resources.StringPool.ReadString(2853) + currentDate + Resources.StringPool.ReadString(2858) + StaffCodeTextBox.Text + Resources.StringPool.ReadString(2848) + totalAfterDiscount + Resources.StringPool.ReadString(1765) + str_TienThanhToan_BanHang.Replace(Resources.StringPool.ReadString(1765), "") + Resources.StringPool.ReadString(1765) + ProductNameTextBox.Text + Resources.StringPool.ReadString(2853) + dateText + Resources.StringPool.ReadString(2858) + itemName + Resources.StringPool.ReadString(2858) + statusText + Resources.StringPool.ReadString(2858) + AddressTextBox.Text + Resources.StringPool.ReadString(82596) + AddressTextBox.Text + Resources.StringPool.ReadString(1964) + RemoveVietnameseDiacritics(AddressTextBox.Text) + Resources.StringPool.ReadString(82483);
+                            }
+                            statusText = Resources.StringPool.ReadString(82611);
+                        }
+                    }
+                }
+                if (!dataAccess.ExecuteQuery(sqlQuery))
+                {
+                    dataAccess.CloseConnection();
+                    ShowMessageDialog(Resources.StringPool.ReadString(2949), "", "", "", "", "", Resources.StringPool.ReadString(2203), 400, 147, false);
+                    return;
+                }
+                rowIndex = 0;
+                while (rowIndex < CartGrid.RowCount)
+                {
+                    enteredValue = Convert.ToDouble(CartGrid.Rows[rowIndex].Cells[2].Value.ToString().Replace(Resources.StringPool.ReadString(1765), ""));
+                    try
+                    {
+                        enteredValue = enteredValue + Convert.ToDouble(CartGrid.Rows[rowIndex].Cells[6].Value.ToString().Replace(Resources.StringPool.ReadString(1765), ""));
+                    }
+                    catch { }
+                    sqlQuery = Resources.StringPool.ReadString(82672) + enteredValue + Resources.StringPool.ReadString(73780) + CartGrid.Rows[rowIndex].Cells[0].Value.ToString() + Resources.StringPool.ReadString(1627);
+                    dataAccess.ExecuteQuery(sqlQuery);
+                    rowIndex++;
+                }
+                LoadSalesData();
+                if (ShowMessageDialog(statusText, "", "", "", "", Resources.StringPool.ReadString(6652), Resources.StringPool.ReadString(2203), 400, 150, true))
+                {
+                    dataAccess.CloseConnection();
+                    Print printForm = new Print(warrantyCode);
+                    printForm.ShowDialog();
+                    PrinterTypeComboBox.SelectedIndex = int_CauHinhInHoaDon_LoaiMayIn;
+                }
+            }
+            catch { }
+            dataAccess.CloseConnection();
+            ResetSaleForm();
+        }
+    }
+}

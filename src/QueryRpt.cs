@@ -1,0 +1,1022 @@
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+using Quanlybanhang.Resources;
+
+namespace Quanlybanhang
+{
+	public partial class Form1 : Form
+	{
+		private void RefreshReport()
+		{
+			bool requiresRebuild = false;
+			string customerFilter = "";
+			string searchText = tbDoiTuong.Text.Replace("'", "''");
+			switch (comboBox07.SelectedIndex)
+			{
+			case 0:
+				customerFilter = ResourceStrings.ReadString(71111) + searchText + ResourceStrings.ReadString(71158);
+				break;
+			case 1:
+				customerFilter = ResourceStrings.ReadString(71074);
+				break;
+			case 2:
+				customerFilter = ResourceStrings.ReadString(71165) + searchText + ResourceStrings.ReadString(71158);
+				break;
+			case 4:
+				customerFilter = ResourceStrings.ReadString(71216) + searchText + ResourceStrings.ReadString(71158);
+				break;
+			case 5:
+				customerFilter = ResourceStrings.ReadString(71257) + RemoveVietnameseDiacritics(searchText) + ResourceStrings.ReadString(71158);
+				break;
+			case 3:
+				customerFilter = ResourceStrings.ReadString(71308) + searchText + ResourceStrings.ReadString(71158);
+				break;
+			}
+			printFromPicker.Value = new DateTime(printFromPicker.Value.Year, printFromPicker.Value.Month, printFromPicker.Value.Day, 0, 0, 0);
+			printToPicker.Value = new DateTime(printToPicker.Value.Year, printToPicker.Value.Month, printToPicker.Value.Day, 23, 59, 59);
+			TimeSpan timeSpan = printToPicker.Value - printFromPicker.Value;
+			if (timeSpan.Seconds < 0)
+			{
+				ShowMessageDialog(ResourceStrings.ReadString(71367), "", "", "", "", "", ResourceStrings.ReadString(2203), 400, 147, false);
+				creditTextBox.Text = ResourceStrings.ReadString(1377);
+				amountPaidBox.Text = ResourceStrings.ReadString(1377);
+				balanceTextBox.Text = ResourceStrings.ReadString(1377);
+				ImportOrdersGrid.Rows.Clear();
+				dataAccess.Reset();
+				return;
+			}
+			Cursor = Cursors.WaitCursor;
+			statusText = "";
+			if (cbUser.SelectedIndex != 0)
+			{
+				statusText = ResourceStrings.ReadString(71434) + cbUser.Text.Replace("'", "''") + ResourceStrings.ReadString(1627);
+			}
+			long totalRemaining = 0L;
+			long paidAmount = 0L;
+			long totalSales = 0L;
+			string cmdText;
+			if (cbReportType.SelectedIndex == 0)
+			{
+				string[] queryParts = new string[8]
+				{
+					ResourceStrings.ReadString(72076),
+					string.Format(ResourceStrings.ReadString(2407), printFromPicker.Value),
+					ResourceStrings.ReadString(71765),
+					string.Format(ResourceStrings.ReadString(2407), printToPicker.Value),
+					ResourceStrings.ReadString(2580),
+					customerFilter,
+					statusText,
+					ResourceStrings.ReadString(71780)
+				};
+				cmdText = string.Concat(queryParts);
+			}
+			else
+			{
+				string[] queryParts = new string[8]
+				{
+					ResourceStrings.ReadString(72076),
+					string.Format(ResourceStrings.ReadString(2407), printFromPicker.Value),
+					ResourceStrings.ReadString(71765),
+					string.Format(ResourceStrings.ReadString(2407), printToPicker.Value),
+					ResourceStrings.ReadString(2580),
+					customerFilter,
+					statusText,
+					ResourceStrings.ReadString(71843)
+				};
+				cmdText = string.Concat(queryParts);
+			}
+			ImportOrdersGrid.Rows.Clear();
+			string lineTotalText = "";
+			try
+			{
+				resultTable = dataAccess.SELECT(cmdText);
+				rowIndex = 0;
+				while (rowIndex < resultTable.Rows.Count)
+				{
+					remark = resultTable.Rows[rowIndex][6].ToString();
+					pendingCode = resultTable.Rows[rowIndex][13].ToString();
+					itemCodeText = resultTable.Rows[rowIndex][14].ToString();
+					documentKey = resultTable.Rows[rowIndex][0].ToString();
+					string totalText = resultTable.Rows[rowIndex][1].ToString();
+					if (resultTable.Rows[rowIndex][11].ToString() == ResourceStrings.ReadString(63473))
+					{
+						requiresRebuild = true;
+					}
+					else if (resultTable.Rows[rowIndex][11].ToString() != ResourceStrings.ReadString(71904))
+					{
+						if (resultTable.Rows[rowIndex][11].ToString() != ResourceStrings.ReadString(71907))
+						{
+							totalSales += Convert.ToInt64(resultTable.Rows[rowIndex][1].ToString());
+						}
+						else
+						{
+							totalSales -= Convert.ToInt64(resultTable.Rows[rowIndex][1].ToString());
+						}
+					}
+					else
+					{
+						requiresRebuild = true;
+					}
+					paidAmount = 0L;
+					paidAmount = Convert.ToInt64(resultTable.Rows[rowIndex][5].ToString());
+					long remaining = Convert.ToInt64(resultTable.Rows[rowIndex][1].ToString()) - Convert.ToInt64(resultTable.Rows[rowIndex][5].ToString());
+					string remainingText = remaining.ToString();
+					totalRemaining += Convert.ToInt64(remainingText);
+					try
+					{
+						totalText = FormatAmount(totalText);
+					}
+					catch
+					{
+					}
+					try
+					{
+						remainingText = FormatAmount(remainingText);
+					}
+					catch
+					{
+					}
+					if (remainingText == ResourceStrings.ReadString(1377))
+					{
+						remainingText = "";
+					}
+					dateText = string.Format(ResourceStrings.ReadString(1724), Convert.ToDateTime(resultTable.Rows[rowIndex][7].ToString()));
+					if (resultTable.Rows[rowIndex][11].ToString() == ResourceStrings.ReadString(1377))
+					{
+						ImportOrdersGrid.Rows.Add(new object[19]
+						{
+							(rowIndex + 1).ToString(),
+							ImageResources.Checked_Checkbox_256,
+							dateText,
+							resultTable.Rows[rowIndex][3].ToString(),
+							documentKey,
+							itemCodeText,
+							"",
+							"",
+							"",
+							"",
+							"",
+							"",
+							string.Concat(totalText, ResourceStrings.ReadString(2580), remainingText),
+							ResourceStrings.ReadString(2031),
+							documentKey,
+							resultTable.Rows[rowIndex][11].ToString(),
+							resultTable.Rows[rowIndex][3].ToString(),
+							resultTable.Rows[rowIndex][10].ToString(),
+							remainingText
+						});
+					}
+					else if (resultTable.Rows[rowIndex][11].ToString() == ResourceStrings.ReadString(1867))
+					{
+						ImportOrdersGrid.Rows.Add(new object[19]
+						{
+							(rowIndex + 1).ToString(),
+							ImageResources.Checked_Checkbox_256,
+							dateText,
+							resultTable.Rows[rowIndex][3].ToString(),
+							documentKey,
+							itemCodeText,
+							"",
+							"",
+							"",
+							"",
+							"",
+							"",
+							string.Concat(totalText, ResourceStrings.ReadString(2580), remainingText),
+							ResourceStrings.ReadString(2031),
+							documentKey,
+							resultTable.Rows[rowIndex][11].ToString(),
+							resultTable.Rows[rowIndex][3].ToString(),
+							resultTable.Rows[rowIndex][10].ToString(),
+							remainingText
+						});
+					}
+					else if (resultTable.Rows[rowIndex][11].ToString() == ResourceStrings.ReadString(1870))
+					{
+						ImportOrdersGrid.Rows.Add(new object[19]
+						{
+							(rowIndex + 1).ToString(),
+							ImageResources.Checked_Checkbox_256,
+							dateText,
+							resultTable.Rows[rowIndex][3].ToString(),
+							documentKey,
+							itemCodeText,
+							"",
+							"",
+							"",
+							"",
+							"",
+							"",
+							string.Concat(totalText, ResourceStrings.ReadString(2580), remainingText),
+							ResourceStrings.ReadString(2031),
+							documentKey,
+							resultTable.Rows[rowIndex][11].ToString(),
+							resultTable.Rows[rowIndex][3].ToString(),
+							resultTable.Rows[rowIndex][10].ToString(),
+							remainingText
+						});
+					}
+					else if (resultTable.Rows[rowIndex][11].ToString() == ResourceStrings.ReadString(1943) || resultTable.Rows[rowIndex][11].ToString() == ResourceStrings.ReadString(1946))
+					{
+						ImportOrdersGrid.Rows.Add(new object[19]
+						{
+							(rowIndex + 1).ToString(),
+							ImageResources.Checked_Checkbox_256,
+							dateText,
+							resultTable.Rows[rowIndex][3].ToString(),
+							documentKey,
+							itemCodeText,
+							"",
+							"",
+							"",
+							"",
+							"",
+							"",
+							string.Concat(totalText, ResourceStrings.ReadString(2580), remainingText),
+							ResourceStrings.ReadString(2031),
+							documentKey,
+							resultTable.Rows[rowIndex][11].ToString(),
+							resultTable.Rows[rowIndex][3].ToString(),
+							resultTable.Rows[rowIndex][10].ToString(),
+							remainingText
+						});
+					}
+					else if (resultTable.Rows[rowIndex][11].ToString() == ResourceStrings.ReadString(63473))
+					{
+						ImportOrdersGrid.Rows.Add(new object[19]
+						{
+							(rowIndex + 1).ToString(),
+							ImageResources.Checked_Checkbox_256,
+							dateText,
+							resultTable.Rows[rowIndex][3].ToString(),
+							documentKey,
+							itemCodeText,
+							"",
+							"",
+							"",
+							"",
+							"",
+							"",
+							string.Concat(totalText, ResourceStrings.ReadString(2580), remainingText),
+							ResourceStrings.ReadString(2031),
+							documentKey,
+							resultTable.Rows[rowIndex][11].ToString(),
+							resultTable.Rows[rowIndex][3].ToString(),
+							resultTable.Rows[rowIndex][10].ToString(),
+							remainingText
+						});
+					}
+					else if (resultTable.Rows[rowIndex][11].ToString() == ResourceStrings.ReadString(71904))
+					{
+						ImportOrdersGrid.Rows.Add(new object[19]
+						{
+							(rowIndex + 1).ToString(),
+							ImageResources.Checked_Checkbox_256,
+							dateText,
+							resultTable.Rows[rowIndex][3].ToString(),
+							documentKey,
+							itemCodeText,
+							"",
+							"",
+							"",
+							"",
+							"",
+							"",
+							string.Concat(totalText, ResourceStrings.ReadString(2580), remainingText),
+							ResourceStrings.ReadString(2031),
+							documentKey,
+							resultTable.Rows[rowIndex][11].ToString(),
+							resultTable.Rows[rowIndex][3].ToString(),
+							resultTable.Rows[rowIndex][10].ToString(),
+							remainingText
+						});
+					}
+					else if (resultTable.Rows[rowIndex][11].ToString() == ResourceStrings.ReadString(71907))
+					{
+						ImportOrdersGrid.Rows.Add(new object[19]
+						{
+							(rowIndex + 1).ToString(),
+							ImageResources.Checked_Checkbox_256,
+							dateText,
+							resultTable.Rows[rowIndex][3].ToString(),
+							documentKey,
+							itemCodeText,
+							ResourceStrings.ReadString(8063),
+							"",
+							"",
+							"",
+							"",
+							"",
+							string.Concat(totalText, ResourceStrings.ReadString(2580), remainingText),
+							ResourceStrings.ReadString(2031),
+							documentKey,
+							resultTable.Rows[rowIndex][11].ToString(),
+							resultTable.Rows[rowIndex][3].ToString(),
+							resultTable.Rows[rowIndex][10].ToString(),
+							remainingText
+						});
+					}
+					ImportOrdersGrid.Rows[ImportOrdersGrid.RowCount - 1].DefaultCellStyle.ForeColor = Color.White;
+					ImportOrdersGrid.Rows[ImportOrdersGrid.RowCount - 1].DefaultCellStyle.BackColor = Color.DeepSkyBlue;
+					if (resultTable.Rows[rowIndex][11].ToString() == ResourceStrings.ReadString(1377) || resultTable.Rows[rowIndex][11].ToString() == ResourceStrings.ReadString(1867) || resultTable.Rows[rowIndex][11].ToString() == ResourceStrings.ReadString(1870) || resultTable.Rows[rowIndex][11].ToString() == ResourceStrings.ReadString(71907))
+					{
+						entryParts = resultTable.Rows[rowIndex][8].ToString().Split(new string[1] { ResourceStrings.ReadString(1856) }, StringSplitOptions.None);
+						splitCount = 0;
+						for (int j = 0; j < entryParts.Length; j += 7)
+						{
+							existingAmountText = entryParts[j].ToString();
+							if (existingAmountText == ResourceStrings.ReadString(1377))
+							{
+								existingAmountText = "";
+							}
+							itemName = entryParts[j + 1].ToString();
+							itemUnit = entryParts[j + 2].ToString();
+							currentValue = entryParts[j + 3].ToString().Replace(ResourceStrings.ReadString(1765), "");
+							amountText = entryParts[j + 4].ToString().Replace(ResourceStrings.ReadString(1765), "");
+							string extraText = entryParts[j + 5].ToString().Replace(ResourceStrings.ReadString(1765), "");
+							double lineValue;
+							try
+							{
+								lineValue = Convert.ToDouble(currentValue) * Convert.ToInt64(amountText);
+							}
+							catch
+							{
+								lineValue = 0.0;
+							}
+							try
+							{
+								currentValue = FormatCurrencyText(currentValue);
+							}
+							catch
+							{
+							}
+							try
+							{
+								amountText = FormatAmount(amountText);
+							}
+							catch
+							{
+							}
+							try
+							{
+								lineTotalText = FormatAmount(lineValue.ToString());
+							}
+							catch
+							{
+							}
+							if (resultTable.Rows[rowIndex][11].ToString() == ResourceStrings.ReadString(71907))
+							{
+								ImportOrdersGrid.Rows.Add(new object[19]
+								{
+									"",
+									null,
+									"",
+									"",
+									"",
+									"",
+									itemName,
+									itemUnit,
+									string.Concat(ResourceStrings.ReadString(1768), currentValue),
+									amountText,
+									string.Concat(ResourceStrings.ReadString(1768), lineTotalText),
+									existingAmountText,
+									"",
+									"",
+									documentKey,
+									resultTable.Rows[rowIndex][11].ToString(),
+									resultTable.Rows[rowIndex][3].ToString(),
+									"",
+									remainingText
+								});
+							}
+							else
+							{
+								ImportOrdersGrid.Rows.Add(new object[19]
+								{
+									"",
+									null,
+									"",
+									"",
+									"",
+									"",
+									itemName,
+									itemUnit,
+									currentValue,
+									amountText,
+									lineTotalText,
+									existingAmountText,
+									"",
+									"",
+									documentKey,
+									resultTable.Rows[rowIndex][11].ToString(),
+									resultTable.Rows[rowIndex][3].ToString(),
+									"",
+									remainingText
+								});
+							}
+							splitCount++;
+						}
+						if (pendingCode != "")
+						{
+							try
+							{
+								splitParts = pendingCode.Split('#');
+								if (splitCount >= 2)
+								{
+									if (splitParts[0].ToString() == ResourceStrings.ReadString(1377))
+									{
+										ImportOrdersGrid.Rows.Add(new object[19]
+										{
+											"",
+											null,
+											"",
+											"",
+											"",
+											"",
+											"",
+											"",
+											"",
+											ResourceStrings.ReadString(1873),
+											splitParts[3].ToString(),
+											"",
+											"",
+											"",
+											documentKey,
+											resultTable.Rows[rowIndex][11].ToString(),
+											resultTable.Rows[rowIndex][3].ToString(),
+											"",
+											remainingText
+										});
+										ImportOrdersGrid.Rows[ImportOrdersGrid.RowCount - 1].DefaultCellStyle.ForeColor = Color.Teal;
+										ImportOrdersGrid.Rows.Add(new object[19]
+										{
+											"",
+											null,
+											"",
+											"",
+											"",
+											"",
+											"",
+											"",
+											"",
+											string.Concat(ResourceStrings.ReadString(1896), splitParts[1].ToString(), ResourceStrings.ReadString(1915)),
+											splitParts[2].ToString(),
+											"",
+											"",
+											"",
+											documentKey,
+											resultTable.Rows[rowIndex][11].ToString(),
+											resultTable.Rows[rowIndex][3].ToString(),
+											"",
+											remainingText
+										});
+										ImportOrdersGrid.Rows[ImportOrdersGrid.RowCount - 1].DefaultCellStyle.ForeColor = Color.Teal;
+									}
+									else
+									{
+										ImportOrdersGrid.Rows.Add(new object[19]
+										{
+											"",
+											null,
+											"",
+											"",
+											"",
+											"",
+											"",
+											"",
+											"",
+											ResourceStrings.ReadString(1873),
+											splitParts[3].ToString(),
+											"",
+											"",
+											"",
+											documentKey,
+											resultTable.Rows[rowIndex][11].ToString(),
+											resultTable.Rows[rowIndex][3].ToString(),
+											"",
+											remainingText
+										});
+										ImportOrdersGrid.Rows[ImportOrdersGrid.RowCount - 1].DefaultCellStyle.ForeColor = Color.Teal;
+										ImportOrdersGrid.Rows.Add(new object[19]
+										{
+											"",
+											null,
+											"",
+											"",
+											"",
+											"",
+											"",
+											"",
+											"",
+											string.Concat(ResourceStrings.ReadString(71913), splitParts[1].ToString(), ResourceStrings.ReadString(1915)),
+											splitParts[2].ToString(),
+											"",
+											"",
+											"",
+											documentKey,
+											resultTable.Rows[rowIndex][11].ToString(),
+											resultTable.Rows[rowIndex][3].ToString(),
+											"",
+											remainingText
+										});
+										ImportOrdersGrid.Rows[ImportOrdersGrid.RowCount - 1].DefaultCellStyle.ForeColor = Color.Teal;
+									}
+								}
+								else
+								{
+									if (splitParts[0].ToString() == ResourceStrings.ReadString(1377))
+									{
+										ImportOrdersGrid.Rows.Add(new object[19]
+										{
+											"",
+											null,
+											"",
+											"",
+											"",
+											"",
+											"",
+											"",
+											"",
+											string.Concat(ResourceStrings.ReadString(1896), splitParts[1].ToString(), ResourceStrings.ReadString(1915)),
+											splitParts[2].ToString(),
+											"",
+											"",
+											"",
+											documentKey,
+											resultTable.Rows[rowIndex][11].ToString(),
+											resultTable.Rows[rowIndex][3].ToString(),
+											"",
+											remainingText
+										});
+										ImportOrdersGrid.Rows[ImportOrdersGrid.RowCount - 1].DefaultCellStyle.ForeColor = Color.Teal;
+									}
+									else
+									{
+										ImportOrdersGrid.Rows.Add(new object[19]
+										{
+											"",
+											null,
+											"",
+											"",
+											"",
+											"",
+											"",
+											"",
+											"",
+											string.Concat(ResourceStrings.ReadString(71913), splitParts[1].ToString(), ResourceStrings.ReadString(1915)),
+											splitParts[2].ToString(),
+											"",
+											"",
+											"",
+											documentKey,
+											resultTable.Rows[rowIndex][11].ToString(),
+											resultTable.Rows[rowIndex][3].ToString(),
+											"",
+											remainingText
+										});
+										ImportOrdersGrid.Rows[ImportOrdersGrid.RowCount - 1].DefaultCellStyle.ForeColor = Color.Teal;
+									}
+									if (remainingText != "" && remainingText == totalText)
+									{
+										ImportOrdersGrid.Rows.Add(new object[19]
+										{
+											"",
+											null,
+											"",
+											"",
+											"",
+											"",
+											"",
+											"",
+											"",
+											ResourceStrings.ReadString(71926),
+											totalText,
+											"",
+											"",
+											"",
+											documentKey,
+											resultTable.Rows[rowIndex][11].ToString(),
+											resultTable.Rows[rowIndex][3].ToString(),
+											"",
+											remainingText
+										});
+									}
+									else
+									{
+										ImportOrdersGrid.Rows.Add(new object[19]
+										{
+											"",
+											null,
+											"",
+											"",
+											"",
+											"",
+											"",
+											"",
+											"",
+											ResourceStrings.ReadString(1922),
+											totalText,
+											"",
+											"",
+											"",
+											documentKey,
+											resultTable.Rows[rowIndex][11].ToString(),
+											resultTable.Rows[rowIndex][3].ToString(),
+											"",
+											remainingText
+										});
+									}
+									ImportOrdersGrid.Rows[ImportOrdersGrid.RowCount - 1].DefaultCellStyle.ForeColor = Color.Teal;
+								}
+							}
+							catch
+							{
+							}
+						}
+						if (splitCount >= 2)
+						{
+							if (resultTable.Rows[rowIndex][11].ToString() == ResourceStrings.ReadString(1377) || resultTable.Rows[rowIndex][11].ToString() == ResourceStrings.ReadString(1867) || resultTable.Rows[rowIndex][11].ToString() == ResourceStrings.ReadString(1870) || resultTable.Rows[rowIndex][11].ToString() == ResourceStrings.ReadString(71910))
+							{
+								if (remainingText != "" && remainingText == totalText)
+								{
+									ImportOrdersGrid.Rows.Add(new object[19]
+									{
+										"",
+										null,
+										"",
+										"",
+										"",
+										"",
+										"",
+										"",
+										"",
+										ResourceStrings.ReadString(71926),
+										totalText,
+										"",
+										"",
+										"",
+										documentKey,
+										resultTable.Rows[rowIndex][11].ToString(),
+										resultTable.Rows[rowIndex][3].ToString(),
+										"",
+										remainingText
+									});
+								}
+								else
+								{
+									ImportOrdersGrid.Rows.Add(new object[19]
+									{
+										"",
+										null,
+										"",
+										"",
+										"",
+										"",
+										"",
+										"",
+										"",
+										ResourceStrings.ReadString(1922),
+										totalText,
+										"",
+										"",
+										"",
+										documentKey,
+										resultTable.Rows[rowIndex][11].ToString(),
+										resultTable.Rows[rowIndex][3].ToString(),
+										"",
+										remainingText
+									});
+								}
+							}
+							else
+							{
+								ImportOrdersGrid.Rows.Add(new object[19]
+								{
+									"",
+									null,
+									"",
+									"",
+									"",
+									"",
+									"",
+									"",
+									"",
+									ResourceStrings.ReadString(1922),
+									ResourceStrings.ReadString(1768) + totalText,
+									"",
+									"",
+									"",
+									documentKey,
+									resultTable.Rows[rowIndex][11].ToString(),
+									resultTable.Rows[rowIndex][3].ToString(),
+									"",
+									remainingText
+								});
+							}
+							ImportOrdersGrid.Rows[ImportOrdersGrid.RowCount - 1].DefaultCellStyle.ForeColor = Color.Teal;
+						}
+						else if (remainingText != "")
+						{
+							if (remainingText == totalText && pendingCode == "")
+							{
+								ImportOrdersGrid.Rows.Add(new object[19]
+								{
+									"",
+									null,
+									"",
+									"",
+									"",
+									"",
+									"",
+									"",
+									"",
+									ResourceStrings.ReadString(71957),
+									remainingText,
+									"",
+									"",
+									"",
+									documentKey,
+									resultTable.Rows[rowIndex][11].ToString(),
+									resultTable.Rows[rowIndex][3].ToString(),
+									"",
+									remainingText
+								});
+								ImportOrdersGrid.Rows[ImportOrdersGrid.RowCount - 1].DefaultCellStyle.ForeColor = Color.Teal;
+							}
+						}
+						if (remainingText != "" && remainingText != totalText)
+						{
+							ImportOrdersGrid.Rows.Add(new object[19]
+							{
+								"",
+								null,
+								"",
+								"",
+								"",
+								"",
+								"",
+								"",
+								"",
+								ResourceStrings.ReadString(71972),
+								FormatAmount(paidAmount.ToString()),
+								"",
+								"",
+								"",
+								documentKey,
+								resultTable.Rows[rowIndex][11].ToString(),
+								resultTable.Rows[rowIndex][3].ToString(),
+								"",
+								remainingText
+							});
+							ImportOrdersGrid.Rows[ImportOrdersGrid.RowCount - 1].DefaultCellStyle.ForeColor = Color.Teal;
+							ImportOrdersGrid.Rows.Add(new object[19]
+							{
+								"",
+								null,
+								"",
+								"",
+								"",
+								"",
+								"",
+								"",
+								"",
+								ResourceStrings.ReadString(71957),
+								remainingText,
+								"",
+								"",
+								"",
+								documentKey,
+								resultTable.Rows[rowIndex][11].ToString(),
+								resultTable.Rows[rowIndex][3].ToString(),
+								"",
+								remainingText
+							});
+							ImportOrdersGrid.Rows[ImportOrdersGrid.RowCount - 1].DefaultCellStyle.ForeColor = Color.Teal;
+						}
+					}
+					else if (resultTable.Rows[rowIndex][11].ToString() == ResourceStrings.ReadString(1943) || resultTable.Rows[rowIndex][11].ToString() == ResourceStrings.ReadString(1946))
+					{
+						try
+						{
+							itemName = resultTable.Rows[rowIndex][8].ToString();
+							if (itemName == "")
+							{
+								itemName = ResourceStrings.ReadString(1949);
+							}
+						}
+						catch
+						{
+							itemName = ResourceStrings.ReadString(1949);
+						}
+						ImportOrdersGrid.Rows.Add(new object[19]
+						{
+							"",
+							null,
+							"",
+							"",
+							"",
+							"",
+							itemName,
+							"",
+							"",
+							"",
+							totalText,
+							"",
+							"",
+							"",
+							documentKey,
+							resultTable.Rows[rowIndex][11].ToString(),
+							resultTable.Rows[rowIndex][3].ToString(),
+							"",
+							remainingText
+						});
+						if (remainingText != "" && remainingText != totalText)
+						{
+							ImportOrdersGrid.Rows.Add(new object[19]
+							{
+								"",
+								null,
+								"",
+								"",
+								"",
+								"",
+								"",
+								"",
+								"",
+								ResourceStrings.ReadString(71972),
+								FormatAmount(paidAmount.ToString()),
+								"",
+								"",
+								"",
+								documentKey,
+								resultTable.Rows[rowIndex][11].ToString(),
+								resultTable.Rows[rowIndex][3].ToString(),
+								"",
+								remainingText
+							});
+							ImportOrdersGrid.Rows[ImportOrdersGrid.RowCount - 1].DefaultCellStyle.ForeColor = Color.Teal;
+							ImportOrdersGrid.Rows.Add(new object[19]
+							{
+								"",
+								null,
+								"",
+								"",
+								"",
+								"",
+								"",
+								"",
+								"",
+								ResourceStrings.ReadString(71957),
+								remainingText,
+								"",
+								"",
+								"",
+								documentKey,
+								resultTable.Rows[rowIndex][11].ToString(),
+								resultTable.Rows[rowIndex][3].ToString(),
+								"",
+								remainingText
+							});
+							ImportOrdersGrid.Rows[ImportOrdersGrid.RowCount - 1].DefaultCellStyle.ForeColor = Color.Teal;
+						}
+					}
+					else if (resultTable.Rows[rowIndex][11].ToString() == ResourceStrings.ReadString(63473))
+					{
+						ImportOrdersGrid.Rows.Add(new object[19]
+						{
+							"",
+							null,
+							"",
+							"",
+							"",
+							"",
+							ResourceStrings.ReadString(71995),
+							"",
+							"",
+							"",
+							ResourceStrings.ReadString(1768) + totalText,
+							"",
+							"",
+							"",
+							documentKey,
+							resultTable.Rows[rowIndex][11].ToString(),
+							resultTable.Rows[rowIndex][3].ToString(),
+							"",
+							remainingText
+						});
+					}
+					else
+					{
+						ImportOrdersGrid.Rows.Add(new object[19]
+						{
+							"",
+							null,
+							"",
+							"",
+							"",
+							"",
+							ResourceStrings.ReadString(72012),
+							"",
+							"",
+							"",
+							totalText,
+							"",
+							"",
+							"",
+							documentKey,
+							resultTable.Rows[rowIndex][11].ToString(),
+							resultTable.Rows[rowIndex][3].ToString(),
+							"",
+							remainingText
+						});
+						if (remainingText != "" && remainingText != totalText)
+						{
+							ImportOrdersGrid.Rows.Add(new object[19]
+							{
+								"",
+								null,
+								"",
+								"",
+								"",
+								"",
+								"",
+								"",
+								"",
+								ResourceStrings.ReadString(71972),
+								FormatAmount(paidAmount.ToString()),
+								"",
+								"",
+								"",
+								documentKey,
+								resultTable.Rows[rowIndex][11].ToString(),
+								resultTable.Rows[rowIndex][3].ToString(),
+								"",
+								remainingText
+							});
+							ImportOrdersGrid.Rows[ImportOrdersGrid.RowCount - 1].DefaultCellStyle.ForeColor = Color.Teal;
+							ImportOrdersGrid.Rows.Add(new object[19]
+							{
+								"",
+								null,
+								"",
+								"",
+								"",
+								"",
+								"",
+								"",
+								"",
+								ResourceStrings.ReadString(71957),
+								remainingText,
+								"",
+								"",
+								"",
+								documentKey,
+								resultTable.Rows[rowIndex][11].ToString(),
+								resultTable.Rows[rowIndex][3].ToString(),
+								"",
+								remainingText
+							});
+							ImportOrdersGrid.Rows[ImportOrdersGrid.RowCount - 1].DefaultCellStyle.ForeColor = Color.Teal;
+						}
+					}
+					rowIndex++;
+				}
+			}
+			catch
+			{
+			}
+			try
+			{
+				ImportOrdersGrid.ClearSelection();
+				ImportOrdersGrid.CurrentRow.Selected = false;
+			}
+			catch
+			{
+			}
+			if (ImportOrdersGrid.RowCount > 0)
+			{
+				creditTextBox.Text = FormatAmount(totalSales.ToString());
+				amountPaidBox.Text = FormatAmount(totalRemaining.ToString());
+				if (requiresRebuild)
+				{
+					BuildReport();
+				}
+				else
+				{
+					paidAmount = totalSales - totalRemaining;
+					balanceTextBox.Text = FormatAmount(paidAmount.ToString());
+				}
+				itemsAllSelected = true;
+			}
+			else
+			{
+				creditTextBox.Text = ResourceStrings.ReadString(1377);
+				amountPaidBox.Text = ResourceStrings.ReadString(1377);
+				balanceTextBox.Text = ResourceStrings.ReadString(1377);
+				ShowMessageDialog(ResourceStrings.ReadString(72041), "", "", "", "", "", ResourceStrings.ReadString(2203), 250, 147, false);
+			}
+			Cursor = Cursors.Default;
+		}
+	}
+}
