@@ -19,7 +19,7 @@ namespace Quanlybanhang
             else
             {
                 selectAllCheckBox.Checked = false;
-				ShowNotification(StringTable.StringPool.ReadString(123531), StringTable.StringPool.ReadString(123622), "", "", "", "", StringTable.StringPool.ReadString(2203), 450, 167, false);
+				ShowNotification(Resources.StringPool.ReadString(123531), Resources.StringPool.ReadString(123622), "", "", "", "", Resources.StringPool.ReadString(2203), 450, 167, false);
                 return;
             }
 
@@ -30,7 +30,7 @@ namespace Quanlybanhang
                     recordsGrid.Rows[i].Cells[8].Value = true;
                     if(recordsGrid.Rows[i].Cells[4].Value.ToString() == "")
                     {
-                        recordsGrid.Rows[i].Cells[4].Value = StringTable.StringPool.ReadString(1377);
+                        recordsGrid.Rows[i].Cells[4].Value = Resources.StringPool.ReadString(1377);
                     }
                 }
             }

@@ -20,13 +20,13 @@ namespace Quanlybanhang
 			TimeSpan timeSpan = dateTimePicker2.Value - dateTimePicker1.Value;
 			if (timeSpan.Seconds < 0)
 			{
-				ShowMessageDialog(ResourceStrings.ReadString(71367), "", "", "", "", "", ResourceStrings.ReadString(2203), 400, 147, false);
+				ShowMessageDialog(Resources.StringPool.ReadString(71367), "", "", "", "", "", Resources.StringPool.ReadString(2203), 400, 147, false);
 				return;
 			}
 			Cursor.Current = Cursors.WaitCursor;
 			dataGridView4.Rows.Clear();
 			dataAccess.OpenConnect();
-			sqlQuery = ResourceStrings.ReadString(102507) + string.Format(ResourceStrings.ReadString(2407), dateTimePicker1.Value) + ResourceStrings.ReadString(71765) + string.Format(ResourceStrings.ReadString(2407), dateTimePicker2.Value) + ResourceStrings.ReadString(86397);
+			sqlQuery = Resources.StringPool.ReadString(102507) + string.Format(Resources.StringPool.ReadString(2407), dateTimePicker1.Value) + Resources.StringPool.ReadString(71765) + string.Format(Resources.StringPool.ReadString(2407), dateTimePicker2.Value) + Resources.StringPool.ReadString(86397);
 			long num = 0L;
 			long num2 = 0L;
 			try
@@ -38,7 +38,7 @@ namespace Quanlybanhang
 					remark = dataTable.Rows[i][0].ToString();
 					try
 					{
-						sqlQuery = ResourceStrings.ReadString(102845) + remark.Replace("'", "''") + ResourceStrings.ReadString(86640) + string.Format(ResourceStrings.ReadString(2407), dateTimePicker1.Value) + ResourceStrings.ReadString(71765) + string.Format(ResourceStrings.ReadString(2407), dateTimePicker2.Value) + ResourceStrings.ReadString(86731);
+						sqlQuery = Resources.StringPool.ReadString(102845) + remark.Replace("'", "''") + Resources.StringPool.ReadString(86640) + string.Format(Resources.StringPool.ReadString(2407), dateTimePicker1.Value) + Resources.StringPool.ReadString(71765) + string.Format(Resources.StringPool.ReadString(2407), dateTimePicker2.Value) + Resources.StringPool.ReadString(86731);
 						resultTable = dataAccess.Docbang(sqlQuery);
 						num -= Convert.ToInt64(resultTable.Rows[0][0].ToString());
 					}
@@ -48,7 +48,7 @@ namespace Quanlybanhang
 					num2 += num;
 					try
 					{
-						sqlQuery = ResourceStrings.ReadString(2583) + remark.Replace("'", "''") + ResourceStrings.ReadString(1627);
+						sqlQuery = Resources.StringPool.ReadString(2583) + remark.Replace("'", "''") + Resources.StringPool.ReadString(1627);
 						resultTable = dataAccess.Docbang(sqlQuery);
 						itemCodeText = resultTable.Rows[0][0].ToString();
 						dataGridView4.Rows.Add((i + 1).ToString(), remark, itemCodeText, num);
@@ -73,7 +73,7 @@ namespace Quanlybanhang
 			}
 			if (dataGridView4.RowCount <= 0)
 			{
-				ShowMessageDialog(ResourceStrings.ReadString(72041), "", "", "", "", "", ResourceStrings.ReadString(2203), 250, 147, false);
+				ShowMessageDialog(Resources.StringPool.ReadString(72041), "", "", "", "", "", Resources.StringPool.ReadString(2203), 250, 147, false);
 			}
 			Cursor = Cursors.Default;
 		}
@@ -82,21 +82,21 @@ namespace Quanlybanhang
 		{
 			if (dataGridView4.RowCount == 0)
 			{
-				ShowMessageDialog(ResourceStrings.ReadString(72041), "", "", "", "", "", ResourceStrings.ReadString(2203), 250, 147, false);
+				ShowMessageDialog(Resources.StringPool.ReadString(72041), "", "", "", "", "", Resources.StringPool.ReadString(2203), 250, 147, false);
 			}
 			else if (dateTimePicker1.Text == dateTimePicker2.Text)
 			{
-				new Print(9, dateTimePicker1.Text, dataGridView4, label161.Text, ResourceStrings.ReadString(1870), true, "", true, "").ShowDialog();
+				new Print(9, dateTimePicker1.Text, dataGridView4, label161.Text, Resources.StringPool.ReadString(1870), true, "", true, "").ShowDialog();
 			}
 			else
 			{
-				DialogResult dialogResult = new Print(9, dateTimePicker1.Text + ResourceStrings.ReadString(70409) + dateTimePicker2.Text, dataGridView4, label161.Text, ResourceStrings.ReadString(1870), true, "", true, "").ShowDialog();
+				DialogResult dialogResult = new Print(9, dateTimePicker1.Text + Resources.StringPool.ReadString(70409) + dateTimePicker2.Text, dataGridView4, label161.Text, Resources.StringPool.ReadString(1870), true, "", true, "").ShowDialog();
 			}
 		}
 
 		private void SetFirstLabelFromLookup(object sender, EventArgs e)
 		{
-			resultTable = dataAccess.ReadTable(ResourceStrings.ReadString(2583) + comboBox31.Text.Replace("'", "''") + ResourceStrings.ReadString(1627));
+			resultTable = dataAccess.ReadTable(Resources.StringPool.ReadString(2583) + comboBox31.Text.Replace("'", "''") + Resources.StringPool.ReadString(1627));
 			if (resultTable.Rows.Count > 0)
 			{
 				textBox71.Text = resultTable.Rows[0][0].ToString();
@@ -105,7 +105,7 @@ namespace Quanlybanhang
 
 		private void SetSecondLabelFromLookup(object sender, EventArgs e)
 		{
-			resultTable = dataAccess.ReadTable(ResourceStrings.ReadString(2583) + txt_ten_filter_from.Text.Replace("'", "''") + ResourceStrings.ReadString(1627));
+			resultTable = dataAccess.ReadTable(Resources.StringPool.ReadString(2583) + txt_ten_filter_from.Text.Replace("'", "''") + Resources.StringPool.ReadString(1627));
 			if (resultTable.Rows.Count > 0)
 			{
 				txt_tk_addr_from.Text = resultTable.Rows[0][0].ToString();
@@ -114,7 +114,7 @@ namespace Quanlybanhang
 
 		private void SetThirdLabelFromLookup(object sender, EventArgs e)
 		{
-			resultTable = dataAccess.ReadTable(ResourceStrings.ReadString(2583) + filterComboBox2.Text.Replace("'", "''") + ResourceStrings.ReadString(1627));
+			resultTable = dataAccess.ReadTable(Resources.StringPool.ReadString(2583) + filterComboBox2.Text.Replace("'", "''") + Resources.StringPool.ReadString(1627));
 			if (resultTable.Rows.Count > 0)
 			{
 				txt_tk_g_addr_from.Text = resultTable.Rows[0][0].ToString();
@@ -131,7 +131,7 @@ namespace Quanlybanhang
 
 		private void FillFourthLabelFromLookup(object sender, EventArgs e)
 		{
-			resultTable = dataAccess.ReadTable(ResourceStrings.ReadString(2583) + comboBox21.Text.Replace("'", "''") + ResourceStrings.ReadString(1627));
+			resultTable = dataAccess.ReadTable(Resources.StringPool.ReadString(2583) + comboBox21.Text.Replace("'", "''") + Resources.StringPool.ReadString(1627));
 			if (resultTable.Rows.Count > 0)
 			{
 				textBox39.Text = resultTable.Rows[0][0].ToString();
@@ -148,9 +148,9 @@ namespace Quanlybanhang
 
 		private void ToggleSalesEmployeeOption(object sender, EventArgs e)
 		{
-			if (static_str_user_nhom != ResourceStrings.ReadString(6514))
+			if (static_str_user_nhom != Resources.StringPool.ReadString(6514))
 			{
-				bool num = ShowMessageDialog(ResourceStrings.ReadString(67613), "", "", "", "", "", ResourceStrings.ReadString(2203), 450, 147, false);
+				bool num = ShowMessageDialog(Resources.StringPool.ReadString(67613), "", "", "", "", "", Resources.StringPool.ReadString(2203), 450, 147, false);
 				return;
 			}
 			if (bool_NhanVienBanHang)
@@ -177,9 +177,9 @@ namespace Quanlybanhang
 
 		private void ToggleReceiptEmployeeName(object sender, EventArgs e)
 		{
-			if (static_str_user_nhom != ResourceStrings.ReadString(6514))
+			if (static_str_user_nhom != Resources.StringPool.ReadString(6514))
 			{
-				ShowMessageDialog(ResourceStrings.ReadString(67613), "", "", "", "", "", ResourceStrings.ReadString(2203), 450, 147, false);
+				ShowMessageDialog(Resources.StringPool.ReadString(67613), "", "", "", "", "", Resources.StringPool.ReadString(2203), 450, 147, false);
 			}
 			else if (bool_TenNhanVienPhieuIn)
 			{
@@ -211,7 +211,7 @@ namespace Quanlybanhang
 				txt_tel_nguoinhan_banhang.Text = "";
 				return;
 			}
-			resultTable = dataAccess.ReadTable(ResourceStrings.ReadString(2583) + comboBox32.Text.Replace("'", "''") + ResourceStrings.ReadString(1627));
+			resultTable = dataAccess.ReadTable(Resources.StringPool.ReadString(2583) + comboBox32.Text.Replace("'", "''") + Resources.StringPool.ReadString(1627));
 			if (resultTable.Rows.Count > 0)
 			{
 				txt_tel_nguoinhan_banhang.Text = resultTable.Rows[0][0].ToString();
@@ -225,7 +225,7 @@ namespace Quanlybanhang
 				noteTextBox.Text = "";
 				return;
 			}
-			resultTable = dataAccess.ReadTable(ResourceStrings.ReadString(2583) + comboBox7.Text.Replace("'", "''") + ResourceStrings.ReadString(1627));
+			resultTable = dataAccess.ReadTable(Resources.StringPool.ReadString(2583) + comboBox7.Text.Replace("'", "''") + Resources.StringPool.ReadString(1627));
 			if (resultTable.Rows.Count > 0)
 			{
 				noteTextBox.Text = resultTable.Rows[0][0].ToString();
@@ -284,7 +284,7 @@ namespace Quanlybanhang
 
 		private void FillCodeFromSelection(object sender, EventArgs e)
 		{
-			resultTable = dataAccess.ReadTable(ResourceStrings.ReadString(2583) + filterComboBox.Text.Replace("'", "''") + ResourceStrings.ReadString(1627));
+			resultTable = dataAccess.ReadTable(Resources.StringPool.ReadString(2583) + filterComboBox.Text.Replace("'", "''") + Resources.StringPool.ReadString(1627));
 			if (resultTable.Rows.Count > 0)
 			{
 				selectedCodeTextBox.Text = resultTable.Rows[0][0].ToString();
@@ -308,7 +308,7 @@ namespace Quanlybanhang
 
 		private void FillNameFromCode(object sender, EventArgs e)
 		{
-			resultTable = dataAccess.ReadTable(ResourceStrings.ReadString(2583) + listBox1.Text.Replace("'", "''") + ResourceStrings.ReadString(1627));
+			resultTable = dataAccess.ReadTable(Resources.StringPool.ReadString(2583) + listBox1.Text.Replace("'", "''") + Resources.StringPool.ReadString(1627));
 			if (resultTable.Rows.Count > 0)
 			{
 				cb_tel_filter_to.Text = resultTable.Rows[0][0].ToString();
@@ -317,7 +317,7 @@ namespace Quanlybanhang
 
 		private void FillPhoneFromCode(object sender, EventArgs e)
 		{
-			resultTable = dataAccess.ReadTable(ResourceStrings.ReadString(2583) + txt_tk_g_ten_filter_from.Text.Replace("'", "''") + ResourceStrings.ReadString(1627));
+			resultTable = dataAccess.ReadTable(Resources.StringPool.ReadString(2583) + txt_tk_g_ten_filter_from.Text.Replace("'", "''") + Resources.StringPool.ReadString(1627));
 			if (resultTable.Rows.Count > 0)
 			{
 				txt_tk_g_tel_filter_from.Text = resultTable.Rows[0][0].ToString();
@@ -342,7 +342,7 @@ namespace Quanlybanhang
 
 		private void FillAddressFromCode(object sender, EventArgs e)
 		{
-			resultTable = dataAccess.ReadTable(ResourceStrings.ReadString(2583) + productTypeBox.Text.Replace("'", "''") + ResourceStrings.ReadString(1627));
+			resultTable = dataAccess.ReadTable(Resources.StringPool.ReadString(2583) + productTypeBox.Text.Replace("'", "''") + Resources.StringPool.ReadString(1627));
 			if (resultTable.Rows.Count > 0)
 			{
 				typeAddressTextBox.Text = resultTable.Rows[0][0].ToString();
@@ -367,7 +367,7 @@ namespace Quanlybanhang
 			else
 			{
 				bool_ManHinhThanhToan_BanHang = false;
-				if (str_quanlybanhang == ResourceStrings.ReadString(1377))
+				if (str_quanlybanhang == Resources.StringPool.ReadString(1377))
 				{
 					comboBox02.Show();
 				}
@@ -385,7 +385,7 @@ namespace Quanlybanhang
 			else
 			{
 				bool_ManHinhThanhToan_NhapHang = false;
-				if (str_quanlybanhang == ResourceStrings.ReadString(1377))
+				if (str_quanlybanhang == Resources.StringPool.ReadString(1377))
 				{
 					comboBox05.Show();
 				}

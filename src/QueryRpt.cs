@@ -15,22 +15,22 @@ namespace Quanlybanhang
 			switch (comboBox07.SelectedIndex)
 			{
 			case 0:
-				customerFilter = ResourceStrings.ReadString(71111) + searchText + ResourceStrings.ReadString(71158);
+				customerFilter = Resources.StringPool.ReadString(71111) + searchText + Resources.StringPool.ReadString(71158);
 				break;
 			case 1:
-				customerFilter = ResourceStrings.ReadString(71074);
+				customerFilter = Resources.StringPool.ReadString(71074);
 				break;
 			case 2:
-				customerFilter = ResourceStrings.ReadString(71165) + searchText + ResourceStrings.ReadString(71158);
+				customerFilter = Resources.StringPool.ReadString(71165) + searchText + Resources.StringPool.ReadString(71158);
 				break;
 			case 4:
-				customerFilter = ResourceStrings.ReadString(71216) + searchText + ResourceStrings.ReadString(71158);
+				customerFilter = Resources.StringPool.ReadString(71216) + searchText + Resources.StringPool.ReadString(71158);
 				break;
 			case 5:
-				customerFilter = ResourceStrings.ReadString(71257) + RemoveVietnameseDiacritics(searchText) + ResourceStrings.ReadString(71158);
+				customerFilter = Resources.StringPool.ReadString(71257) + RemoveVietnameseDiacritics(searchText) + Resources.StringPool.ReadString(71158);
 				break;
 			case 3:
-				customerFilter = ResourceStrings.ReadString(71308) + searchText + ResourceStrings.ReadString(71158);
+				customerFilter = Resources.StringPool.ReadString(71308) + searchText + Resources.StringPool.ReadString(71158);
 				break;
 			}
 			printFromPicker.Value = new DateTime(printFromPicker.Value.Year, printFromPicker.Value.Month, printFromPicker.Value.Day, 0, 0, 0);
@@ -38,10 +38,10 @@ namespace Quanlybanhang
 			TimeSpan timeSpan = printToPicker.Value - printFromPicker.Value;
 			if (timeSpan.Seconds < 0)
 			{
-				ShowMessageDialog(ResourceStrings.ReadString(71367), "", "", "", "", "", ResourceStrings.ReadString(2203), 400, 147, false);
-				creditTextBox.Text = ResourceStrings.ReadString(1377);
-				amountPaidBox.Text = ResourceStrings.ReadString(1377);
-				balanceTextBox.Text = ResourceStrings.ReadString(1377);
+				ShowMessageDialog(Resources.StringPool.ReadString(71367), "", "", "", "", "", Resources.StringPool.ReadString(2203), 400, 147, false);
+				creditTextBox.Text = Resources.StringPool.ReadString(1377);
+				amountPaidBox.Text = Resources.StringPool.ReadString(1377);
+				balanceTextBox.Text = Resources.StringPool.ReadString(1377);
 				ImportOrdersGrid.Rows.Clear();
 				dataAccess.Reset();
 				return;
@@ -50,7 +50,7 @@ namespace Quanlybanhang
 			statusText = "";
 			if (cbUser.SelectedIndex != 0)
 			{
-				statusText = ResourceStrings.ReadString(71434) + cbUser.Text.Replace("'", "''") + ResourceStrings.ReadString(1627);
+				statusText = Resources.StringPool.ReadString(71434) + cbUser.Text.Replace("'", "''") + Resources.StringPool.ReadString(1627);
 			}
 			long totalRemaining = 0L;
 			long paidAmount = 0L;
@@ -60,14 +60,14 @@ namespace Quanlybanhang
 			{
 				string[] queryParts = new string[8]
 				{
-					ResourceStrings.ReadString(72076),
-					string.Format(ResourceStrings.ReadString(2407), printFromPicker.Value),
-					ResourceStrings.ReadString(71765),
-					string.Format(ResourceStrings.ReadString(2407), printToPicker.Value),
-					ResourceStrings.ReadString(2580),
+					Resources.StringPool.ReadString(72076),
+					string.Format(Resources.StringPool.ReadString(2407), printFromPicker.Value),
+					Resources.StringPool.ReadString(71765),
+					string.Format(Resources.StringPool.ReadString(2407), printToPicker.Value),
+					Resources.StringPool.ReadString(2580),
 					customerFilter,
 					statusText,
-					ResourceStrings.ReadString(71780)
+					Resources.StringPool.ReadString(71780)
 				};
 				cmdText = string.Concat(queryParts);
 			}
@@ -75,14 +75,14 @@ namespace Quanlybanhang
 			{
 				string[] queryParts = new string[8]
 				{
-					ResourceStrings.ReadString(72076),
-					string.Format(ResourceStrings.ReadString(2407), printFromPicker.Value),
-					ResourceStrings.ReadString(71765),
-					string.Format(ResourceStrings.ReadString(2407), printToPicker.Value),
-					ResourceStrings.ReadString(2580),
+					Resources.StringPool.ReadString(72076),
+					string.Format(Resources.StringPool.ReadString(2407), printFromPicker.Value),
+					Resources.StringPool.ReadString(71765),
+					string.Format(Resources.StringPool.ReadString(2407), printToPicker.Value),
+					Resources.StringPool.ReadString(2580),
 					customerFilter,
 					statusText,
-					ResourceStrings.ReadString(71843)
+					Resources.StringPool.ReadString(71843)
 				};
 				cmdText = string.Concat(queryParts);
 			}
@@ -99,13 +99,13 @@ namespace Quanlybanhang
 					itemCodeText = resultTable.Rows[rowIndex][14].ToString();
 					documentKey = resultTable.Rows[rowIndex][0].ToString();
 					string totalText = resultTable.Rows[rowIndex][1].ToString();
-					if (resultTable.Rows[rowIndex][11].ToString() == ResourceStrings.ReadString(63473))
+					if (resultTable.Rows[rowIndex][11].ToString() == Resources.StringPool.ReadString(63473))
 					{
 						requiresRebuild = true;
 					}
-					else if (resultTable.Rows[rowIndex][11].ToString() != ResourceStrings.ReadString(71904))
+					else if (resultTable.Rows[rowIndex][11].ToString() != Resources.StringPool.ReadString(71904))
 					{
-						if (resultTable.Rows[rowIndex][11].ToString() != ResourceStrings.ReadString(71907))
+						if (resultTable.Rows[rowIndex][11].ToString() != Resources.StringPool.ReadString(71907))
 						{
 							totalSales += Convert.ToInt64(resultTable.Rows[rowIndex][1].ToString());
 						}
@@ -137,12 +137,12 @@ namespace Quanlybanhang
 					catch
 					{
 					}
-					if (remainingText == ResourceStrings.ReadString(1377))
+					if (remainingText == Resources.StringPool.ReadString(1377))
 					{
 						remainingText = "";
 					}
-					dateText = string.Format(ResourceStrings.ReadString(1724), Convert.ToDateTime(resultTable.Rows[rowIndex][7].ToString()));
-					if (resultTable.Rows[rowIndex][11].ToString() == ResourceStrings.ReadString(1377))
+					dateText = string.Format(Resources.StringPool.ReadString(1724), Convert.ToDateTime(resultTable.Rows[rowIndex][7].ToString()));
+					if (resultTable.Rows[rowIndex][11].ToString() == Resources.StringPool.ReadString(1377))
 					{
 						ImportOrdersGrid.Rows.Add(new object[19]
 						{
@@ -158,8 +158,8 @@ namespace Quanlybanhang
 							"",
 							"",
 							"",
-							string.Concat(totalText, ResourceStrings.ReadString(2580), remainingText),
-							ResourceStrings.ReadString(2031),
+							string.Concat(totalText, Resources.StringPool.ReadString(2580), remainingText),
+							Resources.StringPool.ReadString(2031),
 							documentKey,
 							resultTable.Rows[rowIndex][11].ToString(),
 							resultTable.Rows[rowIndex][3].ToString(),
@@ -167,7 +167,7 @@ namespace Quanlybanhang
 							remainingText
 						});
 					}
-					else if (resultTable.Rows[rowIndex][11].ToString() == ResourceStrings.ReadString(1867))
+					else if (resultTable.Rows[rowIndex][11].ToString() == Resources.StringPool.ReadString(1867))
 					{
 						ImportOrdersGrid.Rows.Add(new object[19]
 						{
@@ -183,8 +183,8 @@ namespace Quanlybanhang
 							"",
 							"",
 							"",
-							string.Concat(totalText, ResourceStrings.ReadString(2580), remainingText),
-							ResourceStrings.ReadString(2031),
+							string.Concat(totalText, Resources.StringPool.ReadString(2580), remainingText),
+							Resources.StringPool.ReadString(2031),
 							documentKey,
 							resultTable.Rows[rowIndex][11].ToString(),
 							resultTable.Rows[rowIndex][3].ToString(),
@@ -192,7 +192,7 @@ namespace Quanlybanhang
 							remainingText
 						});
 					}
-					else if (resultTable.Rows[rowIndex][11].ToString() == ResourceStrings.ReadString(1870))
+					else if (resultTable.Rows[rowIndex][11].ToString() == Resources.StringPool.ReadString(1870))
 					{
 						ImportOrdersGrid.Rows.Add(new object[19]
 						{
@@ -208,8 +208,8 @@ namespace Quanlybanhang
 							"",
 							"",
 							"",
-							string.Concat(totalText, ResourceStrings.ReadString(2580), remainingText),
-							ResourceStrings.ReadString(2031),
+							string.Concat(totalText, Resources.StringPool.ReadString(2580), remainingText),
+							Resources.StringPool.ReadString(2031),
 							documentKey,
 							resultTable.Rows[rowIndex][11].ToString(),
 							resultTable.Rows[rowIndex][3].ToString(),
@@ -217,7 +217,7 @@ namespace Quanlybanhang
 							remainingText
 						});
 					}
-					else if (resultTable.Rows[rowIndex][11].ToString() == ResourceStrings.ReadString(1943) || resultTable.Rows[rowIndex][11].ToString() == ResourceStrings.ReadString(1946))
+					else if (resultTable.Rows[rowIndex][11].ToString() == Resources.StringPool.ReadString(1943) || resultTable.Rows[rowIndex][11].ToString() == Resources.StringPool.ReadString(1946))
 					{
 						ImportOrdersGrid.Rows.Add(new object[19]
 						{
@@ -233,8 +233,8 @@ namespace Quanlybanhang
 							"",
 							"",
 							"",
-							string.Concat(totalText, ResourceStrings.ReadString(2580), remainingText),
-							ResourceStrings.ReadString(2031),
+							string.Concat(totalText, Resources.StringPool.ReadString(2580), remainingText),
+							Resources.StringPool.ReadString(2031),
 							documentKey,
 							resultTable.Rows[rowIndex][11].ToString(),
 							resultTable.Rows[rowIndex][3].ToString(),
@@ -242,7 +242,7 @@ namespace Quanlybanhang
 							remainingText
 						});
 					}
-					else if (resultTable.Rows[rowIndex][11].ToString() == ResourceStrings.ReadString(63473))
+					else if (resultTable.Rows[rowIndex][11].ToString() == Resources.StringPool.ReadString(63473))
 					{
 						ImportOrdersGrid.Rows.Add(new object[19]
 						{
@@ -258,8 +258,8 @@ namespace Quanlybanhang
 							"",
 							"",
 							"",
-							string.Concat(totalText, ResourceStrings.ReadString(2580), remainingText),
-							ResourceStrings.ReadString(2031),
+							string.Concat(totalText, Resources.StringPool.ReadString(2580), remainingText),
+							Resources.StringPool.ReadString(2031),
 							documentKey,
 							resultTable.Rows[rowIndex][11].ToString(),
 							resultTable.Rows[rowIndex][3].ToString(),
@@ -267,7 +267,7 @@ namespace Quanlybanhang
 							remainingText
 						});
 					}
-					else if (resultTable.Rows[rowIndex][11].ToString() == ResourceStrings.ReadString(71904))
+					else if (resultTable.Rows[rowIndex][11].ToString() == Resources.StringPool.ReadString(71904))
 					{
 						ImportOrdersGrid.Rows.Add(new object[19]
 						{
@@ -283,8 +283,8 @@ namespace Quanlybanhang
 							"",
 							"",
 							"",
-							string.Concat(totalText, ResourceStrings.ReadString(2580), remainingText),
-							ResourceStrings.ReadString(2031),
+							string.Concat(totalText, Resources.StringPool.ReadString(2580), remainingText),
+							Resources.StringPool.ReadString(2031),
 							documentKey,
 							resultTable.Rows[rowIndex][11].ToString(),
 							resultTable.Rows[rowIndex][3].ToString(),
@@ -292,7 +292,7 @@ namespace Quanlybanhang
 							remainingText
 						});
 					}
-					else if (resultTable.Rows[rowIndex][11].ToString() == ResourceStrings.ReadString(71907))
+					else if (resultTable.Rows[rowIndex][11].ToString() == Resources.StringPool.ReadString(71907))
 					{
 						ImportOrdersGrid.Rows.Add(new object[19]
 						{
@@ -302,14 +302,14 @@ namespace Quanlybanhang
 							resultTable.Rows[rowIndex][3].ToString(),
 							documentKey,
 							itemCodeText,
-							ResourceStrings.ReadString(8063),
+							Resources.StringPool.ReadString(8063),
 							"",
 							"",
 							"",
 							"",
 							"",
-							string.Concat(totalText, ResourceStrings.ReadString(2580), remainingText),
-							ResourceStrings.ReadString(2031),
+							string.Concat(totalText, Resources.StringPool.ReadString(2580), remainingText),
+							Resources.StringPool.ReadString(2031),
 							documentKey,
 							resultTable.Rows[rowIndex][11].ToString(),
 							resultTable.Rows[rowIndex][3].ToString(),
@@ -319,22 +319,22 @@ namespace Quanlybanhang
 					}
 					ImportOrdersGrid.Rows[ImportOrdersGrid.RowCount - 1].DefaultCellStyle.ForeColor = Color.White;
 					ImportOrdersGrid.Rows[ImportOrdersGrid.RowCount - 1].DefaultCellStyle.BackColor = Color.DeepSkyBlue;
-					if (resultTable.Rows[rowIndex][11].ToString() == ResourceStrings.ReadString(1377) || resultTable.Rows[rowIndex][11].ToString() == ResourceStrings.ReadString(1867) || resultTable.Rows[rowIndex][11].ToString() == ResourceStrings.ReadString(1870) || resultTable.Rows[rowIndex][11].ToString() == ResourceStrings.ReadString(71907))
+					if (resultTable.Rows[rowIndex][11].ToString() == Resources.StringPool.ReadString(1377) || resultTable.Rows[rowIndex][11].ToString() == Resources.StringPool.ReadString(1867) || resultTable.Rows[rowIndex][11].ToString() == Resources.StringPool.ReadString(1870) || resultTable.Rows[rowIndex][11].ToString() == Resources.StringPool.ReadString(71907))
 					{
-						entryParts = resultTable.Rows[rowIndex][8].ToString().Split(new string[1] { ResourceStrings.ReadString(1856) }, StringSplitOptions.None);
+						entryParts = resultTable.Rows[rowIndex][8].ToString().Split(new string[1] { Resources.StringPool.ReadString(1856) }, StringSplitOptions.None);
 						splitCount = 0;
 						for (int j = 0; j < entryParts.Length; j += 7)
 						{
 							existingAmountText = entryParts[j].ToString();
-							if (existingAmountText == ResourceStrings.ReadString(1377))
+							if (existingAmountText == Resources.StringPool.ReadString(1377))
 							{
 								existingAmountText = "";
 							}
 							itemName = entryParts[j + 1].ToString();
 							itemUnit = entryParts[j + 2].ToString();
-							currentValue = entryParts[j + 3].ToString().Replace(ResourceStrings.ReadString(1765), "");
-							amountText = entryParts[j + 4].ToString().Replace(ResourceStrings.ReadString(1765), "");
-							string extraText = entryParts[j + 5].ToString().Replace(ResourceStrings.ReadString(1765), "");
+							currentValue = entryParts[j + 3].ToString().Replace(Resources.StringPool.ReadString(1765), "");
+							amountText = entryParts[j + 4].ToString().Replace(Resources.StringPool.ReadString(1765), "");
+							string extraText = entryParts[j + 5].ToString().Replace(Resources.StringPool.ReadString(1765), "");
 							double lineValue;
 							try
 							{
@@ -365,7 +365,7 @@ namespace Quanlybanhang
 							catch
 							{
 							}
-							if (resultTable.Rows[rowIndex][11].ToString() == ResourceStrings.ReadString(71907))
+							if (resultTable.Rows[rowIndex][11].ToString() == Resources.StringPool.ReadString(71907))
 							{
 								ImportOrdersGrid.Rows.Add(new object[19]
 								{
@@ -377,9 +377,9 @@ namespace Quanlybanhang
 									"",
 									itemName,
 									itemUnit,
-									string.Concat(ResourceStrings.ReadString(1768), currentValue),
+									string.Concat(Resources.StringPool.ReadString(1768), currentValue),
 									amountText,
-									string.Concat(ResourceStrings.ReadString(1768), lineTotalText),
+									string.Concat(Resources.StringPool.ReadString(1768), lineTotalText),
 									existingAmountText,
 									"",
 									"",
@@ -424,7 +424,7 @@ namespace Quanlybanhang
 								splitParts = pendingCode.Split('#');
 								if (splitCount >= 2)
 								{
-									if (splitParts[0].ToString() == ResourceStrings.ReadString(1377))
+									if (splitParts[0].ToString() == Resources.StringPool.ReadString(1377))
 									{
 										ImportOrdersGrid.Rows.Add(new object[19]
 										{
@@ -437,7 +437,7 @@ namespace Quanlybanhang
 											"",
 											"",
 											"",
-											ResourceStrings.ReadString(1873),
+											Resources.StringPool.ReadString(1873),
 											splitParts[3].ToString(),
 											"",
 											"",
@@ -460,7 +460,7 @@ namespace Quanlybanhang
 											"",
 											"",
 											"",
-											string.Concat(ResourceStrings.ReadString(1896), splitParts[1].ToString(), ResourceStrings.ReadString(1915)),
+											string.Concat(Resources.StringPool.ReadString(1896), splitParts[1].ToString(), Resources.StringPool.ReadString(1915)),
 											splitParts[2].ToString(),
 											"",
 											"",
@@ -486,7 +486,7 @@ namespace Quanlybanhang
 											"",
 											"",
 											"",
-											ResourceStrings.ReadString(1873),
+											Resources.StringPool.ReadString(1873),
 											splitParts[3].ToString(),
 											"",
 											"",
@@ -509,7 +509,7 @@ namespace Quanlybanhang
 											"",
 											"",
 											"",
-											string.Concat(ResourceStrings.ReadString(71913), splitParts[1].ToString(), ResourceStrings.ReadString(1915)),
+											string.Concat(Resources.StringPool.ReadString(71913), splitParts[1].ToString(), Resources.StringPool.ReadString(1915)),
 											splitParts[2].ToString(),
 											"",
 											"",
@@ -525,7 +525,7 @@ namespace Quanlybanhang
 								}
 								else
 								{
-									if (splitParts[0].ToString() == ResourceStrings.ReadString(1377))
+									if (splitParts[0].ToString() == Resources.StringPool.ReadString(1377))
 									{
 										ImportOrdersGrid.Rows.Add(new object[19]
 										{
@@ -538,7 +538,7 @@ namespace Quanlybanhang
 											"",
 											"",
 											"",
-											string.Concat(ResourceStrings.ReadString(1896), splitParts[1].ToString(), ResourceStrings.ReadString(1915)),
+											string.Concat(Resources.StringPool.ReadString(1896), splitParts[1].ToString(), Resources.StringPool.ReadString(1915)),
 											splitParts[2].ToString(),
 											"",
 											"",
@@ -564,7 +564,7 @@ namespace Quanlybanhang
 											"",
 											"",
 											"",
-											string.Concat(ResourceStrings.ReadString(71913), splitParts[1].ToString(), ResourceStrings.ReadString(1915)),
+											string.Concat(Resources.StringPool.ReadString(71913), splitParts[1].ToString(), Resources.StringPool.ReadString(1915)),
 											splitParts[2].ToString(),
 											"",
 											"",
@@ -590,7 +590,7 @@ namespace Quanlybanhang
 											"",
 											"",
 											"",
-											ResourceStrings.ReadString(71926),
+											Resources.StringPool.ReadString(71926),
 											totalText,
 											"",
 											"",
@@ -615,7 +615,7 @@ namespace Quanlybanhang
 											"",
 											"",
 											"",
-											ResourceStrings.ReadString(1922),
+											Resources.StringPool.ReadString(1922),
 											totalText,
 											"",
 											"",
@@ -636,7 +636,7 @@ namespace Quanlybanhang
 						}
 						if (splitCount >= 2)
 						{
-							if (resultTable.Rows[rowIndex][11].ToString() == ResourceStrings.ReadString(1377) || resultTable.Rows[rowIndex][11].ToString() == ResourceStrings.ReadString(1867) || resultTable.Rows[rowIndex][11].ToString() == ResourceStrings.ReadString(1870) || resultTable.Rows[rowIndex][11].ToString() == ResourceStrings.ReadString(71910))
+							if (resultTable.Rows[rowIndex][11].ToString() == Resources.StringPool.ReadString(1377) || resultTable.Rows[rowIndex][11].ToString() == Resources.StringPool.ReadString(1867) || resultTable.Rows[rowIndex][11].ToString() == Resources.StringPool.ReadString(1870) || resultTable.Rows[rowIndex][11].ToString() == Resources.StringPool.ReadString(71910))
 							{
 								if (remainingText != "" && remainingText == totalText)
 								{
@@ -651,7 +651,7 @@ namespace Quanlybanhang
 										"",
 										"",
 										"",
-										ResourceStrings.ReadString(71926),
+										Resources.StringPool.ReadString(71926),
 										totalText,
 										"",
 										"",
@@ -676,7 +676,7 @@ namespace Quanlybanhang
 										"",
 										"",
 										"",
-										ResourceStrings.ReadString(1922),
+										Resources.StringPool.ReadString(1922),
 										totalText,
 										"",
 										"",
@@ -702,8 +702,8 @@ namespace Quanlybanhang
 									"",
 									"",
 									"",
-									ResourceStrings.ReadString(1922),
-									ResourceStrings.ReadString(1768) + totalText,
+									Resources.StringPool.ReadString(1922),
+									Resources.StringPool.ReadString(1768) + totalText,
 									"",
 									"",
 									"",
@@ -731,7 +731,7 @@ namespace Quanlybanhang
 									"",
 									"",
 									"",
-									ResourceStrings.ReadString(71957),
+									Resources.StringPool.ReadString(71957),
 									remainingText,
 									"",
 									"",
@@ -758,7 +758,7 @@ namespace Quanlybanhang
 								"",
 								"",
 								"",
-								ResourceStrings.ReadString(71972),
+								Resources.StringPool.ReadString(71972),
 								FormatAmount(paidAmount.ToString()),
 								"",
 								"",
@@ -781,7 +781,7 @@ namespace Quanlybanhang
 								"",
 								"",
 								"",
-								ResourceStrings.ReadString(71957),
+								Resources.StringPool.ReadString(71957),
 								remainingText,
 								"",
 								"",
@@ -795,19 +795,19 @@ namespace Quanlybanhang
 							ImportOrdersGrid.Rows[ImportOrdersGrid.RowCount - 1].DefaultCellStyle.ForeColor = Color.Teal;
 						}
 					}
-					else if (resultTable.Rows[rowIndex][11].ToString() == ResourceStrings.ReadString(1943) || resultTable.Rows[rowIndex][11].ToString() == ResourceStrings.ReadString(1946))
+					else if (resultTable.Rows[rowIndex][11].ToString() == Resources.StringPool.ReadString(1943) || resultTable.Rows[rowIndex][11].ToString() == Resources.StringPool.ReadString(1946))
 					{
 						try
 						{
 							itemName = resultTable.Rows[rowIndex][8].ToString();
 							if (itemName == "")
 							{
-								itemName = ResourceStrings.ReadString(1949);
+								itemName = Resources.StringPool.ReadString(1949);
 							}
 						}
 						catch
 						{
-							itemName = ResourceStrings.ReadString(1949);
+							itemName = Resources.StringPool.ReadString(1949);
 						}
 						ImportOrdersGrid.Rows.Add(new object[19]
 						{
@@ -844,7 +844,7 @@ namespace Quanlybanhang
 								"",
 								"",
 								"",
-								ResourceStrings.ReadString(71972),
+								Resources.StringPool.ReadString(71972),
 								FormatAmount(paidAmount.ToString()),
 								"",
 								"",
@@ -867,7 +867,7 @@ namespace Quanlybanhang
 								"",
 								"",
 								"",
-								ResourceStrings.ReadString(71957),
+								Resources.StringPool.ReadString(71957),
 								remainingText,
 								"",
 								"",
@@ -881,7 +881,7 @@ namespace Quanlybanhang
 							ImportOrdersGrid.Rows[ImportOrdersGrid.RowCount - 1].DefaultCellStyle.ForeColor = Color.Teal;
 						}
 					}
-					else if (resultTable.Rows[rowIndex][11].ToString() == ResourceStrings.ReadString(63473))
+					else if (resultTable.Rows[rowIndex][11].ToString() == Resources.StringPool.ReadString(63473))
 					{
 						ImportOrdersGrid.Rows.Add(new object[19]
 						{
@@ -891,11 +891,11 @@ namespace Quanlybanhang
 							"",
 							"",
 							"",
-							ResourceStrings.ReadString(71995),
+							Resources.StringPool.ReadString(71995),
 							"",
 							"",
 							"",
-							ResourceStrings.ReadString(1768) + totalText,
+							Resources.StringPool.ReadString(1768) + totalText,
 							"",
 							"",
 							"",
@@ -916,7 +916,7 @@ namespace Quanlybanhang
 							"",
 							"",
 							"",
-							ResourceStrings.ReadString(72012),
+							Resources.StringPool.ReadString(72012),
 							"",
 							"",
 							"",
@@ -943,7 +943,7 @@ namespace Quanlybanhang
 								"",
 								"",
 								"",
-								ResourceStrings.ReadString(71972),
+								Resources.StringPool.ReadString(71972),
 								FormatAmount(paidAmount.ToString()),
 								"",
 								"",
@@ -966,7 +966,7 @@ namespace Quanlybanhang
 								"",
 								"",
 								"",
-								ResourceStrings.ReadString(71957),
+								Resources.StringPool.ReadString(71957),
 								remainingText,
 								"",
 								"",
@@ -1011,10 +1011,10 @@ namespace Quanlybanhang
 			}
 			else
 			{
-				creditTextBox.Text = ResourceStrings.ReadString(1377);
-				amountPaidBox.Text = ResourceStrings.ReadString(1377);
-				balanceTextBox.Text = ResourceStrings.ReadString(1377);
-				ShowMessageDialog(ResourceStrings.ReadString(72041), "", "", "", "", "", ResourceStrings.ReadString(2203), 250, 147, false);
+				creditTextBox.Text = Resources.StringPool.ReadString(1377);
+				amountPaidBox.Text = Resources.StringPool.ReadString(1377);
+				balanceTextBox.Text = Resources.StringPool.ReadString(1377);
+				ShowMessageDialog(Resources.StringPool.ReadString(72041), "", "", "", "", "", Resources.StringPool.ReadString(2203), 250, 147, false);
 			}
 			Cursor = Cursors.Default;
 		}

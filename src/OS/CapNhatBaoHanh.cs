@@ -10,7 +10,7 @@ namespace Quanlybanhang
 		{
             if (this.recordsGrid.Rows.Count == 0)
             {
-                this.ShowNotification(StringTable.StringPool.ReadString(93628), "", "", "", "", "", StringTable.StringPool.ReadString(2203), 450, 147, false);
+                this.ShowNotification(Resources.StringPool.ReadString(93628), "", "", "", "", "", Resources.StringPool.ReadString(2203), 450, 147, false);
                 return;
             }
             this.lastAddress = DateTime.Now.ToString();
@@ -23,11 +23,11 @@ namespace Quanlybanhang
                 int i = 0;
                 while (i < this.recordsGrid.RowCount)
                 {
-                    this.queryResult = this.dataAccess.GetDataTable(StringTable.StringPool.ReadString(128437) + this.recordsGrid.Rows[i].Cells[0].Value.ToString() + StringTable.StringPool.ReadString(1627));
+                    this.queryResult = this.dataAccess.GetDataTable(Resources.StringPool.ReadString(128437) + this.recordsGrid.Rows[i].Cells[0].Value.ToString() + Resources.StringPool.ReadString(1627));
                     if (this.queryResult.Rows.Count > 0)
                     {
                         this.reserveAmount = Convert.ToInt64(this.queryResult.Rows[0][0].ToString());
-                        this.paidAmount = Convert.ToInt64(this.recordsGrid.Rows[i].Cells[3].Value.ToString().Replace(StringTable.StringPool.ReadString(1765), ""));
+                        this.paidAmount = Convert.ToInt64(this.recordsGrid.Rows[i].Cells[3].Value.ToString().Replace(Resources.StringPool.ReadString(1765), ""));
                         this.hasParseError = false;
                         for (int j = 0; j < this.summaryTable.Rows.Count; j++)
                         {
@@ -40,14 +40,14 @@ namespace Quanlybanhang
                         }
                         if (this.hasParseError && this.remainingAmount > this.reserveAmount)
                         {
-                            this.ShowNotification(StringTable.StringPool.ReadString(97945), StringTable.StringPool.ReadString(81986) + this.recordsGrid.Rows[i].Cells[0].Value.ToString(), StringTable.StringPool.ReadString(128554) + this.remainingAmount.ToString(), StringTable.StringPool.ReadString(98085) + this.reserveAmount.ToString(), "", StringTable.StringPool.ReadString(67896), StringTable.StringPool.ReadString(67901), 500, 250, false);
+                            this.ShowNotification(Resources.StringPool.ReadString(97945), Resources.StringPool.ReadString(81986) + this.recordsGrid.Rows[i].Cells[0].Value.ToString(), Resources.StringPool.ReadString(128554) + this.remainingAmount.ToString(), Resources.StringPool.ReadString(98085) + this.reserveAmount.ToString(), "", Resources.StringPool.ReadString(67896), Resources.StringPool.ReadString(67901), 500, 250, false);
                             this.dataAccess.CloseConnection();
                             return;
                         }
                     }
                     else
                     {
-                        this.ShowNotification(StringTable.StringPool.ReadString(82225), StringTable.StringPool.ReadString(82272) + this.recordsGrid.Rows[i].Cells[0].Value.ToString(), "", "", "", "", StringTable.StringPool.ReadString(2203), 370, 147, false);
+                        this.ShowNotification(Resources.StringPool.ReadString(82225), Resources.StringPool.ReadString(82272) + this.recordsGrid.Rows[i].Cells[0].Value.ToString(), "", "", "", "", Resources.StringPool.ReadString(2203), 370, 147, false);
                         this.dataAccess.CloseConnection();
                         return;
                     }
@@ -57,40 +57,40 @@ namespace Quanlybanhang
                         {
                             this.recordCode,
                             this.recordsGrid.Rows[i].Cells[0].Value.ToString(),
-                            StringTable.StringPool.ReadString(1856),
+                            Resources.StringPool.ReadString(1856),
                             this.recordsGrid.Rows[i].Cells[1].Value.ToString(),
-                            StringTable.StringPool.ReadString(1856),
+                            Resources.StringPool.ReadString(1856),
                             this.recordsGrid.Rows[i].Cells[2].Value.ToString(),
-                            StringTable.StringPool.ReadString(1856),
+                            Resources.StringPool.ReadString(1856),
                             this.recordsGrid.Rows[i].Cells[3].Value.ToString(),
-                            StringTable.StringPool.ReadString(1856),
+                            Resources.StringPool.ReadString(1856),
                             this.recordsGrid.Rows[i].Cells[4].Value.ToString(),
-                            StringTable.StringPool.ReadString(1856),
+                            Resources.StringPool.ReadString(1856),
                             this.recordsGrid.Rows[i].Cells[5].Value.ToString(),
-                            StringTable.StringPool.ReadString(1856),
+                            Resources.StringPool.ReadString(1856),
                             this.recordsGrid.Rows[i].Cells[6].Value.ToString(),
-                            StringTable.StringPool.ReadString(1856),
+                            Resources.StringPool.ReadString(1856),
                             this.recordsGrid.Rows[i].Cells[7].Value.ToString(),
-                            StringTable.StringPool.ReadString(1856),
+                            Resources.StringPool.ReadString(1856),
                             this.recordsGrid.Rows[i].Cells[8].Value.ToString(),
-                            StringTable.StringPool.ReadString(1856),
+                            Resources.StringPool.ReadString(1856),
                             2,
-                            StringTable.StringPool.ReadString(1856),
+                            Resources.StringPool.ReadString(1856),
                             3,
-                            StringTable.StringPool.ReadString(1856),
+                            Resources.StringPool.ReadString(1856),
                             4,
-                            StringTable.StringPool.ReadString(1856)
+                            Resources.StringPool.ReadString(1856)
                         });
                         this.lastName = string.Concat(new string[]
                         {
                             this.lastName,
-                            StringTable.StringPool.ReadString(1964),
+                            Resources.StringPool.ReadString(1964),
                             this.recordsGrid.Rows[i].Cells[0].Value.ToString(),
-                            StringTable.StringPool.ReadString(1964),
+                            Resources.StringPool.ReadString(1964),
                             this.recordsGrid.Rows[i].Cells[1].Value.ToString(),
-                            StringTable.StringPool.ReadString(1964),
+                            Resources.StringPool.ReadString(1964),
                             this.recordsGrid.Rows[i].Cells[2].Value.ToString(),
-                            StringTable.StringPool.ReadString(1964),
+                            Resources.StringPool.ReadString(1964),
                             this.recordsGrid.Rows[i].Cells[6].Value.ToString()
                         });
                     }
@@ -101,22 +101,22 @@ namespace Quanlybanhang
                 }
                 this.recordCode = this.recordCode.Remove(this.recordCode.Length - 5);
                 this.lastName = this.RemoveAccents(this.lastName);
-                if (this.totalTextBox.Text == StringTable.StringPool.ReadString(93486))
+                if (this.totalTextBox.Text == Resources.StringPool.ReadString(93486))
                 {
-                    this.ShowNotification(StringTable.StringPool.ReadString(93950), StringTable.StringPool.ReadString(94041), "", "", "", "", StringTable.StringPool.ReadString(2203), 450, 147, false);
-                    this.formattedTotal = StringTable.StringPool.ReadString(82611);
+                    this.ShowNotification(Resources.StringPool.ReadString(93950), Resources.StringPool.ReadString(94041), "", "", "", "", Resources.StringPool.ReadString(2203), 450, 147, false);
+                    this.formattedTotal = Resources.StringPool.ReadString(82611);
                     if (this.categoryComboBox.SelectedIndex == 0)
                     {
-                        this.lastCode = StringTable.StringPool.ReadString(128597) + this.recordCode + StringTable.StringPool.ReadString(122866) + this.lastName + StringTable.StringPool.ReadString(122907) + EscapeSql(this.productNameTextBox.Text) + StringTable.StringPool.ReadString(122936) + EscapeSql(this.productNameTextBox.Text) + StringTable.StringPool.ReadString(1964) + EscapeSql(this.RemoveAccents(this.productNameTextBox.Text)) + StringTable.StringPool.ReadString(128666) + this.hasReturnDateCheckBox.Checked + StringTable.StringPool.ReadString(128703) + this.returnDatePicker.Value.ToShortDateString() + StringTable.StringPool.ReadString(3279) + this.orderCode + StringTable.StringPool.ReadString(1627);
+                        this.lastCode = Resources.StringPool.ReadString(128597) + this.recordCode + Resources.StringPool.ReadString(122866) + this.lastName + Resources.StringPool.ReadString(122907) + EscapeSql(this.productNameTextBox.Text) + Resources.StringPool.ReadString(122936) + EscapeSql(this.productNameTextBox.Text) + Resources.StringPool.ReadString(1964) + EscapeSql(this.RemoveAccents(this.productNameTextBox.Text)) + Resources.StringPool.ReadString(128666) + this.hasReturnDateCheckBox.Checked + Resources.StringPool.ReadString(128703) + this.returnDatePicker.Value.ToShortDateString() + Resources.StringPool.ReadString(3279) + this.orderCode + Resources.StringPool.ReadString(1627);
                     }
                     else
                     {
-                        this.lastCode = StringTable.StringPool.ReadString(128597) + this.recordCode + StringTable.StringPool.ReadString(122866) + this.lastName + StringTable.StringPool.ReadString(122907) + EscapeSql(this.productNameTextBox.Text) + StringTable.StringPool.ReadString(122936) + EscapeSql(this.productNameTextBox.Text) + StringTable.StringPool.ReadString(1964) + EscapeSql(this.RemoveAccents(this.productNameTextBox.Text)) + StringTable.StringPool.ReadString(128666) + this.hasReturnDateCheckBox.Checked + StringTable.StringPool.ReadString(128703) + this.returnDatePicker.Value.ToShortDateString() + StringTable.StringPool.ReadString(128738) + this.orderCode + StringTable.StringPool.ReadString(1627);
+                        this.lastCode = Resources.StringPool.ReadString(128597) + this.recordCode + Resources.StringPool.ReadString(122866) + this.lastName + Resources.StringPool.ReadString(122907) + EscapeSql(this.productNameTextBox.Text) + Resources.StringPool.ReadString(122936) + EscapeSql(this.productNameTextBox.Text) + Resources.StringPool.ReadString(1964) + EscapeSql(this.RemoveAccents(this.productNameTextBox.Text)) + Resources.StringPool.ReadString(128666) + this.hasReturnDateCheckBox.Checked + Resources.StringPool.ReadString(128703) + this.returnDatePicker.Value.ToShortDateString() + Resources.StringPool.ReadString(128738) + this.orderCode + Resources.StringPool.ReadString(1627);
                     }
                     if (!this.dataAccess.ExecuteNonQuery(this.lastCode))
                     {
                         this.dataAccess.CloseConnection();
-                        this.ShowNotification(StringTable.StringPool.ReadString(2949), "", "", "", "", "", StringTable.StringPool.ReadString(2203), 400, 147, false);
+                        this.ShowNotification(Resources.StringPool.ReadString(2949), "", "", "", "", "", Resources.StringPool.ReadString(2203), 400, 147, false);
                         return;
                     }
                 }
@@ -124,14 +124,14 @@ namespace Quanlybanhang
                 {
                     if (this.selectAllCheckBox.Checked)
                     {
-                        this.lastCode = StringTable.StringPool.ReadString(128597) + this.recordCode + StringTable.StringPool.ReadString(122866) + this.lastName + StringTable.StringPool.ReadString(128811) + EscapeSql(this.totalTextBox.Text.Replace(StringTable.StringPool.ReadString(1765), "")) + StringTable.StringPool.ReadString(127861) + EscapeSql(this.totalTextBox.Text.Replace(StringTable.StringPool.ReadString(1765), "")) + StringTable.StringPool.ReadString(128840) + EscapeSql(this.productNameTextBox.Text) + StringTable.StringPool.ReadString(122936) + EscapeSql(this.productNameTextBox.Text) + StringTable.StringPool.ReadString(1964) + EscapeSql(this.RemoveAccents(this.productNameTextBox.Text)) + StringTable.StringPool.ReadString(128666) + this.hasReturnDateCheckBox.Checked + StringTable.StringPool.ReadString(128703) + this.returnDatePicker.Value.ToShortDateString() + StringTable.StringPool.ReadString(122977) + DateTime.Now.ToShortDateString() + StringTable.StringPool.ReadString(128867) + this.orderCode + StringTable.StringPool.ReadString(1627);
+                        this.lastCode = Resources.StringPool.ReadString(128597) + this.recordCode + Resources.StringPool.ReadString(122866) + this.lastName + Resources.StringPool.ReadString(128811) + EscapeSql(this.totalTextBox.Text.Replace(Resources.StringPool.ReadString(1765), "")) + Resources.StringPool.ReadString(127861) + EscapeSql(this.totalTextBox.Text.Replace(Resources.StringPool.ReadString(1765), "")) + Resources.StringPool.ReadString(128840) + EscapeSql(this.productNameTextBox.Text) + Resources.StringPool.ReadString(122936) + EscapeSql(this.productNameTextBox.Text) + Resources.StringPool.ReadString(1964) + EscapeSql(this.RemoveAccents(this.productNameTextBox.Text)) + Resources.StringPool.ReadString(128666) + this.hasReturnDateCheckBox.Checked + Resources.StringPool.ReadString(128703) + this.returnDatePicker.Value.ToShortDateString() + Resources.StringPool.ReadString(122977) + DateTime.Now.ToShortDateString() + Resources.StringPool.ReadString(128867) + this.orderCode + Resources.StringPool.ReadString(1627);
                     }
                     else
                     {
                         int num3 = 0;
                         for (int k = 0; k < this.recordsGrid.RowCount; k++)
                         {
-                            if (this.recordsGrid.Rows[k].Cells[8].Value.ToString() == StringTable.StringPool.ReadString(73104))
+                            if (this.recordsGrid.Rows[k].Cells[8].Value.ToString() == Resources.StringPool.ReadString(73104))
                             {
                                 num3++;
                             }
@@ -142,47 +142,47 @@ namespace Quanlybanhang
                         }
                         if (!this.isSubmitted)
                         {
-                            this.lastCode = StringTable.StringPool.ReadString(128597) + this.recordCode + StringTable.StringPool.ReadString(122866) + this.lastName + StringTable.StringPool.ReadString(128811) + EscapeSql(this.totalTextBox.Text.Replace(StringTable.StringPool.ReadString(1765), "")) + StringTable.StringPool.ReadString(127861) + EscapeSql(this.totalTextBox.Text.Replace(StringTable.StringPool.ReadString(1765), "")) + StringTable.StringPool.ReadString(128840) + EscapeSql(this.productNameTextBox.Text) + StringTable.StringPool.ReadString(122936) + EscapeSql(this.productNameTextBox.Text) + StringTable.StringPool.ReadString(1964) + EscapeSql(this.RemoveAccents(this.productNameTextBox.Text)) + StringTable.StringPool.ReadString(128666) + this.hasReturnDateCheckBox.Checked + StringTable.StringPool.ReadString(128703) + this.returnDatePicker.Value.ToShortDateString() + StringTable.StringPool.ReadString(123087) + this.orderCode + StringTable.StringPool.ReadString(1627);
+                            this.lastCode = Resources.StringPool.ReadString(128597) + this.recordCode + Resources.StringPool.ReadString(122866) + this.lastName + Resources.StringPool.ReadString(128811) + EscapeSql(this.totalTextBox.Text.Replace(Resources.StringPool.ReadString(1765), "")) + Resources.StringPool.ReadString(127861) + EscapeSql(this.totalTextBox.Text.Replace(Resources.StringPool.ReadString(1765), "")) + Resources.StringPool.ReadString(128840) + EscapeSql(this.productNameTextBox.Text) + Resources.StringPool.ReadString(122936) + EscapeSql(this.productNameTextBox.Text) + Resources.StringPool.ReadString(1964) + EscapeSql(this.RemoveAccents(this.productNameTextBox.Text)) + Resources.StringPool.ReadString(128666) + this.hasReturnDateCheckBox.Checked + Resources.StringPool.ReadString(128703) + this.returnDatePicker.Value.ToShortDateString() + Resources.StringPool.ReadString(123087) + this.orderCode + Resources.StringPool.ReadString(1627);
                         }
                         else
                         {
-                            this.lastCode = StringTable.StringPool.ReadString(128597) + this.recordCode + StringTable.StringPool.ReadString(122866) + this.lastName + StringTable.StringPool.ReadString(128811) + EscapeSql(this.totalTextBox.Text.Replace(StringTable.StringPool.ReadString(1765), "")) + StringTable.StringPool.ReadString(127861) + EscapeSql(this.totalTextBox.Text.Replace(StringTable.StringPool.ReadString(1765), "")) + StringTable.StringPool.ReadString(128840) + EscapeSql(this.productNameTextBox.Text) + StringTable.StringPool.ReadString(122936) + EscapeSql(this.productNameTextBox.Text) + StringTable.StringPool.ReadString(1964) + EscapeSql(this.RemoveAccents(this.productNameTextBox.Text)) + StringTable.StringPool.ReadString(128666) + this.hasReturnDateCheckBox.Checked + StringTable.StringPool.ReadString(128703) + this.returnDatePicker.Value.ToShortDateString() + StringTable.StringPool.ReadString(128940) + this.orderCode + StringTable.StringPool.ReadString(1627);
+                            this.lastCode = Resources.StringPool.ReadString(128597) + this.recordCode + Resources.StringPool.ReadString(122866) + this.lastName + Resources.StringPool.ReadString(128811) + EscapeSql(this.totalTextBox.Text.Replace(Resources.StringPool.ReadString(1765), "")) + Resources.StringPool.ReadString(127861) + EscapeSql(this.totalTextBox.Text.Replace(Resources.StringPool.ReadString(1765), "")) + Resources.StringPool.ReadString(128840) + EscapeSql(this.productNameTextBox.Text) + Resources.StringPool.ReadString(122936) + EscapeSql(this.productNameTextBox.Text) + Resources.StringPool.ReadString(1964) + EscapeSql(this.RemoveAccents(this.productNameTextBox.Text)) + Resources.StringPool.ReadString(128666) + this.hasReturnDateCheckBox.Checked + Resources.StringPool.ReadString(128703) + this.returnDatePicker.Value.ToShortDateString() + Resources.StringPool.ReadString(128940) + this.orderCode + Resources.StringPool.ReadString(1627);
                         }
                     }
-                    this.formattedTotal = StringTable.StringPool.ReadString(82314);
+                    this.formattedTotal = Resources.StringPool.ReadString(82314);
                     if (!this.dataAccess.ExecuteNonQuery(this.lastCode))
                     {
                         this.dataAccess.CloseConnection();
-                        this.ShowNotification(StringTable.StringPool.ReadString(2949), "", "", "", "", "", StringTable.StringPool.ReadString(2203), 400, 147, false);
+                        this.ShowNotification(Resources.StringPool.ReadString(2949), "", "", "", "", "", Resources.StringPool.ReadString(2203), 400, 147, false);
                         return;
                     }
-                    if (this.totalTextBox.Text != StringTable.StringPool.ReadString(1377))
+                    if (this.totalTextBox.Text != Resources.StringPool.ReadString(1377))
                     {
                         this.lastCode = string.Concat(new object[]
                         {
-                            StringTable.StringPool.ReadString(82405),
+                            Resources.StringPool.ReadString(82405),
                             this.orderCode,
-                            StringTable.StringPool.ReadString(2848),
-                            EscapeSql(this.totalTextBox.Text.Replace(StringTable.StringPool.ReadString(1765), "")),
-                            StringTable.StringPool.ReadString(2853),
+                            Resources.StringPool.ReadString(2848),
+                            EscapeSql(this.totalTextBox.Text.Replace(Resources.StringPool.ReadString(1765), "")),
+                            Resources.StringPool.ReadString(2853),
                             this.lastPhone,
-                            StringTable.StringPool.ReadString(2858),
+                            Resources.StringPool.ReadString(2858),
                             Form1.static_str_user,
-                            StringTable.StringPool.ReadString(2848),
+                            Resources.StringPool.ReadString(2848),
                             this.defaultStatus,
-                            StringTable.StringPool.ReadString(1765),
-                            EscapeSql(this.totalTextBox.Text.Replace(StringTable.StringPool.ReadString(1765), "")),
-                            StringTable.StringPool.ReadString(2853),
+                            Resources.StringPool.ReadString(1765),
+                            EscapeSql(this.totalTextBox.Text.Replace(Resources.StringPool.ReadString(1765), "")),
+                            Resources.StringPool.ReadString(2853),
                             EscapeSql(this.phoneTextBox.Text),
-                            StringTable.StringPool.ReadString(2858),
+                            Resources.StringPool.ReadString(2858),
                             this.lastAddress,
-                            StringTable.StringPool.ReadString(94195),
+                            Resources.StringPool.ReadString(94195),
                             EscapeSql(this.productNameTextBox.Text),
-                            StringTable.StringPool.ReadString(94256),
+                            Resources.StringPool.ReadString(94256),
                             EscapeSql(this.productNameTextBox.Text),
-                            StringTable.StringPool.ReadString(1964),
+                            Resources.StringPool.ReadString(1964),
                             EscapeSql(this.RemoveAccents(this.productNameTextBox.Text)),
-                            StringTable.StringPool.ReadString(82483)
+                            Resources.StringPool.ReadString(82483)
                         });
                         this.dataAccess.ExecuteNonQuery(this.lastCode);
                     }
@@ -191,14 +191,14 @@ namespace Quanlybanhang
                 {
                     if (this.selectAllCheckBox.Checked)
                     {
-                        this.lastCode = StringTable.StringPool.ReadString(128597) + this.recordCode + StringTable.StringPool.ReadString(122866) + this.lastName + StringTable.StringPool.ReadString(128811) + EscapeSql(this.totalTextBox.Text.Replace(StringTable.StringPool.ReadString(1765), "")) + StringTable.StringPool.ReadString(129013) + EscapeSql(this.productNameTextBox.Text) + StringTable.StringPool.ReadString(122936) + EscapeSql(this.productNameTextBox.Text) + StringTable.StringPool.ReadString(1964) + EscapeSql(this.RemoveAccents(this.productNameTextBox.Text)) + StringTable.StringPool.ReadString(128666) + this.hasReturnDateCheckBox.Checked + StringTable.StringPool.ReadString(128703) + this.returnDatePicker.Value.ToShortDateString() + StringTable.StringPool.ReadString(122977) + DateTime.Now.ToShortDateString() + StringTable.StringPool.ReadString(129070) + this.orderCode + StringTable.StringPool.ReadString(1627);
+                        this.lastCode = Resources.StringPool.ReadString(128597) + this.recordCode + Resources.StringPool.ReadString(122866) + this.lastName + Resources.StringPool.ReadString(128811) + EscapeSql(this.totalTextBox.Text.Replace(Resources.StringPool.ReadString(1765), "")) + Resources.StringPool.ReadString(129013) + EscapeSql(this.productNameTextBox.Text) + Resources.StringPool.ReadString(122936) + EscapeSql(this.productNameTextBox.Text) + Resources.StringPool.ReadString(1964) + EscapeSql(this.RemoveAccents(this.productNameTextBox.Text)) + Resources.StringPool.ReadString(128666) + this.hasReturnDateCheckBox.Checked + Resources.StringPool.ReadString(128703) + this.returnDatePicker.Value.ToShortDateString() + Resources.StringPool.ReadString(122977) + DateTime.Now.ToShortDateString() + Resources.StringPool.ReadString(129070) + this.orderCode + Resources.StringPool.ReadString(1627);
                     }
                     else
                     {
                         int num4 = 0;
                         for (int k = 0; k < this.recordsGrid.RowCount; k++)
                         {
-                            if (this.recordsGrid.Rows[k].Cells[8].Value.ToString() == StringTable.StringPool.ReadString(73104))
+                            if (this.recordsGrid.Rows[k].Cells[8].Value.ToString() == Resources.StringPool.ReadString(73104))
                             {
                                 num4++;
                             }
@@ -209,45 +209,45 @@ namespace Quanlybanhang
                         }
                         if (!this.isSubmitted)
                         {
-                            this.lastCode = StringTable.StringPool.ReadString(128597) + this.recordCode + StringTable.StringPool.ReadString(122866) + this.lastName + StringTable.StringPool.ReadString(128811) + EscapeSql(this.totalTextBox.Text.Replace(StringTable.StringPool.ReadString(1765), "")) + StringTable.StringPool.ReadString(129013) + EscapeSql(this.productNameTextBox.Text) + StringTable.StringPool.ReadString(122936) + EscapeSql(this.productNameTextBox.Text) + StringTable.StringPool.ReadString(1964) + EscapeSql(this.RemoveAccents(this.productNameTextBox.Text)) + StringTable.StringPool.ReadString(128666) + this.hasReturnDateCheckBox.Checked + StringTable.StringPool.ReadString(128703) + this.returnDatePicker.Value.ToShortDateString() + StringTable.StringPool.ReadString(123014) + this.orderCode + StringTable.StringPool.ReadString(1627);
+                            this.lastCode = Resources.StringPool.ReadString(128597) + this.recordCode + Resources.StringPool.ReadString(122866) + this.lastName + Resources.StringPool.ReadString(128811) + EscapeSql(this.totalTextBox.Text.Replace(Resources.StringPool.ReadString(1765), "")) + Resources.StringPool.ReadString(129013) + EscapeSql(this.productNameTextBox.Text) + Resources.StringPool.ReadString(122936) + EscapeSql(this.productNameTextBox.Text) + Resources.StringPool.ReadString(1964) + EscapeSql(this.RemoveAccents(this.productNameTextBox.Text)) + Resources.StringPool.ReadString(128666) + this.hasReturnDateCheckBox.Checked + Resources.StringPool.ReadString(128703) + this.returnDatePicker.Value.ToShortDateString() + Resources.StringPool.ReadString(123014) + this.orderCode + Resources.StringPool.ReadString(1627);
                         }
                         else
                         {
-                            this.lastCode = StringTable.StringPool.ReadString(128597) + this.recordCode + StringTable.StringPool.ReadString(122866) + this.lastName + StringTable.StringPool.ReadString(128811) + EscapeSql(this.totalTextBox.Text.Replace(StringTable.StringPool.ReadString(1765), "")) + StringTable.StringPool.ReadString(129013) + EscapeSql(this.productNameTextBox.Text) + StringTable.StringPool.ReadString(122936) + EscapeSql(this.productNameTextBox.Text) + StringTable.StringPool.ReadString(1964) + EscapeSql(this.RemoveAccents(this.productNameTextBox.Text)) + StringTable.StringPool.ReadString(128666) + this.hasReturnDateCheckBox.Checked + StringTable.StringPool.ReadString(128703) + this.returnDatePicker.Value.ToShortDateString() + StringTable.StringPool.ReadString(129143) + this.orderCode + StringTable.StringPool.ReadString(1627);
+                            this.lastCode = Resources.StringPool.ReadString(128597) + this.recordCode + Resources.StringPool.ReadString(122866) + this.lastName + Resources.StringPool.ReadString(128811) + EscapeSql(this.totalTextBox.Text.Replace(Resources.StringPool.ReadString(1765), "")) + Resources.StringPool.ReadString(129013) + EscapeSql(this.productNameTextBox.Text) + Resources.StringPool.ReadString(122936) + EscapeSql(this.productNameTextBox.Text) + Resources.StringPool.ReadString(1964) + EscapeSql(this.RemoveAccents(this.productNameTextBox.Text)) + Resources.StringPool.ReadString(128666) + this.hasReturnDateCheckBox.Checked + Resources.StringPool.ReadString(128703) + this.returnDatePicker.Value.ToShortDateString() + Resources.StringPool.ReadString(129143) + this.orderCode + Resources.StringPool.ReadString(1627);
                         }
                     }
-                    this.formattedTotal = StringTable.StringPool.ReadString(82497);
+                    this.formattedTotal = Resources.StringPool.ReadString(82497);
                     if (!this.dataAccess.ExecuteNonQuery(this.lastCode))
                     {
                         this.dataAccess.CloseConnection();
-                        this.ShowNotification(StringTable.StringPool.ReadString(2949), "", "", "", "", "", StringTable.StringPool.ReadString(2203), 400, 147, false);
+                        this.ShowNotification(Resources.StringPool.ReadString(2949), "", "", "", "", "", Resources.StringPool.ReadString(2203), 400, 147, false);
                         return;
                     }
-                    if (this.totalTextBox.Text != StringTable.StringPool.ReadString(1377))
+                    if (this.totalTextBox.Text != Resources.StringPool.ReadString(1377))
                     {
                         this.lastCode = string.Concat(new object[]
                         {
-                            StringTable.StringPool.ReadString(82405),
+                            Resources.StringPool.ReadString(82405),
                             this.orderCode,
-                            StringTable.StringPool.ReadString(2848),
-                            EscapeSql(this.totalTextBox.Text.Replace(StringTable.StringPool.ReadString(1765), "")),
-                            StringTable.StringPool.ReadString(2853),
+                            Resources.StringPool.ReadString(2848),
+                            EscapeSql(this.totalTextBox.Text.Replace(Resources.StringPool.ReadString(1765), "")),
+                            Resources.StringPool.ReadString(2853),
                             this.lastPhone,
-                            StringTable.StringPool.ReadString(2858),
+                            Resources.StringPool.ReadString(2858),
                             Form1.static_str_user,
-                            StringTable.StringPool.ReadString(2848),
+                            Resources.StringPool.ReadString(2848),
                             this.defaultStatus,
-                            StringTable.StringPool.ReadString(94286),
+                            Resources.StringPool.ReadString(94286),
                             EscapeSql(this.phoneTextBox.Text),
-                            StringTable.StringPool.ReadString(2858),
+                            Resources.StringPool.ReadString(2858),
                             this.lastAddress,
-                            StringTable.StringPool.ReadString(94195),
+                            Resources.StringPool.ReadString(94195),
                             EscapeSql(this.productNameTextBox.Text),
-                            StringTable.StringPool.ReadString(94256),
+                            Resources.StringPool.ReadString(94256),
                             EscapeSql(this.productNameTextBox.Text),
-                            StringTable.StringPool.ReadString(1964),
+                            Resources.StringPool.ReadString(1964),
                             EscapeSql(this.RemoveAccents(this.productNameTextBox.Text)),
-                            StringTable.StringPool.ReadString(82483)
+                            Resources.StringPool.ReadString(82483)
                         });
                         this.dataAccess.ExecuteNonQuery(this.lastCode);
                     }
@@ -260,19 +260,19 @@ namespace Quanlybanhang
                         {
                             if (this.summaryTable.Rows[m][0].ToString() == this.recordsGrid.Rows[l].Cells[0].Value.ToString())
                             {
-                                if ((this.summaryTable.Rows[m][2].ToString() == StringTable.StringPool.ReadString(2031) && this.recordsGrid.Rows[l].Cells[8].Value.ToString() == StringTable.StringPool.ReadString(2031)) || (this.summaryTable.Rows[m][2].ToString() == StringTable.StringPool.ReadString(73104) && this.recordsGrid.Rows[l].Cells[8].Value.ToString() == StringTable.StringPool.ReadString(73104)))
+                                if ((this.summaryTable.Rows[m][2].ToString() == Resources.StringPool.ReadString(2031) && this.recordsGrid.Rows[l].Cells[8].Value.ToString() == Resources.StringPool.ReadString(2031)) || (this.summaryTable.Rows[m][2].ToString() == Resources.StringPool.ReadString(73104) && this.recordsGrid.Rows[l].Cells[8].Value.ToString() == Resources.StringPool.ReadString(73104)))
                                 {
                                     this.paidAmount = 0L;
                                     break;
                                 }
-                                if (this.summaryTable.Rows[m][2].ToString() == StringTable.StringPool.ReadString(73104) && this.recordsGrid.Rows[l].Cells[8].Value.ToString() == StringTable.StringPool.ReadString(2031))
+                                if (this.summaryTable.Rows[m][2].ToString() == Resources.StringPool.ReadString(73104) && this.recordsGrid.Rows[l].Cells[8].Value.ToString() == Resources.StringPool.ReadString(2031))
                                 {
-                                    this.paidAmount = -Convert.ToInt64(this.recordsGrid.Rows[l].Cells[3].Value.ToString().Replace(StringTable.StringPool.ReadString(1765), ""));
+                                    this.paidAmount = -Convert.ToInt64(this.recordsGrid.Rows[l].Cells[3].Value.ToString().Replace(Resources.StringPool.ReadString(1765), ""));
                                     break;
                                 }
-                                if (this.summaryTable.Rows[m][2].ToString() == StringTable.StringPool.ReadString(2031) && this.recordsGrid.Rows[l].Cells[8].Value.ToString() == StringTable.StringPool.ReadString(73104))
+                                if (this.summaryTable.Rows[m][2].ToString() == Resources.StringPool.ReadString(2031) && this.recordsGrid.Rows[l].Cells[8].Value.ToString() == Resources.StringPool.ReadString(73104))
                                 {
-                                    this.paidAmount = Convert.ToInt64(this.recordsGrid.Rows[l].Cells[3].Value.ToString().Replace(StringTable.StringPool.ReadString(1765), ""));
+                                    this.paidAmount = Convert.ToInt64(this.recordsGrid.Rows[l].Cells[3].Value.ToString().Replace(Resources.StringPool.ReadString(1765), ""));
                                     break;
                                 }
                                 break;
@@ -282,11 +282,11 @@ namespace Quanlybanhang
                         {
                             if (this.paidAmount <= 0L)
                             {
-                                this.lastCode = StringTable.StringPool.ReadString(129216) + this.paidAmount + StringTable.StringPool.ReadString(73780) + this.recordsGrid.Rows[l].Cells[0].Value.ToString() + StringTable.StringPool.ReadString(1627);
+                                this.lastCode = Resources.StringPool.ReadString(129216) + this.paidAmount + Resources.StringPool.ReadString(73780) + this.recordsGrid.Rows[l].Cells[0].Value.ToString() + Resources.StringPool.ReadString(1627);
                             }
                             else
                             {
-                                this.lastCode = StringTable.StringPool.ReadString(94295) + this.paidAmount + StringTable.StringPool.ReadString(73780) + this.recordsGrid.Rows[l].Cells[0].Value.ToString() + StringTable.StringPool.ReadString(1627);
+                                this.lastCode = Resources.StringPool.ReadString(94295) + this.paidAmount + Resources.StringPool.ReadString(73780) + this.recordsGrid.Rows[l].Cells[0].Value.ToString() + Resources.StringPool.ReadString(1627);
                             }
                             bool flag4 = this.dataAccess.ExecuteNonQuery(this.lastCode);
                         }
@@ -296,16 +296,16 @@ namespace Quanlybanhang
                 {
                     for (int n = 0; n < this.recordsGrid.RowCount; n++)
                     {
-                        this.lastCode = StringTable.StringPool.ReadString(94295) + Convert.ToInt64(this.recordsGrid.Rows[n].Cells[3].Value.ToString().Replace(StringTable.StringPool.ReadString(1765), "")) + StringTable.StringPool.ReadString(73780) + this.recordsGrid.Rows[n].Cells[0].Value.ToString() + StringTable.StringPool.ReadString(1627);
+                        this.lastCode = Resources.StringPool.ReadString(94295) + Convert.ToInt64(this.recordsGrid.Rows[n].Cells[3].Value.ToString().Replace(Resources.StringPool.ReadString(1765), "")) + Resources.StringPool.ReadString(73780) + this.recordsGrid.Rows[n].Cells[0].Value.ToString() + Resources.StringPool.ReadString(1627);
                         this.dataAccess.ExecuteNonQuery(this.lastCode);
                     }
                     for (int j = 0; j < this.summaryTable.Rows.Count; j++)
                     {
-                        this.lastCode = StringTable.StringPool.ReadString(73910) + Convert.ToInt64(this.summaryTable.Rows[j][1].ToString().Replace(StringTable.StringPool.ReadString(1765), "")) + StringTable.StringPool.ReadString(73780) + this.summaryTable.Rows[j][0].ToString() + StringTable.StringPool.ReadString(1627);
+                        this.lastCode = Resources.StringPool.ReadString(73910) + Convert.ToInt64(this.summaryTable.Rows[j][1].ToString().Replace(Resources.StringPool.ReadString(1765), "")) + Resources.StringPool.ReadString(73780) + this.summaryTable.Rows[j][0].ToString() + Resources.StringPool.ReadString(1627);
                         bool flag5 = this.dataAccess.ExecuteNonQuery(this.lastCode);
                     }
                 }
-                if (this.ShowNotification(this.formattedTotal, "", "", "", "", StringTable.StringPool.ReadString(6652), StringTable.StringPool.ReadString(2203), 400, 150, true))
+                if (this.ShowNotification(this.formattedTotal, "", "", "", "", Resources.StringPool.ReadString(6652), Resources.StringPool.ReadString(2203), 400, 150, true))
                 {
                     this.dataAccess.CloseConnection();
                     if (this.isSubmitted)

@@ -91,13 +91,13 @@ namespace Quanlybanhang
         {
             if (!bool_ManHinh_BanHang_KhachHang_SuaNhom)
             {
-                _ = ShowMessageDialog(StringTable.StringPool.ReadString(67613), "", "", "", "", "", StringTable.StringPool.ReadString(2203), 450, 147, false);
+                _ = ShowMessageDialog(Resources.StringPool.ReadString(67613), "", "", "", "", "", Resources.StringPool.ReadString(2203), 450, 147, false);
                 return;
             }
                
             if (filterGrid.CurrentRow.Index == 0)
             {
-                _ = ShowMessageDialog("Tên nhóm này không được sửa !", "", "", "", "", "", StringTable.StringPool.ReadString(2203), 250, 147, false);
+                _ = ShowMessageDialog("Tên nhóm này không được sửa !", "", "", "", "", "", Resources.StringPool.ReadString(2203), 250, 147, false);
                 return;
             }
                 
@@ -111,13 +111,13 @@ namespace Quanlybanhang
                 }
                 catch //nếu có bug
                 {
-                    _ = ShowMessageDialog("Tên nhóm này không được sửa !", "", "", "", "", "", StringTable.StringPool.ReadString(2203), 250, 147, false);
+                    _ = ShowMessageDialog("Tên nhóm này không được sửa !", "", "", "", "", "", Resources.StringPool.ReadString(2203), 250, 147, false);
                 }
 
             }
             else
             {//nếu không có dòng nào được chọn
-              _ =  ShowMessageDialog("Tên nhóm này không được sửa !", "", "", "", "", "", StringTable.StringPool.ReadString(2203), 250, 147, false);
+              _ =  ShowMessageDialog("Tên nhóm này không được sửa !", "", "", "", "", "", Resources.StringPool.ReadString(2203), 250, 147, false);
             }
 
             if (bool_refresh == true)
@@ -140,39 +140,39 @@ namespace Quanlybanhang
         {
             if (!bool_ManHinh_BanHang_KhachHang_XoaNhom)
             {
-                _ = ShowMessageDialog(StringTable.StringPool.ReadString(67613), "", "", "", "", "", StringTable.StringPool.ReadString(2203), 450, 147, false);
+                _ = ShowMessageDialog(Resources.StringPool.ReadString(67613), "", "", "", "", "", Resources.StringPool.ReadString(2203), 450, 147, false);
                 return;             
             }
                
             if (filterGrid.CurrentRow.Index == 0)
             {
-               _=  ShowMessageDialog("Tên nhóm này không được sửa !", "", "", "", "", "", StringTable.StringPool.ReadString(2203), 250, 147, false);
+               _=  ShowMessageDialog("Tên nhóm này không được sửa !", "", "", "", "", "", Resources.StringPool.ReadString(2203), 250, 147, false);
                 return;
             }
                 
             //Nếu có dòng được chọn
             if (!filterGrid.CurrentRow.Selected)
             {
-              _=   ShowMessageDialog("Tên nhóm này không được sửa !", "", "", "", "", "", StringTable.StringPool.ReadString(2203), 250, 147, false);
+              _=   ShowMessageDialog("Tên nhóm này không được sửa !", "", "", "", "", "", Resources.StringPool.ReadString(2203), 250, 147, false);
                 return;
             }
             
             //Hỏi bạn có chắc
-            if (!ShowMessageDialog(StringTable.StringPool.ReadString(79799), "Xoá", "", "", "",
-                StringTable.StringPool.ReadString(67896), StringTable.StringPool.ReadString(67901)
+            if (!ShowMessageDialog(Resources.StringPool.ReadString(79799), "Xoá", "", "", "",
+                Resources.StringPool.ReadString(67896), Resources.StringPool.ReadString(67901)
                 , 450, 147, true)) return;
 
                 dataAccess.DisableControls();
                 if (!dataAccess.Thuc_Hien_Nhieu_Lenh("DELETE FROM KhachHang_Nhom Where Nhom=N'" + filterGrid.CurrentRow.Cells[0].Value.ToString().Replace("'", "''") + "'"))
                 {
                     dataAccess.EnableControls();
-                    _=  ShowMessageDialog("Lỗi !", "", "", "", "", "", StringTable.StringPool.ReadString(2203), 400, 147, false);
+                    _=  ShowMessageDialog("Lỗi !", "", "", "", "", "", Resources.StringPool.ReadString(2203), 400, 147, false);
                     return;
                 }
 
 
             bool temp;
-            temp = dataAccess.Thuc_Hien_Nhieu_Lenh(StringTable.StringPool.ReadString(92190) + filterGrid.CurrentRow.Cells[0].Value.ToString().Replace("'", "''") + "'");
+            temp = dataAccess.Thuc_Hien_Nhieu_Lenh(Resources.StringPool.ReadString(92190) + filterGrid.CurrentRow.Cells[0].Value.ToString().Replace("'", "''") + "'");
 
             ReloadSalesGroups();
             ReloadAllLists();
@@ -189,7 +189,7 @@ namespace Quanlybanhang
         {
             if (!bool_ManHinh_BanHang_KhachHang_SuaNhom)
             {
-               _= ShowMessageDialog(StringTable.StringPool.ReadString(67613), "", "", "", "", "", StringTable.StringPool.ReadString(2203), 450, 147, false);
+               _= ShowMessageDialog(Resources.StringPool.ReadString(67613), "", "", "", "", "", Resources.StringPool.ReadString(2203), 450, 147, false);
                 return;
             }
                
@@ -216,7 +216,7 @@ namespace Quanlybanhang
         {
             if (!bool_ManHinh_NhapHang_KhachHang_ThemNhom)
             {
-               _=  ShowMessageDialog(StringTable.StringPool.ReadString(67613), "", "", "", "", "", StringTable.StringPool.ReadString(2203), 450, 147, false);
+               _=  ShowMessageDialog(Resources.StringPool.ReadString(67613), "", "", "", "", "", Resources.StringPool.ReadString(2203), 450, 147, false);
                 return;
             }
                
@@ -240,13 +240,13 @@ namespace Quanlybanhang
         {
             if (!bool_ManHinh_NhapHang_KhachHang_SuaNhom)
             {
-                _ = ShowMessageDialog(StringTable.StringPool.ReadString(67613), "", "", "", "", "", StringTable.StringPool.ReadString(2203), 450, 147, false);
+                _ = ShowMessageDialog(Resources.StringPool.ReadString(67613), "", "", "", "", "", Resources.StringPool.ReadString(2203), 450, 147, false);
                 return;
             }
               
             if (categoryGrid.CurrentRow.Index == 0)
             {
-               _=  ShowMessageDialog("Tên nhóm này không được sửa !", "", "", "", "", "", StringTable.StringPool.ReadString(2203), 250, 147, false);
+               _=  ShowMessageDialog("Tên nhóm này không được sửa !", "", "", "", "", "", Resources.StringPool.ReadString(2203), 250, 147, false);
                 return;
             }
                
@@ -260,13 +260,13 @@ namespace Quanlybanhang
                 }
                 catch //nếu có bug
                 {
-                  _=   ShowMessageDialog("Tên nhóm này không được sửa !", "", "", "", "", "", StringTable.StringPool.ReadString(2203), 250, 147, false);
+                  _=   ShowMessageDialog("Tên nhóm này không được sửa !", "", "", "", "", "", Resources.StringPool.ReadString(2203), 250, 147, false);
                 }
 
             }
             else
             {//nếu không có dòng nào được chọn
-              _=   ShowMessageDialog("Tên nhóm này không được sửa !", "", "", "", "", "", StringTable.StringPool.ReadString(2203), 250, 147, false);
+              _=   ShowMessageDialog("Tên nhóm này không được sửa !", "", "", "", "", "", Resources.StringPool.ReadString(2203), 250, 147, false);
             }
 
             if (bool_refresh == true)
@@ -287,26 +287,26 @@ namespace Quanlybanhang
         {
             if (!bool_ManHinh_NhapHang_KhachHang_XoaNhom)
             {
-               _=  ShowMessageDialog(StringTable.StringPool.ReadString(67613), "", "", "", "", "", StringTable.StringPool.ReadString(2203), 450, 147, false);
+               _=  ShowMessageDialog(Resources.StringPool.ReadString(67613), "", "", "", "", "", Resources.StringPool.ReadString(2203), 450, 147, false);
                 return;
             }
                 
             if (categoryGrid.CurrentRow.Index == 0)
             {
-              _=  ShowMessageDialog("Tên nhóm này không được sửa !", "", "", "", "", "", StringTable.StringPool.ReadString(2203), 250, 147, false);
+              _=  ShowMessageDialog("Tên nhóm này không được sửa !", "", "", "", "", "", Resources.StringPool.ReadString(2203), 250, 147, false);
                 return;
             }
             //Nếu có dòng được chọn
             if (!categoryGrid.CurrentRow.Selected)
             {
-              _=   ShowMessageDialog("Tên nhóm này không được sửa !", "", "", "", "", "", StringTable.StringPool.ReadString(2203), 250, 147, false);
+              _=   ShowMessageDialog("Tên nhóm này không được sửa !", "", "", "", "", "", Resources.StringPool.ReadString(2203), 250, 147, false);
                 return;
             }
             
 
             //Hỏi bạn có chắc
-            if (!ShowMessageDialog(StringTable.StringPool.ReadString(79799), "Xoá", "", "", "",
-                StringTable.StringPool.ReadString(67896), StringTable.StringPool.ReadString(67901)
+            if (!ShowMessageDialog(Resources.StringPool.ReadString(79799), "Xoá", "", "", "",
+                Resources.StringPool.ReadString(67896), Resources.StringPool.ReadString(67901)
                 , 450, 147, true)) return;
 
             dataAccess.DisableControls();
@@ -314,13 +314,13 @@ namespace Quanlybanhang
             if(!dataAccess.Thuc_Hien_Nhieu_Lenh("Delete From NhomCungCap Where Nhom=N'" + categoryGrid.CurrentRow.Cells[0].Value.ToString().Replace("'", "''") + "'"))
             {
                 dataAccess.EnableControls();
-                _ = ShowMessageDialog("Lỗi !", "", "", "", "", "", StringTable.StringPool.ReadString(2203), 400, 147, false);
+                _ = ShowMessageDialog("Lỗi !", "", "", "", "", "", Resources.StringPool.ReadString(2203), 400, 147, false);
                 return;
             }
 
 
             bool temp;
-            temp = dataAccess.Thuc_Hien_Nhieu_Lenh(StringTable.StringPool.ReadString(92388) + categoryGrid.CurrentRow.Cells[0].Value.ToString().Replace("'", "''") + "'"); //=================
+            temp = dataAccess.Thuc_Hien_Nhieu_Lenh(Resources.StringPool.ReadString(92388) + categoryGrid.CurrentRow.Cells[0].Value.ToString().Replace("'", "''") + "'"); //=================
 
             ReloadPurchaseGroups();
             LoadComboData();
@@ -337,7 +337,7 @@ namespace Quanlybanhang
         {
             if (!bool_ManHinh_NhapHang_KhachHang_SuaNhom)
             {
-               _= ShowMessageDialog(StringTable.StringPool.ReadString(67613), "", "", "", "", "", StringTable.StringPool.ReadString(2203), 450, 147, false);
+               _= ShowMessageDialog(Resources.StringPool.ReadString(67613), "", "", "", "", "", Resources.StringPool.ReadString(2203), 450, 147, false);
                 return;
             }
               

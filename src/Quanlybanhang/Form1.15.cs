@@ -208,7 +208,6 @@ namespace Quanlybanhang
             itemsGrid.Rows.RemoveAt(itemsGrid.CurrentRow.Index);
         }
 
-        public static int int_GiaoDienBaoHanh;
         private string itemUnit;
         private string statusText;
     }

@@ -13,61 +13,61 @@ namespace Quanlybanhang
 			string filterCondition = "";
 			if (comboBox01.SelectedIndex == 2)
 			{
-				filterCondition = Resources.ResourceStrings.ReadString(70608);
+				filterCondition = Resources.StringPool.ReadString(70608);
 			}
 			else
 			{
 				if (comboBox01.SelectedIndex == 3)
 				{
-					filterCondition = Resources.ResourceStrings.ReadString(70746);
+					filterCondition = Resources.StringPool.ReadString(70746);
 				}
 				else
 				{
 					if (comboBox01.SelectedIndex == 4)
 					{
-						filterCondition = Resources.ResourceStrings.ReadString(70809);
+						filterCondition = Resources.StringPool.ReadString(70809);
 					}
 					else
 					{
 						if (comboBox01.SelectedIndex == 5)
 						{
-							filterCondition = Resources.ResourceStrings.ReadString(71037);
+							filterCondition = Resources.StringPool.ReadString(71037);
 						}
 						else
 						{
 							if (comboBox01.SelectedIndex == 6)
 							{
-								filterCondition = Resources.ResourceStrings.ReadString(71074);
+								filterCondition = Resources.StringPool.ReadString(71074);
 							}
 							else
 							{
 								if (comboBox01.SelectedIndex == 8)
 								{
-									filterCondition = Resources.ResourceStrings.ReadString(71111) + searchTextBox.Text.Replace("'", "''") + Resources.ResourceStrings.ReadString(71158);
+									filterCondition = Resources.StringPool.ReadString(71111) + searchTextBox.Text.Replace("'", "''") + Resources.StringPool.ReadString(71158);
 								}
 								else
 								{
 									if (comboBox01.SelectedIndex == 9)
 									{
-										filterCondition = Resources.ResourceStrings.ReadString(71165) + searchTextBox.Text.Replace("'", "''") + Resources.ResourceStrings.ReadString(71158);
+										filterCondition = Resources.StringPool.ReadString(71165) + searchTextBox.Text.Replace("'", "''") + Resources.StringPool.ReadString(71158);
 									}
 									else
 									{
 										if (comboBox01.SelectedIndex == 10)
 										{
-											filterCondition = Resources.ResourceStrings.ReadString(71216) + searchTextBox.Text.Replace("'", "''") + Resources.ResourceStrings.ReadString(71158);
+											filterCondition = Resources.StringPool.ReadString(71216) + searchTextBox.Text.Replace("'", "''") + Resources.StringPool.ReadString(71158);
 										}
 										else
 										{
 											if (comboBox01.SelectedIndex == 11)
 											{
-												filterCondition = Resources.ResourceStrings.ReadString(71257) + RemoveVietnameseDiacritics(searchTextBox.Text).Replace("'", "''") + Resources.ResourceStrings.ReadString(71158);
+												filterCondition = Resources.StringPool.ReadString(71257) + RemoveVietnameseDiacritics(searchTextBox.Text).Replace("'", "''") + Resources.StringPool.ReadString(71158);
 											}
 											else
 											{
 												if (comboBox01.SelectedIndex == 12)
 												{
-													filterCondition = Resources.ResourceStrings.ReadString(71308) + searchTextBox.Text.Replace("'", "''") + Resources.ResourceStrings.ReadString(71158);
+													filterCondition = Resources.StringPool.ReadString(71308) + searchTextBox.Text.Replace("'", "''") + Resources.StringPool.ReadString(71158);
 												}
 											}
 										}
@@ -84,10 +84,10 @@ namespace Quanlybanhang
 			TimeSpan range = toDatePicker.Value - fromDatePicker.Value;
 			if (range.Seconds < 0)
 			{
-				ShowMessageDialog(Resources.ResourceStrings.ReadString(71367), "", "", "", "", "", Resources.ResourceStrings.ReadString(2203), 400, 147, false);
-				codeTextBox2.Text = Resources.ResourceStrings.ReadString(1377);
-				nameTextBox.Text = Resources.ResourceStrings.ReadString(1377);
-				balanceBox.Text = Resources.ResourceStrings.ReadString(1377);
+				ShowMessageDialog(Resources.StringPool.ReadString(71367), "", "", "", "", "", Resources.StringPool.ReadString(2203), 400, 147, false);
+				codeTextBox2.Text = Resources.StringPool.ReadString(1377);
+				nameTextBox.Text = Resources.StringPool.ReadString(1377);
+				balanceBox.Text = Resources.StringPool.ReadString(1377);
 				SalesDetailGrid.Rows.Clear();
 			}
 			else
@@ -95,7 +95,7 @@ namespace Quanlybanhang
 				statusText = "";
 				if (filterComboBox.SelectedIndex != 0)
 				{
-					statusText = Resources.ResourceStrings.ReadString(71434) + filterComboBox.Text.Replace("'", "''") + Resources.ResourceStrings.ReadString(1627);
+					statusText = Resources.StringPool.ReadString(71434) + filterComboBox.Text.Replace("'", "''") + Resources.StringPool.ReadString(1627);
 				}
 				long totalDebt;
 				long totalSales;
@@ -104,27 +104,27 @@ namespace Quanlybanhang
 				if (orderComboBox.SelectedIndex == 0)
 				{
 					string[] queryParts = new string[8];
-					queryParts[0] = Resources.ResourceStrings.ReadString(71463);
-					queryParts[1] = String.Format(Resources.ResourceStrings.ReadString(2407), fromDatePicker.Value);
-					queryParts[2] = Resources.ResourceStrings.ReadString(71765);
-					queryParts[3] = String.Format(Resources.ResourceStrings.ReadString(2407), toDatePicker.Value);
-					queryParts[4] = Resources.ResourceStrings.ReadString(2580);
+					queryParts[0] = Resources.StringPool.ReadString(71463);
+					queryParts[1] = String.Format(Resources.StringPool.ReadString(2407), fromDatePicker.Value);
+					queryParts[2] = Resources.StringPool.ReadString(71765);
+					queryParts[3] = String.Format(Resources.StringPool.ReadString(2407), toDatePicker.Value);
+					queryParts[4] = Resources.StringPool.ReadString(2580);
 					queryParts[5] = filterCondition;
 					queryParts[6] = statusText;
-					queryParts[7] = Resources.ResourceStrings.ReadString(71780);
+					queryParts[7] = Resources.StringPool.ReadString(71780);
 					query = String.Concat(queryParts);
 				}
 				else
 				{
 					string[] queryParts = new string[8];
-					queryParts[0] = Resources.ResourceStrings.ReadString(71463);
-					queryParts[1] = String.Format(Resources.ResourceStrings.ReadString(2407), fromDatePicker.Value);
-					queryParts[2] = Resources.ResourceStrings.ReadString(71765);
-					queryParts[3] = String.Format(Resources.ResourceStrings.ReadString(2407), toDatePicker.Value);
-					queryParts[4] = Resources.ResourceStrings.ReadString(2580);
+					queryParts[0] = Resources.StringPool.ReadString(71463);
+					queryParts[1] = String.Format(Resources.StringPool.ReadString(2407), fromDatePicker.Value);
+					queryParts[2] = Resources.StringPool.ReadString(71765);
+					queryParts[3] = String.Format(Resources.StringPool.ReadString(2407), toDatePicker.Value);
+					queryParts[4] = Resources.StringPool.ReadString(2580);
 					queryParts[5] = filterCondition;
 					queryParts[6] = statusText;
-					queryParts[7] = Resources.ResourceStrings.ReadString(71843);
+					queryParts[7] = Resources.StringPool.ReadString(71843);
 					query = String.Concat(queryParts);
 				}
 				Cursor.Current = Cursors.WaitCursor;
@@ -142,15 +142,15 @@ namespace Quanlybanhang
 						itemCodeText = resultTable.Rows[rowIndex][14].ToString();
 						documentKey = resultTable.Rows[rowIndex][0].ToString();
 						totalText = resultTable.Rows[rowIndex][1].ToString();
-						if (resultTable.Rows[rowIndex][11].ToString() == Resources.ResourceStrings.ReadString(63473))
+						if (resultTable.Rows[rowIndex][11].ToString() == Resources.StringPool.ReadString(63473))
 						{
 							hasAdjustment = true;
 						}
 						else
 						{
-							if (resultTable.Rows[rowIndex][11].ToString() != Resources.ResourceStrings.ReadString(71904))
+							if (resultTable.Rows[rowIndex][11].ToString() != Resources.StringPool.ReadString(71904))
 							{
-								if (resultTable.Rows[rowIndex][11].ToString() != Resources.ResourceStrings.ReadString(71907))
+								if (resultTable.Rows[rowIndex][11].ToString() != Resources.StringPool.ReadString(71907))
 								{
 									totalSales += Convert.ToInt64(resultTable.Rows[rowIndex][1].ToString());
 								}
@@ -183,12 +183,12 @@ namespace Quanlybanhang
 						catch
 						{
 						}
-						if (debtText == Resources.ResourceStrings.ReadString(1377))
+						if (debtText == Resources.StringPool.ReadString(1377))
 						{
 							debtText = "";
 						}
-						dateText = String.Format(Resources.ResourceStrings.ReadString(1724), Convert.ToDateTime(resultTable.Rows[rowIndex][7].ToString()));
-						if (resultTable.Rows[rowIndex][11].ToString() == Resources.ResourceStrings.ReadString(1377) || resultTable.Rows[rowIndex][11].ToString() == Resources.ResourceStrings.ReadString(71910))
+						dateText = String.Format(Resources.StringPool.ReadString(1724), Convert.ToDateTime(resultTable.Rows[rowIndex][7].ToString()));
+						if (resultTable.Rows[rowIndex][11].ToString() == Resources.StringPool.ReadString(1377) || resultTable.Rows[rowIndex][11].ToString() == Resources.StringPool.ReadString(71910))
 						{
 							SalesDetailGrid.Rows.Add(new object[] {
 								(rowIndex + 1).ToString(),
@@ -203,15 +203,15 @@ namespace Quanlybanhang
 								"",
 								"",
 								"",
-								totalText + Resources.ResourceStrings.ReadString(2580) + debtText,
-								Resources.ResourceStrings.ReadString(2031),
+								totalText + Resources.StringPool.ReadString(2580) + debtText,
+								Resources.StringPool.ReadString(2031),
 								documentKey,
 								resultTable.Rows[rowIndex][11].ToString(),
 								resultTable.Rows[rowIndex][3].ToString(),
 								resultTable.Rows[rowIndex][10].ToString(),
 								debtText});
 						}
-						else if (resultTable.Rows[rowIndex][11].ToString() == Resources.ResourceStrings.ReadString(1867))
+						else if (resultTable.Rows[rowIndex][11].ToString() == Resources.StringPool.ReadString(1867))
 						{
 							SalesDetailGrid.Rows.Add(new object[] {
 								(rowIndex + 1).ToString(),
@@ -226,15 +226,15 @@ namespace Quanlybanhang
 								"",
 								"",
 								"",
-								totalText + Resources.ResourceStrings.ReadString(2580) + debtText,
-								Resources.ResourceStrings.ReadString(2031),
+								totalText + Resources.StringPool.ReadString(2580) + debtText,
+								Resources.StringPool.ReadString(2031),
 								documentKey,
 								resultTable.Rows[rowIndex][11].ToString(),
 								resultTable.Rows[rowIndex][3].ToString(),
 								resultTable.Rows[rowIndex][10].ToString(),
 								debtText});
 						}
-						else if (resultTable.Rows[rowIndex][11].ToString() == Resources.ResourceStrings.ReadString(1870))
+						else if (resultTable.Rows[rowIndex][11].ToString() == Resources.StringPool.ReadString(1870))
 						{
 							SalesDetailGrid.Rows.Add(new object[] {
 								(rowIndex + 1).ToString(),
@@ -249,15 +249,15 @@ namespace Quanlybanhang
 								"",
 								"",
 								"",
-								totalText + Resources.ResourceStrings.ReadString(2580) + debtText,
-								Resources.ResourceStrings.ReadString(2031),
+								totalText + Resources.StringPool.ReadString(2580) + debtText,
+								Resources.StringPool.ReadString(2031),
 								documentKey,
 								resultTable.Rows[rowIndex][11].ToString(),
 								resultTable.Rows[rowIndex][3].ToString(),
 								resultTable.Rows[rowIndex][10].ToString(),
 								debtText});
 						}
-						else if (resultTable.Rows[rowIndex][11].ToString() == Resources.ResourceStrings.ReadString(1943) || resultTable.Rows[rowIndex][11].ToString() == Resources.ResourceStrings.ReadString(1946))
+						else if (resultTable.Rows[rowIndex][11].ToString() == Resources.StringPool.ReadString(1943) || resultTable.Rows[rowIndex][11].ToString() == Resources.StringPool.ReadString(1946))
 						{
 							SalesDetailGrid.Rows.Add(new object[] {
 								(rowIndex + 1).ToString(),
@@ -272,15 +272,15 @@ namespace Quanlybanhang
 								"",
 								"",
 								"",
-								totalText + Resources.ResourceStrings.ReadString(2580) + debtText,
-								Resources.ResourceStrings.ReadString(2031),
+								totalText + Resources.StringPool.ReadString(2580) + debtText,
+								Resources.StringPool.ReadString(2031),
 								documentKey,
 								resultTable.Rows[rowIndex][11].ToString(),
 								resultTable.Rows[rowIndex][3].ToString(),
 								resultTable.Rows[rowIndex][10].ToString(),
 								debtText});
 						}
-						else if (resultTable.Rows[rowIndex][11].ToString() == Resources.ResourceStrings.ReadString(63473))
+						else if (resultTable.Rows[rowIndex][11].ToString() == Resources.StringPool.ReadString(63473))
 						{
 							SalesDetailGrid.Rows.Add(new object[] {
 								(rowIndex + 1).ToString(),
@@ -295,15 +295,15 @@ namespace Quanlybanhang
 								"",
 								"",
 								"",
-								totalText + Resources.ResourceStrings.ReadString(2580) + debtText,
-								Resources.ResourceStrings.ReadString(2031),
+								totalText + Resources.StringPool.ReadString(2580) + debtText,
+								Resources.StringPool.ReadString(2031),
 								documentKey,
 								resultTable.Rows[rowIndex][11].ToString(),
 								resultTable.Rows[rowIndex][3].ToString(),
 								resultTable.Rows[rowIndex][10].ToString(),
 								debtText});
 						}
-						else if (resultTable.Rows[rowIndex][11].ToString() == Resources.ResourceStrings.ReadString(71904))
+						else if (resultTable.Rows[rowIndex][11].ToString() == Resources.StringPool.ReadString(71904))
 						{
 							SalesDetailGrid.Rows.Add(new object[] {
 								(rowIndex + 1).ToString(),
@@ -318,15 +318,15 @@ namespace Quanlybanhang
 								"",
 								"",
 								"",
-								totalText + Resources.ResourceStrings.ReadString(2580) + debtText,
-								Resources.ResourceStrings.ReadString(2031),
+								totalText + Resources.StringPool.ReadString(2580) + debtText,
+								Resources.StringPool.ReadString(2031),
 								documentKey,
 								resultTable.Rows[rowIndex][11].ToString(),
 								resultTable.Rows[rowIndex][3].ToString(),
 								resultTable.Rows[rowIndex][10].ToString(),
 								debtText});
 						}
-						else if (resultTable.Rows[rowIndex][11].ToString() == Resources.ResourceStrings.ReadString(71907))
+						else if (resultTable.Rows[rowIndex][11].ToString() == Resources.StringPool.ReadString(71907))
 						{
 							SalesDetailGrid.Rows.Add(new object[] {
 								(rowIndex + 1).ToString(),
@@ -335,14 +335,14 @@ namespace Quanlybanhang
 								resultTable.Rows[rowIndex][3].ToString(),
 								documentKey,
 								itemCodeText,
-								Resources.ResourceStrings.ReadString(8063),
+								Resources.StringPool.ReadString(8063),
 								"",
 								"",
 								"",
 								"",
 								"",
-								totalText + Resources.ResourceStrings.ReadString(2580) + debtText,
-								Resources.ResourceStrings.ReadString(2031),
+								totalText + Resources.StringPool.ReadString(2580) + debtText,
+								Resources.StringPool.ReadString(2031),
 								documentKey,
 								resultTable.Rows[rowIndex][11].ToString(),
 								resultTable.Rows[rowIndex][3].ToString(),
@@ -351,24 +351,24 @@ namespace Quanlybanhang
 						}
 						SalesDetailGrid.Rows[SalesDetailGrid.RowCount - 1].DefaultCellStyle.ForeColor = Color.White;
 						SalesDetailGrid.Rows[SalesDetailGrid.RowCount - 1].DefaultCellStyle.BackColor = Color.DeepSkyBlue;
-						if (resultTable.Rows[rowIndex][11].ToString() == Resources.ResourceStrings.ReadString(1377) || (resultTable.Rows[rowIndex][11].ToString() == Resources.ResourceStrings.ReadString(1867) || (resultTable.Rows[rowIndex][11].ToString() == Resources.ResourceStrings.ReadString(1870) || (resultTable.Rows[rowIndex][11].ToString() == Resources.ResourceStrings.ReadString(71910) || resultTable.Rows[rowIndex][11].ToString() == Resources.ResourceStrings.ReadString(71907)))))
+						if (resultTable.Rows[rowIndex][11].ToString() == Resources.StringPool.ReadString(1377) || (resultTable.Rows[rowIndex][11].ToString() == Resources.StringPool.ReadString(1867) || (resultTable.Rows[rowIndex][11].ToString() == Resources.StringPool.ReadString(1870) || (resultTable.Rows[rowIndex][11].ToString() == Resources.StringPool.ReadString(71910) || resultTable.Rows[rowIndex][11].ToString() == Resources.StringPool.ReadString(71907)))))
 						{
 							this.entryParts = resultTable.Rows[rowIndex][8].ToString().Split(new string[] {
-								Resources.ResourceStrings.ReadString(1856)
+								Resources.StringPool.ReadString(1856)
 							}, StringSplitOptions.None);
 							splitCount = 0;
 							for (partIndex = 0; partIndex < entryParts.Length; partIndex = partIndex + 7)
 							{
 								existingAmountText = entryParts[partIndex].ToString();
-								if (existingAmountText == Resources.ResourceStrings.ReadString(1377))
+								if (existingAmountText == Resources.StringPool.ReadString(1377))
 								{
 									existingAmountText = "";
 								}
 								itemName = entryParts[partIndex + 1].ToString();
 								itemUnit = entryParts[partIndex + 2].ToString();
-								currentValue = entryParts[partIndex + 3].ToString().Replace(Resources.ResourceStrings.ReadString(1765), "");
-								amountText = entryParts[partIndex + 4].ToString().Replace(Resources.ResourceStrings.ReadString(1765), "");
-								itemExtraText = entryParts[partIndex + 5].ToString().Replace(Resources.ResourceStrings.ReadString(1765), "");
+								currentValue = entryParts[partIndex + 3].ToString().Replace(Resources.StringPool.ReadString(1765), "");
+								amountText = entryParts[partIndex + 4].ToString().Replace(Resources.StringPool.ReadString(1765), "");
+								itemExtraText = entryParts[partIndex + 5].ToString().Replace(Resources.StringPool.ReadString(1765), "");
 								try
 								{
 									lineTotal = Convert.ToDouble(currentValue) * Convert.ToInt64(amountText);
@@ -398,7 +398,7 @@ namespace Quanlybanhang
 								catch
 								{
 								}
-								if (resultTable.Rows[rowIndex][11].ToString() == Resources.ResourceStrings.ReadString(71907))
+								if (resultTable.Rows[rowIndex][11].ToString() == Resources.StringPool.ReadString(71907))
 								{
 									SalesDetailGrid.Rows.Add(new object[] {
 										"",
@@ -409,9 +409,9 @@ namespace Quanlybanhang
 										"",
 										itemName,
 										itemUnit,
-										Resources.ResourceStrings.ReadString(1768) + currentValue,
+										Resources.StringPool.ReadString(1768) + currentValue,
 										amountText,
-										Resources.ResourceStrings.ReadString(1768) + lineTotalText,
+										Resources.StringPool.ReadString(1768) + lineTotalText,
 										existingAmountText,
 										"",
 										"",
@@ -453,7 +453,7 @@ namespace Quanlybanhang
 									this.splitParts = pendingCode.Split('#');
 									if (splitCount >= 2)
 									{
-										if (splitParts[0].ToString() == Resources.ResourceStrings.ReadString(1377))
+										if (splitParts[0].ToString() == Resources.StringPool.ReadString(1377))
 										{
 											SalesDetailGrid.Rows.Add(new object[] {
 												"",
@@ -465,7 +465,7 @@ namespace Quanlybanhang
 												"",
 												"",
 												"",
-												Resources.ResourceStrings.ReadString(1873),
+												Resources.StringPool.ReadString(1873),
 												splitParts[3].ToString(),
 												"",
 												"",
@@ -486,7 +486,7 @@ namespace Quanlybanhang
 												"",
 												"",
 												"",
-												Resources.ResourceStrings.ReadString(1896) + splitParts[1].ToString() + Resources.ResourceStrings.ReadString(1915),
+												Resources.StringPool.ReadString(1896) + splitParts[1].ToString() + Resources.StringPool.ReadString(1915),
 												splitParts[2].ToString(),
 												"",
 												"",
@@ -510,7 +510,7 @@ namespace Quanlybanhang
 												"",
 												"",
 												"",
-												Resources.ResourceStrings.ReadString(1873),
+												Resources.StringPool.ReadString(1873),
 												splitParts[3].ToString(),
 												"",
 												"",
@@ -531,7 +531,7 @@ namespace Quanlybanhang
 												"",
 												"",
 												"",
-												Resources.ResourceStrings.ReadString(71913) + splitParts[1].ToString() + Resources.ResourceStrings.ReadString(1915),
+												Resources.StringPool.ReadString(71913) + splitParts[1].ToString() + Resources.StringPool.ReadString(1915),
 												splitParts[2].ToString(),
 												"",
 												"",
@@ -546,7 +546,7 @@ namespace Quanlybanhang
 									}
 									else
 									{
-										if (splitParts[0].ToString() == Resources.ResourceStrings.ReadString(1377))
+										if (splitParts[0].ToString() == Resources.StringPool.ReadString(1377))
 										{
 											SalesDetailGrid.Rows.Add(new object[] {
 												"",
@@ -558,7 +558,7 @@ namespace Quanlybanhang
 												"",
 												"",
 												"",
-												Resources.ResourceStrings.ReadString(1896) + splitParts[1].ToString() + Resources.ResourceStrings.ReadString(1915),
+												Resources.StringPool.ReadString(1896) + splitParts[1].ToString() + Resources.StringPool.ReadString(1915),
 												splitParts[2].ToString(),
 												"",
 												"",
@@ -582,7 +582,7 @@ namespace Quanlybanhang
 												"",
 												"",
 												"",
-												Resources.ResourceStrings.ReadString(71913) + splitParts[1].ToString() + Resources.ResourceStrings.ReadString(1915),
+												Resources.StringPool.ReadString(71913) + splitParts[1].ToString() + Resources.StringPool.ReadString(1915),
 												splitParts[2].ToString(),
 												"",
 												"",
@@ -606,7 +606,7 @@ namespace Quanlybanhang
 												"",
 												"",
 												"",
-												Resources.ResourceStrings.ReadString(71926),
+												Resources.StringPool.ReadString(71926),
 												totalText,
 												"",
 												"",
@@ -629,7 +629,7 @@ namespace Quanlybanhang
 												"",
 												"",
 												"",
-												Resources.ResourceStrings.ReadString(1922),
+												Resources.StringPool.ReadString(1922),
 												totalText,
 												"",
 												"",
@@ -649,7 +649,7 @@ namespace Quanlybanhang
 							}
 							if (splitCount >= 2)
 							{
-								if (resultTable.Rows[rowIndex][11].ToString() == Resources.ResourceStrings.ReadString(1377) || (resultTable.Rows[rowIndex][11].ToString() == Resources.ResourceStrings.ReadString(1867) || (resultTable.Rows[rowIndex][11].ToString() == Resources.ResourceStrings.ReadString(1870) || resultTable.Rows[rowIndex][11].ToString() == Resources.ResourceStrings.ReadString(71910))))
+								if (resultTable.Rows[rowIndex][11].ToString() == Resources.StringPool.ReadString(1377) || (resultTable.Rows[rowIndex][11].ToString() == Resources.StringPool.ReadString(1867) || (resultTable.Rows[rowIndex][11].ToString() == Resources.StringPool.ReadString(1870) || resultTable.Rows[rowIndex][11].ToString() == Resources.StringPool.ReadString(71910))))
 								{
 									if (debtText != "" && debtText == totalText)
 									{
@@ -663,7 +663,7 @@ namespace Quanlybanhang
 											"",
 											"",
 											"",
-											Resources.ResourceStrings.ReadString(71926),
+											Resources.StringPool.ReadString(71926),
 											totalText,
 											"",
 											"",
@@ -686,7 +686,7 @@ namespace Quanlybanhang
 											"",
 											"",
 											"",
-											Resources.ResourceStrings.ReadString(1922),
+											Resources.StringPool.ReadString(1922),
 											totalText,
 											"",
 											"",
@@ -710,8 +710,8 @@ namespace Quanlybanhang
 										"",
 										"",
 										"",
-										Resources.ResourceStrings.ReadString(1922),
-										Resources.ResourceStrings.ReadString(1768) + totalText,
+										Resources.StringPool.ReadString(1922),
+										Resources.StringPool.ReadString(1768) + totalText,
 										"",
 										"",
 										"",
@@ -739,7 +739,7 @@ namespace Quanlybanhang
 											"",
 											"",
 											"",
-											Resources.ResourceStrings.ReadString(71957),
+											Resources.StringPool.ReadString(71957),
 											debtText,
 											"",
 											"",
@@ -767,7 +767,7 @@ namespace Quanlybanhang
 										"",
 										"",
 										"",
-										Resources.ResourceStrings.ReadString(71972),
+										Resources.StringPool.ReadString(71972),
 										FormatAmount(paidAmount.ToString()),
 										"",
 										"",
@@ -788,7 +788,7 @@ namespace Quanlybanhang
 										"",
 										"",
 										"",
-										Resources.ResourceStrings.ReadString(71957),
+										Resources.StringPool.ReadString(71957),
 										debtText,
 										"",
 										"",
@@ -802,19 +802,19 @@ namespace Quanlybanhang
 								}
 							}
 						}
-						else if (resultTable.Rows[rowIndex][11].ToString() == Resources.ResourceStrings.ReadString(1943) || resultTable.Rows[rowIndex][11].ToString() == Resources.ResourceStrings.ReadString(1946))
+						else if (resultTable.Rows[rowIndex][11].ToString() == Resources.StringPool.ReadString(1943) || resultTable.Rows[rowIndex][11].ToString() == Resources.StringPool.ReadString(1946))
 						{
 							try
 							{
 								itemName = resultTable.Rows[rowIndex][8].ToString();
 								if (itemName == "")
 								{
-									itemName = Resources.ResourceStrings.ReadString(1949);
+									itemName = Resources.StringPool.ReadString(1949);
 								}
 							}
 							catch
 							{
-								itemName = Resources.ResourceStrings.ReadString(1949);
+								itemName = Resources.StringPool.ReadString(1949);
 							}
 							SalesDetailGrid.Rows.Add(new object[] {
 								"",
@@ -850,7 +850,7 @@ namespace Quanlybanhang
 										"",
 										"",
 										"",
-										Resources.ResourceStrings.ReadString(71972),
+										Resources.StringPool.ReadString(71972),
 										FormatAmount(paidAmount.ToString()),
 										"",
 										"",
@@ -871,7 +871,7 @@ namespace Quanlybanhang
 										"",
 										"",
 										"",
-										Resources.ResourceStrings.ReadString(71957),
+										Resources.StringPool.ReadString(71957),
 										debtText,
 										"",
 										"",
@@ -885,7 +885,7 @@ namespace Quanlybanhang
 								}
 							}
 						}
-						else if (resultTable.Rows[rowIndex][11].ToString() == Resources.ResourceStrings.ReadString(63473))
+						else if (resultTable.Rows[rowIndex][11].ToString() == Resources.StringPool.ReadString(63473))
 						{
 							SalesDetailGrid.Rows.Add(new object[] {
 								"",
@@ -894,11 +894,11 @@ namespace Quanlybanhang
 								"",
 								"",
 								"",
-								Resources.ResourceStrings.ReadString(71995),
+								Resources.StringPool.ReadString(71995),
 								"",
 								"",
 								"",
-								Resources.ResourceStrings.ReadString(1768) + totalText,
+								Resources.StringPool.ReadString(1768) + totalText,
 								"",
 								"",
 								"",
@@ -917,7 +917,7 @@ namespace Quanlybanhang
 								"",
 								"",
 								"",
-								Resources.ResourceStrings.ReadString(72012),
+								Resources.StringPool.ReadString(72012),
 								"",
 								"",
 								"",
@@ -944,7 +944,7 @@ namespace Quanlybanhang
 										"",
 										"",
 										"",
-										Resources.ResourceStrings.ReadString(71972),
+										Resources.StringPool.ReadString(71972),
 										FormatAmount(paidAmount.ToString()),
 										"",
 										"",
@@ -965,7 +965,7 @@ namespace Quanlybanhang
 										"",
 										"",
 										"",
-										Resources.ResourceStrings.ReadString(71957),
+										Resources.StringPool.ReadString(71957),
 										debtText,
 										"",
 										"",
@@ -1009,10 +1009,10 @@ namespace Quanlybanhang
 				}
 				else
 				{
-					codeTextBox2.Text = Resources.ResourceStrings.ReadString(1377);
-					nameTextBox.Text = Resources.ResourceStrings.ReadString(1377);
-					balanceBox.Text = Resources.ResourceStrings.ReadString(1377);
-					ShowMessageDialog(Resources.ResourceStrings.ReadString(72041), "", "", "", "", "", Resources.ResourceStrings.ReadString(2203), 250, 147, false);
+					codeTextBox2.Text = Resources.StringPool.ReadString(1377);
+					nameTextBox.Text = Resources.StringPool.ReadString(1377);
+					balanceBox.Text = Resources.StringPool.ReadString(1377);
+					ShowMessageDialog(Resources.StringPool.ReadString(72041), "", "", "", "", "", Resources.StringPool.ReadString(2203), 250, 147, false);
 				}
 				this.Cursor = Cursors.Default;
 			}

@@ -41,7 +41,7 @@ namespace Quanlybanhang
                 {
                     if (itemsTable.Rows[rowIndex][3].ToString().Contains(RemoveVietnameseDiacritics(textSearchKeyword.Text).ToLower()))
                     {
-                        if (SupplierGrid.CurrentRow.Cells[0].Value.ToString() == ResourceStrings.ReadString(66525))
+                        if (SupplierGrid.CurrentRow.Cells[0].Value.ToString() == Resources.StringPool.ReadString(66525))
                         {
                             ItemGrid.Rows.Add(itemsTable.Rows[rowIndex][0].ToString(), itemsTable.Rows[rowIndex][1].ToString(), itemsTable.Rows[rowIndex][2].ToString());
                         }
@@ -100,7 +100,7 @@ namespace Quanlybanhang
                 {
                     if (itemsTable.Rows[rowIndex][3].ToString().Contains(RemoveVietnameseDiacritics(textSearchCategory.Text).ToLower()))
                     {
-                        if (CustomerGrid.CurrentRow.Cells[0].Value.ToString() == ResourceStrings.ReadString(66525))
+                        if (CustomerGrid.CurrentRow.Cells[0].Value.ToString() == Resources.StringPool.ReadString(66525))
                         {
                             ProductGrid.Rows.Add(itemsTable.Rows[rowIndex][0].ToString(), itemsTable.Rows[rowIndex][1].ToString(), itemsTable.Rows[rowIndex][2].ToString());
                         }
@@ -156,7 +156,7 @@ namespace Quanlybanhang
 
                         ItemGrid.Rows[0].Selected = true;
 
-                        resultTable = dataAccess.ExecuteQuery(ResourceStrings.ReadString(82848) + ItemGrid.CurrentRow.Cells[0].Value.ToString().Replace("'", "''") + ResourceStrings.ReadString(1627));
+                        resultTable = dataAccess.ExecuteQuery(Resources.StringPool.ReadString(82848) + ItemGrid.CurrentRow.Cells[0].Value.ToString().Replace("'", "''") + Resources.StringPool.ReadString(1627));
 
                         if (resultTable.Rows.Count > 0)
                         {
@@ -166,7 +166,7 @@ namespace Quanlybanhang
                         }
 
                         e.SuppressKeyPress = true;
-                        EmailTextBox.Text = ResourceStrings.ReadString(1867);
+                        EmailTextBox.Text = Resources.StringPool.ReadString(1867);
                         EmailTextBox.Focus();
                         EmailTextBox.SelectAll();
                     }
@@ -236,7 +236,7 @@ namespace Quanlybanhang
 
                         ProductGrid.Rows[0].Selected = true;
 
-                        resultTable = dataAccess.ExecuteQuery(ResourceStrings.ReadString(81134) + ProductGrid.Rows[0].Cells[0].Value.ToString().Replace("'", "''") + ResourceStrings.ReadString(1627));
+                        resultTable = dataAccess.ExecuteQuery(Resources.StringPool.ReadString(81134) + ProductGrid.Rows[0].Cells[0].Value.ToString().Replace("'", "''") + Resources.StringPool.ReadString(1627));
 
                         if (resultTable.Rows.Count > 0)
                         {
@@ -258,7 +258,7 @@ namespace Quanlybanhang
                         }
 
                         e.SuppressKeyPress = true;
-                        NameTextBox.Text = ResourceStrings.ReadString(1867);
+                        NameTextBox.Text = Resources.StringPool.ReadString(1867);
                         NameTextBox.Focus();
                         NameTextBox.SelectAll();
                     }

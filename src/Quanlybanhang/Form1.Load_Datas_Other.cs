@@ -14,8 +14,8 @@ namespace Quanlybanhang
         {
             if (!bool_ManHinh_BaoHanh_TonKho_Nhap)
             {
-                ShowMessageDialog(StringTable.StringPool
-                    .ReadString(67613), "", "", "", "", "", StringTable.StringPool.ReadString(2203),
+                ShowMessageDialog(Resources.StringPool
+                    .ReadString(67613), "", "", "", "", "", Resources.StringPool.ReadString(2203),
                     450, 147, false);
                 return;
             }
@@ -88,39 +88,39 @@ namespace Quanlybanhang
         private void LoadInventoryRows()
         {      
             allRowsSelected = true;
-            selectAllIcon.Image = StringTable.ImageResources.Checked_Checkbox_256;
+            selectAllIcon.Image = Resources.ImageResources.Checked_Checkbox_256;
             orderNumber = 0;
 
             string searchText = searchBox.Text.Replace("'", "''");
             string str_DieuKien = "";
-            if (filterModeComboBox.SelectedIndex == 2){str_DieuKien = StringTable.StringPool
+            if (filterModeComboBox.SelectedIndex == 2){str_DieuKien = Resources.StringPool
                     .ReadString(99359);
             }                
-            else if (filterModeComboBox.SelectedIndex == 3){str_DieuKien = StringTable.StringPool
+            else if (filterModeComboBox.SelectedIndex == 3){str_DieuKien = Resources.StringPool
                     .ReadString(99394);
             }                
             else if (filterModeComboBox.SelectedIndex == 5)
             {
-                str_DieuKien = StringTable.StringPool
-                    .ReadString(71111) + searchText + StringTable.StringPool
+                str_DieuKien = Resources.StringPool
+                    .ReadString(71111) + searchText + Resources.StringPool
                     .ReadString(71158);
             }
             else if (filterModeComboBox.SelectedIndex == 6)
             {
-                str_DieuKien = StringTable.StringPool
-                    .ReadString(99431) + searchText + StringTable.StringPool
+                str_DieuKien = Resources.StringPool
+                    .ReadString(99431) + searchText + Resources.StringPool
                     .ReadString(71158);
             }
             else if (filterModeComboBox.SelectedIndex == 7)
             {
-                str_DieuKien = StringTable.StringPool
-                    .ReadString(99482) + searchText + StringTable.StringPool
+                str_DieuKien = Resources.StringPool
+                    .ReadString(99482) + searchText + Resources.StringPool
                     .ReadString(71158);
             }
             else if (filterModeComboBox.SelectedIndex == 8)
             {
-                str_DieuKien = StringTable.StringPool
-                    .ReadString(71308) + RemoveVietnameseDiacritics(searchText) + StringTable.StringPool
+                str_DieuKien = Resources.StringPool
+                    .ReadString(71308) + RemoveVietnameseDiacritics(searchText) + Resources.StringPool
                     .ReadString(71158);
             }
 
@@ -133,8 +133,8 @@ namespace Quanlybanhang
 
             if (t_XacDinh.Seconds < 0)
             {
-                bool mTra = ShowMessageDialog(StringTable.StringPool
-                    .ReadString(71367), "", "", "", "", "", StringTable.StringPool.ReadString(2203),
+                bool mTra = ShowMessageDialog(Resources.StringPool
+                    .ReadString(71367), "", "", "", "", "", Resources.StringPool.ReadString(2203),
                     400, 147, false);
 
                 exportGrid.Rows.Clear();
@@ -142,12 +142,12 @@ namespace Quanlybanhang
                 return;
             }
 
-            str_thoigian = StringTable.StringPool
-                    .ReadString(99523) + string.Format(StringTable.StringPool
-                    .ReadString(2407), fromDatePicker.Value) + StringTable.StringPool
+            str_thoigian = Resources.StringPool
+                    .ReadString(99523) + string.Format(Resources.StringPool
+                    .ReadString(2407), fromDatePicker.Value) + Resources.StringPool
                     .ReadString(71765) +
-                    string.Format(StringTable.StringPool.ReadString(2407), toDatePicker.Value) + StringTable.StringPool
-                    .ReadString(2580) + str_DieuKien + StringTable.StringPool
+                    string.Format(Resources.StringPool.ReadString(2407), toDatePicker.Value) + Resources.StringPool
+                    .ReadString(2580) + str_DieuKien + Resources.StringPool
                     .ReadString(71780);
             
             Cursor.Current = Cursors.WaitCursor;
@@ -160,30 +160,30 @@ namespace Quanlybanhang
              
                 for (rowIndex = 0; rowIndex < resultTable.Rows.Count; rowIndex++)
                 {
-                    statusText = StringTable.StringPool
+                    statusText = Resources.StringPool
                         .ReadString(58660);
 
-                    if (resultTable.Rows[rowIndex][8].ToString() == StringTable.StringPool
+                    if (resultTable.Rows[rowIndex][8].ToString() == Resources.StringPool
                             .ReadString(1867))
                     {
-                        statusText = StringTable.StringPool
+                        statusText = Resources.StringPool
                             .ReadString(58669);
                     }
                     
                     documentKey = resultTable.Rows[rowIndex][0].ToString();
-                    dateText = string.Format(StringTable.StringPool
+                    dateText = string.Format(Resources.StringPool
                         .ReadString(1724), Convert.ToDateTime(resultTable.Rows[rowIndex][4].ToString()));
 
                     exportGrid.Rows.Add((rowIndex + 1).ToString(),
-                        StringTable.ImageResources.Checked_Checkbox_256, dateText,
+                        Resources.ImageResources.Checked_Checkbox_256, dateText,
                         resultTable.Rows[rowIndex][2].ToString(), documentKey, statusText, "", "",
-                        resultTable.Rows[rowIndex][6].ToString(), StringTable.StringPool
+                        resultTable.Rows[rowIndex][6].ToString(), Resources.StringPool
                             .ReadString(2031), documentKey, resultTable.Rows[rowIndex][8].ToString(), resultTable.Rows[rowIndex][2].ToString());
 
                     exportGrid.Rows[exportGrid.RowCount - 1].DefaultCellStyle.ForeColor = Color.White;
                     exportGrid.Rows[exportGrid.RowCount - 1].DefaultCellStyle.BackColor = Color.DeepSkyBlue;
 
-                    entryParts = resultTable.Rows[rowIndex][5].ToString().Split(new string[] { StringTable.StringPool
+                    entryParts = resultTable.Rows[rowIndex][5].ToString().Split(new string[] { Resources.StringPool
                         .ReadString(1856) }, StringSplitOptions.None);
                     for (int int_5 = 0; int_5 < entryParts.Length; int_5 = int_5 + 2)
                     {
@@ -214,8 +214,8 @@ namespace Quanlybanhang
             catch { }
             if (exportGrid.RowCount <= 0)
             {
-                bool mTra = ShowMessageDialog(StringTable.StringPool
-                    .ReadString(72041), "", "", "", "", "", StringTable.StringPool.ReadString(2203),
+                bool mTra = ShowMessageDialog(Resources.StringPool
+                    .ReadString(72041), "", "", "", "", "", Resources.StringPool.ReadString(2203),
                     250, 147, false);
             }
 
@@ -241,7 +241,7 @@ namespace Quanlybanhang
         {
             if (e.KeyCode == Keys.Return)
             {
-                selectAllIcon.Image = StringTable.ImageResources.Checked_Checkbox_256;
+                selectAllIcon.Image = Resources.ImageResources.Checked_Checkbox_256;
                 bool result = dataAccess.OpenConnection();
 
                 LoadInventoryRows();
@@ -316,8 +316,8 @@ namespace Quanlybanhang
         {
             if (filterModeComboBox.SelectedIndex == 1 || filterModeComboBox.SelectedIndex == 4)
             {
-                ShowMessageDialog(StringTable.StringPool
-                    .ReadString(91725), "", "", "", "", "", StringTable.StringPool.ReadString(2203),
+                ShowMessageDialog(Resources.StringPool
+                    .ReadString(91725), "", "", "", "", "", Resources.StringPool.ReadString(2203),
                     400, 147, false);
                 filterModeComboBox.SelectedIndex = 0;
 
@@ -373,23 +373,23 @@ namespace Quanlybanhang
             {
                 if (exportGrid.CurrentRow.Cells[9].Value.ToString() != "")
                 {
-                    if (exportGrid.CurrentRow.Cells[9].Value.ToString() == StringTable.StringPool
+                    if (exportGrid.CurrentRow.Cells[9].Value.ToString() == Resources.StringPool
                         .ReadString(73104))
                     {
-                        exportGrid.CurrentRow.Cells[9].Value = StringTable.StringPool
+                        exportGrid.CurrentRow.Cells[9].Value = Resources.StringPool
                             .ReadString(2031);
 
-                        exportGrid.CurrentRow.Cells[1].Value = StringTable.ImageResources.Checked_Checkbox_256;
+                        exportGrid.CurrentRow.Cells[1].Value = Resources.ImageResources.Checked_Checkbox_256;
 
                         exportGrid.CurrentRow.DefaultCellStyle.BackColor = Color.DeepSkyBlue;
                         exportGrid.CurrentRow.DefaultCellStyle.ForeColor = Color.White;
                     }
                     else
                     {
-                        exportGrid.CurrentRow.Cells[9].Value = StringTable.StringPool
+                        exportGrid.CurrentRow.Cells[9].Value = Resources.StringPool
                             .ReadString(73104);
 
-                        exportGrid.CurrentRow.Cells[1].Value = StringTable.ImageResources.Unchecked_Checkbox_256;
+                        exportGrid.CurrentRow.Cells[1].Value = Resources.ImageResources.Unchecked_Checkbox_256;
 
                         exportGrid.CurrentRow.DefaultCellStyle.BackColor = Color.White;
                         exportGrid.CurrentRow.DefaultCellStyle.ForeColor = Color.Black;
@@ -431,20 +431,20 @@ namespace Quanlybanhang
         {
             if (!bool_ManHinh_BaoHanh_TonKho_CapNhat)
             {
-                ShowMessageDialog(StringTable.StringPool
-                    .ReadString(67613), "", "", "", "", "", StringTable.StringPool.ReadString(2203),
+                ShowMessageDialog(Resources.StringPool
+                    .ReadString(67613), "", "", "", "", "", Resources.StringPool.ReadString(2203),
                     450, 147, false);
                 return;
             }
             bool_refresh = false;
            
-            if (exportGrid.CurrentRow.Cells[11].Value.ToString() == StringTable.StringPool
+            if (exportGrid.CurrentRow.Cells[11].Value.ToString() == Resources.StringPool
                     .ReadString(1377))
             {
                 NhapTuKhoHang NhapTuKhoHang = new NhapTuKhoHang(1, exportGrid.CurrentRow.Cells[10].Value.ToString());
                 NhapTuKhoHang.ShowDialog();
             }
-            else if (exportGrid.CurrentRow.Cells[11].Value.ToString() == StringTable.StringPool
+            else if (exportGrid.CurrentRow.Cells[11].Value.ToString() == Resources.StringPool
                     .ReadString(1867))
             {
                 NhapTuKhoHang NhapTuKhoHang = new NhapTuKhoHang(3, exportGrid.CurrentRow.Cells[10].Value.ToString());

@@ -183,7 +183,7 @@ namespace Quanlybanhang
                         {
                             for (int i = 0; i <= Form1.int_BanHang_SoTo; i++)
                             {
-                                ResourceStrings.ReportPrinter printer = new ResourceStrings.ReportPrinter(reportViewer.LocalReport);
+                                Resources.ReportPrinter printer = new Resources.ReportPrinter(reportViewer.LocalReport);
                                 printer.Print();
                             }
                         }
@@ -204,7 +204,7 @@ namespace Quanlybanhang
                         {
                             for (int j = 0; j <= Form1.int_NhapHang_SoTo; j++)
                             {
-                                ResourceStrings.ReportPrinter printer2 = new ResourceStrings.ReportPrinter(reportViewer.LocalReport);
+                                Resources.ReportPrinter printer2 = new Resources.ReportPrinter(reportViewer.LocalReport);
                                 printer2.Print();
                             }
                         }

@@ -164,7 +164,7 @@ namespace Quanlybanhang
                 catch { }
                 chuoitachchuoiConvert[i].ToString();
                 mahang = chuoitachchuoiConvert[i + 1].ToString();
-                productName2 = productName2 + ResourceStrings.ReadString(1964) + mahang;
+                productName2 = productName2 + Resources.StringPool.ReadString(1964) + mahang;
                 tenhang = chuoitachchuoiConvert[i + 2].ToString();
                 dongia = chuoitachchuoiConvert[i + 3].ToString().Replace(".", "");
                 soluong = chuoitachchuoiConvert[i + 4].ToString().Replace(".", "");

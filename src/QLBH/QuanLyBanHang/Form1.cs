@@ -7,14 +7,6 @@ namespace Quanlybanhang
 {
 	public partial class Form1 : Form
 	{
-		public static int int_NhapHang_BaoCao_CuMoi;
-
-		public static bool bool_ManHinh_NhapHang_KhachHang_Sua;
-
-		public static bool bool_ManHinh_NhapHang_KhachHang_Xoa;
-
-		public static bool bool_refresh;
-
 		private void OnEditClick(object sender, EventArgs e)
 		{
 			if (!bool_ManHinh_NhapHang_KhachHang_Sua)

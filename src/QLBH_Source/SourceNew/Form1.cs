@@ -41,7 +41,7 @@ namespace Quanlybanhang
                     ColorTextBox.Focus();
                     ColorTextBox.SelectAll();
                 }
-                if (!ColorTextBox.ReadOnly && ComboBoxProductName.Items[0].ToString() != StringTable.StringPool.ReadString(72041))
+                if (!ColorTextBox.ReadOnly && ComboBoxProductName.Items[0].ToString() != Resources.StringPool.ReadString(72041))
                 {
                     ComboBoxProductName.DroppedDown = true;
                 }
@@ -79,7 +79,7 @@ namespace Quanlybanhang
                     }
                     rowIndex++;
                 }
-                ShowMessageDialog(StringTable.StringPool.ReadString(98824), "", "", "", "", "", StringTable.StringPool.ReadString(2203), 300, 147, false);
+                ShowMessageDialog(Resources.StringPool.ReadString(98824), "", "", "", "", "", Resources.StringPool.ReadString(2203), 300, 147, false);
             }
         }
         private void PopulateProductNames(object sender, EventArgs e)
@@ -100,7 +100,7 @@ namespace Quanlybanhang
                     }
                     if (ComboBoxProductName.Items.Count == 0)
                     {
-                        ComboBoxProductName.Items.Add(StringTable.StringPool.ReadString(72041));
+                        ComboBoxProductName.Items.Add(Resources.StringPool.ReadString(72041));
                         ComboBoxProductName.DroppedDown = false;
                     }
                     else
@@ -150,7 +150,7 @@ namespace Quanlybanhang
                     ModelTextBox.Focus();
                     ModelTextBox.SelectAll();
                 }
-                if (!ModelTextBox.ReadOnly && ColorComboBox.Items[0].ToString() != StringTable.StringPool.ReadString(72041))
+                if (!ModelTextBox.ReadOnly && ColorComboBox.Items[0].ToString() != Resources.StringPool.ReadString(72041))
                 {
                     ColorComboBox.DroppedDown = true;
                 }
@@ -190,7 +190,7 @@ namespace Quanlybanhang
                         }
                         rowIndex++;
                     }
-                    ShowMessageDialog(StringTable.StringPool.ReadString(98940), "", "", "", "", "", StringTable.StringPool.ReadString(2203), 300, 147, false);
+                    ShowMessageDialog(Resources.StringPool.ReadString(98940), "", "", "", "", "", Resources.StringPool.ReadString(2203), 300, 147, false);
                 }
                 catch
                 {
@@ -215,7 +215,7 @@ namespace Quanlybanhang
                     }
                     if (ColorComboBox.Items.Count == 0)
                     {
-                        ColorComboBox.Items.Add(StringTable.StringPool.ReadString(72041));
+                        ColorComboBox.Items.Add(Resources.StringPool.ReadString(72041));
                         ColorComboBox.DroppedDown = false;
                     }
                     else
@@ -262,7 +262,7 @@ namespace Quanlybanhang
             {
                 CodeTextBox.Focus();
                 CodeTextBox.SelectAll();
-                if (CategoryCombo.Items[0].ToString() != StringTable.StringPool.ReadString(72041))
+                if (CategoryCombo.Items[0].ToString() != Resources.StringPool.ReadString(72041))
                 {
                     CategoryCombo.DroppedDown = true;
                 }
@@ -294,7 +294,7 @@ namespace Quanlybanhang
                     }
                     rowIndex++;
                 }
-                ShowMessageDialog(StringTable.StringPool.ReadString(98997), "", "", "", "", "", StringTable.StringPool.ReadString(2203), 300, 147, false);
+                ShowMessageDialog(Resources.StringPool.ReadString(98997), "", "", "", "", "", Resources.StringPool.ReadString(2203), 300, 147, false);
             }
         }
         private void OnFormActivated(object sender, EventArgs e)
@@ -313,7 +313,7 @@ namespace Quanlybanhang
                     DebtAmountTextBox.Focus();
                     DebtAmountTextBox.SelectAll();
                 }
-                if (!DebtAmountTextBox.ReadOnly && ComboBoxSearchCode.Items[0].ToString() != StringTable.StringPool.ReadString(72041))
+                if (!DebtAmountTextBox.ReadOnly && ComboBoxSearchCode.Items[0].ToString() != Resources.StringPool.ReadString(72041))
                 {
                     ComboBoxSearchCode.DroppedDown = true;
                 }
@@ -351,7 +351,7 @@ namespace Quanlybanhang
                     }
                     rowIndex++;
                 }
-                ShowMessageDialog(StringTable.StringPool.ReadString(98881), "", "", "", "", "", StringTable.StringPool.ReadString(2203), 300, 147, false);
+                ShowMessageDialog(Resources.StringPool.ReadString(98881), "", "", "", "", "", Resources.StringPool.ReadString(2203), 300, 147, false);
             }
         }
         private void PopulateSuppliers(object sender, EventArgs e)
@@ -372,7 +372,7 @@ namespace Quanlybanhang
                     }
                     if (ComboBoxSearchCode.Items.Count == 0)
                     {
-                        ComboBoxSearchCode.Items.Add(StringTable.StringPool.ReadString(72041));
+                        ComboBoxSearchCode.Items.Add(Resources.StringPool.ReadString(72041));
                         ComboBoxSearchCode.DroppedDown = false;
                     }
                     else
@@ -422,7 +422,7 @@ namespace Quanlybanhang
                     OriginTextBox.Focus();
                     OriginTextBox.SelectAll();
                 }
-                if (!OriginTextBox.ReadOnly && ComboBoxSupplier.Items[0].ToString() != StringTable.StringPool.ReadString(72041))
+                if (!OriginTextBox.ReadOnly && ComboBoxSupplier.Items[0].ToString() != Resources.StringPool.ReadString(72041))
                 {
                     ComboBoxSupplier.DroppedDown = true;
                 }

@@ -10,13 +10,13 @@ namespace Quanlybanhang
         {
             if (ReturnGrid.Rows.Count == 0)
             {
-                ShowMessageDialog(StringTable.StringPool.ReadString(93628), "", "", "", "", "", StringTable.StringPool.ReadString(2203), 450, 147, false);
+                ShowMessageDialog(Resources.StringPool.ReadString(93628), "", "", "", "", "", Resources.StringPool.ReadString(2203), 450, 147, false);
                 return;
             }
             sta_str_MaKH_BanHang = "";
             if (bool_ChinhSuaNgayLamViec == true)
             {
-                if (!ShowMessageDialog(StringTable.StringPool.ReadString(81348), lblWorkDate.Text, StringTable.StringPool.ReadString(81427), "", "", StringTable.StringPool.ReadString(81482), StringTable.StringPool.ReadString(67901), 450, 200, true))
+                if (!ShowMessageDialog(Resources.StringPool.ReadString(81348), lblWorkDate.Text, Resources.StringPool.ReadString(81427), "", "", Resources.StringPool.ReadString(81482), Resources.StringPool.ReadString(67901), 450, 200, true))
                 {
                     return;
                 }
@@ -24,21 +24,21 @@ namespace Quanlybanhang
             }
             if (ColorTextBox.Text == "")
             {
-                if (!ShowMessageDialog(StringTable.StringPool.ReadString(81489), StringTable.StringPool.ReadString(91642), "", "", "", StringTable.StringPool.ReadString(81482), StringTable.StringPool.ReadString(67901), 450, 200, true))
+                if (!ShowMessageDialog(Resources.StringPool.ReadString(81489), Resources.StringPool.ReadString(91642), "", "", "", Resources.StringPool.ReadString(81482), Resources.StringPool.ReadString(67901), 450, 200, true))
                 {
                     return;
                 }
                 sta_str_MaKH_BanHang = "";
                 if (bool_ManHinh_BanHang_KhachHang_Them == false)
                 {
-                    ShowMessageDialog(StringTable.StringPool.ReadString(81609), StringTable.StringPool.ReadString(81686), "", "", "", "", StringTable.StringPool.ReadString(2203), 450, 147, false);
+                    ShowMessageDialog(Resources.StringPool.ReadString(81609), Resources.StringPool.ReadString(81686), "", "", "", "", Resources.StringPool.ReadString(2203), 450, 147, false);
                     return;
                 }
                 KhachHang_Auto fr_KhachHang = new KhachHang_Auto(TextBoxBarcode.Text, ModelTextBox.Text, ImportPriceTextBox.Text);
                 DialogResult dg_ds = fr_KhachHang.ShowDialog();
                 if (sta_str_MaKH_BanHang == "")
                 {
-                    ShowMessageDialog(StringTable.StringPool.ReadString(72527), "", "", "", "", "", StringTable.StringPool.ReadString(2203), 250, 147, false);
+                    ShowMessageDialog(Resources.StringPool.ReadString(72527), "", "", "", "", "", Resources.StringPool.ReadString(2203), 250, 147, false);
                     return;
                 }
                 ColorTextBox.Text = sta_str_MaKH_BanHang;
@@ -46,7 +46,7 @@ namespace Quanlybanhang
             if (rowCheckBox.Checked == true)
             {
                 bool_refresh = false;
-                if (str_ManHinhDoiMoiBaoHanh == StringTable.StringPool.ReadString(1867))
+                if (str_ManHinhDoiMoiBaoHanh == Resources.StringPool.ReadString(1867))
                 {
                     DoiMoiBaoHanh fr_DoiMoiBaoHanh = new DoiMoiBaoHanh(TextBoxBarcode.Text, ColorTextBox.Text, ModelTextBox.Text, ImportPriceTextBox.Text, ReturnGrid);
                     DialogResult dg_ds = fr_DoiMoiBaoHanh.ShowDialog();
@@ -61,16 +61,16 @@ namespace Quanlybanhang
                         enteredValue = 0;
                         for (int i = 0; i < ReturnGrid.RowCount; i++)
                         {
-                            resultTable = dataAccess.lay_dulieu(StringTable.StringPool.ReadString(93693) + ReturnGrid.Rows[i].Cells[0].Value.ToString() + StringTable.StringPool.ReadString(1627));
+                            resultTable = dataAccess.lay_dulieu(Resources.StringPool.ReadString(93693) + ReturnGrid.Rows[i].Cells[0].Value.ToString() + Resources.StringPool.ReadString(1627));
                             if (resultTable.Rows.Count > 0)
                             {
                                 storedValue = Convert.ToInt64(resultTable.Rows[0][0].ToString());
-                                enteredValue = Convert.ToInt64(ReturnGrid.Rows[i].Cells[3].Value.ToString().Replace(StringTable.StringPool.ReadString(1765), ""));
+                                enteredValue = Convert.ToInt64(ReturnGrid.Rows[i].Cells[3].Value.ToString().Replace(Resources.StringPool.ReadString(1765), ""));
                                 if (bool_KiemTraSoLuongTrongKho == true)
                                 {
                                     if (enteredValue > storedValue)
                                     {
-                                        if (ShowMessageDialog(StringTable.StringPool.ReadString(81869), StringTable.StringPool.ReadString(81986) + ReturnGrid.Rows[i].Cells[0].Value.ToString(), StringTable.StringPool.ReadString(93841) + enteredValue.ToString(), StringTable.StringPool.ReadString(82052) + storedValue.ToString(), "", StringTable.StringPool.ReadString(67896), StringTable.StringPool.ReadString(67901), 500, 250, true) == false)
+                                        if (ShowMessageDialog(Resources.StringPool.ReadString(81869), Resources.StringPool.ReadString(81986) + ReturnGrid.Rows[i].Cells[0].Value.ToString(), Resources.StringPool.ReadString(93841) + enteredValue.ToString(), Resources.StringPool.ReadString(82052) + storedValue.ToString(), "", Resources.StringPool.ReadString(67896), Resources.StringPool.ReadString(67901), 500, 250, true) == false)
                                         {
                                             dataAccess.DongKetNoi();
                                             return;
@@ -82,7 +82,7 @@ namespace Quanlybanhang
                                     if (enteredValue > storedValue)
                                     {
                                         dataAccess.DongKetNoi();
-                                        ShowMessageDialog(StringTable.StringPool.ReadString(82154), StringTable.StringPool.ReadString(81986) + ReturnGrid.Rows[i].Cells[0].Value.ToString(), StringTable.StringPool.ReadString(93841) + enteredValue.ToString(), StringTable.StringPool.ReadString(82052) + storedValue.ToString(), "", StringTable.StringPool.ReadString(67896), StringTable.StringPool.ReadString(67901), 400, 220, false);
+                                        ShowMessageDialog(Resources.StringPool.ReadString(82154), Resources.StringPool.ReadString(81986) + ReturnGrid.Rows[i].Cells[0].Value.ToString(), Resources.StringPool.ReadString(93841) + enteredValue.ToString(), Resources.StringPool.ReadString(82052) + storedValue.ToString(), "", Resources.StringPool.ReadString(67896), Resources.StringPool.ReadString(67901), 400, 220, false);
                                         return;
                                     }
                                 }
@@ -90,13 +90,13 @@ namespace Quanlybanhang
                             else
                             {
 
-                                ShowMessageDialog(StringTable.StringPool.ReadString(82225), StringTable.StringPool.ReadString(82272) + ReturnGrid.Rows[i].Cells[0].Value.ToString(), "", "", "", "", StringTable.StringPool.ReadString(2203), 370, 147, false);
+                                ShowMessageDialog(Resources.StringPool.ReadString(82225), Resources.StringPool.ReadString(82272) + ReturnGrid.Rows[i].Cells[0].Value.ToString(), "", "", "", "", Resources.StringPool.ReadString(2203), 370, 147, false);
                                 dataAccess.DongKetNoi();
                                 return;
                             }
                             try
                             {
-                                itemName = itemName + StringTable.StringPool.ReadString(82301) + ReturnGrid.Rows[i].Cells[0].Value.ToString() + StringTable.StringPool.ReadString(1856) + resultTable.Rows[0][1].ToString() + StringTable.StringPool.ReadString(1856) + ReturnGrid.Rows[i].Cells[3].Value.ToString() + StringTable.StringPool.ReadString(93900) + resultTable.Rows[0][2].ToString() + StringTable.StringPool.ReadString(1856);
+                                itemName = itemName + Resources.StringPool.ReadString(82301) + ReturnGrid.Rows[i].Cells[0].Value.ToString() + Resources.StringPool.ReadString(1856) + resultTable.Rows[0][1].ToString() + Resources.StringPool.ReadString(1856) + ReturnGrid.Rows[i].Cells[3].Value.ToString() + Resources.StringPool.ReadString(93900) + resultTable.Rows[0][2].ToString() + Resources.StringPool.ReadString(1856);
                             }
                             catch { }
                         }
@@ -104,17 +104,17 @@ namespace Quanlybanhang
                         warrantyCode = GenerateOrderCode(false);
                         currentDate = DateTime.Now.ToShortDateString();
                         dateText = DateTime.Now.ToString();
-                        sqlQuery = StringTable.StringPool.ReadString(82405) + warrantyCode + StringTable.StringPool.ReadString(5551) + currentDate + StringTable.StringPool.ReadString(2858) + static_str_user + StringTable.StringPool.ReadString(2848) + staffCode + StringTable.StringPool.ReadString(82574) + ColorTextBox.Text + StringTable.StringPool.ReadString(2853) + dateText + StringTable.StringPool.ReadString(2858) + itemName + StringTable.StringPool.ReadString(74503) + SearchTextBox.Text + StringTable.StringPool.ReadString(93935) + SearchTextBox.Text + StringTable.StringPool.ReadString(1964) + RemoveVietnameseDiacritics(SearchTextBox.Text) + StringTable.StringPool.ReadString(82483);
+                        sqlQuery = Resources.StringPool.ReadString(82405) + warrantyCode + Resources.StringPool.ReadString(5551) + currentDate + Resources.StringPool.ReadString(2858) + static_str_user + Resources.StringPool.ReadString(2848) + staffCode + Resources.StringPool.ReadString(82574) + ColorTextBox.Text + Resources.StringPool.ReadString(2853) + dateText + Resources.StringPool.ReadString(2858) + itemName + Resources.StringPool.ReadString(74503) + SearchTextBox.Text + Resources.StringPool.ReadString(93935) + SearchTextBox.Text + Resources.StringPool.ReadString(1964) + RemoveVietnameseDiacritics(SearchTextBox.Text) + Resources.StringPool.ReadString(82483);
                         if (dataAccess.KetNoi_ThayDoiThongTin(sqlQuery) == false)
                         {
                             dataAccess.DongKetNoi();
-                            ShowMessageDialog(StringTable.StringPool.ReadString(2949), "", "", "", "", "", StringTable.StringPool.ReadString(2203), 400, 147, false);
+                            ShowMessageDialog(Resources.StringPool.ReadString(2949), "", "", "", "", "", Resources.StringPool.ReadString(2203), 400, 147, false);
                             return;
                         }
                         for (int a = 0; a < ReturnGrid.RowCount; a++)
                         {
-                            enteredValue = Convert.ToInt64(ReturnGrid.Rows[a].Cells[3].Value.ToString().Replace(StringTable.StringPool.ReadString(1765), ""));
-                            sqlQuery = StringTable.StringPool.ReadString(82672) + enteredValue + StringTable.StringPool.ReadString(73780) + ReturnGrid.Rows[a].Cells[0].Value.ToString() + StringTable.StringPool.ReadString(1627);
+                            enteredValue = Convert.ToInt64(ReturnGrid.Rows[a].Cells[3].Value.ToString().Replace(Resources.StringPool.ReadString(1765), ""));
+                            sqlQuery = Resources.StringPool.ReadString(82672) + enteredValue + Resources.StringPool.ReadString(73780) + ReturnGrid.Rows[a].Cells[0].Value.ToString() + Resources.StringPool.ReadString(1627);
                             bool a1 = dataAccess.KetNoi_ThayDoiThongTin(sqlQuery);
                         }
                     }
@@ -138,8 +138,8 @@ namespace Quanlybanhang
                 {
                     try
                     {
-                        itemName = itemName + ReturnGrid.Rows[rowIndex].Cells[0].Value.ToString() + StringTable.StringPool.ReadString(1856) + ReturnGrid.Rows[rowIndex].Cells[1].Value.ToString() + StringTable.StringPool.ReadString(1856) + ReturnGrid.Rows[rowIndex].Cells[2].Value.ToString() + StringTable.StringPool.ReadString(1856) + ReturnGrid.Rows[rowIndex].Cells[3].Value.ToString() + StringTable.StringPool.ReadString(1856) + ReturnGrid.Rows[rowIndex].Cells[4].Value.ToString() + StringTable.StringPool.ReadString(1856) + ReturnGrid.Rows[rowIndex].Cells[5].Value.ToString() + StringTable.StringPool.ReadString(1856) + ReturnGrid.Rows[rowIndex].Cells[6].Value.ToString() + StringTable.StringPool.ReadString(1856) + ReturnGrid.Rows[rowIndex].Cells[7].Value.ToString() + StringTable.StringPool.ReadString(1856) + "1" + StringTable.StringPool.ReadString(1856) + "2" + StringTable.StringPool.ReadString(1856) + "3" + StringTable.StringPool.ReadString(1856) + "4" + StringTable.StringPool.ReadString(1856);
-                        itemNames = itemNames + StringTable.StringPool.ReadString(1964) + ReturnGrid.Rows[rowIndex].Cells[0].Value.ToString() + StringTable.StringPool.ReadString(1964) + ReturnGrid.Rows[rowIndex].Cells[1].Value.ToString() + StringTable.StringPool.ReadString(1964) + ReturnGrid.Rows[rowIndex].Cells[2].Value.ToString() + StringTable.StringPool.ReadString(1964) + ReturnGrid.Rows[rowIndex].Cells[6].Value.ToString();
+                        itemName = itemName + ReturnGrid.Rows[rowIndex].Cells[0].Value.ToString() + Resources.StringPool.ReadString(1856) + ReturnGrid.Rows[rowIndex].Cells[1].Value.ToString() + Resources.StringPool.ReadString(1856) + ReturnGrid.Rows[rowIndex].Cells[2].Value.ToString() + Resources.StringPool.ReadString(1856) + ReturnGrid.Rows[rowIndex].Cells[3].Value.ToString() + Resources.StringPool.ReadString(1856) + ReturnGrid.Rows[rowIndex].Cells[4].Value.ToString() + Resources.StringPool.ReadString(1856) + ReturnGrid.Rows[rowIndex].Cells[5].Value.ToString() + Resources.StringPool.ReadString(1856) + ReturnGrid.Rows[rowIndex].Cells[6].Value.ToString() + Resources.StringPool.ReadString(1856) + ReturnGrid.Rows[rowIndex].Cells[7].Value.ToString() + Resources.StringPool.ReadString(1856) + "1" + Resources.StringPool.ReadString(1856) + "2" + Resources.StringPool.ReadString(1856) + "3" + Resources.StringPool.ReadString(1856) + "4" + Resources.StringPool.ReadString(1856);
+                        itemNames = itemNames + Resources.StringPool.ReadString(1964) + ReturnGrid.Rows[rowIndex].Cells[0].Value.ToString() + Resources.StringPool.ReadString(1964) + ReturnGrid.Rows[rowIndex].Cells[1].Value.ToString() + Resources.StringPool.ReadString(1964) + ReturnGrid.Rows[rowIndex].Cells[2].Value.ToString() + Resources.StringPool.ReadString(1964) + ReturnGrid.Rows[rowIndex].Cells[6].Value.ToString();
                     }
                     catch { }
                 }
@@ -155,23 +155,23 @@ namespace Quanlybanhang
                     currentDate = workDatePicker.Value.ToShortDateString();
                     dateText = workDatePicker.Value.ToString();
                 }
-                if (LocationTextBox.Text == StringTable.StringPool.ReadString(93486))
+                if (LocationTextBox.Text == Resources.StringPool.ReadString(93486))
                 {
-                    ShowMessageDialog(StringTable.StringPool.ReadString(93950), StringTable.StringPool.ReadString(94041), "", "", "", "", StringTable.StringPool.ReadString(2203), 450, 147, false);
-                    statusText = StringTable.StringPool.ReadString(82611);
+                    ShowMessageDialog(Resources.StringPool.ReadString(93950), Resources.StringPool.ReadString(94041), "", "", "", "", Resources.StringPool.ReadString(2203), 450, 147, false);
+                    statusText = Resources.StringPool.ReadString(82611);
 
                     if (comboBox12.SelectedIndex == 0)
                     {
-                        sqlQuery = StringTable.StringPool.ReadString(94102) + warrantyCode + StringTable.StringPool.ReadString(5551) + currentDate + StringTable.StringPool.ReadString(2858) + static_str_user + StringTable.StringPool.ReadString(2848) + loginLevel + StringTable.StringPool.ReadString(82574) + ColorTextBox.Text + StringTable.StringPool.ReadString(2853) + dateText + StringTable.StringPool.ReadString(2858) + itemName + StringTable.StringPool.ReadString(74503) + SearchTextBox.Text + StringTable.StringPool.ReadString(82596) + SearchTextBox.Text + StringTable.StringPool.ReadString(1964) + RemoveVietnameseDiacritics(SearchTextBox.Text) + StringTable.StringPool.ReadString(2858) + warrantyCheckBox.Checked + StringTable.StringPool.ReadString(2858) + dt_NgayBaoHanh.Value.ToShortDateString() + StringTable.StringPool.ReadString(2858) + itemNames + StringTable.StringPool.ReadString(2858) + DateTime.Now.ToShortDateString() + StringTable.StringPool.ReadString(5471);
+                        sqlQuery = Resources.StringPool.ReadString(94102) + warrantyCode + Resources.StringPool.ReadString(5551) + currentDate + Resources.StringPool.ReadString(2858) + static_str_user + Resources.StringPool.ReadString(2848) + loginLevel + Resources.StringPool.ReadString(82574) + ColorTextBox.Text + Resources.StringPool.ReadString(2853) + dateText + Resources.StringPool.ReadString(2858) + itemName + Resources.StringPool.ReadString(74503) + SearchTextBox.Text + Resources.StringPool.ReadString(82596) + SearchTextBox.Text + Resources.StringPool.ReadString(1964) + RemoveVietnameseDiacritics(SearchTextBox.Text) + Resources.StringPool.ReadString(2858) + warrantyCheckBox.Checked + Resources.StringPool.ReadString(2858) + dt_NgayBaoHanh.Value.ToShortDateString() + Resources.StringPool.ReadString(2858) + itemNames + Resources.StringPool.ReadString(2858) + DateTime.Now.ToShortDateString() + Resources.StringPool.ReadString(5471);
                     }
                     else
                     {
-                        sqlQuery = StringTable.StringPool.ReadString(94102) + warrantyCode + StringTable.StringPool.ReadString(5551) + currentDate + StringTable.StringPool.ReadString(2858) + static_str_user + StringTable.StringPool.ReadString(2848) + loginLevel + StringTable.StringPool.ReadString(82574) + ColorTextBox.Text + StringTable.StringPool.ReadString(2853) + dateText + StringTable.StringPool.ReadString(2858) + itemName + StringTable.StringPool.ReadString(74503) + SearchTextBox.Text + StringTable.StringPool.ReadString(94165) + SearchTextBox.Text + StringTable.StringPool.ReadString(1964) + RemoveVietnameseDiacritics(SearchTextBox.Text) + StringTable.StringPool.ReadString(2858) + warrantyCheckBox.Checked + StringTable.StringPool.ReadString(2858) + dt_NgayBaoHanh.Value.ToShortDateString() + StringTable.StringPool.ReadString(2858) + itemNames + StringTable.StringPool.ReadString(2858) + DateTime.Now.ToShortDateString() + StringTable.StringPool.ReadString(5471);
+                        sqlQuery = Resources.StringPool.ReadString(94102) + warrantyCode + Resources.StringPool.ReadString(5551) + currentDate + Resources.StringPool.ReadString(2858) + static_str_user + Resources.StringPool.ReadString(2848) + loginLevel + Resources.StringPool.ReadString(82574) + ColorTextBox.Text + Resources.StringPool.ReadString(2853) + dateText + Resources.StringPool.ReadString(2858) + itemName + Resources.StringPool.ReadString(74503) + SearchTextBox.Text + Resources.StringPool.ReadString(94165) + SearchTextBox.Text + Resources.StringPool.ReadString(1964) + RemoveVietnameseDiacritics(SearchTextBox.Text) + Resources.StringPool.ReadString(2858) + warrantyCheckBox.Checked + Resources.StringPool.ReadString(2858) + dt_NgayBaoHanh.Value.ToShortDateString() + Resources.StringPool.ReadString(2858) + itemNames + Resources.StringPool.ReadString(2858) + DateTime.Now.ToShortDateString() + Resources.StringPool.ReadString(5471);
                     }
                     if (dataAccess.KetNoi_ThayDoiThongTin(sqlQuery) == false)
                     {
                         dataAccess.DongKetNoi();
-                        ShowMessageDialog(StringTable.StringPool.ReadString(2949), "", "", "", "", "", StringTable.StringPool.ReadString(2203), 400, 147, false);
+                        ShowMessageDialog(Resources.StringPool.ReadString(2949), "", "", "", "", "", Resources.StringPool.ReadString(2203), 400, 147, false);
                         return;
                     }
                 }
@@ -179,23 +179,23 @@ namespace Quanlybanhang
                 {
                     if (IsActiveCheckBox.Checked == true || rowCheckBox.Checked == true)
                     {
-                        sqlQuery = StringTable.StringPool.ReadString(94102) + warrantyCode + StringTable.StringPool.ReadString(2848) + LocationTextBox.Text.Replace(StringTable.StringPool.ReadString(1765), "") + StringTable.StringPool.ReadString(2853) + currentDate + StringTable.StringPool.ReadString(2858) + static_str_user + StringTable.StringPool.ReadString(2848) + loginLevel + StringTable.StringPool.ReadString(1765) + LocationTextBox.Text.Replace(StringTable.StringPool.ReadString(1765), "") + StringTable.StringPool.ReadString(1765) + ColorTextBox.Text + StringTable.StringPool.ReadString(2853) + dateText + StringTable.StringPool.ReadString(2858) + itemName + StringTable.StringPool.ReadString(74503) + SearchTextBox.Text + StringTable.StringPool.ReadString(94180) + SearchTextBox.Text + StringTable.StringPool.ReadString(1964) + RemoveVietnameseDiacritics(SearchTextBox.Text) + StringTable.StringPool.ReadString(2858) + warrantyCheckBox.Checked + StringTable.StringPool.ReadString(2858) + dt_NgayBaoHanh.Value.ToShortDateString() + StringTable.StringPool.ReadString(2858) + itemNames + StringTable.StringPool.ReadString(2858) + DateTime.Now.ToShortDateString() + StringTable.StringPool.ReadString(5471);
+                        sqlQuery = Resources.StringPool.ReadString(94102) + warrantyCode + Resources.StringPool.ReadString(2848) + LocationTextBox.Text.Replace(Resources.StringPool.ReadString(1765), "") + Resources.StringPool.ReadString(2853) + currentDate + Resources.StringPool.ReadString(2858) + static_str_user + Resources.StringPool.ReadString(2848) + loginLevel + Resources.StringPool.ReadString(1765) + LocationTextBox.Text.Replace(Resources.StringPool.ReadString(1765), "") + Resources.StringPool.ReadString(1765) + ColorTextBox.Text + Resources.StringPool.ReadString(2853) + dateText + Resources.StringPool.ReadString(2858) + itemName + Resources.StringPool.ReadString(74503) + SearchTextBox.Text + Resources.StringPool.ReadString(94180) + SearchTextBox.Text + Resources.StringPool.ReadString(1964) + RemoveVietnameseDiacritics(SearchTextBox.Text) + Resources.StringPool.ReadString(2858) + warrantyCheckBox.Checked + Resources.StringPool.ReadString(2858) + dt_NgayBaoHanh.Value.ToShortDateString() + Resources.StringPool.ReadString(2858) + itemNames + Resources.StringPool.ReadString(2858) + DateTime.Now.ToShortDateString() + Resources.StringPool.ReadString(5471);
                     }
                     else
                     {
-                        sqlQuery = StringTable.StringPool.ReadString(94102) + warrantyCode + StringTable.StringPool.ReadString(2848) + LocationTextBox.Text.Replace(StringTable.StringPool.ReadString(1765), "") + StringTable.StringPool.ReadString(2853) + currentDate + StringTable.StringPool.ReadString(2858) + static_str_user + StringTable.StringPool.ReadString(2848) + loginLevel + StringTable.StringPool.ReadString(1765) + LocationTextBox.Text.Replace(StringTable.StringPool.ReadString(1765), "") + StringTable.StringPool.ReadString(1765) + ColorTextBox.Text + StringTable.StringPool.ReadString(2853) + dateText + StringTable.StringPool.ReadString(2858) + itemName + StringTable.StringPool.ReadString(74503) + SearchTextBox.Text + StringTable.StringPool.ReadString(82468) + SearchTextBox.Text + StringTable.StringPool.ReadString(1964) + RemoveVietnameseDiacritics(SearchTextBox.Text) + StringTable.StringPool.ReadString(2858) + warrantyCheckBox.Checked + StringTable.StringPool.ReadString(2858) + dt_NgayBaoHanh.Value.ToShortDateString() + StringTable.StringPool.ReadString(2858) + itemNames + StringTable.StringPool.ReadString(2858) + DateTime.Now.ToShortDateString() + StringTable.StringPool.ReadString(5471);
+                        sqlQuery = Resources.StringPool.ReadString(94102) + warrantyCode + Resources.StringPool.ReadString(2848) + LocationTextBox.Text.Replace(Resources.StringPool.ReadString(1765), "") + Resources.StringPool.ReadString(2853) + currentDate + Resources.StringPool.ReadString(2858) + static_str_user + Resources.StringPool.ReadString(2848) + loginLevel + Resources.StringPool.ReadString(1765) + LocationTextBox.Text.Replace(Resources.StringPool.ReadString(1765), "") + Resources.StringPool.ReadString(1765) + ColorTextBox.Text + Resources.StringPool.ReadString(2853) + dateText + Resources.StringPool.ReadString(2858) + itemName + Resources.StringPool.ReadString(74503) + SearchTextBox.Text + Resources.StringPool.ReadString(82468) + SearchTextBox.Text + Resources.StringPool.ReadString(1964) + RemoveVietnameseDiacritics(SearchTextBox.Text) + Resources.StringPool.ReadString(2858) + warrantyCheckBox.Checked + Resources.StringPool.ReadString(2858) + dt_NgayBaoHanh.Value.ToShortDateString() + Resources.StringPool.ReadString(2858) + itemNames + Resources.StringPool.ReadString(2858) + DateTime.Now.ToShortDateString() + Resources.StringPool.ReadString(5471);
                     }
-                    statusText = StringTable.StringPool.ReadString(82314);
+                    statusText = Resources.StringPool.ReadString(82314);
                     if (!dataAccess.KetNoi_ThayDoiThongTin(sqlQuery))
                     {
                         dataAccess.DongKetNoi();
-                        ShowMessageDialog(StringTable.StringPool.ReadString(2949), "", "", "", "", "", StringTable.StringPool.ReadString(2203), 400, 147, false);
+                        ShowMessageDialog(Resources.StringPool.ReadString(2949), "", "", "", "", "", Resources.StringPool.ReadString(2203), 400, 147, false);
                         return;
                     }
 
-                    if (LocationTextBox.Text != StringTable.StringPool.ReadString(1377))
+                    if (LocationTextBox.Text != Resources.StringPool.ReadString(1377))
                     {
-                        sqlQuery = StringTable.StringPool.ReadString(82405) + warrantyCode + StringTable.StringPool.ReadString(2848) + LocationTextBox.Text.Replace(StringTable.StringPool.ReadString(1765), "") + StringTable.StringPool.ReadString(2853) + currentDate + StringTable.StringPool.ReadString(2858) + static_str_user + StringTable.StringPool.ReadString(2848) + loginLevel + StringTable.StringPool.ReadString(1765) + LocationTextBox.Text.Replace(StringTable.StringPool.ReadString(1765), "") + StringTable.StringPool.ReadString(2853) + ColorTextBox.Text + StringTable.StringPool.ReadString(2858) + dateText + StringTable.StringPool.ReadString(94195) + SearchTextBox.Text + StringTable.StringPool.ReadString(94256) + SearchTextBox.Text + StringTable.StringPool.ReadString(1964) + RemoveVietnameseDiacritics(SearchTextBox.Text) + StringTable.StringPool.ReadString(82483);
+                        sqlQuery = Resources.StringPool.ReadString(82405) + warrantyCode + Resources.StringPool.ReadString(2848) + LocationTextBox.Text.Replace(Resources.StringPool.ReadString(1765), "") + Resources.StringPool.ReadString(2853) + currentDate + Resources.StringPool.ReadString(2858) + static_str_user + Resources.StringPool.ReadString(2848) + loginLevel + Resources.StringPool.ReadString(1765) + LocationTextBox.Text.Replace(Resources.StringPool.ReadString(1765), "") + Resources.StringPool.ReadString(2853) + ColorTextBox.Text + Resources.StringPool.ReadString(2858) + dateText + Resources.StringPool.ReadString(94195) + SearchTextBox.Text + Resources.StringPool.ReadString(94256) + SearchTextBox.Text + Resources.StringPool.ReadString(1964) + RemoveVietnameseDiacritics(SearchTextBox.Text) + Resources.StringPool.ReadString(82483);
                         dataAccess.KetNoi_ThayDoiThongTin(sqlQuery);
                     }
                 }
@@ -203,22 +203,22 @@ namespace Quanlybanhang
                 {
                     if (IsActiveCheckBox.Checked == true || rowCheckBox.Checked == true)
                     {
-                        sqlQuery = StringTable.StringPool.ReadString(94102) + warrantyCode + StringTable.StringPool.ReadString(2848) + LocationTextBox.Text.Replace(StringTable.StringPool.ReadString(1765), "") + StringTable.StringPool.ReadString(2853) + currentDate + StringTable.StringPool.ReadString(2858) + static_str_user + StringTable.StringPool.ReadString(2848) + loginLevel + StringTable.StringPool.ReadString(82574) + ColorTextBox.Text + StringTable.StringPool.ReadString(2853) + dateText + StringTable.StringPool.ReadString(2858) + itemName + StringTable.StringPool.ReadString(74503) + SearchTextBox.Text + StringTable.StringPool.ReadString(94271) + SearchTextBox.Text + StringTable.StringPool.ReadString(1964) + RemoveVietnameseDiacritics(SearchTextBox.Text) + StringTable.StringPool.ReadString(2858) + warrantyCheckBox.Checked + StringTable.StringPool.ReadString(2858) + dt_NgayBaoHanh.Value.ToShortDateString() + StringTable.StringPool.ReadString(2858) + itemNames + StringTable.StringPool.ReadString(2858) + DateTime.Now.ToShortDateString() + StringTable.StringPool.ReadString(5471);
+                        sqlQuery = Resources.StringPool.ReadString(94102) + warrantyCode + Resources.StringPool.ReadString(2848) + LocationTextBox.Text.Replace(Resources.StringPool.ReadString(1765), "") + Resources.StringPool.ReadString(2853) + currentDate + Resources.StringPool.ReadString(2858) + static_str_user + Resources.StringPool.ReadString(2848) + loginLevel + Resources.StringPool.ReadString(82574) + ColorTextBox.Text + Resources.StringPool.ReadString(2853) + dateText + Resources.StringPool.ReadString(2858) + itemName + Resources.StringPool.ReadString(74503) + SearchTextBox.Text + Resources.StringPool.ReadString(94271) + SearchTextBox.Text + Resources.StringPool.ReadString(1964) + RemoveVietnameseDiacritics(SearchTextBox.Text) + Resources.StringPool.ReadString(2858) + warrantyCheckBox.Checked + Resources.StringPool.ReadString(2858) + dt_NgayBaoHanh.Value.ToShortDateString() + Resources.StringPool.ReadString(2858) + itemNames + Resources.StringPool.ReadString(2858) + DateTime.Now.ToShortDateString() + Resources.StringPool.ReadString(5471);
                     }
                     else
                     {
-                        sqlQuery = StringTable.StringPool.ReadString(94102) + warrantyCode + StringTable.StringPool.ReadString(2848) + LocationTextBox.Text.Replace(StringTable.StringPool.ReadString(1765), "") + StringTable.StringPool.ReadString(2853) + currentDate + StringTable.StringPool.ReadString(2858) + static_str_user + StringTable.StringPool.ReadString(2848) + loginLevel + StringTable.StringPool.ReadString(82574) + ColorTextBox.Text + StringTable.StringPool.ReadString(2853) + dateText + StringTable.StringPool.ReadString(2858) + itemName + StringTable.StringPool.ReadString(74503) + SearchTextBox.Text + StringTable.StringPool.ReadString(82581) + SearchTextBox.Text + StringTable.StringPool.ReadString(1964) + RemoveVietnameseDiacritics(SearchTextBox.Text) + StringTable.StringPool.ReadString(2858) + warrantyCheckBox.Checked + StringTable.StringPool.ReadString(2858) + dt_NgayBaoHanh.Value.ToShortDateString() + StringTable.StringPool.ReadString(2858) + itemNames + StringTable.StringPool.ReadString(2858) + DateTime.Now.ToShortDateString() + StringTable.StringPool.ReadString(5471);
+                        sqlQuery = Resources.StringPool.ReadString(94102) + warrantyCode + Resources.StringPool.ReadString(2848) + LocationTextBox.Text.Replace(Resources.StringPool.ReadString(1765), "") + Resources.StringPool.ReadString(2853) + currentDate + Resources.StringPool.ReadString(2858) + static_str_user + Resources.StringPool.ReadString(2848) + loginLevel + Resources.StringPool.ReadString(82574) + ColorTextBox.Text + Resources.StringPool.ReadString(2853) + dateText + Resources.StringPool.ReadString(2858) + itemName + Resources.StringPool.ReadString(74503) + SearchTextBox.Text + Resources.StringPool.ReadString(82581) + SearchTextBox.Text + Resources.StringPool.ReadString(1964) + RemoveVietnameseDiacritics(SearchTextBox.Text) + Resources.StringPool.ReadString(2858) + warrantyCheckBox.Checked + Resources.StringPool.ReadString(2858) + dt_NgayBaoHanh.Value.ToShortDateString() + Resources.StringPool.ReadString(2858) + itemNames + Resources.StringPool.ReadString(2858) + DateTime.Now.ToShortDateString() + Resources.StringPool.ReadString(5471);
                     }
-                    statusText = StringTable.StringPool.ReadString(82497);
+                    statusText = Resources.StringPool.ReadString(82497);
                     if (!dataAccess.KetNoi_ThayDoiThongTin(sqlQuery))
                     {
                         dataAccess.DongKetNoi();
-                        ShowMessageDialog(StringTable.StringPool.ReadString(2949), "", "", "", "", "", StringTable.StringPool.ReadString(2203), 400, 147, false);
+                        ShowMessageDialog(Resources.StringPool.ReadString(2949), "", "", "", "", "", Resources.StringPool.ReadString(2203), 400, 147, false);
                         return;
                     }
-                    if (LocationTextBox.Text != StringTable.StringPool.ReadString(1377))
+                    if (LocationTextBox.Text != Resources.StringPool.ReadString(1377))
                     {
-                        sqlQuery = StringTable.StringPool.ReadString(82405) + warrantyCode + StringTable.StringPool.ReadString(2848) + LocationTextBox.Text.Replace(StringTable.StringPool.ReadString(1765), "") + StringTable.StringPool.ReadString(2853) + currentDate + StringTable.StringPool.ReadString(2858) + static_str_user + StringTable.StringPool.ReadString(2848) + loginLevel + StringTable.StringPool.ReadString(94286) + ColorTextBox.Text + StringTable.StringPool.ReadString(2858) + dateText + StringTable.StringPool.ReadString(94195) + SearchTextBox.Text + StringTable.StringPool.ReadString(94256) + SearchTextBox.Text + StringTable.StringPool.ReadString(1964) + RemoveVietnameseDiacritics(SearchTextBox.Text) + StringTable.StringPool.ReadString(82483);
+                        sqlQuery = Resources.StringPool.ReadString(82405) + warrantyCode + Resources.StringPool.ReadString(2848) + LocationTextBox.Text.Replace(Resources.StringPool.ReadString(1765), "") + Resources.StringPool.ReadString(2853) + currentDate + Resources.StringPool.ReadString(2858) + static_str_user + Resources.StringPool.ReadString(2848) + loginLevel + Resources.StringPool.ReadString(94286) + ColorTextBox.Text + Resources.StringPool.ReadString(2858) + dateText + Resources.StringPool.ReadString(94195) + SearchTextBox.Text + Resources.StringPool.ReadString(94256) + SearchTextBox.Text + Resources.StringPool.ReadString(1964) + RemoveVietnameseDiacritics(SearchTextBox.Text) + Resources.StringPool.ReadString(82483);
                         bool a1 = dataAccess.KetNoi_ThayDoiThongTin(sqlQuery);
                     }
                 }
@@ -227,14 +227,14 @@ namespace Quanlybanhang
 
                     for (rowIndex = 0; rowIndex < ReturnGrid.RowCount; rowIndex++)
                     {
-                        sqlQuery = StringTable.StringPool.ReadString(94295) + Convert.ToInt64(ReturnGrid.Rows[rowIndex].Cells[3].Value.ToString().Replace(StringTable.StringPool.ReadString(1765), "")) + StringTable.StringPool.ReadString(73780) + ReturnGrid.Rows[rowIndex].Cells[0].Value.ToString() + StringTable.StringPool.ReadString(1627);
+                        sqlQuery = Resources.StringPool.ReadString(94295) + Convert.ToInt64(ReturnGrid.Rows[rowIndex].Cells[3].Value.ToString().Replace(Resources.StringPool.ReadString(1765), "")) + Resources.StringPool.ReadString(73780) + ReturnGrid.Rows[rowIndex].Cells[0].Value.ToString() + Resources.StringPool.ReadString(1627);
                         dataAccess.KetNoi_ThayDoiThongTin(sqlQuery);
                     }
                 }
 
                 LoadSelectionResults();
                 if (bool_refresh == true) { LoadSalesData(); }
-                if (ShowMessageDialog(statusText, "", "", "", "", StringTable.StringPool.ReadString(6652), StringTable.StringPool.ReadString(2203), 400, 150, true) == true)
+                if (ShowMessageDialog(statusText, "", "", "", "", Resources.StringPool.ReadString(6652), Resources.StringPool.ReadString(2203), 400, 150, true) == true)
                 {
                     dataAccess.DongKetNoi();
                     if (IsActiveCheckBox.Checked == true || rowCheckBox.Checked == true)

@@ -93,7 +93,7 @@ namespace Quanlybanhang
         {
             if (!bool_ManHinh_BanHang)
             {
-                ShowMessageDialog(StringTable.StringPool.ReadString(67613), "", "", "", "", "", StringTable.StringPool.ReadString(2203), 450, 147, false);
+                ShowMessageDialog(Resources.StringPool.ReadString(67613), "", "", "", "", "", Resources.StringPool.ReadString(2203), 450, 147, false);
                 return;
             }
 
@@ -139,7 +139,7 @@ namespace Quanlybanhang
         {
             if (!bool_ManHinh_NhapHang)
             {
-                ShowMessageDialog(StringTable.StringPool.ReadString(67613), "", "", "", "", "", StringTable.StringPool.ReadString(2203), 450, 147, false);
+                ShowMessageDialog(Resources.StringPool.ReadString(67613), "", "", "", "", "", Resources.StringPool.ReadString(2203), 450, 147, false);
                 return;
             }
             panelSales.Hide();
@@ -184,7 +184,7 @@ namespace Quanlybanhang
         {
             if (!bool_ManHinh_HangHoa)
             {
-                ShowMessageDialog(StringTable.StringPool.ReadString(67613), "", "", "", "", "", StringTable.StringPool.ReadString(2203), 450, 147, false);
+                ShowMessageDialog(Resources.StringPool.ReadString(67613), "", "", "", "", "", Resources.StringPool.ReadString(2203), 450, 147, false);
                 return;
             }
             currentMode = 0;
@@ -225,7 +225,7 @@ namespace Quanlybanhang
         {
             if (!bool_ManHinh_BaoHanh)
             {
-                ShowMessageDialog(StringTable.StringPool.ReadString(67613), "", "", "", "", "", StringTable.StringPool.ReadString(2203), 450, 147, false);
+                ShowMessageDialog(Resources.StringPool.ReadString(67613), "", "", "", "", "", Resources.StringPool.ReadString(2203), 450, 147, false);
                 return;
             }
             panelSales.Hide();
@@ -277,7 +277,7 @@ namespace Quanlybanhang
         {
             if (!bool_ManHinh_ThuChi)
             {
-                ShowMessageDialog(StringTable.StringPool.ReadString(67613), "", "", "", "", "", StringTable.StringPool.ReadString(2203), 450, 147, false);
+                ShowMessageDialog(Resources.StringPool.ReadString(67613), "", "", "", "", "", Resources.StringPool.ReadString(2203), 450, 147, false);
                 return;
             }
             currentMode = 0;
@@ -318,7 +318,7 @@ namespace Quanlybanhang
         {
             if (!bool_ManHinh_NhanVien)
             {
-                ShowMessageDialog(StringTable.StringPool.ReadString(67613), "", "", "", "", "", StringTable.StringPool.ReadString(2203), 450, 147, false);
+                ShowMessageDialog(Resources.StringPool.ReadString(67613), "", "", "", "", "", Resources.StringPool.ReadString(2203), 450, 147, false);
                 return;
             }
             currentMode = 0;
@@ -359,7 +359,7 @@ namespace Quanlybanhang
         {
             if (!bool_ManHinh_ThongKe)
             {
-                ShowMessageDialog(StringTable.StringPool.ReadString(67613), "", "", "", "", "", StringTable.StringPool.ReadString(2203), 450, 147, false);
+                ShowMessageDialog(Resources.StringPool.ReadString(67613), "", "", "", "", "", Resources.StringPool.ReadString(2203), 450, 147, false);
                 return;
             }
             currentMode = 0;
@@ -400,7 +400,7 @@ namespace Quanlybanhang
         {
             if (!bool_ManHinh_BanHang_BanHang)
             {
-                ShowMessageDialog(StringTable.StringPool.ReadString(67613), "", "", "", "", "", StringTable.StringPool.ReadString(2203), 450, 147, false);
+                ShowMessageDialog(Resources.StringPool.ReadString(67613), "", "", "", "", "", Resources.StringPool.ReadString(2203), 450, 147, false);
                 return;
             }
             currentMode = 1;
@@ -411,12 +411,12 @@ namespace Quanlybanhang
             label14.Show();
             label30.Enabled = true;
             label29.Show();
-            if (str_quanlybanhang == StringTable.StringPool.ReadString(1867))
+            if (str_quanlybanhang == Resources.StringPool.ReadString(1867))
             {
                 label15.Show();
                 label12.Enabled = true;
             }
-            if (str_quanlybanhang == StringTable.StringPool.ReadString(1377))
+            if (str_quanlybanhang == Resources.StringPool.ReadString(1377))
             {
                 label13.Show();
                 label10.Enabled = true;

@@ -25,12 +25,12 @@ namespace Quanlybanhang
             if (orderMode == 0)
             {
                 ProductGrid.Columns.Clear();
-                int c01 = ProductGrid.Columns.Add(ResourceStrings.ReadString(1455), ResourceStrings.ReadString(1455));
-                int c02 = ProductGrid.Columns.Add(ResourceStrings.ReadString(1472), ResourceStrings.ReadString(1472));
-                int c03 = ProductGrid.Columns.Add(ResourceStrings.ReadString(1485), ResourceStrings.ReadString(1485));
-                int c04 = ProductGrid.Columns.Add(ResourceStrings.ReadString(1490), ResourceStrings.ReadString(1490));
-                int c05 = ProductGrid.Columns.Add(ResourceStrings.ReadString(1505), ResourceStrings.ReadString(1505));
-                int c06 = ProductGrid.Columns.Add(ResourceStrings.ReadString(1526), ResourceStrings.ReadString(1526));
+                int c01 = ProductGrid.Columns.Add(Resources.StringPool.ReadString(1455), Resources.StringPool.ReadString(1455));
+                int c02 = ProductGrid.Columns.Add(Resources.StringPool.ReadString(1472), Resources.StringPool.ReadString(1472));
+                int c03 = ProductGrid.Columns.Add(Resources.StringPool.ReadString(1485), Resources.StringPool.ReadString(1485));
+                int c04 = ProductGrid.Columns.Add(Resources.StringPool.ReadString(1490), Resources.StringPool.ReadString(1490));
+                int c05 = ProductGrid.Columns.Add(Resources.StringPool.ReadString(1505), Resources.StringPool.ReadString(1505));
+                int c06 = ProductGrid.Columns.Add(Resources.StringPool.ReadString(1526), Resources.StringPool.ReadString(1526));
                 ProductGrid.Columns[0].ValueType = typeof(string);
                 ProductGrid.Columns[1].ValueType = typeof(string);
                 ProductGrid.Columns[2].ValueType = typeof(double);
@@ -53,33 +53,33 @@ namespace Quanlybanhang
                 ProductGrid.Columns[5].FillWeight = 50;
                 ProductGrid.EnableHeadersVisualStyles = false;
 
-                string string_sql = ResourceStrings.ReadString(1535) + cashierName + ResourceStrings.ReadString(1584)
-                    + invoiceCode + ResourceStrings.ReadString(1627);
+                string string_sql = Resources.StringPool.ReadString(1535) + cashierName + Resources.StringPool.ReadString(1584)
+                    + invoiceCode + Resources.StringPool.ReadString(1627);
                 resultTable = new DataTable();
                 bool b = dataAccess.OpenConnection();
                 resultTable = dataAccess.ExecuteQuery(string_sql);
 
-                string_sql = ResourceStrings.ReadString(1630) + cashierName + ResourceStrings.ReadString(1697) + resultTable.Rows[0][6].ToString();
+                string_sql = Resources.StringPool.ReadString(1630) + cashierName + Resources.StringPool.ReadString(1697) + resultTable.Rows[0][6].ToString();
                 DataTable dt = new DataTable();
                 dt = dataAccess.ExecuteQuery(string_sql);
                 dataAccess.CloseConnection();
 
                 labelDiscount.Text = dt.Rows[0][0].ToString();
 
-                if (resultTable.Rows[0][5].ToString() == ResourceStrings.ReadString(1377))
+                if (resultTable.Rows[0][5].ToString() == Resources.StringPool.ReadString(1377))
                 {
                     panelFooter.Hide();
                     TotalTextBox.Text = FormatAmount(resultTable.Rows[0][1].ToString());
                     searchText = FormatAmount(resultTable.Rows[0][1].ToString());
                     tongtien = Convert.ToInt64(resultTable.Rows[0][1].ToString());
-                    labelStatus.Text = string.Format(ResourceStrings.ReadString(1724), Convert.ToDateTime(resultTable.Rows[0][7].ToString()));
+                    labelStatus.Text = string.Format(Resources.StringPool.ReadString(1724), Convert.ToDateTime(resultTable.Rows[0][7].ToString()));
                     labelSubtotal.Text = invoiceCode;
                     labelChange.Text = resultTable.Rows[0][6].ToString();
                     CalculateChange();
-                    if (Convert.ToInt64(searchText.Replace(ResourceStrings.ReadString(1765), "")) < 0)
+                    if (Convert.ToInt64(searchText.Replace(Resources.StringPool.ReadString(1765), "")) < 0)
                     {
-                        TotalTextBox.Text = SubtotalTextBox.Text.Replace(ResourceStrings.ReadString(1768), "");
-                        SubtotalTextBox.Text = searchText.Replace(ResourceStrings.ReadString(1768), "");
+                        TotalTextBox.Text = SubtotalTextBox.Text.Replace(Resources.StringPool.ReadString(1768), "");
+                        SubtotalTextBox.Text = searchText.Replace(Resources.StringPool.ReadString(1768), "");
                     }
                     textBoxPhone.Text = TotalTextBox.Text;
                     textBoxPhone.Select();
@@ -92,7 +92,7 @@ namespace Quanlybanhang
                     PaidTextBox.Text = FormatAmount(resultTable.Rows[0][1].ToString());
                     searchText = FormatAmount(resultTable.Rows[0][1].ToString());
                     tongtien = Convert.ToInt64(resultTable.Rows[0][1].ToString());
-                    labelStatus.Text = string.Format(ResourceStrings.ReadString(1724), Convert.ToDateTime(resultTable.Rows[0][7].ToString()));
+                    labelStatus.Text = string.Format(Resources.StringPool.ReadString(1724), Convert.ToDateTime(resultTable.Rows[0][7].ToString()));
                     labelSubtotal.Text = invoiceCode;
                     longtientra = Convert.ToInt64(resultTable.Rows[0][5].ToString());
                     longtienphaitra = Convert.ToInt64(resultTable.Rows[0][1].ToString()) - Convert.ToInt64(resultTable.Rows[0][5].ToString());
@@ -102,7 +102,7 @@ namespace Quanlybanhang
 
                     CalculateRefund();
 
-                    textBoxAmountPaid.Text = ChangeTextBox.Text.Replace(ResourceStrings.ReadString(1768), "");
+                    textBoxAmountPaid.Text = ChangeTextBox.Text.Replace(Resources.StringPool.ReadString(1768), "");
                     textBoxAmountPaid.Select();
                 }
 
@@ -111,11 +111,11 @@ namespace Quanlybanhang
                 {
                     BillGrid.Columns.Clear();
 
-                    int rank1 = BillGrid.Columns.Add(ResourceStrings.ReadString(1771), ResourceStrings.ReadString(1771));
-                    int rank2 = BillGrid.Columns.Add(ResourceStrings.ReadString(1798), ResourceStrings.ReadString(1798));
-                    int rank3 = BillGrid.Columns.Add(ResourceStrings.ReadString(1821), ResourceStrings.ReadString(1821));
-                    int rank4 = BillGrid.Columns.Add(ResourceStrings.ReadString(1832), ResourceStrings.ReadString(1832));
-                    int rank5 = BillGrid.Columns.Add(ResourceStrings.ReadString(1845), ResourceStrings.ReadString(1845));
+                    int rank1 = BillGrid.Columns.Add(Resources.StringPool.ReadString(1771), Resources.StringPool.ReadString(1771));
+                    int rank2 = BillGrid.Columns.Add(Resources.StringPool.ReadString(1798), Resources.StringPool.ReadString(1798));
+                    int rank3 = BillGrid.Columns.Add(Resources.StringPool.ReadString(1821), Resources.StringPool.ReadString(1821));
+                    int rank4 = BillGrid.Columns.Add(Resources.StringPool.ReadString(1832), Resources.StringPool.ReadString(1832));
+                    int rank5 = BillGrid.Columns.Add(Resources.StringPool.ReadString(1845), Resources.StringPool.ReadString(1845));
 
                     BillGrid.Columns[0].ValueType = typeof(string);
                     BillGrid.Columns[1].ValueType = typeof(string);
@@ -134,7 +134,7 @@ namespace Quanlybanhang
                     BillGrid.Columns[3].SortMode = DataGridViewColumnSortMode.NotSortable;
                     BillGrid.Columns[4].SortMode = DataGridViewColumnSortMode.NotSortable;
 
-                    string[] datarow = lastSearchKeyword.Split(new[] { ResourceStrings.ReadString(1856) }, StringSplitOptions.None);
+                    string[] datarow = lastSearchKeyword.Split(new[] { Resources.StringPool.ReadString(1856) }, StringSplitOptions.None);
 
 
                     for (int i = 0; i < datarow.Length; i += 5)
@@ -161,14 +161,14 @@ namespace Quanlybanhang
 
 
 
-                if (resultTable.Rows[0][11].ToString() == ResourceStrings.ReadString(1377) || resultTable.Rows[0][11].ToString() == ResourceStrings.ReadString(1867) || resultTable.Rows[0][11].ToString() == ResourceStrings.ReadString(1870))
+                if (resultTable.Rows[0][11].ToString() == Resources.StringPool.ReadString(1377) || resultTable.Rows[0][11].ToString() == Resources.StringPool.ReadString(1867) || resultTable.Rows[0][11].ToString() == Resources.StringPool.ReadString(1870))
                 {
                     string tongtien_sp;
                     string Id;
                     string soluong;
                     string dongia;
                     string thanhtien;
-                    var li = resultTable.Rows[0][8].ToString().Split(new[] { ResourceStrings.ReadString(1856) }, StringSplitOptions.None);
+                    var li = resultTable.Rows[0][8].ToString().Split(new[] { Resources.StringPool.ReadString(1856) }, StringSplitOptions.None);
 
                     string lydohuy = resultTable.Rows[0][13].ToString();
 
@@ -179,9 +179,9 @@ namespace Quanlybanhang
 
                         soluong = li[i + 2].ToString();
 
-                        dongia = li[i + 3].ToString().Replace(ResourceStrings.ReadString(1765), "");
+                        dongia = li[i + 3].ToString().Replace(Resources.StringPool.ReadString(1765), "");
 
-                        thanhtien = li[i + 4].ToString().Replace(ResourceStrings.ReadString(1765), "");
+                        thanhtien = li[i + 4].ToString().Replace(Resources.StringPool.ReadString(1765), "");
                         double giaban;
                         try
                         {
@@ -209,7 +209,7 @@ namespace Quanlybanhang
                         }
                         catch { }
 
-                        if (li[i].ToString() == ResourceStrings.ReadString(1377))
+                        if (li[i].ToString() == Resources.StringPool.ReadString(1377))
                         {
                             ProductGrid.Rows.Add(Id, soluong, dongia, thanhtien, tongtien_sp, "");
                         }
@@ -224,28 +224,28 @@ namespace Quanlybanhang
                         try
                         {
                             var li_huy = lydohuy.Split('#');
-                            if (li_huy[0].ToString() == ResourceStrings.ReadString(1377))
+                            if (li_huy[0].ToString() == Resources.StringPool.ReadString(1377))
                             {
-                                ProductGrid.Rows.Add("", "", "", ResourceStrings.ReadString(1873), li_huy[3].ToString(), "");
+                                ProductGrid.Rows.Add("", "", "", Resources.StringPool.ReadString(1873), li_huy[3].ToString(), "");
 
                                 ProductGrid.Rows[ProductGrid.RowCount - 1].DefaultCellStyle.ForeColor = System.Drawing.Color.Teal;
 
-                                ProductGrid.Rows.Add("", "", "", ResourceStrings.ReadString(1896) + li_huy[1].ToString() + ResourceStrings.ReadString(1915), li_huy[2].ToString(), "");
+                                ProductGrid.Rows.Add("", "", "", Resources.StringPool.ReadString(1896) + li_huy[1].ToString() + Resources.StringPool.ReadString(1915), li_huy[2].ToString(), "");
                                 ProductGrid.Rows[ProductGrid.RowCount - 1].DefaultCellStyle.ForeColor = System.Drawing.Color.Teal;
 
-                                ProductGrid.Rows.Add("", "", "", ResourceStrings.ReadString(1922), FormatAmount(tongtien.ToString()));
+                                ProductGrid.Rows.Add("", "", "", Resources.StringPool.ReadString(1922), FormatAmount(tongtien.ToString()));
                                 ProductGrid.Rows[ProductGrid.RowCount - 1].DefaultCellStyle.ForeColor = System.Drawing.Color.Teal;
                             }
                             else
                             {
-                                ProductGrid.Rows.Add("", "", "", ResourceStrings.ReadString(1873), li_huy[3].ToString(), "");
+                                ProductGrid.Rows.Add("", "", "", Resources.StringPool.ReadString(1873), li_huy[3].ToString(), "");
                                 ProductGrid.Rows[ProductGrid.RowCount - 1].DefaultCellStyle.ForeColor = System.Drawing.Color.Teal;
 
-                                ProductGrid.Rows.Add("", "", "", ResourceStrings.ReadString(1896) + li_huy[1].ToString() + ResourceStrings.ReadString(1915), li_huy[2].ToString(), "");
+                                ProductGrid.Rows.Add("", "", "", Resources.StringPool.ReadString(1896) + li_huy[1].ToString() + Resources.StringPool.ReadString(1915), li_huy[2].ToString(), "");
 
                                 ProductGrid.Rows[ProductGrid.RowCount - 1].DefaultCellStyle.ForeColor = System.Drawing.Color.Teal;
 
-                                ProductGrid.Rows.Add("", "", "", ResourceStrings.ReadString(1922), FormatAmount(tongtien.ToString()));
+                                ProductGrid.Rows.Add("", "", "", Resources.StringPool.ReadString(1922), FormatAmount(tongtien.ToString()));
 
                                 ProductGrid.Rows[ProductGrid.RowCount - 1].DefaultCellStyle.ForeColor = System.Drawing.Color.Teal;
                             }
@@ -258,26 +258,26 @@ namespace Quanlybanhang
 
 
                 }
-                else if (resultTable.Rows[0][11].ToString() == ResourceStrings.ReadString(1943) || resultTable.Rows[0][11].ToString() == ResourceStrings.ReadString(1946))
+                else if (resultTable.Rows[0][11].ToString() == Resources.StringPool.ReadString(1943) || resultTable.Rows[0][11].ToString() == Resources.StringPool.ReadString(1946))
                 {
                     if (resultTable.Rows[0][8].ToString() == "")
                     {
-                        ProductGrid.Rows.Add(ResourceStrings.ReadString(1949), ResourceStrings.ReadString(1964), ResourceStrings.ReadString(1964), ResourceStrings.ReadString(1964), FormatAmount(resultTable.Rows[0][1].ToString()));
+                        ProductGrid.Rows.Add(Resources.StringPool.ReadString(1949), Resources.StringPool.ReadString(1964), Resources.StringPool.ReadString(1964), Resources.StringPool.ReadString(1964), FormatAmount(resultTable.Rows[0][1].ToString()));
                     }
                     else
                     {
-                        ProductGrid.Rows.Add(resultTable.Rows[0][8].ToString(), ResourceStrings.ReadString(1964), ResourceStrings.ReadString(1964), ResourceStrings.ReadString(1964), FormatAmount(resultTable.Rows[0][1].ToString()));
+                        ProductGrid.Rows.Add(resultTable.Rows[0][8].ToString(), Resources.StringPool.ReadString(1964), Resources.StringPool.ReadString(1964), Resources.StringPool.ReadString(1964), FormatAmount(resultTable.Rows[0][1].ToString()));
                     }
                     ProductGrid.Rows[ProductGrid.RowCount - 1].DefaultCellStyle.BackColor = Color.WhiteSmoke;
                 }
                 else
                 {
                     ProductGrid.Columns.Clear();
-                    int col3 = ProductGrid.Columns.Add(ResourceStrings.ReadString(1967), ResourceStrings.ReadString(1967));
-                    int col1 = ProductGrid.Columns.Add(ResourceStrings.ReadString(1976), ResourceStrings.ReadString(1976));
-                    int col2 = ProductGrid.Columns.Add(ResourceStrings.ReadString(1999), ResourceStrings.ReadString(1999));
-                    int col4 = ProductGrid.Columns.Add(ResourceStrings.ReadString(2018), ResourceStrings.ReadString(2018));
-                    int col5 = ProductGrid.Columns.Add(ResourceStrings.ReadString(1949), ResourceStrings.ReadString(1949));
+                    int col3 = ProductGrid.Columns.Add(Resources.StringPool.ReadString(1967), Resources.StringPool.ReadString(1967));
+                    int col1 = ProductGrid.Columns.Add(Resources.StringPool.ReadString(1976), Resources.StringPool.ReadString(1976));
+                    int col2 = ProductGrid.Columns.Add(Resources.StringPool.ReadString(1999), Resources.StringPool.ReadString(1999));
+                    int col4 = ProductGrid.Columns.Add(Resources.StringPool.ReadString(2018), Resources.StringPool.ReadString(2018));
+                    int col5 = ProductGrid.Columns.Add(Resources.StringPool.ReadString(1949), Resources.StringPool.ReadString(1949));
                     ProductGrid.Columns[0].ValueType = typeof(string);
                     ProductGrid.Columns[1].ValueType = typeof(string);
                     ProductGrid.Columns[2].ValueType = typeof(string);
@@ -298,7 +298,7 @@ namespace Quanlybanhang
 
                     json1 = resultTable.Rows[0][8].ToString().Substring(5);
 
-                    var li_mo = json1.Split(new[] { ResourceStrings.ReadString(1856) }, StringSplitOptions.None);
+                    var li_mo = json1.Split(new[] { Resources.StringPool.ReadString(1856) }, StringSplitOptions.None);
                     for (int i = 0; i < li_mo.Length; i += 5)
                     {
                         try
@@ -324,13 +324,13 @@ namespace Quanlybanhang
             }
             else
             {
-                labelStatus.Text = string.Format(ResourceStrings.ReadString(1724), DateTime.Now);
+                labelStatus.Text = string.Format(Resources.StringPool.ReadString(1724), DateTime.Now);
                 ProductGrid.Size = new Size(652, 400);
-                int col1 = ProductGrid.Columns.Add(ResourceStrings.ReadString(1967), ResourceStrings.ReadString(1967));
-                int col2 = ProductGrid.Columns.Add(ResourceStrings.ReadString(1976), ResourceStrings.ReadString(1976));
-                int col3 = ProductGrid.Columns.Add(ResourceStrings.ReadString(1999), ResourceStrings.ReadString(1999));
-                int col4 = ProductGrid.Columns.Add(ResourceStrings.ReadString(2018), ResourceStrings.ReadString(2018));
-                int col5 = ProductGrid.Columns.Add(ResourceStrings.ReadString(1949), ResourceStrings.ReadString(1949));
+                int col1 = ProductGrid.Columns.Add(Resources.StringPool.ReadString(1967), Resources.StringPool.ReadString(1967));
+                int col2 = ProductGrid.Columns.Add(Resources.StringPool.ReadString(1976), Resources.StringPool.ReadString(1976));
+                int col3 = ProductGrid.Columns.Add(Resources.StringPool.ReadString(1999), Resources.StringPool.ReadString(1999));
+                int col4 = ProductGrid.Columns.Add(Resources.StringPool.ReadString(2018), Resources.StringPool.ReadString(2018));
+                int col5 = ProductGrid.Columns.Add(Resources.StringPool.ReadString(1949), Resources.StringPool.ReadString(1949));
 
                 ProductGrid.Columns[0].ValueType = typeof(string);
                 ProductGrid.Columns[1].ValueType = typeof(string);
@@ -352,7 +352,7 @@ namespace Quanlybanhang
                 ProductGrid.Columns[4].SortMode = DataGridViewColumnSortMode.NotSortable;
 
 
-                string string_sql = ResourceStrings.ReadString(1630) + cashierName + ResourceStrings.ReadString(1697) + customerCode;
+                string string_sql = Resources.StringPool.ReadString(1630) + cashierName + Resources.StringPool.ReadString(1697) + customerCode;
                 resultTable = dataAccess.GetDataTable(string_sql);
 
                 labelDiscount.Text = resultTable.Rows[0][0].ToString();
@@ -372,15 +372,15 @@ namespace Quanlybanhang
                     try
                     {
                         itemNames = gridSource.Rows[i].Cells[11].Value.ToString().Split('#');
-                        if (gridSource.Rows[i].Cells[12].Value.ToString() == ResourceStrings.ReadString(2031))
+                        if (gridSource.Rows[i].Cells[12].Value.ToString() == Resources.StringPool.ReadString(2031))
                         {
-                            if (itemNames[1].ToString() != ResourceStrings.ReadString(1377))
+                            if (itemNames[1].ToString() != Resources.StringPool.ReadString(1377))
                             {
                                 if (itemNames[1].ToString() != "")
                                 {
-                                    tong = Convert.ToInt64(itemNames[0].ToString().Replace(ResourceStrings.ReadString(1765), "")) - Convert.ToInt64(itemNames[1].ToString().Replace(ResourceStrings.ReadString(1765), ""));
-                                    tongmua = tongmua + Convert.ToInt64(itemNames[0].ToString().Replace(ResourceStrings.ReadString(1765), ""));
-                                    tong_datach = tong_datach + Convert.ToInt64(itemNames[1].ToString().Replace(ResourceStrings.ReadString(1765), ""));
+                                    tong = Convert.ToInt64(itemNames[0].ToString().Replace(Resources.StringPool.ReadString(1765), "")) - Convert.ToInt64(itemNames[1].ToString().Replace(Resources.StringPool.ReadString(1765), ""));
+                                    tongmua = tongmua + Convert.ToInt64(itemNames[0].ToString().Replace(Resources.StringPool.ReadString(1765), ""));
+                                    tong_datach = tong_datach + Convert.ToInt64(itemNames[1].ToString().Replace(Resources.StringPool.ReadString(1765), ""));
 
                                     ProductGrid.Rows.Add(gridSource.Rows[i].Cells[2].Value.ToString(), gridSource.Rows[i].Cells[4].Value.ToString(), itemNames[0].ToString(), FormatAmount(tong.ToString()), itemNames[1].ToString());
                                 }
@@ -408,7 +408,7 @@ namespace Quanlybanhang
                     tien_ = tongmua - tong_datach;
                     SubtotalTextBox.Text = FormatAmount(tien_.ToString());
                     CalculateRefund();
-                    textBoxAmountPaid.Text = ChangeTextBox.Text.Replace(ResourceStrings.ReadString(1768), "");
+                    textBoxAmountPaid.Text = ChangeTextBox.Text.Replace(Resources.StringPool.ReadString(1768), "");
                     textBoxAmountPaid.Select();
                 }
             }
@@ -424,7 +424,7 @@ namespace Quanlybanhang
 
             try
             {
-                resultTable = dataAccess.GetDataTable(ResourceStrings.ReadString(2040));
+                resultTable = dataAccess.GetDataTable(Resources.StringPool.ReadString(2040));
                 for (int i = 0; i < resultTable.Rows.Count; i++)
                 {
                     comboPaymentMethod.Items.Add(resultTable.Rows[i][0].ToString());

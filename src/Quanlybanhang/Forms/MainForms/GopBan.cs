@@ -74,7 +74,7 @@ namespace Quanlybanhang
             try
             {
                 top = (top + 30);
-                dataTable = db.GetTable(StringTable.Get(0x1896F) + currentTable + StringTable.Get(0x189D2));
+                dataTable = db.GetTable(Resources.StringPool.ReadString(100719) + currentTable + Resources.StringPool.ReadString(100818));
                 tableName = "";
                 for (index = 0; (index < dataTable.Rows.Count); index = (index + 1))
                 {
@@ -85,7 +85,7 @@ namespace Quanlybanhang
                     this.tableButton.BackgroundImageLayout = ImageLayout.None;
                     this.tableButton.FlatAppearance.BorderSize = 0;
                     this.tableButton.FlatStyle = FlatStyle.Flat;
-                    this.tableButton.Font = new Font(StringTable.Get(0x701), 12F, FontStyle.Regular, GraphicsUnit.Point, 0);
+                    this.tableButton.Font = new Font(Resources.StringPool.ReadString(1793), 12F, FontStyle.Regular, GraphicsUnit.Point, 0);
                     this.tableButton.Location = new Point(0, 0);
                     this.tableButton.Name = tableName;
                     this.tableButton.Size = new Size(80, 80);
@@ -128,9 +128,9 @@ namespace Quanlybanhang
             try
             {
                 top = (top + 30);
-                dataTable = db.GetTable(StringTable.Get(0x189F9));
+                dataTable = db.GetTable(Resources.StringPool.ReadString(100857));
                 tableName = "";
-                DataTable table = db.GetTable(StringTable.Get(0x18A5C));
+                DataTable table = db.GetTable(Resources.StringPool.ReadString(100956));
                 for (int i = 0; (i < table.Rows.Count); i = (i + 1))
                 {
                     index = 0;
@@ -154,7 +154,7 @@ namespace Quanlybanhang
                     this.tableButton.BackgroundImageLayout = ImageLayout.None;
                     this.tableButton.FlatAppearance.BorderSize = 0;
                     this.tableButton.FlatStyle = FlatStyle.Flat;
-                    this.tableButton.Font = new Font(StringTable.Get(0x701), 12F, FontStyle.Regular, GraphicsUnit.Point, 0);
+                    this.tableButton.Font = new Font(Resources.StringPool.ReadString(1793), 12F, FontStyle.Regular, GraphicsUnit.Point, 0);
                     this.tableButton.Location = new Point(0, 0);
                     this.tableButton.Name = tableName;
                     this.tableButton.Size = new Size(80, 80);
@@ -212,15 +212,15 @@ namespace Quanlybanhang
             bool opened = db.OpenConnection();
             if (this.isMerge)
             {
-                label13.Text = (StringTable.Get(0x18ABF) + currentTable);
-                button1.Text = StringTable.Get(0x1114D);
+                label13.Text = (Resources.StringPool.ReadString(101055) + currentTable);
+                button1.Text = Resources.StringPool.ReadString(69965);
                 this.label13.Image = Resources.Gop_Ban_32;
                 this.button1.Image = Resources.Gop_Ban;
                 this.LoadMergeTables();
             }
             else
             {
-                label13.Text = (StringTable.Get(0x18ADA) + currentTable);
+                label13.Text = (Resources.StringPool.ReadString(101082) + currentTable);
                 this.LoadFreeTables();
             }
             db.CloseConnection();
@@ -256,15 +256,15 @@ namespace Quanlybanhang
             {
                 if ((this.selectedTable == ""))
                 {
-                    this.ShowMessage(StringTable.Get(0x18AFB), "", "", "", "", "", StringTable.Get(0xB2F), 400, 147, false);
+                    this.ShowMessage(Resources.StringPool.ReadString(101115), "", "", "", "", "", Resources.StringPool.ReadString(2863), 400, 147, false);
                 }
                 else
                 {
                     Form1.bool_refresh = true;
                     db.OpenConnection();
-                    this.sql = (StringTable.Get(0x18B24) + ((this.selectedTable + (StringTable.Get(0x18B65) + (currentTable + StringTable.Get(0xAF1))))));
+                    this.sql = (Resources.StringPool.ReadString(101156) + ((this.selectedTable + (Resources.StringPool.ReadString(101221) + (currentTable + Resources.StringPool.ReadString(2801))))));
                     this.dataTable = db.GetTable(this.sql);
-                    this.sql = (StringTable.Get(0x18B8C) + ((this.selectedTable + (StringTable.Get(0x18B65) + (currentTable + StringTable.Get(0xAF1))))));
+                    this.sql = (Resources.StringPool.ReadString(101260) + ((this.selectedTable + (Resources.StringPool.ReadString(101221) + (currentTable + Resources.StringPool.ReadString(2801))))));
                     this.dataTable = db.GetTable(this.sql);
                     db.CloseConnection();
                     this.Close();
@@ -272,17 +272,17 @@ namespace Quanlybanhang
             }
             else if ((this.selectedTable == ""))
             {
-                this.ShowMessage(StringTable.Get(0x18BCB), "", "", "", "", "", StringTable.Get(0xB2F), 400, 147, false);
+                this.ShowMessage(Resources.StringPool.ReadString(101323), "", "", "", "", "", Resources.StringPool.ReadString(2863), 400, 147, false);
             }
-            else if (this.ShowMessage((((StringTable.Get(0x18BEE) + currentTable) 
-                        + StringTable.Get(0x18C17)) 
-                        + this.selectedTable) + StringTable.Get(0xEC61), "", "", "", "", 
-                    StringTable.Get(0x631E), StringTable.Get(0x3C44), 450, 147, true))
+            else if (this.ShowMessage((((Resources.StringPool.ReadString(101358) + currentTable) 
+                        + Resources.StringPool.ReadString(101399)) 
+                        + this.selectedTable) + Resources.StringPool.ReadString(60513), "", "", "", "", 
+                    Resources.StringPool.ReadString(25374), Resources.StringPool.ReadString(15428), 450, 147, true))
             {
                 Form1.bool_refresh = true;
                 db.OpenConnection();
-                this.sql = ((StringTable.Get(0xE7B0) + currentTable) 
-                            + StringTable.Get(0xE858));
+                this.sql = ((Resources.StringPool.ReadString(59312) + currentTable) 
+                            + Resources.StringPool.ReadString(59480));
                 this.dataTable = db.GetTable(this.sql);
                 if ((this.dataTable.Rows.Count > 0))
                 {
@@ -292,17 +292,17 @@ namespace Quanlybanhang
                         this.price = Convert.ToInt32(this.dataTable.Rows[row][2].ToString());
                         try
                         {
-                            this.sql = ((StringTable.Get(0x18C2A) + this.selectedTable) + (StringTable.Get(0xBF7C) + (this.dataTable.Rows[row][0].ToString() + StringTable.Get(0xAF1))));
+                            this.sql = ((Resources.StringPool.ReadString(101418) + this.selectedTable) + (Resources.StringPool.ReadString(49020) + (this.dataTable.Rows[row][0].ToString() + Resources.StringPool.ReadString(2801))));
                             dataTable = db.GetTable(this.sql);
                             if ((dataTable.Rows.Count > 0))
                             {
                                 this.quantity = (this.quantity + Convert.ToDouble(dataTable.Rows[0][0].ToString()));
-                                this.sql = ((((StringTable.Get(0xBEF4) + this.quantity) + StringTable.Get(0xBF4E)) + this.selectedTable) + (StringTable.Get(0xBF7C) + (this.dataTable.Rows[row][0].ToString() + StringTable.Get(0xAF1))));
+                                this.sql = ((((Resources.StringPool.ReadString(48884) + this.quantity) + Resources.StringPool.ReadString(48974)) + this.selectedTable) + (Resources.StringPool.ReadString(49020) + (this.dataTable.Rows[row][0].ToString() + Resources.StringPool.ReadString(2801))));
                                 db.ExecuteNonQuery(this.sql);
                             }
                             else
                             {
-                                this.sql = ((((((((((StringTable.Get(0xBFF4) + this.selectedTable) + StringTable.Get(0xE12)) + this.dataTable.Rows[row][0].ToString()) + StringTable.Get(0xE12)) + this.dataTable.Rows[row][3].ToString()) + StringTable.Get(0xE08)) + this.quantity) + StringTable.Get(0x2EA)) + this.price) + StringTable.Get(0x4966));
+                                this.sql = ((((((((((Resources.StringPool.ReadString(49140) + this.selectedTable) + Resources.StringPool.ReadString(3602)) + this.dataTable.Rows[row][0].ToString()) + Resources.StringPool.ReadString(3602)) + this.dataTable.Rows[row][3].ToString()) + Resources.StringPool.ReadString(3592)) + this.quantity) + Resources.StringPool.ReadString(746)) + this.price) + Resources.StringPool.ReadString(18790));
                                 bool inserted = db.ExecuteNonQuery(this.sql);
                             }
                         }
@@ -311,9 +311,9 @@ namespace Quanlybanhang
                         }
                     }
                 }
-                this.sql = (StringTable.Get(0xC510) + currentTable) + StringTable.Get(0xAF1);
+                this.sql = (Resources.StringPool.ReadString(50448) + currentTable) + Resources.StringPool.ReadString(2801);
                 db.ExecuteNonQuery(this.sql);
-                this.sql = (StringTable.Get(0xEC85) + currentTable) + StringTable.Get(0xAF1);
+                this.sql = (Resources.StringPool.ReadString(60549) + currentTable) + Resources.StringPool.ReadString(2801);
                 db.ExecuteNonQuery(this.sql);
                 db.CloseConnection();
                 this.Close();
@@ -357,29 +357,29 @@ namespace Quanlybanhang
             panel12.Controls.Add(label13);
             panel12.Controls.Add(button3);
             panel12.Location = new Point(1, 1);
-            panel12.Name = StringTable.Get(0x133C1);
+            panel12.Name = Resources.StringPool.ReadString(78785);
             panel12.Size = new Size(572, 40);
             panel12.TabIndex = 0x81;
             panel12.MouseDown += new MouseEventHandler(this.Header_MouseDown);
-            label13.Font = new Font(StringTable.Get(0x701), 18F, FontStyle.Bold, GraphicsUnit.Point, 0);
+            label13.Font = new Font(Resources.StringPool.ReadString(1793), 18F, FontStyle.Bold, GraphicsUnit.Point, 0);
             label13.ForeColor = Color.White;
             label13.Image = Resources.chuyen_ban_32;
             label13.ImageAlign = ContentAlignment.MiddleLeft;
             label13.Location = new Point(4, 4);
-            label13.Name = StringTable.Get(0x18CA3);
+            label13.Name = Resources.StringPool.ReadString(101539);
             label13.Size = new Size(0x218, 0x1d);
             label13.TabIndex = 0x73;
-            label13.Text = StringTable.Get(0x18CB2);
+            label13.Text = Resources.StringPool.ReadString(101554);
             label13.MouseDown += new MouseEventHandler(this.Header_MouseDown);
             button3.BackColor = Color.Maroon;
-            button3.BackgroundImage = ((Image)(resources.GetObject(StringTable.Get(0x18CD7))));
+            button3.BackgroundImage = ((Image)(resources.GetObject(Resources.StringPool.ReadString(101591))));
             button3.BackgroundImageLayout = ImageLayout.Center;
             button3.Cursor = Cursors.Hand;
             button3.FlatAppearance.BorderSize = 0;
             button3.FlatAppearance.MouseOverBackColor = Color.Maroon;
             button3.FlatStyle = FlatStyle.Flat;
             button3.Location = new Point(0x222, 0);
-            button3.Name = StringTable.Get(0x810);
+            button3.Name = Resources.StringPool.ReadString(2064);
             button3.Size = new Size(0x1b, 0x18);
             button3.TabIndex = 0x34;
             button3.UseVisualStyleBackColor = false;
@@ -389,7 +389,7 @@ namespace Quanlybanhang
             panel2.BackColor = Color.White;
             panel2.BorderStyle = BorderStyle.FixedSingle;
             panel2.Location = new Point(3, 3);
-            panel2.Name = StringTable.Get(0x111B7);
+            panel2.Name = Resources.StringPool.ReadString(70071);
             panel2.Size = new Size(560, 0x1dc);
             panel2.TabIndex = 0x82;
             panel3.Anchor = (AnchorStyles.Top | (AnchorStyles.Bottom | (AnchorStyles.Left | AnchorStyles.Right)));
@@ -398,29 +398,29 @@ namespace Quanlybanhang
             panel3.Controls.Add(button2);
             panel3.Controls.Add(button1);
             panel3.Location = new Point(4, 0x25);
-            panel3.Name = StringTable.Get(0x6E0);
+            panel3.Name = Resources.StringPool.ReadString(1760);
             panel3.Size = new Size(0x236, 0x20f);
             panel3.TabIndex = 0x82;
             button2.Anchor = (AnchorStyles.Bottom | AnchorStyles.Right);
-            button2.Font = new Font(StringTable.Get(0x701), 12F, FontStyle.Regular, GraphicsUnit.Point, 0);
+            button2.Font = new Font(Resources.StringPool.ReadString(1793), 12F, FontStyle.Regular, GraphicsUnit.Point, 0);
             button2.Image = Resources.Delete;
             button2.ImageAlign = ContentAlignment.MiddleLeft;
             button2.Location = new Point(480, 489);
-            button2.Name = StringTable.Get(0x1053);
+            button2.Name = Resources.StringPool.ReadString(4179);
             button2.Size = new Size(80, 0x1c);
             button2.TabIndex = 0x84;
-            button2.Text = StringTable.Get(0x91B);
+            button2.Text = Resources.StringPool.ReadString(2331);
             button2.UseVisualStyleBackColor = true;
             button2.Click += new EventHandler(this.CloseButton_Click);
             button1.Anchor = (AnchorStyles.Bottom | AnchorStyles.Right);
-            button1.Font = new Font(StringTable.Get(0x701), 12F, FontStyle.Regular, GraphicsUnit.Point, 0);
+            button1.Font = new Font(Resources.StringPool.ReadString(1793), 12F, FontStyle.Regular, GraphicsUnit.Point, 0);
             button1.Image = Resources.chuyen_ban;
             button1.ImageAlign = ContentAlignment.MiddleLeft;
             button1.Location = new Point(0x179, 0x1E9);
-            button1.Name = StringTable.Get(0x1062);
+            button1.Name = Resources.StringPool.ReadString(4194);
             button1.Size = new Size(0x61, 0x1C);
             button1.TabIndex = 131;
-            button1.Text = StringTable.Get(0x18D0E);
+            button1.Text = Resources.StringPool.ReadString(101646);
             button1.UseVisualStyleBackColor = true;
             button1.Click += new EventHandler(this.ActionButton_Click);
             AutoScaleDimensions = new SizeF(6F, 13F);
@@ -430,12 +430,12 @@ namespace Quanlybanhang
             Controls.Add(panel3);
             Controls.Add(panel12);
             FormBorderStyle = FormBorderStyle.None;
-            Icon = ((Icon)(resources.GetObject(StringTable.Get(0x86B))));
+            Icon = ((Icon)(resources.GetObject(Resources.StringPool.ReadString(2155))));
             MaximizeBox = false;
             MinimizeBox = false;
-            Name = StringTable.Get(0x18D21);
+            Name = Resources.StringPool.ReadString(101665);
             StartPosition = FormStartPosition.CenterScreen;
-            Text = StringTable.Get(0x18D2E);
+            Text = Resources.StringPool.ReadString(101678);
             Load += new EventHandler(this.GopBan_Load);
             Paint += new PaintEventHandler(this.GopBan_Paint);
             panel12.ResumeLayout(false);

@@ -8,20 +8,20 @@ namespace Quanlybanhang
     {
         private void ValidateInputs(object sender, EventArgs e)
         {
-            if (nameTextBox.Text.Contains(StringTable.StringPool.ReadString(1627)))
-            { ShowNotification(StringTable.StringPool.ReadString(93303), "", "", "", "", "", StringTable.StringPool.ReadString(2203), 450, 147, false); nameTextBox.Focus(); return; }
+            if (nameTextBox.Text.Contains(Resources.StringPool.ReadString(1627)))
+            { ShowNotification(Resources.StringPool.ReadString(93303), "", "", "", "", "", Resources.StringPool.ReadString(2203), 450, 147, false); nameTextBox.Focus(); return; }
             else if(customerComboBox.Items.Count == 0)
             {
-                if(fallbackTextBox.Text.Contains(StringTable.StringPool.ReadString(1627)))
-                { ShowNotification(StringTable.StringPool.ReadString(93362), "", "", "", "", "", StringTable.StringPool.ReadString(2203), 450, 147, false); fallbackTextBox.Focus(); return; }
+                if(fallbackTextBox.Text.Contains(Resources.StringPool.ReadString(1627)))
+                { ShowNotification(Resources.StringPool.ReadString(93362), "", "", "", "", "", Resources.StringPool.ReadString(2203), 450, 147, false); fallbackTextBox.Focus(); return; }
             }
-            else if(customerComboBox.Text.Contains(StringTable.StringPool.ReadString(1627)))
-            { ShowNotification(StringTable.StringPool.ReadString(93362), "", "", "", "", "", StringTable.StringPool.ReadString(2203), 450, 147, false); customerComboBox.Focus(); return; }
+            else if(customerComboBox.Text.Contains(Resources.StringPool.ReadString(1627)))
+            { ShowNotification(Resources.StringPool.ReadString(93362), "", "", "", "", "", Resources.StringPool.ReadString(2203), 450, 147, false); customerComboBox.Focus(); return; }
             
-            if (codeTextBox2.Text.Contains(StringTable.StringPool.ReadString(1627)))
-            { ShowNotification(StringTable.StringPool.ReadString(5140), "", "", "", "", "", StringTable.StringPool.ReadString(2203), 450, 147, false); codeTextBox2.Focus(); return; }
-            else if (quantityTextBox.Text.Contains(StringTable.StringPool.ReadString(1627)))
-            { ShowNotification(StringTable.StringPool.ReadString(93425), "", "", "", "", "", StringTable.StringPool.ReadString(2203), 450, 147, false); quantityTextBox.Focus(); return; }
+            if (codeTextBox2.Text.Contains(Resources.StringPool.ReadString(1627)))
+            { ShowNotification(Resources.StringPool.ReadString(5140), "", "", "", "", "", Resources.StringPool.ReadString(2203), 450, 147, false); codeTextBox2.Focus(); return; }
+            else if (quantityTextBox.Text.Contains(Resources.StringPool.ReadString(1627)))
+            { ShowNotification(Resources.StringPool.ReadString(93425), "", "", "", "", "", Resources.StringPool.ReadString(2203), 450, 147, false); quantityTextBox.Focus(); return; }
 
             SearchWarrantyByCode();
         }
@@ -48,7 +48,7 @@ namespace Quanlybanhang
                 }
                 if (codeComboBox.Items.Count == 0)
                 {
-                    codeComboBox.Items.Add(StringTable.StringPool.ReadString(72041));
+                    codeComboBox.Items.Add(Resources.StringPool.ReadString(72041));
                     codeComboBox.DroppedDown = false;
                 }
                 else
@@ -101,7 +101,7 @@ namespace Quanlybanhang
                         return;
                     }
                 }
-                ShowNotification(StringTable.StringPool.ReadString(98997), "", "", "", "", "", StringTable.StringPool.ReadString(2203), 300, 147, false);
+                ShowNotification(Resources.StringPool.ReadString(98997), "", "", "", "", "", Resources.StringPool.ReadString(2203), 300, 147, false);
             }
         }
         private void OnSearchBoxEnter(object sender, EventArgs e)
@@ -111,7 +111,7 @@ namespace Quanlybanhang
                 codeTextBox.Focus();
                 codeTextBox.SelectAll();
 
-                if (codeComboBox.Items[0].ToString() != StringTable.StringPool.ReadString(72041)) codeComboBox.DroppedDown = true;
+                if (codeComboBox.Items[0].ToString() != Resources.StringPool.ReadString(72041)) codeComboBox.DroppedDown = true;
             }
             catch { }
 
@@ -149,7 +149,7 @@ namespace Quanlybanhang
                 }
                 if (codeComboBox.Items.Count == 0)
                 {
-                    codeComboBox.Items.Add(StringTable.StringPool.ReadString(72041));
+                    codeComboBox.Items.Add(Resources.StringPool.ReadString(72041));
                     codeComboBox.DroppedDown = false;
                 }
                 else

@@ -1,0 +1,45 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Quanlybanhang;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Quanlybanhang.Tests
+{
+    // Each test's own copy of the built data file, and answers to the windows that the program opens.
+    internal static class TestData
+    {
+        internal static string NewDataFile()
+        {
+            string file = Path.Combine(Path.GetTempPath(), "qlbh-" + Guid.NewGuid().ToString("N") + ".mdb");
+            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "vidu.mdb"), file);
+            Form1.str_DuongDanDuLieu = file;
+            return file;
+        }
+
+        // Once a visible window of type T is open, runs the answer on it (the timer keeps ticking in modal loops).
+        internal static void Answer<T>(Action<T> answer) where T : Form
+        {
+            Timer timer = new Timer { Interval = 50 };
+            timer.Tick += (sender, e) =>
+            {
+                T form = Application.OpenForms.OfType<T>().LastOrDefault(f => f.Visible);
+                if (form != null)
+                {
+                    timer.Stop();
+                    timer.Dispose();
+                    answer(form);
+                }
+            };
+            timer.Start();
+        }
+
+        internal static TControl Find<TControl>(Control parent, string name) where TControl : Control
+        {
+            return (TControl)parent.Controls.Find(name, true).Single();
+        }
+    }
+}
