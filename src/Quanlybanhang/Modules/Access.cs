@@ -26,7 +26,7 @@ namespace Resources
         {
             try
             {
-                string Original_DB = Quanlybanhang.Form1.str_DuongDanDuLieu + "vidu.mdb";
+                string Original_DB = Quanlybanhang.Form1.str_DuongDanDuLieu;
                 string Temp_DB = StringPool.ReadString(105269);
                 string Source_DB = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + Original_DB + ";Jet OLEDB:Database Password=" + pass_encrypt + StringPool.ReadString(105444);
                 string Destination_DB = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + Temp_DB + ";Jet OLEDB:Database Password=" + pass_encrypt + StringPool.ReadString(105444);
