@@ -67,7 +67,7 @@ namespace Quanlybanhang
                 #region FOR lấy số lượng
                 for (i = 0; i < ItemGrid.Rows.Count; i++)
                 {
-                    if (ItemGrid.Rows[i].Cells[0].Value.ToString() == OrderGrid.CurrentRow.Cells[0].Value.ToString())
+                    if (ItemGrid.Rows[i].Cells[0].Value.ToString() == ((DataGridView)sender).CurrentRow.Cells[0].Value.ToString())
                     {
                         //Lấy thông tin hàng đang ấn
                         itemQuantity = Convert.ToDouble(ItemGrid.Rows[i].Cells[2].Value.ToString().Replace(StringPool.ReadString(1765), ""));
@@ -90,7 +90,7 @@ namespace Quanlybanhang
             for (i = 0; i < ItemGrid.Rows.Count; i++)
             {
                 //Nếu mã hàng trùng
-                if (ItemGrid.Rows[i].Cells[0].Value.ToString() == OrderGrid.CurrentRow.Cells[0].Value.ToString())
+                if (ItemGrid.Rows[i].Cells[0].Value.ToString() == ((DataGridView)sender).CurrentRow.Cells[0].Value.ToString())
                 {
                     rowFound = true;
                     ItemGrid.Rows[i].Cells[2].Value = FormatCurrency(itemQuantity.ToString());
@@ -474,7 +474,7 @@ namespace Quanlybanhang
         #endregion
         private void OnQuantityEnter(object sender, EventArgs e)
         {
-            TrimLeadingZeros(priceTextBox);
+            TrimLeadingZeros((TextBox)sender);
         }
 
         private void OnFormLoaded(object sender, EventArgs e)

@@ -6,7 +6,6 @@ using Microsoft.Win32;
 using System.Resources;
 using System.Drawing.Text;
 using System.Windows.Forms;
-using System.DirectoryServices.AccountManagement;
 using System.Management;
 using Excel=Microsoft.Office.Interop.Excel;
 
@@ -49,7 +48,7 @@ namespace Quanlybanhang
 			if (ShowMessageDialog("Phiếu bảo hành đã chọn sẽ chuyển thành tra cứu... Bạn chấp nhận chuyển chứ", "", "", "", "", "CHAPNHAN", "TRALOI", 500, 150, true))
 			{
 				deletePrompted = false;
-				dataAccess.ConnectionOpen();
+				dataAccess.OpenConnection();
 				
 				rowIndex = 0;
 				while (rowIndex < resultGrid2.RowCount)
@@ -66,7 +65,7 @@ namespace Quanlybanhang
 									DataColumn Mabaohanh = itemTable.Columns.Add("Mabaohanh");
 									DataColumn Trigia = itemTable.Columns.Add("Trigia");
 									sqlQuery = "SELECT Mabaohanh, Loibaohanh, Trigia, Tralai, Bien FROM tbl_YCaubaohanh where Sophieu_YCBH = '" + resultGrid2.Rows[rowIndex].Cells[17].Value.ToString().Replace("'", "''") + "'";
-									resultTable = dataAccess.GetList(sqlQuery);
+									resultTable = dataAccess.ExecuteQuery(sqlQuery);
 									entryParts = resultTable.Rows[0][0].ToString().Split(new string[] { "||||" }, StringSplitOptions.None);
 
 									for (int partIndex = 0; partIndex < entryParts.Length; partIndex += 12)
@@ -81,9 +80,9 @@ namespace Quanlybanhang
 										sqlQuery = "UPDATE tbl_baohanh SET Trigia = '" + Convert.ToInt64(itemTable.Rows[row][1].ToString().Replace(".", "")) + "' WHERE Id = '" + itemTable.Rows[row][0].ToString().Replace("'", "''") + "'";
 										if (!deletePrompted)
 										{
-											if (!dataAccess.Execute(sqlQuery))
+											if (!dataAccess.ExecuteUpdateWithCount(sqlQuery))
 											{
-												dataAccess.ConnectionClose();
+												dataAccess.CloseConnection();
 												ShowMessageDialog("Dữ liệu UPDATE chưa đúng", "", "", "", "", "", "TRALOI", 400, 147, false);
 												return;
 											}
@@ -94,7 +93,7 @@ namespace Quanlybanhang
 										}
 										else
 										{
-											dataAccess.Execute(sqlQuery);
+											dataAccess.ExecuteUpdateWithCount(sqlQuery);
 										}
 									}
 								}
@@ -103,7 +102,7 @@ namespace Quanlybanhang
 							else if (resultGrid2.Rows[rowIndex].Cells[18].Value.ToString() == "DAGUI" || resultGrid2.Rows[rowIndex].Cells[18].Value.ToString() == "DAXULY")
 							{
 								sqlQuery = "SELECT Mabaohanh, Loibaohanh, Trigia, Tralai, Bien FROM tbl_YCaubaohanh where Sophieu_YCBH = '" + resultGrid2.Rows[rowIndex].Cells[17].Value.ToString().Replace("'", "''") + "'";
-								resultTable = dataAccess.GetList(sqlQuery);
+								resultTable = dataAccess.ExecuteQuery(sqlQuery);
 								entryParts = resultTable.Rows[0][0].ToString().Split(new string[] { "||||" }, StringSplitOptions.None);
 
 								for (int partIndex = 0; partIndex < entryParts.Length; partIndex += 12)
@@ -113,13 +112,13 @@ namespace Quanlybanhang
 									if (entryParts[partIndex + 8].ToString() == "Không")
 									{
 										sqlQuery = "UPDATE tbl_baohanh SET Trigia = '" + currentValue.Replace(".", "").Replace("'", "''") + "' WHERE Id = '" + itemName.Replace("'", "''") + "'";
-										dataAccess.Execute(sqlQuery);
+										dataAccess.ExecuteUpdateWithCount(sqlQuery);
 									}
 								}
 							}
 							
 							str_Kiemtra = "DELETE * FROM tbl_YCaubaohanh where Sophieu_YCBH = '" + resultGrid2.Rows[rowIndex].Cells[17].Value.ToString().Replace("'", "''") + "'";
-							dataAccess.ExecuteCommand(str_Kiemtra);
+							dataAccess.ExecuteUpdateWithCount(str_Kiemtra);
 						}
 					}
 					catch { }
@@ -128,7 +127,7 @@ namespace Quanlybanhang
 				
 				RunReport();
 				LoadSelectionResults();
-				dataAccess.ConnectionClose();
+				dataAccess.CloseConnection();
 			}
 		}
 		private void SwitchToWarrantyPanel2(object sender, MouseEventArgs e) 
@@ -151,11 +150,11 @@ namespace Quanlybanhang
 			{
 				tabControl01.SelectedIndex = 2;
 			}
-			rbLoc1.Enabled = true;
-			rdXuatSuaQua.Enabled = true;
+			panelBHoverLabel.Enabled = true;
+			warrantyHoverLabel.Enabled = true;
 			cbPhieuBaoHanhChitiet.Enabled = false;
-			cbTatSuaNhanhPhieu.Show();
-			pnSuaNhanhPhieu.Show();
+			panelBLabel.Show();
+			warrantyLabel.Show();
 			cbTheoDoiPhieuBH.Hide();
 		}
 		private void ReturnToMainPanel(object sender, EventArgs e) 

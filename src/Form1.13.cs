@@ -13,40 +13,40 @@ namespace Quanlybanhang
         private void SearchRecords()
         {
             string loc= " where ";
-            if (cbo_filter.SelectedIndex==0)
+            if (secondSearchFieldComboBox.SelectedIndex==0)
             {
-                loc = loc + " lower(HOVATEN)  like N'%" + RemoveVietnameseDiacritics(txt_filter.Text).ToLower().Replace("'", "''")+"%' ";
+                loc = loc + " lower(HOVATEN)  like N'%" + RemoveVietnameseDiacritics(secondSearchValueTextBox.Text).ToLower().Replace("'", "''")+"%' ";
             }
-            else if (cbo_filter.SelectedIndex == 1)
+            else if (secondSearchFieldComboBox.SelectedIndex == 1)
             {
-                loc = loc + " SDT  like N'%" + txt_filter.Text.Replace("'", "''") + "%' ";
+                loc = loc + " SDT  like N'%" + secondSearchValueTextBox.Text.Replace("'", "''") + "%' ";
             }
-            else if (cbo_filter.SelectedIndex == 2)
+            else if (secondSearchFieldComboBox.SelectedIndex == 2)
             {
-                loc = loc + " DIACHI  like N'%" + txt_filter.Text.Replace("'", "''") + "%' ";
+                loc = loc + " DIACHI  like N'%" + secondSearchValueTextBox.Text.Replace("'", "''") + "%' ";
             }
 
-            dgv_khachhang.Rows.Clear();
+            secondSearchResultsGrid.Rows.Clear();
             string date_st = "";
             logEntry = "";
-            if (cb_filter.Checked)
+            if (secondDateRangeCheckBox.Checked)
             {
-                dtp_NgayBatDau.Value = new DateTime(dtp_NgayBatDau.Value.Year, dtp_NgayBatDau.Value.Month, dtp_NgayBatDau.Value.Day, 0, 0, 0);
-                dtp_NgayKetThuc.Value = new DateTime(dtp_NgayKetThuc.Value.Year, dtp_NgayKetThuc.Value.Month, dtp_NgayKetThuc.Value.Day, 23, 59, 59);
-                TimeSpan t= dtp_NgayKetThuc.Value - dtp_NgayBatDau.Value;
+                secondStartDatePicker.Value = new DateTime(secondStartDatePicker.Value.Year, secondStartDatePicker.Value.Month, secondStartDatePicker.Value.Day, 0, 0, 0);
+                secondEndDatePicker.Value = new DateTime(secondEndDatePicker.Value.Year, secondEndDatePicker.Value.Month, secondEndDatePicker.Value.Day, 23, 59, 59);
+                TimeSpan t= secondEndDatePicker.Value - secondStartDatePicker.Value;
                 if(t.Seconds<0)
                 {
                     ShowMessageDialog("Lỗi :","","","","","","Ngày Bắt Đầu Và Kết Thúc Không Phù Hợp",400,147,false);
                     return;
                 }
-                date_st = "  and  CONVERT(DATETIME, Ngay, 103) >= CONVERT(DATETIME, '" + dtp_NgayBatDau.Value + "', 103)  and CONVERT(DATETIME, Ngay, 103) <= CONVERT(DATETIME, '" + dtp_NgayKetThuc.Value + "', 103) ";
+                date_st = "  and  CONVERT(DATETIME, Ngay, 103) >= CONVERT(DATETIME, '" + secondStartDatePicker.Value + "', 103)  and CONVERT(DATETIME, Ngay, 103) <= CONVERT(DATETIME, '" + secondEndDatePicker.Value + "', 103) ";
             }
             Cursor.Current = Cursors.WaitCursor;
 
             try
             {
                 sqlQuery = " SELECT  * FROM KHACHHANG " + loc + date_st + " order by cast(ID as int)  ";
-                resultTable = dataAccess.GetDataTable(sqlQuery);
+                resultTable = dataAccess.ExecuteQuery(sqlQuery);
                 for (rowIndex = 0; rowIndex < resultTable.Rows.Count; rowIndex++)
                 {
                     if (resultTable.Rows[rowIndex][9].ToString() == Resources.StringPool.ReadString(1377))
@@ -63,7 +63,7 @@ namespace Quanlybanhang
                     }
                     string ngay = string.Format(Resources.StringPool.ReadString(1724), Convert.ToDateTime(resultTable.Rows[rowIndex][4].ToString()));
                     splitParts = resultTable.Rows[rowIndex][3].ToString().Split(new string[] { Resources.StringPool.ReadString(5562) }, StringSplitOptions.None);
-                    dgv_khachhang.Rows.Add(false, ngay, resultTable.Rows[rowIndex][1].ToString(), resultTable.Rows[rowIndex][2].ToString(), splitParts[1].ToString(), splitParts[0].ToString(), statusText, resultTable.Rows[rowIndex][0].ToString(), splitParts[3].ToString());
+                    secondSearchResultsGrid.Rows.Add(false, ngay, resultTable.Rows[rowIndex][1].ToString(), resultTable.Rows[rowIndex][2].ToString(), splitParts[1].ToString(), splitParts[0].ToString(), statusText, resultTable.Rows[rowIndex][0].ToString(), splitParts[3].ToString());
 
                 }
             }
@@ -73,8 +73,8 @@ namespace Quanlybanhang
             }
             try
             {
-                dgv_khachhang.ClearSelection();
-                dgv_khachhang.CurrentRow.Selected = false;
+                secondSearchResultsGrid.ClearSelection();
+                secondSearchResultsGrid.CurrentRow.Selected = false;
             }
             catch
             {
@@ -82,7 +82,7 @@ namespace Quanlybanhang
             }
 
 
-            if (dgv_khachhang.RowCount <= 0)
+            if (secondSearchResultsGrid.RowCount <= 0)
             {
                 ShowMessageDialog("Thông Báo :ⓘ", "", "", "", "", "", "Không Tìm Thấy", 250, 147, false);
             }
@@ -99,9 +99,9 @@ namespace Quanlybanhang
 
         private void ShowSearchBoxHint(object sender, EventArgs e)
         {
-            if (txt_filter.Text == "")
+            if (secondSearchValueTextBox.Text == "")
             {
-                panel9.Show();
+                labelProductExtra.Show();
             }
         }
 
@@ -113,9 +113,9 @@ namespace Quanlybanhang
         private void DeleteCheckedEntriesAndRefresh(object sender, EventArgs e)
         {
             bool ktramau = false;
-            for (int m = dgv_khachhang.RowCount - 1; m >= 0; m--)
+            for (int m = secondSearchResultsGrid.RowCount - 1; m >= 0; m--)
             {
-                if (Convert.ToBoolean(dgv_khachhang.Rows[m].Cells[0].Value) == true)
+                if (Convert.ToBoolean(secondSearchResultsGrid.Rows[m].Cells[0].Value) == true)
                 {
                     ktramau = true;
                 }
@@ -130,18 +130,18 @@ namespace Quanlybanhang
                 deletePrompted = false;
 
                 bool kt = dataAccess.BeginTran();
-                for (int m = dgv_khachhang.RowCount - 1; m >= 0; m--)
+                for (int m = secondSearchResultsGrid.RowCount - 1; m >= 0; m--)
                 {
 
-                    if (Convert.ToBoolean(dgv_khachhang.Rows[m].Cells[0].Value) == true)
+                    if (Convert.ToBoolean(secondSearchResultsGrid.Rows[m].Cells[0].Value) == true)
                     {
                         try
                         {
 
-                            sqlQuery = "DELETE FROM KHACHHANG where sdt ='" + dgv_khachhang.Rows[m].Cells[7].Value.ToString().Replace("'", "''") + "'" + "";
+                            sqlQuery = "DELETE FROM KHACHHANG where sdt ='" + secondSearchResultsGrid.Rows[m].Cells[7].Value.ToString().Replace("'", "''") + "'" + "";
                             if (!deletePrompted)
                             {
-                                if (!dataAccess.ExecuteNonQuery(sqlQuery))
+                                if (!dataAccess.ExecuteUpdateRepairOnly(sqlQuery))
                                 {
                                     dataAccess.RoleBackTran();
                                     ShowMessageDialog("Thông Báo : Thất Bại ❌", "", "", "", "", "", "KIỂM TRA SỐ ĐIỆN THOẠI!", 400, 147, false);
@@ -154,7 +154,7 @@ namespace Quanlybanhang
                             }
                             else
                             {
-                                dataAccess.ExecuteNonQuery(sqlQuery);
+                                dataAccess.ExecuteUpdateRepairOnly(sqlQuery);
                             }
 
                         }
@@ -164,7 +164,7 @@ namespace Quanlybanhang
                         }
                     }
                 }
-                dataAccess.RoleBackTran();
+                dataAccess.CommitTran();
             }
             SearchRecords();
 
@@ -255,7 +255,7 @@ namespace Quanlybanhang
 
         private void HideSecondTooltip(object sender, EventArgs e)
         {
-            panelFindkhachang.Hide();
+            searchHintLabel2.Hide();
         }
 
         private void OnSecondSearchKeyDown(object sender, KeyEventArgs e)
@@ -270,7 +270,7 @@ namespace Quanlybanhang
         {
             if (searchValueTextBox.Text == "")
             {
-                panelFindkhachang.Show();
+                searchHintLabel2.Show();
             }
         }
 
@@ -289,10 +289,10 @@ namespace Quanlybanhang
 
         private void OpenSecondGridEntry(object sender, DataGridViewCellEventArgs e)
         {
-            if (dgv_khachhang.CurrentRow.Cells[6].Value.ToString() != "1")
+            if (secondSearchResultsGrid.CurrentRow.Cells[6].Value.ToString() != "1")
             {
              
-                    NhatKyBanHang sua = new NhatKyBanHang(dgv_khachhang.CurrentRow.Cells[7].Value.ToString(), true);
+                    NhatKyBanHang sua = new NhatKyBanHang(secondSearchResultsGrid.CurrentRow.Cells[7].Value.ToString(), true);
                     sua.ShowDialog();
                 
 
@@ -300,7 +300,7 @@ namespace Quanlybanhang
 
             else
             {
-                NhatKyBanHang_CapNhat sua = new NhatKyBanHang_CapNhat(dgv_khachhang.CurrentRow.Cells[7].Value.ToString(), true);
+                NhatKyBanHang_CapNhat sua = new NhatKyBanHang_CapNhat(secondSearchResultsGrid.CurrentRow.Cells[7].Value.ToString(), true);
                 sua.ShowDialog();
             }
         }
@@ -336,7 +336,7 @@ namespace Quanlybanhang
                             sqlQuery = @"DELETE FROM PHATSINH where  TL ='" + secondSearchResultsGrid.Rows[m].Cells[7].Value.ToString().Replace("'", "''") + "'" + "";
                             if (!deletePrompted)
                             {
-                                if (!dataAccess.ExecuteNonQuery(sqlQuery))
+                                if (!dataAccess.ExecuteUpdateRepairOnly(sqlQuery))
                                 {
                                     dataAccess.RoleBackTran();
                                     ShowMessageDialog("Thông Báo : Thất Bại ❌", "", "", "", "", "", "KIỂM TRA LẠI PHÁT SINH!", 400, 147, false);
@@ -349,7 +349,7 @@ namespace Quanlybanhang
                             }
                             else
                             {
-                                dataAccess.ExecuteNonQuery(sqlQuery);
+                                dataAccess.ExecuteUpdateRepairOnly(sqlQuery);
                             }
 
                         }
@@ -359,7 +359,7 @@ namespace Quanlybanhang
                         }
                     }
                 }
-                dataAccess.RoleBackTran();
+                dataAccess.CommitTran();
             }
             LoadSecondSearchResults();
 
@@ -396,7 +396,7 @@ namespace Quanlybanhang
                             sqlQuery = "DELETE FROM KHACHHANG where SDT='" + searchResultsGrid.Rows[m].Cells[6].Value.ToString().Replace("'", "''") + "'";
                             if (!deletePrompted)
                             {
-                                if (!dataAccess.ExecuteNonQuery(sqlQuery))
+                                if (!dataAccess.ExecuteUpdateRepairOnly(sqlQuery))
                                 {
                                     dataAccess.RoleBackTran();
                                     ShowMessageDialog("Thông Báo : Thất Bại ❌", "", "", "", "", "", "KIỂM TRA LẠI SĐT KHÁCH HÀNG", 400, 147, false);
@@ -409,7 +409,7 @@ namespace Quanlybanhang
                             }
                             else
                             {
-                                dataAccess.ExecuteNonQuery(sqlQuery);
+                                dataAccess.ExecuteUpdateRepairOnly(sqlQuery);
                             }
 
                         }
@@ -419,22 +419,22 @@ namespace Quanlybanhang
                         }
                     }
                 }
-                dataAccess.RoleBackTran();
+                dataAccess.CommitTran();
             }
             LoadSearchResults();
         }
 
         private void ToggleDateRangeEnabled(object sender, EventArgs e)
         {
-            if (cb_filter.Checked)
+            if (secondDateRangeCheckBox.Checked)
             {
-                dtp_NgayBatDau.Enabled = true;
-                dtp_NgayKetThuc.Enabled = true;
+                secondStartDatePicker.Enabled = true;
+                secondEndDatePicker.Enabled = true;
             }
             else
             {
-                dtp_NgayBatDau.Enabled = false;
-                dtp_NgayKetThuc.Enabled = false;
+                secondStartDatePicker.Enabled = false;
+                secondEndDatePicker.Enabled = false;
             }
         }
 
@@ -454,12 +454,12 @@ namespace Quanlybanhang
 
         private void HideSearchTooltip(object sender, EventArgs e)
         {
-            panel9.Hide();
+            labelProductExtra.Hide();
         }
 
         private void FocusSearchBox6(object sender, EventArgs e)
         {
-            txt_filter.Select();
+            secondSearchValueTextBox.Select();
         }
 
         private void OnSearchKeyDown6(object sender, KeyEventArgs e)
@@ -485,34 +485,34 @@ namespace Quanlybanhang
 
         private void OpenMenuPanel(object sender, MouseEventArgs e)
         {
-            label28.Show();
-            label25.Hide();
+            secondaryDetailButton.Show();
+            secondaryButton.Hide();
         }
 
         private void ResetMenuSelection(object sender, EventArgs e)
         {
             tabControl02.SelectedIndex = 0;
-            label28.Enabled = false;
-            label27.Enabled = true;
-            label25.Hide();
-            label26.Show();
+            secondaryDetailButton.Enabled = false;
+            tertiaryDetailButton.Enabled = true;
+            secondaryButton.Hide();
+            tertiaryButton.Show();
         }
 
         private void CloseMenuPanel(object sender, EventArgs e)
         {
-            label25.Show();
-            label28.Hide();
+            secondaryButton.Show();
+            secondaryDetailButton.Hide();
         }
 
         private void DrawPanelBorder(object sender, PaintEventArgs e)
         {
-            ControlPaint.DrawBorder(e.Graphics, label28.ClientRectangle, Color.Gray, ButtonBorderStyle.Solid);
+            ControlPaint.DrawBorder(e.Graphics, secondaryDetailButton.ClientRectangle, Color.Gray, ButtonBorderStyle.Solid);
         }
 
         private void OpenSubMenuPanel(object sender, MouseEventArgs e)
         {
-            label27.Show();
-            label26.Hide();
+            tertiaryDetailButton.Show();
+            tertiaryButton.Hide();
         }
     }
 }

@@ -8,7 +8,6 @@ using System.Security.Cryptography;
 using System.Windows.Forms;
 using Excel = Microsoft.Office.Interop.Excel;
 using Microsoft.Reporting.WinForms;
-using ThemeColorPicker;
 using Resources;
 namespace Quanlybanhang
 {
@@ -17,21 +16,21 @@ namespace Quanlybanhang
         private void SwitchToPageOne(object sender, EventArgs e)
         {
             tabControl02.SelectedIndex = 1;
-            label28.Enabled = true;
-            label27.Enabled = false;
-            label25.Show();
-            label26.Hide();
+            secondaryDetailButton.Enabled = true;
+            tertiaryDetailButton.Enabled = false;
+            secondaryButton.Show();
+            tertiaryButton.Hide();
         }
 
         private void ReturnToMainPanel2(object sender, EventArgs e)
         {
-            label26.Show();
-            label27.Hide();
+            tertiaryButton.Show();
+            tertiaryDetailButton.Hide();
         }
 
         private void DrawGrayBorderPanelOne(object sender, PaintEventArgs e)
         {
-            ControlPaint.DrawBorder(e.Graphics, label27.ClientRectangle, Color.Gray, ButtonBorderStyle.Solid);
+            ControlPaint.DrawBorder(e.Graphics, tertiaryDetailButton.ClientRectangle, Color.Gray, ButtonBorderStyle.Solid);
         }
 
         private void ShowSecondPanel(object sender, MouseEventArgs e)
@@ -49,10 +48,10 @@ namespace Quanlybanhang
             }
 
             currentMode = 0;
-            secondTabControl.SelectedIndex = 5;
-            secondPanelLabel1.Enabled = true;
+            tabSales.SelectedIndex = 5;
+            labelSalesMainActive.Enabled = true;
             label11.Enabled = true;
-            secondPanelLabel2.Show();
+            labelSalesMain.Show();
             label14.Show();
             label30.Enabled = false;
             label29.Hide();
@@ -98,13 +97,13 @@ namespace Quanlybanhang
             }
 
             currentMode = 0;
-            thirdTabControl.SelectedIndex = 4;
-            thirdPanelLabel1.Enabled = true;
-            thirdPanelLabel2.Enabled = true;
-            thirdPanelLabel3.Enabled = true;
-            thirdPanelLabel4.Show();
-            thirdPanelLabel5.Show();
-            thirdPanelLabel6.Show();
+            tabImport.SelectedIndex = 4;
+            labelImportMainActive.Enabled = true;
+            labelImportListActive.Enabled = true;
+            labelImportSupplierActive.Enabled = true;
+            labelImportMain.Show();
+            labelImportList.Show();
+            labelImportSupplier.Show();
             label32.Enabled = false;
             label31.Hide();
 
@@ -128,54 +127,54 @@ namespace Quanlybanhang
 
         private void ShowFourthPanel(object sender, MouseEventArgs e)
         {
-            fourthPanelActiveLabel.Show();
-            fourthPanelIdleLabel.Hide();
+            quaternaryDetailButton.Show();
+            quaternaryButton.Hide();
         }
 
         private void ResetFourthPanel(object sender, EventArgs e)
         {
-            fourthTabControl.SelectedIndex = 0;
-            fourthPanelActiveLabel.Enabled = false;
-            fifthPanelActiveLabel.Enabled = true;
-            fourthPanelIdleLabel.Hide();
-            fifthPanelIdleLabel.Show();
+            tabControl04.SelectedIndex = 0;
+            quaternaryDetailButton.Enabled = false;
+            quinaryDetailButton.Enabled = true;
+            quaternaryButton.Hide();
+            quinaryButton.Show();
         }
 
         private void HideFourthPanel(object sender, EventArgs e)
         {
-            fourthPanelIdleLabel.Show();
-            fourthPanelActiveLabel.Hide();
+            quaternaryButton.Show();
+            quaternaryDetailButton.Hide();
         }
 
         private void DrawBorderFourthPanel(object sender, PaintEventArgs e)
         {
-            ControlPaint.DrawBorder(e.Graphics, fourthPanelActiveLabel.ClientRectangle, Color.Gray, ButtonBorderStyle.Solid);
+            ControlPaint.DrawBorder(e.Graphics, quaternaryDetailButton.ClientRectangle, Color.Gray, ButtonBorderStyle.Solid);
         }
 
         private void ShowFifthPanel(object sender, MouseEventArgs e)
         {
-            fifthPanelActiveLabel.Show();
-            fifthPanelIdleLabel.Hide();
+            quinaryDetailButton.Show();
+            quinaryButton.Hide();
         }
 
         private void SetFifthPanelMode(object sender, EventArgs e)
         {
-            fourthTabControl.SelectedIndex = 1;
-            fourthPanelActiveLabel.Enabled = true;
-            fifthPanelActiveLabel.Enabled = false;
-            fourthPanelIdleLabel.Show();
-            fifthPanelIdleLabel.Hide();
+            tabControl04.SelectedIndex = 1;
+            quaternaryDetailButton.Enabled = true;
+            quinaryDetailButton.Enabled = false;
+            quaternaryButton.Show();
+            quinaryButton.Hide();
         }
 
         private void HideFifthPanel(object sender, EventArgs e)
         {
-            fifthPanelIdleLabel.Show();
-            fifthPanelActiveLabel.Hide();
+            quinaryButton.Show();
+            quinaryDetailButton.Hide();
         }
 
         private void DrawBorderFifthPanel(object sender, PaintEventArgs e)
         {
-            ControlPaint.DrawBorder(e.Graphics, fifthPanelActiveLabel.ClientRectangle, Color.Gray, ButtonBorderStyle.Solid);
+            ControlPaint.DrawBorder(e.Graphics, quinaryDetailButton.ClientRectangle, Color.Gray, ButtonBorderStyle.Solid);
         }
 
         private void FilterDiscountKeys(object sender, KeyPressEventArgs e)
@@ -199,7 +198,7 @@ namespace Quanlybanhang
             {
                 Str_KiemTraSoLuongTonKho = stockQuantityTextBox.Text.Replace(".", "");
 
-                var void_false = dataAccess.ExecuteSql(Update_TenPhieuIn());
+                var void_false = dataAccess.ExecuteUpdateWithCount(Update_TenPhieuIn());
             }
             catch
             {
@@ -371,7 +370,7 @@ namespace Quanlybanhang
             {
                 if (Convert.ToInt64(ReturnReasonTextBox.Text.Replace(".", "")) > Convert.ToInt64(WarrantyTextBox.Text.Replace(".", "")))
                 {
-                    if (secondDiscountTypeComboBox.SelectedIndex == 0)
+                    if (DiscountTypeComboBox.SelectedIndex == 0)
                     {
                         ShowMessageDialog("giảm giá quá giá trị hóa đơn", "", "", "", "", "", StringPool.ReadString(2203), 450, 147, false);
                         ReturnReasonTextBox.Text = "";
@@ -391,7 +390,7 @@ namespace Quanlybanhang
 
             try
             {
-                if (secondDiscountTypeComboBox.SelectedIndex == 0) {
+                if (DiscountTypeComboBox.SelectedIndex == 0) {
                     orderNumber = Convert.ToInt64(WarrantyTextBox.Text.Replace(".", "")) - Convert.ToInt64(ReturnReasonTextBox.Text.Replace(".", ""));
                 } else {
                     orderNumber = Convert.ToInt64(WarrantyTextBox.Text.Replace(".", "")) + Convert.ToInt64(ReturnReasonTextBox.Text.Replace(".", ""));

@@ -22,7 +22,7 @@ namespace Quanlybanhang
 				{
 					try
 					{
-						bool a = actionButton.Focus();
+						bool a = salesDebtViewButton.Focus();
 				}
 				catch{ /* Ignore */ }
 			}

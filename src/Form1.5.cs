@@ -9,7 +9,6 @@ using System.Runtime;
 using System.Security.Cryptography;
 using System.Security;
 using System.Data.OleDb;
-using System.DirectoryServices.AccountManagement;
 using Resources;
 
 namespace Quanlybanhang

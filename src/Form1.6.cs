@@ -1,14 +1,11 @@
 using System;
 using System.Windows.Forms;
 using System.Data.SqlClient;
-using ThemeColorPicker;
 using Excel = Microsoft.Office.Interop.Excel;  //thu vien de import tu excel
 using Microsoft.Win32;
 using System.IO.Ports;
 using System.Management;
 using Microsoft.Reporting.WinForms;
-using System.DirectoryServices;
-using System.DirectoryServices.AccountManagement;
 using System.IO.Compression;
 
 namespace Quanlybanhang 
@@ -19,14 +16,14 @@ namespace Quanlybanhang
 
         private void OnPrintReceiptCheckedChanged(object sender, EventArgs e)
         {
-            bool_CauHinhInHoaDon_InTrucTienRaGiay_NhapHang = checkBox3.Checked;
-            bool bo = dataAccess.CheckResult(Update_CauHinh());
+            bool_CauHinhInHoaDon_InTrucTienRaGiay_NhapHang = cbChucNang_NhapHang.Checked;
+            bool bo = dataAccess.ExecuteUpdateWithCount(Update_CauHinh());
         }
 
         private void OnPrinterTypeChanged2(object sender, EventArgs e)
         {
             int_CauHinhInHoaDon_LoaiMayIn_NhapHang = comboBox1.SelectedIndex;
-            bool bo = dataAccess.CheckResult(Update_CauHinh());
+            bool bo = dataAccess.ExecuteUpdateWithCount(Update_CauHinh());
         }
             
         #region Xoa san pham trong Phieu Nhap Hang
@@ -137,14 +134,14 @@ namespace Quanlybanhang
             if (ShowMessageDialog(Resources.StringPool.ReadString(79799), Resources.StringPool.ReadString(79876), "", "", "", Resources.StringPool.ReadString(67896), Resources.StringPool.ReadString(67901), 450, 147, true))
             {
                 dataAccess.OpenConnection();
-                if (!dataAccess.ExecuteNonQuery(Resources.StringPool.ReadString(79963) + dgvSelected.CurrentRow.Cells[0].Value.ToString().Replace("'", "''") + Resources.StringPool.ReadString(1627)))
+                if (!dataAccess.ExecuteUpdateRepairOnly(Resources.StringPool.ReadString(79963) + dgvSelected.CurrentRow.Cells[0].Value.ToString().Replace("'", "''") + Resources.StringPool.ReadString(1627)))
                 {
                     dataAccess.CloseConnection();
                     ShowMessageDialog(Resources.StringPool.ReadString(2949), "", "", "", "", "", Resources.StringPool.ReadString(2203), 400, 147, false);
                     return;
                 }
-                dataAccess.ExecuteNonQuery(Resources.StringPool.ReadString(80054) + dgvSelected.CurrentRow.Cells[0].Value.ToString().Replace("'", "''") + Resources.StringPool.ReadString(1627));
-                Load_Data_To_Table();
+                dataAccess.ExecuteUpdateWithCount(Resources.StringPool.ReadString(80054) + dgvSelected.CurrentRow.Cells[0].Value.ToString().Replace("'", "''") + Resources.StringPool.ReadString(1627));
+                Loadcbbor_va_list_thuocnhom();
                 LoadSalesData();
                 dataAccess.CloseConnection();
             }
@@ -166,7 +163,7 @@ namespace Quanlybanhang
             if (bool_refresh)
             {
                 dataAccess.OpenConnection();
-                Load_Data_To_Table();
+                Loadcbbor_va_list_thuocnhom();
                 dataAccess.CloseConnection();
             }
             bool_refresh = false;

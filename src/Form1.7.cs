@@ -4,7 +4,6 @@ using System.Data.SqlClient;
 using System.Windows.Forms;
 using Resources;
 using System.Management;
-using System.DirectoryServices.AccountManagement;
 
 namespace Quanlybanhang
 {
@@ -25,11 +24,11 @@ namespace Quanlybanhang
             {
                 Cursor.Current = Cursors.WaitCursor;
                 statusText = "";
-                if (textBox1.Text != "")
+                if (cboSummaryFilter.Text != "")
                 {
-                    statusText = StringPool.ReadString(71434) + textBox1.Text.Replace("'", "''") + StringPool.ReadString(1627);
+                    statusText = StringPool.ReadString(71434) + cboSummaryFilter.Text.Replace("'", "''") + StringPool.ReadString(1627);
                 }
-                dataGridView1.Rows.Clear();
+                dgvSummary.Rows.Clear();
                 bool ket_noi = dataAccess.OpenConnection();
                 sqlQuery = StringPool.ReadString(84238) + statusText + StringPool.ReadString(72746) + String.Format("{0:yyyy-MM-dd HH:mm:ss}", dateTimePicker1.Value) + "'  AND '" + String.Format("{0:yyyy-MM-dd HH:mm:ss}", dateTimePicker2.Value) + StringPool.ReadString(84504);
                 double tongtien = 0;
@@ -56,7 +55,7 @@ namespace Quanlybanhang
 							sqlQuery = StringPool.ReadString(73596) + remark;
 							resultTable = dataAccess.QueryTable(sqlQuery);
 							itemCodeText = resultTable.Rows[0][0].ToString();
-							this.dataGridView1.Rows.Add((i + 1).ToString(), remark, itemCodeText, tongtien);
+							this.dgvSummary.Rows.Add((i + 1).ToString(), remark, itemCodeText, tongtien);
 						}
 						catch
 						{
@@ -67,16 +66,16 @@ namespace Quanlybanhang
                 {
                 }
                 dataAccess.CloseConnection();
-                textBox2.Text = FormatAmount(tiencodinh.ToString());
+                txtSummaryTotal.Text = FormatAmount(tiencodinh.ToString());
                 try
                 {
-                    dataGridView1.ClearSelection();
-                    dataGridView1.CurrentRow.Selected = false;
+                    dgvSummary.ClearSelection();
+                    dgvSummary.CurrentRow.Selected = false;
                 }
                 catch
                 {
                 }
-                if (dataGridView1.RowCount <= 0)
+                if (dgvSummary.RowCount <= 0)
                 {
                     ShowMessageDialog("Không tìm thấy thông tin cần tìm !", "", "", "", "", "", "Ok", 250, 147, false);
                 }
@@ -85,9 +84,9 @@ namespace Quanlybanhang
         }
         private void LoadDetailedReport()
         {
-            dateTimePicker4.Value = new DateTime(dateTimePicker4.Value.Year, dateTimePicker4.Value.Month, dateTimePicker4.Value.Day, 0, 0, 0);
-            dateTimePicker3.Value = new DateTime(dateTimePicker3.Value.Year, dateTimePicker3.Value.Month, dateTimePicker3.Value.Day, 23, 59, 59);
-            TimeSpan ngaythanhtoan = dateTimePicker3.Value - dateTimePicker4.Value;
+            dtpDetailFrom.Value = new DateTime(dtpDetailFrom.Value.Year, dtpDetailFrom.Value.Month, dtpDetailFrom.Value.Day, 0, 0, 0);
+            dtpDetailTo.Value = new DateTime(dtpDetailTo.Value.Year, dtpDetailTo.Value.Month, dtpDetailTo.Value.Day, 23, 59, 59);
+            TimeSpan ngaythanhtoan = dtpDetailTo.Value - dtpDetailFrom.Value;
             if (ngaythanhtoan.Seconds < 0)
             {
                 ShowMessageDialog("Kiểm tra lại ngày !", "", "", "", "", "", "Ok", 400, 147, false);
@@ -96,19 +95,19 @@ namespace Quanlybanhang
             else
             {
                 Cursor.Current = Cursors.WaitCursor;
-                dataGridView2.Rows.Clear();
+                dgvDetail.Rows.Clear();
                 statusText = "";
-                if (textBox3.Text != "")
+                if (cboDetailFilter.Text != "")
                 {
-                    statusText = StringPool.ReadString(71434) + textBox3.Text.Replace("'", "''") + StringPool.ReadString(1627);
+                    statusText = StringPool.ReadString(71434) + cboDetailFilter.Text.Replace("'", "''") + StringPool.ReadString(1627);
                 }
-                if (txtEntry.Text == "")
+                if (txtProductCode.Text == "")
                 {
-                    sqlQuery = StringPool.ReadString(84817) + statusText + StringPool.ReadString(72746) + String.Format("{0:yyyy-MM-dd HH:mm:ss}", dateTimePicker4.Value) + "'  AND '" + String.Format("{0:yyyy-MM-dd HH:mm:ss}", dateTimePicker3.Value) + StringPool.ReadString(2580);
+                    sqlQuery = StringPool.ReadString(84817) + statusText + StringPool.ReadString(72746) + String.Format("{0:yyyy-MM-dd HH:mm:ss}", dtpDetailFrom.Value) + "'  AND '" + String.Format("{0:yyyy-MM-dd HH:mm:ss}", dtpDetailTo.Value) + StringPool.ReadString(2580);
                 }
                 else
                 {
-                    sqlQuery = StringPool.ReadString(85123) + txtEntry.Text.Replace("'", "''") + statusText + StringPool.ReadString(85289) + String.Format("{0:yyyy-MM-dd HH:mm:ss}", dateTimePicker4.Value) + "'  AND '" + String.Format("{0:yyyy-MM-dd HH:mm:ss}", dateTimePicker3.Value) + StringPool.ReadString(2580);
+                    sqlQuery = StringPool.ReadString(85123) + txtProductCode.Text.Replace("'", "''") + statusText + StringPool.ReadString(85289) + String.Format("{0:yyyy-MM-dd HH:mm:ss}", dtpDetailFrom.Value) + "'  AND '" + String.Format("{0:yyyy-MM-dd HH:mm:ss}", dtpDetailTo.Value) + StringPool.ReadString(2580);
                 }
 
                 double tiencodinh = 0;
@@ -184,7 +183,7 @@ namespace Quanlybanhang
                             bool them1 = ex_bc.ExecuteUpdateRepairOnly(StringPool.ReadString(85550) + resultTable.Rows[rowIndex][0].ToString() + StringPool.ReadString(85610) + tongtien + StringPool.ReadString(85607));
                         }
                     }
-                    if (combo_tinhtheoloai.SelectedIndex == 0)
+                    if (cboDetailSort.SelectedIndex == 0)
                     {
                         resultTable = ex_bc.QueryTable(StringPool.ReadString(85619));
                     }
@@ -202,7 +201,7 @@ namespace Quanlybanhang
                             if (System.Convert.ToDouble(resultTable.Rows[i][1].ToString()) > 0)
                             {
                                 thanhtien += System.Convert.ToDouble(resultTable.Rows[i][1].ToString());
-                                this.dataGridView2.Rows.Add((i + 1).ToString(), resultTable.Rows[i][0].ToString(), FormatCurrencyText(resultTable.Rows[i][1].ToString()), System.Convert.ToDouble(resultTable.Rows[i][2].ToString()));
+                                this.dgvDetail.Rows.Add((i + 1).ToString(), resultTable.Rows[i][0].ToString(), FormatCurrencyText(resultTable.Rows[i][1].ToString()), System.Convert.ToDouble(resultTable.Rows[i][2].ToString()));
                             }
                         }
                         catch
@@ -213,17 +212,17 @@ namespace Quanlybanhang
                 catch
                 {
                 }
-                textBox4.Text = FormatAmount(tiencodinh.ToString());
-                textBox7.Text = FormatCurrencyText(thanhtien.ToString());
+                txtDetailTotal.Text = FormatAmount(tiencodinh.ToString());
+                txtDetailSum.Text = FormatCurrencyText(thanhtien.ToString());
                 try
                 {
-                    dataGridView2.ClearSelection();
-                    dataGridView2.CurrentRow.Selected = false;
+                    dgvDetail.ClearSelection();
+                    dgvDetail.CurrentRow.Selected = false;
                 }
                 catch
                 {
                 }
-                if (dataGridView2.RowCount <= 0)
+                if (dgvDetail.RowCount <= 0)
                 {
                     ShowMessageDialog("Không tìm thấy thông tin cần tìm !", "", "", "", "", "", "Ok", 250, 147, false);
                 }
@@ -243,7 +242,7 @@ namespace Quanlybanhang
             else
             {
                 Cursor.Current = Cursors.WaitCursor;
-                dataGridView3.Rows.Clear();
+                dataGridView4.Rows.Clear();
                 bool ket_noi = dataAccess.OpenConnection();
                 sqlQuery = StringPool.ReadString(86077) + String.Format("{0:yyyy-MM-dd HH:mm:ss}", dateTimePicker6.Value) + "'  AND '" + String.Format("{0:yyyy-MM-dd HH:mm:ss}", dateTimePicker5.Value) + StringPool.ReadString(86397);
                 double tongtien = 0;
@@ -270,7 +269,7 @@ namespace Quanlybanhang
 							sqlQuery = StringPool.ReadString(2583) + remark + StringPool.ReadString(1627);
 							resultTable = dataAccess.QueryTable(sqlQuery);
 							itemCodeText = resultTable.Rows[0][0].ToString();
-							this.dataGridView3.Rows.Add((i + 1).ToString(), remark, itemCodeText, tongtien);
+							this.dataGridView4.Rows.Add((i + 1).ToString(), remark, itemCodeText, tongtien);
 						}
 						catch
 						{
@@ -282,16 +281,16 @@ namespace Quanlybanhang
                 {
                 }
                 dataAccess.CloseConnection();
-                textBox10.Text = FormatAmount(tiencodinh.ToString());
+                label161.Text = FormatAmount(tiencodinh.ToString());
                 try
                 {
-                    dataGridView3.ClearSelection();
-                    dataGridView3.CurrentRow.Selected = false;
+                    dataGridView4.ClearSelection();
+                    dataGridView4.CurrentRow.Selected = false;
                 }
                 catch
                 {
                 }
-                if (dataGridView3.RowCount <= 0)
+                if (dataGridView4.RowCount <= 0)
                 {
                     ShowMessageDialog("Không tìm thấy thông tin cần tìm !", "", "", "", "", "", "Ok", 250, 147, false);
                 }

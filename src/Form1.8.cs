@@ -34,7 +34,7 @@ namespace Quanlybanhang
                             return;
                         }
                         bool num_result = dataAccess.ExecuteUpdateRepairOnly(StringPool.ReadString(87069) + str_MaNhom + StringPool.ReadString(1627));
-                        LoadEmployeeGroups();
+                        Load_dsspmuansi();
                         ReloadAllLists2();
                         dataAccess.CloseConnection();
                     }
@@ -61,7 +61,7 @@ namespace Quanlybanhang
                 if (bool_refresh == true)
                 {
                     bool boo_OpenNewConnection = dataAccess.OpenConnection();
-                    LoadEmployeeGroups();
+                    Load_dsspmuansi();
                     dataAccess.CloseConnection();
                 }
                 bool_refresh = false;

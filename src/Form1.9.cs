@@ -35,7 +35,7 @@ namespace Quanlybanhang
 			}
 			else if (e.KeyCode == Keys.Tab)
 			{
-				chkTuSapDat_NhapHang.Focus();
+				addImportButton.Focus();
 			}
 		}
 
@@ -54,7 +54,7 @@ namespace Quanlybanhang
 
 		private void ToggleReportEmployeeCodeColumn(object sender, EventArgs e)
 		{
-			if (baocao_manhanvien_nhaphang.Checked)
+			if (cb_BaoCao_MaNhanVien_NhapHang.Checked)
 			{
 				bool_BaoCao_MaNhanVien_NhapHang = true;
 				ImportOrdersGrid.Columns[3].Visible = true;
@@ -64,12 +64,12 @@ namespace Quanlybanhang
 				bool_BaoCao_MaNhanVien_NhapHang = false;
 				ImportOrdersGrid.Columns[3].Visible = false;
 			}
-			dataAccess.InsertConfig(Update_CauHinh());
+			dataAccess.ExecuteUpdateWithCount(Update_CauHinh());
 		}
 
 		private void ToggleReportVoucherNumberColumn(object sender, EventArgs e)
 		{
-			if (baocao_sochungtu_nhaphang.Checked)
+			if (cb_BaoCao_SoChungTu_NhapHang.Checked)
 			{
 				bool_BaoCao_SoChungTu_NhapHang = true;
 				ImportOrdersGrid.Columns[4].Visible = true;
@@ -79,12 +79,12 @@ namespace Quanlybanhang
 				bool_BaoCao_SoChungTu_NhapHang = false;
 				ImportOrdersGrid.Columns[4].Visible = false;
 			}
-			dataAccess.InsertConfig(Update_CauHinh());
+			dataAccess.ExecuteUpdateWithCount(Update_CauHinh());
 		}
 
 		private void ToggleReportUnitColumn(object sender, EventArgs e)
 		{
-			if (baocao_donvitinh_nhaphang.Checked)
+			if (cb_BaoCao_DonViTinh_NhapHang.Checked)
 			{
 				bool_BaoCao_DonViTinh_NhapHang = true;
 				ImportOrdersGrid.Columns[7].Visible = true;
@@ -94,12 +94,12 @@ namespace Quanlybanhang
 				bool_BaoCao_DonViTinh_NhapHang = false;
 				ImportOrdersGrid.Columns[7].Visible = false;
 			}
-			dataAccess.InsertConfig(Update_CauHinh());
+			dataAccess.ExecuteUpdateWithCount(Update_CauHinh());
 		}
 
 		private void ToggleReportPromotionColumn(object sender, EventArgs e)
 		{
-			if (baocao_khuyenmai_nhaphang.Checked)
+			if (cb_BaoCao_KhuyenMai_NhapHang.Checked)
 			{
 				bool_BaoCao_KhuyenMai_NhapHang = true;
 				ImportOrdersGrid.Columns[11].Visible = true;
@@ -109,12 +109,12 @@ namespace Quanlybanhang
 				bool_BaoCao_KhuyenMai_NhapHang = false;
 				ImportOrdersGrid.Columns[11].Visible = false;
 			}
-			dataAccess.InsertConfig(Update_CauHinh());
+			dataAccess.ExecuteUpdateWithCount(Update_CauHinh());
 		}
 
 		private void ToggleReportNoteColumn(object sender, EventArgs e)
 		{
-			if (baocao_ghichu_nhaphang.Checked)
+			if (cb_BaoCao_GhiChu_NhapHang.Checked)
 			{
 				bool_BaoCao_GhiChu_NhapHang = true;
 				ImportOrdersGrid.Columns[17].Visible = true;
@@ -124,12 +124,12 @@ namespace Quanlybanhang
 				bool_BaoCao_GhiChu_NhapHang = false;
 				ImportOrdersGrid.Columns[17].Visible = false;
 			}
-			dataAccess.InsertConfig(Update_CauHinh());
+			dataAccess.ExecuteUpdateWithCount(Update_CauHinh());
 		}
 
 		private void ToggleRefreshEmployeeCodeColumn(object sender, EventArgs e)
 		{
-			if (refresh_mahoadon.Checked)
+			if (cb_refresh_MaNhanVien.Checked)
 			{
 				bool_refresh_MaNhanVien = true;
 				orderGrid.Columns[3].Visible = true;
@@ -139,12 +139,12 @@ namespace Quanlybanhang
 				bool_refresh_MaNhanVien = false;
 				orderGrid.Columns[3].Visible = false;
 			}
-			dataAccess.InsertConfig(Update_CauHinh());
+			dataAccess.ExecuteUpdateWithCount(Update_CauHinh());
 		}
 
 		private void ToggleRefreshVoucherNumberColumn(object sender, EventArgs e)
 		{
-			if (refresh_sochungtu.Checked)
+			if (cb_refresh_SoChungTu.Checked)
 			{
 				bool_refresh_SoChungTu = true;
 				orderGrid.Columns[4].Visible = true;
@@ -154,12 +154,12 @@ namespace Quanlybanhang
 				bool_refresh_SoChungTu = false;
 				orderGrid.Columns[4].Visible = false;
 			}
-			dataAccess.InsertConfig(Update_CauHinh());
+			dataAccess.ExecuteUpdateWithCount(Update_CauHinh());
 		}
 
 		private void ToggleRefreshUnitColumn(object sender, EventArgs e)
 		{
-			if (refresh_donvitinh.Checked)
+			if (cb_refresh_DonViTinh.Checked)
 			{
 				bool_refresh_DonViTinh = true;
 				orderGrid.Columns[6].Visible = true;
@@ -169,12 +169,12 @@ namespace Quanlybanhang
 				bool_refresh_DonViTinh = false;
 				orderGrid.Columns[6].Visible = false;
 			}
-			dataAccess.InsertConfig(Update_CauHinh());
+			dataAccess.ExecuteUpdateWithCount(Update_CauHinh());
 		}
 
 		private void ToggleRefreshPromotionColumn(object sender, EventArgs e)
 		{
-			if (refresh_khuyenmai.Checked)
+			if (cb_refresh_KhuyenMai.Checked)
 			{
 				bool_refresh_KhuyenMai = true;
 				orderGrid.Columns[10].Visible = true;
@@ -184,12 +184,12 @@ namespace Quanlybanhang
 				bool_refresh_KhuyenMai = false;
 				orderGrid.Columns[10].Visible = false;
 			}
-			dataAccess.InsertConfig(Update_CauHinh());
+			dataAccess.ExecuteUpdateWithCount(Update_CauHinh());
 		}
 
 		private void ToggleRefreshNoteColumn(object sender, EventArgs e)
 		{
-			if (refresh_ghichu.Checked)
+			if (cb_refresh_GhiChu.Checked)
 			{
 				bool_refresh_GhiChu = true;
 				orderGrid.Columns[16].Visible = true;
@@ -199,12 +199,12 @@ namespace Quanlybanhang
 				bool_refresh_GhiChu = false;
 				orderGrid.Columns[16].Visible = false;
 			}
-			dataAccess.InsertConfig(Update_CauHinh());
+			dataAccess.ExecuteUpdateWithCount(Update_CauHinh());
 		}
 
 		private void ToggleImportEmployeeCodeColumn(object sender, EventArgs e)
 		{
-			if (refresh_manhanvien_nhaphang.Checked)
+			if (cb_refresh_MaNhanVien_NhapHang.Checked)
 			{
 				bool_refresh_MaNhanVien_NhapHang = true;
 				ImportDetailGrid.Columns[3].Visible = true;
@@ -214,12 +214,12 @@ namespace Quanlybanhang
 				bool_refresh_MaNhanVien_NhapHang = false;
 				ImportDetailGrid.Columns[3].Visible = false;
 			}
-			dataAccess.InsertConfig(Update_CauHinh());
+			dataAccess.ExecuteUpdateWithCount(Update_CauHinh());
 		}
 
 		private void ToggleImportVoucherNumberColumn(object sender, EventArgs e)
 		{
-			if (refresh_sochungtu_nhaphang.Checked)
+			if (cb_refresh_SoChungTu_NhapHang.Checked)
 			{
 				bool_refresh_SoChungTu_NhapHang = true;
 				ImportDetailGrid.Columns[4].Visible = true;
@@ -229,12 +229,12 @@ namespace Quanlybanhang
 				bool_refresh_SoChungTu_NhapHang = false;
 				ImportDetailGrid.Columns[4].Visible = false;
 			}
-			dataAccess.InsertConfig(Update_CauHinh());
+			dataAccess.ExecuteUpdateWithCount(Update_CauHinh());
 		}
 
 		private void ToggleImportUnitColumn(object sender, EventArgs e)
 		{
-			if (refresh_donvitinh_nhaphang.Checked)
+			if (cb_refresh_DonViTinh_NhapHang.Checked)
 			{
 				bool_refresh_DonViTinh_NhapHang = true;
 				ImportDetailGrid.Columns[6].Visible = true;
@@ -244,12 +244,12 @@ namespace Quanlybanhang
 				bool_refresh_DonViTinh_NhapHang = false;
 				ImportDetailGrid.Columns[6].Visible = false;
 			}
-			dataAccess.InsertConfig(Update_CauHinh());
+			dataAccess.ExecuteUpdateWithCount(Update_CauHinh());
 		}
 
 		private void ToggleImportPromotionColumn(object sender, EventArgs e)
 		{
-			if (refresh_khuyenmai_nhaphang.Checked)
+			if (cb_refresh_KhuyenMai_NhapHang.Checked)
 			{
 				bool_refresh_KhuyenMai_NhapHang = true;
 				ImportDetailGrid.Columns[10].Visible = true;
@@ -259,12 +259,12 @@ namespace Quanlybanhang
 				bool_refresh_KhuyenMai_NhapHang = false;
 				ImportDetailGrid.Columns[10].Visible = false;
 			}
-			dataAccess.InsertConfig(Update_CauHinh());
+			dataAccess.ExecuteUpdateWithCount(Update_CauHinh());
 		}
 
 		private void ToggleImportNoteColumn(object sender, EventArgs e)
 		{
-			if (refresh_ghichu_nhaphang.Checked)
+			if (cb_refresh_GhiChu_NhapHang.Checked)
 			{
 				bool_refresh_GhiChu_NhapHang = true;
 				ImportDetailGrid.Columns[16].Visible = true;
@@ -274,7 +274,7 @@ namespace Quanlybanhang
 				bool_refresh_GhiChu_NhapHang = false;
 				ImportDetailGrid.Columns[16].Visible = false;
 			}
-			dataAccess.InsertConfig(Update_CauHinh());
+			dataAccess.ExecuteUpdateWithCount(Update_CauHinh());
 		}
 
 		private void HandleComboEnterKey(object sender, KeyEventArgs e)
@@ -308,7 +308,7 @@ namespace Quanlybanhang
 		{
 			try
 			{
-				if (Convert.ToInt64(SupplierComboBox.Text.Replace("%", "")) > 100L && ComboBox_BanHang_Thue.SelectedIndex == 0)
+				if (Convert.ToInt64(SupplierComboBox.Text.Replace("%", "")) > 100L && DiscountTypeComboBox.SelectedIndex == 0)
 				{
 					ShowMessageDialog("Thuế không thể lớn hơn 100 %", "", "", "", "", "", "OK", 450, 147, false);
 					SupplierComboBox.Text = "";
@@ -342,7 +342,7 @@ namespace Quanlybanhang
 				{
 					discountAmount = 0L;
 				}
-				if (ComboBox_BanHang_Thue.SelectedIndex == 0)
+				if (DiscountTypeComboBox.SelectedIndex == 0)
 				{
 					orderNumber = Convert.ToInt64(WarrantyTextBox.Text.Replace(",", "")) - discountAmount;
 				}
@@ -362,18 +362,18 @@ namespace Quanlybanhang
 			if (bool_ChietKhau_BanHang)
 			{
 				CartGrid.Size = new Size(CartGrid.Size.Width, CartGrid.Size.Height - 65);
-				dGridView_BanHang.Location = new Point(dGridView_BanHang.Location.X, dGridView_BanHang.Location.Y - 65);
+				groupBox2.Location = new Point(groupBox2.Location.X, groupBox2.Location.Y - 65);
 				AddressTextBox.Location = new Point(AddressTextBox.Location.X, AddressTextBox.Location.Y - 65);
-				txtNameProduct.Location = new Point(txtNameProduct.Location.X, txtNameProduct.Location.Y - 65);
-				txtNameProduct.Size = new Size(txtNameProduct.Size.Width, txtNameProduct.Size.Height + 65);
+				panel8.Location = new Point(panel8.Location.X, panel8.Location.Y - 65);
+				panel8.Size = new Size(panel8.Size.Width, panel8.Size.Height + 65);
 			}
 			else
 			{
 				CartGrid.Size = new Size(CartGrid.Size.Width, CartGrid.Size.Height + 65);
-				dGridView_BanHang.Location = new Point(dGridView_BanHang.Location.X, dGridView_BanHang.Location.Y + 65);
+				groupBox2.Location = new Point(groupBox2.Location.X, groupBox2.Location.Y + 65);
 				AddressTextBox.Location = new Point(AddressTextBox.Location.X, AddressTextBox.Location.Y + 65);
-				txtNameProduct.Location = new Point(txtNameProduct.Location.X, txtNameProduct.Location.Y + 65);
-				txtNameProduct.Size = new Size(txtNameProduct.Size.Width, txtNameProduct.Size.Height - 65);
+				panel8.Location = new Point(panel8.Location.X, panel8.Location.Y + 65);
+				panel8.Size = new Size(panel8.Size.Width, panel8.Size.Height - 65);
 			}
 		}
 
@@ -382,24 +382,24 @@ namespace Quanlybanhang
 			if (bool_ChietKhau_NhapHang)
 			{
 				ReceiptGrid.Size = new Size(ReceiptGrid.Size.Width, ReceiptGrid.Size.Height - 65);
-				Panel_QL.Location = new Point(Panel_QL.Location.X, Panel_QL.Location.Y - 65);
+				groupBox7.Location = new Point(groupBox7.Location.X, groupBox7.Location.Y - 65);
 				PhoneTextBox.Location = new Point(PhoneTextBox.Location.X, PhoneTextBox.Location.Y - 65);
-				DataGridView7.Location = new Point(DataGridView7.Location.X, DataGridView7.Location.Y - 65);
-				DataGridView7.Size = new Size(DataGridView7.Size.Width, DataGridView7.Size.Height + 65);
+				panel10.Location = new Point(panel10.Location.X, panel10.Location.Y - 65);
+				panel10.Size = new Size(panel10.Size.Width, panel10.Size.Height + 65);
 			}
 			else
 			{
 				ReceiptGrid.Size = new Size(ReceiptGrid.Size.Width, ReceiptGrid.Size.Height + 65);
-				Panel_QL.Location = new Point(Panel_QL.Location.X, Panel_QL.Location.Y + 65);
+				groupBox7.Location = new Point(groupBox7.Location.X, groupBox7.Location.Y + 65);
 				PhoneTextBox.Location = new Point(PhoneTextBox.Location.X, PhoneTextBox.Location.Y + 65);
-				DataGridView7.Location = new Point(DataGridView7.Location.X, DataGridView7.Location.Y + 65);
-				DataGridView7.Size = new Size(DataGridView7.Size.Width, DataGridView7.Size.Height - 65);
+				panel10.Location = new Point(panel10.Location.X, panel10.Location.Y + 65);
+				panel10.Size = new Size(panel10.Size.Width, panel10.Size.Height - 65);
 			}
 		}
 
 		private void ToggleSalesDiscount(object sender, EventArgs e)
 		{
-			if (chietkhau_banhang.Checked)
+			if (cb_ChietKhau_BanHang.Checked)
 			{
 				bool_ChietKhau_BanHang = true;
 			}
@@ -409,7 +409,7 @@ namespace Quanlybanhang
 			}
 			UpdateSaleTotals();
 			ApplySalesPanelLayout();
-			dataAccess.InsertConfig(Update_CauHinh());
+			dataAccess.ExecuteUpdateWithCount(Update_CauHinh());
 		}
 
 		private void OpenCustomerDropdown(object sender, EventArgs e)
@@ -456,7 +456,7 @@ namespace Quanlybanhang
 
 		private void ToggleImportDiscount(object sender, EventArgs e)
 		{
-			if (chietkhau_nhaphang.Checked)
+			if (cb_ChietKhau_NhapHang.Checked)
 			{
 				bool_ChietKhau_NhapHang = true;
 			}
@@ -466,7 +466,7 @@ namespace Quanlybanhang
 			}
 			UpdateImportTotals();
 			ApplyImportPanelLayout();
-			dataAccess.InsertConfig(Update_CauHinh());
+			dataAccess.ExecuteUpdateWithCount(Update_CauHinh());
 		}
 
 		private void OpenDiscountDropdown(object sender, EventArgs e)
@@ -483,10 +483,10 @@ namespace Quanlybanhang
 			}
 			Import_Excel import_Excel = new Import_Excel();
 			DialogResult dialogResult = import_Excel.ShowDialog();
-			dataAccess.Refresh_FromNCC();
+			dataAccess.OpenConnection();
 			ReloadSalesGroups();
 			ReloadAllLists();
-			dataAccess.Refresh_frmChungTu_NhapHang_BanHang();
+			dataAccess.CloseConnection();
 		}
 	}
 }

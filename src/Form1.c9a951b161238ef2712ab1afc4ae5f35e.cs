@@ -212,7 +212,7 @@ namespace Quanlybanhang
                         cashierCode = "";
                         try
                         {
-                            resultTable = dataAccess.GetDataTable(StringPool.ReadString(2583) + CashierTextBox.Text + StringPool.ReadString(1627));
+                            resultTable = dataAccess.QueryTable(StringPool.ReadString(2583) + CashierTextBox.Text + StringPool.ReadString(1627));
                             if (resultTable.Rows.Count > 0)
                             {
                                 cashierCode = resultTable.Rows[0][0].ToString();
@@ -224,7 +224,7 @@ namespace Quanlybanhang
                         currentBranch = GenerateBillCode(true);
                         statusText = dateText + StringPool.ReadString(1856) + str_TienThanhToan_BanHang.Replace(StringPool.ReadString(1768), "") + StringPool.ReadString(1856) + CashierTextBox.Text + StringPool.ReadString(1856) + cashierCode + StringPool.ReadString(1856) + currentBranch + StringPool.ReadString(1856);
                         sqlQuery = StringPool.ReadString(82767) + currentBranch + StringPool.ReadString(2848) + str_TienThanhToan_BanHang.Replace(StringPool.ReadString(1765), "") + StringPool.ReadString(2853) + currentUserName + StringPool.ReadString(2858) + CashierTextBox.Text + StringPool.ReadString(2848) + debtStoreCode + StringPool.ReadString(1765) + str_TienThanhToan_BanHang.Replace(StringPool.ReadString(1765), "") + StringPool.ReadString(1765) + StockTextBox.Text + StringPool.ReadString(2853) + currentUserRole + StringPool.ReadString(2858) + warrantyCode + StringPool.ReadString(2912);
-                        if (!dataAccess.ExecuteCommand(sqlQuery))
+                        if (!dataAccess.ExecuteUpdateRepairOnly(sqlQuery))
                         {
                             dataAccess.CloseConnection();
                             bool debtErrorShown = ShowMessageDialog(StringPool.ReadString(2949), "", "", "", "", "", StringPool.ReadString(2203), 400, 147, false);
@@ -249,7 +249,7 @@ namespace Quanlybanhang
                     }
 
                 }
-                if (!dataAccess.ExecuteCommand(sqlQuery))
+                if (!dataAccess.ExecuteUpdateWithCount(sqlQuery))
                 {
                     dataAccess.CloseConnection();
                     bool errorShown = ShowMessageDialog(StringPool.ReadString(2949), "", "", "", "", "", StringPool.ReadString(2203), 400, 147, false);
@@ -268,7 +268,7 @@ namespace Quanlybanhang
                     {
                     }
                     sqlQuery = StringPool.ReadString(73819) + enteredValue + StringPool.ReadString(5873) + ReceiptGrid.Rows[rowIndex].Cells[3].Value.ToString().Replace(StringPool.ReadString(1765), "") + StringPool.ReadString(73780) + ReceiptGrid.Rows[rowIndex].Cells[0].Value.ToString() + StringPool.ReadString(1627);
-                    bool executed = dataAccess.ExecuteCommand(sqlQuery);
+                    bool executed = dataAccess.ExecuteUpdateWithCount(sqlQuery);
                     rowIndex++;
                 }
                 LoadSalesData();
@@ -277,7 +277,7 @@ namespace Quanlybanhang
                     dataAccess.CloseConnection();
                     Print printForm = new Print(warrantyCode, true);
                     printForm.ShowDialog();
-                    PrinterTypeComboBox.SelectedIndex = int_CauHinhInHoaDon_LoaiMayIn_NhapHang;
+                    cb_CauHinhInHoaDon_LoaiMayIn.SelectedIndex = int_CauHinhInHoaDon_LoaiMayIn_NhapHang;
                 }
             }
             catch

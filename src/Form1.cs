@@ -71,11 +71,6 @@ namespace Quanlybanhang
             }
         }
 
-        private static string EscapeSql(string value)
-        {
-            return value == null ? null : value.Replace("'", "''");
-        }
-
         //Định dạng số tiền chỉ nhập số
         private void FormatCurrencyInput(System.Windows.Forms.TextBox textBox)
         {
@@ -249,10 +244,10 @@ namespace Quanlybanhang
         //Hàm nhắc nhở 
         private bool ShowMessageDialog(string message, string line2, string line3, string line4, string line5, string button1Text, string button2Text, int width, int height, bool isQuestion)
         {
-            this.bool_ok = false;
+            Form1.bool_ok = false;
             ThongBao dialog = new ThongBao(message, line2, line3, line4, line5, button1Text, button2Text, width, height, isQuestion);
             dialog.ShowDialog();
-            return this.bool_ok;
+            return Form1.bool_ok;
         }
 
         //Bỏ tất cả dấu trong chuỗi
@@ -396,7 +391,7 @@ namespace Quanlybanhang
             {
                 try
                 {
-                    this.confirmButton.Focus();
+                    this.salesReportViewButton.Focus();
                 }
                 catch
                 {

@@ -37,7 +37,7 @@ namespace Quanlybanhang
                 reportName = Form1.static_BaoCaoDoanhSoNhanVien;
             }
             Size = new Size(760, 550);
-            this.InitializeReportData();
+            this.PrepareReportTable();
            
             try { reportTable.Clear(); } catch { }
             int rowIndex = 0;

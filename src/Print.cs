@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Windows.Forms;
 using System.Management;
-using System.DirectoryServices.AccountManagement;
 using Microsoft.Reporting.WinForms;
 namespace Quanlybanhang
 {

@@ -15,7 +15,7 @@ namespace Quanlybanhang
             reportViewer.LocalReport.ReportPath = Resources.StringPool.ReadString(140323);
            
             Size = new System.Drawing.Size(600, 550);
-            CreateReportTable();
+            PrepareReportTable();
             try
             {
                 reportTable.Clear();

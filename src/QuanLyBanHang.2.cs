@@ -12,34 +12,6 @@ namespace Quanlybanhang
 {
     public partial class Print : System.Windows.Forms.Form
     {
-        private Microsoft.Reporting.WinForms.ReportViewer reportViewer;
-        CheckBox checkBoxFirstFlag;
-        CheckBox checkBoxSecondFlag;
-        private System.Data.DataTable itemsTable;
-        DataGridView itemsGrid;
-        private bool isImportReport;
-        private string customerName;
-        private string companyAddress;
-        private string companyPhone;
-        private string logoFileName;
-        private string extraNote;
-        private string totalAmount;
-        private string reportMode;
-        private Microsoft.Reporting.WinForms.ReportParameter[] reportParameters;
-        private System.Data.DataTable reportTable;
-        private string customerCode;
-        private string preparedBy;
-        private string footerNote;
-        private string reportTitle;
-        private string totalAmountText;
-        private string reportName;
-        private string totalAmountWords;
-        private string approvedBy;
-        private string fallbackAmount;
-        private string cashAmount;
-        private string approvalStatus;
-        private string branchCode;
-        OleDbDataAccessBase database;
 
         private static string EscapeSqlText(string value)
         {
@@ -107,7 +79,7 @@ namespace Quanlybanhang
                 reportViewer.LocalReport.ReportPath = "report_xacnhancongno_nhieu.rdlc";
             }
             this.Size = new System.Drawing.Size(850, 600);
-            InitializeReportData();
+            PrepareReportTable();
             try
             {
                 reportTable.Clear();

@@ -6,8 +6,8 @@ using System.Management;
 using System.Media;
 using System.Net.Mail;
 using System.Windows.Forms;
+using Resources;
 using Microsoft.Office.Interop.Excel;
-using Quanlybanhang.InHoaDon;
 
 namespace Quanlybanhang
 {
@@ -25,13 +25,13 @@ namespace Quanlybanhang
 			}
 			Cursor.Current = Cursors.WaitCursor;
 			dataGridView4.Rows.Clear();
-			dataAccess.OpenConnect();
+			dataAccess.OpenConnection();
 			sqlQuery = Resources.StringPool.ReadString(102507) + string.Format(Resources.StringPool.ReadString(2407), dateTimePicker1.Value) + Resources.StringPool.ReadString(71765) + string.Format(Resources.StringPool.ReadString(2407), dateTimePicker2.Value) + Resources.StringPool.ReadString(86397);
 			long num = 0L;
 			long num2 = 0L;
 			try
 			{
-				DataTable dataTable = dataAccess.Docbang(sqlQuery);
+				DataTable dataTable = dataAccess.ExecuteQuery(sqlQuery);
 				for (int i = 0; i < dataTable.Rows.Count; i++)
 				{
 					num = Convert.ToInt64(dataTable.Rows[i][1].ToString());
@@ -39,7 +39,7 @@ namespace Quanlybanhang
 					try
 					{
 						sqlQuery = Resources.StringPool.ReadString(102845) + remark.Replace("'", "''") + Resources.StringPool.ReadString(86640) + string.Format(Resources.StringPool.ReadString(2407), dateTimePicker1.Value) + Resources.StringPool.ReadString(71765) + string.Format(Resources.StringPool.ReadString(2407), dateTimePicker2.Value) + Resources.StringPool.ReadString(86731);
-						resultTable = dataAccess.Docbang(sqlQuery);
+						resultTable = dataAccess.ExecuteQuery(sqlQuery);
 						num -= Convert.ToInt64(resultTable.Rows[0][0].ToString());
 					}
 					catch
@@ -49,7 +49,7 @@ namespace Quanlybanhang
 					try
 					{
 						sqlQuery = Resources.StringPool.ReadString(2583) + remark.Replace("'", "''") + Resources.StringPool.ReadString(1627);
-						resultTable = dataAccess.Docbang(sqlQuery);
+						resultTable = dataAccess.ExecuteQuery(sqlQuery);
 						itemCodeText = resultTable.Rows[0][0].ToString();
 						dataGridView4.Rows.Add((i + 1).ToString(), remark, itemCodeText, num);
 					}
@@ -61,7 +61,7 @@ namespace Quanlybanhang
 			catch
 			{
 			}
-			dataAccess.CloseConnect();
+			dataAccess.CloseConnection();
 			label161.Text = FormatAmount(num2.ToString());
 			try
 			{
@@ -96,25 +96,25 @@ namespace Quanlybanhang
 
 		private void SetFirstLabelFromLookup(object sender, EventArgs e)
 		{
-			resultTable = dataAccess.ReadTable(Resources.StringPool.ReadString(2583) + comboBox31.Text.Replace("'", "''") + Resources.StringPool.ReadString(1627));
+			resultTable = dataAccess.ExecuteQuery(Resources.StringPool.ReadString(2583) + cboSummaryFilter.Text.Replace("'", "''") + Resources.StringPool.ReadString(1627));
 			if (resultTable.Rows.Count > 0)
 			{
-				textBox71.Text = resultTable.Rows[0][0].ToString();
+				txt_tk_g_tel_filter_from.Text = resultTable.Rows[0][0].ToString();
 			}
 		}
 
 		private void SetSecondLabelFromLookup(object sender, EventArgs e)
 		{
-			resultTable = dataAccess.ReadTable(Resources.StringPool.ReadString(2583) + txt_ten_filter_from.Text.Replace("'", "''") + Resources.StringPool.ReadString(1627));
+			resultTable = dataAccess.ExecuteQuery(Resources.StringPool.ReadString(2583) + cboDetailFilter.Text.Replace("'", "''") + Resources.StringPool.ReadString(1627));
 			if (resultTable.Rows.Count > 0)
 			{
-				txt_tk_addr_from.Text = resultTable.Rows[0][0].ToString();
+				cb_tel_filter_to.Text = resultTable.Rows[0][0].ToString();
 			}
 		}
 
 		private void SetThirdLabelFromLookup(object sender, EventArgs e)
 		{
-			resultTable = dataAccess.ReadTable(Resources.StringPool.ReadString(2583) + filterComboBox2.Text.Replace("'", "''") + Resources.StringPool.ReadString(1627));
+			resultTable = dataAccess.ExecuteQuery(Resources.StringPool.ReadString(2583) + filterComboBox2.Text.Replace("'", "''") + Resources.StringPool.ReadString(1627));
 			if (resultTable.Rows.Count > 0)
 			{
 				txt_tk_g_addr_from.Text = resultTable.Rows[0][0].ToString();
@@ -131,19 +131,19 @@ namespace Quanlybanhang
 
 		private void FillFourthLabelFromLookup(object sender, EventArgs e)
 		{
-			resultTable = dataAccess.ReadTable(Resources.StringPool.ReadString(2583) + comboBox21.Text.Replace("'", "''") + Resources.StringPool.ReadString(1627));
+			resultTable = dataAccess.ExecuteQuery(Resources.StringPool.ReadString(2583) + productTypeBox.Text.Replace("'", "''") + Resources.StringPool.ReadString(1627));
 			if (resultTable.Rows.Count > 0)
 			{
-				textBox39.Text = resultTable.Rows[0][0].ToString();
+				typeAddressTextBox.Text = resultTable.Rows[0][0].ToString();
 			}
 		}
 
 		private void ResetSecondFilter(object sender, EventArgs e)
 		{
-			dataGridView5.Rows.Clear();
-			comboBox21.SelectedIndex = -1;
-			textBox39.Text = "";
-			textBox69.Text = "";
+			typeResultGrid.Rows.Clear();
+			productTypeBox.SelectedIndex = -1;
+			typeAddressTextBox.Text = "";
+			typeTotalBox.Text = "";
 		}
 
 		private void ToggleSalesEmployeeOption(object sender, EventArgs e)
@@ -157,21 +157,21 @@ namespace Quanlybanhang
 			{
 				button8.Image = ImageResources.Unchecked_Checkbox_256;
 				bool_NhanVienBanHang = false;
-				salesStaffComboBox.Enabled = false;
-				salesStaffComboBox.Hide();
-				salesStaffComboBox2.Enabled = false;
-				salesStaffComboBox2.Hide();
-				bool flag0 = dataAccess.Create_Edit_Update_Delete(Update_TenPhieuIn());
+				StaffCodeTextBox.Enabled = false;
+				StaffCodeTextBox.Hide();
+				Cob_PhieuXuat_ThanhToan_NhanVien.Enabled = false;
+				Cob_PhieuXuat_ThanhToan_NhanVien.Hide();
+				bool flag0 = dataAccess.ExecuteUpdateWithCount(Update_TenPhieuIn());
 			}
 			else
 			{
 				button8.Image = ImageResources.Checked_Checkbox_256;
 				bool_NhanVienBanHang = true;
-				salesStaffComboBox.Enabled = true;
-				salesStaffComboBox.Show();
-				salesStaffComboBox2.Enabled = true;
-				salesStaffComboBox2.Show();
-				bool flag = dataAccess.Create_Edit_Update_Delete(Update_TenPhieuIn());
+				StaffCodeTextBox.Enabled = true;
+				StaffCodeTextBox.Show();
+				Cob_PhieuXuat_ThanhToan_NhanVien.Enabled = true;
+				Cob_PhieuXuat_ThanhToan_NhanVien.Show();
+				bool flag = dataAccess.ExecuteUpdateWithCount(Update_TenPhieuIn());
 			}
 		}
 
@@ -185,13 +185,13 @@ namespace Quanlybanhang
 			{
 				button12.Image = ImageResources.Unchecked_Checkbox_256;
 				bool_TenNhanVienPhieuIn = false;
-				dataAccess.Create_Edit_Update_Delete(Update_TenPhieuIn());
+				dataAccess.ExecuteUpdateWithCount(Update_TenPhieuIn());
 			}
 			else
 			{
 				button12.Image = ImageResources.Checked_Checkbox_256;
 				bool_TenNhanVienPhieuIn = true;
-				dataAccess.Create_Edit_Update_Delete(Update_TenPhieuIn());
+				dataAccess.ExecuteUpdateWithCount(Update_TenPhieuIn());
 			}
 		}
 
@@ -201,7 +201,7 @@ namespace Quanlybanhang
 			int_BanHang_CongNo_CuMoi = comboBox_kieu_cn_KH.SelectedIndex;
 			int_NhapHang_BaoCao_CuMoi = cbB_NhapHang_tonghop.SelectedIndex;
 			int_NhapHang_CongNo_CuMoi = comboBox_kieu_cn_NCC.SelectedIndex;
-			bool flag = dataAccess.Create_Edit_Update_Delete(Update_CauHinh());
+			bool flag = dataAccess.ExecuteUpdateWithCount(Update_CauHinh());
 		}
 
 		private void OnCategoryChanged(object sender, EventArgs e)
@@ -211,7 +211,7 @@ namespace Quanlybanhang
 				txt_tel_nguoinhan_banhang.Text = "";
 				return;
 			}
-			resultTable = dataAccess.ReadTable(Resources.StringPool.ReadString(2583) + comboBox32.Text.Replace("'", "''") + Resources.StringPool.ReadString(1627));
+			resultTable = dataAccess.ExecuteQuery(Resources.StringPool.ReadString(2583) + comboBox32.Text.Replace("'", "''") + Resources.StringPool.ReadString(1627));
 			if (resultTable.Rows.Count > 0)
 			{
 				txt_tel_nguoinhan_banhang.Text = resultTable.Rows[0][0].ToString();
@@ -225,7 +225,7 @@ namespace Quanlybanhang
 				noteTextBox.Text = "";
 				return;
 			}
-			resultTable = dataAccess.ReadTable(Resources.StringPool.ReadString(2583) + comboBox7.Text.Replace("'", "''") + Resources.StringPool.ReadString(1627));
+			resultTable = dataAccess.ExecuteQuery(Resources.StringPool.ReadString(2583) + comboBox7.Text.Replace("'", "''") + Resources.StringPool.ReadString(1627));
 			if (resultTable.Rows.Count > 0)
 			{
 				noteTextBox.Text = resultTable.Rows[0][0].ToString();
@@ -284,7 +284,7 @@ namespace Quanlybanhang
 
 		private void FillCodeFromSelection(object sender, EventArgs e)
 		{
-			resultTable = dataAccess.ReadTable(Resources.StringPool.ReadString(2583) + filterComboBox.Text.Replace("'", "''") + Resources.StringPool.ReadString(1627));
+			resultTable = dataAccess.ExecuteQuery(Resources.StringPool.ReadString(2583) + filterComboBox.Text.Replace("'", "''") + Resources.StringPool.ReadString(1627));
 			if (resultTable.Rows.Count > 0)
 			{
 				selectedCodeTextBox.Text = resultTable.Rows[0][0].ToString();
@@ -308,7 +308,7 @@ namespace Quanlybanhang
 
 		private void FillNameFromCode(object sender, EventArgs e)
 		{
-			resultTable = dataAccess.ReadTable(Resources.StringPool.ReadString(2583) + listBox1.Text.Replace("'", "''") + Resources.StringPool.ReadString(1627));
+			resultTable = dataAccess.ExecuteQuery(Resources.StringPool.ReadString(2583) + cboDetailFilter.Text.Replace("'", "''") + Resources.StringPool.ReadString(1627));
 			if (resultTable.Rows.Count > 0)
 			{
 				cb_tel_filter_to.Text = resultTable.Rows[0][0].ToString();
@@ -317,7 +317,7 @@ namespace Quanlybanhang
 
 		private void FillPhoneFromCode(object sender, EventArgs e)
 		{
-			resultTable = dataAccess.ReadTable(Resources.StringPool.ReadString(2583) + txt_tk_g_ten_filter_from.Text.Replace("'", "''") + Resources.StringPool.ReadString(1627));
+			resultTable = dataAccess.ExecuteQuery(Resources.StringPool.ReadString(2583) + cboSummaryFilter.Text.Replace("'", "''") + Resources.StringPool.ReadString(1627));
 			if (resultTable.Rows.Count > 0)
 			{
 				txt_tk_g_tel_filter_from.Text = resultTable.Rows[0][0].ToString();
@@ -326,23 +326,23 @@ namespace Quanlybanhang
 
 		private void ResetPanelOne(object sender, EventArgs e)
 		{
-			dataGridView_tk_g_sanpham.Rows.Clear();
-			listBox1.SelectedIndex = -1;
+			dgvDetail.Rows.Clear();
+			cboDetailFilter.SelectedIndex = -1;
 			cb_tel_filter_to.Text = "";
-			textBox82.Text = "";
+			txtDetailTotal.Text = "";
 		}
 
 		private void ResetPanelTwo(object sender, EventArgs e)
 		{
-			panelTwoGrid.Rows.Clear();
-			txt_tk_g_ten_filter_from.SelectedIndex = -1;
+			dgvSummary.Rows.Clear();
+			cboSummaryFilter.SelectedIndex = -1;
 			txt_tk_g_tel_filter_from.Text = "";
-			panelTwoTotalTextBox.Text = "";
+			txtSummaryTotal.Text = "";
 		}
 
 		private void FillAddressFromCode(object sender, EventArgs e)
 		{
-			resultTable = dataAccess.ReadTable(Resources.StringPool.ReadString(2583) + productTypeBox.Text.Replace("'", "''") + Resources.StringPool.ReadString(1627));
+			resultTable = dataAccess.ExecuteQuery(Resources.StringPool.ReadString(2583) + productTypeBox.Text.Replace("'", "''") + Resources.StringPool.ReadString(1627));
 			if (resultTable.Rows.Count > 0)
 			{
 				typeAddressTextBox.Text = resultTable.Rows[0][0].ToString();
@@ -359,7 +359,7 @@ namespace Quanlybanhang
 
 		private void ToggleSalesScreenPayment(object sender, EventArgs e)
 		{
-			if (checkBox2.Checked)
+			if (cbChucNang_BanHang.Checked)
 			{
 				bool_ManHinhThanhToan_BanHang = true;
 				comboBox02.Hide();
@@ -372,12 +372,12 @@ namespace Quanlybanhang
 					comboBox02.Show();
 				}
 			}
-			bool flag = dataAccess.Create_Edit_Update_Delete(Update_CauHinh());
+			bool flag = dataAccess.ExecuteUpdateWithCount(Update_CauHinh());
 		}
 
 		private void ToggleImportScreenPayment(object sender, EventArgs e)
 		{
-			if (checkBox3.Checked)
+			if (cbChucNang_NhapHang.Checked)
 			{
 				bool_ManHinhThanhToan_NhapHang = true;
 				comboBox05.Hide();
@@ -390,7 +390,7 @@ namespace Quanlybanhang
 					comboBox05.Show();
 				}
 			}
-			bool flag = dataAccess.Create_Edit_Update_Delete(Update_CauHinh());
+			bool flag = dataAccess.ExecuteUpdateWithCount(Update_CauHinh());
 		}
 	}
 }

@@ -1,7 +1,7 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
-using Quanlybanhang.Resources;
+using Resources;
 
 namespace Quanlybanhang
 {
@@ -11,7 +11,7 @@ namespace Quanlybanhang
 		{
 			bool requiresRebuild = false;
 			string customerFilter = "";
-			string searchText = tbDoiTuong.Text.Replace("'", "''");
+			string searchText = Txt_Widget_Report_Procedures_Content.Text.Replace("'", "''");
 			switch (comboBox07.SelectedIndex)
 			{
 			case 0:
@@ -43,20 +43,20 @@ namespace Quanlybanhang
 				amountPaidBox.Text = Resources.StringPool.ReadString(1377);
 				balanceTextBox.Text = Resources.StringPool.ReadString(1377);
 				ImportOrdersGrid.Rows.Clear();
-				dataAccess.Reset();
+				dataAccess.CloseConnection();
 				return;
 			}
 			Cursor = Cursors.WaitCursor;
 			statusText = "";
-			if (cbUser.SelectedIndex != 0)
+			if (Grid_Widget_Report_Procedures_Group.SelectedIndex != 0)
 			{
-				statusText = Resources.StringPool.ReadString(71434) + cbUser.Text.Replace("'", "''") + Resources.StringPool.ReadString(1627);
+				statusText = Resources.StringPool.ReadString(71434) + Grid_Widget_Report_Procedures_Group.Text.Replace("'", "''") + Resources.StringPool.ReadString(1627);
 			}
 			long totalRemaining = 0L;
 			long paidAmount = 0L;
 			long totalSales = 0L;
 			string cmdText;
-			if (cbReportType.SelectedIndex == 0)
+			if (Cmb_Widget_Report_Procedures_Type.SelectedIndex == 0)
 			{
 				string[] queryParts = new string[8]
 				{
@@ -90,7 +90,7 @@ namespace Quanlybanhang
 			string lineTotalText = "";
 			try
 			{
-				resultTable = dataAccess.SELECT(cmdText);
+				resultTable = dataAccess.ExecuteQuery(cmdText);
 				rowIndex = 0;
 				while (rowIndex < resultTable.Rows.Count)
 				{

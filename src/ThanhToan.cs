@@ -21,7 +21,7 @@ namespace Quanlybanhang
             dataAccess.OpenConnection();
             try
             {
-                resultTable = dataAccess.GetDataTable(Resources.StringPool.ReadString(2583) + comboPaymentMethod.Text + Resources.StringPool.ReadString(1627));
+                resultTable = dataAccess.QueryTable(Resources.StringPool.ReadString(2583) + comboPaymentMethod.Text + Resources.StringPool.ReadString(1627));
                 if (resultTable.Rows.Count > 0)
                 {
                     paymentMethodId = resultTable.Rows[0][0].ToString();
@@ -59,7 +59,7 @@ namespace Quanlybanhang
                             if (ShowNotice(Resources.StringPool.ReadString(2679), "", "", "", "", Resources.StringPool.ReadString(2672), Resources.StringPool.ReadString(2203), 450, 147, true))
                             {
                                 sql = Resources.StringPool.ReadString(2784) + cashierName + Resources.StringPool.ReadString(2829) + receiptCode + Resources.StringPool.ReadString(2848) + textBoxPhone.Text.Replace(Resources.StringPool.ReadString(1765), "") + Resources.StringPool.ReadString(2853) + string.Format(Resources.StringPool.ReadString(2228), System.DateTime.Now) + Resources.StringPool.ReadString(2858) + comboPaymentMethod.Text + Resources.StringPool.ReadString(2848) + invoiceSeqTwo + Resources.StringPool.ReadString(1765) + textBoxPhone.Text.Replace(Resources.StringPool.ReadString(1765), "") + Resources.StringPool.ReadString(1765) + labelChange.Text + Resources.StringPool.ReadString(2853) + string.Format(Resources.StringPool.ReadString(2865), System.DateTime.Now) + Resources.StringPool.ReadString(2858) + invoiceCode + Resources.StringPool.ReadString(2912);
-                                if (!dataAccess.ExecuteCommand(sql))
+                                if (!dataAccess.ExecuteUpdateRepairOnly(sql))
                                 {
                                     dataAccess.CloseConnection();
                                     ShowNotice(Resources.StringPool.ReadString(2949), "", "", "", "", "", Resources.StringPool.ReadString(2203), 400, 147, false);
@@ -73,7 +73,7 @@ namespace Quanlybanhang
                                 {
                                     sql = Resources.StringPool.ReadString(3022) + cashierName + Resources.StringPool.ReadString(3057) + debtAmount.ToString() + Resources.StringPool.ReadString(3096) + paymentNote + Resources.StringPool.ReadString(3137) + invoiceCode + Resources.StringPool.ReadString(1627);
                                 }
-                                dataAccess.ExecuteCommand(sql);
+                                dataAccess.ExecuteUpdateWithCount(sql);
                                 if (changeAmount == Resources.StringPool.ReadString(1377))
                                 {
                                     ShowNotice(Resources.StringPool.ReadString(3184), "", "", "", "", Resources.StringPool.ReadString(2672), Resources.StringPool.ReadString(2203), 250, 147, false);
@@ -88,7 +88,7 @@ namespace Quanlybanhang
                         else
                         {
                             sql = Resources.StringPool.ReadString(2784) + cashierName + Resources.StringPool.ReadString(2829) + receiptCode + Resources.StringPool.ReadString(2848) + textBoxPhone.Text.Replace(Resources.StringPool.ReadString(1765), "") + Resources.StringPool.ReadString(2853) + string.Format(Resources.StringPool.ReadString(2228), System.DateTime.Now) + Resources.StringPool.ReadString(2858) + comboPaymentMethod.Text + Resources.StringPool.ReadString(2848) + invoiceSeqTwo + Resources.StringPool.ReadString(1765) + textBoxPhone.Text.Replace(Resources.StringPool.ReadString(1765), "") + Resources.StringPool.ReadString(1765) + labelChange.Text + Resources.StringPool.ReadString(2853) + string.Format(Resources.StringPool.ReadString(2865), System.DateTime.Now) + Resources.StringPool.ReadString(2858) + invoiceCode + Resources.StringPool.ReadString(2912);
-                            if (!dataAccess.ExecuteCommand(sql))
+                            if (!dataAccess.ExecuteUpdateWithCount(sql))
                             {
                                 dataAccess.CloseConnection();
                                 ShowNotice(Resources.StringPool.ReadString(2949), "", "", "", "", "", Resources.StringPool.ReadString(2203), 400, 147, false);
@@ -102,7 +102,7 @@ namespace Quanlybanhang
                             {
                                 sql = Resources.StringPool.ReadString(3022) + cashierName + Resources.StringPool.ReadString(3057) + TotalTextBox.Text.Replace(Resources.StringPool.ReadString(1765), "") + Resources.StringPool.ReadString(3096) + paymentNote + Resources.StringPool.ReadString(3137) + invoiceCode + Resources.StringPool.ReadString(1627);
                             }
-                            dataAccess.ExecuteCommand(sql);
+                            dataAccess.ExecuteUpdateWithCount(sql);
                             if (changeAmount == Resources.StringPool.ReadString(1377))
                             {
                                 ShowNotice(Resources.StringPool.ReadString(3184), "", "", "", "", Resources.StringPool.ReadString(2672), Resources.StringPool.ReadString(2203), 250, 147, false);
@@ -136,14 +136,14 @@ namespace Quanlybanhang
                             if (ShowNotice(Resources.StringPool.ReadString(2679), "", "", "", "", Resources.StringPool.ReadString(2672), Resources.StringPool.ReadString(2203), 450, 147, true))
                             {
                                 sql = Resources.StringPool.ReadString(2784) + cashierName + Resources.StringPool.ReadString(2829) + receiptCode + Resources.StringPool.ReadString(2848) + TotalTextBox.Text.Replace(Resources.StringPool.ReadString(1765), "") + Resources.StringPool.ReadString(2853) + string.Format(Resources.StringPool.ReadString(2228), System.DateTime.Now) + Resources.StringPool.ReadString(2858) + comboPaymentMethod.Text + Resources.StringPool.ReadString(2848) + invoiceSeqThree + Resources.StringPool.ReadString(2853) + textBoxPhone.Text.Replace(Resources.StringPool.ReadString(1765), "") + Resources.StringPool.ReadString(2848) + labelChange.Text + Resources.StringPool.ReadString(2853) + string.Format(Resources.StringPool.ReadString(2865), System.DateTime.Now) + Resources.StringPool.ReadString(2858) + itemDetails + Resources.StringPool.ReadString(2858) + paymentNote + Resources.StringPool.ReadString(3248);
-                                if (!dataAccess.ExecuteCommand(sql))
+                                if (!dataAccess.ExecuteUpdateWithCount(sql))
                                 {
                                     dataAccess.CloseConnection();
                                     ShowNotice(Resources.StringPool.ReadString(2949), "", "", "", "", "", Resources.StringPool.ReadString(2203), 400, 147, false);
                                     return;
                                 }
                                 sql = Resources.StringPool.ReadString(2784) + cashierName + Resources.StringPool.ReadString(2829) + paymentReceiptCode + Resources.StringPool.ReadString(2848) + textBoxPhone.Text.Replace(Resources.StringPool.ReadString(1765), "") + Resources.StringPool.ReadString(2853) + string.Format(Resources.StringPool.ReadString(2228), System.DateTime.Now) + Resources.StringPool.ReadString(2858) + comboPaymentMethod.Text + Resources.StringPool.ReadString(2848) + invoiceSeqTwo + Resources.StringPool.ReadString(1765) + textBoxPhone.Text.Replace(Resources.StringPool.ReadString(1765), "") + Resources.StringPool.ReadString(1765) + labelChange.Text + Resources.StringPool.ReadString(2853) + string.Format(Resources.StringPool.ReadString(2865), System.DateTime.Now) + Resources.StringPool.ReadString(2858) + receiptCode + Resources.StringPool.ReadString(2912);
-                                dataAccess.ExecuteCommand(sql);
+                                dataAccess.ExecuteUpdateWithCount(sql);
                                 for (rowIndex = 0; rowIndex < gridSource.RowCount; rowIndex++)
                                 {
                                     try
@@ -159,7 +159,7 @@ namespace Quanlybanhang
                                             {
                                                 sql = Resources.StringPool.ReadString(3022) + cashierName + Resources.StringPool.ReadString(3057) + itemNames[0].ToString().Replace(Resources.StringPool.ReadString(1765), "") + Resources.StringPool.ReadString(3137) + gridSource.Rows[rowIndex].Cells[13].Value.ToString() + Resources.StringPool.ReadString(1627);
                                             }
-                                            dataAccess.ExecuteCommand(sql);
+                                            dataAccess.ExecuteUpdateWithCount(sql);
                                         }
                                     }
                                     catch
@@ -180,14 +180,14 @@ namespace Quanlybanhang
                         else
                         {
                             sql = Resources.StringPool.ReadString(2784) + cashierName + Resources.StringPool.ReadString(2829) + receiptCode + Resources.StringPool.ReadString(2848) + TotalTextBox.Text.Replace(Resources.StringPool.ReadString(1765), "") + Resources.StringPool.ReadString(2853) + string.Format(Resources.StringPool.ReadString(2228), System.DateTime.Now) + Resources.StringPool.ReadString(2858) + comboPaymentMethod.Text + Resources.StringPool.ReadString(2848) + invoiceSeqThree + Resources.StringPool.ReadString(2853) + textBoxPhone.Text.Replace(Resources.StringPool.ReadString(1765), "") + Resources.StringPool.ReadString(2848) + labelChange.Text + Resources.StringPool.ReadString(2853) + string.Format(Resources.StringPool.ReadString(2865), System.DateTime.Now) + Resources.StringPool.ReadString(2858) + itemDetails + Resources.StringPool.ReadString(2858) + paymentNote + Resources.StringPool.ReadString(3248);
-                            if (!dataAccess.ExecuteCommand(sql))
+                            if (!dataAccess.ExecuteUpdateWithCount(sql))
                             {
                                 dataAccess.CloseConnection();
                                 ShowNotice(Resources.StringPool.ReadString(2949), "", "", "", "", "", Resources.StringPool.ReadString(2203), 400, 147, false);
                                 return;
                             }
                             sql = Resources.StringPool.ReadString(2784) + cashierName + Resources.StringPool.ReadString(2829) + paymentReceiptCode + Resources.StringPool.ReadString(2848) + textBoxPhone.Text.Replace(Resources.StringPool.ReadString(1765), "") + Resources.StringPool.ReadString(2853) + string.Format(Resources.StringPool.ReadString(2228), System.DateTime.Now) + Resources.StringPool.ReadString(2858) + comboPaymentMethod.Text + Resources.StringPool.ReadString(2848) + invoiceSeqTwo + Resources.StringPool.ReadString(1765) + textBoxPhone.Text.Replace(Resources.StringPool.ReadString(1765), "") + Resources.StringPool.ReadString(1765) + labelChange.Text + Resources.StringPool.ReadString(2853) + string.Format(Resources.StringPool.ReadString(2865), System.DateTime.Now) + Resources.StringPool.ReadString(2858) + receiptCode + Resources.StringPool.ReadString(2912);
-                            dataAccess.ExecuteCommand(sql);
+                            dataAccess.ExecuteUpdateWithCount(sql);
                             for (rowPosition = 0; rowPosition < gridSource.RowCount; rowPosition++)
                             {
                                 try
@@ -203,7 +203,7 @@ namespace Quanlybanhang
                                         {
                                             sql = Resources.StringPool.ReadString(3022) + cashierName + Resources.StringPool.ReadString(3057) + itemNames[0].ToString().Replace(Resources.StringPool.ReadString(1765), "") + Resources.StringPool.ReadString(3137) + gridSource.Rows[rowPosition].Cells[13].Value.ToString() + Resources.StringPool.ReadString(1627);
                                         }
-                                        dataAccess.ExecuteCommand(sql);
+                                        dataAccess.ExecuteUpdateWithCount(sql);
                                     }
                                 }
                                 catch

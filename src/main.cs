@@ -36,7 +36,7 @@ namespace Quanlybanhang
             dataAccess.OpenConnection();
             try
             {
-                this.resultTable = dataAccess.GetDataTable(
+                this.resultTable = dataAccess.QueryTable(
                     Resources.StringPool.ReadString(2583)
                         + EscapeSql(comboEmployee.Text)
                         + Resources.StringPool.ReadString(1627)
@@ -153,7 +153,7 @@ namespace Quanlybanhang
                                 + Resources.StringPool.ReadString(2858)
                                 + this.invoiceCode
                                 + Resources.StringPool.ReadString(2912);
-                            if (!dataAccess.ExecuteCommand(sql))
+                            if (!dataAccess.ExecuteUpdateWithCount(sql))
                             {
                                 dataAccess.CloseConnection();
                                 this.ShowNotice(
@@ -198,7 +198,7 @@ namespace Quanlybanhang
                                     + this.invoiceCode
                                     + Resources.StringPool.ReadString(1627);
                             }
-                            dataAccess.ExecuteCommand(sql);
+                            dataAccess.ExecuteUpdateWithCount(sql);
                             if (changeText == Resources.StringPool.ReadString(1377))
                             {
                                 this.ShowNotice(
@@ -256,7 +256,7 @@ namespace Quanlybanhang
                             + Resources.StringPool.ReadString(2858)
                             + this.invoiceCode
                             + Resources.StringPool.ReadString(2912);
-                        if (!dataAccess.ExecuteCommand(sql))
+                        if (!dataAccess.ExecuteUpdateWithCount(sql))
                         {
                             dataAccess.CloseConnection();
                             this.ShowNotice(
@@ -286,7 +286,7 @@ namespace Quanlybanhang
                             + Resources.StringPool.ReadString(3137)
                             + this.invoiceCode
                             + Resources.StringPool.ReadString(1627);
-                        dataAccess.ExecuteCommand(paymentSql);
+                        dataAccess.ExecuteUpdateWithCount(paymentSql);
                         if (changeText == Resources.StringPool.ReadString(1377))
                         {
                             this.ShowNotice(
@@ -410,7 +410,7 @@ namespace Quanlybanhang
                                 + EscapeSql(note)
                                 + EscapeSql(this.lastSearchKeyword)
                                 + Resources.StringPool.ReadString(3248);
-                            if (!dataAccess.ExecuteCommand(sql))
+                            if (!dataAccess.ExecuteUpdateWithCount(sql))
                             {
                                 dataAccess.CloseConnection();
                                 this.ShowNotice(
@@ -449,7 +449,7 @@ namespace Quanlybanhang
                                 + Resources.StringPool.ReadString(2858)
                                 + documentCode
                                 + Resources.StringPool.ReadString(2912);
-                            dataAccess.ExecuteCommand(sql);
+                            dataAccess.ExecuteUpdateWithCount(sql);
                             for (int j = 0; j < gridSource.RowCount; j++)
                             {
                                 try
@@ -487,7 +487,7 @@ namespace Quanlybanhang
                                                 + gridSource.Rows[j].Cells[13].Value.ToString()
                                                 + Resources.StringPool.ReadString(1627);
                                         }
-                                        dataAccess.ExecuteCommand(sql);
+                                        dataAccess.ExecuteUpdateWithCount(sql);
                                     }
                                 }
                                 catch { }
@@ -559,7 +559,7 @@ namespace Quanlybanhang
                             + EscapeSql(note)
                             + EscapeSql(this.lastSearchKeyword)
                             + Resources.StringPool.ReadString(3248);
-                        if (!dataAccess.ExecuteCommand(sql))
+                        if (!dataAccess.ExecuteUpdateWithCount(sql))
                         {
                             dataAccess.CloseConnection();
                             this.ShowNotice(
@@ -598,7 +598,7 @@ namespace Quanlybanhang
                             + Resources.StringPool.ReadString(2858)
                             + documentCode
                             + Resources.StringPool.ReadString(2912);
-                        dataAccess.ExecuteCommand(sql);
+                        dataAccess.ExecuteUpdateWithCount(sql);
                         for (int i = 0; i < gridSource.RowCount; i++)
                         {
                             try
@@ -636,7 +636,7 @@ namespace Quanlybanhang
                                             + gridSource.Rows[i].Cells[13].Value.ToString()
                                             + Resources.StringPool.ReadString(1627);
                                     }
-                                    dataAccess.ExecuteCommand(sql);
+                                    dataAccess.ExecuteUpdateWithCount(sql);
                                 }
                             }
                             catch { }

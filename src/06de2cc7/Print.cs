@@ -34,7 +34,7 @@ namespace Quanlybanhang
             }
             this.Size = new Size(750, 600);
 
-            func_LinkHinhAnh();
+            PrepareReportTable();
             try
             {
                 reportTable.Clear();

@@ -5,9 +5,6 @@ namespace Quanlybanhang
 {
     public partial class Form1 : Form
     {
-        private DataGridView warrantyGrid;
-        private SaveFileDialog saveFileDialog;
-        private DataGridView mainDataGrid;
         private void ExportMainGridToFile()
         {
             if (saveFileDialog.ShowDialog() == DialogResult.OK)

@@ -14,17 +14,17 @@ namespace Quanlybanhang
 		private void LoadRecordByName(object sender, System.EventArgs e)
 		{
 			try {
-				txt_mahang.ReadOnly = true;
-				txtEntry.ReadOnly = true;
-				txt_tenrutgon.ReadOnly = true;
-				txt_dvt.ReadOnly = true;
-				txt_mahang.Text = QuaternaryNameCombo.Text;
+				txtProductName.ReadOnly = true;
+				txtProductCode.ReadOnly = true;
+				txtCategory.ReadOnly = true;
+				txtUnit.ReadOnly = true;
+				txtProductName.Text = cboProductName.Text;
 				rowIndex = 0;
 				while ((rowIndex < ProductTable.Rows.Count)) {
-					if (ProductTable.Rows[rowIndex][1].ToString() == QuaternaryNameCombo.Text) {
-						txt_tenrutgon.Text = ProductTable.Rows[rowIndex][3].ToString();
-						txt_dvt.Text = ProductTable.Rows[rowIndex][4].ToString();
-						txtEntry.Text = ProductTable.Rows[rowIndex][0].ToString();
+					if (ProductTable.Rows[rowIndex][1].ToString() == cboProductName.Text) {
+						txtCategory.Text = ProductTable.Rows[rowIndex][3].ToString();
+						txtUnit.Text = ProductTable.Rows[rowIndex][4].ToString();
+						txtProductCode.Text = ProductTable.Rows[rowIndex][0].ToString();
 						break;
 					}
 					rowIndex++;
@@ -37,13 +37,13 @@ namespace Quanlybanhang
 		private void SelectNameAndShowList(object sender, System.EventArgs e)
 		{
 			try {
-				if (!txt_mahang.ReadOnly) {
-					txt_mahang.Focus();
-					txt_mahang.SelectAll();
+				if (!txtProductName.ReadOnly) {
+					txtProductName.Focus();
+					txtProductName.SelectAll();
 				}
-				if (!txt_mahang.ReadOnly) {
-					if (QuaternaryNameCombo.Items[0].ToString() != StringPool.ReadString(72041)) {
-						QuaternaryNameCombo.DroppedDown = true;
+				if (!txtProductName.ReadOnly) {
+					if (cboProductName.Items[0].ToString() != StringPool.ReadString(72041)) {
+						cboProductName.DroppedDown = true;
 					}
 				}
 			} catch (Exception ex) {
@@ -53,22 +53,22 @@ namespace Quanlybanhang
 		private void HandleNameComboKeyDown(object sender, System.Windows.Forms.KeyEventArgs e)
 		{
 			if ((e.KeyCode == Keys.Down)) {
-				QuaternaryNameCombo.Focus();
-				QuaternaryNameCombo.SelectedIndex = 0;
+				cboProductName.Focus();
+				cboProductName.SelectedIndex = 0;
 			} else if ((e.KeyCode == Keys.Return)) {
 				rowIndex = 0;
 				
 				while ((rowIndex < ProductTable.Rows.Count)) {
-					if (ProductTable.Rows[rowIndex][2].ToString().Contains(txt_mahang.Text)) {
-						txt_mahang.ReadOnly = true;
-						txtEntry.ReadOnly = true;
-						txt_tenrutgon.ReadOnly = true;
-						txt_dvt.ReadOnly = true;
-						txt_mahang.Text = ProductTable.Rows[rowIndex][1].ToString();
-						txt_tenrutgon.Text = ProductTable.Rows[rowIndex][3].ToString();
-						txt_dvt.Text = ProductTable.Rows[rowIndex][4].ToString();
-						txtEntry.Text = ProductTable.Rows[rowIndex][0].ToString();
-						QuaternaryNameCombo.DroppedDown = false;
+					if (ProductTable.Rows[rowIndex][2].ToString().Contains(txtProductName.Text)) {
+						txtProductName.ReadOnly = true;
+						txtProductCode.ReadOnly = true;
+						txtCategory.ReadOnly = true;
+						txtUnit.ReadOnly = true;
+						txtProductName.Text = ProductTable.Rows[rowIndex][1].ToString();
+						txtCategory.Text = ProductTable.Rows[rowIndex][3].ToString();
+						txtUnit.Text = ProductTable.Rows[rowIndex][4].ToString();
+						txtProductCode.Text = ProductTable.Rows[rowIndex][0].ToString();
+						cboProductName.DroppedDown = false;
 						btnConfirm.Focus();
 						return;
 					}
@@ -80,23 +80,23 @@ namespace Quanlybanhang
 		
 		private void FilterNameList(object sender, System.EventArgs e)
 		{
-			if ((txt_mahang.ReadOnly == false)) {
+			if ((txtProductName.ReadOnly == false)) {
 				try {
-					QuaternaryNameCombo.Items.Clear();
+					cboProductName.Items.Clear();
 					rowIndex = 0;
 					while ((rowIndex < ProductTable.Rows.Count)) {
 						
-						if (ProductTable.Rows[rowIndex][2].ToString().Contains(RemoveVietnameseDiacritics(txt_mahang.Text).ToLower())) {
-							QuaternaryNameCombo.Items.Add(ProductTable.Rows[rowIndex][1].ToString());
+						if (ProductTable.Rows[rowIndex][2].ToString().Contains(RemoveVietnameseDiacritics(txtProductName.Text).ToLower())) {
+							cboProductName.Items.Add(ProductTable.Rows[rowIndex][1].ToString());
 						}
 						rowIndex++;
 					}
-					if ((QuaternaryNameCombo.Items.Count == 0)) {
-						QuaternaryNameCombo.Items.Add(StringPool.ReadString(72041));
-						QuaternaryNameCombo.DroppedDown = false;
+					if ((cboProductName.Items.Count == 0)) {
+						cboProductName.Items.Add(StringPool.ReadString(72041));
+						cboProductName.DroppedDown = false;
 					} else {
-						FitDropDownWidth(QuaternaryNameCombo);
-						QuaternaryNameCombo.DroppedDown = true;
+						FitDropDownWidth(cboProductName);
+						cboProductName.DroppedDown = true;
 					}
 				} catch (Exception ex) {
 				}
@@ -106,17 +106,17 @@ namespace Quanlybanhang
 		private void LoadRecordByCode(object sender, System.EventArgs e)
 		{
 			try {
-				txt_mahang.ReadOnly = true;
-				txtEntry.ReadOnly = true;
-				txt_tenrutgon.ReadOnly = true;
-				txt_dvt.ReadOnly = true;
-				txtEntry.Text = QuaternaryCodeCombo.Text;
+				txtProductName.ReadOnly = true;
+				txtProductCode.ReadOnly = true;
+				txtCategory.ReadOnly = true;
+				txtUnit.ReadOnly = true;
+				txtProductCode.Text = cboProductCode.Text;
 				rowIndex = 0;
 				while ((rowIndex < ProductTable.Rows.Count)) {
-					if (ProductTable.Rows[rowIndex][0].ToString() == QuaternaryCodeCombo.Text) {
-						txt_tenrutgon.Text = ProductTable.Rows[rowIndex][3].ToString();
-						txt_dvt.Text = ProductTable.Rows[rowIndex][4].ToString();
-						txt_mahang.Text = ProductTable.Rows[rowIndex][1].ToString();
+					if (ProductTable.Rows[rowIndex][0].ToString() == cboProductCode.Text) {
+						txtCategory.Text = ProductTable.Rows[rowIndex][3].ToString();
+						txtUnit.Text = ProductTable.Rows[rowIndex][4].ToString();
+						txtProductName.Text = ProductTable.Rows[rowIndex][1].ToString();
 						break;
 					}
 					rowIndex++;
@@ -129,13 +129,13 @@ namespace Quanlybanhang
 		private void SelectCodeAndShowList(object sender, System.EventArgs e)
 		{
 			try {
-				if (!txtEntry.ReadOnly) {
-					txtEntry.Focus();
-					txtEntry.SelectAll();
+				if (!txtProductCode.ReadOnly) {
+					txtProductCode.Focus();
+					txtProductCode.SelectAll();
 				}
-				if (!txtEntry.ReadOnly) {
-					if (QuaternaryCodeCombo.Items[0].ToString() != StringPool.ReadString(72041)) {
-						QuaternaryCodeCombo.DroppedDown = true;
+				if (!txtProductCode.ReadOnly) {
+					if (cboProductCode.Items[0].ToString() != StringPool.ReadString(72041)) {
+						cboProductCode.DroppedDown = true;
 					}
 				}
 			} catch (Exception ex) {
@@ -145,21 +145,21 @@ namespace Quanlybanhang
 		private void HandleCodeComboKeyDown(object sender, System.Windows.Forms.KeyEventArgs e)
 		{
 			if ((e.KeyCode == Keys.Down)) {
-				QuaternaryCodeCombo.Focus();
-				QuaternaryCodeCombo.SelectedIndex = 0;
+				cboProductCode.Focus();
+				cboProductCode.SelectedIndex = 0;
 			} else if ((e.KeyCode == Keys.Return)) {
 				rowIndex = 0;
 				while ((rowIndex < CodeTable.Rows.Count)) {
-					if (CodeTable.Rows[rowIndex][0].ToString().Contains(txtEntry.Text)) {
-						txt_mahang.ReadOnly = true;
-						txtEntry.ReadOnly = true;
-						txt_tenrutgon.ReadOnly = true;
-						txt_dvt.ReadOnly = true;
-						txt_mahang.Text = CodeTable.Rows[rowIndex][1].ToString();
-						txt_tenrutgon.Text = CodeTable.Rows[rowIndex][2].ToString();
-						txt_dvt.Text = CodeTable.Rows[rowIndex][3].ToString();
-						txtEntry.Text = CodeTable.Rows[rowIndex][0].ToString();
-						QuaternaryCodeCombo.DroppedDown = false;
+					if (CodeTable.Rows[rowIndex][0].ToString().Contains(txtProductCode.Text)) {
+						txtProductName.ReadOnly = true;
+						txtProductCode.ReadOnly = true;
+						txtCategory.ReadOnly = true;
+						txtUnit.ReadOnly = true;
+						txtProductName.Text = CodeTable.Rows[rowIndex][1].ToString();
+						txtCategory.Text = CodeTable.Rows[rowIndex][2].ToString();
+						txtUnit.Text = CodeTable.Rows[rowIndex][3].ToString();
+						txtProductCode.Text = CodeTable.Rows[rowIndex][0].ToString();
+						cboProductCode.DroppedDown = false;
 						btnConfirm.Focus();
 						return;
 					}
@@ -171,22 +171,22 @@ namespace Quanlybanhang
 		
 		private void FilterCodeList(object sender, System.EventArgs e)
 		{
-			if ((txtEntry.ReadOnly == false)) {
+			if ((txtProductCode.ReadOnly == false)) {
 				try {
-					QuaternaryCodeCombo.Items.Clear();
+					cboProductCode.Items.Clear();
 					rowIndex = 0;
 					while ((rowIndex < CodeTable.Rows.Count)) {
-						if (CodeTable.Rows[rowIndex][0].ToString().Contains(txtEntry.Text)) {
-							QuaternaryCodeCombo.Items.Add(CodeTable.Rows[rowIndex][0].ToString());
+						if (CodeTable.Rows[rowIndex][0].ToString().Contains(txtProductCode.Text)) {
+							cboProductCode.Items.Add(CodeTable.Rows[rowIndex][0].ToString());
 						}
 						rowIndex++;
 					}
-					if ((QuaternaryCodeCombo.Items.Count == 0)) {
-						QuaternaryCodeCombo.Items.Add(StringPool.ReadString(72041));
-						QuaternaryCodeCombo.DroppedDown = false;
+					if ((cboProductCode.Items.Count == 0)) {
+						cboProductCode.Items.Add(StringPool.ReadString(72041));
+						cboProductCode.DroppedDown = false;
 					} else {
-						FitDropDownWidth(QuaternaryCodeCombo);
-						QuaternaryCodeCombo.DroppedDown = true;
+						FitDropDownWidth(cboProductCode);
+						cboProductCode.DroppedDown = true;
 					}
 				} catch (Exception ex) {
 				}
@@ -196,17 +196,17 @@ namespace Quanlybanhang
 		private void LoadRecordByDetail(object sender, System.EventArgs e)
 		{
 			try {
-				txt_mahang.ReadOnly = true;
-				txtEntry.ReadOnly = true;
-				txt_tenrutgon.ReadOnly = true;
-				txt_dvt.ReadOnly = true;
-				txt_tenrutgon.Text = QuaternaryDetailCombo.Text;
+				txtProductName.ReadOnly = true;
+				txtProductCode.ReadOnly = true;
+				txtCategory.ReadOnly = true;
+				txtUnit.ReadOnly = true;
+				txtCategory.Text = cboCategory.Text;
 				rowIndex = 0;
 				while ((rowIndex < ProductTable.Rows.Count)) {
-					if (ProductTable.Rows[rowIndex][3].ToString() == QuaternaryDetailCombo.Text) {
-						txt_mahang.Text = ProductTable.Rows[rowIndex][1].ToString();
-						txt_dvt.Text = ProductTable.Rows[rowIndex][4].ToString();
-						txtEntry.Text = ProductTable.Rows[rowIndex][0].ToString();
+					if (ProductTable.Rows[rowIndex][3].ToString() == cboCategory.Text) {
+						txtProductName.Text = ProductTable.Rows[rowIndex][1].ToString();
+						txtUnit.Text = ProductTable.Rows[rowIndex][4].ToString();
+						txtProductCode.Text = ProductTable.Rows[rowIndex][0].ToString();
 						break;
 					}
 					rowIndex++;
@@ -219,13 +219,13 @@ namespace Quanlybanhang
 		private void SelectDetailAndShowList(object sender, System.EventArgs e)
 		{
 			try {
-				if (!txt_tenrutgon.ReadOnly) {
-					txt_tenrutgon.Focus();
-					txt_tenrutgon.SelectAll();
+				if (!txtCategory.ReadOnly) {
+					txtCategory.Focus();
+					txtCategory.SelectAll();
 				}
-				if (!txt_tenrutgon.ReadOnly) {
-					if (QuaternaryDetailCombo.Items[0].ToString() != StringPool.ReadString(72041)) {
-						QuaternaryDetailCombo.DroppedDown = true;
+				if (!txtCategory.ReadOnly) {
+					if (cboCategory.Items[0].ToString() != StringPool.ReadString(72041)) {
+						cboCategory.DroppedDown = true;
 					}
 				}
 			} catch (Exception ex) {
@@ -235,23 +235,23 @@ namespace Quanlybanhang
 		private void HandleDetailComboKeyDown(object sender, System.Windows.Forms.KeyEventArgs e)
 		{
 			if ((e.KeyCode == Keys.Down)) {
-				QuaternaryDetailCombo.Focus();
-				QuaternaryDetailCombo.SelectedIndex = 0;
+				cboCategory.Focus();
+				cboCategory.SelectedIndex = 0;
 			} else if ((e.KeyCode == Keys.Return)) {
 				try {
 					rowIndex = 0;
 					while ((rowIndex < ProductTable.Rows.Count)) {
-						if (ProductTable.Rows[rowIndex][3].ToString().Contains(txt_tenrutgon.Text)) {
-							txt_mahang.ReadOnly = true;
-							txtEntry.ReadOnly = true;
-							txt_tenrutgon.ReadOnly = true;
-							txt_dvt.ReadOnly = true;
-							txtEntry.Text = ProductTable.Rows[rowIndex][0].ToString();
-							txt_tenrutgon.Text = ProductTable.Rows[rowIndex][3].ToString();
-							txt_dvt.Text = ProductTable.Rows[rowIndex][4].ToString();
-							txt_mahang.Text = ProductTable.Rows[rowIndex][1].ToString();
-							QuaternaryDetailCombo.DroppedDown = false;
-							actionButton.Focus();
+						if (ProductTable.Rows[rowIndex][3].ToString().Contains(txtCategory.Text)) {
+							txtProductName.ReadOnly = true;
+							txtProductCode.ReadOnly = true;
+							txtCategory.ReadOnly = true;
+							txtUnit.ReadOnly = true;
+							txtProductCode.Text = ProductTable.Rows[rowIndex][0].ToString();
+							txtCategory.Text = ProductTable.Rows[rowIndex][3].ToString();
+							txtUnit.Text = ProductTable.Rows[rowIndex][4].ToString();
+							txtProductName.Text = ProductTable.Rows[rowIndex][1].ToString();
+							cboCategory.DroppedDown = false;
+							salesDebtViewButton.Focus();
 							return;
 						}
 						rowIndex++;
@@ -264,22 +264,22 @@ namespace Quanlybanhang
 		
 		private void FilterDetailList(object sender, System.EventArgs e)
 		{
-			if ((txt_tenrutgon.ReadOnly == false)) {
+			if ((txtCategory.ReadOnly == false)) {
 				try {
-					QuaternaryDetailCombo.Items.Clear();
+					cboCategory.Items.Clear();
 					rowIndex = 0;
 					while ((rowIndex < ProductTable.Rows.Count)) {
-						if (ProductTable.Rows[rowIndex][3].ToString().Contains(txt_tenrutgon.Text)) {
-							QuaternaryDetailCombo.Items.Add(ProductTable.Rows[rowIndex][3].ToString());
+						if (ProductTable.Rows[rowIndex][3].ToString().Contains(txtCategory.Text)) {
+							cboCategory.Items.Add(ProductTable.Rows[rowIndex][3].ToString());
 						}
 						rowIndex++;
 					}
-					if ((QuaternaryDetailCombo.Items.Count == 0)) {
-						QuaternaryDetailCombo.Items.Add(StringPool.ReadString(72041));
-						QuaternaryDetailCombo.DroppedDown = false;
+					if ((cboCategory.Items.Count == 0)) {
+						cboCategory.Items.Add(StringPool.ReadString(72041));
+						cboCategory.DroppedDown = false;
 					} else {
-						FitDropDownWidth(QuaternaryDetailCombo);
-						QuaternaryDetailCombo.DroppedDown = true;
+						FitDropDownWidth(cboCategory);
+						cboCategory.DroppedDown = true;
 					}
 				} catch (Exception ex) {
 				}
@@ -288,30 +288,30 @@ namespace Quanlybanhang
 		
 		private void ClearFormAndReloadLists(object sender, System.EventArgs e)
 		{
-			txt_mahang.ReadOnly = true;
-			txtEntry.ReadOnly = true;
-			txt_tenrutgon.ReadOnly = true;
-			txt_dvt.ReadOnly = true;
-			QuaternaryCodeCombo.Items.Clear();
-			QuaternaryNameCombo.Items.Clear();
-			QuaternaryDetailCombo.Items.Clear();
+			txtProductName.ReadOnly = true;
+			txtProductCode.ReadOnly = true;
+			txtCategory.ReadOnly = true;
+			txtUnit.ReadOnly = true;
+			cboProductCode.Items.Clear();
+			cboProductName.Items.Clear();
+			cboCategory.Items.Clear();
 			rowIndex = 0;
 			while ((rowIndex < ProductTable.Rows.Count)) {
-				QuaternaryCodeCombo.Items.Add(ProductTable.Rows[rowIndex][0].ToString());
-				QuaternaryNameCombo.Items.Add(ProductTable.Rows[rowIndex][1].ToString());
+				cboProductCode.Items.Add(ProductTable.Rows[rowIndex][0].ToString());
+				cboProductName.Items.Add(ProductTable.Rows[rowIndex][1].ToString());
 				if ((ProductTable.Rows[rowIndex][3].ToString() != "")) {
-					QuaternaryDetailCombo.Items.Add(ProductTable.Rows[rowIndex][3].ToString());
+					cboCategory.Items.Add(ProductTable.Rows[rowIndex][3].ToString());
 				}
 				rowIndex++;
 			}
-			txt_mahang.Text = "";
-			txtEntry.Text = "";
-			txt_tenrutgon.Text = "";
-			txt_dvt.Text = "";
-			txt_mahang.ReadOnly = false;
-			txtEntry.ReadOnly = false;
-			txt_tenrutgon.ReadOnly = false;
-			txt_dvt.ReadOnly = false;
+			txtProductName.Text = "";
+			txtProductCode.Text = "";
+			txtCategory.Text = "";
+			txtUnit.Text = "";
+			txtProductName.ReadOnly = false;
+			txtProductCode.ReadOnly = false;
+			txtCategory.ReadOnly = false;
+			txtUnit.ReadOnly = false;
 			txt_tennhom.Text = "";
 			zzzzgridviewtam.Rows.Clear();
 			cobo_loaibh.SelectedIndex = -1;
@@ -382,7 +382,7 @@ namespace Quanlybanhang
 		
 		private void AllowOnlyNumericKeys(object sender, System.Windows.Forms.KeyPressEventArgs e)
 		{
-			System.Windows.Forms.TextBox textBox1 = (System.Windows.Forms.TextBox)sender;
+			System.Windows.Forms.TextBox cboSummaryFilter = (System.Windows.Forms.TextBox)sender;
 			double number = 0;
 			string _with1 = (new char?(e.KeyChar)).ToString();
 			int[] arr = new int[]{3, 8, 22, 24};
@@ -392,7 +392,7 @@ namespace Quanlybanhang
 				}
 			}
 			if (_with1 == StringPool.ReadString(1374)) {
-				if ((textBox1.Text.IndexOf(StringPool.ReadString(1374)) <= 0)) {
+				if ((cboSummaryFilter.Text.IndexOf(StringPool.ReadString(1374)) <= 0)) {
 					_with1 += StringPool.ReadString(1377);
 				}
 			}

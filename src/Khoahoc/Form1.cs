@@ -80,7 +80,7 @@ namespace Quanlybanhang
 
         private void SearchTextBoxEnter(object sender, EventArgs e)
         {
-            searchTextBox2.Select();
+            searchValueTextBox.Select();
         }
 
         private void HideSearchHint(object sender, EventArgs e)
@@ -92,13 +92,13 @@ namespace Quanlybanhang
         {
             if (e.KeyCode == Keys.Enter)
             {
-                LoadCheckedOrders();
+                LoadSearchResults();
             }
         }
 
         private void ShowSearchHintIfEmpty3(object sender, EventArgs e)
         {
-            if (searchTextBox2.Text == "")
+            if (searchValueTextBox.Text == "")
             {
                 searchHintLabel2.Show();
             }
@@ -106,15 +106,15 @@ namespace Quanlybanhang
 
         private void SearchButtonClick(object sender, EventArgs e)
         {
-            LoadCheckedOrders();
+            LoadSearchResults();
         }
 
         private void SaveCheckedRowsClick(object sender, EventArgs e)
         {
             bool ischecked = false;
-            for (int i = checkedOrdersGrid.RowCount - 1; i >= 0; i--)
+            for (int i = searchResultsGrid.RowCount - 1; i >= 0; i--)
             {
-                if ((bool)checkedOrdersGrid.Rows[i].Cells[0].Value == true)
+                if ((bool)searchResultsGrid.Rows[i].Cells[0].Value == true)
                 {
                     ischecked = true;
                 }
@@ -127,13 +127,13 @@ namespace Quanlybanhang
             {
                 deletePrompted = false;
                 bool checks = dataAccess.OpenConnection();
-                for (int i = checkedOrdersGrid.RowCount - 1; i >= 0; i--)
+                for (int i = searchResultsGrid.RowCount - 1; i >= 0; i--)
                 {
-                    if ((bool)checkedOrdersGrid.Rows[i].Cells[0].Value == true)
+                    if ((bool)searchResultsGrid.Rows[i].Cells[0].Value == true)
                     {
                         try
                         {
-                            sqlQuery = StringPool.ReadString(100312) + checkedOrdersGrid.Rows[i].Cells[6].Value.ToString() + StringPool.ReadString(1627);
+                            sqlQuery = StringPool.ReadString(100312) + searchResultsGrid.Rows[i].Cells[6].Value.ToString() + StringPool.ReadString(1627);
                             if (deletePrompted == false)
                             {
                                 if (!dataAccess.ExecuteUpdateRepairOnly(sqlQuery))
@@ -154,12 +154,12 @@ namespace Quanlybanhang
                 }
                 dataAccess.CloseConnection();
             }
-            LoadCheckedOrders();
+            LoadSearchResults();
         }
 
         private void OpenCustomerDiaryOnCellClick(object sender, DataGridViewCellEventArgs e)
         {
-            NhatKyKhachHang nhatkycongviec = new NhatKyKhachHang(checkedOrdersGrid.CurrentRow.Cells[6].Value.ToString(), false);
+            NhatKyKhachHang nhatkycongviec = new NhatKyKhachHang(searchResultsGrid.CurrentRow.Cells[6].Value.ToString(), false);
             DialogResult result = nhatkycongviec.ShowDialog();
         }
 

@@ -54,7 +54,7 @@ namespace Quanlybanhang
 				amountPaidBox.Text = Resources.StringPool.ReadString(1377);
 				balanceTextBox.Text = Resources.StringPool.ReadString(1377);
 				ImportOrdersGrid.Rows.Clear();
-				dataAccess.ClearAutoNumber();
+				dataAccess.CloseConnection();
 				return;
 			}
 			this.Cursor = Cursors.WaitCursor;
@@ -80,7 +80,7 @@ namespace Quanlybanhang
 			Int64 totalmoney = 0;
 			Int64 totalpurchasemoney = 0;
 			try {
-				resultTable = dataAccess.GetDataTable(myquery);
+				resultTable = dataAccess.ExecuteQuery(myquery);
 				for (rowIndex = 0; rowIndex < resultTable.Rows.Count; rowIndex++) {
 					remark = resultTable.Rows[rowIndex][6].ToString();
 					pendingCode = resultTable.Rows[rowIndex][13].ToString();

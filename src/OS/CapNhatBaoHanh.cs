@@ -23,7 +23,7 @@ namespace Quanlybanhang
                 int i = 0;
                 while (i < this.recordsGrid.RowCount)
                 {
-                    this.queryResult = this.dataAccess.GetDataTable(Resources.StringPool.ReadString(128437) + this.recordsGrid.Rows[i].Cells[0].Value.ToString() + Resources.StringPool.ReadString(1627));
+                    this.queryResult = this.dataAccess.QueryTable(Resources.StringPool.ReadString(128437) + this.recordsGrid.Rows[i].Cells[0].Value.ToString() + Resources.StringPool.ReadString(1627));
                     if (this.queryResult.Rows.Count > 0)
                     {
                         this.reserveAmount = Convert.ToInt64(this.queryResult.Rows[0][0].ToString());
@@ -113,7 +113,7 @@ namespace Quanlybanhang
                     {
                         this.lastCode = Resources.StringPool.ReadString(128597) + this.recordCode + Resources.StringPool.ReadString(122866) + this.lastName + Resources.StringPool.ReadString(122907) + EscapeSql(this.productNameTextBox.Text) + Resources.StringPool.ReadString(122936) + EscapeSql(this.productNameTextBox.Text) + Resources.StringPool.ReadString(1964) + EscapeSql(this.RemoveAccents(this.productNameTextBox.Text)) + Resources.StringPool.ReadString(128666) + this.hasReturnDateCheckBox.Checked + Resources.StringPool.ReadString(128703) + this.returnDatePicker.Value.ToShortDateString() + Resources.StringPool.ReadString(128738) + this.orderCode + Resources.StringPool.ReadString(1627);
                     }
-                    if (!this.dataAccess.ExecuteNonQuery(this.lastCode))
+                    if (!this.dataAccess.ExecuteUpdateWithCount(this.lastCode))
                     {
                         this.dataAccess.CloseConnection();
                         this.ShowNotification(Resources.StringPool.ReadString(2949), "", "", "", "", "", Resources.StringPool.ReadString(2203), 400, 147, false);
@@ -150,7 +150,7 @@ namespace Quanlybanhang
                         }
                     }
                     this.formattedTotal = Resources.StringPool.ReadString(82314);
-                    if (!this.dataAccess.ExecuteNonQuery(this.lastCode))
+                    if (!this.dataAccess.ExecuteUpdateWithCount(this.lastCode))
                     {
                         this.dataAccess.CloseConnection();
                         this.ShowNotification(Resources.StringPool.ReadString(2949), "", "", "", "", "", Resources.StringPool.ReadString(2203), 400, 147, false);
@@ -184,7 +184,7 @@ namespace Quanlybanhang
                             EscapeSql(this.RemoveAccents(this.productNameTextBox.Text)),
                             Resources.StringPool.ReadString(82483)
                         });
-                        this.dataAccess.ExecuteNonQuery(this.lastCode);
+                        this.dataAccess.ExecuteUpdateWithCount(this.lastCode);
                     }
                 }
                 else
@@ -217,7 +217,7 @@ namespace Quanlybanhang
                         }
                     }
                     this.formattedTotal = Resources.StringPool.ReadString(82497);
-                    if (!this.dataAccess.ExecuteNonQuery(this.lastCode))
+                    if (!this.dataAccess.ExecuteUpdateWithCount(this.lastCode))
                     {
                         this.dataAccess.CloseConnection();
                         this.ShowNotification(Resources.StringPool.ReadString(2949), "", "", "", "", "", Resources.StringPool.ReadString(2203), 400, 147, false);
@@ -249,7 +249,7 @@ namespace Quanlybanhang
                             EscapeSql(this.RemoveAccents(this.productNameTextBox.Text)),
                             Resources.StringPool.ReadString(82483)
                         });
-                        this.dataAccess.ExecuteNonQuery(this.lastCode);
+                        this.dataAccess.ExecuteUpdateWithCount(this.lastCode);
                     }
                 }
                 if (this.editMode == 6)
@@ -288,7 +288,7 @@ namespace Quanlybanhang
                             {
                                 this.lastCode = Resources.StringPool.ReadString(94295) + this.paidAmount + Resources.StringPool.ReadString(73780) + this.recordsGrid.Rows[l].Cells[0].Value.ToString() + Resources.StringPool.ReadString(1627);
                             }
-                            bool flag4 = this.dataAccess.ExecuteNonQuery(this.lastCode);
+                            bool flag4 = this.dataAccess.ExecuteUpdateWithCount(this.lastCode);
                         }
                     }
                 }
@@ -297,12 +297,12 @@ namespace Quanlybanhang
                     for (int n = 0; n < this.recordsGrid.RowCount; n++)
                     {
                         this.lastCode = Resources.StringPool.ReadString(94295) + Convert.ToInt64(this.recordsGrid.Rows[n].Cells[3].Value.ToString().Replace(Resources.StringPool.ReadString(1765), "")) + Resources.StringPool.ReadString(73780) + this.recordsGrid.Rows[n].Cells[0].Value.ToString() + Resources.StringPool.ReadString(1627);
-                        this.dataAccess.ExecuteNonQuery(this.lastCode);
+                        this.dataAccess.ExecuteUpdateWithCount(this.lastCode);
                     }
                     for (int j = 0; j < this.summaryTable.Rows.Count; j++)
                     {
                         this.lastCode = Resources.StringPool.ReadString(73910) + Convert.ToInt64(this.summaryTable.Rows[j][1].ToString().Replace(Resources.StringPool.ReadString(1765), "")) + Resources.StringPool.ReadString(73780) + this.summaryTable.Rows[j][0].ToString() + Resources.StringPool.ReadString(1627);
-                        bool flag5 = this.dataAccess.ExecuteNonQuery(this.lastCode);
+                        bool flag5 = this.dataAccess.ExecuteUpdateWithCount(this.lastCode);
                     }
                 }
                 if (this.ShowNotification(this.formattedTotal, "", "", "", "", Resources.StringPool.ReadString(6652), Resources.StringPool.ReadString(2203), 400, 150, true))

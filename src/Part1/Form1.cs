@@ -12,40 +12,40 @@ namespace Quanlybanhang
         {
             long TongTienHangSauKM = 0L;
             string XemID = "";
-            string filterText = TextBox8.Text.Replace("'", "''");
-            if (ComboBox1.SelectedIndex == 2)
+            string filterText = secondarySearchBox.Text.Replace("'", "''");
+            if (secondaryReportTypeCombo.SelectedIndex == 2)
             {
                 XemID = StringPool.ReadString(70608);
             }
-            else if (ComboBox1.SelectedIndex == 3)
+            else if (secondaryReportTypeCombo.SelectedIndex == 3)
             {
                 XemID = StringPool.ReadString(70746);
             }
-            else if (ComboBox1.SelectedIndex == 4)
+            else if (secondaryReportTypeCombo.SelectedIndex == 4)
             {
                 XemID = StringPool.ReadString(70809);
             }
-            else if (ComboBox1.SelectedIndex == 5)
+            else if (secondaryReportTypeCombo.SelectedIndex == 5)
             {
                 XemID = StringPool.ReadString(71037);
             }
-            else if (ComboBox1.SelectedIndex == 6)
+            else if (secondaryReportTypeCombo.SelectedIndex == 6)
             {
                 XemID = StringPool.ReadString(71074);
             }
-            else if (ComboBox1.SelectedIndex == 8)
+            else if (secondaryReportTypeCombo.SelectedIndex == 8)
             {
                 XemID = StringPool.ReadString(71111) + filterText + StringPool.ReadString(71158);
             }
-            else if (ComboBox1.SelectedIndex == 9)
+            else if (secondaryReportTypeCombo.SelectedIndex == 9)
             {
                 XemID = StringPool.ReadString(71165) + filterText + StringPool.ReadString(71158);
             }
-            else if (ComboBox1.SelectedIndex == 10)
+            else if (secondaryReportTypeCombo.SelectedIndex == 10)
             {
                 XemID = StringPool.ReadString(72486) + filterText + StringPool.ReadString(71158);
             }
-            else if (ComboBox1.SelectedIndex == 11)
+            else if (secondaryReportTypeCombo.SelectedIndex == 11)
             {
                 XemID = StringPool.ReadString(71308) + filterText + StringPool.ReadString(71158);
             }
@@ -64,7 +64,7 @@ namespace Quanlybanhang
             int j;
             try
             {
-                resultTable = dataAccess.KetNoiDataSet(StringPool.ReadString(78349) + customerCode);
+                resultTable = dataAccess.ExecuteQuery(StringPool.ReadString(78349) + customerCode);
                 if (resultTable.Rows.Count > 0)
                 {
                     if (dateFilterCheckBox.Checked)
@@ -120,7 +120,7 @@ namespace Quanlybanhang
             TongTienHang = 0L;
             try
             {
-                resultTable = dataAccess.KetNoiDataSet(sql);
+                resultTable = dataAccess.ExecuteQuery(sql);
                 for (rowIndex = 0; rowIndex < resultTable.Rows.Count; rowIndex++)
                 {
                     DataRow row = resultTable.Rows[rowIndex];

@@ -23,7 +23,7 @@ namespace Quanlybanhang
            
             try
             {
-                resultTable = dataAccess.Loc("SELECT* FROM  KhachHang_Nhom");
+                resultTable = dataAccess.ExecuteQuery("SELECT* FROM  KhachHang_Nhom");
                 for (rowIndex = 0; rowIndex < resultTable.Rows.Count; rowIndex++)
                 {
                     rowsbanhang.Add(new object[] { resultTable.Rows[rowIndex][0].ToString() });
@@ -60,7 +60,7 @@ namespace Quanlybanhang
           
             try
             {
-                resultTable = dataAccess.Loc("SELECT* FROM NhomCungCap");
+                resultTable = dataAccess.ExecuteQuery("SELECT* FROM NhomCungCap");
                 for (rowIndex = 0; rowIndex < resultTable.Rows.Count; rowIndex++)
                 {
                     rowsbanhang.Add(new object[] { resultTable.Rows[rowIndex][0].ToString() });
@@ -122,10 +122,10 @@ namespace Quanlybanhang
 
             if (bool_refresh == true)
             {
-                dataAccess.DisableControls();
+                dataAccess.OpenConnection();
                 ReloadSalesGroups();
                 //==============================
-                dataAccess.EnableControls();
+                dataAccess.CloseConnection();
             }
 
             bool_refresh = false;
@@ -162,21 +162,21 @@ namespace Quanlybanhang
                 Resources.StringPool.ReadString(67896), Resources.StringPool.ReadString(67901)
                 , 450, 147, true)) return;
 
-                dataAccess.DisableControls();
-                if (!dataAccess.Thuc_Hien_Nhieu_Lenh("DELETE FROM KhachHang_Nhom Where Nhom=N'" + filterGrid.CurrentRow.Cells[0].Value.ToString().Replace("'", "''") + "'"))
+                dataAccess.OpenConnection();
+                if (!dataAccess.ExecuteUpdateRepairOnly("DELETE FROM KhachHang_Nhom Where Nhom=N'" + filterGrid.CurrentRow.Cells[0].Value.ToString().Replace("'", "''") + "'"))
                 {
-                    dataAccess.EnableControls();
+                    dataAccess.CloseConnection();
                     _=  ShowMessageDialog("Lỗi !", "", "", "", "", "", Resources.StringPool.ReadString(2203), 400, 147, false);
                     return;
                 }
 
 
             bool temp;
-            temp = dataAccess.Thuc_Hien_Nhieu_Lenh(Resources.StringPool.ReadString(92190) + filterGrid.CurrentRow.Cells[0].Value.ToString().Replace("'", "''") + "'");
+            temp = dataAccess.ExecuteUpdateWithCount(Resources.StringPool.ReadString(92190) + filterGrid.CurrentRow.Cells[0].Value.ToString().Replace("'", "''") + "'");
 
             ReloadSalesGroups();
             ReloadAllLists();
-            dataAccess.EnableControls();
+            dataAccess.CloseConnection();
         }
 
         private void OnSalesGridCellClick(object sender, DataGridViewCellEventArgs e)
@@ -198,10 +198,10 @@ namespace Quanlybanhang
 
             if (bool_refresh == true)
             {
-                dataAccess.DisableControls();
+                dataAccess.OpenConnection();
                 ReloadSalesGroups();
                 //==============================
-                dataAccess.EnableControls();
+                dataAccess.CloseConnection();
             }
 
             bool_refresh = false;
@@ -226,9 +226,9 @@ namespace Quanlybanhang
 
             if (bool_refresh == true)
             {
-                dataAccess.DisableControls();
+                dataAccess.OpenConnection();
                 ReloadPurchaseGroups();
-                dataAccess.EnableControls();
+                dataAccess.CloseConnection();
             }
 
             bool_refresh = false;
@@ -271,10 +271,10 @@ namespace Quanlybanhang
 
             if (bool_refresh == true)
             {
-                dataAccess.DisableControls();
+                dataAccess.OpenConnection();
                 ReloadPurchaseGroups();
                 //==============================
-                dataAccess.EnableControls();
+                dataAccess.CloseConnection();
             }
 
             bool_refresh = false;
@@ -309,22 +309,22 @@ namespace Quanlybanhang
                 Resources.StringPool.ReadString(67896), Resources.StringPool.ReadString(67901)
                 , 450, 147, true)) return;
 
-            dataAccess.DisableControls();
+            dataAccess.OpenConnection();
 
-            if(!dataAccess.Thuc_Hien_Nhieu_Lenh("Delete From NhomCungCap Where Nhom=N'" + categoryGrid.CurrentRow.Cells[0].Value.ToString().Replace("'", "''") + "'"))
+            if(!dataAccess.ExecuteUpdateRepairOnly("Delete From NhomCungCap Where Nhom=N'" + categoryGrid.CurrentRow.Cells[0].Value.ToString().Replace("'", "''") + "'"))
             {
-                dataAccess.EnableControls();
+                dataAccess.CloseConnection();
                 _ = ShowMessageDialog("Lỗi !", "", "", "", "", "", Resources.StringPool.ReadString(2203), 400, 147, false);
                 return;
             }
 
 
             bool temp;
-            temp = dataAccess.Thuc_Hien_Nhieu_Lenh(Resources.StringPool.ReadString(92388) + categoryGrid.CurrentRow.Cells[0].Value.ToString().Replace("'", "''") + "'"); //=================
+            temp = dataAccess.ExecuteUpdateWithCount(Resources.StringPool.ReadString(92388) + categoryGrid.CurrentRow.Cells[0].Value.ToString().Replace("'", "''") + "'"); //=================
 
             ReloadPurchaseGroups();
             LoadComboData();
-            dataAccess.EnableControls();
+            dataAccess.CloseConnection();
         }
 
         private void OnPurchaseGridCellClick(object sender, DataGridViewCellEventArgs e)
@@ -346,10 +346,10 @@ namespace Quanlybanhang
 
             if (bool_refresh == true)
             {
-                dataAccess.DisableControls();
+                dataAccess.OpenConnection();
                 ReloadPurchaseGroups();
                 //==============================
-                dataAccess.EnableControls();
+                dataAccess.CloseConnection();
             }
 
             bool_refresh = false;
@@ -388,7 +388,7 @@ namespace Quanlybanhang
                 }
                 else
                 {
-                    bool temp = textBox_ThanhToan_TongCong.Focus();
+                    bool temp = addSaleButton.Focus();
                 }
             }
         }
@@ -413,14 +413,14 @@ namespace Quanlybanhang
             if (bool_KhuyenMai_BanHang) // HIỆN;
             {
                 BrandTextBox.Show();
-                label23.Show();
+                lblSaPromo.Show();
                 if (str_quanlybanhang!= @"DEVELOPER - Lê Minh Khoa")
                 {
-                    textBox_ThanhToan_TongCong.Location = new Point(443, 98);
+                    addSaleButton.Location = new Point(443, 98);
                 }
                 else
                 {
-                    textBox_ThanhToan_TongCong.Location = new Point(443, 2);
+                    addSaleButton.Location = new Point(443, 2);
                 }
 
                 CartGrid.Columns[6].Visible = true;
@@ -428,14 +428,14 @@ namespace Quanlybanhang
             }else // ẨN
             {
                 BrandTextBox.Hide();
-                label23.Hide();
+                lblSaPromo.Hide();
                 if (str_quanlybanhang != @"DEVELOPER - Lê Minh Khoa")
                 {
-                    textBox_ThanhToan_TongCong.Location = new Point(308, 98);
+                    addSaleButton.Location = new Point(308, 98);
                 }
                 else
                 {
-                    textBox_ThanhToan_TongCong.Location = new Point(308, 2);
+                    addSaleButton.Location = new Point(308, 2);
                 }
                 CartGrid.Columns[6].Visible = false;
                 checkBox_KhuyenMai_BanHang.Checked = false;
@@ -448,7 +448,7 @@ namespace Quanlybanhang
             {             
                 NoteTextBox.Show();
                 label_KhuyenMai_NhapHang.Show();
-                textBox_ThanhToan_TongChiPhi.Location = new Point(445, 98);
+                addImportButton.Location = new Point(445, 98);
 
                 ReceiptGrid.Columns[6].Visible = true;
                 checkBox_KhuyenMai_NhapHang.Checked = true;
@@ -457,7 +457,7 @@ namespace Quanlybanhang
             {
                 NoteTextBox.Hide();
                 label_KhuyenMai_NhapHang.Hide();
-                textBox_ThanhToan_TongChiPhi.Location = new Point(305, 98);
+                addImportButton.Location = new Point(305, 98);
                 ReceiptGrid.Columns[6].Visible = false;
                 checkBox_KhuyenMai_NhapHang.Checked = false;
             }
@@ -476,13 +476,13 @@ namespace Quanlybanhang
             }
             UpdateSalesPromotionVisibility();
 
-            bool temp = dataAccess.Update_DanhSachGiaTriMacDinh_ThanhCong(Update_CauHinh());
+            bool temp = dataAccess.ExecuteUpdateWithCount(Update_CauHinh());
         }
 
         //==========================================================
         private void OnReportEmployeeCodeCheckedChanged(object sender, EventArgs e)
         {
-            if(checkBox2_BaoCao_MaNhanVien.Checked)
+            if(cb_BaoCao_MaNhanVien.Checked)
             {
                 bool_BaoCao_MaNhanVien = true;
                 SalesDetailGrid.Columns[3].Visible = true;
@@ -493,12 +493,12 @@ namespace Quanlybanhang
                 SalesDetailGrid.Columns[3].Visible = false;
             }
 
-            bool temp = dataAccess.Update_DanhSachGiaTriMacDinh_ThanhCong(Update_CauHinh());
+            bool temp = dataAccess.ExecuteUpdateWithCount(Update_CauHinh());
         }
 
         private void OnReportInvoiceNumberCheckedChanged(object sender, EventArgs e)
         {
-            if (checkBox3_BaoCao_SoChungTu.Checked)
+            if (cb_BaoCao_SoChungTu.Checked)
             {
                 bool_BaoCao_SoChungTu = true;
                 SalesDetailGrid.Columns[4].Visible = true;
@@ -509,12 +509,12 @@ namespace Quanlybanhang
                 SalesDetailGrid.Columns[4].Visible = false;
             }
 
-            bool temp = dataAccess.Update_DanhSachGiaTriMacDinh_ThanhCong(Update_CauHinh());
+            bool temp = dataAccess.ExecuteUpdateWithCount(Update_CauHinh());
         }
 
         private void OnReportUnitCheckedChanged(object sender, EventArgs e)
         {
-            if (checkBox4_BaoCao_DonViTinh.Checked)
+            if (cb_BaoCao_DonViTinh.Checked)
             {
                 bool_BaoCao_DonViTinh = true;
                 SalesDetailGrid.Columns[7].Visible = true;
@@ -525,12 +525,12 @@ namespace Quanlybanhang
                 SalesDetailGrid.Columns[7].Visible = false;
             }
 
-            bool temp = dataAccess.Update_DanhSachGiaTriMacDinh_ThanhCong(Update_CauHinh());
+            bool temp = dataAccess.ExecuteUpdateWithCount(Update_CauHinh());
         }
 
         private void OnReportPromotionCheckedChanged(object sender, EventArgs e)
         {
-            if (checkBox5_BaoCao_KhuyenMai.Checked)
+            if (cb_BaoCao_KhuyenMai.Checked)
             {
                 bool_BaoCao_KhuyenMai = true;
                 SalesDetailGrid.Columns[11].Visible = true;
@@ -541,12 +541,12 @@ namespace Quanlybanhang
                 SalesDetailGrid.Columns[11].Visible = false;
             }
 
-            bool temp = dataAccess.Update_DanhSachGiaTriMacDinh_ThanhCong(Update_CauHinh());
+            bool temp = dataAccess.ExecuteUpdateWithCount(Update_CauHinh());
         }
 
         private void OnReportNoteCheckedChanged(object sender, EventArgs e)
         {
-            if (checkBox6_BaoCao_GhiChu.Checked)
+            if (cb_BaoCao_GhiChu.Checked)
             {
                 bool_BaoCao_GhiChu = true;
                 SalesDetailGrid.Columns[17].Visible = true;
@@ -557,7 +557,7 @@ namespace Quanlybanhang
                 SalesDetailGrid.Columns[17].Visible = false;
             }
 
-            bool temp = dataAccess.Update_DanhSachGiaTriMacDinh_ThanhCong(Update_CauHinh());
+            bool temp = dataAccess.ExecuteUpdateWithCount(Update_CauHinh());
         }
 
         //==========================================================
@@ -573,7 +573,7 @@ namespace Quanlybanhang
             }
             UpdatePurchasePromotionVisibility();
 
-            bool temp = dataAccess.Update_DanhSachGiaTriMacDinh_ThanhCong(Update_CauHinh());
+            bool temp = dataAccess.ExecuteUpdateWithCount(Update_CauHinh());
         }
 
         //==========================================================

@@ -5,10 +5,8 @@ using System.Drawing.Imaging;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
-using ThemeColorPicker;
 using System.Data.SqlClient;
 using System.Management;
-using System.DirectoryServices.AccountManagement;
 using Resources;
 namespace Quanlybanhang
 {
@@ -27,13 +25,13 @@ namespace Quanlybanhang
                     ab = null;
                     while ((ab = srreader.ReadLine()) != null)
                     {
-                        comboBox_NhomHD3.Items.Add(ab);
+                        unitComboBox.Items.Add(ab);
                         TypeCombo.Items.Add(ab);
                     }
                     srreader.Close();
                     try
                     {
-                        comboBox_NhomHD3.SelectedIndex = 0;
+                        unitComboBox.SelectedIndex = 0;
                         TypeCombo.SelectedIndex = 0;
                     }
                     catch { }
@@ -43,13 +41,13 @@ namespace Quanlybanhang
                 }
                 try
                 {
-                    if (comboBox_NhomHD3.Items.Count == 0)
+                    if (unitComboBox.Items.Count == 0)
                     {
-                        comboBox_NhomHD3.Hide();
+                        unitComboBox.Hide();
                     }
                     else
                     {
-                        label92.Hide();
+                        unitInputTextBox.Hide();
                     }
                     if (TypeCombo.Items.Count == 0)
                     {
@@ -65,9 +63,9 @@ namespace Quanlybanhang
             ApplyRoleVisibility();
             lblWorkDate.Hide();
             lb_TenTruyCap.Text = static_str_ten_user;
-            ApplyTheme();
+            ApplyLayout();
             dataAccess.OpenConnection();
-            resultTable = dataAccess.Listdata("select DuongDan_Backup from User_dangnhap where id = '" + (static_str_user ?? "").Replace("'", "''") + "' limit 1");
+            resultTable = dataAccess.QueryTable("select DuongDan_Backup from User_dangnhap where id = '" + (static_str_user ?? "").Replace("'", "''") + "' limit 1");
             try
             {
                 if (resultTable.Rows.Count > 0)
@@ -108,7 +106,7 @@ namespace Quanlybanhang
             LoadSalesData();
             if (Str_KiemTraSoLuongTonKho != "")
             {
-                resultTable = dataAccess.Listdata("SELECT a.Masp, SUM(a.Soluongnhap) - SUM(a.Soluongban) AS TonKho , IFNULL((SELECT Soluong_kiemtraTonKho_HienTai FROM QuanLyKhoHang.QuanLy_hanghoa_caidat_hanghoa limit 1  ),0) AS TonKho_DinhMuc, IFNULL((SELECT p.Tenhang FROM QuanLyKhoHang.QuanLy_hanghoa p WHERE p.Mahanghoa = a.Masp  limit 1  ),'[Đã Xoá]') AS Tenhang, IFNULL((SELECT p.tonkhohientai FROM QuanLyKhoHang.QuanLy_hanghoa p WHERE p.Mahanghoa = a.Masp  limit 1  ),0) AS tonkhohientai FROM (SELECT Mahanghoa AS Masp, SUM(Soluongbanhang) AS Soluongban, 0 AS Soluongnhap, 0 AS Traban, 0 AS Trahang, '0' AS Mansx FROM QuanLyKhoHang.QuanLy_banhang WHERE Mahanghoa = '" + Str_KiemTraSoLuongTonKho.Replace("'","") + "' GROUP BY Mahanghoa UNION ALL SELECT Mahanghoa AS Masp, 0 AS Soluongban, SUM(Soluongnhaphang) AS Soluongnhap, 0 AS Traban, 0 AS Trahang, '0' AS Mansx FROM QuanLyKhoHang.QuanLy_nhaphang WHERE Mahanghoa = '" + Str_KiemTraSoLuongTonKho.Replace("'", "") + "' GROUP BY Mahanghoa UNION ALL SELECT Mahang AS Masp, SUM(Soluongtra) AS Soluongban, 0 AS Soluongnhap, 0 AS Traban, 0 AS Trahang, '0' AS Mansx FROM QuanLyKhoHang.QuanLy_trahang WHERE Mahang = '" + Str_KiemTraSoLuongTonKho.Replace("'", "") + "' GROUP BY Mahang UNION ALL SELECT Mahang AS Masp, 0 AS Soluongban, 0 AS Soluongnhap, 0 AS Traban, SUM(Soluongtrahang) AS Trahang, '0' AS Mansx FROM QuanLyKhoHang.QuanLy_trahang_nhap_tuncc WHERE Mahang = '" + Str_KiemTraSoLuongTonKho.Replace("'", "") + "' GROUP BY Mahang) AS a GROUP BY a.Masp");
+                resultTable = dataAccess.QueryTable("SELECT a.Masp, SUM(a.Soluongnhap) - SUM(a.Soluongban) AS TonKho , IFNULL((SELECT Soluong_kiemtraTonKho_HienTai FROM QuanLyKhoHang.QuanLy_hanghoa_caidat_hanghoa limit 1  ),0) AS TonKho_DinhMuc, IFNULL((SELECT p.Tenhang FROM QuanLyKhoHang.QuanLy_hanghoa p WHERE p.Mahanghoa = a.Masp  limit 1  ),'[Đã Xoá]') AS Tenhang, IFNULL((SELECT p.tonkhohientai FROM QuanLyKhoHang.QuanLy_hanghoa p WHERE p.Mahanghoa = a.Masp  limit 1  ),0) AS tonkhohientai FROM (SELECT Mahanghoa AS Masp, SUM(Soluongbanhang) AS Soluongban, 0 AS Soluongnhap, 0 AS Traban, 0 AS Trahang, '0' AS Mansx FROM QuanLyKhoHang.QuanLy_banhang WHERE Mahanghoa = '" + Str_KiemTraSoLuongTonKho.Replace("'","") + "' GROUP BY Mahanghoa UNION ALL SELECT Mahanghoa AS Masp, 0 AS Soluongban, SUM(Soluongnhaphang) AS Soluongnhap, 0 AS Traban, 0 AS Trahang, '0' AS Mansx FROM QuanLyKhoHang.QuanLy_nhaphang WHERE Mahanghoa = '" + Str_KiemTraSoLuongTonKho.Replace("'", "") + "' GROUP BY Mahanghoa UNION ALL SELECT Mahang AS Masp, SUM(Soluongtra) AS Soluongban, 0 AS Soluongnhap, 0 AS Traban, 0 AS Trahang, '0' AS Mansx FROM QuanLyKhoHang.QuanLy_trahang WHERE Mahang = '" + Str_KiemTraSoLuongTonKho.Replace("'", "") + "' GROUP BY Mahang UNION ALL SELECT Mahang AS Masp, 0 AS Soluongban, 0 AS Soluongnhap, 0 AS Traban, SUM(Soluongtrahang) AS Trahang, '0' AS Mansx FROM QuanLyKhoHang.QuanLy_trahang_nhap_tuncc WHERE Mahang = '" + Str_KiemTraSoLuongTonKho.Replace("'", "") + "' GROUP BY Mahang) AS a GROUP BY a.Masp");
                 if (resultTable.Rows.Count > 0)
                 {
                     KiemTraSoLuongTonKho abc2 = new KiemTraSoLuongTonKho();
@@ -139,57 +137,57 @@ namespace Quanlybanhang
             dataAccess.CloseConnection();
             if (bool_ManHinh_BanHang == false && bool_ManHinh_NhapHang == false && bool_ManHinh_HangHoa == false && bool_ManHinh_BaoHanh == false && bool_ManHinh_ThuChi == false && bool_ManHinh_NhanVien == false)
             {
-                ShowGuideScreen();
+                ShowStatisticsScreen(null, EventArgs.Empty);
             }
             else if (bool_ManHinh_BanHang == false && bool_ManHinh_NhapHang == false && bool_ManHinh_HangHoa == false && bool_ManHinh_BaoHanh == false && bool_ManHinh_ThuChi == false)
             {
-                ShowReportScreen();
+                ShowEmployeeScreen(null, EventArgs.Empty);
             }
             else if (bool_ManHinh_BanHang == false && bool_ManHinh_NhapHang == false && bool_ManHinh_HangHoa == false && bool_ManHinh_BaoHanh == false)
             {
-                ShowCashScreen();
+                ShowCashFlowScreen(null, EventArgs.Empty);
             }
             else if (bool_ManHinh_BanHang == false && bool_ManHinh_NhapHang == false && bool_ManHinh_HangHoa == false)
             {
-                ShowWarrantyScreen();
+                ShowWarrantyScreen(null, EventArgs.Empty);
             }
             else if (bool_ManHinh_BanHang == false && bool_ManHinh_NhapHang == false)
             {
-                ShowProductScreen();
+                ShowGoodsScreen(null, EventArgs.Empty);
             }
             else if (bool_ManHinh_BanHang == false)
             {
-                ShowPurchaseScreen();
+                ShowImportScreen(null, EventArgs.Empty);
             }
             else
             {
-                ShowSalesScreen();
+                ShowSalesScreen(null, EventArgs.Empty);
             }
             if (bool_CheDoBaohanh && bool_ManHinh_BaoHanh)
             {
-                groupControl_NhanVien.Enabled = false;
-                label_NhanVien.Hide();
-                groupControl_HangHoa.Enabled = false;
-                label_HangHoa.Hide();
-                groupControl_BanHang.Enabled = false;
-                label_BanHang.Hide();
+                lblEmployeeTab.Enabled = false;
+                lblEmployeeTabInactive.Hide();
+                lblGoodsTab.Enabled = false;
+                lblGoodsTabInactive.Hide();
+                lblSalesTab.Enabled = false;
+                lblSalesTabInactive.Hide();
                 if (bool_ManHinh_BaoHanh_NhanBaoHanh)
                 {
                     currentMode = 3;
-                    groupControl_BaoHanh_Nhapbaohanh.Enabled = false;
-                    label_BaoHanh_Nhapbaohanh.Hide();
+                    panelBHoverLabel.Enabled = false;
+                    panelBLabel.Hide();
                 }
                 else if (bool_ManHinh_BaoHanh_GuiBaoHanh)
                 {
                     currentMode = 4;
-                    groupControl_BaoHanh_Guibaohanh.Enabled = false;
-                    label_BaoHanh_Guibaohanh.Hide();
+                    warrantyHoverLabel.Enabled = false;
+                    warrantyLabel.Hide();
                     tabControl01.SelectedIndex = 1;
                 }
                 else
                 {
-                    groupControl_BaoHanh.Enabled = false;
-                    label_BaoHanh.Hide();
+                    cbPhieuBaoHanhChitiet.Enabled = false;
+                    cbTheoDoiPhieuBH.Hide();
                     tabControl01.SelectedIndex = 2;
                 }
             }
@@ -198,26 +196,26 @@ namespace Quanlybanhang
                 if (bool_ManHinh_NhapHang_NhapHang)
                 {
                     currentMode = 2;
-                    groupControl_NhapHang_NhapHang.Enabled = false;
-                    label_NhapHang_NhapHang.Hide();
+                    labelImportMainActive.Enabled = false;
+                    labelImportMain.Hide();
                 }
                 else if (bool_ManHinh_NhapHang_KhachHang)
                 {
-                    grCon_NhapHang_Khachhang.Enabled = false;
-                    label_NhapHang_Khachhang.Hide();
-                    xtraTabControl2.SelectedIndex = 1;
+                    labelImportListActive.Enabled = false;
+                    labelImportList.Hide();
+                    tabImport.SelectedIndex = 1;
                 }
                 else if (bool_ManHinh_NhapHang_BaoCao)
                 {
-                    grCon_NhapHang_Baocao.Enabled = false;
-                    label_NhapHang_Baocao.Hide();
-                    xtraTabControl2.SelectedIndex = 2;
+                    labelImportSupplierActive.Enabled = false;
+                    labelImportSupplier.Hide();
+                    tabImport.SelectedIndex = 2;
                 }
                 else if (bool_ManHinh_NhapHang_CongNo)
                 {
                     label17.Enabled = false;
                     label16.Hide();
-                    xtraTabControl2.SelectedIndex = 3;
+                    tabImport.SelectedIndex = 3;
                 }
             }
             if (bool_ManHinh_BanHang)
@@ -225,34 +223,34 @@ namespace Quanlybanhang
                 if (bool_ManHinh_BanHang_BanHang)
                 {
                     currentMode = 1;
-                    grC_BanHang_BanHang.Enabled = false;
-                    grCon_BanHang_BanHang.Hide();
+                    labelSalesMainActive.Enabled = false;
+                    labelSalesMain.Hide();
                 }
                 else if (bool_ManHinh_BanHang_KhachHang)
                 {
                     label12.Enabled = false;
                     label15.Hide();
-                    xtraTabControl1.SelectedIndex = 1;
+                    tabSales.SelectedIndex = 1;
                 }
                 else if (bool_ManHinh_BanHang_BaoCao)
                 {
                     label11.Enabled = false;
                     label14.Hide();
-                    xtraTabControl1.SelectedIndex = 2;
+                    tabSales.SelectedIndex = 2;
                 }
                 else if (bool_ManHinh_BanHang_CongNo)
                 {
                     label10.Enabled = false;
                     label13.Hide();
-                    xtraTabControl1.SelectedIndex = 3;
+                    tabSales.SelectedIndex = 3;
                 }
             }
             if (bool_ManHinh_HangHoa)
             {
                 if (bool_ManHinh_HangHoa_HangHoa)
                 {
-                    groupControl_HangHoa_Hanghoa.Enabled = false;
-                    label_HangHoa_Hanghoa.Hide();
+                    labelProductMainActive.Enabled = false;
+                    labelProductMain.Hide();
                     if (static_str_user_nhom != "User")
                     {
                         label04.Hide();
@@ -260,8 +258,8 @@ namespace Quanlybanhang
                 }
                 else if (bool_ManHinh_HangHoa_TonKho)
                 {
-                    grCon_HangHoa_Tonkho.Enabled = false;
-                    label_HangHoa_Tonkho.Hide();
+                    labelProductExtraActive.Enabled = false;
+                    labelProductExtra.Hide();
                 }
             }
             if (bool_ManHinh_ThuChi)
@@ -276,8 +274,8 @@ namespace Quanlybanhang
             {
                 if (bool_ManHinh_NhanVien_NhanVien)
                 {
-                    groupControl_NhanVien_NhanVien.Enabled = false;
-                    label_NhanVien_NhanVien.Hide();
+                    labelEmployeeMainActive.Enabled = false;
+                    labelEmployeeMain.Hide();
                 }
             }
             if (bool_ManHinh_ThongKe)
@@ -305,17 +303,17 @@ namespace Quanlybanhang
             WindowState = FormWindowState.Maximized;
             if (int_max_splitContainer1 != 0)
             {
-                splitContainerMain.SplitterDistance = int_max_splitContainer1;
+                salesLeftSplit.SplitterDistance = int_max_splitContainer1;
             }
             if (int_max_splitContainer2 != 0)
             {
-                if (str_quanlybanhang == @"IceCream-" + CHECK.java_chuoi())
+                if (false)
                 {
-                    splitContainerControl2.SplitterDistance = xtraTabControl1.Width / 2;
+                    salesMainSplit.SplitterDistance = tabSales.Width / 2;
                 }
                 else
                 {
-                    splitContainerControl2.SplitterDistance = int_max_splitContainer2;
+                    salesMainSplit.SplitterDistance = int_max_splitContainer2;
                 }
             }
             if (int_max_splitContainer4 != 0)
@@ -349,7 +347,7 @@ namespace Quanlybanhang
             int icre1 = EmployeeGrid.Rows.Add(row0);
             try
             {
-                resultTable = dataAccess.Listdata("select Tenmau from QuanLyKhoHang.QuanLy_mau");
+                resultTable = dataAccess.ExecuteQuery("select name from group_users");
                 for (rowIndex = 0; rowIndex < resultTable.Rows.Count; rowIndex++)
                 {
                     object[] row = new object[] { resultTable.Rows[rowIndex][0].ToString() };
@@ -373,9 +371,9 @@ namespace Quanlybanhang
             dgvSelected.Rows.Clear();
             object[] row0 = new object[] { static_str_mauday };
             int icre1 = dgvSelected.Rows.Add(row0);
-            dsspnhom1.Rows.Clear();
+            dgvListNhomSP.Rows.Clear();
             object[] row1 = new object[] { static_str_mauday };
-            int icre2 = dsspnhom1.Rows.Add(row1);
+            int icre2 = dgvListNhomSP.Rows.Add(row1);
             dgvSelectedLines.Rows.Clear();
             object[] row2 = new object[] { static_str_mauday };
             int icre3 = dgvSelectedLines.Rows.Add(row2);
@@ -391,7 +389,7 @@ namespace Quanlybanhang
             SupplierGrid.Rows.Add(row4);
             try
             {
-                resultTable = dataAccess.Listdata(Resources.MHDanhMuc.dmnhomhanghoa);
+                resultTable = dataAccess.ExecuteQuery("SELECT Ten FROM NhomHang");
                 for (rowIndex = 0; rowIndex < resultTable.Rows.Count; rowIndex++)
                 {
                     string tenNhom = resultTable.Rows[rowIndex][0].ToString();
@@ -402,7 +400,7 @@ namespace Quanlybanhang
                     object[] rowSelected = new object[] { tenNhom };
                     dgvSelected.Rows.Add(rowSelected);
                     object[] rowNhom1 = new object[] { tenNhom };
-                    dsspnhom1.Rows.Add(rowNhom1);
+                    dgvListNhomSP.Rows.Add(rowNhom1);
                     if (bool_CheDoBaohanh)
                     {
                         object[] rowLines = new object[] { tenNhom };
@@ -423,8 +421,8 @@ namespace Quanlybanhang
                 categoryComboBox.SelectedIndex = 0;
                 dgvSelected.CurrentRow.Selected = false;
                 dgvSelected.ClearSelection();
-                dsspnhom1.CurrentRow.Selected = false;
-                dsspnhom1.ClearSelection();
+                dgvListNhomSP.CurrentRow.Selected = false;
+                dgvListNhomSP.ClearSelection();
                 dgvSelectedLines.CurrentRow.Selected = false;
                 dgvSelectedLines.ClearSelection();
                 CustomerGrid.CurrentRow.Selected = false;
@@ -460,11 +458,11 @@ namespace Quanlybanhang
         }
         private void cbHeader_checkedOrders_CheckedChanged(object sender, EventArgs e)
         {
-            for (rowIndex = 0; rowIndex < checkedOrdersGrid.RowCount; rowIndex++)
+            for (rowIndex = 0; rowIndex < searchResultsGrid.RowCount; rowIndex++)
             {
-                checkedOrdersGrid[0, rowIndex].Value = ((CheckBox)checkedOrdersGrid.Controls.Find("cbHeader_vts", true)[0]).Checked;
+                searchResultsGrid[0, rowIndex].Value = ((CheckBox)searchResultsGrid.Controls.Find("cbHeader_vts", true)[0]).Checked;
             }
-            bool df = checkedOrdersGrid.EndEdit();
+            bool df = searchResultsGrid.EndEdit();
         }
         private void cbHeader_invoice_CheckedChanged(object sender, EventArgs e)
         {

@@ -117,7 +117,7 @@ namespace Quanlybanhang
             OptionComboBox.Size = new System.Drawing.Size(382, 27);
             OptionComboBox.TabIndex = 122;
             OptionComboBox.DrawItem += new System.Windows.Forms.DrawItemEventHandler(DrawComboItem);
-            OptionComboBox.SelectionChangeCommitted += new System.EventHandler(OnSearchTextChanged);
+            OptionComboBox.SelectionChangeCommitted += new System.EventHandler(OnFilterChanged);
             // 
             // labelProduct
             // 
@@ -251,10 +251,10 @@ namespace Quanlybanhang
             PromotionTextBox.TextAlign = System.Windows.Forms.HorizontalAlignment.Right;
             toolTip.SetToolTip((System.Windows.Forms.Control)PromotionTextBox, "Số điện thoại");
 
-            PromotionTextBox.TextChanged += new System.EventHandler(OnTotalEnter);
+            PromotionTextBox.TextChanged += new System.EventHandler(OnQuantityEnter);
 
             PromotionTextBox.KeyDown += new System.Windows.Forms.KeyEventHandler(OnPriceKeyDown);
-            PromotionTextBox.KeyPress += new System.Windows.Forms.KeyPressEventHandler(OnTotalKeyPress);
+            PromotionTextBox.KeyPress += new System.Windows.Forms.KeyPressEventHandler(OnDigitOnlyKeyPress);
             // 
             // PromotionLabel
             // 
@@ -406,9 +406,9 @@ namespace Quanlybanhang
             discountTextBox.Size = new System.Drawing.Size(152, 31);
             discountTextBox.TabIndex = 86;
             discountTextBox.TextAlign = System.Windows.Forms.HorizontalAlignment.Right;
-            discountTextBox.TextChanged += new System.EventHandler(OnDiscountEnter);
+            discountTextBox.TextChanged += new System.EventHandler(OnQuantityEnter);
             discountTextBox.KeyDown += new System.Windows.Forms.KeyEventHandler(OnDiscountKeyDown2);
-            discountTextBox.KeyPress += new System.Windows.Forms.KeyPressEventHandler(OnDiscountKeyPress);
+            discountTextBox.KeyPress += new System.Windows.Forms.KeyPressEventHandler(OnDigitOnlyKeyPress);
             discountTextBox.Leave += new System.EventHandler(OnDiscountLeave);
             // 
             // balanceTextBox
@@ -454,7 +454,7 @@ namespace Quanlybanhang
             comboBoxEmployee.RightToLeft = System.Windows.Forms.RightToLeft.No;
             comboBoxEmployee.Size = new System.Drawing.Size(90, 28);
             comboBoxEmployee.TabIndex = 83;
-            comboBoxEmployee.SelectedValueChanged += new System.EventHandler(OnDiscountChanged);
+            comboBoxEmployee.SelectedValueChanged += new System.EventHandler(OnDiscountLeave);
             // 
             // labelEmployee
             // 
@@ -487,8 +487,8 @@ namespace Quanlybanhang
             comboBoxCustomer.SelectedValueChanged += new System.EventHandler(OnOperationChanged);
             comboBoxCustomer.Click += new System.EventHandler(OnPercentComboClick);
             comboBoxCustomer.KeyDown += new System.Windows.Forms.KeyEventHandler(OnPercentKeyDown);
-            comboBoxCustomer.KeyPress += new System.Windows.Forms.KeyPressEventHandler(OnNumericKeyPress);
-            comboBoxCustomer.Leave += new System.EventHandler(OnPercentTextChanged);
+            comboBoxCustomer.KeyPress += new System.Windows.Forms.KeyPressEventHandler(OnDigitOnlyKeyPress);
+            comboBoxCustomer.Leave += new System.EventHandler(OnOperationChanged);
             // 
             // comboBoxPaymentMethod
             // 
@@ -633,7 +633,7 @@ namespace Quanlybanhang
             ItemGrid.Size = new System.Drawing.Size(513, 245);
             ItemGrid.TabIndex = 7;
             ItemGrid.CellClick += new System.Windows.Forms.DataGridViewCellEventHandler(OnProductCellClick);
-            ItemGrid.CellDoubleClick += new System.Windows.Forms.DataGridViewCellEventHandler(RecalculateLineTotal);
+            ItemGrid.CellDoubleClick += new System.Windows.Forms.DataGridViewCellEventHandler(AddOrUpdateItem);
             ItemGrid.CellMouseDown += new System.Windows.Forms.DataGridViewCellMouseEventHandler(OnCartMouseDown);
             // 
             // contextMenuRows

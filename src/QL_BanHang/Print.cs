@@ -29,7 +29,7 @@ namespace Quanlybanhang
 			{
 				reportViewer.LocalReport.ReportPath = Resources.StringPool.ReadString(139238);
 			}
-			PrepareReport();
+			PrepareReportTable();
 			try
 			{
 				reportTable.Clear();

@@ -21,7 +21,7 @@ namespace Quanlybanhang
                     {
                         if (warrantyGrid.Rows[rowIndex].Cells[13].Value.ToString() != "")
                         {
-                            warrantyGrid.Rows[rowIndex].Cells[13].Value = clsMain.ReturnBooleanValue(false);
+                            warrantyGrid.Rows[rowIndex].Cells[13].Value = Resources.StringPool.ReadString(73104);
                             warrantyGrid.Rows[rowIndex].Cells[1].Value = ImageResources.Unchecked_Checkbox_256;
                             warrantyGrid.Rows[rowIndex].DefaultCellStyle.BackColor = Color.White;
                             warrantyGrid.Rows[rowIndex].DefaultCellStyle.ForeColor = Color.Black;
@@ -42,7 +42,7 @@ namespace Quanlybanhang
                     {
                         if (warrantyGrid.Rows[rowIndex].Cells[13].Value.ToString() != "")
                         {
-                            warrantyGrid.Rows[rowIndex].Cells[13].Value = clsMain.ReturnBooleanValue(true);
+                            warrantyGrid.Rows[rowIndex].Cells[13].Value = Resources.StringPool.ReadString(2031);
                             warrantyGrid.Rows[rowIndex].Cells[1].Value = ImageResources.Checked_Checkbox_256;
                             warrantyGrid.Rows[rowIndex].DefaultCellStyle.BackColor = Color.DeepSkyBlue;
                             warrantyGrid.Rows[rowIndex].DefaultCellStyle.ForeColor = Color.White;
@@ -66,16 +66,16 @@ namespace Quanlybanhang
             {
                 if (warrantyGrid.CurrentRow.Cells[13].Value.ToString() != "")
                 {
-                    if (warrantyGrid.CurrentRow.Cells[13].Value.ToString() == clsMain.ReturnBooleanValue(false))
+                    if (warrantyGrid.CurrentRow.Cells[13].Value.ToString() == Resources.StringPool.ReadString(73104))
                     {
-                        warrantyGrid.CurrentRow.Cells[13].Value = clsMain.ReturnBooleanValue(true);
+                        warrantyGrid.CurrentRow.Cells[13].Value = Resources.StringPool.ReadString(2031);
                         warrantyGrid.CurrentRow.Cells[1].Value = ImageResources.Checked_Checkbox_256;
                         warrantyGrid.CurrentRow.DefaultCellStyle.BackColor = Color.DeepSkyBlue;
                         warrantyGrid.CurrentRow.DefaultCellStyle.ForeColor = Color.White;
                     }
                     else
                     {
-                        warrantyGrid.CurrentRow.Cells[13].Value = clsMain.ReturnBooleanValue(false);
+                        warrantyGrid.CurrentRow.Cells[13].Value = Resources.StringPool.ReadString(73104);
                         warrantyGrid.CurrentRow.Cells[1].Value = ImageResources.Unchecked_Checkbox_256;
                         warrantyGrid.CurrentRow.DefaultCellStyle.BackColor = Color.White;
                         warrantyGrid.CurrentRow.DefaultCellStyle.ForeColor = Color.Black;
@@ -224,37 +224,37 @@ namespace Quanlybanhang
         {
             if (!bool_ManHinh_BaoHanh_XoaGuiBaoHanh)
             {
-                ShowMessageDialog(QuanlybanhangMessage.Message("WARNING_CONTACT_ADMIN_DELETE"), "", "", "", "", "OK", QuanlybanhangMessage.Title("Warning"), 450, 147, false); return;
+                ShowMessageDialog(Resources.StringPool.ReadString(67613), "", "", "", "", "OK", Resources.StringPool.ReadString(2203), 450, 147, false); return;
             }
             dataAccess.OpenConnection();
-            resultTable = dataAccess.QueryTable(QuanlybanhangSQL.Sql("LoadPC") + warrantyGrid.CurrentRow.Cells[14].Value.ToString() + QuanlybanhangSQL.Sql("Close"));
-            dateText = string.Format(QuanlybanhangSQL.Sql("Is_Format_Converter"), Convert.ToDateTime(resultTable.Rows[0][1].ToString()));
-            resultTable = dataAccess.QueryTable(QuanlybanhangSQL.Sql("Load_AutoCode") + resultTable.Rows[0][0].ToString());
+            resultTable = dataAccess.QueryTable(Resources.StringPool.ReadString(97270) + warrantyGrid.CurrentRow.Cells[14].Value.ToString() + Resources.StringPool.ReadString(1627));
+            dateText = string.Format(Resources.StringPool.ReadString(1724), Convert.ToDateTime(resultTable.Rows[0][1].ToString()));
+            resultTable = dataAccess.QueryTable(Resources.StringPool.ReadString(73596) + resultTable.Rows[0][0].ToString());
             string autocode = resultTable.Rows[0][0].ToString();
             // Xác nhận xoá yêu cầu bảo hành
-            if (ShowMessageDialog(QuanlybanhangMessage.Message("XoaYeuCau8"), QuanlybanhangMessage.Message("WARNING_XoaYeuCauBaoHanh") + dateText, "Mã số khi nhận bảo hành: " + autocode, QuanlybanhangMessage.Message("WARNING_XoaMotPhanThiContinue") + warrantyGrid.CurrentRow.Cells[14].Value.ToString(), QuanlybanhangMessage.Message("Review2"), QuanlybanhangMessage.Message("timkiem_CAPTION_TIEPTUCXULY8"), QuanlybanhangMessage.Title("XoaThietBiBaoHanh"), 500, 200, true))
+            if (ShowMessageDialog(Resources.StringPool.ReadString(74755), Resources.StringPool.ReadString(74828) + dateText, "Mã số khi nhận bảo hành: " + autocode, Resources.StringPool.ReadString(74876) + warrantyGrid.CurrentRow.Cells[14].Value.ToString(), Resources.StringPool.ReadString(1964), Resources.StringPool.ReadString(67896), Resources.StringPool.ReadString(67901), 500, 200, true))
             {
-                sqlQuery = QuanlybanhangSQL.Sql("Add_MessageDelete") + warrantyGrid.CurrentRow.Cells[14].Value.ToString() + QuanlybanhangSQL.Sql("Close");
+                sqlQuery = Resources.StringPool.ReadString(97408) + warrantyGrid.CurrentRow.Cells[14].Value.ToString() + Resources.StringPool.ReadString(1627);
                 resultTable = dataAccess.QueryTable(sqlQuery);
-                sqlQuery = QuanlybanhangSQL.Sql("Delete_History") + warrantyGrid.CurrentRow.Cells[14].Value.ToString() + QuanlybanhangSQL.Sql("Close");
+                sqlQuery = Resources.StringPool.ReadString(97517) + warrantyGrid.CurrentRow.Cells[14].Value.ToString() + Resources.StringPool.ReadString(1627);
                 if (!dataAccess.ExecuteUpdateRepairOnly(sqlQuery))
                 {
                     dataAccess.CloseConnection();
-                    ShowMessageDialog(QuanlybanhangMessage.Message("WARNING_XoaThatBai"), "", "", "", "", "OK", QuanlybanhangMessage.Title("Warning"), 400, 147, false);
+                    ShowMessageDialog(Resources.StringPool.ReadString(2949), "", "", "", "", "OK", Resources.StringPool.ReadString(2203), 400, 147, false);
                     return;
                 }
-                if (warrantyGrid.CurrentRow.Cells[15].Value.ToString() != QuanlybanhangMessage.Message("Evaluate8"))
+                if (warrantyGrid.CurrentRow.Cells[15].Value.ToString() != Resources.StringPool.ReadString(63473))
                 {
-                    if (warrantyGrid.CurrentRow.Cells[15].Value.ToString() != QuanlybanhangMessage.Message("SellGuaranteeSerial8"))
+                    if (warrantyGrid.CurrentRow.Cells[15].Value.ToString() != Resources.StringPool.ReadString(71904))
                     {
-                        entryParts = resultTable.Rows[0][0].ToString().Split(new string[] { QuanlybanhangMessage.Message("timkiem_CAPTION_PHANCACH") }, StringSplitOptions.None);
+                        entryParts = resultTable.Rows[0][0].ToString().Split(new string[] { Resources.StringPool.ReadString(1856) }, StringSplitOptions.None);
                         for (int b = 0; b < entryParts.Length; b = b + 12)
                         {
                             itemName = entryParts[b].ToString();
                             currentValue = entryParts[b + 3].ToString();
-                            if (entryParts[b + 8].ToString() == clsMain.ReturnBooleanValue(false))
+                            if (entryParts[b + 8].ToString() == Resources.StringPool.ReadString(73104))
                             {
-                                sqlQuery = QuanlybanhangSQL.Sql("Update1") + currentValue.Replace(QuanlybanhangMessage.Message("timkiem_CAPTION_HUYTIENTO"), "") + QuanlybanhangSQL.Sql("Update2") + itemName + QuanlybanhangSQL.Sql("Close");
+                                sqlQuery = Resources.StringPool.ReadString(73910) + currentValue.Replace(Resources.StringPool.ReadString(1765), "") + Resources.StringPool.ReadString(73780) + itemName + Resources.StringPool.ReadString(1627);
                                 dataAccess.ExecuteUpdateRepairOnly(sqlQuery);
                             }
                         }
@@ -268,7 +268,7 @@ namespace Quanlybanhang
                             {
                                 if (warrantyGrid.Rows[rowIndex].Cells[6].Value.ToString() != "")
                                 {
-                                    sqlQuery = QuanlybanhangSQL.Sql("Update1") + Convert.ToInt64(warrantyGrid.Rows[rowIndex].Cells[9].Value.ToString().Replace(QuanlybanhangMessage.Message("timkiem_CAPTION_HUYTIENTO"), "")) + QuanlybanhangSQL.Sql("Update2") + warrantyGrid.Rows[rowIndex].Cells[6].Value.ToString() + QuanlybanhangSQL.Sql("Close");
+                                    sqlQuery = Resources.StringPool.ReadString(73910) + Convert.ToInt64(warrantyGrid.Rows[rowIndex].Cells[9].Value.ToString().Replace(Resources.StringPool.ReadString(1765), "")) + Resources.StringPool.ReadString(73780) + warrantyGrid.Rows[rowIndex].Cells[6].Value.ToString() + Resources.StringPool.ReadString(1627);
                                     dataAccess.ExecuteUpdateRepairOnly(sqlQuery);
                                 }
                             }
@@ -303,11 +303,11 @@ namespace Quanlybanhang
         {
             if (!bool_ManHinh_BaoHanh_CapNhatGuiBaoHanh)
             {
-                ShowMessageDialog(QuanlybanhangMessage.Message("WARNING_CONTACT_ADMIN_DELETE"), "", "", "", "", "OK", QuanlybanhangMessage.Title("Warning"), 450, 147, false); return;
+                ShowMessageDialog(Resources.StringPool.ReadString(67613), "", "", "", "", "OK", Resources.StringPool.ReadString(2203), 450, 147, false); return;
             }
-            if (warrantyGrid.CurrentRow.Cells[15].Value.ToString() == QuanlybanhangMessage.Message("Evaluate8"))
+            if (warrantyGrid.CurrentRow.Cells[15].Value.ToString() == Resources.StringPool.ReadString(63473))
             {
-                ShowMessageDialog(QuanlybanhangMessage.Message("WARNING_CapNhat8"), "", "", "", "", "OK", QuanlybanhangMessage.Title("Warning"), 450, 147, false); return;
+                ShowMessageDialog(Resources.StringPool.ReadString(97062), "", "", "", "", "OK", Resources.StringPool.ReadString(2203), 450, 147, false); return;
             }
             try
             {
@@ -327,7 +327,7 @@ namespace Quanlybanhang
             }
             catch
             {
-                ShowMessageDialog(QuanlybanhangMessage.Message("WARNING_ChonYKCBH"), "", "", "", "", "OK", QuanlybanhangMessage.Title("Warning"), 200, 147, false);
+                ShowMessageDialog(Resources.StringPool.ReadString(70380), "", "", "", "", "OK", Resources.StringPool.ReadString(2203), 200, 147, false);
             }
         }
     }

@@ -116,7 +116,7 @@ namespace Quanlybanhang
             importForm.ShowDialog();
             bool opened = dataAccess.OpenConnection();
             LoadSalesData();
-            RefreshProducts();
+            RefreshResults();
             dataAccess.CloseConnection();
         }
     }

@@ -49,12 +49,12 @@ namespace Quanlybanhang
             {
                 CurrentCustomerType = int_LoaiKhachHang;
             }
-            bool saved = dataAccess.ExecuteCommand(Update_CauHinh());
+            bool saved = dataAccess.ExecuteUpdateWithCount(Update_CauHinh());
         }
         private void ToggleDescriptionColumn(object sender, EventArgs e)
         {
             bool_HangHoa_MoTa = showDescriptionCheckBox.Checked;
-            bool saved = dataAccess.ExecuteCommand(Update_CauHinh());
+            bool saved = dataAccess.ExecuteUpdateWithCount(Update_CauHinh());
             if (bool_HangHoa_MoTa)
             {
                 productGrid.Columns[11].Visible = true;
@@ -216,7 +216,7 @@ namespace Quanlybanhang
             else
             {
                 itemUnit = "";
-                resultTable = dataAccess.GetData(StringPool.ReadString(93151) + searchTextBox4.Text.Replace("'", "''") + StringPool.ReadString(1627));
+                resultTable = dataAccess.ExecuteQuery(StringPool.ReadString(93151) + searchTextBox4.Text.Replace("'", "''") + StringPool.ReadString(1627));
                 if (resultTable.Rows.Count > 0)
                 {
                     itemUnit = resultTable.Rows[0][0].ToString();

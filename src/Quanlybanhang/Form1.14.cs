@@ -4,18 +4,12 @@ using System.Data;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
-using System.Deployment.Application;
 using System.Drawing.Drawing2D;
 using System.Net.NetworkInformation;
 namespace Quanlybanhang
 {
     public partial class Form1 : Form
     {
-        private static string EscapeSqlText(string value)
-        {
-            return value == null ? value : value.Replace("'", "''");
-        }
-
         private void WarrantyCheckBoxCheckedChanged(object sender, EventArgs e)
         {
             if (IsActiveCheckBox.Checked)

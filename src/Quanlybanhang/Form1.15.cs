@@ -9,43 +9,23 @@ namespace Quanlybanhang
 {
     public partial class Form1 : Form
     {
-        private ComboBox CategoryCombo;
-        private TextBox CodeTextBox;
-        private TextBox NameTextBox2;
-        private TextBox PriceTextBox2;
-        private TextBox TypeTextBox;
-        private TextBox ExtraTextBox;
-        private DataGridView itemsGrid;
-        private TextBox NoteTextBox2;
-        private ComboBox TypeCombo;
-        private DataTable resultTable = new DataTable();
-        private bool ItemExists = false;
-        private bool IsLoaded = false;
-        private int rowIndex = 0;
-        private OleDbDataAccessBase dataAccess;
 
         private void SaveItem()
         {
             #region Themvaogiohang
-            string thoigianbaohanh = "";
-
-            if (int_GiaoDienBaoHanh == 0)
-            {
-                thoigianbaohanh = Class1.ReadKey("ThoigianBaoHanh_Default");
-            }
             #endregion Themvaogiohang
 
             #region KiemtraDanhsach
             if (CodeTextBox.Text == "")
             {
-                ShowMessageDialog(Class1.ReadKey("TruongdulieuNhaplaDanhsach"), "", "", "", "", "", clsLanguage.Language("OK"), 250, 147, false);
+                ShowMessageDialog(Resources.StringPool.ReadString(93122), "", "", "", "", "", Resources.StringPool.ReadString(2203), 250, 147, false);
                 CodeTextBox.Focus();
                 CodeTextBox.Select();
                 return;
             }
 
             itemUnit = "";
-            resultTable = dataAccess.ExecuteQuery("Select * From " + thoigianbaohanh + " Where MaHang LIKE '" + CodeTextBox.Text.Replace("'", "''") + "'");
+            resultTable = dataAccess.ExecuteQuery(Resources.StringPool.ReadString(93151) + CodeTextBox.Text.Replace("'", "''") + Resources.StringPool.ReadString(1627));
             if (resultTable.Rows.Count > 0)
             {
                 itemUnit = resultTable.Rows[0][0].ToString();
@@ -55,15 +35,15 @@ namespace Quanlybanhang
                 statusText = CodeTextBox.Text;
                 CodeTextBox.Focus();
                 CodeTextBox.SelectAll();
-                ShowMessageDialog(Class1.ReadKey("KhongTimThayMaHang"), Class1.ReadKey("KhongTimThayMaHang1") + statusText, "", "", "", "", clsLanguage.Language("OK"), 450, 167, false);
+                ShowMessageDialog(Resources.StringPool.ReadString(93254), "Mã hàng: " + statusText, "", "", "", "", Resources.StringPool.ReadString(2203), 450, 167, false);
                 return;
             }
             #endregion KiemtraDanhsach
 
             #region KiemtraSoluong
-            if (PriceTextBox2.Text == "" || PriceTextBox2.Text == clsLanguage.Language("GiaBan"))
+            if (PriceTextBox2.Text == "" || PriceTextBox2.Text == Resources.StringPool.ReadString(1377))
             {
-                ShowMessageDialog(Class1.ReadKey("ChuaNhapSoLuong"), "", "", "", "", "", clsLanguage.Language("OK"), 250, 147, false);
+                ShowMessageDialog(Resources.StringPool.ReadString(80527), "", "", "", "", "", Resources.StringPool.ReadString(2203), 250, 147, false);
                 PriceTextBox2.Focus();
                 PriceTextBox2.Select();
                 return;
@@ -113,7 +93,7 @@ namespace Quanlybanhang
         {
             if (NameTextBox2.Text.Contains("'"))
             {
-                ShowMessageDialog(Class1.ReadKey("MaHangKhongDuocHieu"), "", "", "", "", "", clsLanguage.Language("OK"), 450, 147, false);
+                ShowMessageDialog(Resources.StringPool.ReadString(93303), "", "", "", "", "", Resources.StringPool.ReadString(2203), 450, 147, false);
                 NameTextBox2.Focus();
                 return;
             }
@@ -121,20 +101,20 @@ namespace Quanlybanhang
             {
                 if (TypeTextBox.Text.Contains("'"))
                 {
-                    ShowMessageDialog(Class1.ReadKey("TenHangKhongDuocHieu"), "", "", "", "", "", clsLanguage.Language("OK"), 450, 147, false);
+                    ShowMessageDialog(Resources.StringPool.ReadString(93362), "", "", "", "", "", Resources.StringPool.ReadString(2203), 450, 147, false);
                     TypeTextBox.Focus();
                     return;
                 }
             }
             else if (TypeCombo.Text.Contains("'"))
             {
-                ShowMessageDialog(Class1.ReadKey("TenHangKhongDuocHieu"), "", "", "", "", "", clsLanguage.Language("OK"), 450, 147, false);
+                ShowMessageDialog(Resources.StringPool.ReadString(93362), "", "", "", "", "", Resources.StringPool.ReadString(2203), 450, 147, false);
                 TypeCombo.Focus();
                 return;
             }
             if (ExtraTextBox.Text.Contains("'"))
             {
-                ShowMessageDialog(Class1.ReadKey("DonViTinhKhongDuocHieu"), "", "", "", "", "", clsLanguage.Language("OK"), 450, 147, false);
+                ShowMessageDialog(Resources.StringPool.ReadString(5140), "", "", "", "", "", Resources.StringPool.ReadString(2203), 450, 147, false);
                 ExtraTextBox.Focus();
                 return;
             }
@@ -208,7 +188,5 @@ namespace Quanlybanhang
             itemsGrid.Rows.RemoveAt(itemsGrid.CurrentRow.Index);
         }
 
-        private string itemUnit;
-        private string statusText;
     }
 }

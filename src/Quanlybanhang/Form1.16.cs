@@ -6,7 +6,6 @@ using Excel = Microsoft.Office.Interop.Excel;
 using JRO;
 using System.Data.OleDb;
 using System.Drawing.Drawing2D;
-using ThemeColorPickerDialog;
 namespace Quanlybanhang
 {
     public partial class Form1 : Form
@@ -259,7 +258,7 @@ namespace Quanlybanhang
                         break;
                     }
                 }
-                actionButton.Focus();
+                salesDebtViewButton.Focus();
             }
             catch
             {
@@ -270,9 +269,9 @@ namespace Quanlybanhang
             if (e.KeyCode == Keys.Enter)
             {
                 IsLoaded = true;
-                searchTextBox4.Text = searchResultCombo.Text;
-                searchNextTextBox.Focus();
-                searchNextTextBox.SelectAll();
+                searchTextBox4.Text = suggestionComboBox.Text;
+                itemNameTextBox.Focus();
+                itemNameTextBox.SelectAll();
                 IsLoaded = false;
             }
         }
@@ -282,9 +281,9 @@ namespace Quanlybanhang
             {
                 searchTextBox4.Focus();
                 searchTextBox4.SelectAll();
-                if (searchResultCombo.Items[0].ToString() != "Không tìm thấy tên nhà cung cấp")
+                if (suggestionComboBox.Items[0].ToString() != "Không tìm thấy tên nhà cung cấp")
                 {
-                    searchResultCombo.DroppedDown = true;
+                    suggestionComboBox.DroppedDown = true;
                 }
             }
             catch
@@ -296,8 +295,8 @@ namespace Quanlybanhang
         {
             if (e.KeyCode == Keys.Down)
             {
-                searchResultCombo.Focus();
-                searchResultCombo.SelectedIndex = 0;
+                suggestionComboBox.Focus();
+                suggestionComboBox.SelectedIndex = 0;
             }
             else if (e.KeyCode == Keys.Enter)
             {
@@ -306,8 +305,8 @@ namespace Quanlybanhang
                     if (itemsTable.Rows[rowIndex][3].ToString().Contains(searchTextBox4.Text.ToLower()))
                     {
                         searchTextBox4.Text = itemsTable.Rows[rowIndex][0].ToString();
-                        searchResultCombo.DroppedDown = false;
-                        searchNextTextBox.Focus();
+                        suggestionComboBox.DroppedDown = false;
+                        itemNameTextBox.Focus();
                         return;
                     }
                 }
@@ -327,30 +326,30 @@ namespace Quanlybanhang
         {
             try
             {
-                searchResultCombo.Items.Clear();
+                suggestionComboBox.Items.Clear();
                 for (rowIndex = 0; rowIndex < itemsTable.Rows.Count; rowIndex++)
                 {
                     if (itemsTable.Rows[rowIndex][3].ToString().Contains(RemoveVietnameseDiacritics(searchTextBox4.Text).ToLower()))
                     {
-                        if (searchCategoryCombo.SelectedIndex == 0)
+                        if (categoryFilterComboBox.SelectedIndex == 0)
                         {
-                            searchResultCombo.Items.Add(itemsTable.Rows[rowIndex][0].ToString());
+                            suggestionComboBox.Items.Add(itemsTable.Rows[rowIndex][0].ToString());
                         }
-                        else if (itemsTable.Rows[rowIndex][4].ToString() == searchCategoryCombo.Text)
+                        else if (itemsTable.Rows[rowIndex][4].ToString() == categoryFilterComboBox.Text)
                         {
-                            searchResultCombo.Items.Add(itemsTable.Rows[rowIndex][0].ToString());
+                            suggestionComboBox.Items.Add(itemsTable.Rows[rowIndex][0].ToString());
                         }
                     }
                 }
-                if (searchResultCombo.Items.Count == 0)
+                if (suggestionComboBox.Items.Count == 0)
                 {
-                    searchResultCombo.Items.Add("Không tìm thấy tên nhà cung cấp");
-                    searchResultCombo.DroppedDown = false;
+                    suggestionComboBox.Items.Add("Không tìm thấy tên nhà cung cấp");
+                    suggestionComboBox.DroppedDown = false;
                 }
                 else
                 {
-                    FitDropDownWidth(searchResultCombo);
-                    searchResultCombo.DroppedDown = true;
+                    FitDropDownWidth(suggestionComboBox);
+                    suggestionComboBox.DroppedDown = true;
                 }
             }
             catch
@@ -437,7 +436,7 @@ namespace Quanlybanhang
                         ImportPriceTextBox.Text = ProductTable.Rows[rowIndex][4].ToString();
                         ColorTextBox.Text = ProductTable.Rows[rowIndex][0].ToString();
                         ComboBoxCode.DroppedDown = false;
-                        ButtonConfirm.Focus();
+                        btnWReceiveSave.Focus();
                         return;
                     }
                 }

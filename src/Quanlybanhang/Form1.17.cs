@@ -5,7 +5,6 @@ using System.IO;
 using System.Management;
 using System.Runtime.CompilerServices;
 using System.Windows.Forms;
-using ThemeColorPicker;
 using Resources;
 
 namespace Quanlybanhang

@@ -7,25 +7,15 @@ namespace Quanlybanhang
 {
 	public partial class Form1 : Form
 	{
-		private DataGridView FourthCheckGrid;
 
-		private TextBox searchTextBox5;
 
-		private DateTimePicker dtpOptionalStart;
 
-		private CheckBox chkFilterByDate;
 
-		private DateTimePicker dtpOptionalEnd;
 
-		private DataGridView invoiceGrid;
 
-		private DateTimePicker dtpFromDate;
 
-		private DateTimePicker dtpToDate;
 
-		private TextBox reportTitleTextBox;
 
-		private TextBox reportSubtitleTextBox;
 
 		private void LoadInvoiceGrid()
 		{

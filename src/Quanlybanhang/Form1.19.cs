@@ -9,9 +9,9 @@ namespace Quanlybanhang
     {
         private void LoadSummaryGrid()
         {
-            this.dtpSummaryFrom.Value = new DateTime(this.dtpSummaryFrom.Value.Year, this.dtpSummaryFrom.Value.Month, this.dtpSummaryFrom.Value.Day, 0, 0, 0);
-            this.dtpSummaryTo.Value = new DateTime(this.dtpSummaryTo.Value.Year, this.dtpSummaryTo.Value.Month, this.dtpSummaryTo.Value.Day, 23, 59, 59);
-            TimeSpan value = this.dtpSummaryTo.Value - this.dtpSummaryFrom.Value;
+            this.dateTimePicker1.Value = new DateTime(this.dateTimePicker1.Value.Year, this.dateTimePicker1.Value.Month, this.dateTimePicker1.Value.Day, 0, 0, 0);
+            this.dateTimePicker2.Value = new DateTime(this.dateTimePicker2.Value.Year, this.dateTimePicker2.Value.Month, this.dateTimePicker2.Value.Day, 23, 59, 59);
+            TimeSpan value = this.dateTimePicker2.Value - this.dateTimePicker1.Value;
             if (value.Seconds < 0)
             {
                 this.ShowMessageDialog(Resources.StringPool.ReadString(71367), "", "", "", "", "", Resources.StringPool.ReadString(2203), 400, 147, false);
@@ -31,9 +31,9 @@ namespace Quanlybanhang
                     Resources.StringPool.ReadString(101547),
                     this.statusText,
                     Resources.StringPool.ReadString(72746),
-                    string.Format(Resources.StringPool.ReadString(2407), this.dtpSummaryFrom.Value),
+                    string.Format(Resources.StringPool.ReadString(2407), this.dateTimePicker1.Value),
                     Resources.StringPool.ReadString(71765),
-                    string.Format(Resources.StringPool.ReadString(2407), this.dtpSummaryTo.Value),
+                    string.Format(Resources.StringPool.ReadString(2407), this.dateTimePicker2.Value),
                     Resources.StringPool.ReadString(84504)
                 });
                 long amount = 0L;
@@ -48,7 +48,7 @@ namespace Quanlybanhang
                         this.remark = dataTable.Rows[index][0].ToString();
                         try
                         {
-                            this.sqlQuery = Resources.StringPool.ReadString(101831) + this.statusText + Resources.StringPool.ReadString(72746) + string.Format(Resources.StringPool.ReadString(2407), this.dtpSummaryFrom.Value) + Resources.StringPool.ReadString(71765) + string.Format(Resources.StringPool.ReadString(2407), this.dtpSummaryTo.Value) + Resources.StringPool.ReadString(84753) + this.remark.Replace("'", "''") + Resources.StringPool.ReadString(84782);
+                            this.sqlQuery = Resources.StringPool.ReadString(101831) + this.statusText + Resources.StringPool.ReadString(72746) + string.Format(Resources.StringPool.ReadString(2407), this.dateTimePicker1.Value) + Resources.StringPool.ReadString(71765) + string.Format(Resources.StringPool.ReadString(2407), this.dateTimePicker2.Value) + Resources.StringPool.ReadString(84753) + this.remark.Replace("'", "''") + Resources.StringPool.ReadString(84782);
                             this.resultTable = this.dataAccess.QueryTable(this.sqlQuery);
                             amount -= Convert.ToInt64(this.resultTable.Rows[0][0].ToString());
                         }
@@ -100,14 +100,14 @@ namespace Quanlybanhang
             this.LoadSummaryGrid();
             if (this.dgvSummary.RowCount != 0)
             {
-                if (this.dtpSummaryFrom.Text == this.dtpSummaryTo.Text)
+                if (this.dateTimePicker1.Text == this.dateTimePicker2.Text)
                 {
-                    Print print = new Print(9, this.dtpSummaryFrom.Text, this.dgvSummary, this.txtSummaryTotal.Text, Resources.StringPool.ReadString(1377), true, "", true, this.txtSummaryNote.Text);
+                    Print print = new Print(9, this.dateTimePicker1.Text, this.dgvSummary, this.txtSummaryTotal.Text, Resources.StringPool.ReadString(1377), true, "", true, this.txtSummaryNote.Text);
                     print.ShowDialog();
                 }
                 else
                 {
-                    Print print2 = new Print(9, this.dtpSummaryFrom.Text + Resources.StringPool.ReadString(70409) + this.dtpSummaryTo.Text, this.dgvSummary, this.txtSummaryTotal.Text, Resources.StringPool.ReadString(1377), true, "", true, this.txtSummaryNote.Text);
+                    Print print2 = new Print(9, this.dateTimePicker1.Text + Resources.StringPool.ReadString(70409) + this.dateTimePicker2.Text, this.dgvSummary, this.txtSummaryTotal.Text, Resources.StringPool.ReadString(1377), true, "", true, this.txtSummaryNote.Text);
                     print2.ShowDialog();
                 }
             }

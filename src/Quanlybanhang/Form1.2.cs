@@ -6,7 +6,6 @@ using System.Linq;
 using System.Windows.Forms;
 using System.Management;
 using Microsoft.Reporting.WinForms;
-using System.DirectoryServices.AccountManagement;
 
 namespace Quanlybanhang
 {
@@ -42,9 +41,9 @@ namespace Quanlybanhang
                 
                 if (bool_refresh == true)
                 {
-                    dataAccess.DuLieu_CoDinh();
+                    dataAccess.OpenConnection();
                     LoadSalesData();
-                    dataAccess.DanhSachKhachHang();
+                    dataAccess.CloseConnection();
                 }
                 bool_refresh = false;
             }            
@@ -54,7 +53,7 @@ namespace Quanlybanhang
         private void ApplyLayout()
         {
             this.BackColor = ColorTranslator.FromHtml(static_color_giaodien);
-            P_MainMenuStrip.BackColor = this.BackColor;
+            panelTopMenu.BackColor = this.BackColor;
             P_HangHoa_MenuStrip.Size = new Size(800, 47);
             P_HangHoa_List_MenuStrip.Size = new Size(800, 47);
             P_PhieuNhap_MenuStrip.Size = new Size(800, 47);
@@ -103,8 +102,8 @@ namespace Quanlybanhang
             if (bool_NhanVienBanHang == false)
             {
                 pb_NhanVienBanHang.Image = Resources.ImageResources.Unchecked_Checkbox_256;
-                Cob_PhieuXuat_NhanVien.Enabled = false;
-                Cob_PhieuXuat_NhanVien.Hide();
+                StaffCodeTextBox.Enabled = false;
+                StaffCodeTextBox.Hide();
                 Cob_PhieuXuat_ThanhToan_NhanVien.Enabled = false;
                 Cob_PhieuXuat_ThanhToan_NhanVien.Hide();
             }
@@ -113,7 +112,7 @@ namespace Quanlybanhang
         {
             sourceTable.Rows.Clear();
             SecondCheckGrid.Rows.Clear();
-            Cob_PhieuXuat_NhanVien.Items.Clear();
+            StaffCodeTextBox.Items.Clear();
             Cob_PhieuXuat_ThanhToan_NhanVien.Items.Clear();
             Cob_HangHoa_List_Nhom.Items.Clear();
             Cob_HangHoa_List_Nhom_ThemSuaXoa.Items.Clear();
@@ -133,7 +132,7 @@ namespace Quanlybanhang
             
             try
             {
-                resultTable = dataAccess.Laydulieu("select * from KhachHang");
+                resultTable = dataAccess.ExecuteQuery("select * from KhachHang");
                 for (rowIndex = 0; rowIndex < resultTable.Rows.Count; rowIndex++)
                 {
                     DataRow row = resultTable.Rows[rowIndex];
@@ -145,7 +144,7 @@ namespace Quanlybanhang
                                 row[0].ToString().ToLower() + "sov" + row[1].ToString().ToLower() + "sov" + row[2].ToString().ToLower() + "sov" + row[3].ToString().ToLower() + "sov" + row[4].ToString().ToLower() + "sov" + row[5].ToString().ToLower() + "sov" + row[6].ToString().ToLower() + "sov"
                                 + RemoveVietnameseDiacritics(row[0].ToString()).ToLower() + "sov" + RemoveVietnameseDiacritics(row[1].ToString()).ToLower() + "sov" + RemoveVietnameseDiacritics(row[2].ToString()).ToLower() + "sov" + RemoveVietnameseDiacritics(row[3].ToString()).ToLower() + "sov" + RemoveVietnameseDiacritics(row[4].ToString()).ToLower() + "sov" + RemoveVietnameseDiacritics(row[5].ToString()).ToLower() + "sov" + RemoveVietnameseDiacritics(row[6].ToString()).ToLower()
                                 });
-                    Cob_PhieuXuat_NhanVien.Items.Add(row[1].ToString());
+                    StaffCodeTextBox.Items.Add(row[1].ToString());
                     Cob_PhieuXuat_ThanhToan_NhanVien.Items.Add(row[1].ToString());
                     Cob_HangHoa_List_Nhom.Items.Add(row[1].ToString());
                     filterComboBox.Items.Add(row[1].ToString());
@@ -158,7 +157,7 @@ namespace Quanlybanhang
                     Cob_PhieuXuat_KhachHang.Items.Add(row[1].ToString());
                     productTypeBox.Items.Add(row[1].ToString());
                 }
-                Cob_PhieuXuat_NhanVien.Text = static_str_user;
+                StaffCodeTextBox.Text = static_str_user;
                 Cob_PhieuXuat_ThanhToan_NhanVien.Text = static_str_user;
                 Cob_Khachhang_KhachHang.SelectedIndex = 0;
                 Cob_BaoHanh_MaSP.SelectedIndex = 0;
@@ -224,12 +223,12 @@ namespace Quanlybanhang
                 productGrid.Columns[9].Visible = true;
             }
             DG_HangHoa_List.Rows.Clear();
-            Cob_PhieuXuat_ThanhToan_SoPhieu.Items.Clear();
+            suggestionComboBox.Items.Clear();
             itemsTable.Rows.Clear();
             
             try
             {
-                resultTable = dataAccess.Laydulieu("select BangHoaDon.MaPhieuXuat, NgayXuat, SUM(GiaNhap - PhanTramChietKhau/100 * GiaNhap) as TongTien, SUM(PhanTramChietKhau) as TongChietKhau ,TongThanhToan,Bangphieuxuat.MaKhachHang,TenKhachHang,TenNhanVien,BangPhieuXuat.DienThoai,BangPhieuXuat.DiaChi,Zalo,SoTaiKhoan,NguoiChuyenKhoan,BangHoaDon.gia,ghichu,BangPhieuXuat.Cho_ChonChietKhau,ChiNhanh  from BangHoaDon,BangPhieuXuat  where BangPhieuXuat.MaPhieuXuat = BangHoaDon.MaPhieuXuat group by NgayXuat, SUM(GiaNhap - PhanTramChietKhau/100 * GiaNhap), SUM(PhanTramChietKhau) ,TongThanhToan,Bangphieuxuat.MaKhachHang,TenKhachHang,TenNhanVien,Bangphieuxuat.DiaChi,Bangphieuxuat.DienThoai,Zalo,SoTaiKhoan,NguoiChuyenKhoan,BangHoaDon.MaPhieuXuat,BangHoaDon.gia,ghichu,BangPhieuXuat.Cho_ChonChietKhau,ChiNhanh");
+                resultTable = dataAccess.ExecuteQuery("select BangHoaDon.MaPhieuXuat, NgayXuat, SUM(GiaNhap - PhanTramChietKhau/100 * GiaNhap) as TongTien, SUM(PhanTramChietKhau) as TongChietKhau ,TongThanhToan,Bangphieuxuat.MaKhachHang,TenKhachHang,TenNhanVien,BangPhieuXuat.DienThoai,BangPhieuXuat.DiaChi,Zalo,SoTaiKhoan,NguoiChuyenKhoan,BangHoaDon.gia,ghichu,BangPhieuXuat.Cho_ChonChietKhau,ChiNhanh  from BangHoaDon,BangPhieuXuat  where BangPhieuXuat.MaPhieuXuat = BangHoaDon.MaPhieuXuat group by NgayXuat, SUM(GiaNhap - PhanTramChietKhau/100 * GiaNhap), SUM(PhanTramChietKhau) ,TongThanhToan,Bangphieuxuat.MaKhachHang,TenKhachHang,TenNhanVien,Bangphieuxuat.DiaChi,Bangphieuxuat.DienThoai,Zalo,SoTaiKhoan,NguoiChuyenKhoan,BangHoaDon.MaPhieuXuat,BangHoaDon.gia,ghichu,BangPhieuXuat.Cho_ChonChietKhau,ChiNhanh");
                 for (rowIndex = 0; rowIndex < resultTable.Rows.Count; rowIndex++)
                 {
                     DataRow row = resultTable.Rows[rowIndex];
@@ -247,7 +246,7 @@ namespace Quanlybanhang
                                 });
                     if (bool_CheDoBaohanh == true)
                     {
-                        Cob_PhieuXuat_ThanhToan_SoPhieu.Items.Add(row[0].ToString());
+                        suggestionComboBox.Items.Add(row[0].ToString());
                     }
                     itemsTable.Rows.Add(
                      new object[] {
@@ -285,24 +284,24 @@ namespace Quanlybanhang
             {
                 try
                 {
-                    Cob_PhieuXuat_ThanhToan_SoPhieu.Items.Clear();
+                    suggestionComboBox.Items.Clear();
                     for (rowIndex = 0; rowIndex < itemsTable.Rows.Count; rowIndex++)
                     {
                         if (itemsTable.Rows[rowIndex][3].ToString().Contains(RemoveVietnameseDiacritics(searchTextBox4.Text).ToLower()))
                         {
-                            if (groupFilterComboBox.SelectedIndex == 0)
+                            if (categoryFilterComboBox.SelectedIndex == 0)
                             {
-                                Cob_PhieuXuat_ThanhToan_SoPhieu.Items.Add(itemsTable.Rows[rowIndex][0].ToString());
+                                suggestionComboBox.Items.Add(itemsTable.Rows[rowIndex][0].ToString());
                             }
-                            else if (itemsTable.Rows[rowIndex][4].ToString() == groupFilterComboBox.Text)
+                            else if (itemsTable.Rows[rowIndex][4].ToString() == categoryFilterComboBox.Text)
                             {
-                                Cob_PhieuXuat_ThanhToan_SoPhieu.Items.Add(itemsTable.Rows[rowIndex][0].ToString());
+                                suggestionComboBox.Items.Add(itemsTable.Rows[rowIndex][0].ToString());
                             }
                         }
                     }
-                    if (Cob_PhieuXuat_ThanhToan_SoPhieu.Items.Count != 0)
+                    if (suggestionComboBox.Items.Count != 0)
                     {
-                        FitDropDownWidth(Cob_PhieuXuat_ThanhToan_SoPhieu);
+                        FitDropDownWidth(suggestionComboBox);
                     }
                 }
                 catch

@@ -134,7 +134,7 @@ namespace Quanlybanhang
 				paidAmount = 0;
 				try
 				{
-					resultTable = dataAccess.GetDataTable(query);
+					resultTable = dataAccess.ExecuteQuery(query);
 					for (rowIndex = 0; rowIndex < resultTable.Rows.Count; rowIndex++)
 					{
 						remark = resultTable.Rows[rowIndex][6].ToString();

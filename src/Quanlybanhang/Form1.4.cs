@@ -15,7 +15,7 @@ namespace Quanlybanhang
             string dk_TK = "";
             if (comboBox06.SelectedIndex == 0)
             {
-                dk_TK = StringPool.ReadString(71111) + txtTaikhoan.Text.Replace("'", "''") + StringPool.ReadString(71158);
+                dk_TK = StringPool.ReadString(71111) + searchTextBox.Text.Replace("'", "''") + StringPool.ReadString(71158);
             }
             else if (comboBox06.SelectedIndex == 1)
             {
@@ -23,26 +23,26 @@ namespace Quanlybanhang
             }
             else if (comboBox06.SelectedIndex == 2)
             {
-                dk_TK = StringPool.ReadString(71165) + txtTaikhoan.Text.Replace("'", "''") + StringPool.ReadString(71158);
+                dk_TK = StringPool.ReadString(71165) + searchTextBox.Text.Replace("'", "''") + StringPool.ReadString(71158);
             }
             else if (comboBox06.SelectedIndex == 4)
             {
-                dk_TK = StringPool.ReadString(71216) + txtTaikhoan.Text.Replace("'", "''") + StringPool.ReadString(71158);
+                dk_TK = StringPool.ReadString(71216) + searchTextBox.Text.Replace("'", "''") + StringPool.ReadString(71158);
             }
             else if (comboBox06.SelectedIndex == 5)
             {
-                dk_TK = StringPool.ReadString(71257) + RemoveVietnameseDiacritics(txtTaikhoan.Text).Replace("'", "''") + StringPool.ReadString(71158);
+                dk_TK = StringPool.ReadString(71257) + RemoveVietnameseDiacritics(searchTextBox.Text).Replace("'", "''") + StringPool.ReadString(71158);
             }
             else if (comboBox06.SelectedIndex == 3)
             {
-                dk_TK = StringPool.ReadString(71308) + txtTaikhoan.Text.Replace("'", "''") + StringPool.ReadString(71158);
+                dk_TK = StringPool.ReadString(71308) + searchTextBox.Text.Replace("'", "''") + StringPool.ReadString(71158);
             }
 
             string dieukien_SQL = "";
-            dt_TuNgay.Value = new DateTime(dt_TuNgay.Value.Year, dt_TuNgay.Value.Month, dt_TuNgay.Value.Day, 0, 0, 0);
-            dt_DenNgay.Value = new DateTime(dt_DenNgay.Value.Year, dt_DenNgay.Value.Month, dt_DenNgay.Value.Day, 23, 59, 59);
+            fromDatePicker.Value = new DateTime(fromDatePicker.Value.Year, fromDatePicker.Value.Month, fromDatePicker.Value.Day, 0, 0, 0);
+            toDatePicker.Value = new DateTime(toDatePicker.Value.Year, toDatePicker.Value.Month, toDatePicker.Value.Day, 23, 59, 59);
 
-            TimeSpan ngayTK = (dt_DenNgay.Value - dt_TuNgay.Value);
+            TimeSpan ngayTK = (toDatePicker.Value - fromDatePicker.Value);
             if (ngayTK.Seconds < 0)
             {
                 bool kiemtragiatri43 = ShowMessageDialog(StringPool.ReadString(71367), "", "", "", "", "", StringPool.ReadString(2203), 400, 147, false);
@@ -55,9 +55,9 @@ namespace Quanlybanhang
             }
 
             statusText = "";
-            if (cbNCC.SelectedIndex != 0)
+            if (filterComboBox.SelectedIndex != 0)
             {
-                statusText = StringPool.ReadString(71434) + cbNCC.Text.Replace("'", "''") + StringPool.ReadString(1627);
+                statusText = StringPool.ReadString(71434) + filterComboBox.Text.Replace("'", "''") + StringPool.ReadString(1627);
             }
 
             long TongThu = 0;
@@ -65,17 +65,17 @@ namespace Quanlybanhang
             long SoDu_SD = 0;
             int i;
 
-            if (cbTTTD.SelectedIndex == 0)
+            if (orderComboBox.SelectedIndex == 0)
             {
                 dieukien_SQL = StringPool.ReadString(71463) +
-                    string.Format(StringPool.ReadString(2407), dt_TuNgay.Value) + StringPool.ReadString(71765) +
-                    string.Format(StringPool.ReadString(2407), dt_DenNgay.Value) + StringPool.ReadString(2580) + dk_TK + statusText + StringPool.ReadString(71780);
+                    string.Format(StringPool.ReadString(2407), fromDatePicker.Value) + StringPool.ReadString(71765) +
+                    string.Format(StringPool.ReadString(2407), toDatePicker.Value) + StringPool.ReadString(2580) + dk_TK + statusText + StringPool.ReadString(71780);
             }
             else
             {
                 dieukien_SQL = StringPool.ReadString(71463) +
-                    string.Format(StringPool.ReadString(2407), dt_TuNgay.Value) + StringPool.ReadString(71765) +
-                    string.Format(StringPool.ReadString(2407), dt_DenNgay.Value) + StringPool.ReadString(2580) + dk_TK + statusText + StringPool.ReadString(71843);
+                    string.Format(StringPool.ReadString(2407), fromDatePicker.Value) + StringPool.ReadString(71765) +
+                    string.Format(StringPool.ReadString(2407), toDatePicker.Value) + StringPool.ReadString(2580) + dk_TK + statusText + StringPool.ReadString(71843);
             }
 
             Cursor.Current = Cursors.WaitCursor;
@@ -87,7 +87,7 @@ namespace Quanlybanhang
 
             try
             {
-                resultTable = dataAccess.DatatableFormSQL(dieukien_SQL);
+                resultTable = dataAccess.ExecuteQuery(dieukien_SQL);
                 rowIndex = 0;
                 while (rowIndex < resultTable.Rows.Count)
                 {

@@ -356,7 +356,7 @@
     				return;
     			}
     			currentMode = 0;
-    			tabProducts.SelectedIndex = 0;
+    			tabGoods.SelectedIndex = 0;
     			labelProductMainActive.Enabled = false;
     			labelProductExtraActive.Enabled = true;
     			labelProductMain.Hide();
@@ -376,7 +376,7 @@
     				return;
     			}
     			currentMode = 0;
-    			tabProducts.SelectedIndex = 1;
+    			tabGoods.SelectedIndex = 1;
     			labelProductMainActive.Enabled = true;
     			labelProductListActive.Enabled = false;
     			labelProductExtraActive.Enabled = true;
@@ -429,7 +429,7 @@
     				return;
     			}
     			currentMode = 0;
-    			tabEmployees.SelectedIndex = 0;
+    			tabEmployee.SelectedIndex = 0;
     			labelEmployeeMainActive.Enabled = false;
     			labelEmployeeMain.Hide();
     			if (static_str_user_nhom == Resources.StringPool.ReadString(6514))

@@ -310,13 +310,13 @@ namespace Quanlybanhang
         {
             if (searchBox.Text == "")
             {
-                labelHintName.Show();
+                suggestionList.Show();
             }
         }
 
         private void HideNameHint(object sender, EventArgs e)
         {
-            labelHintName.Hide();
+            suggestionList.Hide();
         }
 
         private void OnCodeBoxEnter(object sender, EventArgs e)

@@ -40,7 +40,7 @@ public partial class Form1 : Form
     void ShowMainMenu(object sender, EventArgs e)
 	{
 		tabEntry.SelectedIndex = 2;
-		tabList.SelectedIndex = 2;
+		tabEntry.SelectedIndex = 2;
 		lblMenu2.Enabled = false;
 		lblDetailOff.Enabled = true;
 		lblMenu1.Hide();
@@ -127,61 +127,61 @@ public partial class Form1 : Form
     void PrintGridReport(object sender, EventArgs e)
 	{
 		LoadSalesReport();
-		if(salesGrid.RowCount == 0)
+		if(dgvSummary.RowCount == 0)
 			return;
 		Print objprint;
-		if(salesFromDatePicker.Text == salesToDatePicker.Text)
+		if(dateTimePicker1.Text == dateTimePicker2.Text)
 		{
-			objprint = new Print(9,salesFromDatePicker.Text,salesGrid,salesTotalTextBox.Text,"In bằng",true,"",salesNoteTextBox.Text);
+			objprint = new Print(9,dateTimePicker1.Text,dgvSummary,txtSummaryTotal.Text,"In bằng",true,"",txtSummaryNote.Text);
 			DialogResult result = objprint.ShowDialog();
 		}
 		else
 		{
-			objprint = new Print(9,salesFromDatePicker.Text + " - ĐĐH: " + salesToDatePicker.Text,salesGrid,salesTotalTextBox.Text,"In bằng",true,"",salesNoteTextBox.Text);
+			objprint = new Print(9,dateTimePicker1.Text + " - ĐĐH: " + dateTimePicker2.Text,dgvSummary,txtSummaryTotal.Text,"In bằng",true,"",txtSummaryNote.Text);
 			objprint.ShowDialog();
 		}
     }
 
     void PrintFilteredReport(object sender, EventArgs e)
 	{
-		if(!txtEntry.ReadOnly)
-			if(txtEntry.Text != "")
+		if(!txtProductCode.ReadOnly)
+			if(txtProductCode.Text != "")
 			{
 				ShowMessageDialog("", "", "", "", "", "", "Chú ý:", 250, 147, false);
 				return;
 			}
 		LoadDetailedReport();
-		if(detailGrid.RowCount == 0)
+		if(dgvDetail.RowCount == 0)
 			return;
 		Print objprint;
-		if(detailFromDatePicker.Text == detailToDatePicker.Text)
+		if(dtpDetailFrom.Text == dtpDetailTo.Text)
 		{
-			objprint = new Print(9,detailFromDatePicker.Text,detailGrid,detailTotalTextBox.Text + " - ĐĐH: " + detailSecondTotalTextBox.Text,"Nhãn",true,txtEntry.Text,detailNoteTextBox.Text);
+			objprint = new Print(9,dtpDetailFrom.Text,dgvDetail,txtDetailTotal.Text + " - ĐĐH: " + txtDetailSum.Text,"Nhãn",true,txtProductCode.Text,txtDetailNote.Text);
 			DialogResult result = objprint.ShowDialog();
 		}
 		else
 		{
-			objprint = new Print(9,detailFromDatePicker.Text + " - ĐĐH: " + detailToDatePicker.Text,detailGrid,detailTotalTextBox.Text + " - ĐĐH: " + detailSecondTotalTextBox.Text,"Nhãn",true,txtEntry.Text,detailNoteTextBox.Text);
+			objprint = new Print(9,dtpDetailFrom.Text + " - ĐĐH: " + dtpDetailTo.Text,dgvDetail,txtDetailTotal.Text + " - ĐĐH: " + txtDetailSum.Text,"Nhãn",true,txtProductCode.Text,txtDetailNote.Text);
 			objprint.ShowDialog();
 		}
     }
 
     void PrintPaymentReport(object sender, EventArgs e)
 	{
-		if(paymentGrid.RowCount == 0)
+		if(dataGridView4.RowCount == 0)
 		{
 			ShowMessageDialog("", "", "", "", "", "", "Chú ý:", 250, 147, false);
 			return;
 		}
 		Print objprint;
-		if(paymentFromDatePicker.Text == paymentToDatePicker.Text)
+		if(dateTimePicker6.Text == dateTimePicker5.Text)
 		{
-			objprint = new Print(9,paymentFromDatePicker.Text,paymentGrid,paymentTotalTextBox.Text,"Bán lẻ",true,"","");
+			objprint = new Print(9,dateTimePicker6.Text,dataGridView4,label161.Text,"Bán lẻ",true,"","");
 			DialogResult result = objprint.ShowDialog();
 		}
 		else
 		{
-			objprint = new Print(9,paymentFromDatePicker.Text + " - ĐĐH: " + paymentToDatePicker.Text,paymentGrid,paymentTotalTextBox.Text,"Bán lẻ",true,"","");
+			objprint = new Print(9,dateTimePicker6.Text + " - ĐĐH: " + dateTimePicker5.Text,dataGridView4,label161.Text,"Bán lẻ",true,"","");
 			DialogResult result = objprint.ShowDialog();
 		}
     }
@@ -195,7 +195,7 @@ public partial class Form1 : Form
 			if(bool_refresh)
 			{
 				bool abc = dataAccess.OpenConnection();
-				LoadEmployeeGroups();
+				Load_dsspmuansi();
 				dataAccess.CloseConnection();
 			}
 			bool_refresh = false;
@@ -222,7 +222,7 @@ public partial class Form1 : Form
 				if(bool_refresh)
 				{
 					dataAccess.OpenConnection();
-					LoadEmployeeGroups();
+					Load_dsspmuansi();
 					dataAccess.CloseConnection();
 				}
 				bool_refresh = false;
@@ -252,7 +252,7 @@ public partial class Form1 : Form
 				if(bool_refresh)
 				{
 					dataAccess.OpenConnection();
-					LoadEmployeeGroups();
+					Load_dsspmuansi();
 					dataAccess.CloseConnection();
 				}
 				bool_refresh = false;
@@ -278,7 +278,7 @@ public partial class Form1 : Form
 						{
 							dataAccess.OpenConnection();
 							//Còn người dùng trong nhóm thì không cho xóa
-							if(!dataAccess.ExecuteQuery("SELECT * FROM users WHERE group_users = '" + EmployeeGrid.CurrentRow.Cells[0].Value.ToString().Replace("'", "''") + "'"))
+							if(!dataAccess.ExecuteUpdateRepairOnly("SELECT * FROM users WHERE group_users = '" + EmployeeGrid.CurrentRow.Cells[0].Value.ToString().Replace("'", "''") + "'"))
 							{
 								dataAccess.CloseConnection();
 								ShowMessageDialog("Cần xóa hết người dùng pần mềm trong nhóm này trước khi thực hiện lệnh này.", "", "", "", "", "", "Chú ý:", 400, 147, false);
@@ -286,8 +286,8 @@ public partial class Form1 : Form
 							}
 						
 							//Ngược lại thì xóa nhóm
-							bool reset_sql_group_users = dataAccess.ExecuteQuery("DELETE FROM group_users WHERE name = '" + EmployeeGrid.CurrentRow.Cells[0].Value.ToString().Replace("'", "''") + "'");
-							LoadEmployeeGroups();
+							bool reset_sql_group_users = dataAccess.ExecuteUpdateRepairOnly("DELETE FROM group_users WHERE name = '" + EmployeeGrid.CurrentRow.Cells[0].Value.ToString().Replace("'", "''") + "'");
+							Load_dsspmuansi();
 							ReloadAllLists2();
 							dataAccess.CloseConnection();
 						}
@@ -319,7 +319,7 @@ public partial class Form1 : Form
 			if(bool_refresh)
 			{
 				dataAccess.OpenConnection();
-				LoadEmployeeGroups();
+				Load_dsspmuansi();
 				dataAccess.CloseConnection();
 			}
 			bool_refresh = false;

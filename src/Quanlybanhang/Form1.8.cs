@@ -9,29 +9,17 @@ namespace Quanlybanhang
 {
     public partial class Form1 : Form
     {
-        private DateTimePicker fromDatePicker2;
 
-        private DataGridView reportGrid2;
 
-        private DateTimePicker toDatePicker3;
 
-        private TextBox totalTextBox5;
 
-        private ComboBox filterComboBox2;
 
-        private DataTable resultTable = new DataTable();
 
-        private string[] splitParts;
 
-        private int rowIndex;
 
-        private OleDbDataAccessBase dataAccess;
 
-        private string sqlQuery;
 
-        private string pendingCode;
 
-        private string statusText;
 
         private void RefreshReport2()
         {

@@ -43,7 +43,7 @@ namespace Quanlybanhang
         {
             currentMode = 0;
             
-            mainTabControl.SelectedIndex = 0;
+            tabSub.SelectedIndex = 0;
             
             firstPanel.Enabled = false;
             thirdPanel.Enabled = true;
@@ -72,7 +72,7 @@ namespace Quanlybanhang
         {
             currentMode = 0;
             
-            mainTabControl.SelectedIndex = 1;
+            tabSub.SelectedIndex = 1;
            
             firstPanel.Enabled = true;
             thirdPanel.Enabled = false;
@@ -156,7 +156,7 @@ namespace Quanlybanhang
             exportGrid.Rows.Clear();
             try
             {
-                resultTable = dataAccess.GetDataTable(str_thoigian);
+                resultTable = dataAccess.ExecuteQuery(str_thoigian);
              
                 for (rowIndex = 0; rowIndex < resultTable.Rows.Count; rowIndex++)
                 {
@@ -266,7 +266,7 @@ namespace Quanlybanhang
 
         private void EmployeeColumn_CheckedChanged(object sender, System.EventArgs e)
         {
-            if (employeeColumnCheckBox.Checked)
+            if (cb_BaoHanh_TonKho_MaNhanVien.Checked)
             {
                 bool_BaoHanh_TonKho_MaNhanVien = true;
                 exportGrid.Columns[3].Visible = true;
@@ -277,12 +277,12 @@ namespace Quanlybanhang
                 exportGrid.Columns[3].Visible = false;
             }
 
-            bool hhg = dataAccess.ExecuteCommand(Update_CauHinh());
+            bool hhg = dataAccess.ExecuteUpdateWithCount(Update_CauHinh());
         }
 
         private void DocumentNumberColumn_CheckedChanged(object sender, System.EventArgs e)
         {
-            if (documentNumberColumnCheckBox.Checked)
+            if (cb_BaoHanh_TonKho_SoChungTu.Checked)
             {
                 bool_BaoHanh_TonKho_SoChungTu = true;
                 exportGrid.Columns[4].Visible = true;
@@ -293,12 +293,12 @@ namespace Quanlybanhang
                 exportGrid.Columns[4].Visible = false;
             }
 
-            bool ggg = dataAccess.ExecuteCommand(Update_CauHinh());
+            bool ggg = dataAccess.ExecuteUpdateWithCount(Update_CauHinh());
         }
 
         private void NoteColumn_CheckedChanged(object sender, System.EventArgs e)
         {
-            if (noteColumnCheckBox.Checked)
+            if (cb_BaoHanh_TonKho_GhiChu.Checked)
             {
                 bool_BaoHanh_TonKho_GhiChu = true;
                 exportGrid.Columns[8].Visible = true;
@@ -309,7 +309,7 @@ namespace Quanlybanhang
                 exportGrid.Columns[8].Visible = false;
             }
 
-            bool ggg1 = dataAccess.ExecuteCommand(Update_CauHinh());
+            bool ggg1 = dataAccess.ExecuteUpdateWithCount(Update_CauHinh());
         }
 
         private void FilterMode_SelectedIndexChanged(object sender, System.EventArgs e)

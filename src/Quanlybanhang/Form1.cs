@@ -4,7 +4,6 @@ using System.Data.OleDb;
 using Excel = Microsoft.Office.Interop.Excel;
 using Microsoft.Win32;
 using System.Management;
-using System.DirectoryServices.AccountManagement;
 
 namespace Quanlybanhang
 {

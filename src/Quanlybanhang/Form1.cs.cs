@@ -19,41 +19,41 @@ namespace Quanlybanhang
             // Get the payment type and save to a string.
             long long_giother = 0;
             string stringSQL = "";
-            if (cbHTTT.SelectedIndex == 2)
+            if (reportTypeCombo.SelectedIndex == 2)
             {
                 stringSQL = StringPool.ReadString(70608);
             }
-            else if (cbHTTT.SelectedIndex == 3)
+            else if (reportTypeCombo.SelectedIndex == 3)
             {
                 stringSQL = StringPool.ReadString(70746);
             }
-            else if (cbHTTT.SelectedIndex == 4)
+            else if (reportTypeCombo.SelectedIndex == 4)
             {
                 stringSQL = StringPool.ReadString(70809);
             }
-            else if (cbHTTT.SelectedIndex == 5)
+            else if (reportTypeCombo.SelectedIndex == 5)
             {
                 stringSQL = StringPool.ReadString(71037);
             }
-            else if (cbHTTT.SelectedIndex == 6)
+            else if (reportTypeCombo.SelectedIndex == 6)
             {
                 stringSQL = StringPool.ReadString(71074);
             }
-            else if (cbHTTT.SelectedIndex == 8)
+            else if (reportTypeCombo.SelectedIndex == 8)
             {
-                stringSQL = StringPool.ReadString(71111) + tbPTDN.Text.Replace("'", "''") + StringPool.ReadString(71158);
+                stringSQL = StringPool.ReadString(71111) + searchBox.Text.Replace("'", "''") + StringPool.ReadString(71158);
             }
-            else if (cbHTTT.SelectedIndex == 9)
+            else if (reportTypeCombo.SelectedIndex == 9)
             {
-                stringSQL = StringPool.ReadString(71165) + tbPTDN.Text.Replace("'", "''") + StringPool.ReadString(71158);
+                stringSQL = StringPool.ReadString(71165) + searchBox.Text.Replace("'", "''") + StringPool.ReadString(71158);
             }
-            else if (cbHTTT.SelectedIndex == 10)
+            else if (reportTypeCombo.SelectedIndex == 10)
             {
-                stringSQL = StringPool.ReadString(72486) + tbPTDN.Text.Replace("'", "''") + StringPool.ReadString(71158);
+                stringSQL = StringPool.ReadString(72486) + searchBox.Text.Replace("'", "''") + StringPool.ReadString(71158);
             }
-            else if (cbHTTT.SelectedIndex == 11)
+            else if (reportTypeCombo.SelectedIndex == 11)
             {
-                stringSQL = StringPool.ReadString(71308) + tbPTDN.Text.Replace("'", "''") + StringPool.ReadString(71158);
+                stringSQL = StringPool.ReadString(71308) + searchBox.Text.Replace("'", "''") + StringPool.ReadString(71158);
             }
 
             // If the search field is empty then give error and reset the values.
@@ -75,7 +75,7 @@ namespace Quanlybanhang
                 resultTable = dataAccess.ExecuteQuery(StringPool.ReadString(72560) + amountTextBox.Text.Replace("'", "''"));
                 if (resultTable.Rows.Count > 0)
                 {
-                    if (cbNgay2.Checked)
+                    if (dateCheckBox.Checked)
                     {
                         dateFrom.Value = new DateTime(dateFrom.Value.Year, dateFrom.Value.Month, dateFrom.Value.Day, 0, 0, 0);
                         datePicker.Value = new DateTime(datePicker.Value.Year, datePicker.Value.Month, datePicker.Value.Day, 23, 59, 59);

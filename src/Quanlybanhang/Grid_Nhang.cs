@@ -73,7 +73,7 @@ namespace Quanlybanhang
                 DialogResult bc = b.ShowDialog();
                 return;
             }
-            Print c = new Print(CartGrid, ProductNameTextBox.Text, DescriptionTextBox.Text, saleTypeComboBox.SelectedIndex.ToString(), CategoryComboBox.Text, RemainTextBox.Text, ReferenceTextBox.Text, AddressTextBox.Text);
+            Print c = new Print(CartGrid, ProductNameTextBox.Text, DescriptionTextBox.Text, discountTypeComboBox.SelectedIndex.ToString(), CategoryComboBox.Text, RemainTextBox.Text, ReferenceTextBox.Text, AddressTextBox.Text);
             DialogResult bl = c.ShowDialog();
         }
 
@@ -186,7 +186,7 @@ namespace Quanlybanhang
         {
             try
             {
-                resultTable = dataAccess.GetDataTable(Resources.StringPool.ReadString(82848) + ItemGrid.CurrentRow.Cells[0].Value.ToString().Replace("'", "''") + Resources.StringPool.ReadString(1627));
+                resultTable = dataAccess.ExecuteQuery(Resources.StringPool.ReadString(82848) + ItemGrid.CurrentRow.Cells[0].Value.ToString().Replace("'", "''") + Resources.StringPool.ReadString(1627));
                 if (resultTable.Rows.Count > 0)
                 {
                     StaffCode = resultTable.Rows[0][2].ToString();
@@ -530,23 +530,23 @@ namespace Quanlybanhang
         private void OnQuantityOptionChanged(object sender, System.EventArgs e)
         {
             dataAccess.OpenConnection();
-            if (!saveQuantityCheckBox.Checked)
+            if (!cb_luuSoLuong_NhapHang.Checked)
             {
                 bool_luusoluong_NhapHang = false;
-                bool g = dataAccess.ExecuteNonQuery(Resources.StringPool.ReadString(83000) + static_str_user.Replace("'", "''") + Resources.StringPool.ReadString(1627));
+                bool g = dataAccess.ExecuteUpdateRepairOnly(Resources.StringPool.ReadString(83000) + static_str_user.Replace("'", "''") + Resources.StringPool.ReadString(1627));
             }
             else
             {
                 bool_luusoluong_NhapHang = true;
                 LoadImportDocumentCodes();
             }
-            bool j = dataAccess.ExecuteNonQuery(Update_CauHinh());
+            bool j = dataAccess.ExecuteUpdateRepairOnly(Update_CauHinh());
             dataAccess.CloseConnection();
         }
 
         private void OnPriceEditToggled(object sender, System.EventArgs e)
         {
-            if (editPriceCheckBox.Checked)
+            if (cb_ChinhSuaDonGia_NhapHang.Checked)
             {
                 bool_chinhsuadongia_NhapHang = true;
                 CustomerNameTextBox.ReadOnly = false;
@@ -558,7 +558,7 @@ namespace Quanlybanhang
                 CustomerNameTextBox.ReadOnly = true;
                 CustomerNameTextBox.BackColor = SystemColors.Control;
             }
-            dataAccess.ExecuteCommand(Update_CauHinh());
+            dataAccess.ExecuteUpdateWithCount(Update_CauHinh());
         }
     }
 }

@@ -114,25 +114,9 @@ namespace Quanlybanhang
             companyPhone = Form1.static_DienThoaiCongTy;
             logoFileName = Form1.static_LogoCongTy;
             extraNote = Form1.static_WebsiteCongTy;
-            reportTable = new DataTable();
-            DataSet value = new DataSet();
-            value.Tables.Add(reportTable);
-            DataColumn dataColumn = reportTable.Columns.Add(StringPool.ReadString(61376));
-            reportTable.Columns.Add(StringPool.ReadString(61383));
-            DataColumn dataColumn2 = reportTable.Columns.Add(StringPool.ReadString(61392));
-            reportTable.Columns.Add(StringPool.ReadString(61417));
-            DataColumn dataColumn3 = reportTable.Columns.Add(StringPool.ReadString(61440));
-            DataColumn dataColumn4 = reportTable.Columns.Add(StringPool.ReadString(61457));
-            reportTable.Columns.Add(StringPool.ReadString(61472));
-            reportTable.Columns.Add(StringPool.ReadString(61491));
-            DataColumn dataColumn5 = reportTable.Columns.Add(StringPool.ReadString(61506));
-            reportTable.Columns.Add(StringPool.ReadString(61519));
-            DataColumn dataColumn6 = reportTable.Columns.Add(StringPool.ReadString(49154));
+            PrepareReportTable();
             if (reportType == 14 || reportType == 141)
             {
-                reportTable.Columns[7].DataType = typeof(long);
-                reportTable.Columns[8].DataType = typeof(long);
-                reportTable.Columns[9].DataType = typeof(long);
                 paperSizeComboBox.Items.Clear();
                 paperSizeComboBox.Items.Add(StringPool.ReadString(137217));
                 int value2 = paperSizeComboBox.Items.Add(StringPool.ReadString(137262));
@@ -320,6 +304,36 @@ namespace Quanlybanhang
             printButton.Focus();
             printButton.Select();
             Cursor.Current = Cursors.Default;
+        }
+
+        // Makes the report table with its 11 columns, once: the builders call it after sizing the window and
+        // fill it themselves (BuildInvoiceReport calls it again after adding lines, so it keeps the rows).
+        private void PrepareReportTable()
+        {
+            if (reportTable != null && reportTable.Columns.Count == 11)
+            {
+                return;
+            }
+            reportTable = new DataTable();
+            DataSet value = new DataSet();
+            value.Tables.Add(reportTable);
+            DataColumn dataColumn = reportTable.Columns.Add(StringPool.ReadString(61376));
+            reportTable.Columns.Add(StringPool.ReadString(61383));
+            DataColumn dataColumn2 = reportTable.Columns.Add(StringPool.ReadString(61392));
+            reportTable.Columns.Add(StringPool.ReadString(61417));
+            DataColumn dataColumn3 = reportTable.Columns.Add(StringPool.ReadString(61440));
+            DataColumn dataColumn4 = reportTable.Columns.Add(StringPool.ReadString(61457));
+            reportTable.Columns.Add(StringPool.ReadString(61472));
+            reportTable.Columns.Add(StringPool.ReadString(61491));
+            DataColumn dataColumn5 = reportTable.Columns.Add(StringPool.ReadString(61506));
+            reportTable.Columns.Add(StringPool.ReadString(61519));
+            DataColumn dataColumn6 = reportTable.Columns.Add(StringPool.ReadString(49154));
+            if (reportType == 14 || reportType == 141)
+            {
+                reportTable.Columns[7].DataType = typeof(long);
+                reportTable.Columns[8].DataType = typeof(long);
+                reportTable.Columns[9].DataType = typeof(long);
+            }
         }
     }
 }

@@ -10,45 +10,25 @@ namespace Quanlybanhang
 {
     public partial class Print : Form
     {
-        private ReportViewer reportViewer;
 
-        private ComboBox paperSizeComboBox;
 
-        private DataTable itemsTable;
 
-        private DataGridView itemsGrid;
 
-        private string customerName;
 
-        private string companyAddress;
 
-        private string companyPhone;
 
-        private string logoFileName;
 
-        private string extraNote;
 
-        private string totalAmount;
 
-        private string reportMode;
 
-        private ReportParameter[] reportParameters;
 
-        private DataTable reportTable;
 
-        private string customerCode;
 
-        private string preparedBy;
 
-        private string footerNote;
 
-        private string signerName;
 
-        private string reportTitle;
 
-        private string reportName;
 
-        private OleDbDataAccessBase database;
 
         private void LoadReport2()
         {

@@ -18,7 +18,7 @@ namespace Quanlybanhang
 
             this.Size = new System.Drawing.Size(760, 550);
 
-            ReadTimeandMakeDataTable();
+            PrepareReportTable();
 
             try
             {

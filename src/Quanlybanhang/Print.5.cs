@@ -9,51 +9,28 @@ namespace Quanlybanhang
 {
 	public partial class Print : Form
 	{
-		private ReportViewer reportViewer;
 
-		private DataTable itemsTable;
 
-		private DataGridView itemsGrid;
 
-		private string[] amountParts;
 
-		private string customerName;
 
-		private string companyAddress;
 
-		private string companyPhone;
 
-		private string logoFileName;
 
-		private string extraNote;
 
-		private string totalAmount;
 
-		private string reportMode;
 
-		private ReportParameter[] reportParameters;
 
-		private DataTable reportTable;
 
-		private string customerCode;
 
-		private string preparedBy;
 
-		private string footerNote;
 
-		private string signerName;
 
-		private string reportTitle;
 
-		private string totalAmountText;
 
-		private string reportName;
 
-		private string reportKind;
 
-		private string approver;
 
-		private Resources.OleDbDataAccessBase database;
 
 		private void BuildReport()
 		{

@@ -29,7 +29,7 @@ namespace Quanlybanhang
             }
 
             Size = new System.Drawing.Size(800, 550);           // Chuyển kích thước bảng báo cáo cho thích hợp
-            ClearReportData();
+            PrepareReportTable();
             
             try
             {

@@ -13,12 +13,11 @@ namespace Quanlybanhang
         private void BuildInvoiceReport()
         {
             int totalQuantity = 0;
-            bool debtEnabled = this.database.ktbool_CongNo_Nhap_Xuat();
             int rowNumber = 0;
             this.reportMode = Resources.StringPool.ReadString(1377);
             this.reportViewer.Clear();
             this.Size = new Size(760, 580);
-            this.prepare();
+            this.PrepareReportTable();
             try
             {
                 this.reportTable.Clear();
@@ -37,12 +36,12 @@ namespace Quanlybanhang
             try
             {
                 this.itemsTable = new DataTable();
-                this.itemsTable = this.database.GetDataTable(query);
+                this.itemsTable = this.database.ExecuteQuery(query);
                 if (this.itemsTable.Rows.Count > 0)
                 {
                     voucherType = this.itemsTable.Rows[0][11].ToString();
                     this.totalAmountText = this.FormatNumber(this.itemsTable.Rows[0][1].ToString());
-                    this.totalAmountWords = this.database.Convert_Number_To_Text(this.totalAmountText);
+                    this.totalAmountWords = this.database.NumberToWords(this.totalAmountText);
                     dateText = this.itemsTable.Rows[0][7].ToString();
                     discountInfo = this.itemsTable.Rows[0][13].ToString();
                     staffCode = this.itemsTable.Rows[0][3].ToString();
@@ -135,7 +134,7 @@ namespace Quanlybanhang
                                 else
                                     this.reportViewer.LocalReport.ReportPath = Resources.StringPool.ReadString(138193);
                                 this.Size = new Size(600, 550);
-                                this.prepare();
+                                this.PrepareReportTable();
                                 this.reportViewer.ShowToolBar = true;
                                 this.reportViewer.Location = new Point(7, 3);
                             }
@@ -145,7 +144,7 @@ namespace Quanlybanhang
                                 this.reportViewer.ShowToolBar = false;
                                 this.reportViewer.Location = new Point(100, 3);
                                 this.Size = new Size(500, 516);
-                                this.prepare();
+                                this.PrepareReportTable();
                                 dateText = Resources.StringPool.ReadString(138259) + dateText.Substring(0, 10) + Resources.StringPool.ReadString(85607);
                             }
                             else if (Form1.int_CauHinhInHoaDon_LoaiMayIn == 3)
@@ -154,7 +153,7 @@ namespace Quanlybanhang
                                 this.reportViewer.ShowToolBar = false;
                                 this.reportViewer.Location = new Point(100, 3);
                                 this.Size = new Size(500, 516);
-                                this.prepare();
+                                this.PrepareReportTable();
                                 dateText = Resources.StringPool.ReadString(138259) + dateText.Substring(0, 10) + Resources.StringPool.ReadString(85607);
                             }
                             else
@@ -163,7 +162,7 @@ namespace Quanlybanhang
                                 this.reportViewer.ShowToolBar = false;
                                 this.reportViewer.Location = new Point(100, 3);
                                 this.Size = new Size(400, 516);
-                                this.prepare();
+                                this.PrepareReportTable();
                                 dateText = Resources.StringPool.ReadString(138259) + dateText.Substring(0, 10) + Resources.StringPool.ReadString(85607);
                             }
                         }
@@ -185,7 +184,7 @@ namespace Quanlybanhang
                             {
                                 this.reportViewer.LocalReport.ReportPath = Resources.StringPool.ReadString(138445);
                                 this.Size = new Size(600, 550);
-                                this.prepare();
+                                this.PrepareReportTable();
                                 this.reportViewer.ShowToolBar = true;
                                 this.reportViewer.Location = new Point(7, 3);
                             }
@@ -195,7 +194,7 @@ namespace Quanlybanhang
                                 this.reportViewer.ShowToolBar = false;
                                 this.reportViewer.Location = new Point(100, 3);
                                 this.Size = new Size(500, 516);
-                                this.prepare();
+                                this.PrepareReportTable();
                                 dateText = Resources.StringPool.ReadString(138259) + dateText.Substring(0, 10) + Resources.StringPool.ReadString(85607);
                             }
                             else if (Form1.int_CauHinhInHoaDon_LoaiMayIn_NhapHang == 3)
@@ -204,7 +203,7 @@ namespace Quanlybanhang
                                 this.reportViewer.ShowToolBar = false;
                                 this.reportViewer.Location = new Point(100, 3);
                                 this.Size = new Size(500, 516);
-                                this.prepare();
+                                this.PrepareReportTable();
                                 dateText = Resources.StringPool.ReadString(138259) + dateText.Substring(0, 10) + Resources.StringPool.ReadString(85607);
                             }
                             else
@@ -213,7 +212,7 @@ namespace Quanlybanhang
                                 this.reportViewer.ShowToolBar = false;
                                 this.reportViewer.Location = new Point(100, 3);
                                 this.Size = new Size(400, 516);
-                                this.prepare();
+                                this.PrepareReportTable();
                                 dateText = Resources.StringPool.ReadString(138259) + dateText.Substring(0, 10) + Resources.StringPool.ReadString(85607);
                             }
                         }
@@ -267,7 +266,7 @@ namespace Quanlybanhang
                             this.reportName = Resources.StringPool.ReadString(138610);
                             this.reportViewer.LocalReport.ReportPath = Resources.StringPool.ReadString(138657);
                             query = Resources.StringPool.ReadString(97408) + this.reportTitle + Resources.StringPool.ReadString(1627);
-                            this.itemsTable = this.database.GetDataTable(query);
+                            this.itemsTable = this.database.ExecuteQuery(query);
                             string[] items = this.itemsTable.Rows[0][0].ToString().Split(new string[] { Resources.StringPool.ReadString(1856) }, StringSplitOptions.None);
                             for (int index = 0; index < items.Length; index += 12)
                             {
@@ -279,7 +278,7 @@ namespace Quanlybanhang
                                 this.reportTable.Rows.Add(rowNumber.ToString(), "", "", "", "", itemName, itemUnit, itemQuantity, "", lineTotalText, itemNote);
                             }
                         }
-                        this.totalAmountWords = this.database.Convert_Number_To_Text(this.totalAmountText);
+                        this.totalAmountWords = this.database.NumberToWords(this.totalAmountText);
                         while (rowNumber < 5)
                         {
                             ++rowNumber;
@@ -299,7 +298,7 @@ namespace Quanlybanhang
                         receiptCode = this.itemsTable.Rows[0][8].ToString();
                         query = Resources.StringPool.ReadString(138729) + this.branchCode + Resources.StringPool.ReadString(1584) + receiptCode + Resources.StringPool.ReadString(1627);
                         this.itemsTable = new DataTable();
-                        this.itemsTable = this.database.GetDataTable(query);
+                        this.itemsTable = this.database.ExecuteQuery(query);
                         string paidText = this.itemsTable.Rows[0][0].ToString();
                         string receiptDate = this.itemsTable.Rows[0][1].ToString();
                         receiptDate = string.Format(Resources.StringPool.ReadString(2228), Convert.ToDateTime(receiptDate));
@@ -319,12 +318,12 @@ namespace Quanlybanhang
                             ++rowNumber;
                             this.reportTable.Rows.Add(rowNumber.ToString(), "", "", "", "", "", "", "", "", "");
                         }
-                        this.totalAmountWords = this.footerNote + Resources.StringPool.ReadString(137429) + this.database.Convert_Number_To_Text(this.footerNote) + Resources.StringPool.ReadString(137440);
+                        this.totalAmountWords = this.footerNote + Resources.StringPool.ReadString(137429) + this.database.NumberToWords(this.footerNote) + Resources.StringPool.ReadString(137440);
                     }
                     else
                     {
                         this.Size = new Size(820, 600);
-                        this.prepare();
+                        this.PrepareReportTable();
                         this.reportName = Form1.static_NhieuDonHang;
                         this.reportViewer.LocalReport.ReportPath = Resources.StringPool.ReadString(137487);
                         string[] payments = this.itemsTable.Rows[0][8].ToString().Substring(5).Split(new string[] { Resources.StringPool.ReadString(1856) }, StringSplitOptions.None);
@@ -379,7 +378,7 @@ namespace Quanlybanhang
                                         query = Resources.StringPool.ReadString(1535) + this.branchCode + Resources.StringPool.ReadString(1584) + dataGridView.Rows[rowIndex].Cells[0].Value.ToString() + Resources.StringPool.ReadString(1627);
                                         try
                                         {
-                                            this.itemsTable = this.database.GetDataTable(query);
+                                            this.itemsTable = this.database.ExecuteQuery(query);
                                             if (this.itemsTable.Rows.Count > 0)
                                             {
                                                 voucherType = this.itemsTable.Rows[0][11].ToString();
@@ -505,11 +504,11 @@ namespace Quanlybanhang
                             {
                             }
                         }
-                        this.totalAmountWords = this.database.Convert_Number_To_Text(this.totalAmountText);
+                        this.totalAmountWords = this.database.NumberToWords(this.totalAmountText);
                     }
                     long debt = 0L;
                     query = Resources.StringPool.ReadString(110682) + this.branchCode + Resources.StringPool.ReadString(110854) + this.customerCode;
-                    this.itemsTable = this.database.GetDataTable(query);
+                    this.itemsTable = this.database.ExecuteQuery(query);
                     if (this.itemsTable.Rows.Count > 0)
                     {
                         debt = Convert.ToInt64(this.itemsTable.Rows[0][1].ToString().Replace(Resources.StringPool.ReadString(1765), "")) - Convert.ToInt64(this.itemsTable.Rows[0][0].ToString().Replace(Resources.StringPool.ReadString(1765), ""));
@@ -545,7 +544,7 @@ namespace Quanlybanhang
             {
                 try
                 {
-                    this.itemsTable = this.database.GetDataTable(Resources.StringPool.ReadString(111174) + this.branchCode + Resources.StringPool.ReadString(1697) + this.customerCode);
+                    this.itemsTable = this.database.ExecuteQuery(Resources.StringPool.ReadString(111174) + this.branchCode + Resources.StringPool.ReadString(1697) + this.customerCode);
                     if (this.itemsTable.Rows.Count > 0)
                     {
                         partnerCode = this.customerCode;
@@ -560,7 +559,7 @@ namespace Quanlybanhang
             }
             try
             {
-                this.itemsTable = this.database.GetDataTable(Resources.StringPool.ReadString(2583) + staffCode + Resources.StringPool.ReadString(1627));
+                this.itemsTable = this.database.ExecuteQuery(Resources.StringPool.ReadString(2583) + staffCode + Resources.StringPool.ReadString(1627));
                 if (this.itemsTable.Rows.Count > 0)
                     staffCode = this.itemsTable.Rows[0][0].ToString();
             }
@@ -575,7 +574,7 @@ namespace Quanlybanhang
                     if (this.fileExists && !this.printOnPaperCheckBox.Checked)
                     {
                         this.totalAmountText = discountParts[3].ToString();
-                        this.totalAmountWords = this.database.Convert_Number_To_Text(this.totalAmountText);
+                        this.totalAmountWords = this.database.NumberToWords(this.totalAmountText);
                         this.reportParameters[10] = new ReportParameter(Resources.StringPool.ReadString(61677), this.preparedBy);
                         this.reportParameters[21] = new ReportParameter(Resources.StringPool.ReadString(61950), Resources.StringPool.ReadString(61987));
                         this.reportParameters[22] = new ReportParameter(Resources.StringPool.ReadString(61985), Resources.StringPool.ReadString(61987));
@@ -671,7 +670,7 @@ namespace Quanlybanhang
             this.reportViewer.ProcessingMode = ProcessingMode.Local;
             this.reportViewer.LocalReport.DataSources.Add(new ReportDataSource(Resources.StringPool.ReadString(62104), this.reportTable));
             this.reportViewer.RefreshReport();
-            this.database.Close();
+            this.database.CloseConnection();
         }
     }
 }

@@ -32,24 +32,24 @@ namespace Quanlybanhang
         private void OnQuantityCheckChanged(object sender, EventArgs e)
         {
             dataAccess.OpenConnection();
-            if (SaveQuantityCheckBox.Checked == false)
+            if (cb_luuSoLuong.Checked == false)
             {
                 bool_luusoluong = false;
-                dataAccess.ExecuteNonQuery("DELETE FROM HangHoa_Thao WHERE TenDangNhap='" + QuoteSql(static_str_user) + "'");
+                dataAccess.ExecuteUpdateRepairOnly("DELETE FROM HangHoa_Thao WHERE TenDangNhap='" + QuoteSql(static_str_user) + "'");
             }
             else
             {
                 bool_luusoluong = true;
                 LoadSaleDocumentCodes();
             }
-            dataAccess.ExecuteNonQuery(Update_CauHinh());
+            dataAccess.ExecuteUpdateRepairOnly(Update_CauHinh());
             dataAccess.CloseConnection();
 
         }
 
         private void OnEditPriceCheckChanged(object sender, EventArgs e)
         {
-            if (EditPriceCheckBox.Checked == true)
+            if (cb_ChinhSuaDonGia.Checked == true)
             {
                 bool_chinhsuadongia = true;
 
@@ -64,20 +64,20 @@ namespace Quanlybanhang
                 PriceTextBox.BackColor = SystemColors.Control;
 
             }
-            dataAccess.ExecuteUpdate(Update_CauHinh());
+            dataAccess.ExecuteUpdateWithCount(Update_CauHinh());
         }
 
         private void OnPrintReceiptCheckChanged(object sender, EventArgs e)
         {
-            bool_CauHinhInHoaDon_InTrucTienRaGiay = PrintDirectCheckBox.Checked;
-            dataAccess.ExecuteUpdate(Update_CauHinh());
+            bool_CauHinhInHoaDon_InTrucTienRaGiay = cb_CauHinhInHoaDon_InTrucTienRaGiay.Checked;
+            dataAccess.ExecuteUpdateWithCount(Update_CauHinh());
 
         }
 
         private void OnPrinterTypeChanged(object sender, EventArgs e)
         {
-            int_CauHinhInHoaDon_LoaiMayIn = PrinterTypeComboBox.SelectedIndex;
-            dataAccess.ExecuteUpdate(Update_CauHinh());
+            int_CauHinhInHoaDon_LoaiMayIn = cb_CauHinhInHoaDon_LoaiMayIn.SelectedIndex;
+            dataAccess.ExecuteUpdateWithCount(Update_CauHinh());
         }
 
         private void OnSaleGridCellClick(object sender, DataGridViewCellEventArgs e)
@@ -105,7 +105,7 @@ namespace Quanlybanhang
         {
             try
             {
-                resultTable = dataAccess.GetDataTable("SELECT Param1,Param2,Param3,Param4,Param5 FROM HangHoa,DonVi WHERE HangHoa.MaDonVi= DonVi.MaDonVi AND HangHoa.MaHang='" + QuoteSql(ProductGrid.CurrentRow.Cells[0].Value.ToString()) + "'");
+                resultTable = dataAccess.ExecuteQuery("SELECT Param1,Param2,Param3,Param4,Param5 FROM HangHoa,DonVi WHERE HangHoa.MaDonVi= DonVi.MaDonVi AND HangHoa.MaHang='" + QuoteSql(ProductGrid.CurrentRow.Cells[0].Value.ToString()) + "'");
                 if (resultTable.Rows.Count > 0)
                 {
                     StaffCode = resultTable.Rows[0][4].ToString();
@@ -226,7 +226,7 @@ namespace Quanlybanhang
             {
                 bool opened = dataAccess.OpenConnection();
                 sqlQuery = "Delete from HangHoa_Thao where MaHang='" + QuoteSql(NameTextBox.Text.Replace(GroupSeparator(), "")) + "' and HangHoa_Thao.TenDangNhap='" + QuoteSql(static_str_user) + "'";
-                bool deleted = dataAccess.ExecuteNonQuery(sqlQuery);
+                bool deleted = dataAccess.ExecuteUpdateRepairOnly(sqlQuery);
                 LoadSaleDocumentCodes();
                 dataAccess.CloseConnection();
             }
@@ -345,7 +345,7 @@ namespace Quanlybanhang
             {
                 bool opened = dataAccess.OpenConnection();
                 sqlQuery = "Delete from HangHoa_Thao where MaHang='" + QuoteSql(EmailTextBox.Text.Replace(GroupSeparator(), "")) + "' and HangHoa_Thao.TenDangNhap='" + QuoteSql(static_str_user) + "'";
-                bool deleted = dataAccess.ExecuteNonQuery(sqlQuery);
+                bool deleted = dataAccess.ExecuteUpdateRepairOnly(sqlQuery);
                 LoadImportDocumentCodes();
                 dataAccess.CloseConnection();
             }
@@ -362,7 +362,7 @@ namespace Quanlybanhang
             }
             catch { }
 
-            ImportCodeComboBox.DroppedDown = false;
+            quantityComboBox.DroppedDown = false;
             EmailTextBox.Text = "";
             CustomerNameTextBox.Text = "";
             NoteTextBox.Text = "";
@@ -411,13 +411,13 @@ namespace Quanlybanhang
 
         private void LoadImportDocumentCodes()
         {
-            ImportCodeComboBox.Items.Clear();
+            quantityComboBox.Items.Clear();
             DataTable table = dataAccess.ExecuteQuery("SELECT MaHang FROM HangHoa_Thao_Nhap WHERE TenDangNhap = '" + QuoteSql(static_str_user) + "' order by MaHang;");
             if (table.Rows.Count > 0)
             {
                 for (rowIndex = 0; rowIndex < table.Rows.Count; rowIndex++)
                 {
-                    int index = ImportCodeComboBox.Items.Add(FormatAmount(table.Rows[rowIndex][0].ToString()));
+                    int index = quantityComboBox.Items.Add(FormatAmount(table.Rows[rowIndex][0].ToString()));
                 }
             }
         }

@@ -10,7 +10,6 @@ using System.Windows.Forms;
 using System.Management;
 
 using Microsoft.Reporting.WinForms;
-using ThemeColorPicker;
 using Excel = Microsoft.Office.Interop.Excel;
 
 namespace Quanlybanhang
@@ -27,7 +26,7 @@ namespace Quanlybanhang
         private void OpenDebtPayment(object sender, EventArgs e)
         {
             string query = "select so_phieu,ma_phieu from cdanhsachphieubaono where ma_phieu = '" + ThirdCheckGrid.CurrentRow.Cells[1].Value.ToString().Replace("'", "''") + "'";
-            DataTable dt = dataAccess.laydulieu(query);
+            DataTable dt = dataAccess.ExecuteQuery(query);
             if (dt.Rows.Count > 0)
             {
                 if (dt.Rows[0][0].ToString() == dt.Rows[0][1].ToString())
@@ -155,9 +154,9 @@ namespace Quanlybanhang
             DialogResult chondv = nhomsanpham.ShowDialog();
             if (bool_refresh)
             {
-                bool load = dataAccess.CBO_NhomHang();
-                Form_loaddata();
-                dataAccess.them_shnhom();
+                bool load = dataAccess.OpenConnection();
+                Loadcbbor_va_list_thuocnhom();
+                dataAccess.CloseConnection();
             }
             bool_refresh = false;
         }
@@ -192,9 +191,9 @@ namespace Quanlybanhang
             }
             if (bool_refresh)
             {
-                bool load = dataAccess.CBO_NhomHang();
-                Form_loaddata();
-                dataAccess.them_shnhom();
+                bool load = dataAccess.OpenConnection();
+                Loadcbbor_va_list_thuocnhom();
+                dataAccess.CloseConnection();
             }
             bool_refresh = false;
         }
@@ -217,19 +216,19 @@ namespace Quanlybanhang
                 {
                     if (ShowMessageDialog("Bạn có chắc chắn muốn xóa nhóm", "hay không?", "", "", "", "", "", 450, 147, true))
                     {
-                        dataAccess.CBO_NhomHang();
-                        if (!dataAccess.laydulieu_querry_ngoai("Delete from DM_SANPHAM where Manhom='" + dgvSelected.CurrentRow.Cells[0].Value.ToString().Replace("'", "''") + "'"))
+                        dataAccess.OpenConnection();
+                        if (!dataAccess.ExecuteUpdateRepairOnly("Delete from DM_SANPHAM where Manhom='" + dgvSelected.CurrentRow.Cells[0].Value.ToString().Replace("'", "''") + "'"))
                         {
-                            dataAccess.them_shnhom();
+                            dataAccess.CloseConnection();
                             ShowMessageDialog("Nhóm đang chứa dữ liệu, không thể xóa được!", "", "", "", "", "", "Cancel", 400, 147, false);
                             return;
                         }
                         else
                         {
-                            dataAccess.laydulieu_querry_ngoai("Delete from DM_SANPHAM where Manhom='" + dgvSelected.CurrentRow.Cells[0].Value.ToString().Replace("'", "''") + "'");
-                            Form_loaddata();
+                            dataAccess.ExecuteUpdateWithCount("Delete from DM_SANPHAM where Manhom='" + dgvSelected.CurrentRow.Cells[0].Value.ToString().Replace("'", "''") + "'");
+                            Loadcbbor_va_list_thuocnhom();
                             LoadSalesData();
-                            dataAccess.them_shnhom();
+                            dataAccess.CloseConnection();
                         }
 
                     }
@@ -250,7 +249,7 @@ namespace Quanlybanhang
         {
             totalAmount = 0;
             dbl_tongtienvon = 0;
-            dgvloadHangHoa.Rows.Clear();
+            DG_HangHoa_List.Rows.Clear();
             bool layma = false;
             itemTable = new DataTable();
             DataColumn column = itemTable.Columns.Add("MA_SAN");
@@ -272,7 +271,7 @@ namespace Quanlybanhang
             {
                 try
                 {
-                    resultTable = dataAccess.laydulieu_bang("Select TEN_SAN,TEN_DONVI,Nhomsanpham,MA_SAN from cdmten where nhomsanpham like N'%'  and go_bo='F';");
+                    resultTable = dataAccess.ExecuteQuery("Select TEN_SAN,TEN_DONVI,Nhomsanpham,MA_SAN from cdmten where nhomsanpham like N'%'  and go_bo='F';");
                     rowIndex = 0;
                     while (rowIndex < resultTable.Rows.Count)
                     {
@@ -281,7 +280,7 @@ namespace Quanlybanhang
                         itemQuantity = Convert.ToInt64(resultTable.Rows[rowIndex][8].ToString());
                         lineAmount = itemQuantity * currentAmount;
                         dbl_tongtienvon = dbl_tongtienvon + lineAmount;
-                        dgvloadHangHoa.Rows.Add(resultTable.Rows[rowIndex][0].ToString(), resultTable.Rows[rowIndex][1].ToString(), currentAmount, itemQuantity, lineAmount);
+                        DG_HangHoa_List.Rows.Add(resultTable.Rows[rowIndex][0].ToString(), resultTable.Rows[rowIndex][1].ToString(), currentAmount, itemQuantity, lineAmount);
                         rowIndex++;
                     }
                 }
@@ -296,7 +295,7 @@ namespace Quanlybanhang
                 {
                     try
                     {
-                        resultTable = dataAccess.laydulieu_bang("Select TEN_SAN,TEN_DONVI,Nhomsanpham,MA_SAN from cdmten where nhomsanpham like N'%' and MA_SAN = '" + itemTable.Rows[itemIndex][0].ToString().Replace("'", "''") + "' and go_bo='F';");
+                        resultTable = dataAccess.ExecuteQuery("Select TEN_SAN,TEN_DONVI,Nhomsanpham,MA_SAN from cdmten where nhomsanpham like N'%' and MA_SAN = '" + itemTable.Rows[itemIndex][0].ToString().Replace("'", "''") + "' and go_bo='F';");
 
                         rowIndex = 0;
                         while (rowIndex < resultTable.Rows.Count)
@@ -306,7 +305,7 @@ namespace Quanlybanhang
                             itemQuantity = Convert.ToInt64(resultTable.Rows[rowIndex][8].ToString());
                             lineAmount = itemQuantity * currentAmount;
                             dbl_tongtienvon = dbl_tongtienvon + lineAmount;
-                            dgvloadHangHoa.Rows.Add(resultTable.Rows[rowIndex][0].ToString(), resultTable.Rows[rowIndex][1].ToString(), currentAmount, itemQuantity, lineAmount);
+                            DG_HangHoa_List.Rows.Add(resultTable.Rows[rowIndex][0].ToString(), resultTable.Rows[rowIndex][1].ToString(), currentAmount, itemQuantity, lineAmount);
                             rowIndex++;
                         }
                     }
@@ -318,16 +317,16 @@ namespace Quanlybanhang
             }
             try
             {
-                txt_tongtienhang.Text = FormatCurrencyText(totalAmount.ToString());
-                txt_tongtienvon.Text = FormatAmount(dbl_tongtienvon.ToString());
+                Lb_TongSanLuong.Text = FormatCurrencyText(totalAmount.ToString());
+                Lb_TongGiaTri.Text = FormatAmount(dbl_tongtienvon.ToString());
             }
             catch
             {
             }
             try
             {
-                dgvloadHangHoa.ClearSelection();
-                dgvloadHangHoa.CurrentRow.Selected = false;
+                DG_HangHoa_List.ClearSelection();
+                DG_HangHoa_List.CurrentRow.Selected = false;
             }
             catch
             {
@@ -345,9 +344,9 @@ namespace Quanlybanhang
             nhomsanpham.ShowDialog();
             if (bool_refresh)
             {
-                bool load = dataAccess.CBO_NhomHang();
-                Form_loaddata();
-                dataAccess.them_shnhom();
+                bool load = dataAccess.OpenConnection();
+                Loadcbbor_va_list_thuocnhom();
+                dataAccess.CloseConnection();
             }
             bool_refresh = false;
         }
@@ -449,7 +448,7 @@ namespace Quanlybanhang
                 {
                     if (!bool_KhuyenMai_BanHang)
                     {
-                        txt_Hoadon.Focus();
+                        addSaleButton.Focus();
                     }
                     else
                     {

@@ -9,7 +9,7 @@ namespace Quanlybanhang
 		private void ToggleUnitColumn(object sender, EventArgs e)
 		{
 			bool_HangHoa_DonViTinh = this.checkBox02.Checked;
-			bool flag = dataAccess.Update_CauHinh(this.Update_CauHinh());
+			bool flag = dataAccess.ExecuteUpdateWithCount(Update_CauHinh());
 			if (bool_HangHoa_DonViTinh)
 			{
 				this.productGrid.Columns[3].Visible = true;
@@ -23,7 +23,7 @@ namespace Quanlybanhang
 			if (bool_ManHinh_HangHoa_HienThiGiaMua)
 			{
 				bool_HangHoa_GiaMuaVao = this.checkBox03.Checked;
-				dataAccess.Update_CauHinh(this.Update_CauHinh());
+				dataAccess.ExecuteUpdateWithCount(Update_CauHinh());
 				if (bool_HangHoa_GiaMuaVao)
 				{
 					this.productGrid.Columns[5].Visible = true;
@@ -45,7 +45,7 @@ namespace Quanlybanhang
 		private void ToggleSellPrice1Column(object sender, EventArgs e)
 		{
 			bool_HangHoa_GiaBan1 = this.checkBox04.Checked;
-			bool flag = dataAccess.Update_CauHinh(this.Update_CauHinh());
+			bool flag = dataAccess.ExecuteUpdateWithCount(Update_CauHinh());
 			if (bool_HangHoa_GiaBan1)
 			{
 				this.productGrid.Columns[6].Visible = true;
@@ -57,7 +57,7 @@ namespace Quanlybanhang
 		private void ToggleSellPrice2Column(object sender, EventArgs e)
 		{
 			bool_HangHoa_GiaBan2 = this.checkBox05.Checked;
-			dataAccess.Update_CauHinh(this.Update_CauHinh());
+			dataAccess.ExecuteUpdateWithCount(Update_CauHinh());
 			if (bool_HangHoa_GiaBan2)
 			{
 				this.productGrid.Columns[7].Visible = true;
@@ -69,7 +69,7 @@ namespace Quanlybanhang
 		private void ToggleSellPrice3Column(object sender, EventArgs e)
 		{
 			bool_HangHoa_GiaBan3 = this.checkBox01.Checked;
-			dataAccess.Update_CauHinh(this.Update_CauHinh());
+			dataAccess.ExecuteUpdateWithCount(Update_CauHinh());
 			if (bool_HangHoa_GiaBan3)
 			{
 				this.productGrid.Columns[8].Visible = true;
@@ -81,7 +81,7 @@ namespace Quanlybanhang
 		private void ToggleNoteColumn(object sender, EventArgs e)
 		{
 			bool_HangHoa_GhiChu = this.checkBox_DataGridView_HangHoa_GhiChu.Checked;
-			bool flag = dataAccess.Update_CauHinh(this.Update_CauHinh());
+			bool flag = dataAccess.ExecuteUpdateWithCount(Update_CauHinh());
 			if (bool_HangHoa_GhiChu)
 			{
 				this.productGrid.Columns[10].Visible = true;
@@ -110,7 +110,7 @@ namespace Quanlybanhang
 		private void SwitchToPanelOnClick(object sender, MouseEventArgs e)
 		{
 			this.panel8.Show();
-			this.panel9.Hide();
+			this.labelProductExtra.Hide();
 		}
 
 		private void PaintPanelBorder(object sender, PaintEventArgs e)
@@ -120,7 +120,7 @@ namespace Quanlybanhang
 
 		private void SwitchBackPanel(object sender, EventArgs e)
 		{
-			this.panel9.Show();
+			this.labelProductExtra.Show();
 			this.panel8.Hide();
 		}
 
@@ -132,15 +132,15 @@ namespace Quanlybanhang
 				return;
 			}
 			currentMode = 0;
-			this.tabControl_QUANLYBANHANG.SelectedIndex = 2;
-			this.panel_NhapHang_Right.Enabled = true;
+			this.tabGoods.SelectedIndex = 2;
+			this.labelProductMainActive.Enabled = true;
 			this.panel8.Enabled = false;
-			this.panel12.Show();
-			this.panel9.Hide();
+			this.labelProductMain.Show();
+			this.labelProductExtra.Hide();
 			if (static_str_user_nhom == Resources.StringPool.ReadString(6514))
 			{
-				this.tabPage_NhapHang_KhachHang.Show();
-				this.panel_TabPage_NhapHang_KhachHang.Enabled = true;
+				this.labelProductList.Show();
+				this.labelProductListActive.Enabled = true;
 			}
 		}
 
@@ -299,7 +299,7 @@ namespace Quanlybanhang
 
 		private void HideSuggestionPanel(object sender, EventArgs e)
 		{
-			this.suggestionPanel.Hide();
+			this.placeholderLabel.Hide();
 		}
 
 		private void OnEnterKeyApplyRole(object sender, KeyEventArgs e)
@@ -330,7 +330,7 @@ namespace Quanlybanhang
 			bool flag = this.searchTextBox.Text == "";
 			if (flag)
 			{
-				this.suggestionPanel.Show();
+				this.placeholderLabel.Show();
 			}
 		}
 

@@ -2,15 +2,12 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
-using Quanlybanhang.Class;
-using Quanlybanhang.Properties;
 
 namespace Quanlybanhang
 {
     public partial class ThanhToan : Form
     {
 
-        private string[] parts;
 
         private string FormatAmount(string str)
         {

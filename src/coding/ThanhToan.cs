@@ -10,18 +10,6 @@ namespace Quanlybanhang
 {
     public partial class ThanhToan : Form
     {
-        Button btnPay;
-        Label labelDate;
-        Label labelAddress;
-        Button btnPrint;
-        TextBox TotalTextBox, textBoxCustomerCode, textBoxPhone, ChangeTextBox, textBoxAmountPaid, SubtotalTextBox, PaidTextBox;
-        DataTable resultTable = new DataTable();
-        bool isCopy = false;
-        Resources.OleDbDataAccessBase dataAccess = new Resources.OleDbDataAccessBase();
-        string cashierName;
-        int currentPage = 1;
-        int invoiceSeqTwo;
-        int invoiceSeqThree;
         private void HandleCancelClick(object sender, EventArgs e)
         {
             Close();

@@ -63,7 +63,7 @@ END";
             bool dine = false;
             try
             {
-                resultTable = dataAccess.GetDataTable(sqlQuery);
+                resultTable = dataAccess.ExecuteQuery(sqlQuery);
                 for (rowIndex = 0; rowIndex <= resultTable.Rows.Count - 1; rowIndex++)
                 {
                     tongtienngay = 0;
@@ -269,7 +269,7 @@ END";
         }
         private void OnThirdActionClick(object sender, System.EventArgs e)
         {
-            LoadReport();
+            BuildProfitReport();
         }
         private void OnExpandPanelClick(object sender, MouseEventArgs e)
         {
@@ -305,64 +305,64 @@ END";
         }
         private void OnExpandSecondPanelClick(object sender, MouseEventArgs e)
         {
-            pn_dsnhanvien_nam_thaotac.Show();
-            btn_dsnhanvien_nut.Hide();
+            labelSalesMainActive.Show();
+            labelSalesMain.Hide();
         }
         private void OnSecondPanelEnterClick(object sender, EventArgs e)
         {
-            cb_lichsubanhang_thaotac.SelectedIndex = 0;
-            pn_dsnhanvien_nam_thaotac.Enabled = false;
-            btn_cb_lichsubanhang_thaotac.Enabled = true;
-            this.pn_lichsubanhang_timkiemnangcao.Enabled = true;
-            btn_dsnhanvien_nut.Hide();
-            pn_dsnhanvien_proccessing.Show();
-            btn_dsnhanvien_proccessing.Show();
-            this.pn_lichsubanhang_kieuhienthi.Enabled = true;
-            pn_dsnhanvien_nut.Show();
+            tabSales.SelectedIndex = 0;
+            labelSalesMainActive.Enabled = false;
+            label11.Enabled = true;
+            this.label30.Enabled = true;
+            labelSalesMain.Hide();
+            label14.Show();
+            label29.Show();
+            this.label10.Enabled = true;
+            label13.Show();
             if (str_quanlybanhang != "")
             {
-                label21.Enabled = true;
-                label20.Show();
+                label12.Enabled = true;
+                label15.Show();
             }
             txt_lichsubanhang_timkiem.Select();
         }
         private void OnCollapseSecondPanelClick(object sender, EventArgs e)
         {
-            btn_dsnhanvien_nut.Show();
-            pn_dsnhanvien_nam_thaotac.Hide();
+            labelSalesMain.Show();
+            labelSalesMainActive.Hide();
         }
         private void OnSecondPanelPaintBorder(object sender, PaintEventArgs e)
         {
-            ControlPaint.DrawBorder(e.Graphics, pn_dsnhanvien_nam_thaotac.ClientRectangle, Color.Gray, ButtonBorderStyle.Solid);
+            ControlPaint.DrawBorder(e.Graphics, labelSalesMainActive.ClientRectangle, Color.Gray, ButtonBorderStyle.Solid);
         }
         private void OnExpandThirdPanelClick(object sender, MouseEventArgs e)
         {
-            label21.Show();
-            label20.Hide();
+            label12.Show();
+            label15.Hide();
         }
         private void OnThirdPanelSelectClick(object sender, EventArgs e)
         {
-            cb_lichsubanhang_thaotac.SelectedIndex = 1;
-            pn_dsnhanvien_nam_thaotac.Enabled = true;
-            label21.Enabled = false;
-            btn_cb_lichsubanhang_thaotac.Enabled = true;
-            this.pn_lichsubanhang_timkiemnangcao.Enabled = true;
-            btn_dsnhanvien_nut.Show();
-            label20.Hide();
-            pn_dsnhanvien_proccessing.Show();
-            btn_dsnhanvien_proccessing.Show();
-            this.pn_lichsubanhang_kieuhienthi.Enabled = true;
-            pn_dsnhanvien_nut.Show();
+            tabSales.SelectedIndex = 1;
+            labelSalesMainActive.Enabled = true;
+            label12.Enabled = false;
+            label11.Enabled = true;
+            this.label30.Enabled = true;
+            labelSalesMain.Show();
+            label15.Hide();
+            label14.Show();
+            label29.Show();
+            this.label10.Enabled = true;
+            label13.Show();
             cb_dsnhanvien_dachinhsua.Select();
         }
         private void OnCollapseThirdPanelClick(object sender, EventArgs e)
         {
-            label20.Show();
-            label21.Hide();
+            label15.Show();
+            label12.Hide();
         }
         private void OnThirdPanelPaintBorder(object sender, PaintEventArgs e)
         {
-            ControlPaint.DrawBorder(e.Graphics, label21.ClientRectangle, Color.Gray, ButtonBorderStyle.Solid);
+            ControlPaint.DrawBorder(e.Graphics, label12.ClientRectangle, Color.Gray, ButtonBorderStyle.Solid);
         }
     }
 }

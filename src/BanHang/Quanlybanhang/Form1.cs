@@ -7,29 +7,7 @@ namespace Quanlybanhang
 {
     public partial class Form1 : Form
     {
-        private DataGridView productGrid;
-        private DataGridView dgvSelectedLines;
-        private DataGridView dgvResults;
-        private TextBox txtTotal;
-        private ComboBox categoryComboBox;
-        private ComboBox CategoryCombo;
-        private TextBox CodeTextBox;
-        private DataGridView dgvSelectedReturns;
-        private DataGridView dgvShortResults;
-        private TextBox txtSummary;
         ////Khai báo Table
-        private DataTable resultTable;
-        private double currentAmount;
-        private double totalAmount;
-        private bool ItemExists;
-        private int rowIndex;
-        private DataTable NameTable;
-        private OleDbDataAccessBase dataAccess;
-        private DataTable itemTable;
-        public static string str_quanlybanhang;
-        public static bool bool_ManHinh_HangHoa_SuaHangHoa = false;
-        public static bool bool_CheDoBaohanh = false;
-        public static bool bool_refresh = false; //Cờ đánh dấu để biết là có load lại data hay không
         //Tìm kiếm mặt hàng
         private void LoadSelectionResults()
         {

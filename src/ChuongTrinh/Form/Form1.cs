@@ -10,11 +10,6 @@ namespace Quanlybanhang
 {
     public partial class Form1 : Form
     {
-        private static string EscapeSqlText(string value)
-        {
-            return value == null ? null : value.Replace("'", "''");
-        }
-
         private void ProcessSelectedOrder(object sender, EventArgs e)
         {
             if (!bool_ManHinh_NhapHang_XoaDonHang) { ShowMessageDialog(StringPool.ReadString(67613), "", "", "", "", "", StringPool.ReadString(2203), 450, 147, false); return; }
@@ -243,15 +238,15 @@ namespace Quanlybanhang
 
         private void OnReloadClick(object sender, EventArgs e)
         {
-            LoadSalesList();
+            LoadReport3();
         }
 
         private void RemoveCheckedRows(object sender, EventArgs e)
         {
             bool bool_1 = false;
-            for (int i = salesListGrid.RowCount - 1; i >= 0; i--)
+            for (int i = reportGrid3.RowCount - 1; i >= 0; i--)
             {
-                if ((bool)salesListGrid.Rows[i].Cells[0].Value) { bool_1 = true; }
+                if ((bool)reportGrid3.Rows[i].Cells[0].Value) { bool_1 = true; }
             }
             if (bool_1 == false)
             {
@@ -260,17 +255,17 @@ namespace Quanlybanhang
             else
             {
                 deletePrompted = false; dataAccess.OpenConnection();
-                for (int i = salesListGrid.RowCount - 1; i >= 0; i--)
+                for (int i = reportGrid3.RowCount - 1; i >= 0; i--)
                 {
-                    if ((bool)salesListGrid.Rows[i].Cells[0].Value)
+                    if ((bool)reportGrid3.Rows[i].Cells[0].Value)
                     {
                         try
                         {
-                            if (!deletePrompted) { if (!dataAccess.ExecuteUpdateRepairOnly(StringPool.ReadString(79434) + EscapeSqlText(salesListGrid.Rows[i].Cells[5].Value.ToString()) + StringPool.ReadString(1627))) { dataAccess.CloseConnection(); ShowMessageDialog(StringPool.ReadString(2949), "", "", "", "", "", StringPool.ReadString(2203), 400, 147, false); return; } deletePrompted = true; }
+                            if (!deletePrompted) { if (!dataAccess.ExecuteUpdateRepairOnly(StringPool.ReadString(79434) + EscapeSqlText(reportGrid3.Rows[i].Cells[5].Value.ToString()) + StringPool.ReadString(1627))) { dataAccess.CloseConnection(); ShowMessageDialog(StringPool.ReadString(2949), "", "", "", "", "", StringPool.ReadString(2203), 400, 147, false); return; } deletePrompted = true; }
                             else
                             {
-                                dataAccess.ExecuteUpdateRepairOnly(StringPool.ReadString(79434) + EscapeSqlText(salesListGrid.Rows[i].Cells[5].Value.ToString()) + StringPool.ReadString(1627));
-                                salesListGrid.Rows.RemoveAt(i);
+                                dataAccess.ExecuteUpdateRepairOnly(StringPool.ReadString(79434) + EscapeSqlText(reportGrid3.Rows[i].Cells[5].Value.ToString()) + StringPool.ReadString(1627));
+                                reportGrid3.Rows.RemoveAt(i);
                             }
                         }
                         catch { }
@@ -278,7 +273,7 @@ namespace Quanlybanhang
                 }
                 dataAccess.CloseConnection();
             }
-            LoadSalesList();
+            LoadReport3();
         }
 
         private void ShowPrintNameDialog(object sender, EventArgs e)

@@ -25,7 +25,7 @@ namespace Quanlybanhang
                 this.splitSales.Location = new Point(0, 39);
                 this.splitSales.Size = new Size(this.splitSales.Size.Width, this.splitSales.Size.Height - 34);
             }
-            bool saved = this.dataAccess.ExecuteUpdateWithCount(this.Update_CauHinh());
+            bool saved = this.dataAccess.ExecuteUpdateWithCount(Update_CauHinh());
         }
 
         private void OnSalesSplitterMoved(object sender, SplitterEventArgs e)
@@ -58,7 +58,7 @@ namespace Quanlybanhang
 				this.splitImport.Location = new Point(0, 37);
 				this.splitImport.Size = new Size(this.splitImport.Size.Width, this.splitImport.Size.Height - 30);
 			}
-			bool saved = this.dataAccess.ExecuteUpdateWithCount(this.Update_CauHinh());
+			bool saved = this.dataAccess.ExecuteUpdateWithCount(Update_CauHinh());
 		}
 
 		private void OnImportSplitterMoved(object sender, SplitterEventArgs e)
@@ -69,13 +69,13 @@ namespace Quanlybanhang
         private void OnSalesTableChanged(object sender, EventArgs e)
 		{
 			int_BanHang_SoTo = this.cboSalesTable.SelectedIndex;
-			this.dataAccess.ExecuteUpdateWithCount(this.Update_CauHinh());
+			this.dataAccess.ExecuteUpdateWithCount(Update_CauHinh());
 		}
 
 		private void OnImportTableChanged(object sender, EventArgs e)
 		{
 			int_NhapHang_SoTo = this.cboImportTable.SelectedIndex;
-			bool saved = this.dataAccess.ExecuteUpdateWithCount(this.Update_CauHinh());
+			bool saved = this.dataAccess.ExecuteUpdateWithCount(Update_CauHinh());
 		}
 
 		private void OnHintPanelMouseEnter(object sender, MouseEventArgs e)
@@ -88,7 +88,7 @@ namespace Quanlybanhang
 		{
 			this.currentMode = 3;
 			this.tabEntry.Show();
-			this.tabList.Hide();
+			this.tabEntry.Hide();
 			this.lblHoverPanel.Enabled = false;
 			this.lblSecondaryPanel.Enabled = true;
 			this.lblDefaultHint.Hide();
@@ -116,7 +116,7 @@ namespace Quanlybanhang
 		{
 			this.currentMode = 0;
 			this.tabEntry.Hide();
-			this.tabList.Show();
+			this.tabEntry.Show();
 			this.lblHoverPanel.Enabled = true;
 			this.lblSecondaryPanel.Enabled = false;
 			this.lblDefaultHint.Show();

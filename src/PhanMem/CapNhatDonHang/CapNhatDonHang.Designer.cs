@@ -111,7 +111,7 @@ namespace Quanlybanhang
 
             try
             {
-                OrderTable = dataAccess.select("select khachhangid from khachhang_nhomkhachhang where nhomkhachhangid = '1'");
+                OrderTable = dataAccess.QueryTable("select khachhangid from khachhang_nhomkhachhang where nhomkhachhangid = '1'");
                 for (i = 0; i < OrderTable.Rows.Count; i++)
                 {
                     comboBoxUnit.Items.Add(OrderTable.Rows[i][0].ToString());
@@ -136,10 +136,10 @@ namespace Quanlybanhang
 
             string noidung_cmd = "select * from dongia where banggiaid = " + documentType + " and mahang = '" + orderCode.Replace("'", "''") + "'";
             OrderTable = new DataTable();
-            OrderTable = dataAccess.select(noidung_cmd);
+            OrderTable = dataAccess.QueryTable(noidung_cmd);
             txt = "select * from hanghoa where id = " + documentType + " and id_kho = " + OrderTable.Rows[0][6].ToString();
             dataChec = new DataTable();
-            dataChec = dataAccess.select(txt);
+            dataChec = dataAccess.QueryTable(txt);
             textBoxPrice.Text = dataChec.Rows[0][0].ToString();
             priceLevel = Convert.ToInt32(dataChec.Rows[0][1].ToString());
             textBoxQuantity.Text = dataChec.Rows[0][2].ToString();

@@ -29,7 +29,7 @@ namespace Quanlybanhang
                         PaidTextBox.Text = customerListTable.Rows[rowIndex][3].ToString();
                         OriginTextBox.Text = customerListTable.Rows[rowIndex][0].ToString();
                         ComboBoxSupplier.DroppedDown = false;
-                        ButtonSubmit.Focus();
+                        btnWSendSave.Focus();
                         return;
                     }
                 }
@@ -92,7 +92,7 @@ namespace Quanlybanhang
                         break;
                     }
                 }
-                ButtonSubmit.Focus();
+                btnWSendSave.Focus();
             }
             catch
             {
@@ -148,7 +148,7 @@ namespace Quanlybanhang
                             PaidTextBox.Text = DetailTable.Rows[rowIndex][4].ToString();
                             DebtAmountTextBox.Text = DetailTable.Rows[rowIndex][1].ToString();
                             StatusComboBox.DroppedDown = false;
-                            ButtonSubmit.Focus();
+                            btnWSendSave.Focus();
                             return;
                         }
                     }
@@ -214,7 +214,7 @@ namespace Quanlybanhang
                         break;
                     }
                 }
-                ButtonSubmit.Focus();
+                btnWSendSave.Focus();
             }
             catch
             {

@@ -26,7 +26,7 @@ namespace Quanlybanhang
                     }
                     rowIndex++;
                 }
-                ButtonConfirm.Focus();
+                btnWReceiveSave.Focus();
             }
             catch
             {
@@ -74,7 +74,7 @@ namespace Quanlybanhang
                         ImportPriceTextBox.Text = CodeTable.Rows[rowIndex][3].ToString();
                         ColorTextBox.Text = CodeTable.Rows[rowIndex][0].ToString();
                         ComboBoxProductName.DroppedDown = false;
-                        ButtonConfirm.Focus();
+                        btnWReceiveSave.Focus();
                         return;
                     }
                     rowIndex++;
@@ -135,7 +135,7 @@ namespace Quanlybanhang
                     }
                     rowIndex++;
                 }
-                ButtonConfirm.Focus();
+                btnWReceiveSave.Focus();
             }
             catch
             {
@@ -185,7 +185,7 @@ namespace Quanlybanhang
                             ImportPriceTextBox.Text = ProductTable.Rows[rowIndex][4].ToString();
                             TextBoxBarcode.Text = ProductTable.Rows[rowIndex][1].ToString();
                             ColorComboBox.DroppedDown = false;
-                            ButtonConfirm.Focus();
+                            btnWReceiveSave.Focus();
                             return;
                         }
                         rowIndex++;
@@ -250,7 +250,7 @@ namespace Quanlybanhang
                     }
                     rowIndex++;
                 }
-                ButtonConfirm.Focus();
+                btnWReceiveSave.Focus();
             }
             catch
             {
@@ -346,7 +346,7 @@ namespace Quanlybanhang
                         PaidTextBox.Text = DetailTable.Rows[rowIndex][4].ToString();
                         OriginTextBox.Text = DetailTable.Rows[rowIndex][0].ToString();
                         ComboBoxSearchCode.DroppedDown = false;
-                        ButtonSubmit.Focus();
+                        btnWSendSave.Focus();
                         return;
                     }
                     rowIndex++;
@@ -407,7 +407,7 @@ namespace Quanlybanhang
                     }
                     rowIndex++;
                 }
-                ButtonSubmit.Focus();
+                btnWSendSave.Focus();
             }
             catch
             {

@@ -1,27 +1,14 @@
 using System;
-using System.DirectoryServices.AccountManagement;
 using System.Data;
 using System.Drawing;
 using System.Management;
 using System.Windows.Forms;
+using Resources;
 
 namespace Quanlybanhang
 {
     public partial class Form1 : Form
     {
-        private Label checkboxLabel;
-        private DataGridView ImportOrdersGrid;
-        private DataGridView ImportDetailGrid;
-        private TextBox creditTextBox;
-        private TextBox amountPaidBox;
-        private TextBox balanceTextBox;
-        private DataTable resultTable;
-        private DataTable reportTable;
-        private string[] splitParts;
-        private int rowIndex;
-        private OleDbDataAccessBase dataAccess;
-        private Boolean selectAllChecked;
-        private string sqlQuery;
         private long ComputeTotal2()
         {
             string Ma = "";

@@ -81,15 +81,187 @@ CREATE TABLE group_users (
     bool_ManHinh_ThuChi_XoaThuChi INTEGER NOT NULL DEFAULT 0
 );
 
--- Users: id is the login name; loai_user '0' is an administrator account.
+-- Users: id is the login name; the list columns come first (Form1 ReloadAllLists2 reads them by position:
+-- 0 id, 1 name, 2..6 shown in the staff list, 7 group); loai_user '0' is an administrator account.
 CREATE TABLE users (
     id TEXT PRIMARY KEY,
-    password TEXT NOT NULL DEFAULT '',
     name TEXT NOT NULL DEFAULT '',
+    DienThoai TEXT NOT NULL DEFAULT '',
+    Email TEXT NOT NULL DEFAULT '',
+    DiaChi TEXT NOT NULL DEFAULT '',
+    NgayTao TEXT NOT NULL DEFAULT '',
+    GhiChu TEXT NOT NULL DEFAULT '',
     group_users TEXT NOT NULL DEFAULT '',
+    password TEXT NOT NULL DEFAULT '',
     loai_user TEXT NOT NULL DEFAULT '1',
     DuongDan_Backup TEXT NOT NULL DEFAULT ''
 );
 
+-- The settings row: each column holds the Form1 static of the same name (Form1.Load_CauHinh, Update_CauHinh).
+CREATE TABLE CauHinh (
+    bool_BaoCao_MaNhanVien INTEGER NOT NULL DEFAULT 1,
+    bool_BaoCao_SoChungTu INTEGER NOT NULL DEFAULT 1,
+    bool_BaoCao_DonViTinh INTEGER NOT NULL DEFAULT 1,
+    bool_BaoCao_KhuyenMai INTEGER NOT NULL DEFAULT 1,
+    bool_BaoCao_GhiChu INTEGER NOT NULL DEFAULT 1,
+    bool_BaoCao_MaNhanVien_NhapHang INTEGER NOT NULL DEFAULT 1,
+    bool_BaoCao_SoChungTu_NhapHang INTEGER NOT NULL DEFAULT 1,
+    bool_BaoCao_DonViTinh_NhapHang INTEGER NOT NULL DEFAULT 1,
+    bool_BaoCao_KhuyenMai_NhapHang INTEGER NOT NULL DEFAULT 1,
+    bool_BaoCao_GhiChu_NhapHang INTEGER NOT NULL DEFAULT 1,
+    bool_refresh_MaNhanVien INTEGER NOT NULL DEFAULT 1,
+    bool_refresh_SoChungTu INTEGER NOT NULL DEFAULT 1,
+    bool_refresh_DonViTinh INTEGER NOT NULL DEFAULT 1,
+    bool_refresh_KhuyenMai INTEGER NOT NULL DEFAULT 1,
+    bool_refresh_GhiChu INTEGER NOT NULL DEFAULT 1,
+    bool_refresh_MaNhanVien_NhapHang INTEGER NOT NULL DEFAULT 1,
+    bool_refresh_SoChungTu_NhapHang INTEGER NOT NULL DEFAULT 1,
+    bool_refresh_DonViTinh_NhapHang INTEGER NOT NULL DEFAULT 1,
+    bool_refresh_KhuyenMai_NhapHang INTEGER NOT NULL DEFAULT 1,
+    bool_refresh_GhiChu_NhapHang INTEGER NOT NULL DEFAULT 1,
+    bool_BanHang_KhacHang_Email INTEGER NOT NULL DEFAULT 1,
+    bool_BanHang_KhacHang_MaSoThue INTEGER NOT NULL DEFAULT 1,
+    bool_BanHang_KhacHang_SoTaiKhoan INTEGER NOT NULL DEFAULT 1,
+    bool_BanHang_KhacHang_NganHang INTEGER NOT NULL DEFAULT 1,
+    bool_BanHang_KhacHang_Fax INTEGER NOT NULL DEFAULT 1,
+    bool_BanHang_KhacHang_GhiChu INTEGER NOT NULL DEFAULT 1,
+    bool_NhapHang_KhacHang_Email INTEGER NOT NULL DEFAULT 1,
+    bool_NhapHang_KhacHang_MaSoThue INTEGER NOT NULL DEFAULT 1,
+    bool_NhapHang_KhacHang_SoTaiKhoan INTEGER NOT NULL DEFAULT 1,
+    bool_NhapHang_KhacHang_NganHang INTEGER NOT NULL DEFAULT 1,
+    bool_NhapHang_KhacHang_Fax INTEGER NOT NULL DEFAULT 1,
+    bool_NhapHang_KhacHang_GhiChu INTEGER NOT NULL DEFAULT 1,
+    bool_BaoHanh_TonKho_MaNhanVien INTEGER NOT NULL DEFAULT 1,
+    bool_BaoHanh_TonKho_SoChungTu INTEGER NOT NULL DEFAULT 1,
+    bool_BaoHanh_TonKho_GhiChu INTEGER NOT NULL DEFAULT 1,
+    bool_GuiBaoHanh_MaNhanVien INTEGER NOT NULL DEFAULT 1,
+    bool_GuiBaoHanh_SoChungTu INTEGER NOT NULL DEFAULT 1,
+    bool_GuiBaoHanh_SoSeri INTEGER NOT NULL DEFAULT 1,
+    bool_GuiBaoHanh_MoTaLoi INTEGER NOT NULL DEFAULT 1,
+    bool_GuiBaoHanh_PhuKien INTEGER NOT NULL DEFAULT 1,
+    bool_GuiBaoHanh_NgayTra INTEGER NOT NULL DEFAULT 1,
+    bool_GuiBaoHanh_GhiChu INTEGER NOT NULL DEFAULT 1,
+    bool_GuiBaoHanh_TraHang INTEGER NOT NULL DEFAULT 1,
+    bool_NhanBaoHanh_MaNhanVien INTEGER NOT NULL DEFAULT 1,
+    bool_NhanBaoHanh_SoChungTu INTEGER NOT NULL DEFAULT 1,
+    bool_NhanBaoHanh_SoSeri INTEGER NOT NULL DEFAULT 1,
+    bool_NhanBaoHanh_MoTaLoi INTEGER NOT NULL DEFAULT 1,
+    bool_NhanBaoHanh_GiaSuaChua INTEGER NOT NULL DEFAULT 1,
+    bool_NhanBaoHanh_NgayMua INTEGER NOT NULL DEFAULT 1,
+    bool_NhanBaoHanh_PhuKien INTEGER NOT NULL DEFAULT 1,
+    bool_NhanBaoHanh_NgayHenTra INTEGER NOT NULL DEFAULT 1,
+    bool_NhanBaoHanh_NgayTra INTEGER NOT NULL DEFAULT 1,
+    bool_NhanBaoHanh_GhiChu INTEGER NOT NULL DEFAULT 1,
+    bool_NhanBaoHanh_TraHang INTEGER NOT NULL DEFAULT 1,
+    bool_NhanBaoHanh_MaNhanVien_Moi INTEGER NOT NULL DEFAULT 1,
+    bool_NhanBaoHanh_SoChungTu_Moi INTEGER NOT NULL DEFAULT 1,
+    bool_NhanBaoHanh_SoSeri_Moi INTEGER NOT NULL DEFAULT 1,
+    bool_NhanBaoHanh_CauHinh INTEGER NOT NULL DEFAULT 1,
+    bool_NhanBaoHanh_LoiLucNhan_Moi INTEGER NOT NULL DEFAULT 1,
+    bool_NhanBaoHanh_PhuKien_Moi INTEGER NOT NULL DEFAULT 1,
+    bool_NhanBaoHanh_ChiPhi_Moi INTEGER NOT NULL DEFAULT 1,
+    bool_NhanBaoHanh_BaoHanh_Moi INTEGER NOT NULL DEFAULT 1,
+    bool_NhanBaoHanh_GhiChu_Moi INTEGER NOT NULL DEFAULT 1,
+    bool_NhanBaoHanh_NgayMua_Moi INTEGER NOT NULL DEFAULT 1,
+    bool_NhanBaoHanh_NgayHenTra_Moi INTEGER NOT NULL DEFAULT 1,
+    bool_NhanBaoHanh_NgayTra_Moi INTEGER NOT NULL DEFAULT 1,
+    bool_NhanBaoHanh_TraHang_Moi INTEGER NOT NULL DEFAULT 1,
+    bool_HangHoa_DonViTinh INTEGER NOT NULL DEFAULT 1,
+    bool_HangHoa_GiaMuaVao INTEGER NOT NULL DEFAULT 1,
+    bool_HangHoa_GiaBan1 INTEGER NOT NULL DEFAULT 1,
+    bool_HangHoa_GiaBan2 INTEGER NOT NULL DEFAULT 1,
+    bool_HangHoa_GiaBan3 INTEGER NOT NULL DEFAULT 1,
+    bool_HangHoa_GhiChu INTEGER NOT NULL DEFAULT 1,
+    bool_HangHoa_MoTa INTEGER NOT NULL DEFAULT 1,
+    bool_ChietKhau_BanHang INTEGER NOT NULL DEFAULT 0,
+    bool_ChietKhau_NhapHang INTEGER NOT NULL DEFAULT 0,
+    bool_KhuyenMai_BanHang INTEGER NOT NULL DEFAULT 0,
+    bool_KhuyenMai_NhapHang INTEGER NOT NULL DEFAULT 0,
+    bool_luusoluong INTEGER NOT NULL DEFAULT 0,
+    bool_luusoluong_NhapHang INTEGER NOT NULL DEFAULT 0,
+    bool_chinhsuadongia INTEGER NOT NULL DEFAULT 0,
+    bool_chinhsuadongia_NhapHang INTEGER NOT NULL DEFAULT 0,
+    bool_CauHinhInHoaDon_InTrucTienRaGiay INTEGER NOT NULL DEFAULT 0,
+    bool_CauHinhInHoaDon_InTrucTienRaGiay_NhapHang INTEGER NOT NULL DEFAULT 0,
+    int_CauHinhInHoaDon_LoaiMayIn INTEGER NOT NULL DEFAULT 0,
+    int_CauHinhInHoaDon_LoaiMayIn_NhapHang INTEGER NOT NULL DEFAULT 0,
+    bool_NhomThucDon_BanHang INTEGER NOT NULL DEFAULT 0,
+    bool_NhomSanPham_NhapHang INTEGER NOT NULL DEFAULT 0,
+    bool_ManHinhThanhToan_BanHang INTEGER NOT NULL DEFAULT 0,
+    bool_ManHinhThanhToan_NhapHang INTEGER NOT NULL DEFAULT 0,
+    int_BanHang_SoTo INTEGER NOT NULL DEFAULT 0,
+    int_NhapHang_SoTo INTEGER NOT NULL DEFAULT 0,
+    int_BanHang_BaoCao_CuMoi INTEGER NOT NULL DEFAULT 0,
+    int_BanHang_CongNo_CuMoi INTEGER NOT NULL DEFAULT 0,
+    int_NhapHang_BaoCao_CuMoi INTEGER NOT NULL DEFAULT 0,
+    int_NhapHang_CongNo_CuMoi INTEGER NOT NULL DEFAULT 0,
+    int_LoaiKhachHang INTEGER NOT NULL DEFAULT 0,
+    bool_SaoLuu_BanHangPro INTEGER NOT NULL DEFAULT 0,
+    bool_BaoCao_ChiTietHoaDon INTEGER NOT NULL DEFAULT 0,
+    bool_BaoCao_ChiTietHoaDon_NhapHang INTEGER NOT NULL DEFAULT 0,
+    bool_KiemTraSoLuongTrongKho INTEGER NOT NULL DEFAULT 0,
+    bool_InCongNo_GhiChu INTEGER NOT NULL DEFAULT 0,
+    bool_ChinhSuaNgayLamViec INTEGER NOT NULL DEFAULT 0,
+    int_BaoGiaFull_SapXepTheo INTEGER NOT NULL DEFAULT 0,
+    str_BaoCaoTuXa TEXT NOT NULL DEFAULT '',
+    str_DoiMoiBaoHanh TEXT NOT NULL DEFAULT '',
+    str_ManHinhDoiMoiBaoHanh TEXT NOT NULL DEFAULT '',
+    str_Gia_SuaChuaBaoHanh TEXT NOT NULL DEFAULT '',
+    str_NgayLamViec TEXT NOT NULL DEFAULT ''
+);
+INSERT INTO CauHinh DEFAULT VALUES;
+
+-- The printed-slip titles and print options row (Form1.Load_CauHinh, Update_TenPhieuIn).
+CREATE TABLE TenPhieuIn (
+    static_PhieuXuatHang TEXT NOT NULL DEFAULT 'PHIẾU XUẤT HÀNG',
+    static_PhieuNhapHang TEXT NOT NULL DEFAULT 'PHIẾU NHẬP HÀNG',
+    static_PhieuBaoNo TEXT NOT NULL DEFAULT 'PHIẾU BÁO NỢ',
+    static_PhieuNo TEXT NOT NULL DEFAULT 'PHIẾU NỢ',
+    static_PhieuThu TEXT NOT NULL DEFAULT 'PHIẾU THU',
+    static_PhieuChi TEXT NOT NULL DEFAULT 'PHIẾU CHI',
+    static_NhieuDonHang TEXT NOT NULL DEFAULT 'DANH SÁCH ĐƠN HÀNG',
+    static_PhieuBaoGia TEXT NOT NULL DEFAULT 'BẢNG BÁO GIÁ',
+    static_BaoCaoChiTiet TEXT NOT NULL DEFAULT 'BÁO CÁO CHI TIẾT',
+    static_BaoCaoBanHang TEXT NOT NULL DEFAULT 'BÁO CÁO BÁN HÀNG',
+    static_BaoCaoNhapHang TEXT NOT NULL DEFAULT 'BÁO CÁO NHẬP HÀNG',
+    static_BaoCaoDoanhThu TEXT NOT NULL DEFAULT 'BÁO CÁO DOANH THU',
+    static_BaoCaoDoanhSoKhachHang TEXT NOT NULL DEFAULT 'DOANH SỐ THEO KHÁCH HÀNG',
+    static_BaoCaoDoanhSoHangHoa TEXT NOT NULL DEFAULT 'DOANH SỐ THEO HÀNG HÓA',
+    static_BaoCaoDoanhSoNhanVien TEXT NOT NULL DEFAULT 'DOANH SỐ THEO NHÂN VIÊN',
+    static_BaoCaoLoiNhuan TEXT NOT NULL DEFAULT 'BÁO CÁO LỢI NHUẬN',
+    static_BaoCaoLoiNhuanKhachHang TEXT NOT NULL DEFAULT 'LỢI NHUẬN THEO KHÁCH HÀNG',
+    static_BaoCaoLoiNhuanHangHoa TEXT NOT NULL DEFAULT 'LỢI NHUẬN THEO HÀNG HÓA',
+    static_BaoCaoLoiNhuanNhanVien TEXT NOT NULL DEFAULT 'LỢI NHUẬN THEO NHÂN VIÊN',
+    static_PhieuNhanBaoHanh TEXT NOT NULL DEFAULT 'PHIẾU NHẬN BẢO HÀNH',
+    static_PhieuTraBaoHanh TEXT NOT NULL DEFAULT 'PHIẾU TRẢ BẢO HÀNH',
+    static_PhieuGuiBaoHanh TEXT NOT NULL DEFAULT 'PHIẾU GỬI BẢO HÀNH',
+    static_TieuDe_BanHang TEXT NOT NULL DEFAULT 'HÓA ĐƠN BÁN HÀNG',
+    static_NoiDung_BanHang TEXT NOT NULL DEFAULT 'BẢNG THỐNG KÊ TỔNG HỢP',
+    static_TieuDe_BaoHanh TEXT NOT NULL DEFAULT 'PHIẾU BẢO HÀNH',
+    static_NoiDung_BaoHanh TEXT NOT NULL DEFAULT 'Cảm ơn quý khách!',
+    bool_NhanVienBanHang INTEGER NOT NULL DEFAULT 0,
+    bool_TenNhanVienPhieuIn INTEGER NOT NULL DEFAULT 0,
+    bool_CheDoBaohanh INTEGER NOT NULL DEFAULT 0,
+    int_GiaoDienBaoHanh INTEGER NOT NULL DEFAULT 0,
+    Str_KiemTraSoLuongTonKho TEXT NOT NULL DEFAULT ''
+);
+INSERT INTO TenPhieuIn DEFAULT VALUES;
+
+-- The company shown on the print-outs (ThongTinCongTy; loaded with the settings).
+CREATE TABLE ThongTinCongTy (
+    static_TenCongTy TEXT NOT NULL DEFAULT 'CỬA HÀNG',
+    static_DiaChiCongTy TEXT NOT NULL DEFAULT '',
+    static_DienThoaiCongTy TEXT NOT NULL DEFAULT '',
+    static_LogoCongTy TEXT NOT NULL DEFAULT '',
+    static_WebsiteCongTy TEXT NOT NULL DEFAULT ''
+);
+INSERT INTO ThongTinCongTy DEFAULT VALUES;
+
+-- When the data last changed: every write through OleDbDataAccessBase updates it.
+CREATE TABLE DuLieuMoi (
+    NgayCapNhat TEXT NOT NULL DEFAULT ''
+);
+INSERT INTO DuLieuMoi DEFAULT VALUES;
+
 INSERT INTO group_users (name, bool_ManHinh_BanHang, bool_ManHinh_BanHang_BanHang, bool_ManHinh_BanHang_BaoCao, bool_ManHinh_BanHang_CapNhatCongNo, bool_ManHinh_BanHang_CapNhatDonHang, bool_ManHinh_BanHang_CongNo, bool_ManHinh_BanHang_KhachHang, bool_ManHinh_BanHang_KhachHang_Export, bool_ManHinh_BanHang_KhachHang_Import, bool_ManHinh_BanHang_KhachHang_Sua, bool_ManHinh_BanHang_KhachHang_SuaNhom, bool_ManHinh_BanHang_KhachHang_Them, bool_ManHinh_BanHang_KhachHang_ThemNhom, bool_ManHinh_BanHang_KhachHang_Xoa, bool_ManHinh_BanHang_KhachHang_XoaNhom, bool_ManHinh_BanHang_XoaDonHang, bool_ManHinh_BaoHanh, bool_ManHinh_BaoHanh_CapNhatGuiBaoHanh, bool_ManHinh_BaoHanh_CapNhatNhanBaoHanh, bool_ManHinh_BaoHanh_GuiBaoHanh, bool_ManHinh_BaoHanh_NhanBaoHanh, bool_ManHinh_BaoHanh_TonKho, bool_ManHinh_BaoHanh_TonKho_CapNhat, bool_ManHinh_BaoHanh_TonKho_Nhap, bool_ManHinh_BaoHanh_TonKho_Xoa, bool_ManHinh_BaoHanh_XoaGuiBaoHanh, bool_ManHinh_BaoHanh_XoaNhanBaoHanh, bool_ManHinh_HangHoa, bool_ManHinh_HangHoa_Export, bool_ManHinh_HangHoa_HangHoa, bool_ManHinh_HangHoa_HienThiGiaMua, bool_ManHinh_HangHoa_Import, bool_ManHinh_HangHoa_SuaHangHoa, bool_ManHinh_HangHoa_SuaNhom, bool_ManHinh_HangHoa_ThemHangHoa, bool_ManHinh_HangHoa_ThemNhom, bool_ManHinh_HangHoa_TonKho, bool_ManHinh_HangHoa_XoaHangHoa, bool_ManHinh_HangHoa_XoaNhom, bool_ManHinh_MayChuDuLieu, bool_ManHinh_NgayLamViec, bool_ManHinh_NhanVien, bool_ManHinh_NhanVien_NhanVien, bool_ManHinh_NhanVien_PhanQuyen, bool_ManHinh_NhanVien_SuaNhom, bool_ManHinh_NhanVien_ThemNhom, bool_ManHinh_NhanVien_XoaNhom, bool_ManHinh_NhapHang, bool_ManHinh_NhapHang_BaoCao, bool_ManHinh_NhapHang_CapNhatCongNo, bool_ManHinh_NhapHang_CapNhatDonHang, bool_ManHinh_NhapHang_CongNo, bool_ManHinh_NhapHang_KhachHang, bool_ManHinh_NhapHang_KhachHang_Export, bool_ManHinh_NhapHang_KhachHang_Import, bool_ManHinh_NhapHang_KhachHang_Sua, bool_ManHinh_NhapHang_KhachHang_SuaNhom, bool_ManHinh_NhapHang_KhachHang_Them, bool_ManHinh_NhapHang_KhachHang_ThemNhom, bool_ManHinh_NhapHang_KhachHang_Xoa, bool_ManHinh_NhapHang_KhachHang_XoaNhom, bool_ManHinh_NhapHang_NhapHang, bool_ManHinh_NhapHang_TraHang, bool_ManHinh_NhapHang_XoaDonHang, bool_ManHinh_PhucHoiDuLieu, bool_ManHinh_TenPhieuIn, bool_ManHinh_ThongKe, bool_ManHinh_ThongKe_DoanhSo, bool_ManHinh_ThongKe_DoanhThu, bool_ManHinh_ThongKe_LoiNhuan, bool_ManHinh_ThuChi, bool_ManHinh_ThuChi_SuaThuChi, bool_ManHinh_ThuChi_ThemThuChi, bool_ManHinh_ThuChi_ThuChi, bool_ManHinh_ThuChi_XoaThuChi) VALUES ('Administrator', 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1);
-INSERT INTO users (id, password, name, group_users, loai_user) VALUES ('admin', 'admin', 'Quản trị', 'Administrator', '0');
+INSERT INTO users (id, name, NgayTao, group_users, password, loai_user) VALUES ('admin', 'Quản trị', '2026-01-01 00:00:00', 'Administrator', 'admin', '0');

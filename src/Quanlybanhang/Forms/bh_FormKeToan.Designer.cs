@@ -77,7 +77,7 @@ namespace Quanlybanhang
 
             try
             {
-                resultTable = dataAccess.LoadData(Sql);
+                resultTable = dataAccess.ExecuteQuery(Sql);
                 rowIndex = 0;
                 while (rowIndex < resultTable.Rows.Count)
                 {
@@ -217,7 +217,7 @@ namespace Quanlybanhang
 
         private void OnEmployeeCodeToggled(object sender, EventArgs e)
         {
-            if (checkBox45.Checked == true)
+            if (cb_NhanBaoHanh_MaNhanVien.Checked == true)
             {
                 bool_NhanBaoHanh_MaNhanVien = true;
                 resultGrid2.Columns[3].Visible = true;
@@ -229,12 +229,12 @@ namespace Quanlybanhang
                 resultGrid2.Columns[3].Visible = false;
             }
 
-            dataAccess.ExecuteNonQuery(Update_CauHinh());
+            dataAccess.ExecuteUpdateWithCount(Update_CauHinh());
         }
 
         private void OnVoucherNumberToggled(object sender, EventArgs e)
         {
-            if (checkBox28.Checked == true)
+            if (cb_NhanBaoHanh_SoChungTu.Checked == true)
             {
                 bool_NhanBaoHanh_SoChungTu = true;
                 resultGrid2.Columns[4].Visible = true;
@@ -246,12 +246,12 @@ namespace Quanlybanhang
                 resultGrid2.Columns[4].Visible = false;
             }
 
-            dataAccess.ExecuteNonQuery(Update_CauHinh());
+            dataAccess.ExecuteUpdateWithCount(Update_CauHinh());
         }
 
         private void OnSerialNumberToggled(object sender, EventArgs e)
         {
-            if (checkBox24.Checked == true)
+            if (cb_NhanBaoHanh_SoSeri.Checked == true)
             {
                 bool_NhanBaoHanh_SoSeri = true;
                 resultGrid2.Columns[7].Visible = true;
@@ -263,12 +263,12 @@ namespace Quanlybanhang
                 resultGrid2.Columns[7].Visible = false;
             }
 
-            dataAccess.ExecuteNonQuery(Update_CauHinh());
+            dataAccess.ExecuteUpdateWithCount(Update_CauHinh());
         }
 
         private void OnFaultDescriptionToggled(object sender, EventArgs e)
         {
-            if (checkBox13.Checked == true)
+            if (cb_NhanBaoHanh_MoTaLoi.Checked == true)
             {
                 bool_NhanBaoHanh_MoTaLoi = true;
                 resultGrid2.Columns[8].Visible = true;
@@ -280,12 +280,12 @@ namespace Quanlybanhang
                 resultGrid2.Columns[8].Visible = false;
             }
 
-            dataAccess.ExecuteNonQuery(Update_CauHinh());
+            dataAccess.ExecuteUpdateWithCount(Update_CauHinh());
         }
 
         private void OnRepairPriceToggled(object sender, EventArgs e)
         {
-            if (checkBox15.Checked == true)
+            if (cb_NhanBaoHanh_GiaSuaChua.Checked == true)
             {
                 bool_NhanBaoHanh_GiaSuaChua = true;
                 resultGrid2.Columns[10].Visible = true;
@@ -297,12 +297,12 @@ namespace Quanlybanhang
                 resultGrid2.Columns[10].Visible = false;
             }
 
-            dataAccess.ExecuteNonQuery(Update_CauHinh());
+            dataAccess.ExecuteUpdateWithCount(Update_CauHinh());
         }
 
         private void OnPurchaseDateToggled(object sender, EventArgs e)
         {
-            if (checkBox12.Checked == true)
+            if (cb_NhanBaoHanh_NgayMua.Checked == true)
             {
                 bool_NhanBaoHanh_NgayMua = true;
                 resultGrid2.Columns[12].Visible = true;
@@ -314,12 +314,12 @@ namespace Quanlybanhang
                 resultGrid2.Columns[12].Visible = false;
             }
 
-            dataAccess.ExecuteNonQuery(Update_CauHinh());
+            dataAccess.ExecuteUpdateWithCount(Update_CauHinh());
         }
 
         private void OnAccessoriesToggled(object sender, EventArgs e)
         {
-            if (checkBox14.Checked == true)
+            if (cb_NhanBaoHanh_PhuKien.Checked == true)
             {
                 bool_NhanBaoHanh_PhuKien = true;
                 resultGrid2.Columns[11].Visible = true;
@@ -331,12 +331,12 @@ namespace Quanlybanhang
                 resultGrid2.Columns[11].Visible = false;
             }
 
-            dataAccess.ExecuteNonQuery(Update_CauHinh());
+            dataAccess.ExecuteUpdateWithCount(Update_CauHinh());
         }
 
         private void OnReturnDueDateToggled(object sender, EventArgs e)
         {
-            if (checkBox20.Checked == true)
+            if (cb_NhanBaoHanh_NgayHenTra.Checked == true)
             {
                 bool_NhanBaoHanh_NgayHenTra = true;
                 resultGrid2.Columns[13].Visible = true;
@@ -348,12 +348,12 @@ namespace Quanlybanhang
                 resultGrid2.Columns[13].Visible = false;
             }
 
-            dataAccess.ExecuteNonQuery(Update_CauHinh());
+            dataAccess.ExecuteUpdateWithCount(Update_CauHinh());
         }
 
         private void OnReturnDateToggled(object sender, EventArgs e)
         {
-            if (checkBox18.Checked == true)
+            if (cb_NhanBaoHanh_NgayTra.Checked == true)
             {
                 bool_NhanBaoHanh_NgayTra = true;
                 resultGrid2.Columns[14].Visible = true;
@@ -365,12 +365,12 @@ namespace Quanlybanhang
                 resultGrid2.Columns[14].Visible = false;
             }
 
-            dataAccess.ExecuteNonQuery(Update_CauHinh());
+            dataAccess.ExecuteUpdateWithCount(Update_CauHinh());
         }
 
         private void OnNoteToggled(object sender, EventArgs e)
         {
-            if (checkBox37.Checked == true)
+            if (cb_NhanBaoHanh_GhiChu.Checked == true)
             {
                 bool_NhanBaoHanh_GhiChu = true;
                 resultGrid2.Columns[15].Visible = true;
@@ -382,7 +382,7 @@ namespace Quanlybanhang
                 resultGrid2.Columns[15].Visible = false;
             }
 
-            dataAccess.ExecuteNonQuery(Update_CauHinh());
+            dataAccess.ExecuteUpdateWithCount(Update_CauHinh());
         }
     }
 }

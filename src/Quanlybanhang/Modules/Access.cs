@@ -287,6 +287,50 @@ namespace Resources
 
 
 
+        //Giao dịch: mở kết nối và bắt đầu, rồi ghi nhận hoặc hủy các lệnh đã chạy trên kết nối đó
+        public bool BeginTran()
+        {
+            if (!OpenConnection())
+            {
+                return false;
+            }
+            try
+            {
+                Command = new OleDbCommand("BEGIN TRANSACTION", Connection);
+                Command.ExecuteNonQuery();
+            }
+            catch
+            {
+                CloseConnection();
+                return false;
+            }
+            return true;
+        }
+
+        public void CommitTran()
+        {
+            try
+            {
+                Command = new OleDbCommand("COMMIT", Connection);
+                Command.ExecuteNonQuery();
+            }
+            catch { }
+            CloseConnection();
+        }
+
+        public void RoleBackTran()
+        {
+            try
+            {
+                Command = new OleDbCommand("ROLLBACK", Connection);
+                Command.ExecuteNonQuery();
+            }
+            catch { }
+            CloseConnection();
+        }
+
+
+
         private static string Chu_tiep(string s)
         {
             string kq = "";

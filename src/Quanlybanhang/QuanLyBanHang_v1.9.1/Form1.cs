@@ -53,7 +53,7 @@ namespace Quanlybanhang
                 }
                 else
                 {
-                    dataAccess.KetNoi();
+                    dataAccess.OpenConnection();
                     try
                     {
                         itemName = "";
@@ -61,7 +61,7 @@ namespace Quanlybanhang
                         enteredValue = 0;
                         for (int i = 0; i < ReturnGrid.RowCount; i++)
                         {
-                            resultTable = dataAccess.lay_dulieu(Resources.StringPool.ReadString(93693) + ReturnGrid.Rows[i].Cells[0].Value.ToString() + Resources.StringPool.ReadString(1627));
+                            resultTable = dataAccess.QueryTable(Resources.StringPool.ReadString(93693) + ReturnGrid.Rows[i].Cells[0].Value.ToString() + Resources.StringPool.ReadString(1627));
                             if (resultTable.Rows.Count > 0)
                             {
                                 storedValue = Convert.ToInt64(resultTable.Rows[0][0].ToString());
@@ -72,7 +72,7 @@ namespace Quanlybanhang
                                     {
                                         if (ShowMessageDialog(Resources.StringPool.ReadString(81869), Resources.StringPool.ReadString(81986) + ReturnGrid.Rows[i].Cells[0].Value.ToString(), Resources.StringPool.ReadString(93841) + enteredValue.ToString(), Resources.StringPool.ReadString(82052) + storedValue.ToString(), "", Resources.StringPool.ReadString(67896), Resources.StringPool.ReadString(67901), 500, 250, true) == false)
                                         {
-                                            dataAccess.DongKetNoi();
+                                            dataAccess.CloseConnection();
                                             return;
                                         }
                                     }
@@ -81,7 +81,7 @@ namespace Quanlybanhang
                                 {
                                     if (enteredValue > storedValue)
                                     {
-                                        dataAccess.DongKetNoi();
+                                        dataAccess.CloseConnection();
                                         ShowMessageDialog(Resources.StringPool.ReadString(82154), Resources.StringPool.ReadString(81986) + ReturnGrid.Rows[i].Cells[0].Value.ToString(), Resources.StringPool.ReadString(93841) + enteredValue.ToString(), Resources.StringPool.ReadString(82052) + storedValue.ToString(), "", Resources.StringPool.ReadString(67896), Resources.StringPool.ReadString(67901), 400, 220, false);
                                         return;
                                     }
@@ -91,7 +91,7 @@ namespace Quanlybanhang
                             {
 
                                 ShowMessageDialog(Resources.StringPool.ReadString(82225), Resources.StringPool.ReadString(82272) + ReturnGrid.Rows[i].Cells[0].Value.ToString(), "", "", "", "", Resources.StringPool.ReadString(2203), 370, 147, false);
-                                dataAccess.DongKetNoi();
+                                dataAccess.CloseConnection();
                                 return;
                             }
                             try
@@ -105,9 +105,9 @@ namespace Quanlybanhang
                         currentDate = DateTime.Now.ToShortDateString();
                         dateText = DateTime.Now.ToString();
                         sqlQuery = Resources.StringPool.ReadString(82405) + warrantyCode + Resources.StringPool.ReadString(5551) + currentDate + Resources.StringPool.ReadString(2858) + static_str_user + Resources.StringPool.ReadString(2848) + staffCode + Resources.StringPool.ReadString(82574) + ColorTextBox.Text + Resources.StringPool.ReadString(2853) + dateText + Resources.StringPool.ReadString(2858) + itemName + Resources.StringPool.ReadString(74503) + SearchTextBox.Text + Resources.StringPool.ReadString(93935) + SearchTextBox.Text + Resources.StringPool.ReadString(1964) + RemoveVietnameseDiacritics(SearchTextBox.Text) + Resources.StringPool.ReadString(82483);
-                        if (dataAccess.KetNoi_ThayDoiThongTin(sqlQuery) == false)
+                        if (dataAccess.ExecuteUpdateWithCount(sqlQuery) == false)
                         {
-                            dataAccess.DongKetNoi();
+                            dataAccess.CloseConnection();
                             ShowMessageDialog(Resources.StringPool.ReadString(2949), "", "", "", "", "", Resources.StringPool.ReadString(2203), 400, 147, false);
                             return;
                         }
@@ -115,11 +115,11 @@ namespace Quanlybanhang
                         {
                             enteredValue = Convert.ToInt64(ReturnGrid.Rows[a].Cells[3].Value.ToString().Replace(Resources.StringPool.ReadString(1765), ""));
                             sqlQuery = Resources.StringPool.ReadString(82672) + enteredValue + Resources.StringPool.ReadString(73780) + ReturnGrid.Rows[a].Cells[0].Value.ToString() + Resources.StringPool.ReadString(1627);
-                            bool a1 = dataAccess.KetNoi_ThayDoiThongTin(sqlQuery);
+                            bool a1 = dataAccess.ExecuteUpdateWithCount(sqlQuery);
                         }
                     }
                     catch { }
-                    dataAccess.DongKetNoi();
+                    dataAccess.CloseConnection();
                     bool_refresh = true;
                 }
                 if (bool_refresh == false)
@@ -127,7 +127,7 @@ namespace Quanlybanhang
                     return;
                 }
             }
-            bool a0 = dataAccess.KetNoi();
+            bool a0 = dataAccess.OpenConnection();
             if (sta_str_MaKH_BanHang != "") { ReloadAllLists(); }
             try
             {
@@ -168,9 +168,9 @@ namespace Quanlybanhang
                     {
                         sqlQuery = Resources.StringPool.ReadString(94102) + warrantyCode + Resources.StringPool.ReadString(5551) + currentDate + Resources.StringPool.ReadString(2858) + static_str_user + Resources.StringPool.ReadString(2848) + loginLevel + Resources.StringPool.ReadString(82574) + ColorTextBox.Text + Resources.StringPool.ReadString(2853) + dateText + Resources.StringPool.ReadString(2858) + itemName + Resources.StringPool.ReadString(74503) + SearchTextBox.Text + Resources.StringPool.ReadString(94165) + SearchTextBox.Text + Resources.StringPool.ReadString(1964) + RemoveVietnameseDiacritics(SearchTextBox.Text) + Resources.StringPool.ReadString(2858) + warrantyCheckBox.Checked + Resources.StringPool.ReadString(2858) + dt_NgayBaoHanh.Value.ToShortDateString() + Resources.StringPool.ReadString(2858) + itemNames + Resources.StringPool.ReadString(2858) + DateTime.Now.ToShortDateString() + Resources.StringPool.ReadString(5471);
                     }
-                    if (dataAccess.KetNoi_ThayDoiThongTin(sqlQuery) == false)
+                    if (dataAccess.ExecuteUpdateRepairOnly(sqlQuery) == false)
                     {
-                        dataAccess.DongKetNoi();
+                        dataAccess.CloseConnection();
                         ShowMessageDialog(Resources.StringPool.ReadString(2949), "", "", "", "", "", Resources.StringPool.ReadString(2203), 400, 147, false);
                         return;
                     }
@@ -186,9 +186,9 @@ namespace Quanlybanhang
                         sqlQuery = Resources.StringPool.ReadString(94102) + warrantyCode + Resources.StringPool.ReadString(2848) + LocationTextBox.Text.Replace(Resources.StringPool.ReadString(1765), "") + Resources.StringPool.ReadString(2853) + currentDate + Resources.StringPool.ReadString(2858) + static_str_user + Resources.StringPool.ReadString(2848) + loginLevel + Resources.StringPool.ReadString(1765) + LocationTextBox.Text.Replace(Resources.StringPool.ReadString(1765), "") + Resources.StringPool.ReadString(1765) + ColorTextBox.Text + Resources.StringPool.ReadString(2853) + dateText + Resources.StringPool.ReadString(2858) + itemName + Resources.StringPool.ReadString(74503) + SearchTextBox.Text + Resources.StringPool.ReadString(82468) + SearchTextBox.Text + Resources.StringPool.ReadString(1964) + RemoveVietnameseDiacritics(SearchTextBox.Text) + Resources.StringPool.ReadString(2858) + warrantyCheckBox.Checked + Resources.StringPool.ReadString(2858) + dt_NgayBaoHanh.Value.ToShortDateString() + Resources.StringPool.ReadString(2858) + itemNames + Resources.StringPool.ReadString(2858) + DateTime.Now.ToShortDateString() + Resources.StringPool.ReadString(5471);
                     }
                     statusText = Resources.StringPool.ReadString(82314);
-                    if (!dataAccess.KetNoi_ThayDoiThongTin(sqlQuery))
+                    if (!dataAccess.ExecuteUpdateWithCount(sqlQuery))
                     {
-                        dataAccess.DongKetNoi();
+                        dataAccess.CloseConnection();
                         ShowMessageDialog(Resources.StringPool.ReadString(2949), "", "", "", "", "", Resources.StringPool.ReadString(2203), 400, 147, false);
                         return;
                     }
@@ -196,7 +196,7 @@ namespace Quanlybanhang
                     if (LocationTextBox.Text != Resources.StringPool.ReadString(1377))
                     {
                         sqlQuery = Resources.StringPool.ReadString(82405) + warrantyCode + Resources.StringPool.ReadString(2848) + LocationTextBox.Text.Replace(Resources.StringPool.ReadString(1765), "") + Resources.StringPool.ReadString(2853) + currentDate + Resources.StringPool.ReadString(2858) + static_str_user + Resources.StringPool.ReadString(2848) + loginLevel + Resources.StringPool.ReadString(1765) + LocationTextBox.Text.Replace(Resources.StringPool.ReadString(1765), "") + Resources.StringPool.ReadString(2853) + ColorTextBox.Text + Resources.StringPool.ReadString(2858) + dateText + Resources.StringPool.ReadString(94195) + SearchTextBox.Text + Resources.StringPool.ReadString(94256) + SearchTextBox.Text + Resources.StringPool.ReadString(1964) + RemoveVietnameseDiacritics(SearchTextBox.Text) + Resources.StringPool.ReadString(82483);
-                        dataAccess.KetNoi_ThayDoiThongTin(sqlQuery);
+                        dataAccess.ExecuteUpdateWithCount(sqlQuery);
                     }
                 }
                 else
@@ -210,16 +210,16 @@ namespace Quanlybanhang
                         sqlQuery = Resources.StringPool.ReadString(94102) + warrantyCode + Resources.StringPool.ReadString(2848) + LocationTextBox.Text.Replace(Resources.StringPool.ReadString(1765), "") + Resources.StringPool.ReadString(2853) + currentDate + Resources.StringPool.ReadString(2858) + static_str_user + Resources.StringPool.ReadString(2848) + loginLevel + Resources.StringPool.ReadString(82574) + ColorTextBox.Text + Resources.StringPool.ReadString(2853) + dateText + Resources.StringPool.ReadString(2858) + itemName + Resources.StringPool.ReadString(74503) + SearchTextBox.Text + Resources.StringPool.ReadString(82581) + SearchTextBox.Text + Resources.StringPool.ReadString(1964) + RemoveVietnameseDiacritics(SearchTextBox.Text) + Resources.StringPool.ReadString(2858) + warrantyCheckBox.Checked + Resources.StringPool.ReadString(2858) + dt_NgayBaoHanh.Value.ToShortDateString() + Resources.StringPool.ReadString(2858) + itemNames + Resources.StringPool.ReadString(2858) + DateTime.Now.ToShortDateString() + Resources.StringPool.ReadString(5471);
                     }
                     statusText = Resources.StringPool.ReadString(82497);
-                    if (!dataAccess.KetNoi_ThayDoiThongTin(sqlQuery))
+                    if (!dataAccess.ExecuteUpdateWithCount(sqlQuery))
                     {
-                        dataAccess.DongKetNoi();
+                        dataAccess.CloseConnection();
                         ShowMessageDialog(Resources.StringPool.ReadString(2949), "", "", "", "", "", Resources.StringPool.ReadString(2203), 400, 147, false);
                         return;
                     }
                     if (LocationTextBox.Text != Resources.StringPool.ReadString(1377))
                     {
                         sqlQuery = Resources.StringPool.ReadString(82405) + warrantyCode + Resources.StringPool.ReadString(2848) + LocationTextBox.Text.Replace(Resources.StringPool.ReadString(1765), "") + Resources.StringPool.ReadString(2853) + currentDate + Resources.StringPool.ReadString(2858) + static_str_user + Resources.StringPool.ReadString(2848) + loginLevel + Resources.StringPool.ReadString(94286) + ColorTextBox.Text + Resources.StringPool.ReadString(2858) + dateText + Resources.StringPool.ReadString(94195) + SearchTextBox.Text + Resources.StringPool.ReadString(94256) + SearchTextBox.Text + Resources.StringPool.ReadString(1964) + RemoveVietnameseDiacritics(SearchTextBox.Text) + Resources.StringPool.ReadString(82483);
-                        bool a1 = dataAccess.KetNoi_ThayDoiThongTin(sqlQuery);
+                        bool a1 = dataAccess.ExecuteUpdateWithCount(sqlQuery);
                     }
                 }
                 if (IsActiveCheckBox.Checked == false || rowCheckBox.Checked == false)
@@ -228,7 +228,7 @@ namespace Quanlybanhang
                     for (rowIndex = 0; rowIndex < ReturnGrid.RowCount; rowIndex++)
                     {
                         sqlQuery = Resources.StringPool.ReadString(94295) + Convert.ToInt64(ReturnGrid.Rows[rowIndex].Cells[3].Value.ToString().Replace(Resources.StringPool.ReadString(1765), "")) + Resources.StringPool.ReadString(73780) + ReturnGrid.Rows[rowIndex].Cells[0].Value.ToString() + Resources.StringPool.ReadString(1627);
-                        dataAccess.KetNoi_ThayDoiThongTin(sqlQuery);
+                        dataAccess.ExecuteUpdateWithCount(sqlQuery);
                     }
                 }
 
@@ -236,7 +236,7 @@ namespace Quanlybanhang
                 if (bool_refresh == true) { LoadSalesData(); }
                 if (ShowMessageDialog(statusText, "", "", "", "", Resources.StringPool.ReadString(6652), Resources.StringPool.ReadString(2203), 400, 150, true) == true)
                 {
-                    dataAccess.DongKetNoi();
+                    dataAccess.CloseConnection();
                     if (IsActiveCheckBox.Checked == true || rowCheckBox.Checked == true)
                     {
                         Print_PhieuBaoHanh fr_In = new Print_PhieuBaoHanh(warrantyCode, 2);
@@ -250,7 +250,7 @@ namespace Quanlybanhang
                 }
             }
             catch { }
-            dataAccess.DongKetNoi();
+            dataAccess.CloseConnection();
             ResetReturnForm();
         }
 

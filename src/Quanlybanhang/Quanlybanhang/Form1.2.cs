@@ -189,21 +189,21 @@ namespace Quanlybanhang {
                 bool_CheDoBaohanh = false;
             }
             if (bool_CheDoBaohanh) {
-                checkBox_found_chung.Show();
-                b_found_chung.Show();
+                lblWarrantyTabInactive.Show();
+                lblWarrantyTab.Show();
                 lblIncomeTab.Location = new Point(554, 11);
                 lblExpenseTab.Location = new Point(554, 11);
-                panel17.Location = new Point(681, 11);
-                b_timkiem_ngoaikho.Location = new Point(681, 11);
+                lblEmployeeTabInactive.Location = new Point(681, 11);
+                lblEmployeeTab.Location = new Point(681, 11);
                 lblStatusOn.Location = new Point(808, 11);
                 lblStatusOff.Location = new Point(808, 11);
             } else {
-                checkBox_found_chung.Hide();
-                b_found_chung.Hide();
+                lblWarrantyTabInactive.Hide();
+                lblWarrantyTab.Hide();
                 lblIncomeTab.Location = new Point(427, 11);
                 lblExpenseTab.Location = new Point(427, 11);
-                panel17.Location = new Point(554, 11);
-                b_timkiem_ngoaikho.Location = new Point(554, 11);
+                lblEmployeeTabInactive.Location = new Point(554, 11);
+                lblEmployeeTab.Location = new Point(554, 11);
                 lblStatusOn.Location = new Point(681, 11);
                 lblStatusOff.Location = new Point(681, 11);
             }
@@ -241,9 +241,6 @@ namespace Quanlybanhang {
                 }
                 bool_refresh = false;
             }
-        }
-        private static string EscapeSqlLiteral(string value) {
-            return value == null ? value : value.Replace("\\", "\\\\").Replace("'", "''");
         }
     }
 }

@@ -79,7 +79,7 @@ namespace Quanlybanhang
                 rowIndex = 0;
                 while (rowIndex < CartGrid.RowCount)
                 {
-                    resultTable = dataAccess.GetDataTable(Resources.StringPool.ReadString(81737) + CartGrid.Rows[rowIndex].Cells[0].Value.ToString() + Resources.StringPool.ReadString(1627));
+                    resultTable = dataAccess.QueryTable(Resources.StringPool.ReadString(81737) + CartGrid.Rows[rowIndex].Cells[0].Value.ToString() + Resources.StringPool.ReadString(1627));
                     if (resultTable.Rows.Count > 0)
                     {
                         formattedAmount = FormatAmount(resultTable.Rows[0][0].ToString());
@@ -251,7 +251,7 @@ namespace Quanlybanhang
                             customerName = "";
                             try
                             {
-                                resultTable = dataAccess.GetDataTable(Resources.StringPool.ReadString(2583) + StaffCodeTextBox.Text + Resources.StringPool.ReadString(1627));
+                                resultTable = dataAccess.ExecuteQuery(Resources.StringPool.ReadString(2583) + StaffCodeTextBox.Text + Resources.StringPool.ReadString(1627));
                                 if (resultTable.Rows.Count > 0)
                                 {
                                     customerName = resultTable.Rows[0][0].ToString();
@@ -261,7 +261,7 @@ namespace Quanlybanhang
                             currentBranch = GenerateBillCode(false);
                             statusText = dateText + Resources.StringPool.ReadString(1856) + str_TienThanhToan_BanHang.Replace(Resources.StringPool.ReadString(1768), "") + Resources.StringPool.ReadString(1856) + StaffCodeTextBox.Text + Resources.StringPool.ReadString(1856) + customerName + Resources.StringPool.ReadString(1856) + currentBranch + Resources.StringPool.ReadString(1856);
                             sqlQuery = Resources.StringPool.ReadString(82405) + currentBranch + Resources.StringPool.ReadString(2848) + str_TienThanhToan_BanHang.Replace(Resources.StringPool.ReadString(1765), "") + Resources.StringPool.ReadString(2853) + currentUserName + Resources.StringPool.ReadString(2858) + StaffCodeTextBox.Text + Resources.StringPool.ReadString(2848) + paymentNote + Resources.StringPool.ReadString(1765) + str_TienThanhToan_BanHang.Replace(Resources.StringPool.ReadString(1765), "") + Resources.StringPool.ReadString(1765) + ProductNameTextBox.Text + Resources.StringPool.ReadString(2853) + currentUserRole + Resources.StringPool.ReadString(2858) + warrantyCode + Resources.StringPool.ReadString(2912);
-                            if (!dataAccess.ExecuteQuery(sqlQuery))
+                            if (!dataAccess.ExecuteUpdateRepairOnly(sqlQuery))
                             {
                                 dataAccess.CloseConnection();
                                 ShowMessageDialog(Resources.StringPool.ReadString(2949), "", "", "", "", "", Resources.StringPool.ReadString(2203), 400, 147, false);
@@ -286,7 +286,7 @@ namespace Quanlybanhang
                         }
                     }
                 }
-                if (!dataAccess.ExecuteQuery(sqlQuery))
+                if (!dataAccess.ExecuteUpdateRepairOnly(sqlQuery))
                 {
                     dataAccess.CloseConnection();
                     ShowMessageDialog(Resources.StringPool.ReadString(2949), "", "", "", "", "", Resources.StringPool.ReadString(2203), 400, 147, false);
@@ -311,7 +311,7 @@ namespace Quanlybanhang
                     dataAccess.CloseConnection();
                     Print printForm = new Print(warrantyCode);
                     printForm.ShowDialog();
-                    PrinterTypeComboBox.SelectedIndex = int_CauHinhInHoaDon_LoaiMayIn;
+                    cb_CauHinhInHoaDon_LoaiMayIn.SelectedIndex = int_CauHinhInHoaDon_LoaiMayIn;
                 }
             }
             catch { }

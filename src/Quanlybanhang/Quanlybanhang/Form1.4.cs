@@ -38,14 +38,14 @@ namespace Quanlybanhang
                 bool hide_header = ShowMessageDialog(StringPool.ReadString(70380), "", "", "", "", "", StringPool.ReadString(2203), 200, 147, false);
                 return;
             }
-            if (printFromDate.Text == printToDate.Text)
+            if (fromDatePicker.Text == toDatePicker.Text)
             {
-                Print printPage = new Print(3, printFromDate.Text, SalesDetailGrid, codeTextBox2.Text, balanceBox.Text, nameTextBox.Text, false, false, printNoteBox.Text);
+                Print printPage = new Print(3, fromDatePicker.Text, SalesDetailGrid, codeTextBox2.Text, balanceBox.Text, nameTextBox.Text, false, false, noteTextBox.Text);
                 DialogResult dr = printPage.ShowDialog();
             }
             else
             {
-                Print printPage = new Print(3, printFromDate.Text + StringPool.ReadString(70409) + printToDate.Text, SalesDetailGrid, codeTextBox2.Text, balanceBox.Text, nameTextBox.Text, false, false, printNoteBox.Text);
+                Print printPage = new Print(3, fromDatePicker.Text + StringPool.ReadString(70409) + toDatePicker.Text, SalesDetailGrid, codeTextBox2.Text, balanceBox.Text, nameTextBox.Text, false, false, noteTextBox.Text);
                 DialogResult dr = printPage.ShowDialog();
             }
         }
@@ -268,7 +268,7 @@ namespace Quanlybanhang
         void RefreshSecondList(object sender, EventArgs e)
         {
             bool gr = dataAccess.OpenConnection();
-            LoadSecondListData();
+            ReloadSalesGroups();
             dataAccess.CloseConnection();
         }
 
@@ -282,7 +282,7 @@ namespace Quanlybanhang
         void RefreshFourthList(object sender, EventArgs e)
         {
             bool gr = dataAccess.OpenConnection();
-            LoadFourthListData();
+            ReloadPurchaseGroups();
             dataAccess.CloseConnection();
         }
 
@@ -297,8 +297,8 @@ namespace Quanlybanhang
         {
             try
             {
-                altGrid.ClearSelection();
-                altGrid.CurrentRow.Selected = false;
+                CustomerGrid.ClearSelection();
+                CustomerGrid.CurrentRow.Selected = false;
             }
             catch { }
         }
@@ -306,7 +306,7 @@ namespace Quanlybanhang
         void RefreshSixthList(object sender, EventArgs e)
         {
             bool gr = dataAccess.OpenConnection();
-            LoadSecondListData();
+            ReloadSalesGroups();
             dataAccess.CloseConnection();
         }
 
@@ -314,8 +314,8 @@ namespace Quanlybanhang
         {
             try
             {
-                otherGrid.ClearSelection();
-                otherGrid.CurrentRow.Selected = false;
+                SupplierGrid.ClearSelection();
+                SupplierGrid.CurrentRow.Selected = false;
             }
             catch { }
         }
@@ -324,9 +324,9 @@ namespace Quanlybanhang
         {
             try
             {
-                otherGrid.CurrentCell = otherGrid.Rows[e.RowIndex].Cells[e.ColumnIndex];
-                otherGrid.Rows[e.RowIndex].Selected = true;
-                otherGrid.Focus();
+                SupplierGrid.CurrentCell = SupplierGrid.Rows[e.RowIndex].Cells[e.ColumnIndex];
+                SupplierGrid.Rows[e.RowIndex].Selected = true;
+                SupplierGrid.Focus();
             }
             catch { }
         }
@@ -340,13 +340,13 @@ namespace Quanlybanhang
 
         void SwitchToPanelA(object sender, MouseEventArgs e)
         {
-            tabLabelAActive.Show();
-            tabLabelA.Hide();
+            lblWarrantyTab.Show();
+            lblWarrantyTabInactive.Hide();
         }
 
         void PaintBorderOnPanelA(object sender, PaintEventArgs e)
         {
-            PaintLabelBottomBorder(tabLabelA, sender, e);
+            PaintLabelBottomBorder(lblWarrantyTabInactive, sender, e);
         }
 
         void SwitchToPanelB(object sender, MouseEventArgs e)
@@ -381,7 +381,7 @@ namespace Quanlybanhang
             warrantyLabel.Show();
             warrantyContentPanel.Show();
             currentMode = 0;
-            if (warrantyModeCombo.SelectedIndex == 0)
+            if (tabControl03.SelectedIndex == 0)
             {
                 currentMode = 3;
             }
@@ -419,7 +419,7 @@ namespace Quanlybanhang
             warrantyLabel.Hide();
             warrantyContentPanel.Show();
             currentMode = 0;
-            if (warrantyModeCombo.SelectedIndex == 0)
+            if (tabControl03.SelectedIndex == 0)
             {
                 currentMode = 4;
             }
@@ -427,13 +427,13 @@ namespace Quanlybanhang
 
         void PaintSendPanelBorder(object sender, PaintEventArgs e)
         {
-            PaintLabelBorderWithoutBottom(tabLabelAActive, sender, e);
+            PaintLabelBorderWithoutBottom(lblWarrantyTab, sender, e);
         }
 
         void SwitchBackToPanelA(object sender, EventArgs e)
         {
-            tabLabelA.Show();
-            tabLabelAActive.Hide();
+            lblWarrantyTabInactive.Show();
+            lblWarrantyTab.Hide();
         }
 
         void ReloadCustomerData(object sender, EventArgs e)

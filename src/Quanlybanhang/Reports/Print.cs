@@ -16,7 +16,7 @@ namespace Quanlybanhang
             this.reportViewer.Clear();
             this.reportViewer.LocalReport.ReportPath = StringPool.ReadString(140856);
             this.Size = new Size(760, 550);
-            this.LoadTenCuaHang_LogoCuaHang_STDCuaHang_DiaChiCuaHang();
+            this.PrepareReportTable();
             try
             {
                 this.reportTable.Clear();

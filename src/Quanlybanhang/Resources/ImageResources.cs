@@ -29,6 +29,18 @@ namespace Resources
 
         internal static Bitmap Excel_icon => Blank();
 
+        internal static Bitmap Ban => Blank();
+
+        internal static Bitmap Ban_icon => Blank();
+
+        internal static Bitmap Gop_Ban => Blank();
+
+        internal static Bitmap Gop_Ban_32 => Blank();
+
+        internal static Bitmap chuyen_ban => Blank();
+
+        internal static Bitmap chuyen_ban_32 => Blank();
+
         private static Bitmap Blank()
         {
             return new Bitmap(16, 16);

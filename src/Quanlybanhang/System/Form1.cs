@@ -33,30 +33,30 @@ namespace Quanlybanhang
 				comboBox02.Hide();
 				comboBox05.Hide();
 
-				contextMenu08.Items.RemoveAt(2);
-				contextMenu08.Items.RemoveAt(2);
-				contextMenu09.Items.RemoveAt(2);
-				contextMenu09.Items.RemoveAt(2);
+				salesReportMenu.Items.RemoveAt(2);
+				salesReportMenu.Items.RemoveAt(2);
+				contextMenuImportOrders.Items.RemoveAt(2);
+				contextMenuImportOrders.Items.RemoveAt(2);
 				contextMenu03.Items.RemoveAt(0);
 				contextMenu03.Items.RemoveAt(0);
 				contextMenu03.Items.RemoveAt(0);
 				contextMenu03.Items.RemoveAt(0);
-				contextMenu05.Items.RemoveAt(0);
-				contextMenu05.Items.RemoveAt(0);
-				contextMenu05.Items.RemoveAt(0);
-				contextMenu05.Items.RemoveAt(0);
+				contextMenuSuppliers.Items.RemoveAt(0);
+				contextMenuSuppliers.Items.RemoveAt(0);
+				contextMenuSuppliers.Items.RemoveAt(0);
+				contextMenuSuppliers.Items.RemoveAt(0);
 				contextMenu01.Items.RemoveAt(1);
 				contextMenu01.Items.RemoveAt(1);
 				contextMenu06.Items.RemoveAt(1);
 				contextMenu06.Items.RemoveAt(1);
 				balanceBox.Hide();
-				label03.Hide();
+				lblSaReportPaid.Hide();
 				nameTextBox.Hide();
-				label02.Hide();
+				lblSaReportDebt.Hide();
 
 				SalesDetailGrid.Size = new Size(SalesDetailGrid.Size.Width, SalesDetailGrid.Size.Height + 30);
-				button10.Location = new Point(button10.Location.X, button10.Location.Y + 30);
-				label01.Location = new Point(label01.Location.X, label01.Location.Y + 30);
+				salesReportPrintButton.Location = new Point(salesReportPrintButton.Location.X, salesReportPrintButton.Location.Y + 30);
+				lblSaReportTotal.Location = new Point(lblSaReportTotal.Location.X, lblSaReportTotal.Location.Y + 30);
 				codeTextBox2.Location = new Point(codeTextBox2.Location.X, codeTextBox2.Location.Y + 30);
 
 				balanceTextBox.Hide();
@@ -82,16 +82,16 @@ namespace Quanlybanhang
 				{
 					tabControl01.Hide();
 					label04.Hide();
-					splitContainerMain.Panel1Collapsed = true;
+					salesLeftSplit.Panel1Collapsed = true;
 					label24.Hide();
 					comboBox11.Hide();
 
 					ProductNameTextBox.Text = global::Resources.StringPool.ReadString(66098);
 
-					label07.Hide();
-					label06.Hide();
-					label22.Hide();
-					label05.Hide();
+					lblSaCustName.Hide();
+					lblSaCustCode.Hide();
+					lblSaCustPhone.Hide();
+					lblSaCustAddress.Hide();
 					ProductCodeTextBox.Hide();
 					ProductNameTextBox.Hide();
 					UnitTextBox.Hide();
@@ -100,12 +100,12 @@ namespace Quanlybanhang
 					NameComboBox.Hide();
 					PrimaryDetailCombo.Hide();
 
-					label08.Location = new Point(0, 5);
+					lblSaQty.Location = new Point(0, 5);
 					NameTextBox.Location = new Point(33, 3);
 					comboBox04.Location = new Point(33, 3);
-					label09.Location = new Point(116, 5);
+					lblSaPrice.Location = new Point(116, 5);
 					PriceTextBox.Location = new Point(184, 3);
-					label23.Location = new Point(303, 5);
+					lblSaPromo.Location = new Point(303, 5);
 					BrandTextBox.Location = new Point(357, 3);
 
 					CartGrid.Location = new Point(3, 34);
@@ -126,17 +126,17 @@ namespace Quanlybanhang
 					
 					label18.Hide();
 					label19.Hide();
-					label20.Hide();
-					label21.Hide();
+					label15.Hide();
+					label12.Hide();
 
 					label29.Location = new Point(260, 6);
 					label30.Location = new Point(260, 6);
 
-					label26.Hide();
-					label27.Hide();
-					label25.Hide();
-					label28.Hide();
-					panel05.Hide();
+					tertiaryButton.Hide();
+					tertiaryDetailButton.Hide();
+					secondaryButton.Hide();
+					secondaryDetailButton.Hide();
+					pnlWReceiveTabs.Hide();
 					tabControl02.Location = new Point(-7, 2);
 					tabControl02.Size = new Size(tabControl02.Size.Width, tabControl02.Size.Height + 57);
 				}
@@ -148,15 +148,15 @@ namespace Quanlybanhang
 		private void DisableAllControls()
 		{
 			button36.Enabled = false;
-			contextMenu09.Enabled = false;
-			contextMenu08.Enabled = false;
-			contextMenu02.Enabled = false;
-			contextMenu07.Enabled = false;
+			contextMenuImportOrders.Enabled = false;
+			salesReportMenu.Enabled = false;
+			salesCartMenu.Enabled = false;
+			contextMenuCashEntries.Enabled = false;
 			contextMenu06.Enabled = false;
 			contextMenu01.Enabled = false;
 			contextMenu03.Enabled = false;
-			contextMenu05.Enabled = false;
-			contextMenu04.Enabled = false;
+			contextMenuSuppliers.Enabled = false;
+			contextMenuReceipt.Enabled = false;
 			button20.Enabled = false;
 			button22.Enabled = false;
 			button09.Enabled = false;
@@ -167,10 +167,10 @@ namespace Quanlybanhang
 			button07.Enabled = false;
 			button08.Enabled = false;
 			button06.Enabled = false;
-			ButtonConfirm.Enabled = false;
+			btnWReceiveSave.Enabled = false;
 			button24.Enabled = false;
 			button31.Enabled = false;
-			ButtonSubmit.Enabled = false;
+			btnWSendSave.Enabled = false;
 			button33.Enabled = false;
 			button32.Enabled = false;
 			button15.Enabled = false;
@@ -208,7 +208,7 @@ namespace Quanlybanhang
                     try
                     {
                         StreamReader sr2 = new StreamReader(System.IO.Directory.GetCurrentDirectory().Substring(0, 3) + @"\regedit_time_test.kinh");
-                        statusText = Decrypt(sr2.ReadLine(), k.MK_EnCrypt);
+                        statusText = sr2.ReadLine();
                         sr2.Close();
                         if ((Convert.ToDateTime(statusText) - Convert.ToDateTime(String.Format("{0:dd/MM/yyyy,hh:mm:ss}", DateTime.Now))).Days < 0)
                         {
@@ -264,7 +264,7 @@ namespace Quanlybanhang
                 }
 
             }
-           
+            InitializeMainForm();
 		}
 	}
 }

@@ -2,7 +2,6 @@ using System;
 using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
-using ThemeColorPicker;
 using System.Drawing.Drawing2D;
 using Microsoft.Reporting.WinForms;
 using Excel = Microsoft.Office.Interop.Excel;
@@ -117,9 +116,9 @@ namespace Quanlybanhang
             ComboBoxCode.Items.Clear();
             ComboBoxProductName.Items.Clear();
             ColorComboBox.Items.Clear();
-            QuaternaryNameCombo.Items.Clear();
-            QuaternaryCodeCombo.Items.Clear();
-            QuaternaryDetailCombo.Items.Clear();
+            cboProductName.Items.Clear();
+            cboProductCode.Items.Clear();
+            cboCategory.Items.Clear();
             ProductTable.Clear();
             CodeTable.Clear();
             try
@@ -128,7 +127,7 @@ namespace Quanlybanhang
                 for (rowIndex = 0; rowIndex < resultTable.Rows.Count; rowIndex++)
                 {
                     int num = this.NameComboBox.Items.Add(this.FormatCode(resultTable.Rows[rowIndex][0].ToString()));
-                    int num2 = this.QuaternaryCodeCombo.Items.Add(this.FormatCode(resultTable.Rows[rowIndex][0].ToString()));
+                    int num2 = this.cboProductCode.Items.Add(this.FormatCode(resultTable.Rows[rowIndex][0].ToString()));
                     int num3 = this.SecondaryCodeCombo.Items.Add(this.FormatCode(resultTable.Rows[rowIndex][0].ToString()));
                     int num4 = this.ComboBoxProductName.Items.Add(this.FormatCode(resultTable.Rows[rowIndex][0].ToString()));
                     DataRow dataRow = this.CodeTable.Rows.Add(new object[]
@@ -173,7 +172,7 @@ namespace Quanlybanhang
                     int num11 = this.codeComboBox.Items.Add(this.ProductTable.Rows[i][1]);
                     int num12 = this.SecondaryNameCombo.Items.Add(this.ProductTable.Rows[i][1]);
                     int num13 = this.ComboBoxCode.Items.Add(this.ProductTable.Rows[i][1]);
-                    int num14 = this.QuaternaryNameCombo.Items.Add(this.ProductTable.Rows[i][1]);
+                    int num14 = this.cboProductName.Items.Add(this.ProductTable.Rows[i][1]);
                     try
                     {
                         if (this.ProductTable.Rows[i][3].ToString() != "")
@@ -181,7 +180,7 @@ namespace Quanlybanhang
                             int num15 = this.PrimaryDetailCombo.Items.Add(this.ProductTable.Rows[i][3]);
                             int num16 = this.SecondaryDetailCombo.Items.Add(this.ProductTable.Rows[i][3]);
                             this.ColorComboBox.Items.Add(this.ProductTable.Rows[i][3]);
-                            this.QuaternaryDetailCombo.Items.Add(this.ProductTable.Rows[i][3]);
+                            this.cboCategory.Items.Add(this.ProductTable.Rows[i][3]);
                         }
                     }
                     catch
@@ -195,7 +194,7 @@ namespace Quanlybanhang
             this.FitDropDownWidth(this.SecondaryNameCombo);
             this.FitDropDownWidth(this.codeComboBox);
             this.FitDropDownWidth(this.ComboBoxCode);
-            this.FitDropDownWidth(this.QuaternaryNameCombo);
+            this.FitDropDownWidth(this.cboProductName);
             this.FillFilteredRows();
             this.ReloadCustomerGrid();
         }

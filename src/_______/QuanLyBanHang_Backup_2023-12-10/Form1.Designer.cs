@@ -259,14 +259,14 @@ namespace Quanlybanhang
             currentMode = 0;
             if (tabControl01.SelectedIndex == 0)
             {
-                if (tabWarrantyDetail.SelectedIndex == 0)
+                if (tabControl03.SelectedIndex == 0)
                 {
                     currentMode = 3;
                 }
             }
             if (tabControl01.SelectedIndex == 1)
             {
-                if (tabWarrantyDetail.SelectedIndex == 1)
+                if (tabControl03.SelectedIndex == 1)
                 {
                     currentMode = 4;
                 }
@@ -405,8 +405,8 @@ namespace Quanlybanhang
             }
             currentMode = 1;
             tabSales.SelectedIndex = 0;
-            lblSalesDetailTab.Enabled = false;
-            lblSalesDetailTabInactive.Hide();
+            labelSalesMainActive.Enabled = false;
+            labelSalesMain.Hide();
             label11.Enabled = true;
             label14.Show();
             label30.Enabled = true;

@@ -33,7 +33,7 @@ namespace Quanlybanhang
                 reportViewer.LocalReport.ReportPath = StringPool.ReadString(139130);
             }
 
-            filldata1554447517000();
+            PrepareReportTable();
             try { reportTable.Clear(); } catch { }
 
             int dem = 0;

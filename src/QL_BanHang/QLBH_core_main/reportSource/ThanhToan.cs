@@ -1,4 +1,3 @@
-using Quanlybanhang.Resources;
 using System;
 using System.Data;
 using System.Drawing;
@@ -353,7 +352,7 @@ namespace Quanlybanhang
 
 
                 string string_sql = Resources.StringPool.ReadString(1630) + cashierName + Resources.StringPool.ReadString(1697) + customerCode;
-                resultTable = dataAccess.GetDataTable(string_sql);
+                resultTable = dataAccess.ExecuteQuery(string_sql);
 
                 labelDiscount.Text = resultTable.Rows[0][0].ToString();
 
@@ -424,7 +423,7 @@ namespace Quanlybanhang
 
             try
             {
-                resultTable = dataAccess.GetDataTable(Resources.StringPool.ReadString(2040));
+                resultTable = dataAccess.ExecuteQuery(Resources.StringPool.ReadString(2040));
                 for (int i = 0; i < resultTable.Rows.Count; i++)
                 {
                     comboPaymentMethod.Items.Add(resultTable.Rows[i][0].ToString());

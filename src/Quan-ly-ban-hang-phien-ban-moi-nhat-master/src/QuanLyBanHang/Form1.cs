@@ -1,6 +1,5 @@
 using Resources;
 using Microsoft.Win32;
-using Quanlybanhang.Properties;
 using System;
 using System.Data;
 using System.Data.OleDb;
@@ -16,38 +15,38 @@ namespace Quanlybanhang
 	{
 		private void tab2Button_MouseMove(object sender, MouseEventArgs e)
 		{
-			tab2HoverButton.Show();
-			tab2Button.Hide();
+			btnStat2.Show();
+			lblStat2.Hide();
 		}
 
 		private void tab2HoverButton_Click(object sender, EventArgs e)
 		{
-			mainTabControl.SelectedIndex = 2;
-			tab1HoverButton.Enabled = true;
-			tab2HoverButton.Enabled = false;
+			tabSub.SelectedIndex = 2;
+			btnStat1.Enabled = true;
+			btnStat2.Enabled = false;
 			tab3HoverButton.Enabled = true;
-			tab1Button.Show();
-			tab2Button.Hide();
+			lblStat1.Show();
+			lblStat2.Hide();
 			tab3Button.Show();
 			tab4HoverButton.Enabled = true;
 			tab4Button.Show();
 			if (str_quanlybanhang != StringPool.ReadString(1870))
 			{
-				label21.Enabled = true;
-				label20.Show();
+				label12.Enabled = true;
+				label15.Show();
 			}
 			tab2FirstControl.Select();
 		}
 
 		private void tab2HoverButton_MouseLeave(object sender, EventArgs e)
 		{
-			tab2Button.Show();
-			tab2HoverButton.Hide();
+			lblStat2.Show();
+			btnStat2.Hide();
 		}
 
 		private void tab2HoverButton_Paint(object sender, PaintEventArgs e)
 		{
-			ControlPaint.DrawBorder(e.Graphics, tab2HoverButton.ClientRectangle, Color.Gray, ButtonBorderStyle.Solid);
+			ControlPaint.DrawBorder(e.Graphics, btnStat2.ClientRectangle, Color.Gray, ButtonBorderStyle.Solid);
 		}
 
 		private void tab3Button_MouseMove(object sender, MouseEventArgs e)
@@ -58,19 +57,19 @@ namespace Quanlybanhang
 
 		private void tab3HoverButton_Click(object sender, EventArgs e)
 		{
-			mainTabControl.SelectedIndex = 3;
-			tab1HoverButton.Enabled = true;
-			tab2HoverButton.Enabled = true;
+			tabSub.SelectedIndex = 3;
+			btnStat1.Enabled = true;
+			btnStat2.Enabled = true;
 			tab3HoverButton.Enabled = false;
-			tab1Button.Show();
-			tab2Button.Show();
+			lblStat1.Show();
+			lblStat2.Show();
 			tab3Button.Hide();
 			tab4HoverButton.Enabled = true;
 			tab4Button.Show();
 			if (str_quanlybanhang != StringPool.ReadString(1870))
 			{
-				label21.Enabled = true;
-				label20.Show();
+				label12.Enabled = true;
+				label15.Show();
 			}
 			tab3FirstControl.Select();
 		}
@@ -184,13 +183,13 @@ namespace Quanlybanhang
 				return;
 			}
 			Print printForm;
-			if (fromDatePicker7.Text == toDatePicker4.Text)
+			if (dtpk_thongke_tungay.Text == dtpk_thongke_denngay.Text)
 			{
-				printForm = new Print(10, fromDatePicker7.Text, reportGrid4, totalTextBox.Text, StringPool.ReadString(1377), 0);
+				printForm = new Print(10, dtpk_thongke_tungay.Text, reportGrid4, totalTextBox.Text, StringPool.ReadString(1377), 0);
 				printForm.ShowDialog();
 				return;
 			}
-			Print rangePrintForm = new Print(10, fromDatePicker7.Text + StringPool.ReadString(70409) + toDatePicker4.Text, reportGrid4, totalTextBox.Text, StringPool.ReadString(1377), 0);
+			Print rangePrintForm = new Print(10, dtpk_thongke_tungay.Text + StringPool.ReadString(70409) + dtpk_thongke_denngay.Text, reportGrid4, totalTextBox.Text, StringPool.ReadString(1377), 0);
 			DialogResult rangeResult = rangePrintForm.ShowDialog();
 		}
 
@@ -202,18 +201,18 @@ namespace Quanlybanhang
 		private void printProfitReportButton_Click(object sender, EventArgs e)
 		{
 			BuildProfitReport();
-			if (profitGrid.RowCount == 0)
+			if (dgv_thongke.RowCount == 0)
 			{
 				return;
 			}
 			Print printForm;
-			if (profitFromPicker.Text == profitToPicker.Text)
+			if (dtpk_thongke_tungay.Text == dtpk_thongke_denngay.Text)
 			{
-				printForm = new Print(12, profitFromPicker.Text, profitGrid, profitTotalBox.Text, profitAmountBox.Text, true);
+				printForm = new Print(12, dtpk_thongke_tungay.Text, dgv_thongke, lbl_thongke_tongtien.Text, profitAmountBox.Text, true);
 				printForm.ShowDialog();
 				return;
 			}
-			Print rangePrintForm = new Print(12, profitFromPicker.Text + StringPool.ReadString(70409) + profitToPicker.Text, profitGrid, profitTotalBox.Text, profitAmountBox.Text, true);
+			Print rangePrintForm = new Print(12, dtpk_thongke_tungay.Text + StringPool.ReadString(70409) + dtpk_thongke_denngay.Text, dgv_thongke, lbl_thongke_tongtien.Text, profitAmountBox.Text, true);
 			DialogResult rangeResult = rangePrintForm.ShowDialog();
 		}
 
@@ -225,19 +224,19 @@ namespace Quanlybanhang
 
 		private void tab4HoverButton_Click(object sender, EventArgs e)
 		{
-			mainTabControl.SelectedIndex = 4;
+			tabSub.SelectedIndex = 4;
 			tab4HoverButton.Enabled = false;
-			tab1HoverButton.Enabled = true;
-			tab2HoverButton.Enabled = true;
+			btnStat1.Enabled = true;
+			btnStat2.Enabled = true;
 			tab3HoverButton.Enabled = true;
 			tab4Button.Hide();
-			tab1Button.Show();
-			tab2Button.Show();
+			lblStat1.Show();
+			lblStat2.Show();
 			tab3Button.Show();
 			if (str_quanlybanhang != StringPool.ReadString(1870))
 			{
-				label21.Enabled = true;
-				label20.Show();
+				label12.Enabled = true;
+				label15.Show();
 			}
 			tab4FirstControl.Select();
 		}
@@ -259,13 +258,13 @@ namespace Quanlybanhang
 			DataColumn column = itemTable.Columns.Add(StringPool.ReadString(68792));
 			rowIndex = 0;
 			bool containsAll;
-			while (rowIndex < itemGrid.RowCount)
+			while (rowIndex < dgvSelectedLines.RowCount)
 			{
-				if (itemGrid.Rows[rowIndex].Selected)
+				if (dgvSelectedLines.Rows[rowIndex].Selected)
 				{
 					DataRowCollection rows = itemTable.Rows;
 					object[] values = new object[1];
-					values[0] = itemGrid.Rows[rowIndex].Cells[0].Value.ToString();
+					values[0] = dgvSelectedLines.Rows[rowIndex].Cells[0].Value.ToString();
 					rows.Add(values);
 				}
 				rowIndex++;
@@ -285,11 +284,11 @@ namespace Quanlybanhang
 				itemTable = new DataTable();
 				DataColumn newColumn = itemTable.Columns.Add(StringPool.ReadString(68792));
 				rowIndex = 0;
-				while (rowIndex < itemGrid.RowCount)
+				while (rowIndex < dgvSelectedLines.RowCount)
 				{
 					DataRowCollection newRows = itemTable.Rows;
 					object[] newValues = new object[1];
-					newValues[0] = itemGrid.Rows[rowIndex].Cells[0].Value.ToString();
+					newValues[0] = dgvSelectedLines.Rows[rowIndex].Cells[0].Value.ToString();
 					DataRow addedRow = newRows.Add(newValues);
 					rowIndex++;
 				}
@@ -301,7 +300,7 @@ namespace Quanlybanhang
 		private void saleEmailCheckBox_CheckedChanged(object sender, EventArgs e)
 		{
 			bool_BanHang_KhacHang_Email = saleEmailCheckBox.Checked;
-			dataAccess.ExecuteNonQuery(Update_CauHinh());
+			dataAccess.ExecuteUpdateWithCount(Update_CauHinh());
 			if (bool_BanHang_KhacHang_Email)
 			{
 				customerGrid.Columns[7].Visible = true;
@@ -313,7 +312,7 @@ namespace Quanlybanhang
 		private void saleTaxCodeCheckBox_CheckedChanged(object sender, EventArgs e)
 		{
 			bool_BanHang_KhacHang_MaSoThue = saleTaxCodeCheckBox.Checked;
-			dataAccess.ExecuteNonQuery(Update_CauHinh());
+			dataAccess.ExecuteUpdateWithCount(Update_CauHinh());
 			if (bool_BanHang_KhacHang_MaSoThue)
 			{
 				customerGrid.Columns[8].Visible = true;
@@ -325,7 +324,7 @@ namespace Quanlybanhang
 		private void saleAccountNumberCheckBox_CheckedChanged(object sender, EventArgs e)
 		{
 			bool_BanHang_KhacHang_SoTaiKhoan = saleAccountNumberCheckBox.Checked;
-			dataAccess.ExecuteNonQuery(Update_CauHinh());
+			dataAccess.ExecuteUpdateWithCount(Update_CauHinh());
 			if (bool_BanHang_KhacHang_SoTaiKhoan) {
                 customerGrid.Columns[9].Visible = true;
                 return;
@@ -336,7 +335,7 @@ namespace Quanlybanhang
 		private void saleBankCheckBox_CheckedChanged(object sender, EventArgs e)
 		{
 			bool_BanHang_KhacHang_NganHang = saleBankCheckBox.Checked;
-			dataAccess.ExecuteNonQuery(Update_CauHinh());
+			dataAccess.ExecuteUpdateWithCount(Update_CauHinh());
 			if (bool_BanHang_KhacHang_NganHang) {
                 customerGrid.Columns[10].Visible = true;
                 return;
@@ -347,7 +346,7 @@ namespace Quanlybanhang
 		private void saleFaxCheckBox_CheckedChanged(object sender, EventArgs e)
 		{
 			bool_BanHang_KhacHang_Fax = saleFaxCheckBox.Checked;
-			bool saved = dataAccess.ExecuteNonQuery(Update_CauHinh());
+			bool saved = dataAccess.ExecuteUpdateWithCount(Update_CauHinh());
 			if (bool_BanHang_KhacHang_Fax)
 			{
 				customerGrid.Columns[11].Visible = true;
@@ -359,7 +358,7 @@ namespace Quanlybanhang
 		private void saleNoteCheckBox_CheckedChanged(object sender, EventArgs e)
 		{
 			bool_BanHang_KhacHang_GhiChu = saleNoteCheckBox.Checked;
-			bool saved = dataAccess.ExecuteNonQuery(Update_CauHinh());
+			bool saved = dataAccess.ExecuteUpdateWithCount(Update_CauHinh());
 			if (bool_BanHang_KhacHang_GhiChu)
 			{
 				customerGrid.Columns[12].Visible = true;
@@ -371,7 +370,7 @@ namespace Quanlybanhang
 		private void importEmailCheckBox_CheckedChanged(object sender, EventArgs e)
 		{
 			bool_NhapHang_KhacHang_Email = importEmailCheckBox.Checked;
-			bool saved = dataAccess.ExecuteNonQuery(Update_CauHinh());
+			bool saved = dataAccess.ExecuteUpdateWithCount(Update_CauHinh());
 			if (bool_NhapHang_KhacHang_Email)
 			{
 				ThirdCheckGrid.Columns[7].Visible = true;
@@ -383,7 +382,7 @@ namespace Quanlybanhang
 		private void importTaxCodeCheckBox_CheckedChanged(object sender, EventArgs e)
 		{
 			bool_NhapHang_KhacHang_MaSoThue = importTaxCodeCheckBox.Checked;
-			bool saved = dataAccess.ExecuteNonQuery(Update_CauHinh());
+			bool saved = dataAccess.ExecuteUpdateWithCount(Update_CauHinh());
 			if (bool_NhapHang_KhacHang_MaSoThue)
 			{
 				ThirdCheckGrid.Columns[8].Visible = true;
@@ -395,7 +394,7 @@ namespace Quanlybanhang
 		private void importAccountNumberCheckBox_CheckedChanged(object sender, EventArgs e)
 		{
 			bool_NhapHang_KhacHang_SoTaiKhoan = importAccountNumberCheckBox.Checked;
-			bool saved = dataAccess.ExecuteNonQuery(Update_CauHinh());
+			bool saved = dataAccess.ExecuteUpdateWithCount(Update_CauHinh());
 			if (bool_NhapHang_KhacHang_SoTaiKhoan)
 			{
 				ThirdCheckGrid.Columns[9].Visible = true;
@@ -407,7 +406,7 @@ namespace Quanlybanhang
 		private void importBankCheckBox_CheckedChanged(object sender, EventArgs e)
 		{
 			bool_NhapHang_KhacHang_NganHang = importBankCheckBox.Checked;
-			dataAccess.ExecuteNonQuery(Update_CauHinh());
+			dataAccess.ExecuteUpdateWithCount(Update_CauHinh());
 			if (bool_NhapHang_KhacHang_NganHang) {
                 ThirdCheckGrid.Columns[10].Visible = true;
                 return;
@@ -418,7 +417,7 @@ namespace Quanlybanhang
 		private void importFaxCheckBox_CheckedChanged(object sender, EventArgs e)
 		{
 			bool_NhapHang_KhacHang_Fax = importFaxCheckBox.Checked;
-			bool saved = dataAccess.ExecuteNonQuery(Update_CauHinh());
+			bool saved = dataAccess.ExecuteUpdateWithCount(Update_CauHinh());
 			if (bool_NhapHang_KhacHang_Fax)
 			{
 				ThirdCheckGrid.Columns[11].Visible = true;
@@ -430,7 +429,7 @@ namespace Quanlybanhang
 		private void importNoteCheckBox_CheckedChanged(object sender, EventArgs e)
 		{
 			bool_NhapHang_KhacHang_GhiChu = importNoteCheckBox.Checked;
-			dataAccess.ExecuteNonQuery(Update_CauHinh());
+			dataAccess.ExecuteUpdateWithCount(Update_CauHinh());
 			if (bool_NhapHang_KhacHang_GhiChu)
 			{
 				ThirdCheckGrid.Columns[12].Visible = true;

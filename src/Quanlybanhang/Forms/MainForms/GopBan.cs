@@ -1,6 +1,5 @@
 namespace Quanlybanhang
 {
-    using Quanlybanhang.Common;
     using System;
     using System.Collections;
     using System.ComponentModel;
@@ -31,7 +30,7 @@ namespace Quanlybanhang
         
         private ArrayList tableButtons = new ArrayList();
         
-        private DataProvider db = new DataProvider();
+        private Resources.OleDbDataAccessBase db = new Resources.OleDbDataAccessBase();
         
         private string selectedTable = "";
         
@@ -74,14 +73,14 @@ namespace Quanlybanhang
             try
             {
                 top = (top + 30);
-                dataTable = db.GetTable(Resources.StringPool.ReadString(100719) + currentTable + Resources.StringPool.ReadString(100818));
+                dataTable = db.ExecuteQuery(Resources.StringPool.ReadString(100719) + currentTable + Resources.StringPool.ReadString(100818));
                 tableName = "";
                 for (index = 0; (index < dataTable.Rows.Count); index = (index + 1))
                 {
                     column = (index % columns);
                     tableName = dataTable.Rows[index][0].ToString();
                     this.tableButton = new Button();
-                    this.tableButton.BackgroundImage = Resources.Ban_icon;
+                    this.tableButton.BackgroundImage = Resources.ImageResources.Ban_icon;
                     this.tableButton.BackgroundImageLayout = ImageLayout.None;
                     this.tableButton.FlatAppearance.BorderSize = 0;
                     this.tableButton.FlatStyle = FlatStyle.Flat;
@@ -128,9 +127,9 @@ namespace Quanlybanhang
             try
             {
                 top = (top + 30);
-                dataTable = db.GetTable(Resources.StringPool.ReadString(100857));
+                dataTable = db.ExecuteQuery(Resources.StringPool.ReadString(100857));
                 tableName = "";
-                DataTable table = db.GetTable(Resources.StringPool.ReadString(100956));
+                DataTable table = db.ExecuteQuery(Resources.StringPool.ReadString(100956));
                 for (int i = 0; (i < table.Rows.Count); i = (i + 1))
                 {
                     index = 0;
@@ -150,7 +149,7 @@ namespace Quanlybanhang
                     column = (index % columns);
                     tableName = dataTable.Rows[index][0].ToString();
                     this.tableButton = new Button();
-                    this.tableButton.BackgroundImage = Resources.Ban;
+                    this.tableButton.BackgroundImage = Resources.ImageResources.Ban;
                     this.tableButton.BackgroundImageLayout = ImageLayout.None;
                     this.tableButton.FlatAppearance.BorderSize = 0;
                     this.tableButton.FlatStyle = FlatStyle.Flat;
@@ -214,8 +213,8 @@ namespace Quanlybanhang
             {
                 label13.Text = (Resources.StringPool.ReadString(101055) + currentTable);
                 button1.Text = Resources.StringPool.ReadString(69965);
-                this.label13.Image = Resources.Gop_Ban_32;
-                this.button1.Image = Resources.Gop_Ban;
+                this.label13.Image = Resources.ImageResources.Gop_Ban_32;
+                this.button1.Image = Resources.ImageResources.Gop_Ban;
                 this.LoadMergeTables();
             }
             else
@@ -263,9 +262,9 @@ namespace Quanlybanhang
                     Form1.bool_refresh = true;
                     db.OpenConnection();
                     this.sql = (Resources.StringPool.ReadString(101156) + ((this.selectedTable + (Resources.StringPool.ReadString(101221) + (currentTable + Resources.StringPool.ReadString(2801))))));
-                    this.dataTable = db.GetTable(this.sql);
+                    this.dataTable = db.QueryTable(this.sql);
                     this.sql = (Resources.StringPool.ReadString(101260) + ((this.selectedTable + (Resources.StringPool.ReadString(101221) + (currentTable + Resources.StringPool.ReadString(2801))))));
-                    this.dataTable = db.GetTable(this.sql);
+                    this.dataTable = db.QueryTable(this.sql);
                     db.CloseConnection();
                     this.Close();
                 }
@@ -283,7 +282,7 @@ namespace Quanlybanhang
                 db.OpenConnection();
                 this.sql = ((Resources.StringPool.ReadString(59312) + currentTable) 
                             + Resources.StringPool.ReadString(59480));
-                this.dataTable = db.GetTable(this.sql);
+                this.dataTable = db.QueryTable(this.sql);
                 if ((this.dataTable.Rows.Count > 0))
                 {
                     for (row = 0; (row < this.dataTable.Rows.Count); row = (row + 1))
@@ -293,17 +292,17 @@ namespace Quanlybanhang
                         try
                         {
                             this.sql = ((Resources.StringPool.ReadString(101418) + this.selectedTable) + (Resources.StringPool.ReadString(49020) + (this.dataTable.Rows[row][0].ToString() + Resources.StringPool.ReadString(2801))));
-                            dataTable = db.GetTable(this.sql);
+                            dataTable = db.QueryTable(this.sql);
                             if ((dataTable.Rows.Count > 0))
                             {
                                 this.quantity = (this.quantity + Convert.ToDouble(dataTable.Rows[0][0].ToString()));
                                 this.sql = ((((Resources.StringPool.ReadString(48884) + this.quantity) + Resources.StringPool.ReadString(48974)) + this.selectedTable) + (Resources.StringPool.ReadString(49020) + (this.dataTable.Rows[row][0].ToString() + Resources.StringPool.ReadString(2801))));
-                                db.ExecuteNonQuery(this.sql);
+                                db.ExecuteUpdateRepairOnly(this.sql);
                             }
                             else
                             {
                                 this.sql = ((((((((((Resources.StringPool.ReadString(49140) + this.selectedTable) + Resources.StringPool.ReadString(3602)) + this.dataTable.Rows[row][0].ToString()) + Resources.StringPool.ReadString(3602)) + this.dataTable.Rows[row][3].ToString()) + Resources.StringPool.ReadString(3592)) + this.quantity) + Resources.StringPool.ReadString(746)) + this.price) + Resources.StringPool.ReadString(18790));
-                                bool inserted = db.ExecuteNonQuery(this.sql);
+                                bool inserted = db.ExecuteUpdateRepairOnly(this.sql);
                             }
                         }
                         catch
@@ -312,9 +311,9 @@ namespace Quanlybanhang
                     }
                 }
                 this.sql = (Resources.StringPool.ReadString(50448) + currentTable) + Resources.StringPool.ReadString(2801);
-                db.ExecuteNonQuery(this.sql);
+                db.ExecuteUpdateRepairOnly(this.sql);
                 this.sql = (Resources.StringPool.ReadString(60549) + currentTable) + Resources.StringPool.ReadString(2801);
-                db.ExecuteNonQuery(this.sql);
+                db.ExecuteUpdateRepairOnly(this.sql);
                 db.CloseConnection();
                 this.Close();
             }
@@ -363,7 +362,7 @@ namespace Quanlybanhang
             panel12.MouseDown += new MouseEventHandler(this.Header_MouseDown);
             label13.Font = new Font(Resources.StringPool.ReadString(1793), 18F, FontStyle.Bold, GraphicsUnit.Point, 0);
             label13.ForeColor = Color.White;
-            label13.Image = Resources.chuyen_ban_32;
+            label13.Image = Resources.ImageResources.chuyen_ban_32;
             label13.ImageAlign = ContentAlignment.MiddleLeft;
             label13.Location = new Point(4, 4);
             label13.Name = Resources.StringPool.ReadString(101539);
@@ -403,7 +402,7 @@ namespace Quanlybanhang
             panel3.TabIndex = 0x82;
             button2.Anchor = (AnchorStyles.Bottom | AnchorStyles.Right);
             button2.Font = new Font(Resources.StringPool.ReadString(1793), 12F, FontStyle.Regular, GraphicsUnit.Point, 0);
-            button2.Image = Resources.Delete;
+            button2.Image = Resources.ImageResources.Delete;
             button2.ImageAlign = ContentAlignment.MiddleLeft;
             button2.Location = new Point(480, 489);
             button2.Name = Resources.StringPool.ReadString(4179);
@@ -414,7 +413,7 @@ namespace Quanlybanhang
             button2.Click += new EventHandler(this.CloseButton_Click);
             button1.Anchor = (AnchorStyles.Bottom | AnchorStyles.Right);
             button1.Font = new Font(Resources.StringPool.ReadString(1793), 12F, FontStyle.Regular, GraphicsUnit.Point, 0);
-            button1.Image = Resources.chuyen_ban;
+            button1.Image = Resources.ImageResources.chuyen_ban;
             button1.ImageAlign = ContentAlignment.MiddleLeft;
             button1.Location = new Point(0x179, 0x1E9);
             button1.Name = Resources.StringPool.ReadString(4194);

@@ -105,19 +105,19 @@ namespace Quanlybanhang
 
 		private void FocusSearchBox4(object sender, EventArgs e)
 		{
-			txtSearch.Select();
+			textSearchNote.Select();
 		}
 
 		private void HideSearchHint3(object sender, EventArgs e)
 		{
-			lblSearchHint.Hide();
+			labelHintNote.Hide();
 		}
 
 		private void ShowSearchHintIfEmpty4(object sender, EventArgs e)
 		{
-			if (txtSearch.Text == "")
+			if (textSearchNote.Text == "")
 			{
-				lblSearchHint.Show();
+				labelHintNote.Show();
 			}
 		}
 
@@ -125,7 +125,7 @@ namespace Quanlybanhang
 		{
 			if (e.KeyCode == Keys.Return)
 			{
-				ApplyFilter();
+				FilterSourceRows();
 			}
 		}
 
@@ -224,7 +224,7 @@ namespace Quanlybanhang
 		private void ShowSalesLayout(object sender, EventArgs e)
 		{
 			tabEntry.SelectedIndex = 0;
-			tabList.SelectedIndex = 0;
+			tabEntry.SelectedIndex = 0;
 			lblMenu2.Enabled = true;
 			label19.Enabled = false;
 			lblDetailOff.Enabled = true;
@@ -237,7 +237,7 @@ namespace Quanlybanhang
 		private void ShowReportLayout(object sender, EventArgs e)
 		{
 			tabEntry.SelectedIndex = 1;
-			tabList.SelectedIndex = 1;
+			tabEntry.SelectedIndex = 1;
 			lblMenu2.Enabled = true;
 			lblDetailOff.Enabled = false;
 			lblMenu1.Show();
@@ -327,7 +327,7 @@ namespace Quanlybanhang
 
 		private void ConfirmEntryText(object sender, EventArgs e)
 		{
-			if (!txtEntry.ReadOnly && txtEntry.Text != "")
+			if (!txtProductCode.ReadOnly && txtProductCode.Text != "")
 			{
 				ShowMessageDialog(Resources.StringPool.ReadString(72527), "", "", "", "", "", Resources.StringPool.ReadString(2203), 250, 147, false);
 				return;
