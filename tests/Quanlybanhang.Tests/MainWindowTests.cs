@@ -41,5 +41,33 @@ namespace Quanlybanhang.Tests
                 main.Close();
             }
         }
+
+        [Fact]
+        public void AGroupWithoutTheGoodsPermissionIsRefusedTheGoodsScreen()
+        {
+            TestData.NewDataFile();
+            Resources.OleDbDataAccessBase data = new Resources.OleDbDataAccessBase();
+            Assert.True(data.ExecuteUpdateWithCount("INSERT INTO group_users (name, bool_ManHinh_BanHang, bool_ManHinh_BanHang_BanHang) VALUES ('Bán hàng', 1, 1)"));
+            Assert.True(data.ExecuteUpdateWithCount("INSERT INTO users (id, name, group_users, password) VALUES ('nv1', 'Nhân viên 1', 'Bán hàng', '123')"));
+            Form1 main = LogInAndOpen("nv1", "123");
+            try
+            {
+                string message = null;
+                TestData.Answer<ThongBao>(dialog =>
+                {
+                    message = dialog.Controls["lblNoiDung"].Text;
+                    TestData.Find<Button>(dialog, "btnDongY").PerformClick();
+                });
+                TestData.Click(TestData.Find<Label>(main, "lblGoodsTab"));
+
+                Assert.Equal(Resources.StringPool.ReadString(67613), message);
+                Assert.False(TestData.Find<TabControl>(main, "tabGoods").Visible);
+                Assert.True(TestData.Find<TabControl>(main, "tabSales").Visible);
+            }
+            finally
+            {
+                main.Close();
+            }
+        }
     }
 }

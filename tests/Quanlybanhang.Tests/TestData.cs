@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Quanlybanhang;
 using Xunit;
@@ -35,6 +36,12 @@ namespace Quanlybanhang.Tests
                 }
             };
             timer.Start();
+        }
+
+        // A user's click on a control that has no PerformClick (labels, panels).
+        internal static void Click(Control control)
+        {
+            typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { EventArgs.Empty });
         }
 
         internal static TControl Find<TControl>(Control parent, string name) where TControl : Control
