@@ -145,7 +145,7 @@ namespace Quanlybanhang
 			this.ckh_dt.Clear();
 			try
 			{
-				this.dt = this.hm.QueryTable("select name,address,phone,ID,INDEX from kh");
+				this.dt = this.hm.QueryTable("select Ma,Ten,DiaChi,DienThoai,LoaiKhach from KhachHang");
 				int index = 0;
 				while (index < this.dt.Rows.Count)
 				{
@@ -302,7 +302,7 @@ namespace Quanlybanhang
 			{
 				debt = "0";
 			}
-			this.dt = this.hm.QueryTable("SELECT tenkh FROM customer WHERE makh='" + SqlText(text) + "'");
+			this.dt = this.hm.QueryTable("SELECT Ten FROM KhachHang WHERE Ma='" + SqlText(text) + "'");
 			string customerName = this.dt.Rows[0][0].ToString();
 			string[] fields = new string[17];
 			fields[0] = this.str_ndh;

@@ -163,7 +163,7 @@ namespace Quanlybanhang
                 , 450, 147, true)) return;
 
                 dataAccess.OpenConnection();
-                if (!dataAccess.ExecuteUpdateRepairOnly("DELETE FROM KhachHang_Nhom Where Nhom=N'" + filterGrid.CurrentRow.Cells[0].Value.ToString().Replace("'", "''") + "'"))
+                if (!dataAccess.ExecuteUpdateRepairOnly("DELETE FROM KhachHang_Nhom Where Nhom='" + filterGrid.CurrentRow.Cells[0].Value.ToString().Replace("'", "''") + "'"))
                 {
                     dataAccess.CloseConnection();
                     _=  ShowMessageDialog("Lỗi !", "", "", "", "", "", Resources.StringPool.ReadString(2203), 400, 147, false);
@@ -311,7 +311,7 @@ namespace Quanlybanhang
 
             dataAccess.OpenConnection();
 
-            if(!dataAccess.ExecuteUpdateRepairOnly("Delete From NhomCungCap Where Nhom=N'" + categoryGrid.CurrentRow.Cells[0].Value.ToString().Replace("'", "''") + "'"))
+            if(!dataAccess.ExecuteUpdateRepairOnly("Delete From NhomCungCap Where Nhom='" + categoryGrid.CurrentRow.Cells[0].Value.ToString().Replace("'", "''") + "'"))
             {
                 dataAccess.CloseConnection();
                 _ = ShowMessageDialog("Lỗi !", "", "", "", "", "", Resources.StringPool.ReadString(2203), 400, 147, false);

@@ -132,7 +132,7 @@ namespace Quanlybanhang
             
             try
             {
-                resultTable = dataAccess.ExecuteQuery("select * from KhachHang");
+                resultTable = dataAccess.ExecuteQuery("select * from users");
                 for (rowIndex = 0; rowIndex < resultTable.Rows.Count; rowIndex++)
                 {
                     DataRow row = resultTable.Rows[rowIndex];
@@ -228,7 +228,7 @@ namespace Quanlybanhang
             
             try
             {
-                resultTable = dataAccess.ExecuteQuery("select BangHoaDon.MaPhieuXuat, NgayXuat, SUM(GiaNhap - PhanTramChietKhau/100 * GiaNhap) as TongTien, SUM(PhanTramChietKhau) as TongChietKhau ,TongThanhToan,Bangphieuxuat.MaKhachHang,TenKhachHang,TenNhanVien,BangPhieuXuat.DienThoai,BangPhieuXuat.DiaChi,Zalo,SoTaiKhoan,NguoiChuyenKhoan,BangHoaDon.gia,ghichu,BangPhieuXuat.Cho_ChonChietKhau,ChiNhanh  from BangHoaDon,BangPhieuXuat  where BangPhieuXuat.MaPhieuXuat = BangHoaDon.MaPhieuXuat group by NgayXuat, SUM(GiaNhap - PhanTramChietKhau/100 * GiaNhap), SUM(PhanTramChietKhau) ,TongThanhToan,Bangphieuxuat.MaKhachHang,TenKhachHang,TenNhanVien,Bangphieuxuat.DiaChi,Bangphieuxuat.DienThoai,Zalo,SoTaiKhoan,NguoiChuyenKhoan,BangHoaDon.MaPhieuXuat,BangHoaDon.gia,ghichu,BangPhieuXuat.Cho_ChonChietKhau,ChiNhanh");
+                resultTable = dataAccess.ExecuteQuery("select * from HangHoa order by Ma");
                 for (rowIndex = 0; rowIndex < resultTable.Rows.Count; rowIndex++)
                 {
                     DataRow row = resultTable.Rows[rowIndex];

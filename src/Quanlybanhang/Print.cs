@@ -236,7 +236,7 @@ namespace Quanlybanhang
         #region In nhập hàng
         public Print(string mahoadon, bool NhapHang)
         {
-            branchCode = "NHẬP HÀNG";
+            branchCode = "_NhapHang";
             this.isImportReport = true;
             reportType = 2;
             reportTitle = mahoadon;
@@ -247,7 +247,7 @@ namespace Quanlybanhang
             approver = nhanvien;
             if (NhapHang == true)
             {
-                branchCode = "NHẬP HÀNG";
+                branchCode = "_NhapHang";
                 this.isImportReport = true;
             }
             fallbackAmount = tongtien;
@@ -260,7 +260,7 @@ namespace Quanlybanhang
         }
         public Print(string makh, DataGridView datagrid, string tongtien, string tienmat, string tiennolai, bool NhapHang)
         {
-            branchCode = "NHẬP HÀNG";
+            branchCode = "_NhapHang";
             this.isImportReport = true;
             this.fallbackAmount = tongtien;
             this.cashAmount = tienmat;
@@ -273,7 +273,7 @@ namespace Quanlybanhang
 
         public Print(DataGridView datagrid, string MaKH, string Str_Tong_Tien,bool NhapHang)
         {
-            branchCode = "NHẬP HÀNG";
+            branchCode = "_NhapHang";
             this.isImportReport = true;
             totalAmountText = Str_Tong_Tien;
             reportType = 7;

@@ -105,7 +105,7 @@ namespace Quanlybanhang
         {
             try
             {
-                resultTable = dataAccess.ExecuteQuery("SELECT Param1,Param2,Param3,Param4,Param5 FROM HangHoa,DonVi WHERE HangHoa.MaDonVi= DonVi.MaDonVi AND HangHoa.MaHang='" + QuoteSql(ProductGrid.CurrentRow.Cells[0].Value.ToString()) + "'");
+                resultTable = dataAccess.ExecuteQuery("SELECT DonViTinh,GiaBan1,GiaBan2,GiaBan3,BaoHanh FROM HangHoa WHERE Ma='" + QuoteSql(ProductGrid.CurrentRow.Cells[0].Value.ToString()) + "'");
                 if (resultTable.Rows.Count > 0)
                 {
                     StaffCode = resultTable.Rows[0][4].ToString();
@@ -412,7 +412,7 @@ namespace Quanlybanhang
         private void LoadImportDocumentCodes()
         {
             quantityComboBox.Items.Clear();
-            DataTable table = dataAccess.ExecuteQuery("SELECT MaHang FROM HangHoa_Thao_Nhap WHERE TenDangNhap = '" + QuoteSql(static_str_user) + "' order by MaHang;");
+            DataTable table = dataAccess.ExecuteQuery("SELECT MaHang FROM HangHoa_Thao_NhapHang WHERE TenDangNhap = '" + QuoteSql(static_str_user) + "' order by MaHang;");
             if (table.Rows.Count > 0)
             {
                 for (rowIndex = 0; rowIndex < table.Rows.Count; rowIndex++)

@@ -217,7 +217,7 @@ namespace Quanlybanhang
                     if (ShowMessageDialog("Bạn có chắc chắn muốn xóa nhóm", "hay không?", "", "", "", "", "", 450, 147, true))
                     {
                         dataAccess.OpenConnection();
-                        if (!dataAccess.ExecuteUpdateRepairOnly("Delete from DM_SANPHAM where Manhom='" + dgvSelected.CurrentRow.Cells[0].Value.ToString().Replace("'", "''") + "'"))
+                        if (!dataAccess.ExecuteUpdateRepairOnly("Delete from NhomHang where Ten='" + dgvSelected.CurrentRow.Cells[0].Value.ToString().Replace("'", "''") + "'"))
                         {
                             dataAccess.CloseConnection();
                             ShowMessageDialog("Nhóm đang chứa dữ liệu, không thể xóa được!", "", "", "", "", "", "Cancel", 400, 147, false);
@@ -225,7 +225,7 @@ namespace Quanlybanhang
                         }
                         else
                         {
-                            dataAccess.ExecuteUpdateWithCount("Delete from DM_SANPHAM where Manhom='" + dgvSelected.CurrentRow.Cells[0].Value.ToString().Replace("'", "''") + "'");
+                            dataAccess.ExecuteUpdateWithCount("Update HangHoa set Nhom='' where Nhom='" + dgvSelected.CurrentRow.Cells[0].Value.ToString().Replace("'", "''") + "'");
                             Loadcbbor_va_list_thuocnhom();
                             LoadSalesData();
                             dataAccess.CloseConnection();
@@ -271,7 +271,7 @@ namespace Quanlybanhang
             {
                 try
                 {
-                    resultTable = dataAccess.ExecuteQuery("Select TEN_SAN,TEN_DONVI,Nhomsanpham,MA_SAN from cdmten where nhomsanpham like N'%'  and go_bo='F';");
+                    resultTable = dataAccess.ExecuteQuery("Select * from HangHoa order by Ma");
                     rowIndex = 0;
                     while (rowIndex < resultTable.Rows.Count)
                     {
@@ -295,7 +295,7 @@ namespace Quanlybanhang
                 {
                     try
                     {
-                        resultTable = dataAccess.ExecuteQuery("Select TEN_SAN,TEN_DONVI,Nhomsanpham,MA_SAN from cdmten where nhomsanpham like N'%' and MA_SAN = '" + itemTable.Rows[itemIndex][0].ToString().Replace("'", "''") + "' and go_bo='F';");
+                        resultTable = dataAccess.ExecuteQuery("Select * from HangHoa where Nhom = '" + itemTable.Rows[itemIndex][0].ToString().Replace("'", "''") + "' order by Ma");
 
                         rowIndex = 0;
                         while (rowIndex < resultTable.Rows.Count)

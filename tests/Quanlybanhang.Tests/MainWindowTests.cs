@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Windows.Forms;
 using Quanlybanhang;
 using Xunit;
@@ -26,20 +27,48 @@ namespace Quanlybanhang.Tests
         }
 
         [Fact]
-        public void AdminOpensOnTheSalesScreen()
+        public void AdminOpensOnTheSalesScreenWithTheListsLoaded()
         {
             TestData.NewDataFile();
+            Resources.OleDbDataAccessBase data = new Resources.OleDbDataAccessBase();
+            Assert.True(data.ExecuteUpdateWithCount("INSERT INTO HangHoa (Ma, DonViTinh, GiaBan1, SoLuong, GiaMua) VALUES ('Bút bi', 'Cây', 5000, 10, 3000)"));
+            Assert.True(data.ExecuteUpdateWithCount("INSERT INTO KhachHang (Ten, DienThoai) VALUES ('Nguyễn Văn An', '0901234567')"));
             Form1 main = LogInAndOpen("admin", "admin");
             try
             {
                 Assert.True(TestData.Find<TabControl>(main, "tabSales").Visible);
                 Assert.False(TestData.Find<TabControl>(main, "tabGoods").Visible);
                 Assert.Equal("Quản trị", TestData.Find<Label>(main, "lb_TenTruyCap").Text);
+                DataGridView stock = TestData.Find<DataGridView>(main, "DG_HangHoa_List");
+                Assert.Equal("Bút bi", stock.Rows[0].Cells[0].Value);
+                Assert.Equal(30000.0, System.Convert.ToDouble(stock.Rows[0].Cells[4].Value));
+                DataGridView customers = TestData.Find<DataGridView>(main, "customerGrid");
+                Assert.Equal("Nguyễn Văn An", customers.Rows[0].Cells[2].Value);
             }
             finally
             {
                 main.Close();
             }
+        }
+
+        [Fact]
+        public void TheStartListsTheProductsAtOrBelowTheStockThreshold()
+        {
+            TestData.NewDataFile();
+            Resources.OleDbDataAccessBase data = new Resources.OleDbDataAccessBase();
+            Assert.True(data.ExecuteUpdateWithCount("UPDATE TenPhieuIn SET Str_KiemTraSoLuongTonKho = '5'"));
+            Assert.True(data.ExecuteUpdateWithCount("INSERT INTO HangHoa (Ma, DonViTinh, SoLuong) VALUES ('Bút bi', 'Cây', 3), ('Vở', 'Quyển', 40)"));
+            string[] listed = null;
+            TestData.Answer<KiemTraSoLuongTonKho>(list =>
+            {
+                DataGridView grid = TestData.Find<DataGridView>(list, "dgvHangHoa");
+                listed = grid.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[0].Value.ToString()).ToArray();
+                list.Close();
+            });
+            Form1 main = LogInAndOpen("admin", "admin");
+            main.Close();
+
+            Assert.Equal(new[] { "Bút bi" }, listed);
         }
 
         [Fact]

@@ -44,9 +44,10 @@ namespace Quanlybanhang.Tests
             typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { EventArgs.Empty });
         }
 
+        // A window's control by its field name (TabControl pages are not searched by Controls.Find under Mono).
         internal static TControl Find<TControl>(Control parent, string name) where TControl : Control
         {
-            return (TControl)parent.Controls.Find(name, true).Single();
+            return (TControl)parent.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(parent);
         }
     }
 }

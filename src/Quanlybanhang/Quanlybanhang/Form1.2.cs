@@ -71,9 +71,9 @@ namespace Quanlybanhang {
                                         while (itemIndex < itemTable.Rows.Count) {
                                             enteredValue = Convert.ToDouble(itemTable.Rows[itemIndex][1].ToString().Replace("<small>", ""));
                                             if (actionType == "OrderProducts_Bill") {
-                                                sqlQuery = "update " + str_quanlybanhangTEN + "_SanPham_TH set SoLuong=SoLuong+" + enteredValue + " where ID='" + EscapeSqlLiteral(itemTable.Rows[itemIndex][0].ToString()) + "'";
+                                                sqlQuery = "update HangHoa set SoLuong=SoLuong+" + enteredValue + " where Ma='" + EscapeSqlLiteral(itemTable.Rows[itemIndex][0].ToString()) + "'";
                                             } else {
-                                                sqlQuery = "update " + str_quanlybanhangTEN + "_SanPham set SoLuong=SoLuong+" + enteredValue + " where ID='" + EscapeSqlLiteral(itemTable.Rows[itemIndex][0].ToString()) + "'";
+                                                sqlQuery = "update HangHoa set SoLuong=SoLuong+" + enteredValue + " where Ma='" + EscapeSqlLiteral(itemTable.Rows[itemIndex][0].ToString()) + "'";
                                             }
                                             if (!deletePrompted) {
                                                 if (dataAccess.ExecuteUpdateRepairOnly(sqlQuery) == false) {
@@ -86,7 +86,7 @@ namespace Quanlybanhang {
                                                 dataAccess.ExecuteUpdateRepairOnly(sqlQuery);
                                             }
                                             if (actionType == "OrderProducts_BillPTY") {
-                                                sqlQuery = "update " + str_quanlybanhangTEN + "_SanPham_BPTY set SoLuong=SoLuong+" + enteredValue + " where ID='" + EscapeSqlLiteral(itemTable.Rows[itemIndex][0].ToString()) + "'";
+                                                sqlQuery = "update HangHoa set SoLuong=SoLuong+" + enteredValue + " where Ma='" + EscapeSqlLiteral(itemTable.Rows[itemIndex][0].ToString()) + "'";
                                                 dataAccess.ExecuteUpdateRepairOnly(sqlQuery);
                                             }
                                             itemIndex++;

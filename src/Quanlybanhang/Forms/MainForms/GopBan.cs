@@ -255,7 +255,7 @@ namespace Quanlybanhang
             {
                 if ((this.selectedTable == ""))
                 {
-                    this.ShowMessage(Resources.StringPool.ReadString(101115), "", "", "", "", "", Resources.StringPool.ReadString(2863), 400, 147, false);
+                    this.ShowMessage(Resources.StringPool.ReadString(101115), "", "", "", "", "", Resources.StringPool.ReadString(2203), 400, 147, false);
                 }
                 else
                 {
@@ -271,7 +271,7 @@ namespace Quanlybanhang
             }
             else if ((this.selectedTable == ""))
             {
-                this.ShowMessage(Resources.StringPool.ReadString(101323), "", "", "", "", "", Resources.StringPool.ReadString(2863), 400, 147, false);
+                this.ShowMessage(Resources.StringPool.ReadString(101323), "", "", "", "", "", Resources.StringPool.ReadString(2203), 400, 147, false);
             }
             else if (this.ShowMessage((((Resources.StringPool.ReadString(101358) + currentTable) 
                         + Resources.StringPool.ReadString(101399)) 
@@ -388,7 +388,7 @@ namespace Quanlybanhang
             panel2.BackColor = Color.White;
             panel2.BorderStyle = BorderStyle.FixedSingle;
             panel2.Location = new Point(3, 3);
-            panel2.Name = Resources.StringPool.ReadString(70071);
+            panel2.Name = "panel2";
             panel2.Size = new Size(560, 0x1dc);
             panel2.TabIndex = 0x82;
             panel3.Anchor = (AnchorStyles.Top | (AnchorStyles.Bottom | (AnchorStyles.Left | AnchorStyles.Right)));

@@ -100,7 +100,7 @@ namespace Quanlybanhang
                 try
                 {
                     tblCheck.Rows.Clear();
-                    tbl = DataAccess.QueryTable("select Ma,Ten,SoLuong,Ten_KhongDau,DonViTinh,Barcode from Hanghoa where An_MatHang<>'da xoa' order by Ten asc");
+                    tbl = DataAccess.QueryTable("select * from Hanghoa where An_MatHang<>'da xoa' order by Ma asc");
                     for (int i = 0; i < tbl.Rows.Count; i++)
                     {
                         giatien = Convert.ToDouble(tbl.Rows[i][7].ToString());
@@ -115,7 +115,7 @@ namespace Quanlybanhang
                 try
                 {
                     tblCheck.Rows.Clear();
-                    tbl = DataAccess.QueryTable("SELECT Ten,Gia,DonViTinh,Ten_KhongDau,Anh,Ma FROM Hanghoa WHERE An_MatHang != 'da xoa'");
+                    tbl = DataAccess.QueryTable("SELECT Ma,GiaBan1,Nhom,Anh,Barcode,GhiChu,Ten_KhongDau,DonViTinh FROM Hanghoa WHERE An_MatHang != 'da xoa'");
                     for (int i = 0; i < tbl.Rows.Count; i++)
                     {
                         giatien = Convert.ToDouble(tbl.Rows[i][1].ToString());
@@ -580,9 +580,9 @@ namespace Quanlybanhang
                     for (int i = 0; i < datagrid_donhang.RowCount; i++)
                     {
                         int_count = Convert.ToInt64(datagrid_donhang.Rows[i].Cells[1].Value.ToString().Replace(".",""));
-                        str = "update Hanghoa set SoLuong =SoLuong-" + int_count + " where Mahang='" + chuan_sql(datagrid_donhang.Rows[i].Cells[0].Value.ToString()) + "'";
+                        str = "update Hanghoa set SoLuong =SoLuong-" + int_count + " where Ma='" + chuan_sql(datagrid_donhang.Rows[i].Cells[0].Value.ToString()) + "'";
                         DataAccess.ExecuteUpdateRepairOnly(str);
-                        str = "update Hanghoa set SoLuongChuyen =SoLuongChuyen+" + int_count + " where Mahang='" + chuan_sql(datagrid_donhang.Rows[i].Cells[0].Value.ToString()) + "'";
+                        str = "update Hanghoa set SoLuongChuyen =SoLuongChuyen+" + int_count + " where Ma='" + chuan_sql(datagrid_donhang.Rows[i].Cells[0].Value.ToString()) + "'";
                         bool timm = DataAccess.ExecuteUpdateRepairOnly(str);
                     }
                 }
@@ -673,17 +673,17 @@ namespace Quanlybanhang
                     for (int i = 0; i < datagrid_donhang.RowCount; i++)
                     {
                         int_count = Convert.ToInt64(datagrid_donhang.Rows[i].Cells[1].Value.ToString().Replace(".",""));
-                        str = "update Hanghoa set SoLuong =SoLuong-" + int_count + " where Mahang='" + chuan_sql(datagrid_donhang.Rows[i].Cells[0].Value.ToString()) + "'";
+                        str = "update Hanghoa set SoLuong =SoLuong-" + int_count + " where Ma='" + chuan_sql(datagrid_donhang.Rows[i].Cells[0].Value.ToString()) + "'";
                         DataAccess.ExecuteUpdateRepairOnly(str);
-                        str = "update Hanghoa set SoLuongChuyen =SoLuongChuyen+" + int_count + " where Mahang='" + chuan_sql(datagrid_donhang.Rows[i].Cells[0].Value.ToString()) + "'";
+                        str = "update Hanghoa set SoLuongChuyen =SoLuongChuyen+" + int_count + " where Ma='" + chuan_sql(datagrid_donhang.Rows[i].Cells[0].Value.ToString()) + "'";
                         DataAccess.ExecuteUpdateRepairOnly(str);
                     }
                     for (int i = 0; i < tblhanghoadc.Rows.Count; i++)
                     {
                         int_count = Convert.ToInt64(tblhanghoadc.Rows[i][1].ToString().Replace(".", ""));
-                        str = "update Hanghoa set SoLuong =SoLuong+" + int_count + " where Mahang='" + chuan_sql(tblhanghoadc.Rows[i][0].ToString()) + "'";
+                        str = "update Hanghoa set SoLuong =SoLuong+" + int_count + " where Ma='" + chuan_sql(tblhanghoadc.Rows[i][0].ToString()) + "'";
                         DataAccess.ExecuteUpdateRepairOnly(str);
-                        str = "update Hanghoa set SoLuongChuyen =SoLuongChuyen-" + int_count + " where Mahang='" + chuan_sql(tblhanghoadc.Rows[i][0].ToString()) + "'";
+                        str = "update Hanghoa set SoLuongChuyen =SoLuongChuyen-" + int_count + " where Ma='" + chuan_sql(tblhanghoadc.Rows[i][0].ToString()) + "'";
                         DataAccess.ExecuteUpdateRepairOnly(str);
                     }
                 }
@@ -734,9 +734,9 @@ namespace Quanlybanhang
                     for (int i = 0; i < datagrid_donhang.RowCount; i++)
                     {
                         int_count = Convert.ToInt64(datagrid_donhang.Rows[i].Cells[1].Value.ToString().Replace(".", ""));
-                        str = "update Hanghoa set SoLuong =SoLuong+" + int_count + " where Mahang='" + chuan_sql(datagrid_donhang.Rows[i].Cells[0].Value.ToString()) + "'";
+                        str = "update Hanghoa set SoLuong =SoLuong+" + int_count + " where Ma='" + chuan_sql(datagrid_donhang.Rows[i].Cells[0].Value.ToString()) + "'";
                         bool timm = DataAccess.ExecuteUpdateRepairOnly(str);
-                        str = "update Hanghoa set SoLuongChuyen =SoLuongChuyen-" + int_count + " where Mahang='" + chuan_sql(datagrid_donhang.Rows[i].Cells[0].Value.ToString()) + "'";
+                        str = "update Hanghoa set SoLuongChuyen =SoLuongChuyen-" + int_count + " where Ma='" + chuan_sql(datagrid_donhang.Rows[i].Cells[0].Value.ToString()) + "'";
                         DataAccess.ExecuteUpdateRepairOnly(str);
                     }
                 }
@@ -827,17 +827,17 @@ namespace Quanlybanhang
                     for (int i = 0; i < datagrid_donhang.RowCount; i++)
                     {
                         int_count = Convert.ToInt64(datagrid_donhang.Rows[i].Cells[1].Value.ToString().Replace(".",""));
-                        str = "update Hanghoa set SoLuong =SoLuong+" + int_count + " where Mahang='" + chuan_sql(datagrid_donhang.Rows[i].Cells[0].Value.ToString()) + "'";
+                        str = "update Hanghoa set SoLuong =SoLuong+" + int_count + " where Ma='" + chuan_sql(datagrid_donhang.Rows[i].Cells[0].Value.ToString()) + "'";
                         DataAccess.ExecuteUpdateRepairOnly(str);
-                        str = "update Hanghoa set SoLuongChuyen =SoLuongChuyen-" + int_count + " where Mahang='" + chuan_sql(datagrid_donhang.Rows[i].Cells[0].Value.ToString()) + "'";
+                        str = "update Hanghoa set SoLuongChuyen =SoLuongChuyen-" + int_count + " where Ma='" + chuan_sql(datagrid_donhang.Rows[i].Cells[0].Value.ToString()) + "'";
                         DataAccess.ExecuteUpdateRepairOnly(str);
                     }
                     for (int i = 0; i < tblhanghoadc.Rows.Count; i++)
                     {
                         int_count = Convert.ToInt64(tblhanghoadc.Rows[i][1].ToString().Replace(".", ""));
-                        str = "update Hanghoa set SoLuong =SoLuong-" + int_count + " where Mahang='" + chuan_sql(tblhanghoadc.Rows[i][0].ToString()) + "'";
+                        str = "update Hanghoa set SoLuong =SoLuong-" + int_count + " where Ma='" + chuan_sql(tblhanghoadc.Rows[i][0].ToString()) + "'";
                         DataAccess.ExecuteUpdateRepairOnly(str);
-                        str = "update Hanghoa set SoLuongChuyen =SoLuongChuyen+" + int_count + " where Mahang='" + chuan_sql(tblhanghoadc.Rows[i][0].ToString()) + "'";
+                        str = "update Hanghoa set SoLuongChuyen =SoLuongChuyen+" + int_count + " where Ma='" + chuan_sql(tblhanghoadc.Rows[i][0].ToString()) + "'";
                         DataAccess.ExecuteUpdateRepairOnly(str);
                     }
                 }
