@@ -52,6 +52,37 @@ namespace Quanlybanhang.Tests
         }
 
         [Fact]
+        public void TheMenuLabelsOpenEachScreenAndItsSubScreens()
+        {
+            TestData.NewDataFile();
+            Form1 main = LogInAndOpen("admin", "admin");
+            try
+            {
+                string[,] screens =
+                {
+                    { "lblImportTab", "tabImport" }, { "lblGoodsTab", "tabGoods" }, { "lblWarrantyTab", "tabControl01" },
+                    { "lblExpenseTab", "tabMain" }, { "lblEmployeeTab", "tabEmployee" }, { "lblStatusOff", "tabSub" }, { "lblSalesTab", "tabSales" },
+                };
+                for (int i = 0; i < screens.GetLength(0); i++)
+                {
+                    TestData.Click(TestData.Find<Label>(main, screens[i, 0]));
+                    Assert.True(TestData.Find<TabControl>(main, screens[i, 1]).Visible, screens[i, 0]);
+                }
+                TabControl sales = TestData.Find<TabControl>(main, "tabSales");
+                TestData.Click(TestData.Find<Label>(main, "label12"));
+                Assert.Equal(1, sales.SelectedIndex);
+                TestData.Click(TestData.Find<Label>(main, "label11"));
+                Assert.Equal(2, sales.SelectedIndex);
+                TestData.Click(TestData.Find<Label>(main, "label10"));
+                Assert.Equal(3, sales.SelectedIndex);
+            }
+            finally
+            {
+                main.Close();
+            }
+        }
+
+        [Fact]
         public void TheStartListsTheProductsAtOrBelowTheStockThreshold()
         {
             TestData.NewDataFile();
