@@ -15,15 +15,15 @@ namespace Quanlybanhang
             string loc= " where ";
             if (secondSearchFieldComboBox.SelectedIndex==0)
             {
-                loc = loc + " lower(HOVATEN)  like N'%" + RemoveVietnameseDiacritics(secondSearchValueTextBox.Text).ToLower().Replace("'", "''")+"%' ";
+                loc = loc + " TimKiem like '%" + RemoveVietnameseDiacritics(secondSearchValueTextBox.Text).ToLower().Replace("'", "''")+"%' ";
             }
             else if (secondSearchFieldComboBox.SelectedIndex == 1)
             {
-                loc = loc + " SDT  like N'%" + secondSearchValueTextBox.Text.Replace("'", "''") + "%' ";
+                loc = loc + " MaKhach like '%" + secondSearchValueTextBox.Text.Replace("'", "''") + "%' ";
             }
             else if (secondSearchFieldComboBox.SelectedIndex == 2)
             {
-                loc = loc + " DIACHI  like N'%" + secondSearchValueTextBox.Text.Replace("'", "''") + "%' ";
+                loc = loc + " NV like '%" + secondSearchValueTextBox.Text.Replace("'", "''") + "%' ";
             }
 
             secondSearchResultsGrid.Rows.Clear();
@@ -39,13 +39,13 @@ namespace Quanlybanhang
                     ShowMessageDialog("Lỗi :","","","","","","Ngày Bắt Đầu Và Kết Thúc Không Phù Hợp",400,147,false);
                     return;
                 }
-                date_st = "  and  CONVERT(DATETIME, Ngay, 103) >= CONVERT(DATETIME, '" + secondStartDatePicker.Value + "', 103)  and CONVERT(DATETIME, Ngay, 103) <= CONVERT(DATETIME, '" + secondEndDatePicker.Value + "', 103) ";
+                date_st = "  and  Ngay >= '" + secondStartDatePicker.Value.ToString("yyyy-MM-dd HH:mm:ss") + "'  and Ngay <= '" + secondEndDatePicker.Value.ToString("yyyy-MM-dd HH:mm:ss") + "' ";
             }
             Cursor.Current = Cursors.WaitCursor;
 
             try
             {
-                sqlQuery = " SELECT  * FROM KHACHHANG " + loc + date_st + " order by cast(ID as int)  ";
+                sqlQuery = " SELECT  * FROM NhatKyBanHang " + loc + date_st + " order by Ngay  ";
                 resultTable = dataAccess.ExecuteQuery(sqlQuery);
                 for (rowIndex = 0; rowIndex < resultTable.Rows.Count; rowIndex++)
                 {
@@ -138,7 +138,7 @@ namespace Quanlybanhang
                         try
                         {
 
-                            sqlQuery = "DELETE FROM KHACHHANG where sdt ='" + secondSearchResultsGrid.Rows[m].Cells[7].Value.ToString().Replace("'", "''") + "'" + "";
+                            sqlQuery = "DELETE FROM NhatKyBanHang where Ma ='" + secondSearchResultsGrid.Rows[m].Cells[7].Value.ToString().Replace("'", "''") + "'" + "";
                             if (!deletePrompted)
                             {
                                 if (!dataAccess.ExecuteUpdateRepairOnly(sqlQuery))
@@ -215,7 +215,7 @@ namespace Quanlybanhang
 
         private void OpenInvoiceDetail(object sender, DataGridViewCellEventArgs e)
         {
-            if (secondSearchResultsGrid.CurrentRow.Cells[6].Value.ToString() != "1")
+            if (secondSearchResultsGrid.CurrentRow.Cells[6].Value.ToString() != Resources.StringPool.ReadString(7174))
             {
                 if (str_quanlybanhang == "BẢN VIP" || str_quanlybanhang == "BẢN FULL")
                 {
@@ -281,7 +281,7 @@ namespace Quanlybanhang
 
         private void OpenCustomerLog(object sender, DataGridViewCellEventArgs e)
         {
-            NhatKyKhachHang sua = new NhatKyKhachHang(searchResultsGrid.CurrentRow.Cells[6].Value.ToString(), true);
+            NhatKyKhachHang sua = new NhatKyKhachHang(searchResultsGrid.CurrentRow.Cells[6].Value.ToString(), false);
             sua.ShowDialog();
         }
 
@@ -289,7 +289,7 @@ namespace Quanlybanhang
 
         private void OpenSecondGridEntry(object sender, DataGridViewCellEventArgs e)
         {
-            if (secondSearchResultsGrid.CurrentRow.Cells[6].Value.ToString() != "1")
+            if (secondSearchResultsGrid.CurrentRow.Cells[6].Value.ToString() != Resources.StringPool.ReadString(7174))
             {
              
                     NhatKyBanHang sua = new NhatKyBanHang(secondSearchResultsGrid.CurrentRow.Cells[7].Value.ToString(), true);
@@ -333,7 +333,7 @@ namespace Quanlybanhang
                         try
                         {
 
-                            sqlQuery = @"DELETE FROM PHATSINH where  TL ='" + secondSearchResultsGrid.Rows[m].Cells[7].Value.ToString().Replace("'", "''") + "'" + "";
+                            sqlQuery = @"DELETE FROM NhatKyBanHang where Ma ='" + secondSearchResultsGrid.Rows[m].Cells[7].Value.ToString().Replace("'", "''") + "'" + "";
                             if (!deletePrompted)
                             {
                                 if (!dataAccess.ExecuteUpdateRepairOnly(sqlQuery))
@@ -393,7 +393,7 @@ namespace Quanlybanhang
                         try
                         {
 
-                            sqlQuery = "DELETE FROM KHACHHANG where SDT='" + searchResultsGrid.Rows[m].Cells[6].Value.ToString().Replace("'", "''") + "'";
+                            sqlQuery = "DELETE FROM NhatKyKhachHang where Ma='" + searchResultsGrid.Rows[m].Cells[6].Value.ToString().Replace("'", "''") + "'";
                             if (!deletePrompted)
                             {
                                 if (!dataAccess.ExecuteUpdateRepairOnly(sqlQuery))

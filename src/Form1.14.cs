@@ -229,7 +229,7 @@ namespace Quanlybanhang
                 {
                     BuildReport3();
                 }
-                else if (str_quanlybanhang == "QuanLyBanHang" || str_quanlybanhang == "FormTuDoRapPhim")
+                else if (str_quanlybanhang == StringPool.ReadString(1867) || str_quanlybanhang == StringPool.ReadString(1870))
                 {
                     RunReportQuery();
                 }

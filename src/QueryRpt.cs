@@ -64,7 +64,7 @@ namespace Quanlybanhang
 					string.Format(Resources.StringPool.ReadString(2407), printFromPicker.Value),
 					Resources.StringPool.ReadString(71765),
 					string.Format(Resources.StringPool.ReadString(2407), printToPicker.Value),
-					Resources.StringPool.ReadString(2580),
+					"",
 					customerFilter,
 					statusText,
 					Resources.StringPool.ReadString(71780)
@@ -79,7 +79,7 @@ namespace Quanlybanhang
 					string.Format(Resources.StringPool.ReadString(2407), printFromPicker.Value),
 					Resources.StringPool.ReadString(71765),
 					string.Format(Resources.StringPool.ReadString(2407), printToPicker.Value),
-					Resources.StringPool.ReadString(2580),
+					"",
 					customerFilter,
 					statusText,
 					Resources.StringPool.ReadString(71843)

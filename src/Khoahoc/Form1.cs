@@ -36,7 +36,7 @@ namespace Quanlybanhang
                     ShowMessageDialog(StringPool.ReadString(71367), "", "", "", "", "", StringPool.ReadString(2203), 400, 147, false);
                     return;
                 }
-                wheredate = StringPool.ReadString(75047) + string.Format(StringPool.ReadString(75100), startDatePicker.Value) + StringPool.ReadString(71765) + string.Format(StringPool.ReadString(75100), endDatePicker.Value) + StringPool.ReadString(2580);
+                wheredate = StringPool.ReadString(75047) + string.Format(StringPool.ReadString(75100), startDatePicker.Value) + StringPool.ReadString(71765) + string.Format(StringPool.ReadString(75100), endDatePicker.Value);
             }
             Cursor.Current = Cursors.WaitCursor;
             try
@@ -203,7 +203,7 @@ namespace Quanlybanhang
                     bool ckh = ShowMessageDialog(StringPool.ReadString(71367), "", "", "", "", "", StringPool.ReadString(2203), 400, 147, false);
                     return;
                 }
-                wheredate = StringPool.ReadString(75047) + string.Format(StringPool.ReadString(75100), secondStartDatePicker.Value) + StringPool.ReadString(71765) + string.Format(StringPool.ReadString(75100), secondEndDatePicker.Value) + StringPool.ReadString(2580);
+                wheredate = StringPool.ReadString(75047) + string.Format(StringPool.ReadString(75100), secondStartDatePicker.Value) + StringPool.ReadString(71765) + string.Format(StringPool.ReadString(75100), secondEndDatePicker.Value);
             }
             Cursor.Current = Cursors.WaitCursor;
             try

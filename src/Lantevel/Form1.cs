@@ -66,13 +66,13 @@ namespace Quanlybanhang
 				myquery = Resources.StringPool.ReadString(72076) +
 					string.Format(Resources.StringPool.ReadString(2407), printFromPicker.Value) +
 					Resources.StringPool.ReadString(71765) +
-					string.Format(Resources.StringPool.ReadString(2407), printToPicker.Value) + Resources.StringPool.ReadString(2580) +
+					string.Format(Resources.StringPool.ReadString(2407), printToPicker.Value) +
 					where_procject + statusText + Resources.StringPool.ReadString(71780);
 			} else {
 				myquery = Resources.StringPool.ReadString(72076) +
 					string.Format(Resources.StringPool.ReadString(2407), printFromPicker.Value) +
 					Resources.StringPool.ReadString(71765) +
-					string.Format(Resources.StringPool.ReadString(2407), printToPicker.Value) + Resources.StringPool.ReadString(2580) +
+					string.Format(Resources.StringPool.ReadString(2407), printToPicker.Value) +
 					where_procject + statusText + Resources.StringPool.ReadString(71843);
 			}
 			ImportOrdersGrid.Rows.Clear();

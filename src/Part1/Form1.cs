@@ -81,11 +81,11 @@ namespace Quanlybanhang
                         }
                         if (ComboBox5.SelectedIndex == 0)
                         {
-                            sql = StringPool.ReadString(79045) + customerCode + StringPool.ReadString(72746) + string.Format(StringPool.ReadString(2407), dateFilterFromPicker.Value) + StringPool.ReadString(71765) + string.Format(StringPool.ReadString(2407), dateFilterToPicker.Value) + StringPool.ReadString(2580) + XemID + StringPool.ReadString(71780);
+                            sql = StringPool.ReadString(79045) + customerCode + StringPool.ReadString(72746) + string.Format(StringPool.ReadString(2407), dateFilterFromPicker.Value) + StringPool.ReadString(71765) + string.Format(StringPool.ReadString(2407), dateFilterToPicker.Value) + XemID + StringPool.ReadString(71780);
                         }
                         else
                         {
-                            sql = StringPool.ReadString(79045) + customerCode + StringPool.ReadString(72746) + string.Format(StringPool.ReadString(2407), dateFilterFromPicker.Value) + StringPool.ReadString(71765) + string.Format(StringPool.ReadString(2407), dateFilterToPicker.Value) + StringPool.ReadString(2580) + XemID + StringPool.ReadString(71843);
+                            sql = StringPool.ReadString(79045) + customerCode + StringPool.ReadString(72746) + string.Format(StringPool.ReadString(2407), dateFilterFromPicker.Value) + StringPool.ReadString(71765) + string.Format(StringPool.ReadString(2407), dateFilterToPicker.Value) + XemID + StringPool.ReadString(71843);
                         }
                     }
                     else if (ComboBox5.SelectedIndex == 0)

@@ -65,7 +65,7 @@ namespace Quanlybanhang
             lb_TenTruyCap.Text = static_str_ten_user;
             ApplyLayout();
             dataAccess.OpenConnection();
-            resultTable = dataAccess.QueryTable("select DuongDan_Backup from User_dangnhap where id = '" + (static_str_user ?? "").Replace("'", "''") + "' limit 1");
+            resultTable = dataAccess.QueryTable("select DuongDan_Backup from users where id = '" + (static_str_user ?? "").Replace("'", "''") + "' limit 1");
             try
             {
                 if (resultTable.Rows.Count > 0)

@@ -32,7 +32,7 @@ namespace Quanlybanhang
                     bool ste4 = ShowMessageDialog(StringPool.ReadString(71367), "", "", "", "", "", StringPool.ReadString(2203), 400, 147, false);
                     return;
                 }
-                cmd_xstk_loc = StringPool.ReadString(75047) + string.Format(StringPool.ReadString(75100), fromDatePicker5.Value) + StringPool.ReadString(71765) + string.Format(StringPool.ReadString(75100), toDatePicker6.Value) + StringPool.ReadString(2580);
+                cmd_xstk_loc = StringPool.ReadString(75047) + string.Format(StringPool.ReadString(75100), fromDatePicker5.Value) + StringPool.ReadString(71765) + string.Format(StringPool.ReadString(75100), toDatePicker6.Value);
             }
             Cursor.Current = Cursors.WaitCursor;
             try
@@ -103,7 +103,7 @@ namespace Quanlybanhang
                 {
                     try
                     {
-                        if (EmployeeGrid.CurrentRow.Cells[0].Value.ToString() == StringPool.ReadString(66525))
+                        if (EmployeeGrid.CurrentRow.Cells[0].Value.ToString() == static_str_mauday)
                         {
                             DataGridViewRowCollection rows6 = SecondCheckGrid.Rows;
                             object[] values = new object[9]

@@ -37,7 +37,7 @@ namespace Quanlybanhang
 					ShowMessageDialog(StringPool.ReadString(71367), "", "", "", "", "", StringPool.ReadString(2203), 400, 147, false);
 					return;
 				}
-				text = StringPool.ReadString(75047) + string.Format(StringPool.ReadString(75100), dtpOptionalEnd.Value) + StringPool.ReadString(71765) + string.Format(StringPool.ReadString(75100), dtpOptionalStart.Value) + StringPool.ReadString(2580);
+				text = StringPool.ReadString(75047) + string.Format(StringPool.ReadString(75100), dtpOptionalEnd.Value) + StringPool.ReadString(71765) + string.Format(StringPool.ReadString(75100), dtpOptionalStart.Value);
 			}
 			Cursor.Current = Cursors.WaitCursor;
 			try
@@ -203,7 +203,7 @@ namespace Quanlybanhang
 						}
 						logEntry = FourthCheckGrid.Rows[num].Cells[5].Value.ToString() + static_str_user + string.Format(StringPool.ReadString(5569), DateTime.Now);
 						splitCount = 0;
-						if (FourthCheckGrid.Rows[num].Cells[6].Value.ToString().Contains(StringPool.ReadString(1768)))
+						if (FourthCheckGrid.Rows[num].Cells[7].Value.ToString().Contains(StringPool.ReadString(1768)))
 						{
 							splitCount = 1;
 						}
@@ -307,7 +307,7 @@ namespace Quanlybanhang
 				}
 				logEntry = FourthCheckGrid.CurrentRow.Cells[5].Value.ToString() + static_str_user + string.Format(StringPool.ReadString(5569), DateTime.Now);
 				splitCount = 0;
-				if (FourthCheckGrid.CurrentRow.Cells[6].Value.ToString().Contains(StringPool.ReadString(1768)))
+				if (FourthCheckGrid.CurrentRow.Cells[7].Value.ToString().Contains(StringPool.ReadString(1768)))
 				{
 					splitCount = 1;
 				}

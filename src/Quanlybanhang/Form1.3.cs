@@ -108,7 +108,7 @@ namespace Quanlybanhang
 					queryParts[1] = String.Format(Resources.StringPool.ReadString(2407), fromDatePicker.Value);
 					queryParts[2] = Resources.StringPool.ReadString(71765);
 					queryParts[3] = String.Format(Resources.StringPool.ReadString(2407), toDatePicker.Value);
-					queryParts[4] = Resources.StringPool.ReadString(2580);
+					queryParts[4] = "";
 					queryParts[5] = filterCondition;
 					queryParts[6] = statusText;
 					queryParts[7] = Resources.StringPool.ReadString(71780);
@@ -121,7 +121,7 @@ namespace Quanlybanhang
 					queryParts[1] = String.Format(Resources.StringPool.ReadString(2407), fromDatePicker.Value);
 					queryParts[2] = Resources.StringPool.ReadString(71765);
 					queryParts[3] = String.Format(Resources.StringPool.ReadString(2407), toDatePicker.Value);
-					queryParts[4] = Resources.StringPool.ReadString(2580);
+					queryParts[4] = "";
 					queryParts[5] = filterCondition;
 					queryParts[6] = statusText;
 					queryParts[7] = Resources.StringPool.ReadString(71843);

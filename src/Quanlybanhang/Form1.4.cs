@@ -69,13 +69,13 @@ namespace Quanlybanhang
             {
                 dieukien_SQL = StringPool.ReadString(71463) +
                     string.Format(StringPool.ReadString(2407), fromDatePicker.Value) + StringPool.ReadString(71765) +
-                    string.Format(StringPool.ReadString(2407), toDatePicker.Value) + StringPool.ReadString(2580) + dk_TK + statusText + StringPool.ReadString(71780);
+                    string.Format(StringPool.ReadString(2407), toDatePicker.Value) + dk_TK + statusText + StringPool.ReadString(71780);
             }
             else
             {
                 dieukien_SQL = StringPool.ReadString(71463) +
                     string.Format(StringPool.ReadString(2407), fromDatePicker.Value) + StringPool.ReadString(71765) +
-                    string.Format(StringPool.ReadString(2407), toDatePicker.Value) + StringPool.ReadString(2580) + dk_TK + statusText + StringPool.ReadString(71843);
+                    string.Format(StringPool.ReadString(2407), toDatePicker.Value) + dk_TK + statusText + StringPool.ReadString(71843);
             }
 
             Cursor.Current = Cursors.WaitCursor;

@@ -216,9 +216,9 @@ public partial class Form1 : Form
 						NhomNhanVien objedit = new NhomNhanVien(EmployeeGrid.CurrentRow.Cells[0].Value.ToString());
 						DialogResult result = objedit.ShowDialog();
 					}
-					catch{ShowMessageDialog("", "", "", "", "", "", "Chú ý:", 250, 147, false);}
+					catch{ShowMessageDialog("Hãy chọn một nhóm nhân viên!", "", "", "", "", "", Resources.StringPool.ReadString(2203), 250, 147, false);}
 				else
-					ShowMessageDialog("", "", "", "", "", "", "Chú ý:", 250, 147, false);
+					ShowMessageDialog("Hãy chọn một nhóm nhân viên!", "", "", "", "", "", Resources.StringPool.ReadString(2203), 250, 147, false);
 				if(bool_refresh)
 				{
 					dataAccess.OpenConnection();
@@ -228,7 +228,7 @@ public partial class Form1 : Form
 				bool_refresh = false;
 			}
 			else
-				ShowMessageDialog("", "", "", "", "", "", "Chú ý:", 250, 147, false);
+				ShowMessageDialog("Hãy chọn một nhóm nhân viên!", "", "", "", "", "", Resources.StringPool.ReadString(2203), 250, 147, false);
 		}
 		else
 			ShowMessageDialog("", "", "", "", "", "", "Chú ý:", 450, 147, false);
@@ -246,9 +246,9 @@ public partial class Form1 : Form
 						NhomNhanVien objedit = new NhomNhanVien(EmployeeGrid.CurrentRow.Cells[0].Value.ToString());
 						DialogResult result = objedit.ShowDialog();
 					}
-					catch{ShowMessageDialog("", "", "", "", "", "", "Chú ý:", 250, 147, false);}
+					catch{ShowMessageDialog("Hãy chọn một nhóm nhân viên!", "", "", "", "", "", Resources.StringPool.ReadString(2203), 250, 147, false);}
 				else
-					ShowMessageDialog("", "", "", "", "", "", "Chú ý:", 250, 147, false);
+					ShowMessageDialog("Hãy chọn một nhóm nhân viên!", "", "", "", "", "", Resources.StringPool.ReadString(2203), 250, 147, false);
 				if(bool_refresh)
 				{
 					dataAccess.OpenConnection();
@@ -258,7 +258,7 @@ public partial class Form1 : Form
 				bool_refresh = false;
 			}
 			else
-				ShowMessageDialog("", "", "", "", "", "", "Chú ý:", 250, 147, false);
+				ShowMessageDialog("Hãy chọn một nhóm nhân viên!", "", "", "", "", "", Resources.StringPool.ReadString(2203), 250, 147, false);
 		}
 		else
 			ShowMessageDialog("", "", "", "", "", "", "Chú ý:", 450, 147, false);
@@ -268,7 +268,7 @@ public partial class Form1 : Form
 	{
 		if(bool_ManHinh_NhanVien_XoaNhom)
 		{
-			if(EmployeeGrid.CurrentRow.Cells[0].Value.ToString() != "Manager")
+			if(EmployeeGrid.CurrentRow.Cells[0].Value.ToString() != Resources.StringPool.ReadString(6514))
 			{
 				if(EmployeeGrid.CurrentRow.Index != 0)
 				{
@@ -278,7 +278,7 @@ public partial class Form1 : Form
 						{
 							dataAccess.OpenConnection();
 							//Còn người dùng trong nhóm thì không cho xóa
-							if(!dataAccess.ExecuteUpdateRepairOnly("SELECT * FROM users WHERE group_users = '" + EmployeeGrid.CurrentRow.Cells[0].Value.ToString().Replace("'", "''") + "'"))
+							if(dataAccess.QueryTable("SELECT * FROM users WHERE group_users = '" + EmployeeGrid.CurrentRow.Cells[0].Value.ToString().Replace("'", "''") + "'").Rows.Count > 0)
 							{
 								dataAccess.CloseConnection();
 								ShowMessageDialog("Cần xóa hết người dùng pần mềm trong nhóm này trước khi thực hiện lệnh này.", "", "", "", "", "", "Chú ý:", 400, 147, false);
@@ -293,10 +293,10 @@ public partial class Form1 : Form
 						}
 					}
 					else
-						ShowMessageDialog("", "", "", "", "", "", "Chú ý:", 250, 147, false);
+						ShowMessageDialog("Hãy chọn một nhóm nhân viên!", "", "", "", "", "", Resources.StringPool.ReadString(2203), 250, 147, false);
 				}
 				else
-					ShowMessageDialog("", "", "", "", "", "", "Chú ý:", 250, 147, false);
+					ShowMessageDialog("Hãy chọn một nhóm nhân viên!", "", "", "", "", "", Resources.StringPool.ReadString(2203), 250, 147, false);
 			}
 			else
 				ShowMessageDialog("Bạn không thể xóa nhóm Quản trị hệ thống cả.", "", "", "", "", "", "Chú ý:", 600, 147, false);

@@ -91,11 +91,11 @@ namespace Quanlybanhang
                         {
                             if (cbTT.SelectedIndex == 0)
                             {
-                                sqlS = StringPool.ReadString(72667) + amountTextBox.Text.Replace("'", "''") + StringPool.ReadString(72746) + string.Format(StringPool.ReadString(2407), dateFrom.Value) + StringPool.ReadString(71765) + string.Format(StringPool.ReadString(2407), datePicker.Value) + StringPool.ReadString(2580) + stringSQL + StringPool.ReadString(71780);
+                                sqlS = StringPool.ReadString(72667) + amountTextBox.Text.Replace("'", "''") + StringPool.ReadString(72746) + string.Format(StringPool.ReadString(2407), dateFrom.Value) + StringPool.ReadString(71765) + string.Format(StringPool.ReadString(2407), datePicker.Value) + stringSQL + StringPool.ReadString(71780);
                             }
                             else
                             {
-                                sqlS = StringPool.ReadString(72667) + amountTextBox.Text.Replace("'", "''") + StringPool.ReadString(72746) + string.Format(StringPool.ReadString(2407), dateFrom.Value) + StringPool.ReadString(71765) + string.Format(StringPool.ReadString(2407), datePicker.Value) + StringPool.ReadString(2580) + stringSQL + StringPool.ReadString(71843);
+                                sqlS = StringPool.ReadString(72667) + amountTextBox.Text.Replace("'", "''") + StringPool.ReadString(72746) + string.Format(StringPool.ReadString(2407), dateFrom.Value) + StringPool.ReadString(71765) + string.Format(StringPool.ReadString(2407), datePicker.Value) + stringSQL + StringPool.ReadString(71843);
                             }
                         }
                     }

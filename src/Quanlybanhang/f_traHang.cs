@@ -775,14 +775,14 @@ namespace Quanlybanhang
                                 break;
                         }
 
-                        dt_ban = cls.QueryTable("select noidung from ban_tong where matong=" + str_madon + "");
-                        str_noidung = "tra1" + dt_ban.Rows[0][6].ToString();
+                        dt_ban = cls.QueryTable("select * from BangHoaDon where Ma='" + str_madon + "'");
+                        str_noidung = "select Ten,DiaChi,DienThoai from KhachHang where Ma=" + dt_ban.Rows[0][6].ToString();
                         break;
 
                     case 1:
 
-                        dt_ban = cls.QueryTable("select noidung from ban_tong where matong=" + str_madon + "");
-                        str_noidung = "tra2" + dt_ban.Rows[0][6].ToString();
+                        dt_ban = cls.QueryTable("select * from BangHoaDon_NhapHang where Ma='" + str_madon + "'");
+                        str_noidung = "select Ten,DiaChi,DienThoai from KhachHang_NhapHang where Ma=" + dt_ban.Rows[0][6].ToString();
                         break;
 
                 }
@@ -797,7 +797,7 @@ namespace Quanlybanhang
                 textBox3.Text = dt_ban.Rows[0][6].ToString();
                 textBox27.Text = dt_ban.Rows[0][10].ToString();
 
-                arr_hdb = dt_ban.Rows[0][8].ToString().Split(new string[] { "--->" }, StringSplitOptions.None);
+                arr_hdb = dt_ban.Rows[0][8].ToString().Split(new string[] { "---->" }, StringSplitOptions.None);
 
                 for (int i = 0; i < arr_hdb.Length; i += 7)
                 {
@@ -845,7 +845,7 @@ namespace Quanlybanhang
                 switch (so_hd == 0)
                 {
                     case true:
-                        dt_ban = cls.QueryTable("select noidung from ban_tong where matong=" + str_madon + " and trim(loaibanhang)=trim('thường')");
+                        dt_ban = cls.QueryTable("select HangHoa from BangHoaDon where ThanhToan='" + str_madon + "' and Loai='5'");
                         break;
 
                 }
@@ -853,7 +853,7 @@ namespace Quanlybanhang
                 switch (so_hd == 1)
                 {
                     case true:
-                        dt_ban = cls.QueryTable("select noidung from ban_tong where matong=" + str_madon + " and trim(loaibanhang)=trim('sỉ')");
+                        dt_ban = cls.QueryTable("select HangHoa from BangHoaDon_NhapHang where ThanhToan='" + str_madon + "' and Loai='5'");
                         break;
 
                 }
@@ -865,7 +865,7 @@ namespace Quanlybanhang
                     for (int i = 0; i < dt_ban.Rows.Count; i++)
                     {
 
-                        arr_hdb = dt_ban.Rows[i][0].ToString().Split(new string[] { "--->" }, StringSplitOptions.None);
+                        arr_hdb = dt_ban.Rows[i][0].ToString().Split(new string[] { "---->" }, StringSplitOptions.None);
 
                         for (int j = 0; j < arr_hdb.Length; j += 7)
                         {
@@ -1479,7 +1479,7 @@ namespace Quanlybanhang
             string str_code = "";
             try
             {
-                str_code = "select sohd from ban_tong Where sohd like('" + str_kh + StringPool.ReadString(2364) + str_ngay + "%') order by matong  DESC LIMIT 1;";
+                str_code = "select MAX(STT) from (select STT from BangHoaDon where Loai='5' union all select STT from BangHoaDon_NhapHang where Loai='5')";
                 dt_ban = cls.QueryTable(str_code);
 
                 switch (dt_ban.Rows.Count > 0)
@@ -1526,8 +1526,8 @@ namespace Quanlybanhang
                 lu_ca = 0;
                 string str_noidung_2 = "";
 
-                string str_ngay_1 = DateTime.Now.ToShortDateString();
-                string str_ngay_2 = System.DateTime.Now.ToString();
+                string str_ngay_1 = DateTime.Now.ToString("yyyy-MM-dd");
+                string str_ngay_2 = System.DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
 
                 for (int i = 0; i < dataGridView7.RowCount; i++)
                 {
@@ -1648,12 +1648,12 @@ namespace Quanlybanhang
                                 str_tomtat = str_ngay_2 + "--->" + textBox437.Text.Replace(StringPool.ReadString(1768), "") + "--->" + Form1.static_str_user + "--->" + Form1.static_str_ten_user + "--->" + str_noidung_2 + "--->";
 
 
-                                str_noidung = StringPool.ReadString(146971) + textBox437.Text.Replace(",", "") + StringPool.ReadString(74344) + str_tomtat + StringPool.ReadString(1627) + str_loai + StringPool.ReadString(147068) + str_madon + StringPool.ReadString(1627);
+                                str_noidung = StringPool.ReadString(146971) + textBox437.Text.Replace(",", "") + StringPool.ReadString(74344) + str_tomtat + "' || ThanhToan" + str_loai + StringPool.ReadString(147068) + str_madon + StringPool.ReadString(1627);
 
                                 switch (so_hd == 1)
                                 {
                                     case true:
-                                        str_noidung = StringPool.ReadString(147113) + textBox437.Text.Replace(",", "") + StringPool.ReadString(74344) + str_tomtat + StringPool.ReadString(1627) + str_loai + StringPool.ReadString(147068) + str_madon + StringPool.ReadString(1627);
+                                        str_noidung = StringPool.ReadString(147113) + textBox437.Text.Replace(",", "") + StringPool.ReadString(74344) + str_tomtat + "' || ThanhToan" + str_loai + StringPool.ReadString(147068) + str_madon + StringPool.ReadString(1627);
                                         break;
                                 }
 
@@ -1684,7 +1684,7 @@ namespace Quanlybanhang
         {
             string str_code_2 = "";
 
-            str_code_2 = "select hdhocthanhthui from ban_tong Where hdhocthanhthui like('" + String.Format("{0:dd_MM_yyyy_hh:mm:ss}", DateTime.Now) + "%') order by matong DESC LIMIT 1;";
+            str_code_2 = "select MAX(STT) from (select STT from BangHoaDon where Loai='3' union all select STT from BangHoaDon_NhapHang where Loai='3')";
             string str_kh_2 = "";
 
             switch (so_hd == 1)

@@ -344,7 +344,7 @@ namespace Quanlybanhang
             if (bool_luusoluong == true)
             {
                 bool opened = dataAccess.OpenConnection();
-                sqlQuery = "Delete from HangHoa_Thao where MaHang='" + QuoteSql(EmailTextBox.Text.Replace(GroupSeparator(), "")) + "' and HangHoa_Thao.TenDangNhap='" + QuoteSql(static_str_user) + "'";
+                sqlQuery = "Delete from HangHoa_Thao_NhapHang where MaHang='" + QuoteSql(EmailTextBox.Text.Replace(GroupSeparator(), "")) + "' and TenDangNhap='" + QuoteSql(static_str_user) + "'";
                 bool deleted = dataAccess.ExecuteUpdateRepairOnly(sqlQuery);
                 LoadImportDocumentCodes();
                 dataAccess.CloseConnection();

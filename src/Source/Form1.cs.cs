@@ -25,7 +25,7 @@ namespace Quanlybanhang
 
         private void OpenDebtPayment(object sender, EventArgs e)
         {
-            string query = "select so_phieu,ma_phieu from cdanhsachphieubaono where ma_phieu = '" + ThirdCheckGrid.CurrentRow.Cells[1].Value.ToString().Replace("'", "''") + "'";
+            string query = "select SUM(TongTien),SUM(DaTra) from BangHoaDon_NhapHang where MaKH = '" + ThirdCheckGrid.CurrentRow.Cells[1].Value.ToString().Replace("'", "''") + "'";
             DataTable dt = dataAccess.ExecuteQuery(query);
             if (dt.Rows.Count > 0)
             {

@@ -371,5 +371,328 @@ CREATE TABLE KhachHang_NhapHang (
     NgayTao TEXT NOT NULL DEFAULT ''
 );
 
+-- Sales / goods-in area: proposal for src/Quanlybanhang/Data/vidu.sql (after the KhachHang tables).
+-- Dates: Ngay is 'yyyy-MM-dd', ThoiGian is 'yyyy-MM-dd HH:mm:ss' (see mends.md for the writers that still
+-- format dates with the culture). Packed text columns (HangHoa, ThanhToan, ChietKhau) are described in notes.md.
+
+-- The sales ledger: one row per document. Loai (type code, pool 1-char entries):
+--   '0' sale paid in cash (82468)      '1' sale on debt (82581)        '2' sale with payment history (82596, 3279)
+--   '3' payment receipt (63473, 2912)  '4' several-invoice payment summary (71904, 3248)
+--   '5' return (71907, TraHang 146608) '6' sale from held stock (71910) '7'/'8' warranty fees (1943/1946, warranty area)
+-- Columns by position (every INSERT is "INSERT INTO BangHoaDon VALUES('...", 14 values, no column list):
+--   [0] Ma code (GenerateOrderCode "ddMMyyyyHDn", GenerateBillCode "ddMMyyyyPTn", ThanhToan "25HC/n", "25^TK^P^n")
+--   [1] TongTien total to pay   [2] Ngay 'yyyy-MM-dd'   [3] MaNV staff (users.id)   [4] STT running number of the code
+--   [5] DaTra amount paid        [6] MaKH KhachHang.Ma   [7] ThoiGian 'yyyy-MM-dd HH:mm:ss'
+--   [8] HangHoa packed lines (type 0,1,2,5,6) / the invoice code paid (type 3) / the paid invoices (type 4)
+--   [9] ThanhToan packed payment history (type 2), the returned invoice's code (type 5), payment note (type 4)
+--   [10] GhiChu note   [11] Loai type   [12] TimKiem = GhiChu + ' ' + GhiChu without diacritics
+--   [13] ChietKhau packed discount "type#rate#amount#subtotal" ('' = none)
+-- Writers: pool 82405 (Quanlybanhang/Quanlybanhang/Form1.3.cs CheckoutAndPrintInvoice; f_traHang Checkout; warranty
+--   QuanLyBanHang_v1.9.1, DoiMoiBaoHanh, OS/CapNhatBaoHanh), 2784+2829 (ThanhToan main.cs SavePayment, ThanhToan.cs
+--   SubmitPayment), 3022..3279 (payments), 124415.. (CapNhatDonHang.SaveOrder), 74245/74516 (deletes: Form_Main
+--   SendOrderReport, QuanLyBanHang_GiaoHang ProcessOrder, c0d8d HandleOrderAction), 146971 (TraHang refund),
+--   GhiChu (new form: UPDATE GhiChu/TimKiem), ChuyenKhachHang (mended literal: UPDATE MaKH).
+-- SELECT * readers by position: pool 1535 (Print.Designer PrepareReport: [1][3][5][6][7][8][9][10][11][13];
+--   QL_BanHang ThanhToan HandleFormLoad: [1][5][6][7][8][9][11][13]), 72667 (Quanlybanhang/Form1.cs.cs LoadReport2:
+--   [0][1][3][5][7][8][10][11][13]), PhanMem CapNhatDonHang Load (mended literal: [1][3][6][7][8][10][13]).
+-- Explicit-list readers: 73360, 74013, 74124, 138729, 110682, 146623, 2257 (MAX(STT)), 119511.. (DanhSachNoTien).
+CREATE TABLE BangHoaDon (
+    Ma TEXT PRIMARY KEY,                    -- [0]
+    TongTien INTEGER NOT NULL DEFAULT 0,    -- [1]
+    Ngay TEXT NOT NULL DEFAULT '',          -- [2]
+    MaNV TEXT NOT NULL DEFAULT '',          -- [3]
+    STT INTEGER NOT NULL DEFAULT 0,         -- [4]
+    DaTra INTEGER NOT NULL DEFAULT 0,       -- [5]
+    MaKH INTEGER NOT NULL DEFAULT 0,        -- [6]
+    ThoiGian TEXT NOT NULL DEFAULT '',      -- [7]
+    HangHoa TEXT NOT NULL DEFAULT '',       -- [8]
+    ThanhToan TEXT NOT NULL DEFAULT '',     -- [9]
+    GhiChu TEXT NOT NULL DEFAULT '',        -- [10]
+    Loai TEXT NOT NULL DEFAULT '0',         -- [11]
+    TimKiem TEXT NOT NULL DEFAULT '',       -- [12]
+    ChietKhau TEXT NOT NULL DEFAULT ''      -- [13]
+);
+CREATE INDEX BangHoaDon_ThoiGian ON BangHoaDon (ThoiGian);
+CREATE INDEX BangHoaDon_MaKH ON BangHoaDon (MaKH);
+
+-- The goods-in ledger: the twin of BangHoaDon (name + pool 3352 "_NhapHang"), same columns and type codes; MaKH is
+-- KhachHang_NhapHang.Ma (the supplier). Writers: pool 82767 (Form1.c9a95.. ProcessCheckout; TraHang(1, ..)),
+-- 2784+"_NhapHang"+2829 / 3022+"_NhapHang" (ThanhToan(code, type, true) and ThanhToan(code, grid, true)),
+-- 124743 (CapNhatDonHang goods-in), 78730/78940 (A.cs DeleteOrder, BanHang-master ConfirmDeleteOrder,
+-- ChuongTrinh ProcessSelectedOrder, Form1.5 OnImportEditClick), 147113 (TraHang refund).
+-- Readers: pool 1535+"_NhapHang" (Print, ThanhToan), 79045 (Part1/Form1.cs LoadReportData: same positions as
+-- LoadReport2), 78095/78460/78590, 146761, 77907 (QLBH BuildReport [0][1][2]), DanhSachNoTien(true), 83000..
+CREATE TABLE BangHoaDon_NhapHang (
+    Ma TEXT PRIMARY KEY,
+    TongTien INTEGER NOT NULL DEFAULT 0,
+    Ngay TEXT NOT NULL DEFAULT '',
+    MaNV TEXT NOT NULL DEFAULT '',
+    STT INTEGER NOT NULL DEFAULT 0,
+    DaTra INTEGER NOT NULL DEFAULT 0,
+    MaKH INTEGER NOT NULL DEFAULT 0,
+    ThoiGian TEXT NOT NULL DEFAULT '',
+    HangHoa TEXT NOT NULL DEFAULT '',
+    ThanhToan TEXT NOT NULL DEFAULT '',
+    GhiChu TEXT NOT NULL DEFAULT '',
+    Loai TEXT NOT NULL DEFAULT '0',
+    TimKiem TEXT NOT NULL DEFAULT '',
+    ChietKhau TEXT NOT NULL DEFAULT ''
+);
+CREATE INDEX BangHoaDon_NhapHang_ThoiGian ON BangHoaDon_NhapHang (ThoiGian);
+CREATE INDEX BangHoaDon_NhapHang_MaKH ON BangHoaDon_NhapHang (MaKH);
+
+-- The invoice lists: the ledger row [0]..[13] followed by the partner's name [14] (shown in the "Khách hàng"
+-- column), its name without diacritics, phone and group (the search fragments 71257, 71216 and the group filter
+-- 71434 use them). Readers: pool 71463 (Quanlybanhang/Form1.3.cs BuildReport3, Quanlybanhang/Form1.4.cs
+-- RunReportQuery: [0][1][3][5][6][7][8][10][11][13][14]).
+CREATE VIEW BangHoaDon_KH AS
+    SELECT b.Ma, b.TongTien, b.Ngay, b.MaNV, b.STT, b.DaTra, b.MaKH, b.ThoiGian, b.HangHoa, b.ThanhToan, b.GhiChu,
+           b.Loai, b.TimKiem, b.ChietKhau,
+           IFNULL(k.Ten, '') AS TenKH, IFNULL(k.TenKhongDau, '') AS TenKhongDau, IFNULL(k.DienThoai, '') AS SDT,
+           IFNULL(k.Nhom, '') AS Nhom
+    FROM BangHoaDon b LEFT JOIN KhachHang k ON k.Ma = b.MaKH;
+
+-- Readers: pool 72076 (Lantevel/Form1.cs RefreshReport3, QueryRpt.cs RefreshReport: same positions).
+CREATE VIEW BangHoaDon_KH_NhapHang AS
+    SELECT b.Ma, b.TongTien, b.Ngay, b.MaNV, b.STT, b.DaTra, b.MaKH, b.ThoiGian, b.HangHoa, b.ThanhToan, b.GhiChu,
+           b.Loai, b.TimKiem, b.ChietKhau,
+           IFNULL(k.Ten, '') AS TenKH, IFNULL(k.TenKhongDau, '') AS TenKhongDau, IFNULL(k.DienThoai, '') AS SDT,
+           IFNULL(k.Nhom, '') AS Nhom
+    FROM BangHoaDon_NhapHang b LEFT JOIN KhachHang_NhapHang k ON k.Ma = b.MaKH;
+
+
+
+-- Quantities a user typed before ("Lưu số lượng", bool_luusoluong): offered again in the quantity combo.
+-- MaHang is the quantity (the name is the first commit's literal SQL). A repeated quantity replaces the old row.
+-- Readers: Source/Form1.cs LoadSaleDocumentCodes (literal, [0]), pool 124262+""+124335..80852 (CapNhatDonHang
+-- LoadProductCombo). Writers: pool 124211+""+118818 (CapNhatDonHang CommitItem), Source/Form1.cs SaveSaleItem
+-- (literal DELETE; see mends.md), OnQuantityCheckChanged (literal DELETE of the user's rows).
+CREATE TABLE HangHoa_Thao (
+    MaHang REAL NOT NULL DEFAULT 0,
+    TenDangNhap TEXT NOT NULL DEFAULT '',
+    UNIQUE (MaHang, TenDangNhap) ON CONFLICT REPLACE
+);
+
+-- The goods-in twin. Readers: Source/Form1.cs LoadImportDocumentCodes (literal), CapNhatDonHang (+"_NhapHang").
+-- Writers: pool 83000 (Grid_Nhang OnQuantityOptionChanged), 124211+"_NhapHang", Source/Form1.cs SaveImportItem
+-- (mended literal).
+CREATE TABLE HangHoa_Thao_NhapHang (
+    MaHang REAL NOT NULL DEFAULT 0,
+    TenDangNhap TEXT NOT NULL DEFAULT '',
+    UNIQUE (MaHang, TenDangNhap) ON CONFLICT REPLACE
+);
+
+-- Cash entries, their deletion/edit log, the action (change) log, the customer / product / sales journals, the
+-- company-info and backup-path views, and the staff-group guard. Appended to vidu.sql after the master tables
+-- (it needs users, group_users and ThongTinCongTy). Dates are TEXT 'yyyy-MM-dd HH:mm:ss'.
+-- Pool offsets below are the statements' first offsets; the whole texts are in pool.txt.
+
+-- Cash in/out entries (thu chi). Loai 0 = receipt (thu), 1 = payment (chi); SoTien is always positive.
+-- SELECT * readers, by position: pool 101171 + 100980.. + 71780 (Quanlybanhang/Quanlybanhang/Form1.5.cs
+-- LoadTransactions: [0] [1] ToInt64 [3] ToDateTime [5] [6] [7] [8] [9] == "0"), pool 101171 + literal
+-- " WHERE MaPhieu = '" (Print.Methods.cs PrintInvoice, Print 17: [1] [3] [5] [6] [7] [8] [9]).
+-- Filters: 101003/101034 (Loai), 101065 (TimKiem), 101108 (Ngay). Sums: 83896/84009 (statistics "Thu khác" /
+-- "Chi khác", Quanlybanhang/QuanLyBanHang-master/Form1.cs LoadDaily/Monthly/YearlyReport, + 71434 NV,
+-- + 83485/84122/84181 Ngay). Writers: 101389 (delete by MaPhieu, Form1.18 DeleteSelectedTransactions /
+-- DeleteCurrentTransaction); ThuChi form (new code: INSERT, UPDATE).
+CREATE TABLE ThuChi (
+    MaPhieu TEXT PRIMARY KEY,                  -- [0] voucher number ("Số phiếu"), FourthCheckGrid col 4
+    SoTien INTEGER NOT NULL DEFAULT 0,         -- [1] amount, positive; payments are shown with the 91596 prefix
+    TimKiem TEXT NOT NULL DEFAULT '',          -- [2] RemoveVietnameseDiacritics(content partner note code).ToLower()
+    Ngay TEXT NOT NULL DEFAULT '',             -- [3] voucher date (the working date when one is set)
+    NgayTao TEXT NOT NULL DEFAULT '',          -- [4] when it was typed in (real clock)
+    NV TEXT NOT NULL DEFAULT '',               -- [5] users.id of the staff member (static_str_user)
+    NoiDung TEXT NOT NULL DEFAULT '',          -- [6] content ("Nội dung")
+    DoiTuong TEXT NOT NULL DEFAULT '',         -- [7] payer / payee ("Đối tượng")
+    GhiChu TEXT NOT NULL DEFAULT '',           -- [8] note
+    Loai INTEGER NOT NULL DEFAULT 0            -- [9] 0 thu, 1 chi
+);
+
+-- The cash log: one row per deleted or edited entry. ThaoTac '0' = deleted (text 7128 "Xóa"), '1' = edited
+-- (7174 "Cập nhật"; only these rows open NhatKyThuChi). NoiDung packs, separated by pool 5562:
+-- user, MaPhieu, kind (0 thu / 1 chi), content, partner, amount (as shown), note [, for edits: the new content,
+-- partner, amount, note].
+-- SELECT * reader: pool 101220 + 100980.. + 75295 (Quanlybanhang/Form1.18.cs LoadInvoiceGrid: [0] key, [1] date,
+-- [2] split by 5562 -> parts 0,1,3,4,5,6, [3] action). Filters: 101065 (TimKiem), 75047 (Ngay).
+-- Writers: 101474 + .. + 82468 + .. + 5471 (Form1.18 delete, ThaoTac '0'), 101279 (delete log rows),
+-- ThuChi form (edit, ThaoTac '1'). Reader by key: NhatKyThuChi form (new).
+CREATE TABLE NhatKyThuChi (
+    Ma TEXT PRIMARY KEY,                       -- [0] content + user + time (pool 5569), invoiceGrid col 9
+    Ngay TEXT NOT NULL DEFAULT '',             -- [1] when
+    NoiDung TEXT NOT NULL DEFAULT '',          -- [2] packed record (5562)
+    ThaoTac TEXT NOT NULL DEFAULT '0',         -- [3] '0' xóa, '1' cập nhật
+    TimKiem TEXT NOT NULL DEFAULT ''           -- [4] packed record without diacritics, lower case, 5562 -> ' '
+);
+
+-- The action log ("Nhật ký thao tác"). ThaoTac: '0' 75348 "Thêm mới", '1' 7174 "Cập nhật", '2' 9184 "Xóa",
+-- pool 1943's value -> 77559 "Khác", pool 63473's value -> 7128 "Xóa".
+-- SELECT * reader: pool 77504 + 74949 [+ 77408 NoiDung | 77463 NV] [+ 75047 Ngay] + 75295
+-- (Qu_n_L__B_n_H_ng/Form1.cs LoadReport3: [0] key -> reportGrid3 col 5, [1], [2], [3] ToDateTime, [6]).
+-- Writers: 79355 / 79434 (delete by Ma, ChuongTrinh/Form/Form1.cs ProcessCheckedRows / RemoveCheckedRows).
+-- No statement of the first commit inserts into it: the triggers below copy every journal row into it (customer,
+-- supplier, product, sales, goods-in and cash journals), and new code (NhomNhanVien, ThuChi, KhachHang_Form, SanPham,
+-- Form2 ...) inserts its own actions with literal SQL (notes.md).
+CREATE TABLE NhatKyThaoTac (
+    Ma TEXT PRIMARY KEY,                       -- [0] key
+    NV TEXT NOT NULL DEFAULT '',               -- [1] users.id
+    NoiDung TEXT NOT NULL DEFAULT '',          -- [2] what was done, readable
+    Ngay TEXT NOT NULL DEFAULT '',             -- [3]
+    ChiTiet TEXT NOT NULL DEFAULT '',          -- [4] details (the record as it was)
+    TimKiem TEXT NOT NULL DEFAULT '',          -- [5] NoiDung without diacritics, lower case
+    ThaoTac TEXT NOT NULL DEFAULT '0'          -- [6] action code (above)
+);
+
+-- Customer journal. ThaoTac '0' 75348 "Thêm mới", '1' 7174 "Cập nhật", '2' 7128 "Xóa".
+-- SELECT * reader: pool 100229 + 74949 [+ 74980 TenKD | 100135 MaKhach | 75018 NV] [+ 75047 Ngay] + 75295
+-- (Khoahoc/Form1.cs LoadSearchResults: [0] key, [1], [2], [3], [4] ToDateTime, [8]); Form1.13.cs
+-- DeleteCheckedCustomers (mended literal). Writers: 68198 + .. + 68277 (Quanlybanhang/Quanlybanhang/Form1.cs
+-- DeleteCustomersClick, QLBH/Program.cs/Form1.cs OnSaveOrderClick: 8 values then ThaoTac '2'), 100312 (delete by
+-- Ma, Khoahoc SaveCheckedRowsClick); KhachHang_Form / KhachHang_Auto / Import_Excel (new code: '0' and '1' rows).
+-- Reader by key: NhatKyKhachHang form (new).
+CREATE TABLE NhatKyKhachHang (
+    Ma TEXT PRIMARY KEY,                       -- [0] name + user + time (5569)
+    NV TEXT NOT NULL DEFAULT '',               -- [1] users.id (75018 has room for a 2-letter column name only)
+    MaKhach TEXT NOT NULL DEFAULT '',          -- [2] customer code ("Mã KH")
+    TenKhach TEXT NOT NULL DEFAULT '',         -- [3] customer name
+    Ngay TEXT NOT NULL DEFAULT '',             -- [4]
+    Cu TEXT NOT NULL DEFAULT '',               -- [5] the record before (fields joined by 5562)
+    Moi TEXT NOT NULL DEFAULT '',              -- [6] the record after
+    TenKD TEXT NOT NULL DEFAULT '',            -- [7] name without diacritics, lower case (74980: 5 letters max)
+    ThaoTac TEXT NOT NULL DEFAULT '0'          -- [8]
+);
+
+-- Supplier journal: the goods-in twin (name + pool 3352 "_NhapHang"); read by NhatKyKhachHang(ma, true).
+-- No first-commit statement writes it; KhachHang_Form(.., true) / Import_Excel(true) may.
+CREATE TABLE NhatKyKhachHang_NhapHang (
+    Ma TEXT PRIMARY KEY,
+    NV TEXT NOT NULL DEFAULT '',
+    MaKhach TEXT NOT NULL DEFAULT '',
+    TenKhach TEXT NOT NULL DEFAULT '',
+    Ngay TEXT NOT NULL DEFAULT '',
+    Cu TEXT NOT NULL DEFAULT '',
+    Moi TEXT NOT NULL DEFAULT '',
+    TenKD TEXT NOT NULL DEFAULT '',
+    ThaoTac TEXT NOT NULL DEFAULT '0'
+);
+
+-- Product journal. Writer: 5624 + .. + 68277 (Form1.cs ProcessSelectedRows, deleted products: ThaoTac '2').
+-- No list reader in the first commit (the action log shows its rows through the trigger below).
+CREATE TABLE NhatKyHangHoa (
+    Ma TEXT PRIMARY KEY,                       -- [0] product + user + time (5569)
+    NV TEXT NOT NULL DEFAULT '',               -- [1]
+    Ngay TEXT NOT NULL DEFAULT '',             -- [2]
+    MaHang TEXT NOT NULL DEFAULT '',           -- [3] HangHoa.Ma
+    Cu TEXT NOT NULL DEFAULT '',               -- [4] group#unit#stock#cost#price1#price2#price3#warranty#note (5562)
+    Moi TEXT NOT NULL DEFAULT '',              -- [5]
+    MoTaCu TEXT NOT NULL DEFAULT '',           -- [6] description
+    MoTaMoi TEXT NOT NULL DEFAULT '',          -- [7]
+    TimKiem TEXT NOT NULL DEFAULT '',          -- [8] HangHoa.Ma without diacritics, lower case
+    ThaoTac TEXT NOT NULL DEFAULT '2'          -- [9] '0' thêm, '1' cập nhật, '2' xóa
+);
+
+-- Sales journal (deleted or edited sales vouchers). ThaoTac '0' 7174 "Cập nhật", '1' 7128 "Xóa", '2' 8352 "Khác".
+-- SELECT * reader: pool 100446 + 74949 [+ 100401 TimKiem | 100135 MaKhach | 75018 NV] [+ 75047 Ngay] + 75295
+-- (Khoahoc/Form1.cs LoadSecondSearchResults: [0] key, [1], [2], [3] split by 5562 -> parts 0,1,3 (every row needs
+-- at least 4 parts, or the listing stops at that row), [4] ToDateTime, [9]); Form1.13.cs SearchRecords
+-- (mended literal). Writers: 74428 + .. + 74503 + .. + 6195 (deletes: FormQuanly/HoaDon HandleOrderAction,
+-- QuanLyBanHang_GiaoHang ProcessOrder; ThaoTac '1'), 74428 + .. + 5699 (Quanlybanhang/Quanlybanhang/
+-- CapNhatDonHang.cs SaveOrder, edits: ThaoTac '0'); Form1.13.cs DeleteCheckedInvoices (mended literal, delete by Ma).
+-- Readers by key: NhatKyBanHang, NhatKyBanHang_CapNhat, _NullCongNo, _CapNhat_Null (new forms).
+CREATE TABLE NhatKyBanHang (
+    Ma TEXT NOT NULL DEFAULT '',                       -- [0] key (5569)
+    NV TEXT NOT NULL DEFAULT '',               -- [1] users.id
+    MaKhach TEXT NOT NULL DEFAULT '',          -- [2] customer code
+    NoiDung TEXT NOT NULL DEFAULT '',          -- [3] voucher: code#partner name#date#type#... (5562)
+    Ngay TEXT NOT NULL DEFAULT '',             -- [4]
+    ChiTiet TEXT NOT NULL DEFAULT '',          -- [5] item lines as they were (1856-separated) / old customer (edits)
+    ChiTietMoi TEXT NOT NULL DEFAULT '',       -- [6] '' on deletes (pool 74503) / staff (edits)
+    TimKiem TEXT NOT NULL DEFAULT '',          -- [7] partner name without diacritics, lower case (100401)
+    TimKiem2 TEXT NOT NULL DEFAULT '',         -- [8] items without diacritics, lower case
+    ThaoTac TEXT NOT NULL DEFAULT '1'          -- [9]
+);
+
+-- Goods-in journal: the twin (+ 3352). Writers: 78847 + .. + 6195 (A.cs DeleteOrder, ChuongTrinh/Form/Form1.cs
+-- ProcessSelectedOrder, BanHang-master ConfirmDeleteOrder, Form1.5.cs OnImportEditClick: ThaoTac '1'),
+-- 78847 + .. + 5699 (CapNhatDonHang SaveOrder, goods-in edits: '0'). Read by key by NhatKyBanHang*(ma, true).
+CREATE TABLE NhatKyBanHang_NhapHang (
+    Ma TEXT NOT NULL DEFAULT '',
+    NV TEXT NOT NULL DEFAULT '',
+    MaKhach TEXT NOT NULL DEFAULT '',
+    NoiDung TEXT NOT NULL DEFAULT '',
+    Ngay TEXT NOT NULL DEFAULT '',
+    ChiTiet TEXT NOT NULL DEFAULT '',
+    ChiTietMoi TEXT NOT NULL DEFAULT '',
+    TimKiem TEXT NOT NULL DEFAULT '',
+    TimKiem2 TEXT NOT NULL DEFAULT '',
+    ThaoTac TEXT NOT NULL DEFAULT '1'
+);
+
+-- Every journal row also lands in the action log (so the change log shows what was done in any screen).
+-- The user of a cash-log row is the first 5562-field of its record; 5562 = '~|~' (pool.txt).
+CREATE TRIGGER NhatKyKhachHang_ThaoTac AFTER INSERT ON NhatKyKhachHang BEGIN
+    INSERT OR IGNORE INTO NhatKyThaoTac VALUES (NEW.Ma, NEW.NV, 'Khách hàng ' || NEW.MaKhach || ': ' || NEW.TenKhach,
+        NEW.Ngay, replace(NEW.Cu, '~|~', ' | '), 'khach hang ' || NEW.MaKhach || ' ' || NEW.TenKD, NEW.ThaoTac);
+END;
+CREATE TRIGGER NhatKyKhachHang_NhapHang_ThaoTac AFTER INSERT ON NhatKyKhachHang_NhapHang BEGIN
+    INSERT OR IGNORE INTO NhatKyThaoTac VALUES (NEW.Ma, NEW.NV, 'Nhà cung cấp ' || NEW.MaKhach || ': ' || NEW.TenKhach,
+        NEW.Ngay, replace(NEW.Cu, '~|~', ' | '), 'nha cung cap ' || NEW.MaKhach || ' ' || NEW.TenKD, NEW.ThaoTac);
+END;
+CREATE TRIGGER NhatKyHangHoa_ThaoTac AFTER INSERT ON NhatKyHangHoa BEGIN
+    INSERT OR IGNORE INTO NhatKyThaoTac VALUES (NEW.Ma, NEW.NV, 'Hàng hóa: ' || NEW.MaHang,
+        NEW.Ngay, replace(NEW.Cu, '~|~', ' | '), 'hang hoa ' || NEW.TimKiem, NEW.ThaoTac);
+END;
+CREATE TRIGGER NhatKyBanHang_ThaoTac AFTER INSERT ON NhatKyBanHang BEGIN
+    INSERT OR IGNORE INTO NhatKyThaoTac VALUES (NEW.Ma, NEW.NV, 'Bán hàng: ' || replace(NEW.NoiDung, '~|~', ' | '),
+        NEW.Ngay, NEW.ChiTiet, 'ban hang ' || NEW.TimKiem || ' ' || NEW.TimKiem2,
+        CASE NEW.ThaoTac WHEN '1' THEN '2' ELSE '1' END);
+END;
+CREATE TRIGGER NhatKyBanHang_NhapHang_ThaoTac AFTER INSERT ON NhatKyBanHang_NhapHang BEGIN
+    INSERT OR IGNORE INTO NhatKyThaoTac VALUES (NEW.Ma, NEW.NV, 'Nhập hàng: ' || replace(NEW.NoiDung, '~|~', ' | '),
+        NEW.Ngay, NEW.ChiTiet, 'nhap hang ' || NEW.TimKiem || ' ' || NEW.TimKiem2,
+        CASE NEW.ThaoTac WHEN '1' THEN '2' ELSE '1' END);
+END;
+CREATE TRIGGER NhatKyThuChi_ThaoTac AFTER INSERT ON NhatKyThuChi BEGIN
+    INSERT OR IGNORE INTO NhatKyThaoTac VALUES (NEW.Ma,
+        CASE WHEN instr(NEW.NoiDung, '~|~') > 0 THEN substr(NEW.NoiDung, 1, instr(NEW.NoiDung, '~|~') - 1) ELSE '' END,
+        'Thu chi: ' || replace(NEW.NoiDung, '~|~', ' | '), NEW.Ngay, '', 'thu chi ' || NEW.TimKiem,
+        CASE NEW.ThaoTac WHEN '0' THEN '2' ELSE '1' END);
+END;
+
+-- Staff groups: the manager group (pool 6514 "Administrator") and a group that still has users cannot be deleted.
+-- Form1.8.cs OnDeleteEmployeeGroupClick runs 86984 (the DELETE) and reports 2949 when it fails; Form1.7.cs
+-- DeleteEmployeeGroup checks users first (mended) and the DELETE literal meets the same guard.
+CREATE TRIGGER group_users_KhongXoa BEFORE DELETE ON group_users
+WHEN OLD.name = 'Administrator' OR EXISTS (SELECT 1 FROM users WHERE users.group_users = OLD.name) BEGIN
+    SELECT RAISE(ABORT, 'Nhóm quản trị hoặc nhóm còn nhân viên');
+END;
+
+-- Company info under the short column names ThongTinCongTy.unified.cs writes (pool 117204 "UPDATE CongTy SET Ten =
+-- '", 117275 "', DiaChi = '", 117302, 117598, 117621, 61329, 117335) and reads (117650: [0] [1] [2] [3] [5]).
+-- The table keeps the static_* names that Form1.Load_CauHinh maps to the Form1 statics.
+CREATE VIEW CongTy AS
+    SELECT static_TenCongTy AS Ten, static_DiaChiCongTy AS DiaChi, static_DienThoaiCongTy AS DienThoai,
+           static_LogoCongTy AS Logo, static_WebsiteCongTy AS Website
+    FROM ThongTinCongTy;
+CREATE TRIGGER CongTy_Sua INSTEAD OF UPDATE ON CongTy BEGIN
+    UPDATE ThongTinCongTy SET static_TenCongTy = NEW.Ten, static_DiaChiCongTy = NEW.DiaChi,
+        static_DienThoaiCongTy = NEW.DienThoai, static_LogoCongTy = NEW.Logo, static_WebsiteCongTy = NEW.Website;
+END;
+
+-- Each user's automatic-backup folder (users.DuongDan_Backup), one row per user that has one.
+-- Readers: pool 66319 (SaoLuuPhucHoi.loadInformation / btnBackup_Click: [0], "a row" = auto-backup on).
+-- Writers: 148603 + .. + 148684 (UPDATE), 148723 (INSERT), 148796 (DELETE), 148379 + .. + 148462 (no-op).
+-- Project_Code/FrmMain.cs:68 reads users.DuongDan_Backup directly (mended literal).
+CREATE VIEW SaoLuu AS
+    SELECT DuongDan_Backup AS DuongDan, id AS NguoiDung FROM users WHERE DuongDan_Backup <> '';
+CREATE TRIGGER SaoLuu_Them INSTEAD OF INSERT ON SaoLuu BEGIN
+    UPDATE users SET DuongDan_Backup = NEW.DuongDan WHERE id = NEW.NguoiDung;
+END;
+CREATE TRIGGER SaoLuu_Sua INSTEAD OF UPDATE ON SaoLuu BEGIN
+    UPDATE users SET DuongDan_Backup = NEW.DuongDan WHERE id = OLD.NguoiDung;
+END;
+CREATE TRIGGER SaoLuu_Xoa INSTEAD OF DELETE ON SaoLuu BEGIN
+    UPDATE users SET DuongDan_Backup = '' WHERE id = OLD.NguoiDung;
+END;
+
 INSERT INTO group_users (name, bool_ManHinh_BanHang, bool_ManHinh_BanHang_BanHang, bool_ManHinh_BanHang_BaoCao, bool_ManHinh_BanHang_CapNhatCongNo, bool_ManHinh_BanHang_CapNhatDonHang, bool_ManHinh_BanHang_CongNo, bool_ManHinh_BanHang_KhachHang, bool_ManHinh_BanHang_KhachHang_Export, bool_ManHinh_BanHang_KhachHang_Import, bool_ManHinh_BanHang_KhachHang_Sua, bool_ManHinh_BanHang_KhachHang_SuaNhom, bool_ManHinh_BanHang_KhachHang_Them, bool_ManHinh_BanHang_KhachHang_ThemNhom, bool_ManHinh_BanHang_KhachHang_Xoa, bool_ManHinh_BanHang_KhachHang_XoaNhom, bool_ManHinh_BanHang_XoaDonHang, bool_ManHinh_BaoHanh, bool_ManHinh_BaoHanh_CapNhatGuiBaoHanh, bool_ManHinh_BaoHanh_CapNhatNhanBaoHanh, bool_ManHinh_BaoHanh_GuiBaoHanh, bool_ManHinh_BaoHanh_NhanBaoHanh, bool_ManHinh_BaoHanh_TonKho, bool_ManHinh_BaoHanh_TonKho_CapNhat, bool_ManHinh_BaoHanh_TonKho_Nhap, bool_ManHinh_BaoHanh_TonKho_Xoa, bool_ManHinh_BaoHanh_XoaGuiBaoHanh, bool_ManHinh_BaoHanh_XoaNhanBaoHanh, bool_ManHinh_HangHoa, bool_ManHinh_HangHoa_Export, bool_ManHinh_HangHoa_HangHoa, bool_ManHinh_HangHoa_HienThiGiaMua, bool_ManHinh_HangHoa_Import, bool_ManHinh_HangHoa_SuaHangHoa, bool_ManHinh_HangHoa_SuaNhom, bool_ManHinh_HangHoa_ThemHangHoa, bool_ManHinh_HangHoa_ThemNhom, bool_ManHinh_HangHoa_TonKho, bool_ManHinh_HangHoa_XoaHangHoa, bool_ManHinh_HangHoa_XoaNhom, bool_ManHinh_MayChuDuLieu, bool_ManHinh_NgayLamViec, bool_ManHinh_NhanVien, bool_ManHinh_NhanVien_NhanVien, bool_ManHinh_NhanVien_PhanQuyen, bool_ManHinh_NhanVien_SuaNhom, bool_ManHinh_NhanVien_ThemNhom, bool_ManHinh_NhanVien_XoaNhom, bool_ManHinh_NhapHang, bool_ManHinh_NhapHang_BaoCao, bool_ManHinh_NhapHang_CapNhatCongNo, bool_ManHinh_NhapHang_CapNhatDonHang, bool_ManHinh_NhapHang_CongNo, bool_ManHinh_NhapHang_KhachHang, bool_ManHinh_NhapHang_KhachHang_Export, bool_ManHinh_NhapHang_KhachHang_Import, bool_ManHinh_NhapHang_KhachHang_Sua, bool_ManHinh_NhapHang_KhachHang_SuaNhom, bool_ManHinh_NhapHang_KhachHang_Them, bool_ManHinh_NhapHang_KhachHang_ThemNhom, bool_ManHinh_NhapHang_KhachHang_Xoa, bool_ManHinh_NhapHang_KhachHang_XoaNhom, bool_ManHinh_NhapHang_NhapHang, bool_ManHinh_NhapHang_TraHang, bool_ManHinh_NhapHang_XoaDonHang, bool_ManHinh_PhucHoiDuLieu, bool_ManHinh_TenPhieuIn, bool_ManHinh_ThongKe, bool_ManHinh_ThongKe_DoanhSo, bool_ManHinh_ThongKe_DoanhThu, bool_ManHinh_ThongKe_LoiNhuan, bool_ManHinh_ThuChi, bool_ManHinh_ThuChi_SuaThuChi, bool_ManHinh_ThuChi_ThemThuChi, bool_ManHinh_ThuChi_ThuChi, bool_ManHinh_ThuChi_XoaThuChi) VALUES ('Administrator', 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1);
 INSERT INTO users (id, name, NgayTao, group_users, password, loai_user) VALUES ('admin', 'Quản trị', '2026-01-01 00:00:00', 'Administrator', 'admin', '0');

@@ -43,28 +43,28 @@ namespace Quanlybanhang
                 Subtotal = 0;
                 Purchanse = 0;
                 No = 0;
-                this.sqlQuery = StringPool.ReadString(83113) + statusText + StringPool.ReadString(83331) + string.Format(StringPool.ReadString(2407), Date) + StringPool.ReadString(2580);
+                this.sqlQuery = StringPool.ReadString(83113) + statusText + StringPool.ReadString(83331) + string.Format("'{0:yyyy-MM-dd}%'", Date);
                 try
                 {
                     this.resultTable = dataAccess.QueryTable(sqlQuery);
                     GoodsRevenue = Convert.ToInt64(resultTable.Rows[0][0].ToString());
                 }
                 catch { }
-                this.sqlQuery = StringPool.ReadString(83368) + statusText + StringPool.ReadString(83485) + string.Format(StringPool.ReadString(2407), Date) + StringPool.ReadString(2580);
+                this.sqlQuery = StringPool.ReadString(83368) + statusText + StringPool.ReadString(83485) + string.Format("'{0:yyyy-MM-dd}%'", Date);
                 try
                 {
                     this.resultTable = dataAccess.QueryTable(sqlQuery);
                     GoodsRevenue -= Convert.ToInt64(resultTable.Rows[0][0].ToString());
                 }
                 catch { }
-                this.sqlQuery = StringPool.ReadString(83524) + statusText + StringPool.ReadString(83485) + string.Format(StringPool.ReadString(2407), Date) + StringPool.ReadString(2580);
+                this.sqlQuery = StringPool.ReadString(83524) + statusText + StringPool.ReadString(83485) + string.Format("'{0:yyyy-MM-dd}%'", Date);
                 try
                 {
                     this.resultTable = dataAccess.QueryTable(sqlQuery);
                     Sale = Convert.ToInt64(resultTable.Rows[0][0].ToString());
                 }
                 catch { }
-                this.sqlQuery = StringPool.ReadString(83760) + statusText + StringPool.ReadString(83485) + string.Format(StringPool.ReadString(2407), Date) + StringPool.ReadString(2580);
+                this.sqlQuery = StringPool.ReadString(83760) + statusText + StringPool.ReadString(83485) + string.Format("'{0:yyyy-MM-dd}%'", Date);
 
                 try
                 {
@@ -72,7 +72,7 @@ namespace Quanlybanhang
                     Sale -= Convert.ToInt64(resultTable.Rows[0][0].ToString());
                 }
                 catch { }
-                this.sqlQuery = StringPool.ReadString(83896) + statusText + StringPool.ReadString(83485) + string.Format(StringPool.ReadString(2407), Date) + StringPool.ReadString(2580);
+                this.sqlQuery = StringPool.ReadString(83896) + statusText + StringPool.ReadString(83485) + string.Format("'{0:yyyy-MM-dd}%'", Date);
 
                 try
                 {
@@ -80,7 +80,7 @@ namespace Quanlybanhang
                     Purchanse = Convert.ToInt64(resultTable.Rows[0][0].ToString());
                 }
                 catch { }
-                this.sqlQuery = StringPool.ReadString(84009) + statusText + StringPool.ReadString(83485) + string.Format(StringPool.ReadString(2407), Date) + StringPool.ReadString(2580);
+                this.sqlQuery = StringPool.ReadString(84009) + statusText + StringPool.ReadString(83485) + string.Format("'{0:yyyy-MM-dd}%'", Date);
 
                 try
                 {

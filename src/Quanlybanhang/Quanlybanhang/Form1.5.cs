@@ -213,7 +213,7 @@ namespace Quanlybanhang
 				return;
 			}
 
-			cmdText = cmdText + Resources.StringPool.ReadString(101108) + string.Format(Resources.StringPool.ReadString(75100), dtpFromDate.Value) + Resources.StringPool.ReadString(71765) + string.Format(Resources.StringPool.ReadString(75100), dtpToDate.Value) + Resources.StringPool.ReadString(2580);
+			cmdText = cmdText + Resources.StringPool.ReadString(101108) + string.Format(Resources.StringPool.ReadString(75100), dtpFromDate.Value) + Resources.StringPool.ReadString(71765) + string.Format(Resources.StringPool.ReadString(75100), dtpToDate.Value);
 			try
 			{
 				resultTable = dataAccess.QueryTable(Resources.StringPool.ReadString(101171) + cmdText + Resources.StringPool.ReadString(71780));

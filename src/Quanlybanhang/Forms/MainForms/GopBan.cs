@@ -73,7 +73,7 @@ namespace Quanlybanhang
             try
             {
                 top = (top + 30);
-                dataTable = db.ExecuteQuery(Resources.StringPool.ReadString(100719) + currentTable + Resources.StringPool.ReadString(100818));
+                dataTable = db.ExecuteQuery("SELECT Ban FROM BanAn WHERE Ban <> '" + currentTable + "' ORDER BY Ban");
                 tableName = "";
                 for (index = 0; (index < dataTable.Rows.Count); index = (index + 1))
                 {
@@ -84,7 +84,7 @@ namespace Quanlybanhang
                     this.tableButton.BackgroundImageLayout = ImageLayout.None;
                     this.tableButton.FlatAppearance.BorderSize = 0;
                     this.tableButton.FlatStyle = FlatStyle.Flat;
-                    this.tableButton.Font = new Font(Resources.StringPool.ReadString(1793), 12F, FontStyle.Regular, GraphicsUnit.Point, 0);
+                    this.tableButton.Font = new Font("Tahoma", 12F, FontStyle.Regular, GraphicsUnit.Point, 0);
                     this.tableButton.Location = new Point(0, 0);
                     this.tableButton.Name = tableName;
                     this.tableButton.Size = new Size(80, 80);
@@ -127,9 +127,9 @@ namespace Quanlybanhang
             try
             {
                 top = (top + 30);
-                dataTable = db.ExecuteQuery(Resources.StringPool.ReadString(100857));
+                dataTable = db.ExecuteQuery("SELECT Ban FROM BanAn ORDER BY Ban");
                 tableName = "";
-                DataTable table = db.ExecuteQuery(Resources.StringPool.ReadString(100956));
+                DataTable table = db.ExecuteQuery("SELECT DISTINCT Ban FROM BanAn_ChiTiet");
                 for (int i = 0; (i < table.Rows.Count); i = (i + 1))
                 {
                     index = 0;
@@ -153,7 +153,7 @@ namespace Quanlybanhang
                     this.tableButton.BackgroundImageLayout = ImageLayout.None;
                     this.tableButton.FlatAppearance.BorderSize = 0;
                     this.tableButton.FlatStyle = FlatStyle.Flat;
-                    this.tableButton.Font = new Font(Resources.StringPool.ReadString(1793), 12F, FontStyle.Regular, GraphicsUnit.Point, 0);
+                    this.tableButton.Font = new Font("Tahoma", 12F, FontStyle.Regular, GraphicsUnit.Point, 0);
                     this.tableButton.Location = new Point(0, 0);
                     this.tableButton.Name = tableName;
                     this.tableButton.Size = new Size(80, 80);
@@ -211,15 +211,15 @@ namespace Quanlybanhang
             bool opened = db.OpenConnection();
             if (this.isMerge)
             {
-                label13.Text = (Resources.StringPool.ReadString(101055) + currentTable);
-                button1.Text = Resources.StringPool.ReadString(69965);
+                label13.Text = ("Gộp bàn: " + currentTable);
+                button1.Text = "Chuyển bàn";
                 this.label13.Image = Resources.ImageResources.Gop_Ban_32;
                 this.button1.Image = Resources.ImageResources.Gop_Ban;
                 this.LoadMergeTables();
             }
             else
             {
-                label13.Text = (Resources.StringPool.ReadString(101082) + currentTable);
+                label13.Text = ("Chuyển bàn: " + currentTable);
                 this.LoadFreeTables();
             }
             db.CloseConnection();
@@ -255,15 +255,15 @@ namespace Quanlybanhang
             {
                 if ((this.selectedTable == ""))
                 {
-                    this.ShowMessage(Resources.StringPool.ReadString(101115), "", "", "", "", "", Resources.StringPool.ReadString(2203), 400, 147, false);
+                    this.ShowMessage("Bạn chưa chọn bàn chuyển đến!", "", "", "", "", "", Resources.StringPool.ReadString(2203), 400, 147, false);
                 }
                 else
                 {
                     Form1.bool_refresh = true;
                     db.OpenConnection();
-                    this.sql = (Resources.StringPool.ReadString(101156) + ((this.selectedTable + (Resources.StringPool.ReadString(101221) + (currentTable + Resources.StringPool.ReadString(2801))))));
+                    this.sql = ("UPDATE BanAn_ChiTiet SET Ban = '" + ((this.selectedTable + ("' WHERE Ban = '" + (currentTable + "'")))));
                     this.dataTable = db.QueryTable(this.sql);
-                    this.sql = (Resources.StringPool.ReadString(101260) + ((this.selectedTable + (Resources.StringPool.ReadString(101221) + (currentTable + Resources.StringPool.ReadString(2801))))));
+                    this.sql = ("UPDATE BanAn SET Ban = '" + ((this.selectedTable + ("' WHERE Ban = '" + (currentTable + "'")))));
                     this.dataTable = db.QueryTable(this.sql);
                     db.CloseConnection();
                     this.Close();
@@ -271,17 +271,17 @@ namespace Quanlybanhang
             }
             else if ((this.selectedTable == ""))
             {
-                this.ShowMessage(Resources.StringPool.ReadString(101323), "", "", "", "", "", Resources.StringPool.ReadString(2203), 400, 147, false);
+                this.ShowMessage("Bạn chưa chọn bàn để gộp!", "", "", "", "", "", Resources.StringPool.ReadString(2203), 400, 147, false);
             }
-            else if (this.ShowMessage((((Resources.StringPool.ReadString(101358) + currentTable) 
-                        + Resources.StringPool.ReadString(101399)) 
-                        + this.selectedTable) + Resources.StringPool.ReadString(60513), "", "", "", "", 
-                    Resources.StringPool.ReadString(25374), Resources.StringPool.ReadString(15428), 450, 147, true))
+            else if (this.ShowMessage(((("Gộp bàn " + currentTable) 
+                        + " vào bàn ") 
+                        + this.selectedTable) + " không?", "", "", "", "", 
+                    "Đồng ý", "Hủy", 450, 147, true))
             {
                 Form1.bool_refresh = true;
                 db.OpenConnection();
-                this.sql = ((Resources.StringPool.ReadString(59312) + currentTable) 
-                            + Resources.StringPool.ReadString(59480));
+                this.sql = (("SELECT MaHang, SoLuong, DonGia, TenHang FROM BanAn_ChiTiet WHERE Ban = '" + currentTable) 
+                            + "'");
                 this.dataTable = db.QueryTable(this.sql);
                 if ((this.dataTable.Rows.Count > 0))
                 {
@@ -291,17 +291,17 @@ namespace Quanlybanhang
                         this.price = Convert.ToInt32(this.dataTable.Rows[row][2].ToString());
                         try
                         {
-                            this.sql = ((Resources.StringPool.ReadString(101418) + this.selectedTable) + (Resources.StringPool.ReadString(49020) + (this.dataTable.Rows[row][0].ToString() + Resources.StringPool.ReadString(2801))));
+                            this.sql = (("SELECT SoLuong FROM BanAn_ChiTiet WHERE Ban = '" + this.selectedTable) + ("' AND MaHang = '" + (this.dataTable.Rows[row][0].ToString() + "'")));
                             dataTable = db.QueryTable(this.sql);
                             if ((dataTable.Rows.Count > 0))
                             {
                                 this.quantity = (this.quantity + Convert.ToDouble(dataTable.Rows[0][0].ToString()));
-                                this.sql = ((((Resources.StringPool.ReadString(48884) + this.quantity) + Resources.StringPool.ReadString(48974)) + this.selectedTable) + (Resources.StringPool.ReadString(49020) + (this.dataTable.Rows[row][0].ToString() + Resources.StringPool.ReadString(2801))));
+                                this.sql = (((("UPDATE BanAn_ChiTiet SET SoLuong = " + this.quantity) + " WHERE Ban = '") + this.selectedTable) + ("' AND MaHang = '" + (this.dataTable.Rows[row][0].ToString() + "'")));
                                 db.ExecuteUpdateRepairOnly(this.sql);
                             }
                             else
                             {
-                                this.sql = ((((((((((Resources.StringPool.ReadString(49140) + this.selectedTable) + Resources.StringPool.ReadString(3602)) + this.dataTable.Rows[row][0].ToString()) + Resources.StringPool.ReadString(3602)) + this.dataTable.Rows[row][3].ToString()) + Resources.StringPool.ReadString(3592)) + this.quantity) + Resources.StringPool.ReadString(746)) + this.price) + Resources.StringPool.ReadString(18790));
+                                this.sql = (((((((((("INSERT INTO BanAn_ChiTiet (Ban, MaHang, TenHang, SoLuong, DonGia) VALUES ('" + this.selectedTable) + "', '") + this.dataTable.Rows[row][0].ToString()) + "', '") + this.dataTable.Rows[row][3].ToString()) + "', ") + this.quantity) + ", ") + this.price) + ")");
                                 bool inserted = db.ExecuteUpdateRepairOnly(this.sql);
                             }
                         }
@@ -310,9 +310,9 @@ namespace Quanlybanhang
                         }
                     }
                 }
-                this.sql = (Resources.StringPool.ReadString(50448) + currentTable) + Resources.StringPool.ReadString(2801);
+                this.sql = ("DELETE FROM BanAn_ChiTiet WHERE Ban = '" + currentTable) + "'";
                 db.ExecuteUpdateRepairOnly(this.sql);
-                this.sql = (Resources.StringPool.ReadString(60549) + currentTable) + Resources.StringPool.ReadString(2801);
+                this.sql = ("DELETE FROM BanAn WHERE Ban = '" + currentTable) + "'";
                 db.ExecuteUpdateRepairOnly(this.sql);
                 db.CloseConnection();
                 this.Close();
@@ -356,29 +356,29 @@ namespace Quanlybanhang
             panel12.Controls.Add(label13);
             panel12.Controls.Add(button3);
             panel12.Location = new Point(1, 1);
-            panel12.Name = Resources.StringPool.ReadString(78785);
+            panel12.Name = "panel12";
             panel12.Size = new Size(572, 40);
             panel12.TabIndex = 0x81;
             panel12.MouseDown += new MouseEventHandler(this.Header_MouseDown);
-            label13.Font = new Font(Resources.StringPool.ReadString(1793), 18F, FontStyle.Bold, GraphicsUnit.Point, 0);
+            label13.Font = new Font("Tahoma", 18F, FontStyle.Bold, GraphicsUnit.Point, 0);
             label13.ForeColor = Color.White;
             label13.Image = Resources.ImageResources.chuyen_ban_32;
             label13.ImageAlign = ContentAlignment.MiddleLeft;
             label13.Location = new Point(4, 4);
-            label13.Name = Resources.StringPool.ReadString(101539);
+            label13.Name = "label13";
             label13.Size = new Size(0x218, 0x1d);
             label13.TabIndex = 0x73;
-            label13.Text = Resources.StringPool.ReadString(101554);
+            label13.Text = "Gộp bàn";
             label13.MouseDown += new MouseEventHandler(this.Header_MouseDown);
             button3.BackColor = Color.Maroon;
-            button3.BackgroundImage = ((Image)(resources.GetObject(Resources.StringPool.ReadString(101591))));
+            button3.BackgroundImage = ((Image)(resources.GetObject("button3.BackgroundImage")));
             button3.BackgroundImageLayout = ImageLayout.Center;
             button3.Cursor = Cursors.Hand;
             button3.FlatAppearance.BorderSize = 0;
             button3.FlatAppearance.MouseOverBackColor = Color.Maroon;
             button3.FlatStyle = FlatStyle.Flat;
             button3.Location = new Point(0x222, 0);
-            button3.Name = Resources.StringPool.ReadString(2064);
+            button3.Name = "button3";
             button3.Size = new Size(0x1b, 0x18);
             button3.TabIndex = 0x34;
             button3.UseVisualStyleBackColor = false;
@@ -397,29 +397,29 @@ namespace Quanlybanhang
             panel3.Controls.Add(button2);
             panel3.Controls.Add(button1);
             panel3.Location = new Point(4, 0x25);
-            panel3.Name = Resources.StringPool.ReadString(1760);
+            panel3.Name = "panel3";
             panel3.Size = new Size(0x236, 0x20f);
             panel3.TabIndex = 0x82;
             button2.Anchor = (AnchorStyles.Bottom | AnchorStyles.Right);
-            button2.Font = new Font(Resources.StringPool.ReadString(1793), 12F, FontStyle.Regular, GraphicsUnit.Point, 0);
+            button2.Font = new Font("Tahoma", 12F, FontStyle.Regular, GraphicsUnit.Point, 0);
             button2.Image = Resources.ImageResources.Delete;
             button2.ImageAlign = ContentAlignment.MiddleLeft;
             button2.Location = new Point(480, 489);
-            button2.Name = Resources.StringPool.ReadString(4179);
+            button2.Name = "button2";
             button2.Size = new Size(80, 0x1c);
             button2.TabIndex = 0x84;
-            button2.Text = Resources.StringPool.ReadString(2331);
+            button2.Text = "Hủy";
             button2.UseVisualStyleBackColor = true;
             button2.Click += new EventHandler(this.CloseButton_Click);
             button1.Anchor = (AnchorStyles.Bottom | AnchorStyles.Right);
-            button1.Font = new Font(Resources.StringPool.ReadString(1793), 12F, FontStyle.Regular, GraphicsUnit.Point, 0);
+            button1.Font = new Font("Tahoma", 12F, FontStyle.Regular, GraphicsUnit.Point, 0);
             button1.Image = Resources.ImageResources.chuyen_ban;
             button1.ImageAlign = ContentAlignment.MiddleLeft;
             button1.Location = new Point(0x179, 0x1E9);
-            button1.Name = Resources.StringPool.ReadString(4194);
+            button1.Name = "button1";
             button1.Size = new Size(0x61, 0x1C);
             button1.TabIndex = 131;
-            button1.Text = Resources.StringPool.ReadString(101646);
+            button1.Text = "Gộp bàn";
             button1.UseVisualStyleBackColor = true;
             button1.Click += new EventHandler(this.ActionButton_Click);
             AutoScaleDimensions = new SizeF(6F, 13F);
@@ -429,12 +429,12 @@ namespace Quanlybanhang
             Controls.Add(panel3);
             Controls.Add(panel12);
             FormBorderStyle = FormBorderStyle.None;
-            Icon = ((Icon)(resources.GetObject(Resources.StringPool.ReadString(2155))));
+            Icon = ((Icon)(resources.GetObject("$this.Icon")));
             MaximizeBox = false;
             MinimizeBox = false;
-            Name = Resources.StringPool.ReadString(101665);
+            Name = "GopBan";
             StartPosition = FormStartPosition.CenterScreen;
-            Text = Resources.StringPool.ReadString(101678);
+            Text = "Gộp bàn";
             Load += new EventHandler(this.GopBan_Load);
             Paint += new PaintEventHandler(this.GopBan_Paint);
             panel12.ResumeLayout(false);
