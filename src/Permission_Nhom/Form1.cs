@@ -124,6 +124,7 @@ namespace Quanlybanhang
             {
                 dataAccess.OpenConnection();
                 ReloadSalesGroups();
+                ReloadAllLists();
                 //==============================
                 dataAccess.CloseConnection();
             }
@@ -200,6 +201,7 @@ namespace Quanlybanhang
             {
                 dataAccess.OpenConnection();
                 ReloadSalesGroups();
+                ReloadAllLists();
                 //==============================
                 dataAccess.CloseConnection();
             }
@@ -273,6 +275,7 @@ namespace Quanlybanhang
             {
                 dataAccess.OpenConnection();
                 ReloadPurchaseGroups();
+                LoadComboData();
                 //==============================
                 dataAccess.CloseConnection();
             }
@@ -348,6 +351,7 @@ namespace Quanlybanhang
             {
                 dataAccess.OpenConnection();
                 ReloadPurchaseGroups();
+                LoadComboData();
                 //==============================
                 dataAccess.CloseConnection();
             }

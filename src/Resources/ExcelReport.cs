@@ -37,6 +37,10 @@ namespace Resources
 
         public void ReleaseComObjects()
         {
+            if (!Marshal.IsComObject(excelApp))
+            {
+                return;
+            }
             Marshal.ReleaseComObject(workbook);
             Marshal.ReleaseComObject(worksheet);
             int num = Marshal.ReleaseComObject(excelApp);
