@@ -164,6 +164,7 @@ namespace Quanlybanhang
             {
                 dataAccess.OpenConnection();
                 Loadcbbor_va_list_thuocnhom();
+                LoadSalesData();
                 dataAccess.CloseConnection();
             }
             bool_refresh = false;

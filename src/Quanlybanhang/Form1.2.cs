@@ -20,7 +20,7 @@ namespace Quanlybanhang
             }
             else
             {
-                if (str_quanlybanhang == "Torterix")
+                if (str_quanlybanhang == Resources.StringPool.ReadString(1870))
                 {
                     SanPham aForm = new SanPham();
                     DialogResult form_sanphamBChanh = aForm.ShowDialog();

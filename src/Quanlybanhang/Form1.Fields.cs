@@ -18,7 +18,7 @@ namespace Quanlybanhang
         private bool IsProductSelected;
         private bool ItemExists;
         private long LaiTungMatHang;
-        private DataTable NameTable;
+        private DataTable NameTable = new DataTable { Columns = { "Ma", "TimKiem", "Nhom", "BaoHanh" } };
         private DataTable ProductTable = new DataTable { Columns = { "Ma", "Ten", "TenKhongDau", "DienThoai", "DiaChi", "LoaiKhach", "Nhom", "c7", "c8", "c9", "c10", "c11", "c12", "c13", "TimKiem" } };
         private string StaffCode = "";
         private string TenHang = "";
