@@ -29,7 +29,7 @@ namespace Quanlybanhang
 			{
 				try
 				{
-					if (resultGrid2.Rows[rowIndex].Cells[16].Value.ToString() == "1")
+					if (resultGrid2.Rows[rowIndex].Cells[16].Value.ToString() == Resources.StringPool.ReadString(2031))
 					{
 						bool_KiemTra_CoXoa = true;
 						break;
@@ -55,18 +55,18 @@ namespace Quanlybanhang
 				{
 					try
 					{
-						if (resultGrid2.Rows[rowIndex].Cells[16].Value.ToString() == "1")
+						if (resultGrid2.Rows[rowIndex].Cells[16].Value.ToString() == Resources.StringPool.ReadString(2031))
 						{
-							if (resultGrid2.Rows[rowIndex].Cells[18].Value.ToString() == "NHAP" || resultGrid2.Rows[rowIndex].Cells[18].Value.ToString() == "CHUAGUI" || resultGrid2.Rows[rowIndex].Cells[18].Value.ToString() == "CHUAXULY" || resultGrid2.Rows[rowIndex].Cells[18].Value.ToString() == "QUALAN")
+							if (resultGrid2.Rows[rowIndex].Cells[18].Value.ToString() == Resources.StringPool.ReadString(1377) || resultGrid2.Rows[rowIndex].Cells[18].Value.ToString() == Resources.StringPool.ReadString(1867) || resultGrid2.Rows[rowIndex].Cells[18].Value.ToString() == Resources.StringPool.ReadString(1870) || resultGrid2.Rows[rowIndex].Cells[18].Value.ToString() == Resources.StringPool.ReadString(1943))
 							{
 								try
 								{
 									itemTable = new DataTable();
 									DataColumn Mabaohanh = itemTable.Columns.Add("Mabaohanh");
 									DataColumn Trigia = itemTable.Columns.Add("Trigia");
-									sqlQuery = "SELECT Mabaohanh, Loibaohanh, Trigia, Tralai, Bien FROM tbl_YCaubaohanh where Sophieu_YCBH = '" + resultGrid2.Rows[rowIndex].Cells[17].Value.ToString().Replace("'", "''") + "'";
+									sqlQuery = "SELECT HangHoa FROM BaoHanh WHERE Ma = '" + resultGrid2.Rows[rowIndex].Cells[17].Value.ToString().Replace("'", "''") + "'";
 									resultTable = dataAccess.ExecuteQuery(sqlQuery);
-									entryParts = resultTable.Rows[0][0].ToString().Split(new string[] { "||||" }, StringSplitOptions.None);
+									entryParts = resultTable.Rows[0][0].ToString().Split(new string[] { Resources.StringPool.ReadString(1856) }, StringSplitOptions.None);
 
 									for (int partIndex = 0; partIndex < entryParts.Length; partIndex += 12)
 									{
@@ -77,7 +77,7 @@ namespace Quanlybanhang
 
 									for (int row = 0; row < itemTable.Rows.Count; row++)
 									{
-										sqlQuery = "UPDATE tbl_baohanh SET Trigia = '" + Convert.ToInt64(itemTable.Rows[row][1].ToString().Replace(".", "")) + "' WHERE Id = '" + itemTable.Rows[row][0].ToString().Replace("'", "''") + "'";
+										sqlQuery = "UPDATE HangHoa SET SoLuongGiu = SoLuongGiu - (" + Convert.ToInt64(itemTable.Rows[row][1].ToString().Replace(",", "")) + ") WHERE Ma = '" + itemTable.Rows[row][0].ToString().Replace("'", "''") + "'";
 										if (!deletePrompted)
 										{
 											if (!dataAccess.ExecuteUpdateWithCount(sqlQuery))
@@ -99,25 +99,25 @@ namespace Quanlybanhang
 								}
 								catch { }
 							}
-							else if (resultGrid2.Rows[rowIndex].Cells[18].Value.ToString() == "DAGUI" || resultGrid2.Rows[rowIndex].Cells[18].Value.ToString() == "DAXULY")
+							else if (resultGrid2.Rows[rowIndex].Cells[18].Value.ToString() == Resources.StringPool.ReadString(1946) || resultGrid2.Rows[rowIndex].Cells[18].Value.ToString() == "9")
 							{
-								sqlQuery = "SELECT Mabaohanh, Loibaohanh, Trigia, Tralai, Bien FROM tbl_YCaubaohanh where Sophieu_YCBH = '" + resultGrid2.Rows[rowIndex].Cells[17].Value.ToString().Replace("'", "''") + "'";
+								sqlQuery = "SELECT HangHoa FROM BaoHanh WHERE Ma = '" + resultGrid2.Rows[rowIndex].Cells[17].Value.ToString().Replace("'", "''") + "'";
 								resultTable = dataAccess.ExecuteQuery(sqlQuery);
-								entryParts = resultTable.Rows[0][0].ToString().Split(new string[] { "||||" }, StringSplitOptions.None);
+								entryParts = resultTable.Rows[0][0].ToString().Split(new string[] { Resources.StringPool.ReadString(1856) }, StringSplitOptions.None);
 
 								for (int partIndex = 0; partIndex < entryParts.Length; partIndex += 12)
 								{
 									itemName = entryParts[partIndex].ToString();
 									currentValue = entryParts[partIndex + 3].ToString();
-									if (entryParts[partIndex + 8].ToString() == "Không")
+									if (entryParts[partIndex + 8].ToString() == Resources.StringPool.ReadString(73104))
 									{
-										sqlQuery = "UPDATE tbl_baohanh SET Trigia = '" + currentValue.Replace(".", "").Replace("'", "''") + "' WHERE Id = '" + itemName.Replace("'", "''") + "'";
+										sqlQuery = "UPDATE HangHoa SET SoLuongGiu = SoLuongGiu - (" + currentValue.Replace(",", "").Replace("'", "''") + ") WHERE Ma = '" + itemName.Replace("'", "''") + "'";
 										dataAccess.ExecuteUpdateWithCount(sqlQuery);
 									}
 								}
 							}
 							
-							str_Kiemtra = "DELETE * FROM tbl_YCaubaohanh where Sophieu_YCBH = '" + resultGrid2.Rows[rowIndex].Cells[17].Value.ToString().Replace("'", "''") + "'";
+							str_Kiemtra = "DELETE FROM BaoHanh WHERE Ma = '" + resultGrid2.Rows[rowIndex].Cells[17].Value.ToString().Replace("'", "''") + "'";
 							dataAccess.ExecuteUpdateWithCount(str_Kiemtra);
 						}
 					}

@@ -221,7 +221,7 @@ namespace Quanlybanhang
             string result = "";
             try
             {
-                result = Resources.StringPool.ReadString(70273) + filter + Resources.StringPool.ReadString(2364) + datePart + Resources.StringPool.ReadString(2580);
+                result = Resources.StringPool.ReadString(70273) + filter + Resources.StringPool.ReadString(2364) + datePart + Resources.StringPool.ReadString(2533);
                 this.resultTable = dataAccess.QueryTable(result);
                 if (this.resultTable.Rows.Count > 0)
                 {

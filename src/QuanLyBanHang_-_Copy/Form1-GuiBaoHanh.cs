@@ -227,16 +227,16 @@ namespace Quanlybanhang
                 ShowMessageDialog(Resources.StringPool.ReadString(67613), "", "", "", "", "OK", Resources.StringPool.ReadString(2203), 450, 147, false); return;
             }
             dataAccess.OpenConnection();
-            resultTable = dataAccess.QueryTable(Resources.StringPool.ReadString(97270) + warrantyGrid.CurrentRow.Cells[14].Value.ToString() + Resources.StringPool.ReadString(1627));
+            resultTable = dataAccess.QueryTable("SELECT MaKH, ThoiGian FROM BaoHanh_Gui WHERE Ma = '" + warrantyGrid.CurrentRow.Cells[14].Value.ToString() + Resources.StringPool.ReadString(1627));
             dateText = string.Format(Resources.StringPool.ReadString(1724), Convert.ToDateTime(resultTable.Rows[0][1].ToString()));
-            resultTable = dataAccess.QueryTable(Resources.StringPool.ReadString(73596) + resultTable.Rows[0][0].ToString());
+            resultTable = dataAccess.QueryTable(Resources.StringPool.ReadString(78349) + resultTable.Rows[0][0].ToString());
             string autocode = resultTable.Rows[0][0].ToString();
             // Xác nhận xoá yêu cầu bảo hành
             if (ShowMessageDialog(Resources.StringPool.ReadString(74755), Resources.StringPool.ReadString(74828) + dateText, "Mã số khi nhận bảo hành: " + autocode, Resources.StringPool.ReadString(74876) + warrantyGrid.CurrentRow.Cells[14].Value.ToString(), Resources.StringPool.ReadString(1964), Resources.StringPool.ReadString(67896), Resources.StringPool.ReadString(67901), 500, 200, true))
             {
-                sqlQuery = Resources.StringPool.ReadString(97408) + warrantyGrid.CurrentRow.Cells[14].Value.ToString() + Resources.StringPool.ReadString(1627);
+                sqlQuery = "SELECT HangHoa FROM BaoHanh_Gui WHERE Ma = '" + warrantyGrid.CurrentRow.Cells[14].Value.ToString() + Resources.StringPool.ReadString(1627);
                 resultTable = dataAccess.QueryTable(sqlQuery);
-                sqlQuery = Resources.StringPool.ReadString(97517) + warrantyGrid.CurrentRow.Cells[14].Value.ToString() + Resources.StringPool.ReadString(1627);
+                sqlQuery = "DELETE FROM BaoHanh_Gui WHERE Ma = '" + warrantyGrid.CurrentRow.Cells[14].Value.ToString() + Resources.StringPool.ReadString(1627);
                 if (!dataAccess.ExecuteUpdateRepairOnly(sqlQuery))
                 {
                     dataAccess.CloseConnection();
@@ -254,7 +254,7 @@ namespace Quanlybanhang
                             currentValue = entryParts[b + 3].ToString();
                             if (entryParts[b + 8].ToString() == Resources.StringPool.ReadString(73104))
                             {
-                                sqlQuery = Resources.StringPool.ReadString(73910) + currentValue.Replace(Resources.StringPool.ReadString(1765), "") + Resources.StringPool.ReadString(73780) + itemName + Resources.StringPool.ReadString(1627);
+                                sqlQuery = Resources.StringPool.ReadString(94295) + currentValue.Replace(Resources.StringPool.ReadString(1765), "") + Resources.StringPool.ReadString(73780) + itemName + Resources.StringPool.ReadString(1627);
                                 dataAccess.ExecuteUpdateRepairOnly(sqlQuery);
                             }
                         }
@@ -268,7 +268,7 @@ namespace Quanlybanhang
                             {
                                 if (warrantyGrid.Rows[rowIndex].Cells[6].Value.ToString() != "")
                                 {
-                                    sqlQuery = Resources.StringPool.ReadString(73910) + Convert.ToInt64(warrantyGrid.Rows[rowIndex].Cells[9].Value.ToString().Replace(Resources.StringPool.ReadString(1765), "")) + Resources.StringPool.ReadString(73780) + warrantyGrid.Rows[rowIndex].Cells[6].Value.ToString() + Resources.StringPool.ReadString(1627);
+                                    sqlQuery = Resources.StringPool.ReadString(94295) + Convert.ToInt64(warrantyGrid.Rows[rowIndex].Cells[9].Value.ToString().Replace(Resources.StringPool.ReadString(1765), "")) + Resources.StringPool.ReadString(73780) + warrantyGrid.Rows[rowIndex].Cells[6].Value.ToString() + Resources.StringPool.ReadString(1627);
                                     dataAccess.ExecuteUpdateRepairOnly(sqlQuery);
                                 }
                             }

@@ -42,7 +42,7 @@ namespace Quanlybanhang
 					text3,
 					Resources.StringPool.ReadString(2364),
 					text,
-					Resources.StringPool.ReadString(2580)
+					Resources.StringPool.ReadString(2533)
 				};
 				text5 = string.Concat(obj);
 				queryResult = dataAccess.QueryTable(text5);

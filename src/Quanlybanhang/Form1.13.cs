@@ -105,7 +105,6 @@ namespace Quanlybanhang
                     + string.Format(StringPool.ReadString(2407), fromDatePicker3.Value)
                     + StringPool.ReadString(71765)
                     + string.Format(StringPool.ReadString(2407), toDatePicker7.Value)
-                    + StringPool.ReadString(2580)
                     + keyWord
                     + StringPool.ReadString(71780);
             }
@@ -115,7 +114,6 @@ namespace Quanlybanhang
                     + string.Format(StringPool.ReadString(2407), fromDatePicker3.Value)
                     + StringPool.ReadString(71765)
                     + string.Format(StringPool.ReadString(2407), toDatePicker7.Value)
-                    + StringPool.ReadString(2580)
                     + keyWord
                     + StringPool.ReadString(71780);
             }
@@ -125,7 +123,6 @@ namespace Quanlybanhang
                     + string.Format(StringPool.ReadString(2407), fromDatePicker3.Value)
                     + StringPool.ReadString(71765)
                     + string.Format(StringPool.ReadString(2407), toDatePicker7.Value)
-                    + StringPool.ReadString(2580)
                     + keyWord
                     + StringPool.ReadString(71780);
             }
@@ -135,7 +132,6 @@ namespace Quanlybanhang
                     + string.Format(StringPool.ReadString(2407), fromDatePicker3.Value)
                     + StringPool.ReadString(71765)
                     + string.Format(StringPool.ReadString(2407), toDatePicker7.Value)
-                    + StringPool.ReadString(2580)
                     + keyWord
                     + StringPool.ReadString(71780);
             }

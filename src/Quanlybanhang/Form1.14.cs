@@ -193,7 +193,7 @@ namespace Quanlybanhang
                 return;
             }
             Print_PhieuBaoHanh printForm;
-            if (resultGrid2.CurrentRow.Cells[18].Value.ToString() == Resources.StringPool.ReadString(1946))
+            if (resultGrid2.CurrentRow.Cells[18].Value.ToString() == Resources.StringPool.ReadString(1946) || resultGrid2.CurrentRow.Cells[18].Value.ToString() == "9")
             {
                 printForm = new Print_PhieuBaoHanh(resultGrid2.CurrentRow.Cells[17].Value.ToString(), 5);
                 printForm.ShowDialog();

@@ -146,8 +146,8 @@ namespace Quanlybanhang
                     .ReadString(99523) + string.Format(Resources.StringPool
                     .ReadString(2407), fromDatePicker.Value) + Resources.StringPool
                     .ReadString(71765) +
-                    string.Format(Resources.StringPool.ReadString(2407), toDatePicker.Value) + Resources.StringPool
-                    .ReadString(2580) + str_DieuKien + Resources.StringPool
+                    string.Format(Resources.StringPool.ReadString(2407), toDatePicker.Value)
+                    + str_DieuKien + Resources.StringPool
                     .ReadString(71780);
             
             Cursor.Current = Cursors.WaitCursor;

@@ -115,17 +115,15 @@ namespace Quanlybanhang
             if (xoa)
             {
                 var ketnoi = dataAccess.OpenConnection();
-                if (!dataAccess.ExecuteUpdateRepairOnly("delete from Nhom_Bao_Hanh_Hang where Ma_Nhom_Hang='" +
+                if (!dataAccess.ExecuteUpdateRepairOnly("delete from Nhom_Bao_Hanh_Hang where Ten_Nhom='" +
                     dgvSelectedReturns.CurrentRow.Cells[0].Value.ToString().Replace("'", "''") + "'"))
                 {
                     dataAccess.CloseConnection();
-                    ShowMessageDialog("Nhóm hàng đã được xóa.",
+                    ShowMessageDialog("Không xóa được nhóm hàng.",
                     "", "", "", "", "", "Dialog Sound",
                     400, 147, false);
                     return;
                 }
-                bool r = dataAccess.ExecuteUpdateRepairOnly("delete from Nhom_Bao_Hanh_Hang where Ma_Nhom_Hang='" +
-                    dgvSelectedReturns.CurrentRow.Cells[0].Value.ToString().Replace("'", "''") + "'");
 
                 ReloadGroups();
                 LoadShortSelectionResults();
@@ -139,7 +137,7 @@ namespace Quanlybanhang
             dgvSelectedReturns.Rows.Clear();
             categoryComboBox.Items.Clear();
 
-            dgvSelectedReturns.Rows.Add("");
+            dgvSelectedReturns.Rows.Add(Resources.StringPool.ReadString(68809));
             categoryComboBox.Items.Add("");
 
             try
@@ -211,27 +209,27 @@ namespace Quanlybanhang
 
             if (searchFieldComboBox.SelectedIndex == 0)
             {
-                query = "and (lower(Ma_Hang_Bao_Hanh) like N'%" + RemoveVietnameseDiacritics(searchTextBox.Text).ToLower().Replace("'", "''") + "%')";
+                query = "and (lower(Ma_Hang_Bao_Hanh) like '%" + RemoveVietnameseDiacritics(searchTextBox.Text).ToLower().Replace("'", "''") + "%')";
             }
             else if (searchFieldComboBox.SelectedIndex == 1)
             {
-                query = "and (lower(Ma_Hang_Bao_Hanh) like N'%" + RemoveVietnameseDiacritics(searchTextBox.Text).ToLower().Replace("'", "''") + "%')";
+                query = "and (lower(Ma_Hang_Bao_Hanh) like '%" + RemoveVietnameseDiacritics(searchTextBox.Text).ToLower().Replace("'", "''") + "%')";
             }
             else if (searchFieldComboBox.SelectedIndex == 2)
             {
-                query = "and (lower(Ma_Hang_Bao_Hanh) like N'%" + RemoveVietnameseDiacritics(searchTextBox.Text).ToLower().Replace("'", "''") + "%')";
+                query = "and (lower(Ma_Hang_Bao_Hanh) like '%" + RemoveVietnameseDiacritics(searchTextBox.Text).ToLower().Replace("'", "''") + "%')";
             }
             else if (searchFieldComboBox.SelectedIndex == 3)
             {
-                query = "and (Ghi_Chu like N'%" + searchTextBox.Text.Replace("'", "''") + "%')";
+                query = "and (Ghi_Chu like '%" + searchTextBox.Text.Replace("'", "''") + "%')";
             }
             else if (searchFieldComboBox.SelectedIndex == 4)
             {
-                query = "and (Khach_Hang like N'%" + searchTextBox.Text.Replace("'", "''") + "%')";
+                query = "and (Khach_Hang like '%" + searchTextBox.Text.Replace("'", "''") + "%')";
             }
             else if (searchFieldComboBox.SelectedIndex == 5)
             {
-                query = "and (Dien_Giai like N'%" + searchTextBox.Text.Replace("'", "''") + "%')";
+                query = "and (Dien_Giai like '%" + searchTextBox.Text.Replace("'", "''") + "%')";
             }
 
             string laythongtin = "";
@@ -248,7 +246,7 @@ namespace Quanlybanhang
                 return;
             }
 
-            laythongtin = "Select So_HBH, Ngay_Hang_Bao_Hanh, Ma_Hang_Bao_Hanh, Ten_Hang_Bao_Hanh, Khach_Hang, Doi_Tuong, Dien_Giai, Ngay_Goc, MaBH_TenBH_Nhom_Cap, S_Seri, Da_Nhap_Kho, Pending, Ngay_Nhap_Kho, Accepted_Status, Ghi_Chu from Hang_Bao_Hanh where (Ngay_Goc>='" + string.Format("{0}", fromDatePicker.Value) + "' and Ngay_Goc<='" + string.Format("{0}", toDatePicker5.Value) + "') " + query + " Order By Hang_Bao_Hanh.So_HBH DESC";
+            laythongtin = "Select So_HBH, Ngay_Hang_Bao_Hanh, Ma_Hang_Bao_Hanh, Ten_Hang_Bao_Hanh, Khach_Hang, Doi_Tuong, Dien_Giai, Ngay_Goc, MaBH_TenBH_Nhom_Cap, S_Seri, Da_Nhap_Kho, Pending, Ngay_Nhap_Kho, Accepted_Status, Ghi_Chu from Hang_Bao_Hanh where (Ngay_Goc>='" + string.Format("{0:yyyy-MM-dd HH:mm:ss}", fromDatePicker.Value) + "' and Ngay_Goc<='" + string.Format("{0:yyyy-MM-dd HH:mm:ss}", toDatePicker5.Value) + "') " + query + " Order By Hang_Bao_Hanh.So_HBH DESC";
             System.Windows.Forms.Cursor.Current = Cursors.WaitCursor;
             mainDataGrid.Rows.Clear();
 
@@ -265,7 +263,7 @@ namespace Quanlybanhang
                     }
                     documentKey = resultTable.Rows[rowIndex][0].ToString();
                     dateText = String.Format("{0:dd/MM/yyyy}", Convert.ToDateTime(resultTable.Rows[rowIndex][7].ToString()));
-                    entryParts = resultTable.Rows[rowIndex][8].ToString().Split(new string[] { "+++" }, StringSplitOptions.None);
+                    entryParts = resultTable.Rows[rowIndex][8].ToString().Split(new string[] { Resources.StringPool.ReadString(5562) }, StringSplitOptions.None);
                     itemCodeText = entryParts[0].ToString();
                     darcknown = Convert.ToBoolean(resultTable.Rows[rowIndex][11].ToString());
                     if (darcknown == false)

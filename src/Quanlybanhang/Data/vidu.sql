@@ -397,7 +397,7 @@ CREATE TABLE KhachHang_NhapHang (
 --   [0][1][3][5][7][8][10][11][13]), PhanMem CapNhatDonHang Load (mended literal: [1][3][6][7][8][10][13]).
 -- Explicit-list readers: 73360, 74013, 74124, 138729, 110682, 146623, 2257 (MAX(STT)), 119511.. (DanhSachNoTien).
 CREATE TABLE BangHoaDon (
-    Ma TEXT PRIMARY KEY,                    -- [0]
+    Ma TEXT NOT NULL DEFAULT '',                    -- [0]
     TongTien INTEGER NOT NULL DEFAULT 0,    -- [1]
     Ngay TEXT NOT NULL DEFAULT '',          -- [2]
     MaNV TEXT NOT NULL DEFAULT '',          -- [3]
@@ -423,7 +423,7 @@ CREATE INDEX BangHoaDon_MaKH ON BangHoaDon (MaKH);
 -- Readers: pool 1535+"_NhapHang" (Print, ThanhToan), 79045 (Part1/Form1.cs LoadReportData: same positions as
 -- LoadReport2), 78095/78460/78590, 146761, 77907 (QLBH BuildReport [0][1][2]), DanhSachNoTien(true), 83000..
 CREATE TABLE BangHoaDon_NhapHang (
-    Ma TEXT PRIMARY KEY,
+    Ma TEXT NOT NULL DEFAULT '',
     TongTien INTEGER NOT NULL DEFAULT 0,
     Ngay TEXT NOT NULL DEFAULT '',
     MaNV TEXT NOT NULL DEFAULT '',
@@ -693,6 +693,164 @@ END;
 CREATE TRIGGER SaoLuu_Xoa INSTEAD OF DELETE ON SaoLuu BEGIN
     UPDATE users SET DuongDan_Backup = '' WHERE id = OLD.NguoiDung;
 END;
+
+-- Warranty area (issue 10): tables and views for src/Quanlybanhang/Data/vidu.sql (after the sales tables).
+-- Column ORDER is part of the schema: the readers named above each table read result columns by position.
+-- The first 13 columns of BaoHanh/BaoHanh_Gui carry the sales ledger's names (p_sales draft: BangHoaDon Ma, TongTien,
+-- Ngay, MaNV, STT, DaTra, MaKH, ThoiGian, HangHoa, ThanhToan, GhiChu, Loai, TimKiem) because the INSERT fragments
+-- (2848 2853 2858 1765 74503 82574 82468 82581 82596 5471) and the SQL fragments 2364, 3279, 71111, 71165, 71216,
+-- 71257, 71308, 71765, 71780, 72486, 122907, 122936 are shared with the sales statements (notes.md §2).
+-- Dates: TEXT 'yyyy-MM-dd HH:mm:ss' ('yyyy-MM-dd' for Ngay), after the mends in mends.md. 'True'/'False' flags are
+-- C# bool.ToString() (pool 2031 / 73104).
+
+-- Received warranty tickets (phiếu nhận bảo hành; the ReturnGrid form, layout 1). [0..12] = the sales ledger layout,
+-- [13..16] = the warranty columns that pool 94102 ... 5471 append.
+-- Writers: pool 94102 (+5551/2848/2853/2858/1765/82574/74503/82468/82581/82596/94165/94180/94271/5471:
+--   QuanLyBanHang_v1.9.1/Form1.cs ProcessWarrantyOrder), 128597+122866+... (OS/CapNhatBaoHanh.cs PrintWarrantySlip,
+--   the update), 97517 (Form1.14.cs DeleteWarrantyLabelClick), root Form1.12.cs SyncWarrantyData (mended literal
+--   DELETE), GhiChu(code, 2) (missing form: GhiChu, TimKiem).
+-- Readers: view BaoHanh_KhachHang; pool 97270 (DeleteWarrantyLabelClick: [0] MaKH [1] ThoiGian), 97408 ([0] HangHoa:
+--   DeleteWarrantyLabelClick, Print.Designer.cs voucherType 1946, SyncWarrantyData mended literal), 70273
+--   (Form1.cs GenerateTicketCode: MAX(STT) of the day), Print_PhieuBaoHanh types 1, 2, 5 (missing form).
+CREATE TABLE BaoHanh (
+    Ma TEXT PRIMARY KEY,                    -- [0]  ticket code: ddMMyyyy + pool 70242 + STT
+    TongTien INTEGER NOT NULL DEFAULT 0,    -- [1]  repair total (sum of the lines' price; 0 when a price is not a number)
+    Ngay TEXT NOT NULL DEFAULT '',          -- [2]  'yyyy-MM-dd' (GenerateTicketCode counts by it: pool 2364)
+    MaNV TEXT NOT NULL DEFAULT '',          -- [3]  users.id (static_str_user); list column 3 "Mã NV"
+    STT INTEGER NOT NULL DEFAULT 0,         -- [4]  number of the ticket in its day (loginLevel)
+    DaTra INTEGER NOT NULL DEFAULT 0,       -- [5]  paid at once (= TongTien for cash, 0 for debt)
+    MaKH INTEGER NOT NULL DEFAULT 0,        -- [6]  KhachHang.Ma
+    ThoiGian TEXT NOT NULL DEFAULT '',      -- [7]  'yyyy-MM-dd HH:mm:ss' received; the list's date and date filter
+    HangHoa TEXT NOT NULL DEFAULT '',       -- [8]  packed lines, 12 fields a line, separator pool 1856 (notes §3)
+    ThanhToan TEXT NOT NULL DEFAULT '',     -- [9]  '' (the sales ledger's payment history; unused here)
+    GhiChu TEXT NOT NULL DEFAULT '',        -- [10] ticket note
+    Loai TEXT NOT NULL DEFAULT '0',         -- [11] status code (notes §4)
+    TimKiem TEXT NOT NULL DEFAULT '',       -- [12] note + ' ' + note without diacritics
+    HenTra TEXT NOT NULL DEFAULT 'False',   -- [13] 'True' = a return date was promised
+    NgayHenTra TEXT NOT NULL DEFAULT '',    -- [14] promised return date 'yyyy-MM-dd HH:mm:ss'
+    TimKiemHang TEXT NOT NULL DEFAULT '',   -- [15] ' code serial fault ...' of every line, lower case, no diacritics
+    NgayTra TEXT NOT NULL DEFAULT ''        -- [16] set at creation; set again to the return time when all is returned
+);
+CREATE INDEX BaoHanh_ThoiGian ON BaoHanh (ThoiGian);
+
+-- Items sent out for warranty (phiếu gửi bảo hành): the supplier-side twin of BaoHanh, same columns. The name is
+-- BaoHanh + pool 70264 ("_Gui"), the suffix that GenerateTicketCode(true) appends (as goods-in appends 3352).
+-- MaKH is KhachHang_NhapHang.Ma (the supplier). Loai: 71904 nothing back yet, 1946 part back, 63473 all back.
+-- Writers: 998_Quanlybanhang.Form1.cs SaveAndPrintWarranty (mended literal INSERT), CapNhatGuiBaoHanh (missing form),
+--   Form1-GuiBaoHanh.cs DeleteWarrantyClick (mended literal DELETE), GhiChu(code, 3) (missing form).
+-- Readers: view BaoHanh_Gui_DS; Form1-GuiBaoHanh.cs DeleteWarrantyClick (mended literals: [0] MaKH [1] ThoiGian;
+--   [0] HangHoa); Form1.cs GenerateTicketCode(true) (pool 70273 + 70264); Print_PhieuBaoHanh type 3 (missing form).
+CREATE TABLE BaoHanh_Gui (
+    Ma TEXT PRIMARY KEY,                    -- [0]  ddMMyyyy + pool 70253 + STT
+    TongTien INTEGER NOT NULL DEFAULT 0,    -- [1]  0
+    Ngay TEXT NOT NULL DEFAULT '',          -- [2]
+    MaNV TEXT NOT NULL DEFAULT '',          -- [3]
+    STT INTEGER NOT NULL DEFAULT 0,         -- [4]
+    DaTra INTEGER NOT NULL DEFAULT 0,       -- [5]  0
+    MaKH INTEGER NOT NULL DEFAULT 0,        -- [6]  KhachHang_NhapHang.Ma
+    ThoiGian TEXT NOT NULL DEFAULT '',      -- [7]
+    HangHoa TEXT NOT NULL DEFAULT '',       -- [8]  packed lines, same format as BaoHanh
+    ThanhToan TEXT NOT NULL DEFAULT '',     -- [9]
+    GhiChu TEXT NOT NULL DEFAULT '',        -- [10]
+    Loai TEXT NOT NULL DEFAULT '4',         -- [11] 71904 / 1946 / 63473
+    TimKiem TEXT NOT NULL DEFAULT '',       -- [12]
+    HenTra TEXT NOT NULL DEFAULT 'False',   -- [13]
+    NgayHenTra TEXT NOT NULL DEFAULT '',    -- [14]
+    TimKiemHang TEXT NOT NULL DEFAULT '',   -- [15]
+    NgayTra TEXT NOT NULL DEFAULT ''        -- [16] the time everything came back
+);
+CREATE INDEX BaoHanh_Gui_ThoiGian ON BaoHanh_Gui (ThoiGian);
+
+-- The received-ticket list and the update form: BaoHanh [0..16], then the customer's name [17], address [18],
+-- phone [19] and unaccented name [20] (the shared filters 71216 "SDT" and 71257 "TenKhongDau" use them).
+-- SELECT * readers: pool 95359 / 94749 / 95053 (Form1.13.cs RunReport: [0][3][7][8][10][11][13][14][16][17]),
+--   CapNhatBaoHanh.LoadForm (QuanLyBanHang1/1.9.1.0/.../CapNhatBaoHanh.cs, mended literal: [0][6][8][10][11][13][14]
+--   [17][18][19]).
+CREATE VIEW BaoHanh_KhachHang AS
+    SELECT b.Ma, b.TongTien, b.Ngay, b.MaNV, b.STT, b.DaTra, b.MaKH, b.ThoiGian, b.HangHoa, b.ThanhToan, b.GhiChu,
+           b.Loai, b.TimKiem, b.HenTra, b.NgayHenTra, b.TimKiemHang, b.NgayTra,
+           IFNULL(k.Ten, '') AS TenKH, IFNULL(k.DiaChi, '') AS DiaChi, IFNULL(k.DienThoai, '') AS SDT,
+           IFNULL(k.TenKhongDau, '') AS TenKhongDau
+    FROM BaoHanh b LEFT JOIN KhachHang k ON k.Ma = b.MaKH;
+
+-- The sent list in the order bh_FormKeToan.Designer.cs SearchWarrantyRecords reads (mended literal "SELECT * FROM
+-- BaoHanh_Gui_DS ..."): [0] Ma [3] MaNV [6] MaKH [7] ThoiGian [8] HangHoa [10] GhiChu [11] Loai, [14] NgayTra (shown
+-- when Loai = 63473), [15] the supplier's name (column 5 "Nơi bảo hành"); then the search columns.
+CREATE VIEW BaoHanh_Gui_DS AS
+    SELECT g.Ma, g.TongTien, g.Ngay, g.MaNV, g.STT, g.DaTra, g.MaKH, g.ThoiGian, g.HangHoa, g.ThanhToan, g.GhiChu,
+           g.Loai, g.TimKiem, g.HenTra, g.NgayTra, IFNULL(n.Ten, '') AS TenKH, g.TimKiemHang, g.NgayHenTra
+    FROM BaoHanh_Gui g LEFT JOIN KhachHang_NhapHang n ON n.Ma = g.MaKH;
+
+-- Warranty stock documents (phiếu kho bảo hành): goods moved from the main stock into the held warranty stock
+-- (LoaiPhieu '0': SoLuong -n, SoLuongGiu +n) or back (LoaiPhieu '1': SoLuong +n, SoLuongGiu -n). Table and column
+-- names are the literal ones of NhapTuKhoHang (branodex/jalvinix/Quanlybanhang/NhapTuKhoHang.cs).
+-- Writers: NhapTuKhoHang.sanpham (literal INSERT/UPDATE, mended), pool 99791 (BaoHanh_Respone.cs
+--   ProcessSelectedWarranty / ProcessCheckedWarranty), GhiChu(code, 4) (missing form: GhiChu, MaSoChungTu_KhongDau).
+-- Readers: NhapTuKhoHang.MainScreen_Load (literal: [0] lines [1] note), view PhieuNhapHang_DS.
+CREATE TABLE PhieuNhapHang (
+    SoChungTu TEXT PRIMARY KEY,                        -- [0] ddMMyyyy/n
+    NgayNhap TEXT NOT NULL DEFAULT '',                 -- [1] 'yyyy-MM-dd'
+    NguoiMua TEXT NOT NULL DEFAULT '',                 -- [2] users.id (list column 3 "Mã NV")
+    SoBan INTEGER NOT NULL DEFAULT 0,                  -- [3] number of the document in its day
+    GioNhan TEXT NOT NULL DEFAULT '',                  -- [4] 'yyyy-MM-dd HH:mm:ss' (list date and filter)
+    StrArr_HangHoaDieuChinh TEXT NOT NULL DEFAULT '',  -- [5] "code S qty S code S qty", S = pool 1856
+    GhiChu TEXT NOT NULL DEFAULT '',                   -- [6] note (list column 8)
+    MaSoChungTu_KhongDau TEXT NOT NULL DEFAULT '',     -- [7] note + '@' + note without diacritics
+    LoaiPhieu TEXT NOT NULL DEFAULT '0'                -- [8] '0' into the warranty stock, '1' back to the main stock
+);
+
+-- LoadInventoryRows' list: PhieuNhapHang [0..8] in its own order, then aliases for the fragments shared with the
+-- sales lists: ThoiGian (tail 71780), Ma = the lines (71111 "Ma LIKE": filter 5 "Tên hàng"), MaNV = the unaccented
+-- note (71308 "MaNV LIKE": filter 8 "Ghi chú"), HangHoa = the lines (99657).
+-- Readers: pool 99523 (Form1.Load_Datas_Other.cs LoadInventoryRows, SELECT *: [0][2][4][5][6][8]), 99657
+--   (BaoHanh_Respone.cs: [0] lines); filters 99359, 99394, 99431, 99482, 71111, 71308.
+CREATE VIEW PhieuNhapHang_DS AS
+    SELECT SoChungTu, NgayNhap, NguoiMua, SoBan, GioNhan, StrArr_HangHoaDieuChinh, GhiChu, MaSoChungTu_KhongDau,
+           LoaiPhieu, GioNhan AS ThoiGian, StrArr_HangHoaDieuChinh AS Ma, MaSoChungTu_KhongDau AS MaNV,
+           StrArr_HangHoaDieuChinh AS HangHoa
+    FROM PhieuNhapHang;
+
+-- Warranty receipts of the "new" receive screen (layout 0: NhanBaoHanh, mainDataGrid): one item a row. Table and
+-- column names are the literal ones of Quanlybanhang/Bao_Hanh/Form1.cs RunSearch (explicit list, read by position).
+-- Writers: NhanBaoHanh (missing form; also HangHoa.SoLuongGiu +1), pool 103848 (root Form1.15.cs
+--   OpenReceiptDocument / OpenSelectedReceiptDocuments).
+-- Readers: RunSearch (literal: [0][3][6][7][8][11][12]), pool 103678 ([0] packed [1] Ngay_Goc [2] Pending),
+--   view Hang_Bao_Hanh_Giu, Print_PhieuBaoHanh types 6 and 7 (missing form).
+CREATE TABLE Hang_Bao_Hanh (
+    So_HBH TEXT PRIMARY KEY,                      -- [0]  receipt code
+    Ngay_Hang_Bao_Hanh TEXT NOT NULL DEFAULT '',  -- [1]  'yyyy-MM-dd'
+    Ma_Hang_Bao_Hanh TEXT NOT NULL DEFAULT '',    -- [2]  item code (HangHoa.Ma); RunSearch searches lower(..)
+    Ten_Hang_Bao_Hanh TEXT NOT NULL DEFAULT '',   -- [3]  users.id of the receiver (list column 3 "Mã NV")
+    Khach_Hang TEXT NOT NULL DEFAULT '',          -- [4]  customer name (searched)
+    Doi_Tuong TEXT NOT NULL DEFAULT '',           -- [5]  warranty group: Nhom_Bao_Hanh_Hang.Ten_Nhom
+    Dien_Giai TEXT NOT NULL DEFAULT '',           -- [6]  description (searched)
+    Ngay_Goc TEXT NOT NULL DEFAULT '',            -- [7]  'yyyy-MM-dd HH:mm:ss' received (list date and filter)
+    MaBH_TenBH_Nhom_Cap TEXT NOT NULL DEFAULT '', -- [8]  packed 16 fields, separator pool 5562 (notes §3)
+    S_Seri TEXT NOT NULL DEFAULT '',              -- [9]  serial
+    Da_Nhap_Kho TEXT NOT NULL DEFAULT 'False',    -- [10] 'True' = put into the warranty stock
+    Pending TEXT NOT NULL DEFAULT 'False',        -- [11] 'False' = held, 'True' = returned to the customer
+    Ngay_Nhap_Kho TEXT NOT NULL DEFAULT '',       -- [12] return time when Pending = 'True'
+    Accepted_Status TEXT NOT NULL DEFAULT '',     -- [13] free status text
+    Ghi_Chu TEXT NOT NULL DEFAULT ''              -- [14] note (searched)
+);
+
+-- Held layout-0 receipts counted by item and warranty group.
+-- Readers: pool 69428, 69586 + group + 69069 (BanHang/Quanlybanhang/Form1.cs LoadShortSelectionResults: [0] item,
+--   [1] count (Convert.ToInt64), [2] group), 69691 (its NameTable: [0] item [1] group [2] count).
+CREATE VIEW Hang_Bao_Hanh_Giu AS
+    SELECT Ma_Hang_Bao_Hanh AS Ma, COUNT(*) AS SoLuong, Doi_Tuong AS Nhom
+    FROM Hang_Bao_Hanh WHERE Pending = 'False'
+    GROUP BY Ma_Hang_Bao_Hanh, Doi_Tuong;
+
+-- Warranty product groups (nhóm hàng bảo hành). Names are the literal ones of Quanlybanhang/Bao_Hanh/Form1.cs.
+-- Readers: ReloadGroups (literal "select Ten_Nhom from Nhom_Bao_Hanh_Hang", [0]), NhomSanPhamBaoHanh(name) and
+--   NhanBaoHanh.CapNhatNhomBaoHanh (missing forms). Writers: NhomSanPhamBaoHanh (missing form), OnDeleteGroupClick2
+--   (literal delete, mended to Ten_Nhom: the grid cell it passes holds the name).
+CREATE TABLE Nhom_Bao_Hanh_Hang (
+    Ma_Nhom_Hang INTEGER PRIMARY KEY AUTOINCREMENT,
+    Ten_Nhom TEXT NOT NULL UNIQUE,
+    GhiChu TEXT NOT NULL DEFAULT ''
+);
 
 INSERT INTO group_users (name, bool_ManHinh_BanHang, bool_ManHinh_BanHang_BanHang, bool_ManHinh_BanHang_BaoCao, bool_ManHinh_BanHang_CapNhatCongNo, bool_ManHinh_BanHang_CapNhatDonHang, bool_ManHinh_BanHang_CongNo, bool_ManHinh_BanHang_KhachHang, bool_ManHinh_BanHang_KhachHang_Export, bool_ManHinh_BanHang_KhachHang_Import, bool_ManHinh_BanHang_KhachHang_Sua, bool_ManHinh_BanHang_KhachHang_SuaNhom, bool_ManHinh_BanHang_KhachHang_Them, bool_ManHinh_BanHang_KhachHang_ThemNhom, bool_ManHinh_BanHang_KhachHang_Xoa, bool_ManHinh_BanHang_KhachHang_XoaNhom, bool_ManHinh_BanHang_XoaDonHang, bool_ManHinh_BaoHanh, bool_ManHinh_BaoHanh_CapNhatGuiBaoHanh, bool_ManHinh_BaoHanh_CapNhatNhanBaoHanh, bool_ManHinh_BaoHanh_GuiBaoHanh, bool_ManHinh_BaoHanh_NhanBaoHanh, bool_ManHinh_BaoHanh_TonKho, bool_ManHinh_BaoHanh_TonKho_CapNhat, bool_ManHinh_BaoHanh_TonKho_Nhap, bool_ManHinh_BaoHanh_TonKho_Xoa, bool_ManHinh_BaoHanh_XoaGuiBaoHanh, bool_ManHinh_BaoHanh_XoaNhanBaoHanh, bool_ManHinh_HangHoa, bool_ManHinh_HangHoa_Export, bool_ManHinh_HangHoa_HangHoa, bool_ManHinh_HangHoa_HienThiGiaMua, bool_ManHinh_HangHoa_Import, bool_ManHinh_HangHoa_SuaHangHoa, bool_ManHinh_HangHoa_SuaNhom, bool_ManHinh_HangHoa_ThemHangHoa, bool_ManHinh_HangHoa_ThemNhom, bool_ManHinh_HangHoa_TonKho, bool_ManHinh_HangHoa_XoaHangHoa, bool_ManHinh_HangHoa_XoaNhom, bool_ManHinh_MayChuDuLieu, bool_ManHinh_NgayLamViec, bool_ManHinh_NhanVien, bool_ManHinh_NhanVien_NhanVien, bool_ManHinh_NhanVien_PhanQuyen, bool_ManHinh_NhanVien_SuaNhom, bool_ManHinh_NhanVien_ThemNhom, bool_ManHinh_NhanVien_XoaNhom, bool_ManHinh_NhapHang, bool_ManHinh_NhapHang_BaoCao, bool_ManHinh_NhapHang_CapNhatCongNo, bool_ManHinh_NhapHang_CapNhatDonHang, bool_ManHinh_NhapHang_CongNo, bool_ManHinh_NhapHang_KhachHang, bool_ManHinh_NhapHang_KhachHang_Export, bool_ManHinh_NhapHang_KhachHang_Import, bool_ManHinh_NhapHang_KhachHang_Sua, bool_ManHinh_NhapHang_KhachHang_SuaNhom, bool_ManHinh_NhapHang_KhachHang_Them, bool_ManHinh_NhapHang_KhachHang_ThemNhom, bool_ManHinh_NhapHang_KhachHang_Xoa, bool_ManHinh_NhapHang_KhachHang_XoaNhom, bool_ManHinh_NhapHang_NhapHang, bool_ManHinh_NhapHang_TraHang, bool_ManHinh_NhapHang_XoaDonHang, bool_ManHinh_PhucHoiDuLieu, bool_ManHinh_TenPhieuIn, bool_ManHinh_ThongKe, bool_ManHinh_ThongKe_DoanhSo, bool_ManHinh_ThongKe_DoanhThu, bool_ManHinh_ThongKe_LoiNhuan, bool_ManHinh_ThuChi, bool_ManHinh_ThuChi_SuaThuChi, bool_ManHinh_ThuChi_ThemThuChi, bool_ManHinh_ThuChi_ThuChi, bool_ManHinh_ThuChi_XoaThuChi) VALUES ('Administrator', 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1);
 INSERT INTO users (id, name, NgayTao, group_users, password, loai_user) VALUES ('admin', 'Quản trị', '2026-01-01 00:00:00', 'Administrator', 'admin', '0');

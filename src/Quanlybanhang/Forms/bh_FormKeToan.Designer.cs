@@ -14,39 +14,39 @@ namespace Quanlybanhang
             string LoaiTinhHang = "";
             if (modeComboBox.SelectedIndex == 0)
             {
-                LoaiTinhHang = " and lower(bh_HangHoa.MaHang) like '%" + RemoveVietnameseDiacritics(searchTextBox7.Text).ToLower().Replace("'", "''") + "%' ";
+                LoaiTinhHang = " AND TimKiemHang LIKE '%" + RemoveVietnameseDiacritics(searchTextBox7.Text).ToLower().Replace("'", "''") + "%' ";
             }
             else if (modeComboBox.SelectedIndex == 1)
             {
-                LoaiTinhHang = " and not(LoaiPhieu = 1 and IsBaoHanh = 0)";
+                LoaiTinhHang = " AND Loai = '" + Resources.StringPool.ReadString(71904) + "'";
             }
             else if (modeComboBox.SelectedIndex == 2)
             {
-                LoaiTinhHang = " and not(LoaiPhieu = -6 and IsBaoHanh = 0)";
+                LoaiTinhHang = " AND Loai = '" + Resources.StringPool.ReadString(63473) + "'";
             }
             else if (modeComboBox.SelectedIndex == 3)
             {
-                LoaiTinhHang = " and not(LoaiPhieu = 1 and IsBaoHanh = 0)";
+                LoaiTinhHang = " AND Loai = '" + Resources.StringPool.ReadString(1946) + "'";
             }
             else if (modeComboBox.SelectedIndex == 5)
             {
-                LoaiTinhHang = " and LoaiPhieu=" + ToSqlNumberLiteral(searchTextBox7.Text) + "";
+                LoaiTinhHang = " AND Ma LIKE '%" + searchTextBox7.Text.Replace("'", "''") + "%'";
             }
             else if (modeComboBox.SelectedIndex == 6)
             {
-                LoaiTinhHang = " and [HinhThucThanhToan]=" + ToSqlNumberLiteral(searchTextBox7.Text) + "";
+                LoaiTinhHang = " AND TenKH LIKE '%" + searchTextBox7.Text.Replace("'", "''") + "%'";
             }
             else if (modeComboBox.SelectedIndex == 7)
             {
-                LoaiTinhHang = " and bh_tb_ChietKhau.UuDaiKhachHang like N'%" + RemoveVietnameseDiacritics(searchTextBox7.Text).Replace("'", "''") + "%'";
+                LoaiTinhHang = " AND TimKiem LIKE '%" + RemoveVietnameseDiacritics(searchTextBox7.Text).Replace("'", "''") + "%'";
             }
             else if (modeComboBox.SelectedIndex == 8)
             {
-                LoaiTinhHang = " and [MaNhanVien]=" + ToSqlNumberLiteral(searchTextBox7.Text) + "";
+                LoaiTinhHang = " AND MaNV LIKE '%" + searchTextBox7.Text.Replace("'", "''") + "%'";
             }
             else if (modeComboBox.SelectedIndex == 9)
             {
-                LoaiTinhHang = " and [KhuyenMai]=" + ToSqlNumberLiteral(searchTextBox7.Text) + "";
+                LoaiTinhHang = " AND HangHoa LIKE '%" + searchTextBox7.Text.Replace("'", "''") + "%'";
             }
             string Sql = "";
 
@@ -61,15 +61,15 @@ namespace Quanlybanhang
             }
             if (modeComboBox.SelectedIndex == 1)
             {
-                Sql = "select tb_CongNoKhachHang.STT,NgayThangNam,MaKhachHang,TongTienHangChua_VAT_din,bh_tb_ChietKhau.UuDaiKhachHang,TongTienHang_VAT_din,LyDoThu,TenNguoiThu,LoaiPhieu,TenNhaCungCap,sdtNguoiThu,IsSua from tb_CongNoKhachHang inner join bh_tb_ChietKhau on bh_tb_ChietKhau.MaPhieuThu=tb_CongNoKhachHang.STT  inner join bh_HangHoa on convert(nvarchar(50),bh_HangHoa.STT)=bh_tb_ChietKhau.MaHangHoa  inner join khcc_NhaCungCap on MaKhachHang=khcc_NhaCungCap.STT where NgayThangNam >= '" + string.Format("{0:s}", dateTimeTSC.Value) + "' and NgayThangNam <= '" + string.Format("{0:s}", dateTimeTSC2.Value) + "' and IsNhaCungCap = 0 and (LoaiPhieu = -1 or LoaiPhieu = -4 or LoaiPhieu = -6) " + LoaiTinhHang + " ";
+                Sql = "SELECT * FROM BaoHanh_Gui_DS WHERE ThoiGian >= '" + string.Format("{0:yyyy-MM-dd HH:mm:ss}", dateTimeTSC.Value) + "' AND ThoiGian <= '" + string.Format("{0:yyyy-MM-dd HH:mm:ss}", dateTimeTSC2.Value) + "'" + LoaiTinhHang + " ORDER BY ThoiGian DESC";
             }
             else if (filterComboBox3.SelectedIndex == 2)
             {
-                Sql = "select STT,NgayThangNam,MaKhachHang,TongTienHangChua_VAT_din,UuDaiCuoiHoaDon,TongTienHang_VAT_din,LyDoThu,TenNguoiThu,LoaiPhieu,TenNhaCungCap,sdtNguoiThu,IsSua from tb_CongNoKhachHang inner join khcc_NhaCungCap on MaKhachHang=khcc_NhaCungCap.STT where NgayThangNam >= '" + string.Format("{0:s}", dateTimeTSC.Value) + "' and NgayThangNam <= '" + string.Format("{0:s}", dateTimeTSC2.Value) + "' and IsNhaCungCap = 0 and (LoaiPhieu = -4) " + LoaiTinhHang + "";
+                Sql = "SELECT * FROM BaoHanh_Gui_DS WHERE ThoiGian >= '" + string.Format("{0:yyyy-MM-dd HH:mm:ss}", dateTimeTSC.Value) + "' AND ThoiGian <= '" + string.Format("{0:yyyy-MM-dd HH:mm:ss}", dateTimeTSC2.Value) + "'" + LoaiTinhHang + " ORDER BY ThoiGian DESC";
             }
             else
             {
-                Sql = "select STT,NgayThangNam,MaKhachHang,TongTienHangChua_VAT_din,ChietKhau,TongTienHang_VAT_din,LyDoThu,TenNguoiThu,LoaiPhieu,TenNhaCungCap,sdtNguoiThu,IsSua from tb_CongNoKhachHang inner join khcc_NhaCungCap on MaKhachHang=khcc_NhaCungCap.STT where NgayThangNam >= '" + string.Format("{0:s}", dateTimeTSC.Value) + "' and NgayThangNam <= '" + string.Format("{0:s}", dateTimeTSC2.Value) + "' and IsNhaCungCap = 0 and (LoaiPhieu = -4 or LoaiPhieu = -6) " + LoaiTinhHang + "";
+                Sql = "SELECT * FROM BaoHanh_Gui_DS WHERE ThoiGian >= '" + string.Format("{0:yyyy-MM-dd HH:mm:ss}", dateTimeTSC.Value) + "' AND ThoiGian <= '" + string.Format("{0:yyyy-MM-dd HH:mm:ss}", dateTimeTSC2.Value) + "'" + LoaiTinhHang + " ORDER BY ThoiGian DESC";
             }
 
             System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.WaitCursor;
@@ -86,7 +86,7 @@ namespace Quanlybanhang
                     documentKey = resultTable.Rows[rowIndex][0].ToString();
                     dateText = String.Format("{0:dd/MM/yyyy}", Convert.ToDateTime(resultTable.Rows[rowIndex][7].ToString()));
 
-                    if (resultTable.Rows[rowIndex][11].ToString() == "1")
+                    if (resultTable.Rows[rowIndex][11].ToString() == Resources.StringPool.ReadString(63473))
                     {
                         completedDateText = String.Format("{0:dd/MM/yyyy}", Convert.ToDateTime(resultTable.Rows[rowIndex][14].ToString()));
                     }
@@ -95,12 +95,12 @@ namespace Quanlybanhang
                         completedDateText = "";
                     }
 
-                    warrantyGrid.Rows.Add((rowIndex + 1).ToString(), Resources.ImageResources.Checked_Checkbox_256, dateText, resultTable.Rows[rowIndex][3].ToString(), documentKey, itemCodeText, "", "", "", "", "", completedDateText, resultTable.Rows[rowIndex][10].ToString(), "Sửa", documentKey, resultTable.Rows[rowIndex][11].ToString(), resultTable.Rows[rowIndex][3].ToString(), "");
+                    warrantyGrid.Rows.Add((rowIndex + 1).ToString(), Resources.ImageResources.Checked_Checkbox_256, dateText, resultTable.Rows[rowIndex][3].ToString(), documentKey, itemCodeText, "", "", "", "", "", completedDateText, resultTable.Rows[rowIndex][10].ToString(), Resources.StringPool.ReadString(2031), documentKey, resultTable.Rows[rowIndex][11].ToString(), resultTable.Rows[rowIndex][3].ToString(), "");
 
                     warrantyGrid.Rows[warrantyGrid.RowCount - 1].DefaultCellStyle.ForeColor = Color.White;
                     warrantyGrid.Rows[warrantyGrid.RowCount - 1].DefaultCellStyle.BackColor = Color.DeepSkyBlue;
 
-                    entryParts = resultTable.Rows[rowIndex][8].ToString().Split(new[] { "ʘ‿ʘ" }, StringSplitOptions.None);
+                    entryParts = resultTable.Rows[rowIndex][8].ToString().Split(new[] { Resources.StringPool.ReadString(1856) }, StringSplitOptions.None);
                     splitCount = 0;
                     for (int d = 0; d < entryParts.Length; d += 12)
                     {
@@ -125,9 +125,9 @@ namespace Quanlybanhang
                                 splitNote = entryParts[d + 5].ToString();
                                 splitStatus = entryParts[d + 6].ToString();
 
-                                if (entryParts[d + 8].ToString() == "Sửa")
+                                if (entryParts[d + 8].ToString() == Resources.StringPool.ReadString(2031))
                                 {
-                                    warrantyGrid.Rows.Add("", null, "", "", "", "", itemName, splitDescription, splitQuantity, currentValue, splitStatus, "", "", "", documentKey, resultTable.Rows[rowIndex][11].ToString(), resultTable.Rows[rowIndex][3].ToString(), "Sửa");
+                                    warrantyGrid.Rows.Add("", null, "", "", "", "", itemName, splitDescription, splitQuantity, currentValue, splitStatus, "", "", "", documentKey, resultTable.Rows[rowIndex][11].ToString(), resultTable.Rows[rowIndex][3].ToString(), Resources.StringPool.ReadString(95661));
                                 }
                                 else
                                 {
@@ -154,9 +154,9 @@ namespace Quanlybanhang
                             splitNote = entryParts[d + 5].ToString();
                             splitStatus = entryParts[d + 6].ToString();
 
-                            if (entryParts[d + 8].ToString() == "Sửa")
+                            if (entryParts[d + 8].ToString() == Resources.StringPool.ReadString(2031))
                             {
-                                warrantyGrid.Rows.Add("", null, "", "", "", "", itemName, splitDescription, splitQuantity, currentValue, splitStatus, "", "", "", documentKey, resultTable.Rows[rowIndex][11].ToString(), resultTable.Rows[rowIndex][3].ToString(), "Sửa");
+                                warrantyGrid.Rows.Add("", null, "", "", "", "", itemName, splitDescription, splitQuantity, currentValue, splitStatus, "", "", "", documentKey, resultTable.Rows[rowIndex][11].ToString(), resultTable.Rows[rowIndex][3].ToString(), Resources.StringPool.ReadString(95661));
                             }
                             else
                             {

@@ -13,7 +13,7 @@ namespace Quanlybanhang
 			string str = "";
 			if (Form1.int_GiaoDienBaoHanh == 0)
 			{
-				str = "(đổi)";
+				str = "";
 			}
 			if (this.itemsGrid.Rows.Count == 0)
 			{
@@ -57,7 +57,7 @@ namespace Quanlybanhang
 				while (this.rowIndex < this.itemsGrid.RowCount)
 				{
 					string[] query = new string[5];
-					query[0] = "Select * From Baohanh Where Sobaohanh = ";
+					query[0] = "SELECT CAST(SoLuongGiu AS INTEGER) FROM HangHoa WHERE Ma =";
 					query[1] = str;
 					query[2] = " '";
 					query[3] = this.itemsGrid.Rows[this.rowIndex].Cells[0].Value.ToString().Replace("'", "''");
@@ -66,7 +66,7 @@ namespace Quanlybanhang
 					if (this.resultTable.Rows.Count > 0)
 					{
 						this.storedValue = Convert.ToInt64(this.resultTable.Rows[0][0].ToString());
-						this.enteredValue = Convert.ToInt64(this.itemsGrid.Rows[this.rowIndex].Cells[3].Value.ToString().Replace(".", ""));
+						this.enteredValue = Convert.ToInt64(this.itemsGrid.Rows[this.rowIndex].Cells[3].Value.ToString().Replace(",", ""));
 						if (this.enteredValue > this.storedValue)
 						{
 							this.dataAccess.CloseConnection();
@@ -92,25 +92,25 @@ namespace Quanlybanhang
 						object[] parts = new object[21];
 						parts[0] = this.itemName;
 						parts[1] = this.itemsGrid.Rows[this.rowIndex].Cells[0].Value.ToString();
-						parts[2] = "-";
+						parts[2] = Resources.StringPool.ReadString(1856);
 						parts[3] = this.itemsGrid.Rows[this.rowIndex].Cells[1].Value.ToString();
-						parts[4] = "-";
+						parts[4] = Resources.StringPool.ReadString(1856);
 						parts[5] = this.itemsGrid.Rows[this.rowIndex].Cells[2].Value.ToString();
-						parts[6] = "-";
+						parts[6] = Resources.StringPool.ReadString(1856);
 						parts[7] = this.itemsGrid.Rows[this.rowIndex].Cells[3].Value.ToString();
-						parts[8] = "-";
-						parts[9] = this.itemsGrid.Rows[this.rowIndex].Cells[4].Value.ToString();
-						parts[10] = "-";
+						parts[8] = Resources.StringPool.ReadString(1856);
+						parts[9] = "0" + Resources.StringPool.ReadString(1856) + Resources.StringPool.ReadString(1856) + this.itemsGrid.Rows[this.rowIndex].Cells[4].Value.ToString();
+						parts[10] = Resources.StringPool.ReadString(1856);
 						parts[11] = this.itemsGrid.Rows[this.rowIndex].Cells[5].Value.ToString();
-						parts[12] = "-";
-						parts[13] = 1;
-						parts[14] = "-";
+						parts[12] = Resources.StringPool.ReadString(1856);
+						parts[13] = Resources.StringPool.ReadString(73104);
+						parts[14] = Resources.StringPool.ReadString(1856);
 						parts[15] = 2;
-						parts[16] = "-";
+						parts[16] = Resources.StringPool.ReadString(1856);
 						parts[17] = 3;
-						parts[18] = "-";
+						parts[18] = Resources.StringPool.ReadString(1856);
 						parts[19] = 4;
-						parts[20] = "-";
+						parts[20] = Resources.StringPool.ReadString(1856);
 						this.itemName = string.Concat(parts);
 						string[] names = new string[9];
 						names[0] = this.itemNames;
@@ -133,44 +133,44 @@ namespace Quanlybanhang
 				this.itemNames = this.RemoveVietnameseDiacritics(this.itemNames).ToLower();
 				this.warrantyCode = this.GenerateTicketCode(true);
 				DateTime value = DateTime.Now;
-				this.currentDate = value.ToShortDateString();
+				this.currentDate = value.ToString("yyyy-MM-dd");
 				value = DateTime.Now;
-				this.dateText = value.ToString();
+				this.dateText = value.ToString("yyyy-MM-dd HH:mm:ss");
 				if (Form1.bool_ChinhSuaNgayLamViec)
 				{
 					this.workDatePicker.Text = Form1.str_NgayLamViec;
 					value = this.workDatePicker.Value;
-					this.currentDate = value.ToShortDateString();
+					this.currentDate = value.ToString("yyyy-MM-dd");
 					value = this.workDatePicker.Value;
-					this.dateText = value.ToString();
+					this.dateText = value.ToString("yyyy-MM-dd HH:mm:ss");
 				}
 				object[] values = new object[25];
-				values[0] = "\r\n\t\t\t\t\t\t<tr>\r\n\t\t\t\t\t\t<td >";
+				values[0] = "INSERT INTO BaoHanh_Gui VALUES('";
 				values[1] = this.warrantyCode;
-				values[2] = "</td>\r\n\t\t\t\t\t\t<td >";
+				values[2] = Resources.StringPool.ReadString(5551);
 				values[3] = this.currentDate;
-				values[4] = "</td>\r\n\t\t\t\t\t\t<td >";
+				values[4] = Resources.StringPool.ReadString(2858);
 				values[5] = Form1.static_str_user;
-				values[6] = "</td>\r\n\t\t\t\t\t\t<td >";
+				values[6] = Resources.StringPool.ReadString(2848);
 				values[7] = this.loginLevel;
-				values[8] = "</td>\r\n\t\t\t\t\t\t<td >";
+				values[8] = Resources.StringPool.ReadString(82574);
 				values[9] = this.OriginTextBox.Text.Replace("'", "''");
-				values[10] = "</td>\r\n\t\t\t\t\t\t<td >";
+				values[10] = Resources.StringPool.ReadString(2853);
 				values[11] = this.dateText;
-				values[12] = "</td>\r\n\t\t\t\t\t\t<td >";
+				values[12] = Resources.StringPool.ReadString(2858);
 				values[13] = this.itemName.Replace("'", "''");
-				values[14] = "</td>\r\n\t\t\t\t\t\t<td >";
+				values[14] = Resources.StringPool.ReadString(74503);
 				values[15] = this.ExtraTextBox.Text;
-				values[16] = "</td>\r\n\t\t\t\t\t\t<td >";
+				values[16] = "','" + Resources.StringPool.ReadString(71904) + "','";
 				values[17] = this.ExtraTextBox.Text;
-				values[18] = "-";
+				values[18] = Resources.StringPool.ReadString(1964);
 				values[19] = this.RemoveVietnameseDiacritics(this.ExtraTextBox.Text);
-				values[20] = "</td>\r\n\t\t\t\t\t\t<td >";
+				values[20] = "','False','','";
 				values[21] = this.itemNames.Replace("'", "''");
-				values[22] = "</td>\r\n\t\t\t\t\t\t<td >";
+				values[22] = Resources.StringPool.ReadString(2858);
 				DateTime value2 = DateTime.Now;
-				values[23] = value2.ToShortDateString();
-				values[24] = "</td>\r\n\t\t\t\t\t\t</tr>\r\n\t\t\t\t\t\t\t\t\t\t\r\n\t\t\t\t\t\t";
+				values[23] = value2.ToString("yyyy-MM-dd HH:mm:ss");
+				values[24] = Resources.StringPool.ReadString(5471);
 				this.sqlQuery = string.Concat(values);
 				if (!this.dataAccess.ExecuteUpdateRepairOnly(this.sqlQuery))
 				{
@@ -182,11 +182,11 @@ namespace Quanlybanhang
 				while (this.rowIndex < this.itemsGrid.RowCount)
 				{
 					object[] update = new object[7];
-					update[0] = "\r\n\t\t\t\t\t\t<tr>\r\n\t\t\t\t\t\t<td>";
+					update[0] = Resources.StringPool.ReadString(73910);
 					update[1] = str;
-					update[2] = "</td><td>";
-					update[3] = Convert.ToInt64(this.itemsGrid.Rows[this.rowIndex].Cells[3].Value.ToString().Replace(".", ""));
-					update[4] = "</td><td>";
+					update[2] = "";
+					update[3] = Convert.ToInt64(this.itemsGrid.Rows[this.rowIndex].Cells[3].Value.ToString().Replace(",", ""));
+					update[4] = Resources.StringPool.ReadString(73780);
 					update[5] = this.itemsGrid.Rows[this.rowIndex].Cells[0].Value.ToString().Replace("'", "''");
 					update[6] = "'";
 					this.sqlQuery = string.Concat(update);
@@ -238,7 +238,7 @@ namespace Quanlybanhang
 					{
 						if (this.resultGrid2.Rows[this.rowIndex].Cells[16].Value.ToString() != "")
 						{
-							this.resultGrid2.Rows[this.rowIndex].Cells[16].Value = "=";
+							this.resultGrid2.Rows[this.rowIndex].Cells[16].Value = Resources.StringPool.ReadString(73104);
 							this.resultGrid2.Rows[this.rowIndex].Cells[1].Value = Resources.ImageResources.Unchecked_Checkbox_256;
 							this.resultGrid2.Rows[this.rowIndex].DefaultCellStyle.BackColor = Color.White;
 							this.resultGrid2.Rows[this.rowIndex].DefaultCellStyle.ForeColor = Color.Black;
@@ -260,7 +260,7 @@ namespace Quanlybanhang
 				{
 					if (this.resultGrid2.Rows[this.rowIndex].Cells[16].Value.ToString() != "")
 					{
-						this.resultGrid2.Rows[this.rowIndex].Cells[16].Value = "OK";
+						this.resultGrid2.Rows[this.rowIndex].Cells[16].Value = Resources.StringPool.ReadString(2031);
 						this.resultGrid2.Rows[this.rowIndex].Cells[1].Value = Resources.ImageResources.Checked_Checkbox_256;
 						this.resultGrid2.Rows[this.rowIndex].DefaultCellStyle.BackColor = Color.DeepSkyBlue;
 						this.resultGrid2.Rows[this.rowIndex].DefaultCellStyle.ForeColor = Color.White;

@@ -201,7 +201,7 @@ namespace Quanlybanhang
                 str = "Select StrArr_HangHoaDieuChinh , GhiChu from PhieuNhapHang  WHERE SoChungTu ='" + chuan_sql(str_madonhang) + "'";
                 tbl = DataAccess.QueryTable(str);
                 txt_thanhtien.Text = tbl.Rows[0][1].ToString();
-                sub_str = tbl.Rows[0][0].ToString().Split(new string[] { "||" }, StringSplitOptions.None);
+                sub_str = tbl.Rows[0][0].ToString().Split(new string[] { Resources.StringPool.ReadString(1856) }, StringSplitOptions.None);
                 for (int i = 0; i < sub_str.Length; i += 2)
                 {
                     manhomhang = sub_str[i].ToString();
@@ -493,7 +493,7 @@ namespace Quanlybanhang
             string tam = "";
             try
             {
-                tam = "Select Top 1 SoHoaDon From HoaDonBanHang Where Thoigian >='" + str_Ngay + "' ORDER BY ID Desc";
+                tam = "Select MAX(SoBan) From PhieuNhapHang Where NgayNhap = date('" + str_Ngay + "')";
                 tbl = DataAccess.QueryTable(tam);
                 if (tbl.Rows.Count > 0)
                 {
@@ -530,8 +530,8 @@ namespace Quanlybanhang
                 string str_nguoi;
                 string str_hthucthanhtoan;
                 DateTime tamm = System.DateTime.Now;
-                str_nguoi = tamm.ToShortDateString();
-                str_hthucthanhtoan = System.DateTime.Now.ToString();
+                str_nguoi = tamm.ToString("yyyy-MM-dd");
+                str_hthucthanhtoan = System.DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
                 if (float_so == 0)
                 {
                     for (int i = 0; i < datagrid_donhang.RowCount; i++)
@@ -564,13 +564,13 @@ namespace Quanlybanhang
                         }
                         try
                         {
-                            sub_str = new string[] { str_soluong, datagrid_donhang.Rows[i].Cells[0].Value.ToString(), "||", datagrid_donhang.Rows[i].Cells[1].Value.ToString(), "||" };
+                            sub_str = new string[] { str_soluong, datagrid_donhang.Rows[i].Cells[0].Value.ToString(), Resources.StringPool.ReadString(1856), datagrid_donhang.Rows[i].Cells[1].Value.ToString(), Resources.StringPool.ReadString(1856) };
                             str_soluong = string.Concat(sub_str);
                         }
                         catch { }
                     }
-                    str_soluong = str_soluong.Remove(str_soluong.Length - "||".Length);
-                    str = "Insert Into PhieuNhapHang(SoChungTu,NgayNhap,NguoiMua,SoBan,GioNhan,StrArr_HangHoaDieuChinh,GhiChu,MaSoChungTu_KhongDau,LoaiPhieu) Values(N'" + tam + "',N'" + str_nguoi + "',N'" + chuan_sql(Form1.static_str_user) + "'," + lan + ",N'" + str_hthucthanhtoan + "',N'" + chuan_sql(str_soluong) + "',N'" + chuan_sql(txt_thanhtien.Text) + "',N'" + chuan_sql(txt_thanhtien.Text) + "@" + chuan_sql(Nhap(txt_thanhtien.Text)) + "',N'0')";
+                    str_soluong = str_soluong.Remove(str_soluong.Length - Resources.StringPool.ReadString(1856).Length);
+                    str = "Insert Into PhieuNhapHang(SoChungTu,NgayNhap,NguoiMua,SoBan,GioNhan,StrArr_HangHoaDieuChinh,GhiChu,MaSoChungTu_KhongDau,LoaiPhieu) Values('" + tam + "','" + str_nguoi + "','" + chuan_sql(Form1.static_str_user) + "'," + lan + ",'" + str_hthucthanhtoan + "','" + chuan_sql(str_soluong) + "','" + chuan_sql(txt_thanhtien.Text) + "','" + chuan_sql(txt_thanhtien.Text) + "@" + chuan_sql(Nhap(txt_thanhtien.Text)) + "','0')";
                     if (!DataAccess.ExecuteUpdateRepairOnly(str))
                     {
                         DataAccess.CloseConnection();
@@ -582,7 +582,7 @@ namespace Quanlybanhang
                         int_count = Convert.ToInt64(datagrid_donhang.Rows[i].Cells[1].Value.ToString().Replace(".",""));
                         str = "update Hanghoa set SoLuong =SoLuong-" + int_count + " where Ma='" + chuan_sql(datagrid_donhang.Rows[i].Cells[0].Value.ToString()) + "'";
                         DataAccess.ExecuteUpdateRepairOnly(str);
-                        str = "update Hanghoa set SoLuongChuyen =SoLuongChuyen+" + int_count + " where Ma='" + chuan_sql(datagrid_donhang.Rows[i].Cells[0].Value.ToString()) + "'";
+                        str = "update Hanghoa set SoLuongGiu =SoLuongGiu+" + int_count + " where Ma='" + chuan_sql(datagrid_donhang.Rows[i].Cells[0].Value.ToString()) + "'";
                         bool timm = DataAccess.ExecuteUpdateRepairOnly(str);
                     }
                 }
@@ -657,13 +657,13 @@ namespace Quanlybanhang
                         }
                         try
                         {
-                            sub_str = new string[] { str_soluong, datagrid_donhang.Rows[i].Cells[0].Value.ToString(), "||", datagrid_donhang.Rows[i].Cells[1].Value.ToString(), "||" };
+                            sub_str = new string[] { str_soluong, datagrid_donhang.Rows[i].Cells[0].Value.ToString(), Resources.StringPool.ReadString(1856), datagrid_donhang.Rows[i].Cells[1].Value.ToString(), Resources.StringPool.ReadString(1856) };
                             str_soluong = string.Concat(sub_str);
                         }
                         catch { }
                     }
-                    str_soluong = str_soluong.Remove(str_soluong.Length - "||".Length);
-                    str = "update PhieuNhapHang set StrArr_HangHoaDieuChinh=N'" + chuan_sql(str_soluong) + "', GhiChu=N'" + chuan_sql(txt_thanhtien.Text) + "', MaSoChungTu_KhongDau=N'" + chuan_sql(txt_thanhtien.Text) + "@" + chuan_sql(Nhap(txt_thanhtien.Text)) + "' where SoChungTu='" + chuan_sql(str_madonhang) + "'";
+                    str_soluong = str_soluong.Remove(str_soluong.Length - Resources.StringPool.ReadString(1856).Length);
+                    str = "update PhieuNhapHang set StrArr_HangHoaDieuChinh='" + chuan_sql(str_soluong) + "', GhiChu='" + chuan_sql(txt_thanhtien.Text) + "', MaSoChungTu_KhongDau='" + chuan_sql(txt_thanhtien.Text) + "@" + chuan_sql(Nhap(txt_thanhtien.Text)) + "' where SoChungTu='" + chuan_sql(str_madonhang) + "'";
                     if (!DataAccess.ExecuteUpdateRepairOnly(str))
                     {
                         DataAccess.CloseConnection();
@@ -675,7 +675,7 @@ namespace Quanlybanhang
                         int_count = Convert.ToInt64(datagrid_donhang.Rows[i].Cells[1].Value.ToString().Replace(".",""));
                         str = "update Hanghoa set SoLuong =SoLuong-" + int_count + " where Ma='" + chuan_sql(datagrid_donhang.Rows[i].Cells[0].Value.ToString()) + "'";
                         DataAccess.ExecuteUpdateRepairOnly(str);
-                        str = "update Hanghoa set SoLuongChuyen =SoLuongChuyen+" + int_count + " where Ma='" + chuan_sql(datagrid_donhang.Rows[i].Cells[0].Value.ToString()) + "'";
+                        str = "update Hanghoa set SoLuongGiu =SoLuongGiu+" + int_count + " where Ma='" + chuan_sql(datagrid_donhang.Rows[i].Cells[0].Value.ToString()) + "'";
                         DataAccess.ExecuteUpdateRepairOnly(str);
                     }
                     for (int i = 0; i < tblhanghoadc.Rows.Count; i++)
@@ -683,7 +683,7 @@ namespace Quanlybanhang
                         int_count = Convert.ToInt64(tblhanghoadc.Rows[i][1].ToString().Replace(".", ""));
                         str = "update Hanghoa set SoLuong =SoLuong+" + int_count + " where Ma='" + chuan_sql(tblhanghoadc.Rows[i][0].ToString()) + "'";
                         DataAccess.ExecuteUpdateRepairOnly(str);
-                        str = "update Hanghoa set SoLuongChuyen =SoLuongChuyen-" + int_count + " where Ma='" + chuan_sql(tblhanghoadc.Rows[i][0].ToString()) + "'";
+                        str = "update Hanghoa set SoLuongGiu =SoLuongGiu-" + int_count + " where Ma='" + chuan_sql(tblhanghoadc.Rows[i][0].ToString()) + "'";
                         DataAccess.ExecuteUpdateRepairOnly(str);
                     }
                 }
@@ -718,13 +718,13 @@ namespace Quanlybanhang
                         }
                         try
                         {
-                            sub_str = new string[] { str_soluong, datagrid_donhang.Rows[i].Cells[0].Value.ToString(), "||", datagrid_donhang.Rows[i].Cells[1].Value.ToString(), "||" };
+                            sub_str = new string[] { str_soluong, datagrid_donhang.Rows[i].Cells[0].Value.ToString(), Resources.StringPool.ReadString(1856), datagrid_donhang.Rows[i].Cells[1].Value.ToString(), Resources.StringPool.ReadString(1856) };
                             str_soluong = string.Concat(sub_str);
                         }
                         catch { }
                     }
-                    str_soluong = str_soluong.Remove(str_soluong.Length - "||".Length);
-                    str = "Insert Into PhieuNhapHang(SoChungTu,NgayNhap,NguoiMua,SoBan,GioNhan,StrArr_HangHoaDieuChinh,GhiChu,MaSoChungTu_KhongDau,LoaiPhieu) Values(N'" + tam + "',N'" + str_nguoi + "',N'" + chuan_sql(Form1.static_str_user) + "'," + lan + ",N'" + str_hthucthanhtoan + "',N'" + chuan_sql(str_soluong) + "',N'" + chuan_sql(txt_thanhtien.Text) + "',N'" + chuan_sql(txt_thanhtien.Text) + "@" + chuan_sql(Nhap(txt_thanhtien.Text)) + "',N'2')";
+                    str_soluong = str_soluong.Remove(str_soluong.Length - Resources.StringPool.ReadString(1856).Length);
+                    str = "Insert Into PhieuNhapHang(SoChungTu,NgayNhap,NguoiMua,SoBan,GioNhan,StrArr_HangHoaDieuChinh,GhiChu,MaSoChungTu_KhongDau,LoaiPhieu) Values('" + tam + "','" + str_nguoi + "','" + chuan_sql(Form1.static_str_user) + "'," + lan + ",'" + str_hthucthanhtoan + "','" + chuan_sql(str_soluong) + "','" + chuan_sql(txt_thanhtien.Text) + "','" + chuan_sql(txt_thanhtien.Text) + "@" + chuan_sql(Nhap(txt_thanhtien.Text)) + "','1')";
                     if (!DataAccess.ExecuteUpdateRepairOnly(str))
                     {
                         DataAccess.CloseConnection();
@@ -736,7 +736,7 @@ namespace Quanlybanhang
                         int_count = Convert.ToInt64(datagrid_donhang.Rows[i].Cells[1].Value.ToString().Replace(".", ""));
                         str = "update Hanghoa set SoLuong =SoLuong+" + int_count + " where Ma='" + chuan_sql(datagrid_donhang.Rows[i].Cells[0].Value.ToString()) + "'";
                         bool timm = DataAccess.ExecuteUpdateRepairOnly(str);
-                        str = "update Hanghoa set SoLuongChuyen =SoLuongChuyen-" + int_count + " where Ma='" + chuan_sql(datagrid_donhang.Rows[i].Cells[0].Value.ToString()) + "'";
+                        str = "update Hanghoa set SoLuongGiu =SoLuongGiu-" + int_count + " where Ma='" + chuan_sql(datagrid_donhang.Rows[i].Cells[0].Value.ToString()) + "'";
                         DataAccess.ExecuteUpdateRepairOnly(str);
                     }
                 }
@@ -811,13 +811,13 @@ namespace Quanlybanhang
                         }
                         try
                         {
-                            sub_str = new string[] { str_soluong, datagrid_donhang.Rows[i].Cells[0].Value.ToString(), "||", datagrid_donhang.Rows[i].Cells[1].Value.ToString(), "||" };
+                            sub_str = new string[] { str_soluong, datagrid_donhang.Rows[i].Cells[0].Value.ToString(), Resources.StringPool.ReadString(1856), datagrid_donhang.Rows[i].Cells[1].Value.ToString(), Resources.StringPool.ReadString(1856) };
                             str_soluong = string.Concat(sub_str);
                         }
                         catch { }
                     }
-                    str_soluong = str_soluong.Remove(str_soluong.Length - "||".Length);
-                    str = "update PhieuNhapHang set StrArr_HangHoaDieuChinh=N'" + chuan_sql(str_soluong) + "', GhiChu=N'" + chuan_sql(txt_thanhtien.Text) + "', MaSoChungTu_KhongDau=N'" + chuan_sql(txt_thanhtien.Text) + "@" + chuan_sql(Nhap(txt_thanhtien.Text)) + "' where SoChungTu='" + chuan_sql(str_madonhang) + "'";
+                    str_soluong = str_soluong.Remove(str_soluong.Length - Resources.StringPool.ReadString(1856).Length);
+                    str = "update PhieuNhapHang set StrArr_HangHoaDieuChinh='" + chuan_sql(str_soluong) + "', GhiChu='" + chuan_sql(txt_thanhtien.Text) + "', MaSoChungTu_KhongDau='" + chuan_sql(txt_thanhtien.Text) + "@" + chuan_sql(Nhap(txt_thanhtien.Text)) + "' where SoChungTu='" + chuan_sql(str_madonhang) + "'";
                     if (!DataAccess.ExecuteUpdateRepairOnly(str))
                     {
                         DataAccess.CloseConnection();
@@ -829,7 +829,7 @@ namespace Quanlybanhang
                         int_count = Convert.ToInt64(datagrid_donhang.Rows[i].Cells[1].Value.ToString().Replace(".",""));
                         str = "update Hanghoa set SoLuong =SoLuong+" + int_count + " where Ma='" + chuan_sql(datagrid_donhang.Rows[i].Cells[0].Value.ToString()) + "'";
                         DataAccess.ExecuteUpdateRepairOnly(str);
-                        str = "update Hanghoa set SoLuongChuyen =SoLuongChuyen-" + int_count + " where Ma='" + chuan_sql(datagrid_donhang.Rows[i].Cells[0].Value.ToString()) + "'";
+                        str = "update Hanghoa set SoLuongGiu =SoLuongGiu-" + int_count + " where Ma='" + chuan_sql(datagrid_donhang.Rows[i].Cells[0].Value.ToString()) + "'";
                         DataAccess.ExecuteUpdateRepairOnly(str);
                     }
                     for (int i = 0; i < tblhanghoadc.Rows.Count; i++)
@@ -837,7 +837,7 @@ namespace Quanlybanhang
                         int_count = Convert.ToInt64(tblhanghoadc.Rows[i][1].ToString().Replace(".", ""));
                         str = "update Hanghoa set SoLuong =SoLuong-" + int_count + " where Ma='" + chuan_sql(tblhanghoadc.Rows[i][0].ToString()) + "'";
                         DataAccess.ExecuteUpdateRepairOnly(str);
-                        str = "update Hanghoa set SoLuongChuyen =SoLuongChuyen+" + int_count + " where Ma='" + chuan_sql(tblhanghoadc.Rows[i][0].ToString()) + "'";
+                        str = "update Hanghoa set SoLuongGiu =SoLuongGiu+" + int_count + " where Ma='" + chuan_sql(tblhanghoadc.Rows[i][0].ToString()) + "'";
                         DataAccess.ExecuteUpdateRepairOnly(str);
                     }
                 }
