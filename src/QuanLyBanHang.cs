@@ -159,8 +159,8 @@ namespace Quanlybanhang
 				bool_NhanVienBanHang = false;
 				StaffCodeTextBox.Enabled = false;
 				StaffCodeTextBox.Hide();
-				Cob_PhieuXuat_ThanhToan_NhanVien.Enabled = false;
-				Cob_PhieuXuat_ThanhToan_NhanVien.Hide();
+				CashierTextBox.Enabled = false;
+				CashierTextBox.Hide();
 				bool flag0 = dataAccess.ExecuteUpdateWithCount(Update_TenPhieuIn());
 			}
 			else
@@ -169,8 +169,8 @@ namespace Quanlybanhang
 				bool_NhanVienBanHang = true;
 				StaffCodeTextBox.Enabled = true;
 				StaffCodeTextBox.Show();
-				Cob_PhieuXuat_ThanhToan_NhanVien.Enabled = true;
-				Cob_PhieuXuat_ThanhToan_NhanVien.Show();
+				CashierTextBox.Enabled = true;
+				CashierTextBox.Show();
 				bool flag = dataAccess.ExecuteUpdateWithCount(Update_TenPhieuIn());
 			}
 		}

@@ -104,8 +104,8 @@ namespace Quanlybanhang
                 pb_NhanVienBanHang.Image = Resources.ImageResources.Unchecked_Checkbox_256;
                 StaffCodeTextBox.Enabled = false;
                 StaffCodeTextBox.Hide();
-                Cob_PhieuXuat_ThanhToan_NhanVien.Enabled = false;
-                Cob_PhieuXuat_ThanhToan_NhanVien.Hide();
+                CashierTextBox.Enabled = false;
+                CashierTextBox.Hide();
             }
         }
         private void ReloadAllLists2()
@@ -113,7 +113,7 @@ namespace Quanlybanhang
             sourceTable.Rows.Clear();
             SecondCheckGrid.Rows.Clear();
             StaffCodeTextBox.Items.Clear();
-            Cob_PhieuXuat_ThanhToan_NhanVien.Items.Clear();
+            CashierTextBox.Items.Clear();
             Cob_HangHoa_List_Nhom.Items.Clear();
             Cob_HangHoa_List_Nhom_ThemSuaXoa.Items.Clear();
             filterComboBox2.Items.Clear();
@@ -145,7 +145,7 @@ namespace Quanlybanhang
                                 + RemoveVietnameseDiacritics(row[0].ToString()).ToLower() + "sov" + RemoveVietnameseDiacritics(row[1].ToString()).ToLower() + "sov" + RemoveVietnameseDiacritics(row[2].ToString()).ToLower() + "sov" + RemoveVietnameseDiacritics(row[3].ToString()).ToLower() + "sov" + RemoveVietnameseDiacritics(row[4].ToString()).ToLower() + "sov" + RemoveVietnameseDiacritics(row[5].ToString()).ToLower() + "sov" + RemoveVietnameseDiacritics(row[6].ToString()).ToLower()
                                 });
                     StaffCodeTextBox.Items.Add(row[1].ToString());
-                    Cob_PhieuXuat_ThanhToan_NhanVien.Items.Add(row[1].ToString());
+                    CashierTextBox.Items.Add(row[1].ToString());
                     Cob_HangHoa_List_Nhom.Items.Add(row[1].ToString());
                     filterComboBox.Items.Add(row[1].ToString());
                     Cob_HangHoa_List_Nhom_ThemSuaXoa.Items.Add(row[1].ToString());
@@ -158,7 +158,7 @@ namespace Quanlybanhang
                     productTypeBox.Items.Add(row[1].ToString());
                 }
                 StaffCodeTextBox.Text = static_str_user;
-                Cob_PhieuXuat_ThanhToan_NhanVien.Text = static_str_user;
+                CashierTextBox.Text = static_str_user;
                 Cob_Khachhang_KhachHang.SelectedIndex = 0;
                 Cob_BaoHanh_MaSP.SelectedIndex = 0;
             }

@@ -1145,7 +1145,6 @@ namespace Quanlybanhang
             this.zzzzgridviewtam = new DataGridView();
             this.tabglist_vtdp = new DataGridView();
             this.dataGridView12 = new DataGridView();
-            this.Cob_PhieuXuat_ThanhToan_NhanVien = new ComboBox();
             this.cbHeader_truycaptrangchu = new CheckBox();
             this.cbHeader_truycaputrungthu = new CheckBox();
             this.cmsWGoods = new ContextMenuStrip(this.components);
@@ -1530,7 +1529,7 @@ namespace Quanlybanhang
             this.workDatePicker.SetBounds(36, 58, 120, 22);
             this.workDatePicker.Visible = false;
             this.workDatePicker.Format = DateTimePickerFormat.Custom;
-            this.workDatePicker.CustomFormat = "dd/MM/yyyy";
+            this.workDatePicker.CustomFormat = "yyyy-MM-dd HH:mm:ss";
             this.labelSalesMainActive.Name = "labelSalesMainActive";
             this.labelSalesMainActive.Text = "Bán hàng";
             this.labelSalesMainActive.SetBounds(6, 6, 170, 32);
@@ -6878,8 +6877,6 @@ namespace Quanlybanhang
             this.dataGridView12.AllowUserToAddRows = false;
             this.dataGridView12.ReadOnly = true;
             this.dataGridView12.CellContentClick += new DataGridViewCellEventHandler(this.OnToggleCheckboxCell);
-            this.Cob_PhieuXuat_ThanhToan_NhanVien.Name = "Cob_PhieuXuat_ThanhToan_NhanVien";
-            this.Cob_PhieuXuat_ThanhToan_NhanVien.SetBounds(6, 2738, 150, 22);
             this.cbHeader_truycaptrangchu.Name = "cbHeader_truycaptrangchu";
             this.cbHeader_truycaptrangchu.SetBounds(6, 6, 26, 22);
             this.cbHeader_truycaptrangchu.Name = "cbHeader";
@@ -8551,7 +8548,6 @@ namespace Quanlybanhang
             this.panelLegacyHidden.Controls.Add(this.zzzzgridviewtam);
             this.panelLegacyHidden.Controls.Add(this.tabglist_vtdp);
             this.panelLegacyHidden.Controls.Add(this.dataGridView12);
-            this.panelLegacyHidden.Controls.Add(this.Cob_PhieuXuat_ThanhToan_NhanVien);
             this.Controls.Add(this.panelTopMenu);
             this.Controls.Add(this.panelSales);
             this.Controls.Add(this.panelImport);
@@ -9755,7 +9751,6 @@ namespace Quanlybanhang
         private DataGridView zzzzgridviewtam;
         private DataGridView tabglist_vtdp;
         private DataGridView dataGridView12;
-        private ComboBox Cob_PhieuXuat_ThanhToan_NhanVien;
         private CheckBox cbHeader_truycaptrangchu;
         private CheckBox cbHeader_truycaputrungthu;
         private ContextMenuStrip cmsWGoods;

@@ -11,7 +11,7 @@ namespace Quanlybanhang
     // The session, the saved settings and the group permissions that every screen reads.
     public partial class Form1
     {
-        public static string str_DuongDanDuLieu = Path.Combine(Application.StartupPath, "vidu.mdb");
+        public static string str_DuongDanDuLieu = DuongDanDuLieu.DuongDanDaLuu(Path.Combine(Application.StartupPath, "vidu.mdb"));
 
         public static string static_loai_user;
         public static string static_str_ten_user;
@@ -157,7 +157,7 @@ namespace Quanlybanhang
         public static string str_Gia_SuaChuaBaoHanh;
         public static string str_ManHinhDoiMoiBaoHanh;
         public static string str_NgayLamViec;
-        public static string str_quanlybanhang;
+        public static string str_quanlybanhang = "0";
 
 		public static int int_NhapHang_BaoCao_CuMoi;
 
