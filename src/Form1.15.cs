@@ -120,7 +120,7 @@ namespace Quanlybanhang
         private void PrintWarrantySlip(object sender, EventArgs e)
         {
             if (mainDataGrid.CurrentRow.Cells[20].Value.ToString() ==
-                StringPool.ReadString(1377))
+                "(null)")
             {
                 var answer = ShowMessageDialog(StringPool.ReadString(97151), "", "", "", "", "",
                     StringPool.ReadString(2203), 550, 147, false);

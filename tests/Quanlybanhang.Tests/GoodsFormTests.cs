@@ -91,7 +91,7 @@ namespace Quanlybanhang.Tests
             Form1 main = OpenGoodsScreen();
             try
             {
-                // Warranty mode switched on once the window is open (a start in warranty mode stops in LoadShortSelectionResults today).
+                // Warranty mode switched on once the window is open.
                 Form1.bool_CheDoBaohanh = true;
                 string shownName = null, shownPrice = null;
                 bool nameLocked = false;
