@@ -108,7 +108,7 @@ namespace Quanlybanhang
                                             + EscapeSqlText(itemsGrid.Rows[i_rows_dg].Cells[7].Value.ToString().Replace(",", "")) + ","
                                             + EscapeSqlText(itemsGrid.Rows[i_rows_dg].Cells[9].Value.ToString().Replace(",", "")) + StringPool.ReadString(85607));
                 }
-                else if (itemsGrid.Rows[i_rows_dg].Cells[12].Value.ToString() == "NB")
+                else if (itemsGrid.Rows[i_rows_dg].Cells[12].Value.ToString() == StringPool.ReadString(2031))
                 {
                     l_tempSTT++;
                     s_read = itemsGrid.Rows[i_rows_dg].Cells[13].Value.ToString();

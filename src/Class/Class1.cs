@@ -37,7 +37,7 @@ namespace Resources
 			}
 			try
 			{
-				if (Thread.CurrentThread.CurrentCulture.NumberFormat.NumberDecimalSeparator == Resources.StringPool.ReadString(1765))
+				if (true)
 				{
 					CultureInfo currentCulture = new CultureInfo(Resources.StringPool.ReadString(149355), useUserOverride: true);
 					currentCulture.DateTimeFormat.ShortDatePattern = Resources.StringPool.ReadString(1027);

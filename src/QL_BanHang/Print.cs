@@ -133,7 +133,7 @@ namespace Quanlybanhang
 					});
 					for (int j = 0; j < itemsTable.Rows.Count; j++)
 					{
-						reportTable.Rows.Add(new object[]
+						inp2 = Convert.ToDouble(itemsTable.Rows[j][2].ToString()) * Convert.ToDouble(itemsTable.Rows[j][3].ToString()); rt += inp2; reportTable.Rows.Add(new object[]
 						{
 							(j + 1).ToString(),
 							"",
@@ -173,7 +173,7 @@ namespace Quanlybanhang
 					});
 					for (int i = 0; i < itemsTable.Rows.Count; i++)
 					{
-						reportTable.Rows.Add(new object[]
+						inp2 = Convert.ToDouble(itemsTable.Rows[i][2].ToString()) * Convert.ToDouble(itemsTable.Rows[i][3].ToString()); rt += inp2; reportTable.Rows.Add(new object[]
 						{
 							(i + 1).ToString(),
 							"",

@@ -78,12 +78,12 @@ public partial class Form1 : Form
 		Print objprint;
 		if(fromDatePicker4.Text == toDatePicker.Text)
 		{
-			objprint = new Print(true,8,fromDatePicker4.Text,reportGrid,totalTextBox3.Text,"In bằng",reportNoteTextBox.Text);
+			objprint = new Print(true,8,fromDatePicker4.Text,reportGrid,totalTextBox3.Text,Resources.StringPool.ReadString(1377),reportNoteTextBox.Text);
 			DialogResult result = objprint.ShowDialog();
 		}
 		else
 		{
-			objprint = new Print(true,8,fromDatePicker4.Text + " - ĐĐH: " + toDatePicker.Text,reportGrid,totalTextBox3.Text,"In bằng",reportNoteTextBox.Text);
+			objprint = new Print(true,8,fromDatePicker4.Text + Resources.StringPool.ReadString(70409) + toDatePicker.Text,reportGrid,totalTextBox3.Text,Resources.StringPool.ReadString(1377),reportNoteTextBox.Text);
 			DialogResult result = objprint.ShowDialog();
 		}
     }
@@ -96,12 +96,12 @@ public partial class Form1 : Form
 		Print objprint;
 		if(fromMonthPicker.Text == toMonthPicker.Text)
 		{
-			objprint = new Print(true,8,fromMonthPicker.Text,reportGrid,totalTextBox3.Text,"Nhãn",reportNoteTextBox.Text);
+			objprint = new Print(true,8,fromMonthPicker.Text,reportGrid,totalTextBox3.Text,Resources.StringPool.ReadString(1867),reportNoteTextBox.Text);
 			DialogResult result = objprint.ShowDialog();
 		}
 		else
 		{
-			objprint = new Print(true,8,fromMonthPicker.Text + " - ĐĐH: " + toMonthPicker.Text,reportGrid,totalTextBox3.Text,"Nhãn",reportNoteTextBox.Text);
+			objprint = new Print(true,8,fromMonthPicker.Text + Resources.StringPool.ReadString(70409) + toMonthPicker.Text,reportGrid,totalTextBox3.Text,Resources.StringPool.ReadString(1867),reportNoteTextBox.Text);
 			DialogResult result = objprint.ShowDialog();
 		}
     }
@@ -114,12 +114,12 @@ public partial class Form1 : Form
 		Print objprint;
 		if(fromYearPicker.Text == toYearPicker.Text)
 		{
-			objprint = new Print(true,8,fromYearPicker.Text,reportGrid,totalTextBox3.Text,"Bán lẻ",reportNoteTextBox.Text);
+			objprint = new Print(true,8,fromYearPicker.Text,reportGrid,totalTextBox3.Text,Resources.StringPool.ReadString(1870),reportNoteTextBox.Text);
 			DialogResult result = objprint.ShowDialog();
 		}
 		else
 		{
-			objprint = new Print(true,8,fromYearPicker.Text + " - ĐĐH: " + toYearPicker.Text,reportGrid,totalTextBox3.Text,"Bán lẻ",reportNoteTextBox.Text);
+			objprint = new Print(true,8,fromYearPicker.Text + Resources.StringPool.ReadString(70409) + toYearPicker.Text,reportGrid,totalTextBox3.Text,Resources.StringPool.ReadString(1870),reportNoteTextBox.Text);
 			objprint.ShowDialog();
 		}
     }
@@ -132,12 +132,12 @@ public partial class Form1 : Form
 		Print objprint;
 		if(dateTimePicker1.Text == dateTimePicker2.Text)
 		{
-			objprint = new Print(9,dateTimePicker1.Text,dgvSummary,txtSummaryTotal.Text,"In bằng",true,"",txtSummaryNote.Text);
+			objprint = new Print(9,dateTimePicker1.Text,dgvSummary,txtSummaryTotal.Text,Resources.StringPool.ReadString(1377),true,"",txtSummaryNote.Text);
 			DialogResult result = objprint.ShowDialog();
 		}
 		else
 		{
-			objprint = new Print(9,dateTimePicker1.Text + " - ĐĐH: " + dateTimePicker2.Text,dgvSummary,txtSummaryTotal.Text,"In bằng",true,"",txtSummaryNote.Text);
+			objprint = new Print(9,dateTimePicker1.Text + Resources.StringPool.ReadString(70409) + dateTimePicker2.Text,dgvSummary,txtSummaryTotal.Text,Resources.StringPool.ReadString(1377),true,"",txtSummaryNote.Text);
 			objprint.ShowDialog();
 		}
     }
@@ -156,12 +156,12 @@ public partial class Form1 : Form
 		Print objprint;
 		if(dtpDetailFrom.Text == dtpDetailTo.Text)
 		{
-			objprint = new Print(9,dtpDetailFrom.Text,dgvDetail,txtDetailTotal.Text + " - ĐĐH: " + txtDetailSum.Text,"Nhãn",true,txtProductCode.Text,txtDetailNote.Text);
+			objprint = new Print(9,dtpDetailFrom.Text,dgvDetail,txtDetailTotal.Text + Resources.StringPool.ReadString(2580) + txtDetailSum.Text,Resources.StringPool.ReadString(1867),true,txtProductCode.Text,txtDetailNote.Text);
 			DialogResult result = objprint.ShowDialog();
 		}
 		else
 		{
-			objprint = new Print(9,dtpDetailFrom.Text + " - ĐĐH: " + dtpDetailTo.Text,dgvDetail,txtDetailTotal.Text + " - ĐĐH: " + txtDetailSum.Text,"Nhãn",true,txtProductCode.Text,txtDetailNote.Text);
+			objprint = new Print(9,dtpDetailFrom.Text + Resources.StringPool.ReadString(70409) + dtpDetailTo.Text,dgvDetail,txtDetailTotal.Text + Resources.StringPool.ReadString(2580) + txtDetailSum.Text,Resources.StringPool.ReadString(1867),true,txtProductCode.Text,txtDetailNote.Text);
 			objprint.ShowDialog();
 		}
     }
@@ -176,12 +176,12 @@ public partial class Form1 : Form
 		Print objprint;
 		if(dateTimePicker6.Text == dateTimePicker5.Text)
 		{
-			objprint = new Print(9,dateTimePicker6.Text,dataGridView4,label161.Text,"Bán lẻ",true,"","");
+			objprint = new Print(9,dateTimePicker6.Text,dataGridView4,label161.Text,Resources.StringPool.ReadString(1870),true,"","");
 			DialogResult result = objprint.ShowDialog();
 		}
 		else
 		{
-			objprint = new Print(9,dateTimePicker6.Text + " - ĐĐH: " + dateTimePicker5.Text,dataGridView4,label161.Text,"Bán lẻ",true,"","");
+			objprint = new Print(9,dateTimePicker6.Text + Resources.StringPool.ReadString(70409) + dateTimePicker5.Text,dataGridView4,label161.Text,Resources.StringPool.ReadString(1870),true,"","");
 			DialogResult result = objprint.ShowDialog();
 		}
     }

@@ -239,7 +239,7 @@ namespace Quanlybanhang
             if (reportType == 99)
             {
                 paperSizeComboBox.Hide();
-                PrepareReport();
+                BuildReport();
             }
             if (reportType == 10)
             {

@@ -32,7 +32,7 @@ namespace Quanlybanhang
 
             for (i = 0; i < itemsGrid.Rows.Count; i++)
             {
-                if (reportKind == "ngay")
+                if (reportKind == Resources.StringPool.ReadString(1377))
                 {
 
                     reportTable.Rows.Add((i + 1).ToString(), itemsGrid.Rows[i].Cells[0]
@@ -40,7 +40,7 @@ namespace Quanlybanhang
                         FormatNumber(itemsGrid.Rows[i].Cells[2].Value.ToString()), FormatNumber(itemsGrid.Rows[i].Cells[5].Value.ToString()), "");
 
                 }
-                else if (reportKind == "thang")
+                else if (reportKind == Resources.StringPool.ReadString(1867))
                 {
 
                     reportTable.Rows.Add((i + 1).ToString(), itemsGrid.Rows[i].Cells[0].Value.ToString().Substring(3, 7), "", "", FormatNumber(itemsGrid.Rows[i].Cells[3].Value.ToString()), FormatNumber(itemsGrid.Rows[i].Cells[4].Value.ToString()), "", FormatNumber(itemsGrid.Rows[i].Cells[1].Value.ToString()),
@@ -111,7 +111,7 @@ namespace Quanlybanhang
             reportParameters[14] = new ReportParameter("pTime", approver);
             reportParameters[15] = new ReportParameter("pEmail", extraNote);
 
-            if (reportMode != "ngay")
+            if (reportMode != Resources.StringPool.ReadString(1377))
             {
                 reportParameters[16] = new ReportParameter("pTCong", Resources.StringPool.ReadString(61840));
             }

@@ -107,7 +107,6 @@ namespace Microsoft.Reporting.WinForms
 
         public void Clear()
         {
-            LocalReport = new LocalReport();
             page.Text = "";
         }
     }

@@ -338,10 +338,10 @@ namespace Resources
             switch (s)
             {
                 case ("1"):
-                    kq = "mươi";
+                    kq = "một";
                     break;
                 case ("0"):
-                    kq = "lẻ";
+                    kq = "không";
                     break;
                 case ("2"):
                     kq = "hai";
@@ -353,7 +353,7 @@ namespace Resources
                     kq = "bốn";
                     break;
                 case ("5"):
-                    kq = "lăm";
+                    kq = "năm";
                     break;
                 case ("6"):
                     kq = "sáu";
@@ -449,7 +449,7 @@ namespace Resources
                     if (chuc.Equals("0"))
                     {
 
-                        kq = "không trăm" + Chu_tiep(donvi.ToString().Trim()) + " ";
+                        kq = "không trăm lẻ " + Chu_tiep(donvi.ToString().Trim()) + " ";
                     }
                 }
 
@@ -744,7 +744,7 @@ namespace Resources
                 dem = dem + 1;
 
             }
-            if (s1.Trim().Substring(0, 1).Equals("m"))
+            if (s1.Trim().Substring(0, 1).Equals("k"))
             {
                 s1 = s1.Trim().Substring(10, s1.Trim().Length - 10).Trim();
             }

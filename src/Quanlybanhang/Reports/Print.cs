@@ -129,7 +129,7 @@ namespace Quanlybanhang
             this.reportParameters[23] = new ReportParameter(StringPool.ReadString(62022), MaBan);
             if (this.totalAmountText.Contains(StringPool.ReadString(1768)))
                 this.reportParameters[24] = new ReportParameter(StringPool.ReadString(62035),
-                  StringPool.ReadString(91596) + this.database.NumberToWords(this.totalAmountText).Replace(StringPool.ReadString(1768), ""));
+                  StringPool.ReadString(91596) + this.database.NumberToWords(this.totalAmountText.Replace(StringPool.ReadString(1768), "")));
             else
                 this.reportParameters[24] = new ReportParameter(StringPool.ReadString(62035),
                   this.database.NumberToWords(this.totalAmountText));

@@ -49,7 +49,7 @@ namespace Quanlybanhang
             int rowIndex = 0;
             for (rowIndex = 0; rowIndex < itemsGrid.RowCount; rowIndex++)
             {
-                if (itemsGrid.Rows[rowIndex].Cells[13].Value.ToString() == "GD")
+                if (itemsGrid.Rows[rowIndex].Cells[13].Value.ToString() == Resources.StringPool.ReadString(2031))
                 {
                     invoiceCount++;
                     str_tra_hang = itemsGrid.Rows[rowIndex].Cells[14].Value.ToString();
