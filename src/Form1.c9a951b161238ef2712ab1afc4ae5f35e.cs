@@ -277,7 +277,7 @@ namespace Quanlybanhang
                     dataAccess.CloseConnection();
                     Print printForm = new Print(warrantyCode, true);
                     printForm.ShowDialog();
-                    cb_CauHinhInHoaDon_LoaiMayIn.SelectedIndex = int_CauHinhInHoaDon_LoaiMayIn_NhapHang;
+                    comboBox1.SelectedIndex = int_CauHinhInHoaDon_LoaiMayIn_NhapHang;
                 }
             }
             catch

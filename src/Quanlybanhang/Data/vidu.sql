@@ -500,7 +500,7 @@ CREATE TABLE ThuChi (
     SoTien INTEGER NOT NULL DEFAULT 0,         -- [1] amount, positive; payments are shown with the 91596 prefix
     TimKiem TEXT NOT NULL DEFAULT '',          -- [2] RemoveVietnameseDiacritics(content partner note code).ToLower()
     Ngay TEXT NOT NULL DEFAULT '',             -- [3] voucher date (the working date when one is set)
-    NgayTao TEXT NOT NULL DEFAULT '',          -- [4] when it was typed in (real clock)
+    ThoiGian TEXT NOT NULL DEFAULT '',         -- [4] when it was typed in (real clock); the list is ordered by it (71780)
     NV TEXT NOT NULL DEFAULT '',               -- [5] users.id of the staff member (static_str_user)
     NoiDung TEXT NOT NULL DEFAULT '',          -- [6] content ("Nội dung")
     DoiTuong TEXT NOT NULL DEFAULT '',         -- [7] payer / payee ("Đối tượng")
