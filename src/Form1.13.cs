@@ -217,7 +217,7 @@ namespace Quanlybanhang
         {
             if (secondSearchResultsGrid.CurrentRow.Cells[6].Value.ToString() != Resources.StringPool.ReadString(7174))
             {
-                if (str_quanlybanhang == "BẢN VIP" || str_quanlybanhang == "BẢN FULL")
+                if (str_quanlybanhang == Resources.StringPool.ReadString(1870) || str_quanlybanhang == Resources.StringPool.ReadString(1867))
                 {
                     NhatKyBanHang_NullCongNo sua = new NhatKyBanHang_NullCongNo(secondSearchResultsGrid.CurrentRow.Cells[7].Value.ToString(), false);
                     sua.ShowDialog();
@@ -231,7 +231,7 @@ namespace Quanlybanhang
             }
             else
             {
-                if (str_quanlybanhang == "BẢN VIP")
+                if (str_quanlybanhang == Resources.StringPool.ReadString(1870))
                 {
                     NhatKyBanHang_CapNhat_Null sua = new NhatKyBanHang_CapNhat_Null(secondSearchResultsGrid.CurrentRow.Cells[7].Value.ToString(), false);
                     sua.ShowDialog();

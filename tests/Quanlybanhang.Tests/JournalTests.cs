@@ -19,7 +19,7 @@ namespace Quanlybanhang.Tests
         }
 
         // Says yes to every message the program shows until stopped, and keeps their texts.
-        private static Timer AnswerYes(List<string> messages)
+        internal static Timer AnswerYes(List<string> messages)
         {
             HashSet<Form> seen = new HashSet<Form>();
             Timer timer = new Timer { Interval = 50 };
@@ -209,6 +209,80 @@ namespace Quanlybanhang.Tests
                 TestData.Find<Button>(main, "btnSalesJournalDelete").PerformClick();
                 Assert.Equal(new object[] { "b2" }, Query("SELECT Ma FROM NhatKyBanHang").Rows.Cast<DataRow>().Select(r => r[0]).ToArray());
                 Assert.Equal(new[] { "b2" }, sales.Rows.Cast<DataGridViewRow>().Select(r => Convert.ToString(r.Cells[7].Value)).ToArray());
+            }
+            finally
+            {
+                main.Close();
+            }
+        }
+
+        // The edition setting (pool 1377/1867/1870: "0" with debts, "1" and "2" without) picks the window of an entry:
+        // deletes open NhatKyBanHang, or NhatKyBanHang_NullCongNo without debts; edits open NhatKyBanHang_CapNhat, or
+        // NhatKyBanHang_CapNhat_Null in edition "2".
+        [Fact]
+        public void TheEditionPicksTheWindowThatOpensASalesJournalEntry()
+        {
+            TestData.NewDataFile();
+            Assert.True(new Resources.OleDbDataAccessBase().ExecuteUpdateWithCount("INSERT INTO NhatKyBanHang VALUES "
+                + "('b1', 'admin', '1', 'HD1~|~Nguyễn Văn An~|~01/05/2024~|~0~|~5,000~|~5,000~|~', '2024-05-01 09:00:00', '0---->Bút bi---->Cây---->1---->5,000---->3,000---->', '', 'nguyen van an', ' but bi', '1'), "
+                + "('b2', 'admin', '1', 'HD2 _____Nguyễn Văn An _____02/05/2024____10,000~|~15,000~|~#~|~#~|~', '2024-05-02 09:00:00', '0---->Bút bi---->Cây---->2---->5,000---->3,000---->', '0---->Bút bi---->Cây---->3---->5,000---->3,000---->', 'nguyen van an', ' but bi', '0')"));
+            string edition = Form1.str_quanlybanhang;
+            Form1 main = MainWindowTests.LogInAndOpen("admin", "admin");
+            try
+            {
+                OpenJournals(main, 1);
+                TestData.Find<Button>(main, "btnSalesJournalSearch").PerformClick();
+                DataGridView journal = TestData.Find<DataGridView>(main, "secondSearchResultsGrid");
+                Func<string, string, string> open = (entry, setting) =>
+                {
+                    Form1.str_quanlybanhang = setting;
+                    string shown = null;
+                    TestData.Answer<Form>(form =>
+                    {
+                        shown = form.GetType().Name + "|" + TestData.Find<TextBox>(form, "txtMaPhieu").Text;
+                        form.Close();
+                    });
+                    DoubleClickRow(journal, journal.Rows.Cast<DataGridViewRow>().First(r => Convert.ToString(r.Cells[7].Value) == entry).Index);
+                    return shown;
+                };
+
+                Assert.Equal("NhatKyBanHang|HD1", open("b1", "0"));
+                Assert.Equal("NhatKyBanHang_NullCongNo|HD1", open("b1", "1"));
+                Assert.Equal("NhatKyBanHang_NullCongNo|HD1", open("b1", "2"));
+                Assert.Equal("NhatKyBanHang_CapNhat|HD2", open("b2", "1"));
+                Assert.Equal("NhatKyBanHang_CapNhat_Null|HD2", open("b2", "2"));
+            }
+            finally
+            {
+                Form1.str_quanlybanhang = edition;
+                main.Close();
+            }
+        }
+
+        [Fact]
+        public void TheCustomerJournalSearchKeepsToTheDateRange()
+        {
+            TestData.NewDataFile();
+            Assert.True(new Resources.OleDbDataAccessBase().ExecuteUpdateWithCount("INSERT INTO NhatKyKhachHang VALUES ('k1', 'admin', '00001', 'Nguyễn Văn An', '2024-05-01 08:00:00', '1', '1', 'nguyen van an', '2'), ('k2', 'admin', '00002', 'Trần Thị Bình', '2024-05-03 08:00:00', '2', '2', 'tran thi binh', '2')"));
+            Form1 main = MainWindowTests.LogInAndOpen("admin", "admin");
+            try
+            {
+                OpenJournals(main, 0);
+                TestData.Find<CheckBox>(main, "dateRangeCheckBox").Checked = true;
+                DateTimePicker from = TestData.Find<DateTimePicker>(main, "startDatePicker"), to = TestData.Find<DateTimePicker>(main, "endDatePicker");
+                from.Value = new DateTime(2024, 5, 3);
+                to.Value = new DateTime(2024, 5, 3);
+                TestData.Find<Button>(main, "btnCustomerJournalSearch").PerformClick();
+                DataGridView journal = TestData.Find<DataGridView>(main, "searchResultsGrid");
+                Assert.Equal(new[] { "k2" }, journal.Rows.Cast<DataGridViewRow>().Select(r => Convert.ToString(r.Cells[6].Value)).ToArray());
+
+                to.Value = new DateTime(2024, 5, 2);
+                List<string> messages = new List<string>();
+                Timer answers = AnswerYes(messages);
+                TestData.Find<Button>(main, "btnCustomerJournalSearch").PerformClick();
+                answers.Stop();
+                answers.Dispose();
+                Assert.Equal(new[] { "Từ ngày phải nhỏ hơn đến ngày!" }, messages);
             }
             finally
             {
