@@ -3475,6 +3475,7 @@ namespace Quanlybanhang
             this.searchTextBox6.Name = "searchTextBox6";
             this.searchTextBox6.SetBounds(132, 54, 200, 22);
             this.searchTextBox6.KeyDown += new KeyEventHandler(this.OnSearchBoxKeyDown);
+            this.searchTextBox6.TextChanged += new EventHandler(this.OnFilterChanged);
             this.searchTextBox6.Enter += new EventHandler(this.HideUnitHint);
             this.searchTextBox6.Leave += new EventHandler(this.OnUnitBoxLeave);
             this.pnlSupplierGroupButtons.Name = "pnlSupplierGroupButtons";
