@@ -62,6 +62,7 @@ namespace Quanlybanhang
                 {
                     bool boo_OpenNewConnection = dataAccess.OpenConnection();
                     Load_dsspmuansi();
+                    ReloadAllLists2();
                     dataAccess.CloseConnection();
                 }
                 bool_refresh = false;

@@ -223,6 +223,7 @@ public partial class Form1 : Form
 				{
 					dataAccess.OpenConnection();
 					Load_dsspmuansi();
+					ReloadAllLists2();
 					dataAccess.CloseConnection();
 				}
 				bool_refresh = false;
@@ -253,6 +254,7 @@ public partial class Form1 : Form
 				{
 					dataAccess.OpenConnection();
 					Load_dsspmuansi();
+					ReloadAllLists2();
 					dataAccess.CloseConnection();
 				}
 				bool_refresh = false;
@@ -320,6 +322,7 @@ public partial class Form1 : Form
 			{
 				dataAccess.OpenConnection();
 				Load_dsspmuansi();
+				ReloadAllLists2();
 				dataAccess.CloseConnection();
 			}
 			bool_refresh = false;
