@@ -33,6 +33,14 @@ namespace Quanlybanhang.Tests
             grid.Rows[row].Selected = true;
         }
 
+        private static void ClickCell(DataGridView grid, int row, int column)
+        {
+            grid.CurrentCell = grid.Rows[row].Cells[column];
+            grid.Rows[row].Selected = true;
+            typeof(DataGridView).GetMethod("OnCellClick", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(grid, new object[] { new DataGridViewCellEventArgs(column, row) });
+        }
+
         private static void DoubleClickRow(DataGridView grid, int row)
         {
             SelectRow(grid, row);
@@ -52,20 +60,20 @@ namespace Quanlybanhang.Tests
             return () => message;
         }
 
-        // Closes a message dialog that nothing answers (seen on two ticks) and keeps its text, so that the test fails
-        // instead of waiting for ever.
+        // Closes a modal window that nothing answers (seen on two ticks) and keeps its text (a message's text), so that
+        // the test fails instead of waiting for ever.
         private static Timer CloseStrayDialogs(List<string> stray)
         {
             HashSet<Form> seen = new HashSet<Form>();
             Timer timer = new Timer { Interval = 1500 };
             timer.Tick += (sender, e) =>
             {
-                foreach (ThongBao dialog in Application.OpenForms.OfType<ThongBao>().Where(f => f.Visible).ToList())
+                foreach (Form dialog in Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.Modal).ToList())
                 {
                     if (!seen.Add(dialog))
                     {
-                        stray.Add(dialog.Controls["lblNoiDung"].Text);
-                        TestData.Find<Button>(dialog, "btnDongY").PerformClick();
+                        stray.Add(dialog is ThongBao ? dialog.Controls["lblNoiDung"].Text : dialog.Text);
+                        dialog.Close();
                     }
                 }
             };
@@ -86,10 +94,34 @@ namespace Quanlybanhang.Tests
             TestData.Find<Button>(main, "btnCashAdd").PerformClick();
         }
 
-        private static void InsertEntry(string code, long amount, string content, string partner, int kind)
+        private static void InsertEntry(string code, long amount, string content, string partner, int kind, int daysAgo = 0)
         {
             Assert.True(new Resources.OleDbDataAccessBase().ExecuteUpdateWithCount("INSERT INTO ThuChi VALUES ('" + code + "', " + amount + ", '', '"
-                + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + "', '', 'admin', '" + content + "', '" + partner + "', '', " + kind + ")"));
+                + DateTime.Now.AddDays(-daysAgo).ToString("yyyy-MM-dd HH:mm:ss") + "', '', 'admin', '" + content + "', '" + partner + "', '', " + kind + ")"));
+        }
+
+        private static void Execute(string sql)
+        {
+            Assert.True(new Resources.OleDbDataAccessBase().ExecuteUpdateWithCount(sql));
+        }
+
+        private static void ClickMenu(Form1 main, string name)
+        {
+            ((ToolStripMenuItem)typeof(Form1).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(main)).PerformClick();
+        }
+
+        // Clicks, lets the program open the Print window, and returns the lines its report viewer shows.
+        private static string[] Printed(Action click)
+        {
+            string page = null;
+            TestData.Answer<Print>(window =>
+            {
+                page = TestData.Find<Microsoft.Reporting.WinForms.ReportViewer>(window, "reportViewer").LocalReport.ToString();
+                window.Close();
+            });
+            click();
+            Assert.NotNull(page);
+            return page.Split('\n');
         }
 
         [Fact]
@@ -130,6 +162,12 @@ namespace Quanlybanhang.Tests
                 Assert.Single(dated.Rows);
                 Assert.StartsWith("2026-03-05 ", dated.Rows[0][0].ToString());
                 Assert.Equal("thu no cu chi tu 05032026pt1", dated.Rows[0][1]);
+
+                // Answered No, the add stops there.
+                TestData.Answer<ThongBao>(dialog => TestData.Find<Button>(dialog, "btnHuy").PerformClick());
+                TestData.Find<Button>(main, "btnCashAdd").PerformClick();
+                Assert.Empty(stray);
+                Assert.Equal(3, Query("SELECT * FROM ThuChi").Rows.Count);
             }
             finally
             {
@@ -166,7 +204,7 @@ namespace Quanlybanhang.Tests
                     TestData.Find<TextBox>(form, "txtNoiDung").Text = "Mua giấy in";
                     TestData.Find<Button>(form, "btnLuu").PerformClick();
                 });
-                ((ToolStripMenuItem)typeof(Form1).GetField("mnuCashEdit", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(main)).PerformClick();
+                ClickMenu(main, "mnuCashEdit");
 
                 Assert.Equal(Amount(300000), shownAmount);
                 Assert.Equal("Mua văn phòng phẩm", shownContent);
@@ -191,6 +229,7 @@ namespace Quanlybanhang.Tests
         {
             TestData.NewDataFile();
             InsertEntry("01012026PT1", 120000, "Thu tiền cọc", "Anh Năm", 0);
+            InsertEntry("01012026PC1", 45000, "Tiền nước", "Cấp nước", 1);
             List<string> stray = new List<string>();
             Timer guard = CloseStrayDialogs(stray);
             Form1 main = MainWindowTests.LogInAndOpen("admin", "admin");
@@ -200,6 +239,10 @@ namespace Quanlybanhang.Tests
                 TestData.Find<Button>(main, "btnCashSearch").PerformClick();
                 DataGridView list = TestData.Find<DataGridView>(main, "FourthCheckGrid");
                 Assert.Empty(stray);
+                SelectRow(list, Array.IndexOf(Column(list, 4), "01012026PC1"));
+                ClickMenu(main, "mnuCashDelete");
+                Assert.Equal(new[] { "01012026PT1" }, Column(list, 4));
+                Assert.Equal("0", TestData.Find<TextBox>(main, "reportTitleTextBox").Text);
                 TestData.Answer<ThuChi>(form =>
                 {
                     TestData.Find<TextBox>(form, "txtDoiTuong").Text = "Anh Sáu";
@@ -218,9 +261,10 @@ namespace Quanlybanhang.Tests
                 TestData.Find<TabControl>(main, "tabMain").SelectedIndex = 1;
                 TestData.Find<Button>(main, "btnCashLogSearch").PerformClick();
                 DataGridView log = TestData.Find<DataGridView>(main, "invoiceGrid");
-                Assert.Equal(2, log.RowCount);
-                DataGridViewRow deleted = log.Rows.Cast<DataGridViewRow>().Single(r => r.Cells[8].Value.ToString() == "Xóa");
-                Assert.Equal(new object[] { "admin", "01012026PT1", "Thu tiền cọc", "Anh Sáu", Amount(120000) }, new[] { 2, 3, 4, 5, 6 }.Select(i => deleted.Cells[i].Value).ToArray());
+                Assert.Equal(3, log.RowCount);
+                DataGridViewRow[] deleted = log.Rows.Cast<DataGridViewRow>().Where(r => r.Cells[8].Value.ToString() == "Xóa").OrderBy(r => r.Cells[3].Value).ToArray();
+                Assert.Equal(new object[] { "admin", "01012026PC1", "Tiền nước", "Cấp nước", "- " + Amount(45000) }, new[] { 2, 3, 4, 5, 6 }.Select(i => deleted[0].Cells[i].Value).ToArray());
+                Assert.Equal(new object[] { "admin", "01012026PT1", "Thu tiền cọc", "Anh Sáu", Amount(120000) }, new[] { 2, 3, 4, 5, 6 }.Select(i => deleted[1].Cells[i].Value).ToArray());
 
                 int edited = log.Rows.Cast<DataGridViewRow>().Single(r => r.Cells[8].Value.ToString() == "Cập nhật").Index;
                 string[] shown = null;
@@ -340,6 +384,210 @@ namespace Quanlybanhang.Tests
             }
             finally
             {
+                main.Close();
+            }
+        }
+
+        [Fact]
+        public void TheCashListShowsOneKindOrTheDateRangeAskedWithTheTotalsOfEach()
+        {
+            TestData.NewDataFile();
+            InsertEntry("01012026PT1", 120000, "Thu tiền cọc", "Anh Năm", 0);
+            InsertEntry("01012026PC1", 30000, "Mua nước", "Quán", 1);
+            InsertEntry("01012026PT2", 70000, "Thu nợ", "Chị Hai", 0, 10);
+            List<string> stray = new List<string>();
+            Timer guard = CloseStrayDialogs(stray);
+            Form1 main = MainWindowTests.LogInAndOpen("admin", "admin");
+            try
+            {
+                TestData.Click(TestData.Find<Label>(main, "lblExpenseTab"));
+                DataGridView list = TestData.Find<DataGridView>(main, "FourthCheckGrid");
+                ComboBox kind = TestData.Find<ComboBox>(main, "cboTransactionType");
+                Func<string[]> shown = () => Column(list, 4).OrderBy(c => c).Concat(new[] { TestData.Find<TextBox>(main, "reportSubtitleTextBox").Text,
+                    TestData.Find<TextBox>(main, "reportTitleTextBox").Text }).ToArray();
+                Button search = TestData.Find<Button>(main, "btnCashSearch");
+
+                search.PerformClick();
+                Assert.Equal(new[] { "01012026PC1", "01012026PT1", Amount(120000), Amount(30000) }, shown());
+                kind.SelectedIndex = 1;
+                search.PerformClick();
+                Assert.Equal(new[] { "01012026PT1", Amount(120000), "0" }, shown());
+                kind.SelectedIndex = 2;
+                search.PerformClick();
+                Assert.Equal(new[] { "01012026PC1", "0", Amount(30000) }, shown());
+                kind.SelectedIndex = 0;
+                TestData.Find<DateTimePicker>(main, "dtpFromDate").Value = DateTime.Today.AddDays(-15);
+                search.PerformClick();
+                Assert.Equal(new[] { "01012026PC1", "01012026PT1", "01012026PT2", Amount(190000), Amount(30000) }, shown());
+                Assert.Empty(stray);
+
+                TestData.Find<DateTimePicker>(main, "dtpFromDate").Value = DateTime.Today.AddDays(1);
+                Func<string> wrongDates = AnswerMessage();
+                search.PerformClick();
+                Assert.Equal(Resources.StringPool.ReadString(71367), wrongDates());
+            }
+            finally
+            {
+                guard.Stop();
+                main.Close();
+            }
+        }
+
+        [Fact]
+        public void TheCashListAndOneVoucherPrint()
+        {
+            TestData.NewDataFile();
+            InsertEntry("01012026PT1", 120000, "Thu tiền cọc", "Anh Năm", 0);
+            InsertEntry("01012026PC1", 30000, "Mua nước", "Quán", 1);
+            List<string> stray = new List<string>();
+            Timer guard = CloseStrayDialogs(stray);
+            Form1 main = MainWindowTests.LogInAndOpen("admin", "admin");
+            try
+            {
+                TestData.Click(TestData.Find<Label>(main, "lblExpenseTab"));
+                TestData.Find<Button>(main, "btnCashSearch").PerformClick();
+                DataGridView list = TestData.Find<DataGridView>(main, "FourthCheckGrid");
+                string[] page = Printed(() => TestData.Find<Button>(main, "btnCashPrint").PerformClick());
+                Assert.Equal("BaoCaoThuChi.rdlc", page[0]);
+                Assert.Contains("TenPhieu: BÁO CÁO THU CHI", page);
+                Assert.Contains("TongTien: " + Amount(120000), page);
+                Assert.Contains("GhiChuPhieuIn: " + Amount(30000), page);
+                Assert.Contains("TongCongNo: " + Amount(90000), page);
+                Assert.Contains("TienBangChu: Chín mươi nghìn đồng.", page);
+                string today = DateTime.Now.ToString("dd/MM/yyyy");
+                Assert.Contains("1\t" + today + "\t01012026PT1\tadmin\t\tThu tiền cọc\tAnh Năm\t\t\t" + Amount(120000) + "\t", page);
+                Assert.Contains("2\t" + today + "\t01012026PC1\tadmin\t\tMua nước\tQuán\t\t\t- " + Amount(30000) + "\t", page);
+
+                SelectRow(list, Array.IndexOf(Column(list, 4), "01012026PC1"));
+                page = Printed(() => ClickMenu(main, "mnuCashPrintVoucher"));
+                Assert.Equal("PhieuThu.rdlc", page[0]);
+                Assert.Contains("TenPhieu: " + Form1.static_PhieuChi, page);
+                Assert.Contains("SoHoaDon: 01012026PC1", page);
+                Assert.Contains("TenKH: Quán", page);
+                Assert.Contains("TongTien: " + Amount(30000), page);
+                Assert.Contains("TienBangChu: Ba mươi nghìn đồng.", page);
+                Assert.Contains("1\t" + today + "\t\t\t\tMua nước\t\t\t\t" + Amount(30000) + "\t", page);
+                Assert.Empty(stray);
+            }
+            finally
+            {
+                guard.Stop();
+                main.Close();
+            }
+        }
+
+        [Fact]
+        public void AGroupsPermissionsAndNameAreEditedItsStaffListedAndItIsDeletedOnceEmpty()
+        {
+            TestData.NewDataFile();
+            Execute("INSERT INTO group_users (name, bool_ManHinh_HangHoa) VALUES ('Kho', 1)");
+            Execute("INSERT INTO group_users (name) VALUES ('Tạm')");
+            Execute("INSERT INTO users (id, name, group_users, password) VALUES ('k1', 'Thủ kho', 'Kho', '123')");
+            List<string> stray = new List<string>();
+            Timer guard = CloseStrayDialogs(stray);
+            Form1 main = MainWindowTests.LogInAndOpen("admin", "admin");
+            try
+            {
+                TestData.Click(TestData.Find<Label>(main, "lblEmployeeTab"));
+                DataGridView groups = TestData.Find<DataGridView>(main, "EmployeeGrid");
+                DataGridView staff = TestData.Find<DataGridView>(main, "SecondCheckGrid");
+                ClickCell(groups, Array.IndexOf(Column(groups, 0), "Kho"), 0);
+                Assert.Equal(new[] { "k1" }, Column(staff, 1));
+                ClickCell(groups, Array.IndexOf(Column(groups, 0), "Administrator"), 0);
+                Assert.Equal(new[] { "admin" }, Column(staff, 1));
+                ClickCell(groups, 0, 0);
+                Assert.Equal(new[] { "admin", "k1" }, Column(staff, 1).OrderBy(c => c).ToArray());
+
+                SelectRow(groups, Array.IndexOf(Column(groups, 0), "Kho"));
+                TestData.Answer<NhomNhanVien>(form =>
+                {
+                    TestData.Find<CheckBox>(form, "bool_ManHinh_ThuChi").Checked = true;
+                    TestData.Find<CheckBox>(form, "bool_ManHinh_ThuChi_ThuChi").Checked = true;
+                    TestData.Find<Button>(form, "btnLuu").PerformClick();
+                });
+                TestData.Find<Button>(main, "btnEmployeeGroupRights").PerformClick();
+                SelectRow(groups, Array.IndexOf(Column(groups, 0), "Kho"));
+                bool kept = false;
+                TestData.Answer<NhomNhanVien>(form =>
+                {
+                    kept = TestData.Find<CheckBox>(form, "bool_ManHinh_HangHoa").Checked && TestData.Find<CheckBox>(form, "bool_ManHinh_ThuChi_ThuChi").Checked;
+                    TestData.Find<TextBox>(form, "txtTen").Text = "Kho hàng";
+                    TestData.Find<Button>(form, "btnLuu").PerformClick();
+                });
+                TestData.Find<Button>(main, "btnEmployeeGroupEdit").PerformClick();
+                Assert.True(kept);
+                DataTable group = Query("SELECT * FROM group_users WHERE name = 'Kho hàng'");
+                Assert.Equal(new[] { "bool_ManHinh_HangHoa", "bool_ManHinh_ThuChi", "bool_ManHinh_ThuChi_ThuChi" },
+                    group.Columns.Cast<DataColumn>().Where(c => c.ColumnName.StartsWith("bool_ManHinh_") && Convert.ToInt64(group.Rows[0][c]) == 1).Select(c => c.ColumnName).OrderBy(c => c).ToArray());
+                Assert.Equal("Kho hàng", Query("SELECT group_users FROM users WHERE id = 'k1'").Rows[0][0]);
+                ClickCell(groups, Array.IndexOf(Column(groups, 0), "Kho hàng"), 0);
+                Assert.Equal(new[] { "k1" }, Column(staff, 1));
+
+                SelectRow(groups, Array.IndexOf(Column(groups, 0), "Tạm"));
+                TestData.Answer<ThongBao>(question => TestData.Find<Button>(question, "btnDongY").PerformClick());
+                TestData.Find<Button>(main, "btnEmployeeGroupDelete").PerformClick();
+                Assert.Empty(stray);
+                Assert.Equal(new[] { "Tất cả", "Administrator", "Kho hàng" }, Column(groups, 0));
+                Assert.Equal(new[] { "Administrator", "Kho hàng" }, Query("SELECT name FROM group_users ORDER BY name").Rows.Cast<DataRow>().Select(r => r[0].ToString()).ToArray());
+            }
+            finally
+            {
+                guard.Stop();
+                main.Close();
+            }
+        }
+
+        [Fact]
+        public void TheChangeLogFindsAnActionByFieldAndDateAndDeletesTheCheckedOnes()
+        {
+            TestData.NewDataFile();
+            Execute("INSERT INTO NhatKyThaoTac VALUES ('cu', 'nv1', 'Hàng hóa: Bút bi', '2025-01-02 08:00:00', '', 'hang hoa but bi', '2')");
+            List<string> stray = new List<string>();
+            Timer guard = CloseStrayDialogs(stray);
+            Form1 main = MainWindowTests.LogInAndOpen("admin", "admin");
+            try
+            {
+                TestData.Click(TestData.Find<Label>(main, "lblExpenseTab"));
+                AddEntry(main, 0, "1500000", "Bán giấy vụn", "Anh Ba");
+                string code = DateTime.Now.ToString("ddMMyyyy") + "PT1";
+
+                TestData.Click(TestData.Find<Label>(main, "lblEmployeeTab"));
+                TestData.Find<TabControl>(main, "tabEmployee").SelectedIndex = 1;
+                DataGridView log = TestData.Find<DataGridView>(main, "reportGrid3");
+                ComboBox field = TestData.Find<ComboBox>(main, "filterComboBox4");
+                TextBox value = TestData.Find<TextBox>(main, "filterValueTextBox");
+                Button search = TestData.Find<Button>(main, "btnEmployeeLogSearch");
+                field.SelectedIndex = 0;
+                value.Text = "giấy vụn";
+                search.PerformClick();
+                Assert.Equal(1, log.RowCount);
+                Assert.Equal(new object[] { "admin", "Thêm phiếu thu " + code + ": Bán giấy vụn", "Thêm mới" }, new[] { 2, 3, 4 }.Select(i => log.Rows[0].Cells[i].Value).ToArray());
+                field.SelectedIndex = 1;
+                value.Text = "nv1";
+                search.PerformClick();
+                Assert.Equal(new[] { "Hàng hóa: Bút bi" }, Column(log, 3));
+                Assert.Equal("Xóa", log.Rows[0].Cells[4].Value);
+                value.Text = "";
+                TestData.Find<CheckBox>(main, "useDateFilter").Checked = true;
+                search.PerformClick();
+                Assert.Equal(new[] { "Thêm phiếu thu " + code + ": Bán giấy vụn" }, Column(log, 3));
+                TestData.Find<CheckBox>(main, "useDateFilter").Checked = false;
+                search.PerformClick();
+                Assert.Equal(2, log.RowCount);
+                Assert.Empty(stray);
+
+                Func<string> nothing = AnswerMessage();
+                TestData.Find<Button>(main, "btnEmployeeLogDelete").PerformClick();
+                Assert.Equal(Resources.StringPool.ReadString(79328), nothing());
+                ClickCell(log, Array.IndexOf(Column(log, 2), "nv1"), 0);
+                TestData.Find<Button>(main, "btnEmployeeLogDelete").PerformClick();
+                Assert.Equal(new[] { "admin" }, Column(log, 2));
+                Assert.Equal(new object[] { "admin" }, Query("SELECT NV FROM NhatKyThaoTac").Rows.Cast<DataRow>().Select(r => r[0]).ToArray());
+                Assert.Empty(stray);
+            }
+            finally
+            {
+                guard.Stop();
                 main.Close();
             }
         }
