@@ -248,7 +248,7 @@ namespace Quanlybanhang
             this.panelHeader.SendToBack();
             this.panelDetails.SendToBack();
             this.panelContent.BringToFront();
-            this.Size = new Size(690, 640);
+            this.Size = new Size(900, 640);
             this.StartPosition = FormStartPosition.CenterScreen;
             this.FormBorderStyle = FormBorderStyle.FixedDialog;
             this.MaximizeBox = false;

@@ -29,11 +29,11 @@ namespace Quanlybanhang
                 // Nếu nợ cũ ô thành tiền trống
                 if ((textBoxPhone.Text != "") == false)
                 {
-                    Tonglai = -Convert.ToInt64(TotalTextBox.Text.Replace((".1000"), ""));
+                    Tonglai = -Convert.ToInt64(TotalTextBox.Text.Replace((","), ""));
                 }
                 else
                 {
-                    Tonglai = (Convert.ToInt64(textBoxPhone.Text.Replace((".1000"), "")) - Convert.ToInt64(TotalTextBox.Text.Replace((".1000"), "")));
+                    Tonglai = (Convert.ToInt64(textBoxPhone.Text.Replace((","), "")) - Convert.ToInt64(TotalTextBox.Text.Replace((","), "")));
                 }
                 // Gán giá trị
                 textBoxCustomerCode.Text = Tonglai.ToString();
@@ -149,11 +149,11 @@ namespace Quanlybanhang
 
                 if ((textBoxAmountPaid.Text != "") == false)
                 {
-                    Tonglai = Convert.ToInt64(SubtotalTextBox.Text.Replace((".1000"), "")) - Convert.ToInt64(PaidTextBox.Text.Replace((".1000"), ""));
+                    Tonglai = Convert.ToInt64(SubtotalTextBox.Text.Replace((","), "")) - Convert.ToInt64(PaidTextBox.Text.Replace((","), ""));
                 }
                 else
                 {
-                    Tonglai = Convert.ToInt64(textBoxAmountPaid.Text.Replace((".1000"), "")) - Convert.ToInt64(PaidTextBox.Text.Replace((".1000"), "")) + Convert.ToInt64(SubtotalTextBox.Text.Replace((".1000"), ""));
+                    Tonglai = Convert.ToInt64(textBoxAmountPaid.Text.Replace((","), "")) - Convert.ToInt64(PaidTextBox.Text.Replace((","), "")) + Convert.ToInt64(SubtotalTextBox.Text.Replace((","), ""));
                 }
                 // Gán giá trị
                 ChangeTextBox.Text = Tonglai.ToString();
@@ -255,7 +255,7 @@ namespace Quanlybanhang
             try
             {
                 string sql = "";
-                sql = ("Select  MAX(STT) from " + this.cashierName + "  where  MONTH(ThoiGian)=MONTH('" + string.Format("{0:yyyy-MM-dd}", System.DateTime.Now)) + "')";
+                sql = ("Select  MAX(STT) from BangHoaDon" + this.cashierName + "  where  strftime('%m',ThoiGian)=strftime('%m','" + string.Format("{0:yyyy-MM-dd}", System.DateTime.Now)) + "')";
 
                 this.resultTable = this.dataAccess.QueryTable(sql);
                 if (resultTable.Rows.Count > 0)
