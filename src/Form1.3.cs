@@ -410,12 +410,12 @@ namespace Quanlybanhang
             rowIndex = 0;
             while (rowIndex < orderGrid.RowCount)
             {
-                if ((orderGrid.Rows[rowIndex].Cells[12].Value.ToString() == "Not Paid"))
+                if ((orderGrid.Rows[rowIndex].Cells[12].Value.ToString() == Resources.StringPool.ReadString(2031)))
                 {
                     try
                     {
                         splitParts = orderGrid.Rows[rowIndex].Cells[11].Value.ToString().Split('#');
-                        int64_Update += Convert.ToInt64(splitParts[1].ToString().Replace(" đ", "").Replace(".", ""));
+                        int64_Update += Convert.ToInt64(splitParts[1].ToString().Replace(" đ", "").Replace(Resources.StringPool.ReadString(1765), ""));
 
                     }
                     catch { }
@@ -440,7 +440,7 @@ namespace Quanlybanhang
                 {
                     if (orderGrid.CurrentRow.Cells[12].Value.ToString() == Resources.StringPool.ReadString(73104))
                     {
-                        orderGrid.CurrentRow.Cells[12].Value = "Not Paid";
+                        orderGrid.CurrentRow.Cells[12].Value = Resources.StringPool.ReadString(2031);
                         orderGrid.CurrentRow.Cells[1].Value = Resources.ImageResources.Checked_Checkbox_256;
                         orderGrid.CurrentRow.DefaultCellStyle.BackColor = Color.DeepSkyBlue;
                         orderGrid.CurrentRow.DefaultCellStyle.ForeColor = Color.White;

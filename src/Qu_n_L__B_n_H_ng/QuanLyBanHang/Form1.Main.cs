@@ -151,7 +151,7 @@ namespace Quanlybanhang
                     {
                         if (ImportOrdersGrid.Rows[rowIndex].Cells[13].Value.ToString() != "")
                         {
-                            ImportOrdersGrid.Rows[rowIndex].Cells[13].Value = "";
+                            ImportOrdersGrid.Rows[rowIndex].Cells[13].Value = StringPool.ReadString(73104);
                             ImportOrdersGrid.Rows[rowIndex].Cells[1].Value = ImageResources.Unchecked_Checkbox_256;
                             ImportOrdersGrid.Rows[rowIndex].DefaultCellStyle.BackColor = Color.White;
                             ImportOrdersGrid.Rows[rowIndex].DefaultCellStyle.ForeColor = Color.Black;
@@ -202,25 +202,25 @@ namespace Quanlybanhang
                         splitParts = ImportOrdersGrid.Rows[rowIndex].Cells[12].Value.ToString().Split('#');
                         try
                         {
-                            Chuavay = Chuavay + Convert.ToInt64(splitParts[1].ToString().Replace("Số điện thoại:", "").Replace("VND", ""));
+                            Chuavay = Chuavay + Convert.ToInt64(splitParts[1].ToString().Replace(StringPool.ReadString(1765), "").Replace("VND", ""));
                         }
                         catch { }
-                        if (ImportOrdersGrid.Rows[rowIndex].Cells[15].Value.ToString() == "Bán Sỉ")
+                        if (ImportOrdersGrid.Rows[rowIndex].Cells[15].Value.ToString() == StringPool.ReadString(63473))
                         {
                             check = true;
                         }
-                        else if (ImportOrdersGrid.Rows[rowIndex].Cells[15].Value.ToString() == "Hội Viên")
+                        else if (ImportOrdersGrid.Rows[rowIndex].Cells[15].Value.ToString() == StringPool.ReadString(71904))
                         {
                             check = true;
 
                         }
-                        else if (ImportOrdersGrid.Rows[rowIndex].Cells[15].Value.ToString() == "Bán Lẻ")
+                        else if (ImportOrdersGrid.Rows[rowIndex].Cells[15].Value.ToString() == StringPool.ReadString(71907))
                         {
-                            tongchuavay = tongchuavay - Convert.ToInt64(splitParts[0].ToString().Replace("Số điện thoại:", "").Replace("VND", ""));
+                            tongchuavay = tongchuavay - Convert.ToInt64(splitParts[0].ToString().Replace(StringPool.ReadString(1765), "").Replace("VND", ""));
                         }
                         else
                         {
-                            tongchuavay = tongchuavay + Convert.ToInt64(splitParts[0].ToString().Replace("Số điện thoại:", "").Replace("VND", ""));
+                            tongchuavay = tongchuavay + Convert.ToInt64(splitParts[0].ToString().Replace(StringPool.ReadString(1765), "").Replace("VND", ""));
 
                         }
 
