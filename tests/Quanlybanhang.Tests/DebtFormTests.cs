@@ -113,12 +113,12 @@ namespace Quanlybanhang.Tests
         }
 
         // Answers the next message and keeps its text.
-        private static void AnswerMessage(string[] texts, int index, string button = "btnDongY")
+        private static void AnswerMessage(string[] texts, int index)
         {
             TestData.Answer<ThongBao>(dialog =>
             {
                 texts[index] = dialog.Controls["lblNoiDung"].Text;
-                TestData.Find<Button>(dialog, button).PerformClick();
+                TestData.Find<Button>(dialog, "btnDongY").PerformClick();
             });
         }
 
