@@ -94,19 +94,19 @@ namespace Quanlybanhang
 		{
 			if (code.Length == 1)
 			{
-				return "40" + code;
+				return "0000" + code;
 			}
 			if (code.Length == 2)
 			{
-				return "4" + code;
+				return "000" + code;
 			}
 			if (code.Length == 3)
 			{
-				return "A" + code;
+				return "00" + code;
 			}
 			if (code.Length == 4)
 			{
-				return "B" + code;
+				return "0" + code;
 			}
 			return code;
 		}
