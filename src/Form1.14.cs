@@ -196,7 +196,7 @@ namespace Quanlybanhang
         {
             try
             {
-                Str_KiemTraSoLuongTonKho = stockQuantityTextBox.Text.Replace(".", "");
+                Str_KiemTraSoLuongTonKho = stockQuantityTextBox.Text.Replace(StringPool.ReadString(1765), "");
 
                 var void_false = dataAccess.ExecuteUpdateWithCount(Update_TenPhieuIn());
             }
