@@ -135,6 +135,7 @@ namespace Quanlybanhang
                 }
             }
             dataAccess.CloseConnection();
+            UpdateGoodsColumns();
             if (bool_ManHinh_BanHang == false && bool_ManHinh_NhapHang == false && bool_ManHinh_HangHoa == false && bool_ManHinh_BaoHanh == false && bool_ManHinh_ThuChi == false && bool_ManHinh_NhanVien == false)
             {
                 ShowStatisticsScreen(null, EventArgs.Empty);

@@ -90,6 +90,26 @@ namespace Quanlybanhang
 			this.productGrid.Columns[10].Visible = false;
 		}
 
+		// The goods list's columns and low-stock threshold as saved, at start (the Toggle*Column boxes save them).
+		private void UpdateGoodsColumns()
+		{
+			this.stockQuantityTextBox.Text = Str_KiemTraSoLuongTonKho;
+			this.checkBox02.Checked = bool_HangHoa_DonViTinh;
+			this.checkBox03.Checked = bool_HangHoa_GiaMuaVao && bool_ManHinh_HangHoa_HienThiGiaMua;
+			this.checkBox04.Checked = bool_HangHoa_GiaBan1;
+			this.checkBox05.Checked = bool_HangHoa_GiaBan2;
+			this.checkBox01.Checked = bool_HangHoa_GiaBan3;
+			this.checkBox_DataGridView_HangHoa_GhiChu.Checked = bool_HangHoa_GhiChu;
+			this.showDescriptionCheckBox.Checked = bool_HangHoa_MoTa;
+			this.productGrid.Columns[3].Visible = this.checkBox02.Checked;
+			this.productGrid.Columns[5].Visible = this.checkBox03.Checked;
+			this.productGrid.Columns[6].Visible = this.checkBox04.Checked;
+			this.productGrid.Columns[7].Visible = this.checkBox05.Checked;
+			this.productGrid.Columns[8].Visible = this.checkBox01.Checked;
+			this.productGrid.Columns[10].Visible = this.checkBox_DataGridView_HangHoa_GhiChu.Checked;
+			this.productGrid.Columns[11].Visible = this.showDescriptionCheckBox.Checked;
+		}
+
 		private void PaintFormBorder(object sender, PaintEventArgs e)
 		{
 			ControlPaint.DrawBorder(e.Graphics, base.ClientRectangle, Color.DimGray, 1, ButtonBorderStyle.Solid, Color.DimGray, 1, ButtonBorderStyle.Solid, Color.DimGray, 1, ButtonBorderStyle.Solid, Color.DimGray, 1, ButtonBorderStyle.Solid);
