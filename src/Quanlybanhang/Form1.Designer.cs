@@ -3985,11 +3985,11 @@ namespace Quanlybanhang
             this.labelHintBrand.TextAlign = ContentAlignment.MiddleLeft;
             this.labelHintNote.Name = "labelHintNote";
             this.labelHintNote.Text = "Tìm hàng hóa";
-            this.labelHintNote.SetBounds(966, 54, 92, 20);
+            this.labelHintNote.SetBounds(843, 57, 92, 18);
             this.labelHintNote.TextAlign = ContentAlignment.MiddleLeft;
             this.labelHintNote.Click += new EventHandler(this.OnNoteBoxEnter);
             this.textSearchNote.Name = "textSearchNote";
-            this.textSearchNote.SetBounds(1064, 54, 200, 22);
+            this.textSearchNote.SetBounds(840, 54, 200, 22);
             this.textSearchNote.Enter += new EventHandler(this.HideNoteHint);
             this.textSearchNote.Leave += new EventHandler(this.OnNoteBoxLeave);
             this.textSearchNote.TextChanged += new EventHandler(this.OnSearchTextChanged2);
@@ -4008,7 +4008,7 @@ namespace Quanlybanhang
             this.btnGoodsDeleteGroup.Name = "btnGoodsDeleteGroup";
             this.btnGoodsDeleteGroup.Text = "Xóa nhóm";
             this.btnGoodsDeleteGroup.SetBounds(88, 40, 76, 28);
-            this.btnGoodsDeleteGroup.Click += new EventHandler(this.OnDeleteGroupClick);
+            this.btnGoodsDeleteGroup.Click += new EventHandler(this.DeleteProductGroup);
             this.dgvSelected.Name = "dgvSelected";
             this.dgvSelected.SetBounds(6, 76, 218, 612);
             this.dgvSelected.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
@@ -4027,7 +4027,7 @@ namespace Quanlybanhang
             this.dgvSelected.CellDoubleClick += new DataGridViewCellEventHandler(this.OnGroupCellDoubleClick);
             this.dgvSelected.CellMouseDown += new DataGridViewCellMouseEventHandler(this.OnGridRightClickSelect);
             this.productGrid.Name = "productGrid";
-            this.productGrid.SetBounds(6, 6, 1260, 682);
+            this.productGrid.SetBounds(6, 40, 1260, 648);
             this.productGrid.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
             this.productGrid.AllowUserToAddRows = false;
             this.productGrid.RowHeadersVisible = false;
@@ -7849,8 +7849,10 @@ namespace Quanlybanhang
             this.tabPageGoods.Controls.Add(this.labelHintBrand);
             this.tabPageGoods.Controls.Add(this.labelHintNote);
             this.tabPageGoods.Controls.Add(this.textSearchNote);
+            this.panel6.SendToBack();
+            this.panelGoodsGroups.SendToBack();
             this.grpGoodsColumns.SendToBack();
-            this.panel6.BringToFront();
+            this.labelHintBrand.SendToBack();
             this.panelGoodsStockTop.Controls.Add(this.lblGoodsStockMin);
             this.panelGoodsStockTop.Controls.Add(this.stockQuantityTextBox);
             this.panelGoodsStockTop.Controls.Add(this.nextInputControl);
@@ -7864,7 +7866,7 @@ namespace Quanlybanhang
             this.tabPageGoodsStock.Controls.Add(this.panelGoodsStockGroups);
             this.tabPageGoodsStock.Controls.Add(this.DG_HangHoa_List);
             this.tabPageGoodsStock.Controls.Add(this.panelGoodsStockTotal);
-            this.panelGoodsStockTotal.SendToBack();
+            this.panelGoodsStockTotal.BringToFront();
             this.panelGoodsStockTop.SendToBack();
             this.tabGoods.Controls.Add(this.tabPageGoods);
             this.tabGoods.Controls.Add(this.tabPageGoodsGroups);
