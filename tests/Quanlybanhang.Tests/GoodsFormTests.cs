@@ -36,6 +36,64 @@ namespace Quanlybanhang.Tests
             return grid.Rows.Cast<DataGridViewRow>().Select(r => (r.Cells[column].Value ?? "").ToString()).ToArray();
         }
 
+        // A user's click on a cell of the row whose nameColumn holds name: selects the cell and raises CellClick or CellContentClick.
+        private static void ClickCell(DataGridView grid, string clickEvent, int column, int nameColumn, string name)
+        {
+            SelectRow(grid, nameColumn, name);
+            grid.CurrentCell = grid.CurrentRow.Cells[column];
+            typeof(DataGridView).GetMethod(clickEvent, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(grid, new object[] { new DataGridViewCellEventArgs(column, grid.CurrentRow.Index) });
+        }
+
+        // Clicks and returns the text of the message that the click shows (answered with its first button).
+        private static string Message(System.Action click)
+        {
+            string message = null;
+            TestData.Answer<ThongBao>(dialog =>
+            {
+                message = dialog.Controls["lblNoiDung"].Text;
+                TestData.Find<Button>(dialog, "btnDongY").PerformClick();
+            });
+            click();
+            return message;
+        }
+
+        // Clicks, lets the program open the Print window, and returns what its report viewer shows.
+        private static string Printed(System.Action click)
+        {
+            string page = null;
+            TestData.Answer<Print>(window =>
+            {
+                page = TestData.Find<Microsoft.Reporting.WinForms.ReportViewer>(window, "reportViewer").LocalReport.ToString();
+                window.Close();
+            });
+            click();
+            Assert.NotNull(page);
+            return page;
+        }
+
+        private static string[] ReportRows(string page)
+        {
+            return page.Split('\n').SkipWhile(l => !l.StartsWith("STT\t")).Skip(1).TakeWhile(l => l != "").ToArray();
+        }
+
+        private static string Param(string page, string name)
+        {
+            return page.Split('\n').First(l => l.StartsWith(name + ": ")).Substring(name.Length + 2);
+        }
+
+        private static Resources.OleDbDataAccessBase Data
+        {
+            get { return new Resources.OleDbDataAccessBase(); }
+        }
+
+        private static void AddGoods()
+        {
+            Assert.True(Data.ExecuteUpdateWithCount("INSERT INTO NhomHang (Ten) VALUES ('Giấy'), ('Bút')"));
+            Assert.True(Data.ExecuteUpdateWithCount("INSERT INTO HangHoa (Ma, DonViTinh, Nhom, SoLuong, GiaMua, GiaBan1, GiaBan2, GiaBan3, Ten_KhongDau) VALUES "
+                + "('Vở 96 trang', 'Quyển', 'Giấy', 10, 5000, 7000, 6500, 6000, 'vo 96 trang'), ('Giấy in A4', 'Ram', 'Giấy', 2, 60000, 75000, 72000, 70000, 'giay in a4'), "
+                + "('Bút bi', 'Cây', 'Bút', 4, 3000, 5000, 4500, 4000, 'but bi'), ('Thước kẻ', 'Cây', '', 1500, 2000, 3500, 3000, 2800, 'thuoc ke')"));
+        }
+
         [Fact]
         public void AProductAddedWithTheAddButtonShowsInTheProductListAndItsSearch()
         {
@@ -72,6 +130,8 @@ namespace Quanlybanhang.Tests
                 Assert.Equal("Văn phòng phẩm", products.Rows[0].Cells[2].Value);
                 Assert.Equal("Cây", products.Rows[0].Cells[3].Value);
                 Assert.Equal("5,000", products.Rows[0].Cells[6].Value);
+                Assert.Equal(new[] { "Bút bi Thiên Long" }, Column(TestData.Find<DataGridView>(main, "ProductGrid"), 0));
+                Assert.Equal(new[] { "Bút bi Thiên Long" }, Column(TestData.Find<DataGridView>(main, "ItemGrid"), 0));
                 TestData.Find<TextBox>(main, "textSearchNote").Text = "thien long";
                 Assert.Equal(new[] { "Bút bi Thiên Long" }, Column(products, 1));
                 TestData.Find<TextBox>(main, "textSearchNote").Text = "vở";
@@ -197,6 +257,254 @@ namespace Quanlybanhang.Tests
             }
             finally
             {
+                main.Close();
+            }
+        }
+
+        [Fact]
+        public void TheListFollowsTheChosenGroupAndTheStockPageTotalsItsValue()
+        {
+            TestData.NewDataFile();
+            AddGoods();
+            Form1 main = OpenGoodsScreen();
+            try
+            {
+                DataGridView products = TestData.Find<DataGridView>(main, "productGrid");
+                Assert.Equal(new[] { "Bút bi", "Giấy in A4", "Thước kẻ", "Vở 96 trang" }, Column(products, 1));
+                ClickCell(TestData.Find<DataGridView>(main, "dgvSelected"), "OnCellClick", 0, 0, "Giấy");
+                Assert.Equal(new[] { "Giấy in A4", "Vở 96 trang" }, Column(products, 1));
+                TestData.Find<TextBox>(main, "textSearchNote").Text = "vo";
+                Assert.Equal(new[] { "Vở 96 trang" }, Column(products, 1));
+
+                TestData.Click(TestData.Find<Label>(main, "labelProductExtraActive"));
+                Assert.Equal(2, TestData.Find<TabControl>(main, "tabGoods").SelectedIndex);
+                Assert.Equal("1,516", TestData.Find<Label>(main, "Lb_TongSanLuong").Text);
+                Assert.Equal("3,182,000", TestData.Find<Label>(main, "Lb_TongGiaTri").Text);
+                ClickCell(TestData.Find<DataGridView>(main, "dgvListNhomSP"), "OnCellClick", 0, 0, "Giấy");
+                DataGridView stock = TestData.Find<DataGridView>(main, "DG_HangHoa_List");
+                Assert.Equal(new[] { "Giấy in A4", "Vở 96 trang" }, Column(stock, 0));
+                Assert.Equal("120000", Column(stock, 4)[0]);
+                Assert.Equal("12", TestData.Find<Label>(main, "Lb_TongSanLuong").Text);
+                Assert.Equal("170,000", TestData.Find<Label>(main, "Lb_TongGiaTri").Text);
+            }
+            finally
+            {
+                main.Close();
+            }
+        }
+
+        [Fact]
+        public void TheCheckedProductsAreDeletedAndLeaveAHistoryRow()
+        {
+            TestData.NewDataFile();
+            AddGoods();
+            Form1 main = OpenGoodsScreen();
+            try
+            {
+                DataGridView products = TestData.Find<DataGridView>(main, "productGrid");
+                ClickCell(products, "OnCellContentClick", 0, 1, "Bút bi");
+                ClickCell(products, "OnCellContentClick", 0, 1, "Thước kẻ");
+                Assert.Equal("Bạn có chắc muốn xóa các mặt hàng đã chọn?", Message(() => TestData.Find<Button>(main, "btnGoodsDelete").PerformClick()));
+
+                Assert.Equal(new[] { "Giấy in A4", "Vở 96 trang" }, Column(products, 1));
+                Assert.Null(Product("Bút bi"));
+                Assert.NotNull(Product("Vở 96 trang"));
+                DataTable history = Data.ExecuteQuery("SELECT NV, MaHang, Cu, TimKiem, ThaoTac FROM NhatKyHangHoa ORDER BY MaHang");
+                Assert.Equal(new[] { "admin|Bút bi|Bút~|~Cây~|~4~|~3,000~|~5,000~|~4,500~|~4,000~|~~|~|but bi|2", "admin|Thước kẻ|~|~Cây~|~1,500~|~2,000~|~3,500~|~3,000~|~2,800~|~~|~|thuoc ke|2" },
+                    history.Rows.Cast<DataRow>().Select(r => string.Join("|", r.ItemArray)).ToArray());
+            }
+            finally
+            {
+                main.Close();
+            }
+        }
+
+        // The rules the goods buttons and the product window rest on: nothing chosen, no name, a name taken, the "all" group.
+        [Fact]
+        public void TheGoodsScreenSaysWhatIsMissingAndKeepsTheAllGroup()
+        {
+            TestData.NewDataFile();
+            AddGoods();
+            Form1 main = OpenGoodsScreen();
+            try
+            {
+                Assert.Equal("Chưa chọn dòng", Message(() => TestData.Find<Button>(main, "btnGoodsDelete").PerformClick()));
+                TestData.Find<DataGridView>(main, "productGrid").ClearSelection();
+                Assert.Equal("Chưa chọn dòng", Message(() => TestData.Find<Button>(main, "btnGoodsEdit").PerformClick()));
+                string[] said = new string[2];
+                TestData.Answer<SanPham_NullBaoHanh>(form =>
+                {
+                    said[0] = Message(() => TestData.Find<Button>(form, "btnLuu").PerformClick());
+                    TestData.Find<TextBox>(form, "txtTenHang").Text = "Bút bi";
+                    said[1] = Message(() => TestData.Find<Button>(form, "btnLuu").PerformClick());
+                    form.Close();
+                });
+                TestData.Find<Button>(main, "btnGoodsAdd").PerformClick();
+                Assert.Equal(new[] { "Bạn chưa nhập tên hàng!", "Tên hàng này đã có, xin nhập tên khác!" }, said);
+                Assert.Equal(4, Data.ExecuteQuery("SELECT * FROM HangHoa").Rows.Count);
+
+                DataGridView groups = TestData.Find<DataGridView>(main, "dgvSelected");
+                SelectRow(groups, 0, Form1.static_str_mauday);
+                Assert.Equal("Bạn không được phép sửa nhóm này!", Message(() => TestData.Find<Button>(main, "btnGoodsEditGroup").PerformClick()));
+                Assert.Equal("Bạn không được phép sửa nhóm này!", Message(() => TestData.Find<Button>(main, "btnGoodsDeleteGroup").PerformClick()));
+                Assert.Equal(new[] { Form1.static_str_mauday, "Bút", "Giấy" }, Column(groups, 0).OrderBy(g => g == Form1.static_str_mauday ? "" : g).ToArray());
+            }
+            finally
+            {
+                main.Close();
+            }
+        }
+
+        [Fact]
+        public void AGroupWithOnlyTheGoodsScreenIsRefusedItsButtonsAndTheBuyPrices()
+        {
+            TestData.NewDataFile();
+            Assert.True(Data.ExecuteUpdateWithCount("INSERT INTO group_users (name, bool_ManHinh_HangHoa) VALUES ('Kho', 1)"));
+            Assert.True(Data.ExecuteUpdateWithCount("INSERT INTO users (id, name, group_users, password) VALUES ('kho', 'Thủ kho', 'Kho', '123')"));
+            Form1 main = MainWindowTests.LogInAndOpen("kho", "123");
+            try
+            {
+                Assert.True(TestData.Find<TabControl>(main, "tabGoods").Visible);
+                Assert.False(TestData.Find<CheckBox>(main, "checkBox03").Checked);
+                Assert.False(TestData.Find<DataGridView>(main, "productGrid").Columns[5].Visible);
+                foreach (string button in new[] { "btnGoodsAdd", "btnGoodsEdit", "btnGoodsDelete", "btnGoodsExport", "btnGoodsImport", "btnGoodsAddGroup", "btnGoodsEditGroup", "btnGoodsDeleteGroup" })
+                {
+                    Assert.StartsWith("Bạn không có quyền", Message(() => TestData.Find<Button>(main, button).PerformClick()));
+                }
+                Assert.StartsWith("Bạn không có quyền", Message(() => TestData.Click(TestData.Find<Label>(main, "labelProductExtraActive"))));
+                Assert.Equal(0, TestData.Find<TabControl>(main, "tabGoods").SelectedIndex);
+            }
+            finally
+            {
+                main.Close();
+            }
+        }
+
+        [Fact]
+        public void HiddenColumnsAreSavedAndStayHiddenAtTheNextStart()
+        {
+            TestData.NewDataFile();
+            Form1 main = OpenGoodsScreen();
+            DataGridView products = TestData.Find<DataGridView>(main, "productGrid");
+            try
+            {
+                Assert.True(TestData.Find<CheckBox>(main, "checkBox02").Checked);
+                TestData.Click(TestData.Find<CheckBox>(main, "checkBox02"));
+                TestData.Click(TestData.Find<CheckBox>(main, "checkBox_DataGridView_HangHoa_GhiChu"));
+                Assert.False(products.Columns[3].Visible);
+                Assert.False(products.Columns[10].Visible);
+                Assert.Equal("0|0|1", string.Join("|", Data.ExecuteQuery("SELECT bool_HangHoa_DonViTinh, bool_HangHoa_GhiChu, bool_HangHoa_GiaBan1 FROM CauHinh").Rows[0].ItemArray));
+            }
+            finally
+            {
+                main.Close();
+            }
+
+            main = OpenGoodsScreen();
+            products = TestData.Find<DataGridView>(main, "productGrid");
+            try
+            {
+                Assert.False(TestData.Find<CheckBox>(main, "checkBox02").Checked);
+                Assert.False(TestData.Find<CheckBox>(main, "checkBox_DataGridView_HangHoa_GhiChu").Checked);
+                Assert.True(TestData.Find<CheckBox>(main, "checkBox04").Checked);
+                Assert.Equal(new[] { true, true, false, true, true, true, true, true, false, false, true },
+                    products.Columns.Cast<DataGridViewColumn>().Skip(1).Select(c => c.Visible).ToArray());
+            }
+            finally
+            {
+                main.Close();
+            }
+        }
+
+        [Fact]
+        public void TheLowStockThresholdIsSavedCheckedAndShownAgainAtTheNextStart()
+        {
+            TestData.NewDataFile();
+            AddGoods();
+            Form1 main = OpenGoodsScreen();
+            try
+            {
+                TestData.Click(TestData.Find<Label>(main, "labelProductExtraActive"));
+                TextBox threshold = TestData.Find<TextBox>(main, "stockQuantityTextBox");
+                threshold.Text = "1000";
+                Assert.Equal("1,000", threshold.Text);
+                typeof(Control).GetMethod("OnLeave", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(threshold, new object[] { System.EventArgs.Empty });
+                Assert.Equal("1000", Data.ExecuteQuery("SELECT Str_KiemTraSoLuongTonKho FROM TenPhieuIn").Rows[0][0]);
+                string[] listed = null;
+                TestData.Answer<KiemTraSoLuongTonKho>(list =>
+                {
+                    listed = Column(TestData.Find<DataGridView>(list, "dgvHangHoa"), 0);
+                    list.Close();
+                });
+                TestData.Find<Button>(main, "nextInputControl").PerformClick();
+                Assert.Equal(new[] { "Giấy in A4", "Bút bi", "Vở 96 trang" }, listed);
+            }
+            finally
+            {
+                main.Close();
+            }
+
+            TestData.Answer<KiemTraSoLuongTonKho>(list => list.Close());
+            main = OpenGoodsScreen();
+            try
+            {
+                Assert.Equal("1,000", TestData.Find<TextBox>(main, "stockQuantityTextBox").Text);
+            }
+            finally
+            {
+                main.Close();
+            }
+        }
+
+        [Fact]
+        public void ThePriceListPrintsTheChosenGroupAtTheChosenCustomersPrices()
+        {
+            TestData.NewDataFile();
+            AddGoods();
+            Assert.True(Data.ExecuteUpdateWithCount("INSERT INTO KhachHang (Ma, Ten, LoaiKhach, DienThoai, DiaChi) VALUES (3, 'Nguyễn Văn An', 1, '0901234567', 'Hà Nội')"));
+            Form1 main = OpenGoodsScreen();
+            try
+            {
+                ClickCell(TestData.Find<DataGridView>(main, "dgvSelected"), "OnCellClick", 0, 0, "Giấy");
+                TestData.Answer<ChuyenKhachHang>(pick =>
+                {
+                    ClickCell(TestData.Find<DataGridView>(pick, "dgvKhachHang"), "OnCellClick", 1, 1, "Nguyễn Văn An");
+                    TestData.Find<Button>(pick, "btnSave").PerformClick();
+                });
+                string page = Printed(() => TestData.Find<Button>(main, "btnGoodsPriceList").PerformClick());
+
+                Assert.Equal("00003", Param(page, "MaKH"));
+                Assert.Equal("Nguyễn Văn An", Param(page, "TenKH"));
+                Assert.Equal("0901234567", Param(page, "DienThoai"));
+                Assert.Equal(new[] { "\t\tGiấy\t0\t0\t\t\t\t\t\t", "1\t\t\t\t\tGiấy in A4\tRam\t1\t72,000\t72,000\t", "2\t\t\t\t\tVở 96 trang\tQuyển\t1\t6,500\t6,500\t" }, ReportRows(page));
+                Assert.Equal("78,500", Param(page, "TongTien"));
+            }
+            finally
+            {
+                main.Close();
+            }
+        }
+
+        [Fact]
+        public void TheItemListOfTheWarrantyGoodsScreenPrintsTheChosenGroupsStock()
+        {
+            TestData.NewDataFile();
+            AddGoods();
+            Assert.True(Data.ExecuteUpdateWithCount("UPDATE TenPhieuIn SET bool_CheDoBaohanh = 1, int_GiaoDienBaoHanh = 1"));
+            Form1 main = MainWindowTests.LogInAndOpen("admin", "admin");
+            try
+            {
+                TestData.Click(TestData.Find<Label>(main, "lblWarrantyTab"));
+                TestData.Click(TestData.Find<Label>(main, "cbPhieuBaoHanhChitiet"));
+                ClickCell(TestData.Find<DataGridView>(main, "dgvSelectedLines"), "OnCellClick", 0, 0, "Giấy");
+                string page = Printed(() => TestData.Find<Button>(main, "printItemListButton").PerformClick());
+
+                Assert.Equal("BÁO CÁO TỒN KHO", Param(page, "TenPhieu"));
+                Assert.Equal(new[] { "\t\tGiấy\t12\t170,000\t\t\t\t\t\t", "1\t\t\t\t\tGiấy in A4\tRam\t2\t60,000\t120,000\t", "2\t\t\t\t\tVở 96 trang\tQuyển\t10\t5,000\t50,000\t" }, ReportRows(page));
+            }
+            finally
+            {
+                Form1.bool_CheDoBaohanh = false;
                 main.Close();
             }
         }
