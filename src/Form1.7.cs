@@ -30,7 +30,7 @@ namespace Quanlybanhang
                 }
                 dgvSummary.Rows.Clear();
                 bool ket_noi = dataAccess.OpenConnection();
-                sqlQuery = StringPool.ReadString(84238) + statusText + StringPool.ReadString(72746) + String.Format("{0:yyyy-MM-dd HH:mm:ss}", dateTimePicker1.Value) + "'  AND '" + String.Format("{0:yyyy-MM-dd HH:mm:ss}", dateTimePicker2.Value) + StringPool.ReadString(84504);
+                sqlQuery = StringPool.ReadString(84238) + statusText + StringPool.ReadString(72746) + String.Format("'{0:yyyy-MM-dd HH:mm:ss}", dateTimePicker1.Value) + "'  AND '" + String.Format("{0:yyyy-MM-dd HH:mm:ss}'", dateTimePicker2.Value) + StringPool.ReadString(84504);
                 double tongtien = 0;
                 double tiencodinh = 0;
                 try
@@ -42,7 +42,7 @@ namespace Quanlybanhang
 						remark = Sdo.Rows[i][0].ToString();
 						try
 						{
-							sqlQuery = StringPool.ReadString(84603) + statusText + StringPool.ReadString(72746) + String.Format("{0:yyyy-MM-dd HH:mm:ss}", dateTimePicker1.Value) + "'  AND '" + String.Format("{0:yyyy-MM-dd HH:mm:ss}", dateTimePicker2.Value) + StringPool.ReadString(84753) + remark + StringPool.ReadString(84782);
+							sqlQuery = StringPool.ReadString(84603) + statusText + StringPool.ReadString(72746) + String.Format("'{0:yyyy-MM-dd HH:mm:ss}", dateTimePicker1.Value) + "'  AND '" + String.Format("{0:yyyy-MM-dd HH:mm:ss}'", dateTimePicker2.Value) + StringPool.ReadString(84753) + remark + StringPool.ReadString(84782);
 							resultTable = dataAccess.QueryTable(sqlQuery);
 							tongtien -= System.Convert.ToDouble(resultTable.Rows[0][0].ToString());
 						}
@@ -103,11 +103,11 @@ namespace Quanlybanhang
                 }
                 if (txtProductCode.Text == "")
                 {
-                    sqlQuery = StringPool.ReadString(84817) + statusText + StringPool.ReadString(72746) + String.Format("{0:yyyy-MM-dd HH:mm:ss}", dtpDetailFrom.Value) + "'  AND '" + String.Format("{0:yyyy-MM-dd HH:mm:ss}", dtpDetailTo.Value) + StringPool.ReadString(2580);
+                    sqlQuery = StringPool.ReadString(84817) + statusText + StringPool.ReadString(72746) + String.Format("'{0:yyyy-MM-dd HH:mm:ss}", dtpDetailFrom.Value) + "'  AND '" + String.Format("{0:yyyy-MM-dd HH:mm:ss}'", dtpDetailTo.Value);
                 }
                 else
                 {
-                    sqlQuery = StringPool.ReadString(85123) + txtProductCode.Text.Replace("'", "''") + statusText + StringPool.ReadString(85289) + String.Format("{0:yyyy-MM-dd HH:mm:ss}", dtpDetailFrom.Value) + "'  AND '" + String.Format("{0:yyyy-MM-dd HH:mm:ss}", dtpDetailTo.Value) + StringPool.ReadString(2580);
+                    sqlQuery = StringPool.ReadString(85123) + txtProductCode.Text.Replace("'", "''") + statusText + StringPool.ReadString(85289) + String.Format("'{0:yyyy-MM-dd HH:mm:ss}", dtpDetailFrom.Value) + "'  AND '" + String.Format("{0:yyyy-MM-dd HH:mm:ss}'", dtpDetailTo.Value);
                 }
 
                 double tiencodinh = 0;
@@ -133,7 +133,7 @@ namespace Quanlybanhang
                                     tongtien = System.Convert.ToDouble(mahangsoquy[k + 3].Replace(StringPool.ReadString(1765), "")) * System.Convert.ToDouble(mahangsoquy[k + 4].Replace(StringPool.ReadString(1765), ""));
                                     tiencodinh -= tongtien;
 
-                                    bool them1 = ex_bc.ExecuteUpdateRepairOnly(StringPool.ReadString(85550) + mahangsoquy[k + 1] + StringPool.ReadString(2848) + (tienhang * -1).ToString() + StringPool.ReadString(1765) + (tongtien * -1).ToString() + StringPool.ReadString(85607));
+                                    bool them1 = ex_bc.ExecuteUpdateRepairOnly(StringPool.ReadString(85550) + mahangsoquy[k + 1].Replace("'", "''") + StringPool.ReadString(2848) + (tienhang * -1).ToString() + StringPool.ReadString(1765) + (tongtien * -1).ToString() + StringPool.ReadString(85607));
                                 }
                             }
                             else
@@ -172,7 +172,7 @@ namespace Quanlybanhang
                                         tiencodinh += tongtien;
                                     }
 
-                                    bool them1 = ex_bc.ExecuteUpdateRepairOnly(StringPool.ReadString(85550) + mahangsoquy1[k + 1] + StringPool.ReadString(2848) + tienhang + StringPool.ReadString(1765) + tongtien + StringPool.ReadString(85607));
+                                    bool them1 = ex_bc.ExecuteUpdateRepairOnly(StringPool.ReadString(85550) + mahangsoquy1[k + 1].Replace("'", "''") + StringPool.ReadString(2848) + tienhang + StringPool.ReadString(1765) + tongtien + StringPool.ReadString(85607));
                                 }
                             }
                         }
@@ -244,7 +244,7 @@ namespace Quanlybanhang
                 Cursor.Current = Cursors.WaitCursor;
                 dataGridView4.Rows.Clear();
                 bool ket_noi = dataAccess.OpenConnection();
-                sqlQuery = StringPool.ReadString(86077) + String.Format("{0:yyyy-MM-dd HH:mm:ss}", dateTimePicker6.Value) + "'  AND '" + String.Format("{0:yyyy-MM-dd HH:mm:ss}", dateTimePicker5.Value) + StringPool.ReadString(86397);
+                sqlQuery = StringPool.ReadString(86077) + String.Format("'{0:yyyy-MM-dd HH:mm:ss}", dateTimePicker6.Value) + "'  AND '" + String.Format("{0:yyyy-MM-dd HH:mm:ss}'", dateTimePicker5.Value) + StringPool.ReadString(86397);
                 double tongtien = 0;
                 double tiencodinh = 0;
                 try
@@ -256,7 +256,7 @@ namespace Quanlybanhang
 						remark = Sdo.Rows[i][0].ToString();
 						try
 						{
-							sqlQuery = StringPool.ReadString(86496) + remark + StringPool.ReadString(86640) + String.Format("{0:yyyy-MM-dd HH:mm:ss}", dateTimePicker6.Value) + "'  AND '" + String.Format("{0:yyyy-MM-dd HH:mm:ss}", dateTimePicker5.Value) + StringPool.ReadString(86731);
+							sqlQuery = StringPool.ReadString(86496) + remark + StringPool.ReadString(86640) + String.Format("'{0:yyyy-MM-dd HH:mm:ss}", dateTimePicker6.Value) + "'  AND '" + String.Format("{0:yyyy-MM-dd HH:mm:ss}'", dateTimePicker5.Value) + StringPool.ReadString(86731);
 							resultTable = dataAccess.QueryTable(sqlQuery);
 							tongtien -= System.Convert.ToDouble(resultTable.Rows[0][0].ToString());
 						}

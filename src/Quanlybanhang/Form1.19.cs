@@ -207,11 +207,11 @@ namespace Quanlybanhang
                 string[] parts;
                 if (this.txtProductCode.Text == "")
                 {
-                    this.sqlQuery = Resources.StringPool.ReadString(101999) + this.statusText + Resources.StringPool.ReadString(72746) + string.Format(Resources.StringPool.ReadString(2407), this.dtpDetailFrom.Value) + Resources.StringPool.ReadString(71765) + string.Format(Resources.StringPool.ReadString(2407), this.dtpDetailTo.Value) + Resources.StringPool.ReadString(2580);
+                    this.sqlQuery = Resources.StringPool.ReadString(101999) + this.statusText + Resources.StringPool.ReadString(72746) + string.Format(Resources.StringPool.ReadString(2407), this.dtpDetailFrom.Value) + Resources.StringPool.ReadString(71765) + string.Format(Resources.StringPool.ReadString(2407), this.dtpDetailTo.Value);
                 }
                 else
                 {
-                    this.sqlQuery = Resources.StringPool.ReadString(102323) + this.txtProductCode.Text.Replace("'", "''") + this.statusText + Resources.StringPool.ReadString(85289) + string.Format(Resources.StringPool.ReadString(2407), this.dtpDetailFrom.Value) + Resources.StringPool.ReadString(71765) + string.Format(Resources.StringPool.ReadString(2407), this.dtpDetailTo.Value) + Resources.StringPool.ReadString(2580);
+                    this.sqlQuery = Resources.StringPool.ReadString(102323) + this.txtProductCode.Text.Replace("'", "''") + this.statusText + Resources.StringPool.ReadString(85289) + string.Format(Resources.StringPool.ReadString(2407), this.dtpDetailFrom.Value) + Resources.StringPool.ReadString(71765) + string.Format(Resources.StringPool.ReadString(2407), this.dtpDetailTo.Value);
                 }
                 double unitPrice = 0.0;
                 double lineAmount = 0.0;

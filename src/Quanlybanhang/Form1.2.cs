@@ -124,6 +124,8 @@ namespace Quanlybanhang
             Cob_PhieuXuat_KhachHang.Items.Clear();
             productTypeBox.Items.Clear();
             filterComboBox.Items.Clear();
+            cboSummaryFilter.Items.Clear();
+            cboDetailFilter.Items.Clear();
             Cob_Khachhang_KhachHang.Items.Add(Resources.StringPool.ReadString(68440));
             TB_Khachhang_SoLuong.Text = "";
             Cob_BaoHanh_MaSP.Items.Clear();
@@ -147,15 +149,17 @@ namespace Quanlybanhang
                     StaffCodeTextBox.Items.Add(row[1].ToString());
                     CashierTextBox.Items.Add(row[1].ToString());
                     Cob_HangHoa_List_Nhom.Items.Add(row[1].ToString());
-                    filterComboBox.Items.Add(row[1].ToString());
+                    filterComboBox.Items.Add(row[0].ToString());
+                    cboSummaryFilter.Items.Add(row[0].ToString());
+                    cboDetailFilter.Items.Add(row[0].ToString());
                     Cob_HangHoa_List_Nhom_ThemSuaXoa.Items.Add(row[1].ToString());
-                    filterComboBox2.Items.Add(row[1].ToString());
+                    filterComboBox2.Items.Add(row[0].ToString());
                     Cob_HangHoa_List_Hang.Items.Add(row[1].ToString());
                     Cob_Khachhang_KhachHang.Items.Add(row[1].ToString());
                     Cob_BaoHanh_MaSP.Items.Add(row[1].ToString());
                     Cob_HangHoa_List_Hang_ThemSuaXoa.Items.Add(row[1].ToString());
                     Cob_PhieuXuat_KhachHang.Items.Add(row[1].ToString());
-                    productTypeBox.Items.Add(row[1].ToString());
+                    productTypeBox.Items.Add(row[0].ToString());
                 }
                 StaffCodeTextBox.Text = static_str_user;
                 CashierTextBox.Text = static_str_user;

@@ -93,7 +93,7 @@ namespace Quanlybanhang
 			else
 			{
 				statusText = "";
-				if (filterComboBox.SelectedIndex != 0)
+				if (filterComboBox.Text != "")
 				{
 					statusText = Resources.StringPool.ReadString(71434) + filterComboBox.Text.Replace("'", "''") + Resources.StringPool.ReadString(1627);
 				}

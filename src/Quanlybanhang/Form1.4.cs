@@ -55,7 +55,7 @@ namespace Quanlybanhang
             }
 
             statusText = "";
-            if (filterComboBox.SelectedIndex != 0)
+            if (filterComboBox.Text != "")
             {
                 statusText = StringPool.ReadString(71434) + filterComboBox.Text.Replace("'", "''") + StringPool.ReadString(1627);
             }

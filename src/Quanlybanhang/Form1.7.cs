@@ -34,7 +34,7 @@ public partial class Form1 : Form
 			lblStat2.Show();
 		}
 		else
-			ShowMessageDialog("", "", "", "", "", "", "Chú ý:", 450, 147, false);
+			ShowMessageDialog(Resources.StringPool.ReadString(67613), "", "", "", "", "", Resources.StringPool.ReadString(2203), 450, 147, false);
     }
 
     void ShowMainMenu(object sender, EventArgs e)
@@ -45,7 +45,7 @@ public partial class Form1 : Form
 		lblDetailOff.Enabled = true;
 		lblMenu1.Hide();
 		lblOptionOneOn.Show();
-		if(str_quanlybanhang != "Bán lẻ")
+		if(str_quanlybanhang != Resources.StringPool.ReadString(1870))
 		{
 			label18.Show();
 			label19.Enabled = true;
@@ -147,7 +147,7 @@ public partial class Form1 : Form
 		if(!txtProductCode.ReadOnly)
 			if(txtProductCode.Text != "")
 			{
-				ShowMessageDialog("", "", "", "", "", "", "Chú ý:", 250, 147, false);
+				ShowMessageDialog(Resources.StringPool.ReadString(72527), "", "", "", "", "", Resources.StringPool.ReadString(2203), 250, 147, false);
 				return;
 			}
 		LoadDetailedReport();
@@ -170,7 +170,7 @@ public partial class Form1 : Form
 	{
 		if(dataGridView4.RowCount == 0)
 		{
-			ShowMessageDialog("", "", "", "", "", "", "Chú ý:", 250, 147, false);
+			ShowMessageDialog(Resources.StringPool.ReadString(72041), "", "", "", "", "", Resources.StringPool.ReadString(2203), 250, 147, false);
 			return;
 		}
 		Print objprint;

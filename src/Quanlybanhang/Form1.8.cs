@@ -34,9 +34,9 @@ namespace Quanlybanhang
             reportGrid2.Rows.Clear();
             statusText = "";
             if (filterComboBox2.Text != "") {
-                statusText = " and tenkhachhang='" + filterComboBox2.Text.Replace("'", "''") + "'";
+                statusText = " and MaNV='" + filterComboBox2.Text.Replace("'", "''") + "'";
             }
-            sqlQuery = StringPool.ReadString(84817) + statusText + StringPool.ReadString(72746) + string.Format("{0:yyyy/MM/dd hh:mm:ss tt}", fromDatePicker2.Value) + StringPool.ReadString(71765) + string.Format("{0:yyyy/MM/dd hh:mm:ss tt}", toDatePicker3.Value) + StringPool.ReadString(2580);
+            sqlQuery = StringPool.ReadString(84817) + statusText + StringPool.ReadString(72746) + string.Format(StringPool.ReadString(2407), fromDatePicker2.Value) + StringPool.ReadString(71765) + string.Format(StringPool.ReadString(2407), toDatePicker3.Value);
             bool exsistLai = false;
             Int64 thulai = 0;
             double soluong = 0;
@@ -50,7 +50,7 @@ namespace Quanlybanhang
                 resultTable = dataAccess.ExecuteQuery(sqlQuery);
                 OleDbDataAccessBase lenh = new OleDbDataAccessBase();
                 bool khoiTao = lenh.OpenProtectedConnection();
-                lenh.ExecuteUpdateRepairOnly("Create table #taptin(mahang nvarchar(max), chitiet nvarchar(max))");
+                lenh.ExecuteUpdateRepairOnly("Create temp table taptin(mahang, soluong, thulai, giavon, thanhtien, tienvon, loinhuan)");
                 for (rowIndex = 0; rowIndex < resultTable.Rows.Count; rowIndex++) {
                     if (resultTable.Rows[rowIndex][2].ToString() != StringPool.ReadString(1946)) {
                         string[] chiTiet = resultTable.Rows[rowIndex][0].ToString().Split(new[] { StringPool.ReadString(1856) }, StringSplitOptions.None);
@@ -77,16 +77,16 @@ namespace Quanlybanhang
                             tienvon = (soluong + thulai) * giavon;
                             loinhuan = thanhtien - tienvon;
                             if (resultTable.Rows[rowIndex][2].ToString() == StringPool.ReadString(71907)) {
-                                khoiTao = lenh.ExecuteUpdateRepairOnly("insert into #taptin values('" + statusText.Replace("'", "''") + "','" + soluong * -1 + StringPool.ReadString(82574) + giavon + StringPool.ReadString(1765) + thanhtien * -1 + StringPool.ReadString(1765) + tienvon * -1 + StringPool.ReadString(1765) + loinhuan * -1 + "')");
+                                khoiTao = lenh.ExecuteUpdateRepairOnly("insert into taptin values('" + statusText.Replace("'", "''") + "'," + soluong * -1 + StringPool.ReadString(82574) + giavon + StringPool.ReadString(1765) + thanhtien * -1 + StringPool.ReadString(1765) + tienvon * -1 + StringPool.ReadString(1765) + loinhuan * -1 + ")");
                             } else {
-                                khoiTao = lenh.ExecuteUpdateRepairOnly("insert into #taptin values('" + statusText.Replace("'", "''") + "','" + soluong + StringPool.ReadString(1765) + thulai + StringPool.ReadString(1765) + giavon + StringPool.ReadString(1765) + thanhtien + StringPool.ReadString(1765) + tienvon + StringPool.ReadString(1765) + loinhuan + "')");
+                                khoiTao = lenh.ExecuteUpdateRepairOnly("insert into taptin values('" + statusText.Replace("'", "''") + "'," + soluong + StringPool.ReadString(1765) + thulai + StringPool.ReadString(1765) + giavon + StringPool.ReadString(1765) + thanhtien + StringPool.ReadString(1765) + tienvon + StringPool.ReadString(1765) + loinhuan + ")");
                             }
                         }
                     } else {
-                        lenh.ExecuteUpdateRepairOnly("insert into #taptin values('" + resultTable.Rows[rowIndex][0].ToString().Replace("'", "''") + StringPool.ReadString(85610) + resultTable.Rows[rowIndex][3].ToString().Replace("'", "''") + StringPool.ReadString(82574) + resultTable.Rows[rowIndex][3].ToString().Replace("'", "''") + StringPool.ReadString(82574) + resultTable.Rows[rowIndex][3].ToString().Replace("'", "''") + "')");
+                        lenh.ExecuteUpdateRepairOnly("insert into taptin values('" + resultTable.Rows[rowIndex][0].ToString().Replace("'", "''") + StringPool.ReadString(85610) + "0,0," + resultTable.Rows[rowIndex][3].ToString().Replace("'", "''") + StringPool.ReadString(82574) + resultTable.Rows[rowIndex][3].ToString().Replace("'", "''") + ")");
                     }
                 }
-                resultTable = lenh.QueryTable("select * from #taptin order by Cast(chitiet as float) asc");
+                resultTable = lenh.QueryTable("select mahang, sum(soluong), sum(thulai), sum(thanhtien), sum(tienvon), sum(loinhuan) from taptin group by mahang order by sum(soluong)");
                 lenh.CloseConnection();
                 lenh.CompactBackupDatabase();
                 loinhuan = 0;

@@ -22,8 +22,7 @@ namespace Quanlybanhang
                 sqlQuery = StringPool.ReadString(87751) +
                            string.Format(StringPool.ReadString(2407), fromPicker.Value) +
                            StringPool.ReadString(71765) +
-                           string.Format(StringPool.ReadString(2407), toPicker.Value) +
-                           StringPool.ReadString(2580);
+                           string.Format(StringPool.ReadString(2407), toPicker.Value);
                 long num = 0L;
                 double num2 = 0.0;
                 long num3 = 0L;
@@ -203,8 +202,7 @@ namespace Quanlybanhang
                 sqlQuery = StringPool.ReadString(88415) + statusText + StringPool.ReadString(72746) +
                            string.Format(StringPool.ReadString(2407), typeFromPicker.Value) +
                            StringPool.ReadString(71765) +
-                           string.Format(StringPool.ReadString(2407), typeToPicker.Value) +
-                           StringPool.ReadString(2580);
+                           string.Format(StringPool.ReadString(2407), typeToPicker.Value);
                 long num = 0L;
                 double num2 = 0.0;
                 long num3 = 0L;

@@ -143,7 +143,7 @@ namespace Quanlybanhang
                 ok = dataAccess.BeginTran();
                 if (ok)
                 {
-                    ok = dataAccess.ExecuteUpdateCounted("INSERT INTO ThuChi (MaPhieu, SoTien, TimKiem, Ngay, ThoiGian, NV, NoiDung, DoiTuong, GhiChu, Loai) VALUES ("
+                    ok = dataAccess.ExecuteUpdateCounted("INSERT INTO ThuChi (MaPhieu, SoTien, TimKiem, Ngay, ThoiGian, MaNV, NoiDung, DoiTuong, GhiChu, Loai) VALUES ("
                             + Sql(maPhieu) + ", " + soTien + ", " + Sql(timKiem) + ", " + Sql(ngayPhieu.ToString("yyyy-MM-dd HH:mm:ss")) + ", "
                             + Sql(now.ToString("yyyy-MM-dd HH:mm:ss")) + ", " + Sql(Form1.static_str_user) + ", " + Sql(noiDung) + ", " + Sql(doiTuong) + ", "
                             + Sql(ghiChu) + ", " + loai + ")")

@@ -19,19 +19,15 @@ namespace Quanlybanhang
             checkdate = dtpk_thongke_denngay.Value - this.dtpk_thongke_tungay.Value;
             if (checkdate.Seconds < 0)
             {
-                ShowMessageDialog("", "", "", "", "", "", "Cảnh báo !", 400, 147, false);
+                ShowMessageDialog("Từ ngày phải nhỏ hơn đến ngày!", "", "", "", "", "", "Cảnh báo !", 400, 147, false);
                 return;
             }
 
             statusText = "";
             if (!(txtthongke_tengiaodich.Text == ""))
-                statusText = "and Noidung like N'" + txtthongke_tengiaodich.Text.Replace("'", "''") + "%'";
+                statusText = "and (Ma || ' ' || TimKiem) like '%" + txtthongke_tengiaodich.Text.Replace("'", "''") + "%'";
             string sql;
-            sql = @"BEGIN
-SET NOCOUNT ON
-select Id=gd.id,Ngay=gd.ngay,Noidung=Substring(gd.noidung,1,len(gd.noidung)-1),Nd=gd.noidung,Type=case when gd.type=0 then N'Thu' when gd.type=1 then N'Chi' when gd.type=2 then N'NT' when gd.type=3 then N'TT' when gd.type=4 then N'CC' End from giaodich as gd where gd.ngay>=N'" + string.Format("{0:G}", dtpk_thongke_tungay.Value) + "' and gd.ngay<=N'" + string.Format("{0:G}", dtpk_thongke_denngay.Value) + "' " + statusText + @"
-SET NOCOUNT OFF
-END";
+            sql = "SELECT HangHoa, ThoiGian, ChietKhau, Ma, CASE Loai WHEN '5' THEN '0' WHEN '8' THEN '2' ELSE '1' END, TongTien FROM BangHoaDon WHERE Loai NOT IN ('3','4') AND ThoiGian >= '" + string.Format("{0:yyyy-MM-dd HH:mm:ss}", dtpk_thongke_tungay.Value) + "' AND ThoiGian <= '" + string.Format("{0:yyyy-MM-dd HH:mm:ss}", dtpk_thongke_denngay.Value) + "' " + statusText + " ORDER BY ThoiGian";
             sqlQuery = sql;
 
 
@@ -74,7 +70,7 @@ END";
                     // kiểm tra thanh toán kiểu gì
                     if (resultTable.Rows[rowIndex][4].ToString() == "0") // Thu tiền
                     {
-                        this.dgv_thongke.Rows.Add((rowIndex + 1).ToString(), dateText, itemCodeText, "Thu tiền", "", "", "", "", "");
+                        this.dgv_thongke.Rows.Add((rowIndex + 1).ToString(), dateText, itemCodeText, "Trả hàng", "", "", "", "", "");
                     }
                     else
                     {
@@ -86,15 +82,15 @@ END";
                     orderNumber = 0;
                     if (!(resultTable.Rows[rowIndex][4].ToString() == "2"))
                     {
-                        entryParts = resultTable.Rows[rowIndex][0].ToString().Split(new string[] { "[en]" }, StringSplitOptions.None);
+                        entryParts = resultTable.Rows[rowIndex][0].ToString().Split(new string[] { "---->" }, StringSplitOptions.None);
                         for (int dex = 0; dex <= entryParts.Length - 1; dex += 7)
                         {
-                            soluong = Convert.ToInt64(entryParts[dex].ToString().Replace("en", ""));
+                            soluong = Convert.ToInt64(entryParts[dex].ToString().Replace(",", ""));
                             itemName = entryParts[dex + 1].ToString();
-                            sotien = Convert.ToDouble(entryParts[dex + 3].ToString().Replace("en", ""));
+                            sotien = Convert.ToDouble(entryParts[dex + 3].ToString().Replace(",", ""));
                             try
                             {
-                                giaban = Convert.ToInt64(entryParts[dex + 4].ToString().Replace("en", ""));
+                                giaban = Convert.ToInt64(entryParts[dex + 4].ToString().Replace(",", ""));
                             }
                             catch
                             {
@@ -102,7 +98,7 @@ END";
                             }
                             try
                             {
-                                gianhap = Convert.ToInt64(entryParts[dex + 5].ToString().Replace("en", ""));
+                                gianhap = Convert.ToInt64(entryParts[dex + 5].ToString().Replace(",", ""));
                             }
                             catch
                             {
@@ -128,9 +124,9 @@ END";
                                 try
                                 {
                                     this.splitParts = pendingCode.Split('#');
-                                    if (this.splitParts[0].ToString() == "KM")
+                                    if (this.splitParts[0].ToString() == "0")
                                     {
-                                        tongtienngay = tongtienngay - Convert.ToInt64(this.splitParts[2].ToString().Replace("en", ""));
+                                        tongtienngay = tongtienngay - Convert.ToInt64(this.splitParts[2].ToString().Replace(",", ""));
                                     }
                                 }
                                 catch
@@ -154,7 +150,7 @@ END";
                             try
                             {
                                 this.splitParts = pendingCode.Split('#');
-                                if (this.splitParts[0].ToString() == "KM")
+                                if (this.splitParts[0].ToString() == "0")
                                 {
                                     this.dgv_thongke.Rows.Add("", "", "", "", "", "", "", "Tổng thu nhập : ", FormatAmount(orderNumber.ToString()));
                                     dgv_thongke.Rows[dgv_thongke.RowCount - 1].DefaultCellStyle.ForeColor = Color.Teal;

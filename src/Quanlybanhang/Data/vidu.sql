@@ -492,7 +492,7 @@ CREATE TABLE HangHoa_Thao_NhapHang (
 -- LoadTransactions: [0] [1] ToInt64 [3] ToDateTime [5] [6] [7] [8] [9] == "0"), pool 101171 + literal
 -- " WHERE MaPhieu = '" (Print.Methods.cs PrintInvoice, Print 17: [1] [3] [5] [6] [7] [8] [9]).
 -- Filters: 101003/101034 (Loai), 101065 (TimKiem), 101108 (Ngay). Sums: 83896/84009 (statistics "Thu khác" /
--- "Chi khác", Quanlybanhang/QuanLyBanHang-master/Form1.cs LoadDaily/Monthly/YearlyReport, + 71434 NV,
+-- "Chi khác", Quanlybanhang/QuanLyBanHang-master/Form1.cs LoadDaily/Monthly/YearlyReport, + 71434 MaNV,
 -- + 83485/84122/84181 Ngay). Writers: 101389 (delete by MaPhieu, Form1.18 DeleteSelectedTransactions /
 -- DeleteCurrentTransaction); ThuChi form (new code: INSERT, UPDATE).
 CREATE TABLE ThuChi (
@@ -501,7 +501,7 @@ CREATE TABLE ThuChi (
     TimKiem TEXT NOT NULL DEFAULT '',          -- [2] RemoveVietnameseDiacritics(content partner note code).ToLower()
     Ngay TEXT NOT NULL DEFAULT '',             -- [3] voucher date (the working date when one is set)
     ThoiGian TEXT NOT NULL DEFAULT '',         -- [4] when it was typed in (real clock); the list is ordered by it (71780)
-    NV TEXT NOT NULL DEFAULT '',               -- [5] users.id of the staff member (static_str_user)
+    MaNV TEXT NOT NULL DEFAULT '',             -- [5] users.id of the staff member (static_str_user)
     NoiDung TEXT NOT NULL DEFAULT '',          -- [6] content ("Nội dung")
     DoiTuong TEXT NOT NULL DEFAULT '',         -- [7] payer / payee ("Đối tượng")
     GhiChu TEXT NOT NULL DEFAULT '',           -- [8] note
