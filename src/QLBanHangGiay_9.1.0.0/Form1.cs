@@ -104,5 +104,57 @@ namespace Quanlybanhang
                 }
             }
         }
+
+        // The statistics screens' "Xuất Excel": the report grid as shown (its visible columns), then its total.
+        private void ExportReportGrid(object sender, System.EventArgs e)
+        {
+            DataGridView grid = reportGrid4;
+            Control total = totalTextBox;
+            if (sender == btnRevenueExcel) { grid = reportGrid; total = totalTextBox3; }
+            else if (sender == btnStatsCustomerExcel) { grid = dgvSummary; total = txtSummaryTotal; }
+            else if (sender == btnStatsProductExcel) { grid = dgvDetail; total = txtDetailTotal; }
+            else if (sender == btnStatsStaffExcel) { grid = dataGridView4; total = label161; }
+            else if (sender == btnProfitProductExcel) { grid = reportGrid2; total = totalTextBox5; }
+            else if (sender == btnProfitCustomerExcel) { grid = typeResultGrid; total = typeTotalBox; }
+            else if (sender == btnProfitStaffExcel) { grid = resultGrid; total = totalBox; }
+            else if (cb_thongkeCommand.SelectedIndex == 2) { grid = dgv_thongke; total = lbl_thongke_tongtien; }
+            if (grid.RowCount == 0)
+            {
+                ShowMessageDialog(StringPool.ReadString(72041), "", "", "", "", "", StringPool.ReadString(2203), 250, 147, false);
+                return;
+            }
+            if (saveFileDialog.ShowDialog() == DialogResult.OK)
+            {
+                System.IO.FileInfo fileInfo = new System.IO.FileInfo(saveFileDialog.FileName);
+                if (fileInfo.Exists)
+                {
+                    fileInfo.Delete();
+                }
+                Resources.ExcelReport dt = new Resources.ExcelReport();
+                dt.HideExcel();
+                int c = 0;
+                string cell = "";
+                foreach (DataGridViewColumn column in grid.Columns)
+                {
+                    if (!column.Visible)
+                    {
+                        continue;
+                    }
+                    cell = ((char)('A' + c)).ToString();
+                    c++;
+                    dt.WriteMergedHeader(1, c, column.HeaderText, cell + "1", cell + "1", 0, "", true, 15, "");
+                    for (int j = 0; j < grid.RowCount; j++)
+                    {
+                        dt.WriteCellWithFormat(j + 2, c, System.Convert.ToString(grid.Rows[j].Cells[column.Index].FormattedValue), cell + (j + 2).ToString(), cell + (j + 2).ToString(), "");
+                    }
+                }
+                string label = ((char)('A' + c - 2)).ToString() + (grid.RowCount + 3).ToString();
+                dt.WriteCellWithFormat(grid.RowCount + 3, c - 1, StringPool.ReadString(1922), label, label, "");
+                dt.WriteCellWithFormat(grid.RowCount + 3, c, total.Text, cell + (grid.RowCount + 3).ToString(), cell + (grid.RowCount + 3).ToString(), StringPool.ReadString(93041));
+                dt.ShowExcel();
+                dt.SaveWorkbook(saveFileDialog.FileName);
+                dt.ReleaseComObjects();
+            }
+        }
     }
 }

@@ -2885,6 +2885,7 @@ namespace Quanlybanhang
             this.salesDebtExportButton.Name = "salesDebtExportButton";
             this.salesDebtExportButton.Text = "Xuất Excel";
             this.salesDebtExportButton.SetBounds(1098, 6, 90, 28);
+            this.salesDebtExportButton.Click += new EventHandler(this.OnSalesDebtExportClick);
             this.salesDebtDeleteButton.Name = "salesDebtDeleteButton";
             this.salesDebtDeleteButton.Text = "Xóa hóa đơn đã chọn";
             this.salesDebtDeleteButton.SetBounds(6, 40, 140, 28);
@@ -5736,6 +5737,7 @@ namespace Quanlybanhang
             this.btnRevenueExcel.Name = "btnRevenueExcel";
             this.btnRevenueExcel.Text = "Xuất Excel";
             this.btnRevenueExcel.SetBounds(808, 6, 90, 28);
+            this.btnRevenueExcel.Click += new EventHandler(this.ExportReportGrid);
             this.pnlMode1.Name = "pnlMode1";
             this.pnlMode1.Dock = DockStyle.Bottom;
             this.pnlMode1.Height = 34;
@@ -5913,8 +5915,8 @@ namespace Quanlybanhang
             this.dgvSummary.SelectionMode = DataGridViewSelectionMode.FullRowSelect;
             this.dgvSummary.BackgroundColor = SystemColors.Window;
             this.dgvSummary.Columns.Add("dgvSummary_Col0", "STT");
-            this.dgvSummary.Columns.Add("dgvSummary_Col1", "Khách hàng");
-            this.dgvSummary.Columns.Add("dgvSummary_Col2", "Mã khách hàng");
+            this.dgvSummary.Columns.Add("dgvSummary_Col1", "Mã khách hàng");
+            this.dgvSummary.Columns.Add("dgvSummary_Col2", "Khách hàng");
             this.dgvSummary.Columns.Add("dgvSummary_Col3", "Doanh số");
             this.dgvSummary.ReadOnly = true;
             this.dgvSummary.AllowUserToAddRows = false;
@@ -5970,6 +5972,7 @@ namespace Quanlybanhang
             this.btnStatsCustomerExcel.Name = "btnStatsCustomerExcel";
             this.btnStatsCustomerExcel.Text = "Xuất Excel";
             this.btnStatsCustomerExcel.SetBounds(1003, 6, 90, 28);
+            this.btnStatsCustomerExcel.Click += new EventHandler(this.ExportReportGrid);
             this.lblStatsCustomerTotal.Name = "lblStatsCustomerTotal";
             this.lblStatsCustomerTotal.Text = "Tổng doanh số";
             this.lblStatsCustomerTotal.SetBounds(6, 6, 99, 20);
@@ -6118,6 +6121,7 @@ namespace Quanlybanhang
             this.btnStatsProductExcel.Name = "btnStatsProductExcel";
             this.btnStatsProductExcel.Text = "Xuất Excel";
             this.btnStatsProductExcel.SetBounds(1100, 6, 90, 28);
+            this.btnStatsProductExcel.Click += new EventHandler(this.ExportReportGrid);
             this.lblStatsProductQty.Name = "lblStatsProductQty";
             this.lblStatsProductQty.Text = "Tổng số lượng";
             this.lblStatsProductQty.SetBounds(6, 6, 99, 20);
@@ -6188,6 +6192,7 @@ namespace Quanlybanhang
             this.btnStatsStaffExcel.Name = "btnStatsStaffExcel";
             this.btnStatsStaffExcel.Text = "Xuất Excel";
             this.btnStatsStaffExcel.SetBounds(533, 6, 90, 28);
+            this.btnStatsStaffExcel.Click += new EventHandler(this.ExportReportGrid);
             this.lblStatsStaffTotal.Name = "lblStatsStaffTotal";
             this.lblStatsStaffTotal.Text = "Tổng doanh số";
             this.lblStatsStaffTotal.SetBounds(6, 6, 99, 20);
@@ -6283,6 +6288,7 @@ namespace Quanlybanhang
             this.btnProfitProductExcel.Name = "btnProfitProductExcel";
             this.btnProfitProductExcel.Text = "Xuất Excel";
             this.btnProfitProductExcel.SetBounds(1003, 6, 90, 28);
+            this.btnProfitProductExcel.Click += new EventHandler(this.ExportReportGrid);
             this.lblProfitProductTotal.Name = "lblProfitProductTotal";
             this.lblProfitProductTotal.Text = "Tổng lợi nhuận";
             this.lblProfitProductTotal.SetBounds(6, 6, 106, 20);
@@ -6310,8 +6316,8 @@ namespace Quanlybanhang
             this.typeResultGrid.SelectionMode = DataGridViewSelectionMode.FullRowSelect;
             this.typeResultGrid.BackgroundColor = SystemColors.Window;
             this.typeResultGrid.Columns.Add("typeResultGrid_Col0", "STT");
-            this.typeResultGrid.Columns.Add("typeResultGrid_Col1", "Khách hàng");
-            this.typeResultGrid.Columns.Add("typeResultGrid_Col2", "Mã khách hàng");
+            this.typeResultGrid.Columns.Add("typeResultGrid_Col1", "Mã khách hàng");
+            this.typeResultGrid.Columns.Add("typeResultGrid_Col2", "Khách hàng");
             this.typeResultGrid.Columns.Add("typeResultGrid_Col3", "Doanh thu");
             this.typeResultGrid.Columns.Add("typeResultGrid_Col4", "Tiền vốn");
             this.typeResultGrid.Columns.Add("typeResultGrid_Col5", "Lợi nhuận");
@@ -6377,6 +6383,7 @@ namespace Quanlybanhang
             this.btnProfitCustomerExcel.Name = "btnProfitCustomerExcel";
             this.btnProfitCustomerExcel.Text = "Xuất Excel";
             this.btnProfitCustomerExcel.SetBounds(1003, 6, 90, 28);
+            this.btnProfitCustomerExcel.Click += new EventHandler(this.ExportReportGrid);
             this.lblProfitCustomerTotal.Name = "lblProfitCustomerTotal";
             this.lblProfitCustomerTotal.Text = "Tổng lợi nhuận";
             this.lblProfitCustomerTotal.SetBounds(6, 6, 106, 20);
@@ -6449,6 +6456,7 @@ namespace Quanlybanhang
             this.btnProfitStaffExcel.Name = "btnProfitStaffExcel";
             this.btnProfitStaffExcel.Text = "Xuất Excel";
             this.btnProfitStaffExcel.SetBounds(533, 6, 90, 28);
+            this.btnProfitStaffExcel.Click += new EventHandler(this.ExportReportGrid);
             this.lblProfitStaffTotal.Name = "lblProfitStaffTotal";
             this.lblProfitStaffTotal.Text = "Tổng lợi nhuận";
             this.lblProfitStaffTotal.SetBounds(6, 6, 106, 20);
@@ -6569,6 +6577,7 @@ namespace Quanlybanhang
             this.btnProfitTimeExcel.Name = "btnProfitTimeExcel";
             this.btnProfitTimeExcel.Text = "Xuất Excel";
             this.btnProfitTimeExcel.SetBounds(192, 6, 90, 28);
+            this.btnProfitTimeExcel.Click += new EventHandler(this.ExportReportGrid);
             this.lblProfitYearFrom.Name = "lblProfitYearFrom";
             this.lblProfitYearFrom.Text = "Từ năm";
             this.lblProfitYearFrom.SetBounds(6, 6, 50, 20);

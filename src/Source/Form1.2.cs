@@ -99,5 +99,10 @@ namespace Quanlybanhang
 				createExcel.ReleaseComObjects();
 			}
 		}
+
+		private void OnSalesDebtExportClick(object sender, System.EventArgs e)
+		{
+			ExportItems();
+		}
 	}
 }
