@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -13,6 +14,31 @@ namespace Quanlybanhang.Tests
     // Excel exports, on sales, goods-in and cash entries made through the program or written in its ledger format.
     public class StatisticsTests
     {
+        private readonly List<string> stray = new List<string>();
+
+        // Logs in, and closes any message or Print window that nothing answers (seen on two ticks of the guard),
+        // keeping its text in stray, so that a broken report fails its test instead of waiting for ever.
+        private Form1 LogIn(string user, string password)
+        {
+            HashSet<Form> seen = new HashSet<Form>();
+            Timer guard = new Timer { Interval = 1500 };
+            guard.Tick += (sender, e) =>
+            {
+                foreach (Form window in Application.OpenForms.Cast<Form>().Where(f => f.Visible && (f is ThongBao || f is Print)).ToList())
+                {
+                    if (!seen.Add(window))
+                    {
+                        stray.Add(window.Controls.ContainsKey("lblNoiDung") ? window.Controls["lblNoiDung"].Text : window.Text);
+                        window.Close();
+                    }
+                }
+            };
+            guard.Start();
+            Form1 main = MainWindowTests.LogInAndOpen(user, password);
+            main.FormClosed += (sender, e) => guard.Dispose();
+            return main;
+        }
+
         private static void Sql(params string[] statements)
         {
             foreach (string sql in statements)
@@ -148,7 +174,7 @@ namespace Quanlybanhang.Tests
                 "INSERT INTO KhachHang (Ten) VALUES ('Nguyễn Văn An'), ('Trần Thị Tư')",
                 "INSERT INTO users (id, name, group_users, password) VALUES ('nv1', 'Nguyễn Văn Một', 'Administrator', '1')");
             DateTime today = DateTime.Today;
-            Form1 main = MainWindowTests.LogInAndOpen("admin", "admin");
+            Form1 main = LogIn("admin", "admin");
             try
             {
                 Sell(main, "Nguyễn Văn An", "Bút bi", "2");
@@ -189,6 +215,7 @@ namespace Quanlybanhang.Tests
                 Press(main, "entryFocusBox");
                 Assert.Equal(new[] { "1|admin|Quản trị|35000", "2|nv1|Nguyễn Văn Một|27000" }, Shown(main, "dataGridView4"));
                 Assert.Equal("62,000", Text(main, "label161"));
+                Assert.Empty(stray);
             }
             finally
             {
@@ -212,7 +239,7 @@ namespace Quanlybanhang.Tests
                 Ledger("01042024HD1", 50000, new DateTime(2024, 4, 1), "nv1", 1, Line(0, "Bút", 10, 5000, 3000), "0", ""),
                 Ledger("31122023HD1", 10000, new DateTime(2023, 12, 31, 23, 59, 59), "admin", 1, Line(0, "Vở", 1, 10000, 8000), "0", ""));
             DateTime from = new DateTime(2024, 3, 5), to = new DateTime(2024, 3, 7);
-            Form1 main = MainWindowTests.LogInAndOpen("admin", "admin");
+            Form1 main = LogIn("admin", "admin");
             try
             {
                 TestData.Click(TestData.Find<Label>(main, "lblStatusOff"));
@@ -266,6 +293,7 @@ namespace Quanlybanhang.Tests
                 Assert.Contains("|||||||Khuyến mại : 10 % |3,000", days);
                 Assert.Contains("|||||||Tiền đã trả Tổng|-2,000", days);
                 Assert.Equal("62,000", Text(main, "lbl_thongke_tongtien"));
+                Assert.Empty(stray);
             }
             finally
             {
@@ -274,7 +302,7 @@ namespace Quanlybanhang.Tests
         }
 
         [Fact]
-        public void IncomeAndExpenseAddSalesGoodsInAndCashEntriesByDayMonthAndYearForTheChosenStaff()
+        public void IncomeAndExpenseAddSalesGoodsInAndCashEntriesByDayMonthAndYearForAllOrOneStaffMember()
         {
             TestData.NewDataFile();
             Sql("INSERT INTO HangHoa (Ma, DonViTinh, GiaBan1, SoLuong, GiaMua) VALUES ('Bút bi', 'Cây', 5000, 10, 3000)",
@@ -282,7 +310,7 @@ namespace Quanlybanhang.Tests
                 "INSERT INTO KhachHang_NhapHang (Ten) VALUES ('Công ty Thiên Long')",
                 "INSERT INTO users (id, name, group_users, password) VALUES ('nv1', 'Nguyễn Văn Một', 'Administrator', '1')");
             DateTime today = DateTime.Today;
-            Form1 main = MainWindowTests.LogInAndOpen("admin", "admin");
+            Form1 main = LogIn("admin", "admin");
             try
             {
                 Sell(main, "Nguyễn Văn An", "Bút bi", "2");
@@ -305,15 +333,17 @@ namespace Quanlybanhang.Tests
                     });
                     Press(main, "btnCashAdd");
                 }
+                string now = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
+                Sql("INSERT INTO ThuChi (MaPhieu, SoTien, Ngay, ThoiGian, MaNV, NoiDung, Loai) VALUES ('T-PT1', 20000, '" + now + "', '" + now + "', 'nv1', 'Thu hộ', 0)");
                 TestData.Click(TestData.Find<Label>(main, "lblStatusOff"));
                 TestData.Click(TestData.Find<Label>(main, "lblPanelOn"));
 
-                string sums = "|10000|-15000|100000|-40000|55000";
+                string sums = "|10000|-15000|120000|-40000|75000";
                 Show(main, "fromDatePicker4", today);
                 Show(main, "toDatePicker", today);
                 Press(main, "btnRevenueDayView");
                 Assert.Equal(new[] { today.ToString("dd/MM/yyyy") + sums }, Shown(main, "reportGrid"));
-                Assert.Equal("55,000", Text(main, "totalTextBox3"));
+                Assert.Equal("75,000", Text(main, "totalTextBox3"));
                 ComboBox mode = TestData.Find<ComboBox>(main, "cboMode");
                 mode.SelectedIndex = 1;
                 Show(main, "fromMonthPicker", today);
@@ -325,11 +355,12 @@ namespace Quanlybanhang.Tests
                 Show(main, "toYearPicker", today);
                 Press(main, "btnRevenueYearView");
                 Assert.Equal(new[] { today.ToString("yyyy") + sums }, Shown(main, "reportGrid"));
-                Assert.Equal("55,000", Text(main, "totalTextBox3"));
 
-                TestData.Find<ComboBox>(main, "filterComboBox").SelectedItem = "nv1";
+                TestData.Find<ComboBox>(main, "filterComboBox").SelectedItem = "admin";
                 Press(main, "btnRevenueYearView");
-                Assert.Equal(new[] { today.ToString("yyyy") + "|0|0|0|0|0" }, Shown(main, "reportGrid"));
+                Assert.Equal(new[] { today.ToString("yyyy") + "|10000|-15000|100000|-40000|55000" }, Shown(main, "reportGrid"));
+                Assert.Equal("55,000", Text(main, "totalTextBox3"));
+                Assert.Empty(stray);
             }
             finally
             {
@@ -345,7 +376,7 @@ namespace Quanlybanhang.Tests
             TestData.NewDataFile();
             Sql("INSERT INTO HangHoa (Ma, DonViTinh, GiaBan1, SoLuong, GiaMua) VALUES ('Bút bi', 'Cây', 5000, 10, 3000)",
                 "INSERT INTO KhachHang (Ten) VALUES ('Nguyễn Văn An')");
-            Form1 main = MainWindowTests.LogInAndOpen("admin", "admin");
+            Form1 main = LogIn("admin", "admin");
             try
             {
                 Sell(main, "Nguyễn Văn An", "Bút bi", "2");
@@ -364,6 +395,7 @@ namespace Quanlybanhang.Tests
                 Press(main, "btnFirst");
                 Assert.Equal(new[] { "STT,Mã khách hàng,Khách hàng,Doanh số", "1,1,Nguyễn Văn An,10000", ",,,", ",,Tổng tiền:,\"10,000\"" },
                     Exported(main, "btnStatsCustomerExcel"));
+                Assert.Empty(stray);
             }
             finally
             {
@@ -378,7 +410,7 @@ namespace Quanlybanhang.Tests
             TestData.NewDataFile();
             Sql("INSERT INTO group_users (name, bool_ManHinh_BanHang, bool_ManHinh_BanHang_BanHang, bool_ManHinh_ThongKe, bool_ManHinh_ThongKe_DoanhThu) VALUES ('Kế toán', 1, 1, 1, 1)",
                 "INSERT INTO users (id, name, group_users, password) VALUES ('kt1', 'Kế toán 1', 'Kế toán', '123')");
-            Form1 main = MainWindowTests.LogInAndOpen("kt1", "123");
+            Form1 main = LogIn("kt1", "123");
             try
             {
                 TestData.Click(TestData.Find<Label>(main, "lblStatusOff"));
@@ -390,13 +422,14 @@ namespace Quanlybanhang.Tests
                 TestData.Click(TestData.Find<Label>(main, "btnStat2"));
                 Assert.Equal("Bạn không thể truy cập.", refusal());
                 Assert.Equal(0, screens.SelectedIndex);
+                Assert.Empty(stray);
             }
             finally
             {
                 main.Close();
             }
 
-            main = MainWindowTests.LogInAndOpen("admin", "admin");
+            main = LogIn("admin", "admin");
             try
             {
                 TestData.Click(TestData.Find<Label>(main, "lblStatusOff"));
@@ -413,6 +446,7 @@ namespace Quanlybanhang.Tests
                 message = AnswerMessage();
                 Press(main, "btnStatsStaffExcel");
                 Assert.Equal(Resources.StringPool.ReadString(72041) + Resources.StringPool.ReadString(2203), message());
+                Assert.Empty(stray);
             }
             finally
             {
