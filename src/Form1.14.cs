@@ -249,7 +249,7 @@ namespace Quanlybanhang
         {
             try
             {
-                if (Convert.ToInt64(RemainTextBox.Text.Replace(".", "")) > Convert.ToInt64(ReferenceTextBox.Text.Replace(".", "")))
+                if (Convert.ToInt64(RemainTextBox.Text.Replace(",", "")) > Convert.ToInt64(ReferenceTextBox.Text.Replace(",", "")))
                 {
                     if (discountTypeComboBox.SelectedIndex == 0)
                     {
@@ -272,13 +272,13 @@ namespace Quanlybanhang
             try
             {
                 if (discountTypeComboBox.SelectedIndex == 0) {
-                    orderNumber = Convert.ToInt64(ReferenceTextBox.Text.Replace(".", "")) - Convert.ToInt64(RemainTextBox.Text.Replace(".", ""));
+                    orderNumber = Convert.ToInt64(ReferenceTextBox.Text.Replace(",", "")) - Convert.ToInt64(RemainTextBox.Text.Replace(",", ""));
                 } else {
-                    orderNumber = Convert.ToInt64(ReferenceTextBox.Text.Replace(".", "")) + Convert.ToInt64(RemainTextBox.Text.Replace(".", ""));
+                    orderNumber = Convert.ToInt64(ReferenceTextBox.Text.Replace(",", "")) + Convert.ToInt64(RemainTextBox.Text.Replace(",", ""));
                 }
 
                 DescriptionTextBox.Text = FormatAmount(orderNumber.ToString());
-                orderNumber = orderNumber * 100.0 / Convert.ToInt64(ReferenceTextBox.Text.Replace(".", ""));
+                orderNumber = orderNumber * 100.0 / Convert.ToInt64(ReferenceTextBox.Text.Replace(",", ""));
                 orderNumber = 100.0 - orderNumber;
                 CategoryComboBox.Text = Convert.ToInt32(orderNumber).ToString().Replace(" ", "") + "%";
             }
@@ -311,7 +311,7 @@ namespace Quanlybanhang
             try
             {
                 discountValue = 0L;
-                discountValue = Convert.ToInt64(ReferenceTextBox.Text.Replace(".", "")) * Convert.ToInt64(CategoryComboBox.Text.Replace("%", "")) / 100L;
+                discountValue = Convert.ToInt64(ReferenceTextBox.Text.Replace(",", "")) * Convert.ToInt64(CategoryComboBox.Text.Replace("%", "")) / 100L;
                 RemainTextBox.Text = FormatAmount(checked(discountValue.ToString()));
             }
             catch
@@ -324,7 +324,7 @@ namespace Quanlybanhang
             {
                 try
                 {
-                    discountValue = Convert.ToInt64(RemainTextBox.Text.Replace(".", ""));
+                    discountValue = Convert.ToInt64(RemainTextBox.Text.Replace(",", ""));
                 }
                 catch
                 {
@@ -332,9 +332,9 @@ namespace Quanlybanhang
                 }
 
                 if (discountTypeComboBox.SelectedIndex == 0) {
-                    orderNumber = Convert.ToInt64(ReferenceTextBox.Text.Replace(".", "")) - discountValue;
+                    orderNumber = Convert.ToInt64(ReferenceTextBox.Text.Replace(",", "")) - discountValue;
                 } else {
-                    orderNumber = Convert.ToInt64(ReferenceTextBox.Text.Replace(".", "")) + discountValue;
+                    orderNumber = Convert.ToInt64(ReferenceTextBox.Text.Replace(",", "")) + discountValue;
                 }
 
                 DescriptionTextBox.Text = FormatAmount(orderNumber.ToString());

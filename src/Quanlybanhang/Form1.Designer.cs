@@ -8599,6 +8599,7 @@ namespace Quanlybanhang
             this.staffListMenu.Items.AddRange(new ToolStripItem[] { this.staffListReloadItem });
             this.comboBox3.SelectedIndex = 0;
             this.discountTypeComboBox.SelectedIndex = 0;
+            this.comboBox02.SelectedIndex = 0;
             this.comboBox01.SelectedIndex = 0;
             this.comboBox06.SelectedIndex = 0;
             this.orderComboBox.SelectedIndex = 0;

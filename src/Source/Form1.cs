@@ -227,6 +227,7 @@ namespace Quanlybanhang
                 bool opened = dataAccess.OpenConnection();
                 sqlQuery = "Delete from HangHoa_Thao where MaHang='" + QuoteSql(NameTextBox.Text.Replace(GroupSeparator(), "")) + "' and HangHoa_Thao.TenDangNhap='" + QuoteSql(static_str_user) + "'";
                 bool deleted = dataAccess.ExecuteUpdateRepairOnly(sqlQuery);
+                dataAccess.ExecuteUpdateRepairOnly("INSERT INTO HangHoa_Thao VALUES ('" + QuoteSql(NameTextBox.Text.Replace(GroupSeparator(), "")) + "','" + QuoteSql(static_str_user) + "')");
                 LoadSaleDocumentCodes();
                 dataAccess.CloseConnection();
             }

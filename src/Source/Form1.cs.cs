@@ -411,7 +411,7 @@ namespace Quanlybanhang
         {
             if (bool_luusoluong)
             {
-                if (comboBox04.Items.Count > 0)
+                if (comboBox04.Items.Count > 0 && !comboBox04.DroppedDown)
                 {
                     comboBox04.DroppedDown = true;
                     NameTextBox.Select();

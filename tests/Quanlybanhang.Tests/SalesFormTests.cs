@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using System.Reflection;
@@ -19,10 +20,34 @@ namespace Quanlybanhang.Tests
             typeof(DataGridView).GetMethod("OnCellClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(grid, new object[] { new DataGridViewCellEventArgs(column, row.Index) });
         }
 
+        // A user's double click on a grid cell (CellClick, then CellDoubleClick).
+        private static void DoubleClickCell(DataGridView grid, int column, string value)
+        {
+            ClickCell(grid, column, value);
+            typeof(DataGridView).GetMethod("OnCellDoubleClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(grid, new object[] { new DataGridViewCellEventArgs(column, grid.CurrentCell.RowIndex) });
+        }
+
+        // A user's key press in a control (raises its KeyDown handlers).
+        private static void Key(Control control, Keys key)
+        {
+            typeof(Control).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { new KeyEventArgs(key) });
+        }
+
         private static DataRow Row(string sql)
         {
             DataTable rows = new Resources.OleDbDataAccessBase().ExecuteQuery(sql);
             return rows.Rows.Count == 0 ? null : rows.Rows[0];
+        }
+
+        // Answers the next message with No (or closes it), and keeps its first line.
+        private static void AnswerNo(List<string> messages)
+        {
+            TestData.Answer<ThongBao>(dialog =>
+            {
+                messages.Add(dialog.Controls["lblNoiDung"].Text.Split('\r', '\n')[0]);
+                Button no = TestData.Find<Button>(dialog, "btnHuy");
+                (no.Visible ? no : TestData.Find<Button>(dialog, "btnDongY")).PerformClick();
+            });
         }
 
         // Answers the "saved, print it?" question with No, and keeps its text.
@@ -169,6 +194,186 @@ namespace Quanlybanhang.Tests
             {
                 main.Close();
                 Form1.str_quanlybanhang = edition;
+            }
+        }
+        [Fact]
+        public void AWholesaleSaleWithAFreeItemAndATenPercentSurchargeIsSavedAtTheRaisedTotal()
+        {
+            TestData.NewDataFile();
+            Resources.OleDbDataAccessBase data = new Resources.OleDbDataAccessBase();
+            Assert.True(data.ExecuteUpdateWithCount("INSERT INTO HangHoa (Ma, DonViTinh, GiaBan1, GiaBan2, SoLuong, GiaMua) VALUES ('Bút bi', 'Cây', 5000, 4500, 10, 3000)"));
+            Assert.True(data.ExecuteUpdateWithCount("INSERT INTO KhachHang (Ten, LoaiKhach, DienThoai) VALUES ('Cửa hàng Bình Minh', 1, '0901234567')"));
+            Form1 main = MainWindowTests.LogInAndOpen("admin", "admin");
+            try
+            {
+                TestData.Find<CheckBox>(main, "checkBox_KhuyenMai_BanHang").Checked = true;
+                TestData.Find<CheckBox>(main, "cb_ChietKhau_BanHang").Checked = true;
+                TestData.Find<ComboBox>(main, "discountTypeComboBox").SelectedIndex = 1;
+                TestData.Find<ComboBox>(main, "codeComboBox").SelectedItem = "Cửa hàng Bình Minh";
+                ClickCell(TestData.Find<DataGridView>(main, "ProductGrid"), 0, "Bút bi");
+                TextBox price = TestData.Find<TextBox>(main, "PriceTextBox");
+                string shownPrice = price.Text;
+                TestData.Find<TextBox>(main, "NameTextBox").Text = "4";
+                TestData.Find<TextBox>(main, "BrandTextBox").Text = "1";
+                TestData.Find<Button>(main, "addSaleButton").PerformClick();
+                ComboBox percent = TestData.Find<ComboBox>(main, "CategoryComboBox");
+                percent.Text = "10";
+                Key(percent, Keys.Return);
+                string subtotal = TestData.Find<TextBox>(main, "ReferenceTextBox").Text;
+                string discount = TestData.Find<TextBox>(main, "RemainTextBox").Text;
+                string total = TestData.Find<TextBox>(main, "DescriptionTextBox").Text;
+                string[] message = new string[1];
+                AnswerSavedMessage(message);
+                TestData.Find<Button>(main, "button09").PerformClick();
+
+                Assert.Equal("4,500", shownPrice);
+                Assert.Equal("18,000", subtotal);
+                Assert.Equal("1,800", discount);
+                Assert.Equal("19,800", total);
+                DataRow invoice = Row("SELECT * FROM BangHoaDon");
+                Assert.Equal(19800L, Convert.ToInt64(invoice["TongTien"]));
+                Assert.Equal(19800L, Convert.ToInt64(invoice["DaTra"]));
+                Assert.Equal("1---->Bút bi---->Cây---->4---->4,500---->3,000---->", invoice["HangHoa"]);
+                Assert.Equal("1#10#1,800#18,000", invoice["ChietKhau"]);
+                Assert.Equal(5.0, Convert.ToDouble(Row("SELECT SoLuong FROM HangHoa")[0]));
+            }
+            finally
+            {
+                main.Close();
+                Form1.bool_KhuyenMai_BanHang = false;
+                Form1.bool_ChietKhau_BanHang = false;
+            }
+        }
+        [Fact]
+        public void ASaleToANewCustomerTypedOnTheOrderCreatesTheCustomerAndIsKeptOnDebtLessTheDiscount()
+        {
+            TestData.NewDataFile();
+            Resources.OleDbDataAccessBase data = new Resources.OleDbDataAccessBase();
+            Assert.True(data.ExecuteUpdateWithCount("INSERT INTO HangHoa (Ma, DonViTinh, GiaBan1, SoLuong, GiaMua) VALUES ('Bút bi', 'Cây', 5000, 10, 3000)"));
+            Form1 main = MainWindowTests.LogInAndOpen("admin", "admin");
+            try
+            {
+                TestData.Find<CheckBox>(main, "cb_ChietKhau_BanHang").Checked = true;
+                TestData.Find<TextBox>(main, "ProductCodeTextBox").Text = "Trần Thị Bình";
+                TestData.Find<TextBox>(main, "UnitTextBox").Text = "0912345678";
+                TestData.Find<TextBox>(main, "DiscountTextBox").Text = "5 Hai Bà Trưng";
+                ClickCell(TestData.Find<DataGridView>(main, "ProductGrid"), 0, "Bút bi");
+                TestData.Find<TextBox>(main, "NameTextBox").Text = "2";
+                TestData.Find<Button>(main, "addSaleButton").PerformClick();
+                TextBox amount = TestData.Find<TextBox>(main, "RemainTextBox");
+                amount.Text = "2000";
+                Key(amount, Keys.Return);
+                string percent = TestData.Find<ComboBox>(main, "CategoryComboBox").Text;
+                TestData.Find<ComboBox>(main, "comboBox02").SelectedIndex = 1;
+
+                string[] shown = null;
+                string[] message = new string[1];
+                TestData.Answer<ThongBao>(ask =>
+                {
+                    TestData.Answer<KhachHang_Auto>(customer =>
+                    {
+                        shown = new[] { "txtTen", "txtDienThoai", "txtDiaChi" }.Select(n => TestData.Find<TextBox>(customer, n).Text).ToArray();
+                        AnswerSavedMessage(message);
+                        TestData.Find<Button>(customer, "btnLuu").PerformClick();
+                    });
+                    TestData.Find<Button>(ask, "btnDongY").PerformClick();
+                });
+                TestData.Find<Button>(main, "button09").PerformClick();
+
+                Assert.Equal("20%", percent);
+                Assert.Equal(new[] { "Trần Thị Bình", "0912345678", "5 Hai Bà Trưng" }, shown);
+                Assert.Equal("Đã lưu công nợ! Bạn có muốn in không?", message[0]);
+                DataRow customer = Row("SELECT Ma, Ten FROM KhachHang");
+                Assert.Equal("Trần Thị Bình", customer["Ten"]);
+                DataRow invoice = Row("SELECT * FROM BangHoaDon");
+                Assert.Equal(8000L, Convert.ToInt64(invoice["TongTien"]));
+                Assert.Equal(0L, Convert.ToInt64(invoice["DaTra"]));
+                Assert.Equal("1", invoice["Loai"]);
+                Assert.Equal(Convert.ToInt64(customer["Ma"]), Convert.ToInt64(invoice["MaKH"]));
+                Assert.Equal("0#20#2,000#10,000", invoice["ChietKhau"]);
+            }
+            finally
+            {
+                main.Close();
+                Form1.bool_ChietKhau_BanHang = false;
+            }
+        }
+
+        [Fact]
+        public void ACheckoutIsRefusedForAnEmptyCartForMoreThanTheStockAndWithoutACustomer()
+        {
+            TestData.NewDataFile();
+            Resources.OleDbDataAccessBase data = new Resources.OleDbDataAccessBase();
+            Assert.True(data.ExecuteUpdateWithCount("INSERT INTO HangHoa (Ma, DonViTinh, GiaBan1, SoLuong, GiaMua) VALUES ('Bút bi', 'Cây', 5000, 3, 3000)"));
+            Assert.True(data.ExecuteUpdateWithCount("INSERT INTO KhachHang (Ten, DienThoai) VALUES ('Nguyễn Văn An', '0901234567')"));
+            Form1 main = MainWindowTests.LogInAndOpen("admin", "admin");
+            try
+            {
+                List<string> messages = new List<string>();
+                Button checkout = TestData.Find<Button>(main, "button09");
+                AnswerNo(messages);
+                checkout.PerformClick();
+                ClickCell(TestData.Find<DataGridView>(main, "ProductGrid"), 0, "Bút bi");
+                TestData.Find<TextBox>(main, "NameTextBox").Text = "5";
+                TestData.Find<Button>(main, "addSaleButton").PerformClick();
+                AnswerNo(messages);
+                checkout.PerformClick();
+                TestData.Find<ComboBox>(main, "codeComboBox").SelectedItem = "Nguyễn Văn An";
+                AnswerNo(messages);
+                checkout.PerformClick();
+
+                Assert.Equal(new[] { "Giỏ hàng trống", "Chưa chọn khách hàng!", "Số lượng trong kho không đủ!" }, messages);
+                Assert.Null(Row("SELECT * FROM BangHoaDon"));
+                Assert.Equal(3.0, Convert.ToDouble(Row("SELECT SoLuong FROM HangHoa")[0]));
+                Assert.Equal(1, TestData.Find<DataGridView>(main, "CartGrid").RowCount);
+            }
+            finally
+            {
+                main.Close();
+            }
+        }
+        [Fact]
+        public void DoubleClicksAddOneAtATimeARememberedQuantityIsOfferedAgainAndTheCartMenuRemovesALine()
+        {
+            TestData.NewDataFile();
+            Resources.OleDbDataAccessBase data = new Resources.OleDbDataAccessBase();
+            Assert.True(data.ExecuteUpdateWithCount("INSERT INTO HangHoa (Ma, DonViTinh, GiaBan1, SoLuong, GiaMua) VALUES ('Bút bi', 'Cây', 5000, 10, 3000), ('Thước kẻ', 'Cái', 7000, 10, 4000)"));
+            Form1 main = MainWindowTests.LogInAndOpen("admin", "admin");
+            try
+            {
+                DataGridView products = TestData.Find<DataGridView>(main, "ProductGrid");
+                DataGridView cart = TestData.Find<DataGridView>(main, "CartGrid");
+                TextBox total = TestData.Find<TextBox>(main, "DescriptionTextBox");
+                DoubleClickCell(products, 0, "Bút bi");
+                DoubleClickCell(products, 0, "Bút bi");
+                string[] pens = { Convert.ToString(cart.Rows[0].Cells[2].Value), Convert.ToString(cart.Rows[0].Cells[4].Value), total.Text };
+                DoubleClickCell(cart, 0, "Bút bi");
+                pens = pens.Concat(new[] { Convert.ToString(cart.Rows[0].Cells[2].Value), total.Text }).ToArray();
+
+                TestData.Find<CheckBox>(main, "cb_luuSoLuong").Checked = true;
+                ClickCell(products, 0, "Thước kẻ");
+                TestData.Find<TextBox>(main, "NameTextBox").Text = "12";
+                TestData.Find<Button>(main, "addSaleButton").PerformClick();
+                ComboBox remembered = TestData.Find<ComboBox>(main, "comboBox04");
+                string[] offered = remembered.Items.Cast<object>().Select(i => i.ToString()).ToArray();
+                ClickCell(products, 0, "Bút bi");
+                remembered.SelectedIndex = 0;
+                typeof(ComboBox).GetMethod("OnSelectionChangeCommitted", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(remembered, new object[] { EventArgs.Empty });
+                string[] repicked = { Convert.ToString(cart.Rows[0].Cells[2].Value), Convert.ToString(cart.Rows[0].Cells[4].Value) };
+
+                ClickCell(cart, 0, "Thước kẻ");
+                TestData.Find<ContextMenuStrip>(main, "salesCartMenu").Items["salesCartDeleteItem"].PerformClick();
+
+                Assert.Equal(new[] { "2", "10,000", "10,000", "3", "15,000" }, pens);
+                Assert.Equal(new[] { "12" }, offered);
+                Assert.Equal(new[] { "12", "60,000" }, repicked);
+                Assert.Equal(new[] { "Bút bi" }, cart.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[0].Value).ToArray());
+                Assert.Equal("60,000", total.Text);
+            }
+            finally
+            {
+                main.Close();
+                Form1.bool_luusoluong = false;
             }
         }
     }

@@ -15,7 +15,7 @@ namespace Quanlybanhang
 				{
 					if (this.CartGrid.Rows[this.rowIndex].Cells[0].Value.ToString() == this.ProductGrid.CurrentRow.Cells[0].Value.ToString())
 					{
-						this.runningTotal = Convert.ToInt64(this.CartGrid.Rows[this.rowIndex].Cells[2].Value.ToString().Replace("đ", ""));
+						this.runningTotal = Convert.ToInt64(this.CartGrid.Rows[this.rowIndex].Cells[2].Value.ToString().Replace(GroupSeparator(), ""));
 						break;
 					}
 					this.rowIndex++;
@@ -27,7 +27,7 @@ namespace Quanlybanhang
 			this.runningTotal += 1.0;
 			try
 			{
-				this.orderNumber = this.runningTotal * Convert.ToInt64(this.PriceTextBox.Text.Replace("đ", ""));
+				this.orderNumber = this.runningTotal * Convert.ToInt64(this.PriceTextBox.Text.Replace(GroupSeparator(), ""));
 			}
 			catch
 			{
