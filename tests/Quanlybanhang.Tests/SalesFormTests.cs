@@ -376,5 +376,58 @@ namespace Quanlybanhang.Tests
                 Form1.bool_luusoluong = false;
             }
         }
+        [Fact]
+        public void EditingAnOrderFromTheInvoiceListChangesItsLinesTotalAndStockAndKeepsTheOldOrderInTheJournal()
+        {
+            TestData.NewDataFile();
+            Resources.OleDbDataAccessBase data = new Resources.OleDbDataAccessBase();
+            Assert.True(data.ExecuteUpdateWithCount("INSERT INTO HangHoa (Ma, DonViTinh, GiaBan1, SoLuong, GiaMua) VALUES ('Bút bi', 'Cây', 5000, 8, 3000), ('Thước kẻ', 'Cái', 7000, 10, 4000)"));
+            Assert.True(data.ExecuteUpdateWithCount("INSERT INTO KhachHang (Ten, DienThoai) VALUES ('Nguyễn Văn An', '0901234567')"));
+            string now = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
+            // 2 pens less 10%, paid in full.
+            Assert.True(data.ExecuteUpdateWithCount("INSERT INTO BangHoaDon VALUES ('HD1', 9000, '" + now.Substring(0, 10) + "', 'admin', 1, 9000, 1, '" + now + "', '0---->Bút bi---->Cây---->2---->5,000---->3,000---->', '', '', '0', '', '0#10#1,000#10,000')"));
+            Form1 main = MainWindowTests.LogInAndOpen("admin", "admin");
+            try
+            {
+                TestData.Click(TestData.Find<Label>(main, "label11"));
+                TestData.Find<Button>(main, "salesReportViewButton").PerformClick();
+                DataGridView invoices = TestData.Find<DataGridView>(main, "SalesDetailGrid");
+                invoices.CurrentCell = invoices.Rows[0].Cells[2];
+
+                string[] shown = null;
+                string[] message = new string[1];
+                TestData.Answer<CapNhatDonHang>(edit =>
+                {
+                    DataGridView lines = TestData.Find<DataGridView>(edit, "ItemGrid");
+                    shown = lines.Rows.Cast<DataGridViewRow>().SelectMany(r => new[] { Convert.ToString(r.Cells[0].Value), Convert.ToString(r.Cells[2].Value), Convert.ToString(r.Cells[3].Value) })
+                        .Concat(new[] { TestData.Find<TextBox>(edit, "balanceTextBox").Text }).ToArray();
+                    ClickCell(lines, 0, "Bút bi");
+                    TestData.Find<TextBox>(edit, "priceTextBox2").Text = "3";
+                    TestData.Find<Button>(edit, "ActionButton").PerformClick();
+                    ClickCell(TestData.Find<DataGridView>(edit, "OrderGrid"), 0, "Thước kẻ");
+                    TestData.Find<TextBox>(edit, "priceTextBox2").Text = "1";
+                    TestData.Find<Button>(edit, "ActionButton").PerformClick();
+                    AnswerSavedMessage(message);
+                    TestData.Find<Button>(edit, "buttonSave").PerformClick();
+                });
+                TestData.Find<ContextMenuStrip>(main, "salesReportMenu").Items["salesReportEditItem"].PerformClick();
+                Assert.Equal(new[] { "Bút bi", "2", "5,000", "9,000" }, shown);
+                Assert.Equal("Đã lưu! Bạn có muốn in không?", message[0]);
+                DataRow invoice = Row("SELECT * FROM BangHoaDon WHERE Ma = 'HD1'");
+                Assert.Equal(19800L, Convert.ToInt64(invoice["TongTien"]));
+                Assert.Equal(19800L, Convert.ToInt64(invoice["DaTra"]));
+                Assert.Equal("0#10#2,200#22,000", invoice["ChietKhau"]);
+                Assert.Equal("0---->Bút bi---->Cây---->3---->5,000---->3,000---->---->0---->Thước kẻ---->Cái---->1---->7,000---->4,000---->", invoice["HangHoa"]);
+                Assert.Equal(7.0, Convert.ToDouble(Row("SELECT SoLuong FROM HangHoa WHERE Ma = 'Bút bi'")[0]));
+                Assert.Equal(9.0, Convert.ToDouble(Row("SELECT SoLuong FROM HangHoa WHERE Ma = 'Thước kẻ'")[0]));
+                DataRow journal = Row("SELECT * FROM NhatKyBanHang");
+                Assert.Equal("0---->Bút bi---->Cây---->2---->5,000---->3,000---->", journal["ChiTiet"]);
+                Assert.Equal("0", journal["ThaoTac"]);
+            }
+            finally
+            {
+                main.Close();
+            }
+        }
     }
 }
