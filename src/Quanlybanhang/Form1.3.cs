@@ -43,31 +43,31 @@ namespace Quanlybanhang
 							{
 								if (comboBox01.SelectedIndex == 8)
 								{
-									filterCondition = Resources.StringPool.ReadString(71111) + searchTextBox.Text.Replace("'", "''") + Resources.StringPool.ReadString(71158);
+									filterCondition = Resources.StringPool.ReadString(71111) + secondSearchTextBox.Text.Replace("'", "''") + Resources.StringPool.ReadString(71158);
 								}
 								else
 								{
 									if (comboBox01.SelectedIndex == 9)
 									{
-										filterCondition = Resources.StringPool.ReadString(71165) + searchTextBox.Text.Replace("'", "''") + Resources.StringPool.ReadString(71158);
+										filterCondition = Resources.StringPool.ReadString(71165) + secondSearchTextBox.Text.Replace("'", "''") + Resources.StringPool.ReadString(71158);
 									}
 									else
 									{
 										if (comboBox01.SelectedIndex == 10)
 										{
-											filterCondition = Resources.StringPool.ReadString(71216) + searchTextBox.Text.Replace("'", "''") + Resources.StringPool.ReadString(71158);
+											filterCondition = Resources.StringPool.ReadString(71216) + secondSearchTextBox.Text.Replace("'", "''") + Resources.StringPool.ReadString(71158);
 										}
 										else
 										{
 											if (comboBox01.SelectedIndex == 11)
 											{
-												filterCondition = Resources.StringPool.ReadString(71257) + RemoveVietnameseDiacritics(searchTextBox.Text).Replace("'", "''") + Resources.StringPool.ReadString(71158);
+												filterCondition = Resources.StringPool.ReadString(71257) + RemoveVietnameseDiacritics(secondSearchTextBox.Text).Replace("'", "''") + Resources.StringPool.ReadString(71158);
 											}
 											else
 											{
 												if (comboBox01.SelectedIndex == 12)
 												{
-													filterCondition = Resources.StringPool.ReadString(71308) + searchTextBox.Text.Replace("'", "''") + Resources.StringPool.ReadString(71158);
+													filterCondition = Resources.StringPool.ReadString(71308) + secondSearchTextBox.Text.Replace("'", "''") + Resources.StringPool.ReadString(71158);
 												}
 											}
 										}

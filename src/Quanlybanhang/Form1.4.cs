@@ -15,7 +15,7 @@ namespace Quanlybanhang
             string dk_TK = "";
             if (comboBox06.SelectedIndex == 0)
             {
-                dk_TK = StringPool.ReadString(71111) + searchTextBox.Text.Replace("'", "''") + StringPool.ReadString(71158);
+                dk_TK = StringPool.ReadString(71111) + secondSearchTextBox.Text.Replace("'", "''") + StringPool.ReadString(71158);
             }
             else if (comboBox06.SelectedIndex == 1)
             {
@@ -23,19 +23,19 @@ namespace Quanlybanhang
             }
             else if (comboBox06.SelectedIndex == 2)
             {
-                dk_TK = StringPool.ReadString(71165) + searchTextBox.Text.Replace("'", "''") + StringPool.ReadString(71158);
+                dk_TK = StringPool.ReadString(71165) + secondSearchTextBox.Text.Replace("'", "''") + StringPool.ReadString(71158);
             }
             else if (comboBox06.SelectedIndex == 4)
             {
-                dk_TK = StringPool.ReadString(71216) + searchTextBox.Text.Replace("'", "''") + StringPool.ReadString(71158);
+                dk_TK = StringPool.ReadString(71216) + secondSearchTextBox.Text.Replace("'", "''") + StringPool.ReadString(71158);
             }
             else if (comboBox06.SelectedIndex == 5)
             {
-                dk_TK = StringPool.ReadString(71257) + RemoveVietnameseDiacritics(searchTextBox.Text).Replace("'", "''") + StringPool.ReadString(71158);
+                dk_TK = StringPool.ReadString(71257) + RemoveVietnameseDiacritics(secondSearchTextBox.Text).Replace("'", "''") + StringPool.ReadString(71158);
             }
             else if (comboBox06.SelectedIndex == 3)
             {
-                dk_TK = StringPool.ReadString(71308) + searchTextBox.Text.Replace("'", "''") + StringPool.ReadString(71158);
+                dk_TK = StringPool.ReadString(71308) + secondSearchTextBox.Text.Replace("'", "''") + StringPool.ReadString(71158);
             }
 
             string dieukien_SQL = "";

@@ -429,5 +429,66 @@ namespace Quanlybanhang.Tests
                 main.Close();
             }
         }
+        // The invoice codes listed (the rows that carry a check marker) and the list's totals: sales, paid, owed.
+        private static string[] Listed(Form1 main)
+        {
+            DataGridView invoices = TestData.Find<DataGridView>(main, "SalesDetailGrid");
+            return invoices.Rows.Cast<DataGridViewRow>().Where(r => Convert.ToString(r.Cells[13].Value) != "").Select(r => Convert.ToString(r.Cells[14].Value))
+                .Concat(new[] { "codeTextBox2", "balanceBox", "nameTextBox" }.Select(n => TestData.Find<TextBox>(main, n).Text)).ToArray();
+        }
+
+        [Fact]
+        public void TheInvoiceListFiltersByDateStatusAndCustomerTotalsTheCheckedInvoicesAndPrintsThem()
+        {
+            TestData.NewDataFile();
+            Resources.OleDbDataAccessBase data = new Resources.OleDbDataAccessBase();
+            Assert.True(data.ExecuteUpdateWithCount("INSERT INTO KhachHang (Ten, DienThoai, TenKhongDau) VALUES ('Nguyễn Văn An', '0901234567', 'nguyen van an'), ('Trần Thị Bình', '0912345678', 'tran thi binh')"));
+            string today = DateTime.Now.ToString("yyyy-MM-dd"), old = DateTime.Now.AddDays(-10).ToString("yyyy-MM-dd");
+            string line = "0---->Bút bi---->Cây---->2---->5,000---->3,000---->";
+            // HD1 paid in cash; HD2 owes 15,000 after the receipt PT1 of 5,000; HD0 is older than the range.
+            Assert.True(data.ExecuteUpdateWithCount("INSERT INTO BangHoaDon VALUES "
+                + "('HD0', 7000, '" + old + "', 'admin', 1, 7000, 1, '" + old + " 09:00:00', '" + line + "', '', '', '0', '', ''), "
+                + "('HD1', 10000, '" + today + "', 'admin', 2, 10000, 1, '" + today + " 00:00:01', '" + line + "', '', '', '0', '', ''), "
+                + "('HD2', 20000, '" + today + "', 'admin', 3, 5000, 2, '" + today + " 00:00:02', '" + line + "', '" + today + " 00:00:03---->5,000---->admin---->Quản trị---->PT1---->', '', '2', '', ''), "
+                + "('PT1', 5000, '" + today + "', 'admin', 1, 5000, 2, '" + today + " 00:00:03', 'HD2', '', '', '3', '', '')"));
+            Form1 main = MainWindowTests.LogInAndOpen("admin", "admin");
+            try
+            {
+                TestData.Click(TestData.Find<Label>(main, "label11"));
+                Button view = TestData.Find<Button>(main, "salesReportViewButton");
+                view.PerformClick();
+                string[] all = Listed(main);
+                ClickCell(TestData.Find<DataGridView>(main, "SalesDetailGrid"), 14, "HD2");
+                string[] unchecked2 = Listed(main);
+                ComboBox filter = TestData.Find<ComboBox>(main, "comboBox01");
+                filter.SelectedIndex = 3;
+                view.PerformClick();
+                string[] owing = Listed(main);
+                filter.SelectedIndex = 11;
+                TestData.Find<TextBox>(main, "secondSearchTextBox").Text = "Bình";
+                view.PerformClick();
+                string[] binh = Listed(main);
+
+                string page = null;
+                TestData.Answer<Print>(window =>
+                {
+                    page = TestData.Find<Microsoft.Reporting.WinForms.ReportViewer>(window, "reportViewer").LocalReport.ToString();
+                    window.Close();
+                });
+                TestData.Find<Button>(main, "salesReportPrintButton").PerformClick();
+
+                Assert.Equal(new[] { "PT1", "HD2", "HD1", "30,000", "15,000", "15,000" }, all);
+                Assert.Equal(new[] { "PT1", "HD2", "HD1", "10,000", "15,000", "0" }, unchecked2);
+                Assert.Equal(new[] { "HD2", "20,000", "5,000", "15,000" }, owing);
+                Assert.Equal(new[] { "PT1", "HD2", "20,000", "5,000", "15,000" }, binh);
+                Assert.Contains("BÁO CÁO BÁN HÀNG", page);
+                Assert.Equal(2, page.Split('\n').Count(l => l.Contains("\tTrần Thị Bình\t")));
+                Assert.Contains("\tCòn nợ:\t15,000\t", page);
+            }
+            finally
+            {
+                main.Close();
+            }
+        }
     }
 }
