@@ -13,13 +13,16 @@ namespace Quanlybanhang
                 ShowMessageDialog(StringPool.ReadString(67613), "", "", "", "", "", StringPool.ReadString(2203), 450, 147, false);
                 return;
             }
+            // The invoice list (SalesDetailGrid) has a customer column more than the customer history (orderGrid).
+            DataGridView grid = sender == salesReportDeleteButton ? SalesDetailGrid : orderGrid;
+            int shift = grid == SalesDetailGrid ? 1 : 0;
             bool hasSelection = false;
             rowIndex = 0;
-            while (rowIndex < orderGrid.RowCount)
+            while (rowIndex < grid.RowCount)
             {
                 try
                 {
-                    if (orderGrid.Rows[rowIndex].Cells[12].Value.ToString() == StringPool.ReadString(2031))
+                    if (grid.Rows[rowIndex].Cells[12 + shift].Value.ToString() == StringPool.ReadString(2031))
                     {
                         hasSelection = true;
                         break;
@@ -40,14 +43,14 @@ namespace Quanlybanhang
                 deletePrompted = false;
                 dataAccess.OpenConnection();
                 rowIndex = 0;
-                while (rowIndex < orderGrid.RowCount)
+                while (rowIndex < grid.RowCount)
                 {
                     try
                     {
-                        if (orderGrid.Rows[rowIndex].Cells[12].Value.ToString() == StringPool.ReadString(2031))
+                        if (grid.Rows[rowIndex].Cells[12 + shift].Value.ToString() == StringPool.ReadString(2031))
                         {
-                            logPrefix = orderGrid.Rows[rowIndex].Cells[13].Value.ToString();
-                            actionType = orderGrid.Rows[rowIndex].Cells[14].Value.ToString();
+                            logPrefix = grid.Rows[rowIndex].Cells[13 + shift].Value.ToString();
+                            actionType = grid.Rows[rowIndex].Cells[14 + shift].Value.ToString();
                             resultTable = dataAccess.QueryTable(StringPool.ReadString(73360) + EscapeSqlLiteral(logPrefix) + StringPool.ReadString(1627));
                             dateText = string.Format(StringPool.ReadString(1724), Convert.ToDateTime(resultTable.Rows[0][1].ToString()));
                             orderKey = resultTable.Rows[0][0].ToString();
@@ -258,7 +261,14 @@ namespace Quanlybanhang
                 LoadSalesData();
                 LoadSelectionResults();
                 dataAccess.CloseConnection();
-                LoadReport2();
+                if (grid == orderGrid)
+                {
+                    LoadReport2();
+                }
+                else
+                {
+                    ApplySecondRoleView(sender, e);
+                }
             }
         }
         private void RefreshOrderGrid(object sender, EventArgs e)

@@ -2688,7 +2688,7 @@ namespace Quanlybanhang
             this.salesReportDeleteButton.Name = "salesReportDeleteButton";
             this.salesReportDeleteButton.Text = "Xóa hóa đơn đã chọn";
             this.salesReportDeleteButton.SetBounds(891, 6, 140, 28);
-            this.salesReportDeleteButton.Click += new EventHandler(this.DeleteOrderClick);
+            this.salesReportDeleteButton.Click += new EventHandler(this.SendOrderReport);
             this.panel03.Name = "panel03";
             this.panel03.SetBounds(6, 40, 270, 28);
             this.panel03.Visible = false;

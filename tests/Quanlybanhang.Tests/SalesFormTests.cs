@@ -490,5 +490,50 @@ namespace Quanlybanhang.Tests
                 main.Close();
             }
         }
+        [Fact]
+        public void DeletingAReceiptPutsItsAmountBackOnTheInvoiceAndDeletingCheckedInvoicesRestoresTheirStock()
+        {
+            TestData.NewDataFile();
+            Resources.OleDbDataAccessBase data = new Resources.OleDbDataAccessBase();
+            Assert.True(data.ExecuteUpdateWithCount("INSERT INTO HangHoa (Ma, DonViTinh, GiaBan1, SoLuong, GiaMua) VALUES ('Bút bi', 'Cây', 5000, 6, 3000)"));
+            Assert.True(data.ExecuteUpdateWithCount("INSERT INTO KhachHang (Ten, DienThoai, TenKhongDau) VALUES ('Nguyễn Văn An', '0901234567', 'nguyen van an')"));
+            string today = DateTime.Now.ToString("yyyy-MM-dd");
+            // HD1: 2 pens paid in cash; HD2: 2 pens (with 1 free) on debt, 4,000 of 10,000 paid by the receipt PT1.
+            Assert.True(data.ExecuteUpdateWithCount("INSERT INTO BangHoaDon VALUES "
+                + "('HD1', 10000, '" + today + "', 'admin', 1, 10000, 1, '" + today + " 00:00:01', '0---->Bút bi---->Cây---->2---->5,000---->3,000---->', '', '', '0', '', ''), "
+                + "('HD2', 10000, '" + today + "', 'admin', 2, 4000, 1, '" + today + " 00:00:02', '1---->Bút bi---->Cây---->2---->5,000---->3,000---->', '" + today + " 00:00:03---->4,000---->admin---->Quản trị---->PT1---->', '', '2', '', ''), "
+                + "('PT1', 4000, '" + today + "', 'admin', 1, 4000, 1, '" + today + " 00:00:03', 'HD2', '', '', '3', '', '')"));
+            Form1 main = MainWindowTests.LogInAndOpen("admin", "admin");
+            try
+            {
+                TestData.Click(TestData.Find<Label>(main, "label11"));
+                TestData.Find<Button>(main, "salesReportViewButton").PerformClick();
+                DataGridView invoices = TestData.Find<DataGridView>(main, "SalesDetailGrid");
+                List<string> messages = new List<string>();
+                invoices.CurrentCell = invoices.Rows.Cast<DataGridViewRow>().First(r => Convert.ToString(r.Cells[4].Value) == "PT1").Cells[2];
+                TestData.Answer<ThongBao>(ask => TestData.Find<Button>(ask, "btnDongY").PerformClick());
+                TestData.Find<ContextMenuStrip>(main, "salesReportMenu").Items["salesReportDeleteItem"].PerformClick();
+                DataRow paidBack = Row("SELECT DaTra, ThanhToan FROM BangHoaDon WHERE Ma = 'HD2'");
+
+                TestData.Click(TestData.Find<Label>(main, "selectAllItemsIcon"));
+                AnswerNo(messages);
+                TestData.Find<Button>(main, "salesReportDeleteButton").PerformClick();
+                ClickCell(invoices, 14, "HD2");
+                TestData.Answer<ThongBao>(ask => TestData.Find<Button>(ask, "btnDongY").PerformClick());
+                TestData.Find<Button>(main, "salesReportDeleteButton").PerformClick();
+
+                Assert.Equal(0L, Convert.ToInt64(paidBack["DaTra"]));
+                Assert.Equal("", paidBack["ThanhToan"]);
+                Assert.Equal(new[] { "Chưa chọn hóa đơn nào!" }, messages);
+                Assert.Equal(new object[] { "HD1" }, new Resources.OleDbDataAccessBase().ExecuteQuery("SELECT Ma FROM BangHoaDon").Rows.Cast<DataRow>().Select(r => r[0]).ToArray());
+                Assert.Equal(9.0, Convert.ToDouble(Row("SELECT SoLuong FROM HangHoa")[0]));
+                Assert.Equal(new object[] { "HD2", "PT1" }, new Resources.OleDbDataAccessBase().ExecuteQuery("SELECT substr(NoiDung, 1, 3) FROM NhatKyBanHang ORDER BY 1").Rows.Cast<DataRow>().Select(r => r[0]).ToArray());
+                Assert.Equal(new[] { "HD1", "10,000", "10,000", "0" }, Listed(main));
+            }
+            finally
+            {
+                main.Close();
+            }
+        }
     }
 }
