@@ -94,19 +94,19 @@ namespace Quanlybanhang
 		{
 			if (code.Length == 1)
 			{
-				return "40" + code;
+				return "0000" + code;
 			}
 			if (code.Length == 2)
 			{
-				return "4" + code;
+				return "000" + code;
 			}
 			if (code.Length == 3)
 			{
-				return "A" + code;
+				return "00" + code;
 			}
 			if (code.Length == 4)
 			{
-				return "B" + code;
+				return "0" + code;
 			}
 			return code;
 		}
@@ -291,7 +291,7 @@ namespace Quanlybanhang
 		private void SaveCustomerChange()
 		{
 			this.hm.OpenConnection();
-			this.dt = this.hm.QueryTable("SELECT customer.makh,customer.ngayban,customer.tenkh,customer.diachi,customer.dienthoai,customer.note FROM customer WHERE customer.ndh='" + SqlText(this.str_ndh) + "'");
+			this.dt = this.hm.QueryTable("SELECT MaKH, ThoiGian, HangHoa, TongTien, DaTra, GhiChu FROM BangHoaDon WHERE Ma='" + SqlText(this.str_ndh) + "'");
 			string value = string.Format("{0:dd/MM/yyyy HH:mm:ss}", Convert.ToDateTime(this.dt.Rows[0][1].ToString()));
 			string text = this.dt.Rows[0][0].ToString();
 			string detail = this.dt.Rows[0][2].ToString();
@@ -306,31 +306,31 @@ namespace Quanlybanhang
 			string customerName = this.dt.Rows[0][0].ToString();
 			string[] fields = new string[17];
 			fields[0] = this.str_ndh;
-			fields[1] = "~";
+			fields[1] = "~|~";
 			fields[2] = customerName;
-			fields[3] = "~";
+			fields[3] = "~|~";
 			fields[4] = value;
-			fields[5] = "~";
+			fields[5] = "~|~";
 			fields[6] = this.str_loaiDonHang;
-			fields[7] = "~";
+			fields[7] = "~|~";
 			fields[8] = amount;
-			fields[9] = "~";
+			fields[9] = "~|~";
 			fields[10] = paid;
-			fields[11] = "~";
+			fields[11] = "~|~";
 			fields[12] = debt.Replace("\r\n", "~");
-			fields[13] = "~";
+			fields[13] = "~|~";
 			fields[14] = this.str_makh;
-			fields[15] = "~";
+			fields[15] = "~|~";
 			fields[16] = this.str_tenkh;
 			string record = string.Concat(fields);
 			string str_chitiethangban = "";
-			if (this.str_loaiDonHang == "B" || this.str_loaiDonHang == "TM" || this.str_loaiDonHang == "CO" || this.str_loaiDonHang == "STTS" || this.str_loaiDonHang == "STT")
+			if (this.str_loaiDonHang == "0" || this.str_loaiDonHang == "1" || this.str_loaiDonHang == "2" || this.str_loaiDonHang == "6" || this.str_loaiDonHang == "5")
 			{
 				try
 				{
 					string[] array = detail.Split(new string[]
 					{
-						"|"
+						"---->"
 					}, StringSplitOptions.None);
 					for (int i = 0; i < array.Length; i += 7)
 					{
@@ -345,29 +345,29 @@ namespace Quanlybanhang
 
 			OleDbDataAccessBase da = this.hm;
 			string[] array2 = new string[17];
-			array2[0] = "UPDATE [dbo].[inputoutput] SET [changinghistory]='";
+			array2[0] = "INSERT INTO NhatKyBanHang VALUES ('";
 			array2[1] = SqlText(str_message);
-			array2[2] = "',[changer]='";
+			array2[2] = "','";
 			array2[3] = SqlText(Form1.static_str_user);
-			array2[4] = "',[changer]='";
+			array2[4] = "','";
 			array2[5] = SqlText(text);
-			array2[6] = "',[changer]='";
+			array2[6] = "','";
 			array2[7] = SqlText(record);
-			array2[8] = "',[changer]='";
+			array2[8] = "','";
 			array2[9] = string.Format("{0:yyyy-MM-dd HH:mm:ss}", DateTime.Now);
-			array2[10] = "',[changer]='";
+			array2[10] = "','";
 			array2[11] = SqlText(detail);
-			array2[12] = "',[nameproductad]='";
+			array2[12] = "','','";
 			array2[13] = SqlText(this.RemoveDiacritics(customerName).ToLower());
-			array2[14] = "',[changer]='";
+			array2[14] = "','";
 			array2[15] = SqlText(this.RemoveDiacritics(str_chitiethangban).ToLower());
-			array2[16] = "'";
+			array2[16] = "','2')";
 			da.ExecuteUpdateRepairOnly(string.Concat(array2));
 			OleDbDataAccessBase orderAccess = this.hm;
 			string[] array3 = new string[5];
-			array3[0] = "UPDATE [order] SET [cus_code]='";
+			array3[0] = "UPDATE BangHoaDon SET MaKH='";
 			array3[1] = SqlText(this.str_makh);
-			array3[2] = "',[sys_updatedate] =getdate() where [ndh]='";
+			array3[2] = "' WHERE Ma='";
 			array3[3] = SqlText(this.str_ndh);
 			array3[4] = "'";
 			orderAccess.ExecuteUpdateRepairOnly(string.Concat(array3));

@@ -535,5 +535,46 @@ namespace Quanlybanhang.Tests
                 main.Close();
             }
         }
+        [Fact]
+        public void AnOrderMovedToAnotherCustomerIsKeptUnderThatCustomerAndTheMoveIsJournaled()
+        {
+            TestData.NewDataFile();
+            Resources.OleDbDataAccessBase data = new Resources.OleDbDataAccessBase();
+            Assert.True(data.ExecuteUpdateWithCount("INSERT INTO KhachHang (Ten, DienThoai, TenKhongDau) VALUES ('Nguyễn Văn An', '0901234567', 'nguyen van an'), ('Trần Thị Bình', '0912345678', 'tran thi binh')"));
+            string today = DateTime.Now.ToString("yyyy-MM-dd");
+            Assert.True(data.ExecuteUpdateWithCount("INSERT INTO BangHoaDon VALUES ('HD1', 10000, '" + today + "', 'admin', 1, 4000, 1, '" + today + " 00:00:01', '0---->Bút bi---->Cây---->2---->5,000---->3,000---->', '', 'giao sáng', '1', '', '')"));
+            Form1 main = MainWindowTests.LogInAndOpen("admin", "admin");
+            try
+            {
+                TestData.Click(TestData.Find<Label>(main, "label11"));
+                TestData.Find<Button>(main, "salesReportViewButton").PerformClick();
+                DataGridView invoices = TestData.Find<DataGridView>(main, "SalesDetailGrid");
+                invoices.CurrentCell = invoices.Rows[0].Cells[2];
+                string[] offered = null;
+                TestData.Answer<ChuyenKhachHang>(move =>
+                {
+                    TestData.Find<TextBox>(move, "txtMKH").Text = "binh";
+                    DataGridView customers = TestData.Find<DataGridView>(move, "dgvKhachHang");
+                    offered = customers.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[0].Value + " " + r.Cells[1].Value).ToArray();
+                    ClickCell(customers, 1, "Trần Thị Bình");
+                    TestData.Find<Button>(move, "btnSave").PerformClick();
+                });
+                TestData.Find<ContextMenuStrip>(main, "salesReportMenu").Items["salesReportTransferItem"].PerformClick();
+
+                Assert.Equal(new[] { "00002 Trần Thị Bình" }, offered);
+                Assert.Equal(2L, Convert.ToInt64(Row("SELECT MaKH FROM BangHoaDon WHERE Ma = 'HD1'")[0]));
+                Assert.Equal("Trần Thị Bình", invoices.Rows[0].Cells[5].Value);
+                DataRow journal = Row("SELECT * FROM NhatKyBanHang");
+                Assert.Equal("1", journal["MaKhach"]);
+                Assert.StartsWith("HD1~|~Nguyễn Văn An~|~", journal["NoiDung"].ToString());
+                Assert.EndsWith("~|~1~|~10,000~|~4,000~|~giao sáng~|~00002~|~Trần Thị Bình", journal["NoiDung"].ToString());
+                Assert.Equal("0---->Bút bi---->Cây---->2---->5,000---->3,000---->", journal["ChiTiet"]);
+                Assert.Equal("2", journal["ThaoTac"]);
+            }
+            finally
+            {
+                main.Close();
+            }
+        }
     }
 }
