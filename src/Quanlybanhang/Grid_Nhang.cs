@@ -46,7 +46,7 @@ namespace Quanlybanhang
                 }
                 else
                 {
-                    KhachHang_Auto a = new KhachHang_Auto(codeComboBox.Text, PrimaryDetailCombo.Text, DiscountTextBox.Text);
+                    KhachHang_Auto a = new KhachHang_Auto(ProductCodeTextBox.Text, UnitTextBox.Text, DiscountTextBox.Text);
                     DialogResult am = a.ShowDialog();
                     if (sta_str_MaKH_BanHang == "")
                     {
@@ -54,8 +54,6 @@ namespace Quanlybanhang
                         return;
                     }
                     ProductNameTextBox.Text = sta_str_MaKH_BanHang;
-                    ProductCodeTextBox.Text = codeComboBox.Text;
-                    UnitTextBox.Text = PrimaryDetailCombo.Text;
                     codeComboBox.Hide();
                     NameComboBox.Hide();
                     PrimaryDetailCombo.Hide();
@@ -69,7 +67,7 @@ namespace Quanlybanhang
             }
             if (ProductNameTextBox.Text == "")
             {
-                Print b = new Print(CartGrid, codeComboBox.Text, PrimaryDetailCombo.Text, DiscountTextBox.Text, DescriptionTextBox.Text);
+                Print b = new Print(CartGrid, ProductCodeTextBox.Text, UnitTextBox.Text, DiscountTextBox.Text, DescriptionTextBox.Text);
                 DialogResult bc = b.ShowDialog();
                 return;
             }

@@ -576,5 +576,66 @@ namespace Quanlybanhang.Tests
                 main.Close();
             }
         }
+        [Fact]
+        public void AQuoteFromTheCartIsPrintedForThePickedCustomerAndForANewOneAddedOnTheWay()
+        {
+            TestData.NewDataFile();
+            Resources.OleDbDataAccessBase data = new Resources.OleDbDataAccessBase();
+            Assert.True(data.ExecuteUpdateWithCount("INSERT INTO HangHoa (Ma, DonViTinh, GiaBan1, SoLuong, GiaMua) VALUES ('Bút bi', 'Cây', 5000, 10, 3000)"));
+            Assert.True(data.ExecuteUpdateWithCount("INSERT INTO KhachHang (Ten, DienThoai) VALUES ('Nguyễn Văn An', '0901234567')"));
+            Form1 main = MainWindowTests.LogInAndOpen("admin", "admin");
+            try
+            {
+                TestData.Find<ComboBox>(main, "codeComboBox").SelectedItem = "Nguyễn Văn An";
+                ClickCell(TestData.Find<DataGridView>(main, "ProductGrid"), 0, "Bút bi");
+                TestData.Find<TextBox>(main, "NameTextBox").Text = "3";
+                TestData.Find<Button>(main, "addSaleButton").PerformClick();
+                Button quote = TestData.Find<Button>(main, "salesQuoteButton");
+                string[] page = new string[2];
+                TestData.Answer<Print>(window =>
+                {
+                    page[0] = TestData.Find<Microsoft.Reporting.WinForms.ReportViewer>(window, "reportViewer").LocalReport.ToString();
+                    window.Close();
+                });
+                quote.PerformClick();
+
+                TestData.Find<Button>(main, "salesNewButton").PerformClick();
+                ClickCell(TestData.Find<DataGridView>(main, "ProductGrid"), 0, "Bút bi");
+                TestData.Find<TextBox>(main, "NameTextBox").Text = "1";
+                TestData.Find<Button>(main, "addSaleButton").PerformClick();
+                TestData.Find<TextBox>(main, "ProductCodeTextBox").Text = "Trần Thị Bình";
+                TestData.Find<TextBox>(main, "UnitTextBox").Text = "0912345678";
+                string[] shown = null;
+                TestData.Answer<ThongBao>(ask =>
+                {
+                    TestData.Answer<KhachHang_Auto>(customer =>
+                    {
+                        shown = new[] { "txtTen", "txtDienThoai" }.Select(n => TestData.Find<TextBox>(customer, n).Text).ToArray();
+                        TestData.Answer<Print>(window =>
+                        {
+                            page[1] = TestData.Find<Microsoft.Reporting.WinForms.ReportViewer>(window, "reportViewer").LocalReport.ToString();
+                            window.Close();
+                        });
+                        TestData.Find<Button>(customer, "btnLuu").PerformClick();
+                    });
+                    TestData.Find<Button>(ask, "btnDongY").PerformClick();
+                });
+                quote.PerformClick();
+
+                Assert.StartsWith("BaoGia.rdlc\n", page[0]);
+                Assert.Contains("\nTenKH: Nguyễn Văn An\n", page[0]);
+                Assert.Contains("\n1\t\t\t\t\tBút bi\tCây\t3\t5,000\t15,000\t\n", page[0]);
+                Assert.Equal(new[] { "Trần Thị Bình", "0912345678" }, shown);
+                Assert.Contains("\nTenKH: Trần Thị Bình\n", page[1]);
+                Assert.Contains("\nTongTien: 5,000\n", page[1]);
+                Assert.Equal("Trần Thị Bình", Row("SELECT Ten FROM KhachHang WHERE Ma = 2")[0]);
+                Assert.Equal("Trần Thị Bình", TestData.Find<TextBox>(main, "ProductCodeTextBox").Text);
+                Assert.Null(Row("SELECT * FROM BangHoaDon"));
+            }
+            finally
+            {
+                main.Close();
+            }
+        }
     }
 }
