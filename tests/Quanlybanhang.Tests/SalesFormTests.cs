@@ -637,5 +637,42 @@ namespace Quanlybanhang.Tests
                 main.Close();
             }
         }
+        [Fact]
+        public void AnOrderShowsInItsCustomersHistoryWhereANoteWrittenOnItIsKept()
+        {
+            TestData.NewDataFile();
+            Resources.OleDbDataAccessBase data = new Resources.OleDbDataAccessBase();
+            Assert.True(data.ExecuteUpdateWithCount("INSERT INTO KhachHang (Ten, DienThoai, TenKhongDau) VALUES ('Nguyễn Văn An', '0901234567', 'nguyen van an'), ('Trần Thị Bình', '0912345678', 'tran thi binh')"));
+            string today = DateTime.Now.ToString("yyyy-MM-dd");
+            Assert.True(data.ExecuteUpdateWithCount("INSERT INTO BangHoaDon VALUES "
+                + "('HD1', 10000, '" + today + "', 'admin', 1, 4000, 1, '" + today + " 00:00:01', '0---->Bút bi---->Cây---->2---->5,000---->3,000---->', '', '', '1', '', ''), "
+                + "('HD2', 7000, '" + today + "', 'admin', 2, 7000, 2, '" + today + " 00:00:02', '0---->Thước kẻ---->Cái---->1---->7,000---->4,000---->', '', '', '0', '', '')"));
+            Form1 main = MainWindowTests.LogInAndOpen("admin", "admin");
+            try
+            {
+                // The history of customer 00001, listed by Enter in the screen's search box.
+                TestData.Click(TestData.Find<Label>(main, "label10"));
+                TestData.Find<TextBox>(main, "amountTextBox").Text = "00001";
+                Key(TestData.Find<TextBox>(main, "searchBox"), Keys.Return);
+                DataGridView history = TestData.Find<DataGridView>(main, "orderGrid");
+                string[] listed = history.Rows.Cast<DataGridViewRow>().Select(r => Convert.ToString(r.Cells[4].Value) + Convert.ToString(r.Cells[5].Value)).Where(t => t != "").ToArray();
+                history.CurrentCell = history.Rows[0].Cells[2];
+                TestData.Answer<GhiChu>(note =>
+                {
+                    TestData.Find<TextBox>(note, "txtGhiChu").Text = "Giao trước 5 giờ";
+                    TestData.Find<Button>(note, "btnLuu").PerformClick();
+                });
+                TestData.Find<ContextMenuStrip>(main, "salesDebtMenu").Items["salesDebtNoteItem"].PerformClick();
+
+                Assert.Equal(new[] { "HD1", "Bút bi" }, listed);
+                Assert.Equal("Giao trước 5 giờ", Row("SELECT GhiChu FROM BangHoaDon WHERE Ma = 'HD1'")[0]);
+                Assert.Equal("Giao trước 5 giờ", history.Rows[0].Cells[16].Value);
+                Assert.Equal("HD1", history.Rows[0].Cells[13].Value);
+            }
+            finally
+            {
+                main.Close();
+            }
+        }
     }
 }
