@@ -288,44 +288,44 @@ namespace Quanlybanhang
 
             while (rowIndex < orderGrid.RowCount)
             {
-                if ((orderGrid.Rows[rowIndex].Cells[12].Value.ToString() == "Not Paid"))
+                if ((orderGrid.Rows[rowIndex].Cells[12].Value.ToString() == Resources.StringPool.ReadString(2031)))
                 {
                     string_Key_ID_GetValue = orderGrid.Rows[rowIndex].Cells[4].Value.ToString();
                     try
                     {
-                        if (orderGrid.Rows[rowIndex].Cells[14].Value.ToString() == "Nạp tiền")
+                        if (orderGrid.Rows[rowIndex].Cells[14].Value.ToString() == Resources.StringPool.ReadString(63473))
                         {
                             splitParts = orderGrid.Rows[rowIndex].Cells[11].Value.ToString().Split('#');
-                            string_Lib_TienTra_GetValues = splitParts[0].ToString().ToString().Replace(" đ", "").Replace(".", "");
+                            string_Lib_TienTra_GetValues = splitParts[0].ToString().ToString().Replace(",", "");
                             if (IsKeyAvailable(string_Key_ID_GetValue) == true)
                             {
                                 reportTable.Rows.Add(string_Key_ID_GetValue, string_Lib_TienTra_GetValues, "");
                             }
                         }
-                        else if (orderGrid.Rows[rowIndex].Cells[14].Value.ToString() == "Trả gift Card")
+                        else if (orderGrid.Rows[rowIndex].Cells[14].Value.ToString() == Resources.StringPool.ReadString(71907))
                         {
                             splitParts = orderGrid.Rows[rowIndex].Cells[11].Value.ToString().Split('#');
-                            string_Lib_TienTra_GetValues = splitParts[0].ToString().ToString().Replace(" đ", "");
+                            string_Lib_TienTra_GetValues = splitParts[0].ToString().ToString().Replace(",", "");
                             if (IsKeyAvailable(string_Key_ID_GetValue) == true)
                             {
-                                reportTable.Rows.Add(string_Key_ID_GetValue, " đ" + string_Lib_TienTra_GetValues, "");
+                                reportTable.Rows.Add(string_Key_ID_GetValue, "-" + string_Lib_TienTra_GetValues, "");
                             }
                         }
                         else
                         {
-                            sqlQuery = "SELECT BH_HoaDon_No_KhachTra, BH_HoaDon_ThuHo_BanHo, BH_HoaDon_ThuHo_BanHo_GhiChu FROM BH_HoaDon_Laplai_TuPhieuTra_History WHERE BH_HoaDon_Laplai_TuPhieuTra_History.BH_HoaDon_Ma = '" + string_Key_ID_GetValue.Replace("'", "''") + "'";
+                            sqlQuery = "SELECT ThanhToan, DaTra, HangHoa FROM BangHoaDon WHERE Ma = '" + string_Key_ID_GetValue.Replace("'", "''") + "'";
 
                             resultTable = dataAccess.QueryTable(sqlQuery);
-                            if (orderGrid.Rows[rowIndex].Cells[15].Value.ToString() == "Gift Card")
+                            if (orderGrid.Rows[rowIndex].Cells[14].Value.ToString() == Resources.StringPool.ReadString(71904))
                             {
                                 string string_Split_PAY = resultTable.Rows[0][2].ToString().Substring(5);
-                                string[] string_Split_Other_PAY = string_Split_PAY.Split(new[] { "---+++---" }, StringSplitOptions.None);
+                                string[] string_Split_Other_PAY = string_Split_PAY.Split(new[] { "---->" }, StringSplitOptions.None);
                                 for (int i = 0; i < string_Split_Other_PAY.Length; i += 5)
                                 {
                                     try
                                     {
                                         string_Key_ID_GetValue = string_Split_Other_PAY[1 + i].ToString();
-                                        string_Lib_TienTra_GetValues = string_Split_Other_PAY[2 + i].ToString().Replace(" đ", "");
+                                        string_Lib_TienTra_GetValues = string_Split_Other_PAY[2 + i].ToString().Replace(",", "");
 
                                         if (IsKeyAvailable(string_Key_ID_GetValue) == true)
                                         {
@@ -354,13 +354,13 @@ namespace Quanlybanhang
                             }
                             else
                             {
-                                string[] string_Split_Guest_PAYD = string_ThuHo_BanHo_GetValue.Split(new[] { "---+++---" }, StringSplitOptions.None);
+                                string[] string_Split_Guest_PAYD = string_ThuHo_BanHo_GetValue.Split(new[] { "---->" }, StringSplitOptions.None);
                                 for (int i = 0; i < string_Split_Guest_PAYD.Length; i += 5)
                                 {
                                     try
                                     {
                                         string_Key_ID_GetValue = string_Split_Guest_PAYD[4 + i].ToString();
-                                        string_Lib_TienTra_GetValues = string_Split_Guest_PAYD[1 + i].ToString().Replace(" đ", "");
+                                        string_Lib_TienTra_GetValues = string_Split_Guest_PAYD[1 + i].ToString().Replace(",", "");
 
                                         if (IsKeyAvailable(string_Key_ID_GetValue) == true)
                                         {

@@ -638,14 +638,15 @@ namespace Quanlybanhang.Tests
             }
         }
         [Fact]
-        public void AnOrderShowsInItsCustomersHistoryWhereANoteWrittenOnItIsKept()
+        public void AnOrderShowsInItsCustomersHistoryWhereANoteIsKeptAndTheStatementCountsItsReceiptOnce()
         {
             TestData.NewDataFile();
             Resources.OleDbDataAccessBase data = new Resources.OleDbDataAccessBase();
             Assert.True(data.ExecuteUpdateWithCount("INSERT INTO KhachHang (Ten, DienThoai, TenKhongDau) VALUES ('Nguyễn Văn An', '0901234567', 'nguyen van an'), ('Trần Thị Bình', '0912345678', 'tran thi binh')"));
             string today = DateTime.Now.ToString("yyyy-MM-dd");
             Assert.True(data.ExecuteUpdateWithCount("INSERT INTO BangHoaDon VALUES "
-                + "('HD1', 10000, '" + today + "', 'admin', 1, 4000, 1, '" + today + " 00:00:01', '0---->Bút bi---->Cây---->2---->5,000---->3,000---->', '', '', '1', '', ''), "
+                + "('HD1', 10000, '" + today + "', 'admin', 1, 4000, 1, '" + today + " 00:00:01', '0---->Bút bi---->Cây---->2---->5,000---->3,000---->', '" + today + " 00:00:03---->4,000---->admin---->Quản trị---->PT1---->', '', '2', '', ''), "
+                + "('PT1', 4000, '" + today + "', 'admin', 1, 4000, 1, '" + today + " 00:00:03', 'HD1', '', '', '3', '', ''), "
                 + "('HD2', 7000, '" + today + "', 'admin', 2, 7000, 2, '" + today + " 00:00:02', '0---->Thước kẻ---->Cái---->1---->7,000---->4,000---->', '', '', '0', '', '')"));
             Form1 main = MainWindowTests.LogInAndOpen("admin", "admin");
             try
@@ -656,18 +657,27 @@ namespace Quanlybanhang.Tests
                 Key(TestData.Find<TextBox>(main, "searchBox"), Keys.Return);
                 DataGridView history = TestData.Find<DataGridView>(main, "orderGrid");
                 string[] listed = history.Rows.Cast<DataGridViewRow>().Select(r => Convert.ToString(r.Cells[4].Value) + Convert.ToString(r.Cells[5].Value)).Where(t => t != "").ToArray();
-                history.CurrentCell = history.Rows[0].Cells[2];
+                history.CurrentCell = history.Rows.Cast<DataGridViewRow>().First(r => Convert.ToString(r.Cells[4].Value) == "HD1").Cells[2];
                 TestData.Answer<GhiChu>(note =>
                 {
                     TestData.Find<TextBox>(note, "txtGhiChu").Text = "Giao trước 5 giờ";
                     TestData.Find<Button>(note, "btnLuu").PerformClick();
                 });
                 TestData.Find<ContextMenuStrip>(main, "salesDebtMenu").Items["salesDebtNoteItem"].PerformClick();
+                string page = null;
+                TestData.Answer<Print>(window =>
+                {
+                    page = TestData.Find<Microsoft.Reporting.WinForms.ReportViewer>(window, "reportViewer").LocalReport.ToString();
+                    window.Close();
+                });
+                TestData.Find<Button>(main, "salesDebtPrintButton").PerformClick();
 
-                Assert.Equal(new[] { "HD1", "Bút bi" }, listed);
+                Assert.Equal(new[] { "PT1", "Thu tiền", "HD1", "Bút bi" }, listed);
                 Assert.Equal("Giao trước 5 giờ", Row("SELECT GhiChu FROM BangHoaDon WHERE Ma = 'HD1'")[0]);
-                Assert.Equal("Giao trước 5 giờ", history.Rows[0].Cells[16].Value);
-                Assert.Equal("HD1", history.Rows[0].Cells[13].Value);
+                Assert.Equal("Giao trước 5 giờ", history.Rows.Cast<DataGridViewRow>().First(r => Convert.ToString(r.Cells[4].Value) == "HD1").Cells[16].Value);
+                // The statement of the checked invoice and receipt: sold 10,000, paid 4,000 (the receipt counted once).
+                Assert.Contains("\nTongTien: 10,000\n", page);
+                Assert.Contains("\nDuNoCu: Dư nợ cũ: 4,000\n", page);
             }
             finally
             {
