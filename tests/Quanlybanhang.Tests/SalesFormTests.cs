@@ -4,6 +4,7 @@ using System.Data;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using Microsoft.Reporting.WinForms;
 using Quanlybanhang;
 using Xunit;
 
@@ -48,6 +49,19 @@ namespace Quanlybanhang.Tests
                 Button no = TestData.Find<Button>(dialog, "btnHuy");
                 (no.Visible ? no : TestData.Find<Button>(dialog, "btnDongY")).PerformClick();
             });
+        }
+
+        // Clicks, lets the program open the Print window (also behind other windows) and returns what its viewer shows.
+        private static string Printed(Action click)
+        {
+            string page = null;
+            TestData.Answer<Print>(window =>
+            {
+                page = TestData.Find<ReportViewer>(window, "reportViewer").LocalReport.ToString();
+                window.Close();
+            });
+            click();
+            return page;
         }
 
         // Answers the "saved, print it?" question with No, and keeps its text.
@@ -469,13 +483,7 @@ namespace Quanlybanhang.Tests
                 view.PerformClick();
                 string[] binh = Listed(main);
 
-                string page = null;
-                TestData.Answer<Print>(window =>
-                {
-                    page = TestData.Find<Microsoft.Reporting.WinForms.ReportViewer>(window, "reportViewer").LocalReport.ToString();
-                    window.Close();
-                });
-                TestData.Find<Button>(main, "salesReportPrintButton").PerformClick();
+                string page = Printed(TestData.Find<Button>(main, "salesReportPrintButton").PerformClick);
 
                 Assert.Equal(new[] { "PT1", "HD2", "HD1", "30,000", "15,000", "15,000" }, all);
                 Assert.Equal(new[] { "PT1", "HD2", "HD1", "10,000", "15,000", "0" }, unchecked2);
@@ -591,13 +599,7 @@ namespace Quanlybanhang.Tests
                 TestData.Find<TextBox>(main, "NameTextBox").Text = "3";
                 TestData.Find<Button>(main, "addSaleButton").PerformClick();
                 Button quote = TestData.Find<Button>(main, "salesQuoteButton");
-                string[] page = new string[2];
-                TestData.Answer<Print>(window =>
-                {
-                    page[0] = TestData.Find<Microsoft.Reporting.WinForms.ReportViewer>(window, "reportViewer").LocalReport.ToString();
-                    window.Close();
-                });
-                quote.PerformClick();
+                string[] page = { Printed(quote.PerformClick), null };
 
                 TestData.Find<Button>(main, "salesNewButton").PerformClick();
                 ClickCell(TestData.Find<DataGridView>(main, "ProductGrid"), 0, "Bút bi");
@@ -611,16 +613,11 @@ namespace Quanlybanhang.Tests
                     TestData.Answer<KhachHang_Auto>(customer =>
                     {
                         shown = new[] { "txtTen", "txtDienThoai" }.Select(n => TestData.Find<TextBox>(customer, n).Text).ToArray();
-                        TestData.Answer<Print>(window =>
-                        {
-                            page[1] = TestData.Find<Microsoft.Reporting.WinForms.ReportViewer>(window, "reportViewer").LocalReport.ToString();
-                            window.Close();
-                        });
                         TestData.Find<Button>(customer, "btnLuu").PerformClick();
                     });
                     TestData.Find<Button>(ask, "btnDongY").PerformClick();
                 });
-                quote.PerformClick();
+                page[1] = Printed(quote.PerformClick);
 
                 Assert.StartsWith("BaoGia.rdlc\n", page[0]);
                 Assert.Contains("\nTenKH: Nguyễn Văn An\n", page[0]);
@@ -664,13 +661,7 @@ namespace Quanlybanhang.Tests
                     TestData.Find<Button>(note, "btnLuu").PerformClick();
                 });
                 TestData.Find<ContextMenuStrip>(main, "salesDebtMenu").Items["salesDebtNoteItem"].PerformClick();
-                string page = null;
-                TestData.Answer<Print>(window =>
-                {
-                    page = TestData.Find<Microsoft.Reporting.WinForms.ReportViewer>(window, "reportViewer").LocalReport.ToString();
-                    window.Close();
-                });
-                TestData.Find<Button>(main, "salesDebtPrintButton").PerformClick();
+                string page = Printed(TestData.Find<Button>(main, "salesDebtPrintButton").PerformClick);
 
                 Assert.Equal(new[] { "PT1", "Thu tiền", "HD1", "Bút bi" }, listed);
                 Assert.Equal("Giao trước 5 giờ", Row("SELECT GhiChu FROM BangHoaDon WHERE Ma = 'HD1'")[0]);
