@@ -2688,7 +2688,7 @@ namespace Quanlybanhang
             this.salesReportDeleteButton.Name = "salesReportDeleteButton";
             this.salesReportDeleteButton.Text = "Xóa hóa đơn đã chọn";
             this.salesReportDeleteButton.SetBounds(891, 6, 140, 28);
-            this.salesReportDeleteButton.Click += new EventHandler(this.DeleteOrderClick);
+            this.salesReportDeleteButton.Click += new EventHandler(this.SendOrderReport);
             this.panel03.Name = "panel03";
             this.panel03.SetBounds(6, 40, 270, 28);
             this.panel03.Visible = false;
@@ -8611,6 +8611,7 @@ namespace Quanlybanhang
             this.staffListMenu.Items.AddRange(new ToolStripItem[] { this.staffListReloadItem });
             this.comboBox3.SelectedIndex = 0;
             this.discountTypeComboBox.SelectedIndex = 0;
+            this.comboBox02.SelectedIndex = 0;
             this.comboBox01.SelectedIndex = 0;
             this.comboBox06.SelectedIndex = 0;
             this.orderComboBox.SelectedIndex = 0;
