@@ -368,7 +368,7 @@ namespace Quanlybanhang
         {
             try
             {
-                if (Convert.ToInt64(ReturnReasonTextBox.Text.Replace(".", "")) > Convert.ToInt64(WarrantyTextBox.Text.Replace(".", "")))
+                if (Convert.ToInt64(ReturnReasonTextBox.Text.Replace(",", "")) > Convert.ToInt64(WarrantyTextBox.Text.Replace(",", "")))
                 {
                     if (DiscountTypeComboBox.SelectedIndex == 0)
                     {
@@ -391,13 +391,13 @@ namespace Quanlybanhang
             try
             {
                 if (DiscountTypeComboBox.SelectedIndex == 0) {
-                    orderNumber = Convert.ToInt64(WarrantyTextBox.Text.Replace(".", "")) - Convert.ToInt64(ReturnReasonTextBox.Text.Replace(".", ""));
+                    orderNumber = Convert.ToInt64(WarrantyTextBox.Text.Replace(",", "")) - Convert.ToInt64(ReturnReasonTextBox.Text.Replace(",", ""));
                 } else {
-                    orderNumber = Convert.ToInt64(WarrantyTextBox.Text.Replace(".", "")) + Convert.ToInt64(ReturnReasonTextBox.Text.Replace(".", ""));
+                    orderNumber = Convert.ToInt64(WarrantyTextBox.Text.Replace(",", "")) + Convert.ToInt64(ReturnReasonTextBox.Text.Replace(",", ""));
                 }
 
                 BarcodeTextBox.Text = FormatAmount(orderNumber.ToString());
-                orderNumber = orderNumber * 100.0 / Convert.ToInt64(WarrantyTextBox.Text.Replace(".", ""));
+                orderNumber = orderNumber * 100.0 / Convert.ToInt64(WarrantyTextBox.Text.Replace(",", ""));
                 orderNumber = 100.0 - orderNumber;
                 SupplierComboBox.Text = Convert.ToInt32(orderNumber).ToString().Replace(" ", "") + "%";
             }

@@ -147,7 +147,7 @@ namespace Quanlybanhang
 								this.resultTable = this.dataAccess.QueryTable(this.sqlQuery);
 								this.statusText = this.resultTable.Rows[0][0].ToString();
 								this.splitParts = this.statusText.Split(new string[] { StringPool.ReadString(1856) }, StringSplitOptions.None);
-								this.statusText = "Không Xóa HH";
+								this.statusText = "";
 								for (int i = 0; i < this.splitParts.Length; i += 5)
 								{
 									try

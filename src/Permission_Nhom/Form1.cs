@@ -55,8 +55,8 @@ namespace Quanlybanhang
             DataGridViewRowCollection rowsbanhang = categoryGrid.Rows;
             int index = rowsbanhang.Add(new object[] { "[ Tất cả ]" });
 
-            comboBox_KhachHang_NhapHang.Items.Clear();
-            int index_cb_BanHang = comboBox_KhachHang_NhapHang.Items.Add("[ Tất cả ]");
+            Grid_Widget_Report_Procedures_Group.Items.Clear();
+            int index_cb_BanHang = Grid_Widget_Report_Procedures_Group.Items.Add("[ Tất cả ]");
           
             try
             {
@@ -64,7 +64,7 @@ namespace Quanlybanhang
                 for (rowIndex = 0; rowIndex < resultTable.Rows.Count; rowIndex++)
                 {
                     rowsbanhang.Add(new object[] { resultTable.Rows[rowIndex][0].ToString() });
-                    int cb_index = comboBox_KhachHang_NhapHang.Items.Add(resultTable.Rows[rowIndex][0].ToString());
+                    int cb_index = Grid_Widget_Report_Procedures_Group.Items.Add(resultTable.Rows[rowIndex][0].ToString());
                 }
             }
             catch
@@ -83,7 +83,7 @@ namespace Quanlybanhang
 
             }
 
-            comboBox_KhachHang_NhapHang.SelectedIndex = 0;
+            Grid_Widget_Report_Procedures_Group.SelectedIndex = 0;
         }
 
         //==========================================================

@@ -655,7 +655,7 @@ namespace Quanlybanhang
                 PriceTextBox.BackColor = SystemColors.Control;
             }
             cb_CauHinhInHoaDon_InTrucTienRaGiay_NhapHang.Checked = bool_CauHinhInHoaDon_InTrucTienRaGiay_NhapHang;
-            comboBox2.SelectedIndex = int_CauHinhInHoaDon_LoaiMayIn_NhapHang;
+            comboBox1.SelectedIndex = int_CauHinhInHoaDon_LoaiMayIn_NhapHang;
             if (bool_luusoluong_NhapHang)
             {
                 LoadImportDocumentCodes();

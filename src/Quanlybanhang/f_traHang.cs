@@ -1533,7 +1533,7 @@ namespace Quanlybanhang
                 {
                     try
                     {
-                        code = code + StringPool.ReadString(82301) + dataGridView7.Rows[i].Cells[0].Value.ToString() + "--->" + dataGridView7.Rows[i].Cells[1].Value.ToString() + "--->" + dataGridView7.Rows[i].Cells[2].Value.ToString() + "--->" + dataGridView7.Rows[i].Cells[3].Value.ToString() + "--->" + dataGridView7.Rows[i].Cells[5].Value.ToString() + StringPool.ReadString(146585);
+                        code = code + StringPool.ReadString(82301) + dataGridView7.Rows[i].Cells[0].Value.ToString() + "---->" + dataGridView7.Rows[i].Cells[1].Value.ToString() + "---->" + dataGridView7.Rows[i].Cells[2].Value.ToString() + "---->" + dataGridView7.Rows[i].Cells[3].Value.ToString() + "---->" + dataGridView7.Rows[i].Cells[5].Value.ToString() + StringPool.ReadString(146585);
 
 
                     }
@@ -1636,7 +1636,7 @@ namespace Quanlybanhang
                                 }
 
 
-                                str_ngay_2 = String.Format("{0:dd/MM/yyyy}", System.DateTime.Now);
+                                str_ngay_2 = String.Format("{0:yyyy-MM-dd HH:mm:ss}", System.DateTime.Now);
                                 string str_tomtat = "";
                                 string str_loai = StringPool.ReadString(146917);
                                 switch (chenhlech == Convert.ToDouble(textBox437.Text.Replace(",", "")))
@@ -1645,7 +1645,7 @@ namespace Quanlybanhang
                                         str_loai = StringPool.ReadString(146944);
                                         break;
                                 }
-                                str_tomtat = str_ngay_2 + "--->" + textBox437.Text.Replace(StringPool.ReadString(1768), "") + "--->" + Form1.static_str_user + "--->" + Form1.static_str_ten_user + "--->" + str_noidung_2 + "--->";
+                                str_tomtat = str_ngay_2 + "---->" + textBox437.Text.Replace(StringPool.ReadString(1768), "") + "---->" + Form1.static_str_user + "---->" + Form1.static_str_ten_user + "---->" + str_noidung_2 + "---->";
 
 
                                 str_noidung = StringPool.ReadString(146971) + textBox437.Text.Replace(",", "") + StringPool.ReadString(74344) + str_tomtat + "' || ThanhToan" + str_loai + StringPool.ReadString(147068) + str_madon + StringPool.ReadString(1627);
@@ -1690,7 +1690,7 @@ namespace Quanlybanhang
             switch (so_hd == 1)
             {
                 case true:
-                    str_code_2 = "select hdhocthanhthui from ban_tong Where hdhocthanhthui like('" + String.Format("{0:dd_MM_yyyy_hh:mm:ss}", DateTime.Now) + "%') order by matong DESC LIMIT 1;";
+                    str_code_2 = "select MAX(STT) from BangHoaDon_NhapHang where Loai='3'";
                     str_kh_2 = "m";
                     break;
             }

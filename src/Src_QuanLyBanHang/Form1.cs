@@ -181,7 +181,7 @@ namespace Quanlybanhang
 				}
 				else
 				{
-					khachHang_Auto = new KhachHang_Auto(this.ModelComboBox.Text, this.GroupComboBox.Text, this.ExpiryTextBox.Text, true);
+					khachHang_Auto = new KhachHang_Auto(this.SaleCodeTextBox.Text, this.QuantityTextBox.Text, this.ExpiryTextBox.Text, true);
 					DialogResult dialogResult = khachHang_Auto.ShowDialog();
 					bool flag3 = sta_str_MaKH_NhapHang == "";
 					if (flag3)
@@ -190,8 +190,6 @@ namespace Quanlybanhang
 						return;
 					}
 					this.StockTextBox.Text = sta_str_MaKH_NhapHang;
-					this.SaleCodeTextBox.Text = this.ModelComboBox.Text;
-					this.QuantityTextBox.Text = this.GroupComboBox.Text;
 					this.ModelComboBox.Hide();
 					this.BrandComboBox.Hide();
 					this.GroupComboBox.Hide();
@@ -208,7 +206,7 @@ namespace Quanlybanhang
 			Print print;
 			if (flag7)
 			{
-				print = new Print(this.ReceiptGrid, this.ModelComboBox.Text, this.GroupComboBox.Text, this.ExpiryTextBox.Text);
+				print = new Print(this.ReceiptGrid, this.SaleCodeTextBox.Text, this.QuantityTextBox.Text, this.ExpiryTextBox.Text);
 				DialogResult dialogResult = print.ShowDialog();
 				return;
 			}
