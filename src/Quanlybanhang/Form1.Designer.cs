@@ -8608,6 +8608,7 @@ namespace Quanlybanhang
             this.secondSearchFieldComboBox.SelectedIndex = 0;
             this.comboBox2.SelectedIndex = 0;
             this.DiscountTypeComboBox.SelectedIndex = 0;
+            this.comboBox05.SelectedIndex = 0;
             this.comboBox03.SelectedIndex = 0;
             this.comboBox07.SelectedIndex = 0;
             this.Grid_Widget_Report_Procedures_Group.SelectedIndex = 0;

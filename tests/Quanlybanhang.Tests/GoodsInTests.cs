@@ -79,8 +79,24 @@ namespace Quanlybanhang.Tests
         }
 
         // Two products and a supplier, then the admin's main window on the goods-in screen.
+        private static void Watchdog()
+        {
+            Timer timer = new Timer { Interval = 8000 };
+            timer.Tick += (sender, e) =>
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
+                {
+                    Console.WriteLine("OPEN " + f.GetType().Name + " visible=" + f.Visible + " text=" + f.Text + (f is ThongBao ? " msg=" + f.Controls["lblNoiDung"].Text : ""));
+                }
+                Form last = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible && !(f is Form1));
+                if (last != null) last.Close();
+            };
+            timer.Start();
+        }
+
         private static Form1 OpenGoodsIn()
         {
+            Watchdog();
             Assert.True(Data.ExecuteUpdateWithCount("INSERT INTO HangHoa (Ma, DonViTinh, GiaBan1, SoLuong, GiaMua) VALUES ('Bút bi', 'Cây', 5000, 10, 3000)"));
             Assert.True(Data.ExecuteUpdateWithCount("INSERT INTO HangHoa (Ma, DonViTinh, GiaBan1, SoLuong, GiaMua) VALUES ('Thước kẻ', 'Cái', 8000, 4, 6000)"));
             Assert.True(Data.ExecuteUpdateWithCount("INSERT INTO KhachHang_NhapHang (Ten, DienThoai, TenKhongDau) VALUES ('Công ty Thiên Long', '0281234567', 'cong ty thien long')"));
@@ -187,6 +203,222 @@ namespace Quanlybanhang.Tests
             finally
             {
                 main.Close();
+            }
+        }
+
+        [Fact]
+        public void APartPaymentWithAnAmountDiscountLeavesTheRestAsSupplierDebt()
+        {
+            TestData.NewDataFile();
+            Form1 main = OpenGoodsIn();
+            try
+            {
+                TestData.Find<CheckBox>(main, "cbChucNang_NhapHang").Checked = true;
+                TestData.Find<CheckBox>(main, "cb_ChietKhau_NhapHang").Checked = true;
+                ClickCell(TestData.Find<DataGridView>(main, "SearchGrid"), 0, "Công ty Thiên Long");
+                AddLine(main, "Bút bi", "5", null);
+                TestData.Find<TextBox>(main, "ReturnReasonTextBox").Text = "1500";
+                TestData.Find<Button>(main, "btnGoodsImCalc").PerformClick();
+                Assert.Equal("10%", TestData.Find<ComboBox>(main, "SupplierComboBox").Text);
+                Assert.Equal("13,500", TestData.Find<TextBox>(main, "BarcodeTextBox").Text);
+                string shownTotal = null, shownRest = null;
+                string[] message = new string[1];
+                TestData.Answer<ThanhToanBanHang>(pay =>
+                {
+                    shownTotal = TestData.Find<TextBox>(pay, "txtTongTien").Text;
+                    TestData.Find<TextBox>(pay, "txtKhachTra").Text = "4000";
+                    shownRest = TestData.Find<TextBox>(pay, "txtConLai").Text;
+                    Reply(message, 0, false);
+                    TestData.Find<Button>(pay, "btnThanhToan").PerformClick();
+                });
+                TestData.Find<Button>(main, "btnImportCheckout").PerformClick();
+
+                Assert.Equal(new[] { "13,500", "9,500", "Đã lưu! Bạn có muốn in không?" }, new[] { shownTotal, shownRest, message[0] });
+                DataTable slips = Data.ExecuteQuery("SELECT Ma, TongTien, DaTra, HangHoa, ThanhToan, Loai, ChietKhau FROM BangHoaDon_NhapHang ORDER BY Loai");
+                Assert.Equal(new object[] { 13500L, 4000L, "2", "0#10#1,500#15,000" }, new[] { 1, 2, 5, 6 }.Select(c => slips.Rows[0][c]).ToArray());
+                Assert.Equal(new object[] { 4000L, 4000L, slips.Rows[0][0], "3" }, new[] { 1, 2, 3, 5 }.Select(c => slips.Rows[1][c]).ToArray());
+                string[] history = slips.Rows[0][4].ToString().Split(new[] { "---->" }, StringSplitOptions.None);
+                Assert.Equal(new[] { "4,000", "admin", "Quản trị", slips.Rows[1][0].ToString(), "" }, history.Skip(1).ToArray());
+                Assert.Equal(9500L, Debt());
+                Assert.Equal(15.0, Convert.ToDouble(Value("SELECT SoLuong FROM HangHoa WHERE Ma = 'Bút bi'")));
+            }
+            finally
+            {
+                main.Close();
+            }
+        }
+
+        [Fact]
+        public void TheEmptyCartAndAMissingSupplierAreRefusedAndASupplierTypedAtCheckoutIsSaved()
+        {
+            TestData.NewDataFile();
+            Form1 main = OpenGoodsIn();
+            try
+            {
+                Button checkout = TestData.Find<Button>(main, "btnImportCheckout");
+                string[] messages = new string[5];
+                Reply(messages, 0, true);
+                checkout.PerformClick();
+                AddLine(main, "Bút bi", "5", null);
+                TestData.Find<TextBox>(main, "SaleCodeTextBox").Text = "Công ty Hồng Hà";
+                TestData.Find<TextBox>(main, "QuantityTextBox").Text = "0243456789";
+                Form1.bool_ManHinh_NhapHang_KhachHang_Them = false;
+                TestData.Answer<ThongBao>(dialog =>
+                {
+                    messages[1] = dialog.Controls["lblNoiDung"].Text;
+                    Reply(messages, 2, true);
+                    TestData.Find<Button>(dialog, "btnDongY").PerformClick();
+                });
+                checkout.PerformClick();
+                Form1.bool_ManHinh_NhapHang_KhachHang_Them = true;
+                string offeredName = null;
+                TestData.Answer<ThongBao>(dialog =>
+                {
+                    TestData.Answer<KhachHang_Auto>(form =>
+                    {
+                        offeredName = TestData.Find<TextBox>(form, "txtTen").Text;
+                        Reply(messages, 3, true);
+                        TestData.Find<Button>(form, "btnHuy").PerformClick();
+                    });
+                    TestData.Find<Button>(dialog, "btnDongY").PerformClick();
+                });
+                checkout.PerformClick();
+                Assert.Equal(0L, Convert.ToInt64(Value("SELECT COUNT(*) FROM BangHoaDon_NhapHang")));
+
+                TestData.Answer<ThongBao>(dialog =>
+                {
+                    TestData.Answer<KhachHang_Auto>(form =>
+                    {
+                        Reply(messages, 4, false);
+                        TestData.Find<Button>(form, "btnLuu").PerformClick();
+                    });
+                    TestData.Find<Button>(dialog, "btnDongY").PerformClick();
+                });
+                checkout.PerformClick();
+
+                Assert.Equal(new[] { "Giỏ hàng trống", "Chưa chọn khách hàng!", "Bạn không có quyền thêm khách hàng mới", "Chưa chọn khách!", "Đã lưu hóa đơn! Bạn có muốn in hóa đơn không?" },
+                    messages.Select(m => m == null ? null : m.Split('\n')[0]).ToArray());
+                Assert.Equal("Công ty Hồng Hà", offeredName);
+                Assert.Equal("2 Công ty Hồng Hà 0243456789", Value("SELECT Ma || ' ' || Ten || ' ' || DienThoai FROM KhachHang_NhapHang WHERE Ma = 2"));
+                Assert.Equal("2 15000 15000 0", Value("SELECT MaKH || ' ' || TongTien || ' ' || DaTra || ' ' || Loai FROM BangHoaDon_NhapHang"));
+            }
+            finally
+            {
+                main.Close();
+                Form1.bool_ManHinh_NhapHang_KhachHang_Them = true;
+            }
+        }
+
+        // A goods-in ledger row (the schema's 14 columns) with one line of 'Bút bi'.
+        private static void AddSlip(string code, long total, long paid, int supplier, string time, string type)
+        {
+            Assert.True(Data.ExecuteUpdateWithCount("INSERT INTO BangHoaDon_NhapHang VALUES('" + code + "'," + total + ",'" + time.Substring(0, 10) + "','admin',1," + paid + "," + supplier + ",'" + time
+                + "','0---->Bút bi---->Cây---->" + total / 3000 + "---->3,000---->0---->','','','" + type + "','','')"));
+        }
+
+        [Fact]
+        public void TheGoodsInListFiltersByStatusSearchAndSupplierGroupWithTotalsAndPrints()
+        {
+            TestData.NewDataFile();
+            string today = DateTime.Now.ToString("yyyy-MM-dd");
+            Assert.True(Data.ExecuteUpdateWithCount("INSERT INTO NhomCungCap (Nhom) VALUES ('Giấy')"));
+            Assert.True(Data.ExecuteUpdateWithCount("INSERT INTO KhachHang_NhapHang (Ten, DienThoai, TenKhongDau, Nhom) VALUES ('Công ty Hồng Hà', '0243456789', 'cong ty hong ha', 'Giấy')"));
+            AddSlip("NH-A", 15000, 15000, 2, today + " 08:00:00", "0");
+            AddSlip("NH-B", 21000, 6000, 1, today + " 09:00:00", "1");
+            AddSlip("NH-C", 9000, 0, 2, "2020-01-02 10:00:00", "1");
+            Form1 main = OpenGoodsIn();
+            try
+            {
+                DataGridView list = ShowList(main);
+                Func<string[]> shown = () => list.Rows.Cast<DataGridViewRow>().Where(r => (r.Cells[0].Value ?? "").ToString() != "").Select(r => r.Cells[4].Value.ToString()).ToArray();
+                Func<string[]> totals = () => new[] { "creditTextBox", "balanceTextBox", "amountPaidBox" }.Select(n => TestData.Find<TextBox>(main, n).Text).ToArray();
+                Button view = TestData.Find<Button>(main, "btnImportReportView");
+                Assert.Equal(new[] { "NH-B", "NH-A" }, shown());
+                Assert.Equal(new[] { "36,000", "21,000", "15,000" }, totals());
+                Assert.Equal(new object[] { "Bút bi", "Cây", "7", "3,000", "21,000" }, new[] { 6, 7, 8, 9, 10 }.Select(c => list.Rows[1].Cells[c].Value).ToArray());
+
+                ComboBox filter = TestData.Find<ComboBox>(main, "comboBox03");
+                filter.SelectedIndex = 3;
+                view.PerformClick();
+                Assert.Equal(new[] { "NH-B" }, shown());
+                Assert.Equal(new[] { "21,000", "6,000", "15,000" }, totals());
+                filter.SelectedIndex = 11;
+                TestData.Find<TextBox>(main, "Txt_Widget_Report_Procedures_Content").Text = "Thiên Long";
+                view.PerformClick();
+                Assert.Equal(new[] { "NH-A" }, shown());
+                filter.SelectedIndex = 0;
+                ComboBox group = TestData.Find<ComboBox>(main, "Grid_Widget_Report_Procedures_Group");
+                group.SelectedItem = "Giấy";
+                view.PerformClick();
+                Assert.Equal(new[] { "NH-B" }, shown());
+
+                string page = Printed(() => TestData.Find<Button>(main, "btnImportReportPrint").PerformClick());
+                Assert.Contains(": BÁO CÁO NHẬP HÀNG\n", page);
+                Assert.Contains("1\t" + DateTime.Now.ToString("dd/MM/yyyy") + "\tCông ty Hồng Hà\t", page);
+                Assert.Contains("\tBút bi\tCây\t7\t3,000\t21,000\t\n", page);
+                Assert.Contains("\tCòn nợ:\t15,000\t", page);
+            }
+            finally
+            {
+                main.Close();
+            }
+        }
+
+        [Fact]
+        public void DeletedSlipsPutTheStockBackCorrectTheSuppliersDebtAndLeaveHistoryRows()
+        {
+            TestData.NewDataFile();
+            Form1 main = OpenGoodsIn();
+            try
+            {
+                Receive(main, 0);
+                TestData.Find<CheckBox>(main, "cbChucNang_NhapHang").Checked = true;
+                ClickCell(TestData.Find<DataGridView>(main, "SearchGrid"), 0, "Công ty Thiên Long");
+                AddLine(main, "Bút bi", "5", null);
+                TestData.Answer<ThanhToanBanHang>(pay =>
+                {
+                    TestData.Find<TextBox>(pay, "txtKhachTra").Text = "4000";
+                    Reply(new string[1], 0, false);
+                    TestData.Find<Button>(pay, "btnThanhToan").PerformClick();
+                });
+                TestData.Find<Button>(main, "btnImportCheckout").PerformClick();
+                Assert.Equal(11000L, Debt());
+                Assert.Equal(20.0, Convert.ToDouble(Value("SELECT SoLuong FROM HangHoa WHERE Ma = 'Bút bi'")));
+                string receipt = Value("SELECT Ma FROM BangHoaDon_NhapHang WHERE Loai = '3'").ToString();
+
+                DataGridView list = ShowList(main);
+                SelectSlip(list, receipt);
+                string[] messages = new string[4];
+                Reply(messages, 0, true);
+                MenuItem(main, "miImportOrderDelete").PerformClick();
+                Assert.Equal(15000L, Debt());
+                Assert.Equal("0 ", Value("SELECT DaTra || ' ' || ThanhToan FROM BangHoaDon_NhapHang WHERE Loai = '2'"));
+
+                Form1.bool_ManHinh_NhapHang_XoaDonHang = false;
+                Reply(messages, 1, true);
+                TestData.Find<Button>(main, "btnImportReportDelete").PerformClick();
+                Form1.bool_ManHinh_NhapHang_XoaDonHang = true;
+                Assert.Equal(2L, Convert.ToInt64(Value("SELECT COUNT(*) FROM BangHoaDon_NhapHang")));
+                TestData.Answer<ThongBao>(dialog =>
+                {
+                    messages[2] = dialog.Controls["lblNoiDung"].Text;
+                    Reply(messages, 3, true);
+                    TestData.Find<Button>(dialog, "btnDongY").PerformClick();
+                });
+                TestData.Find<Button>(main, "btnImportReportDelete").PerformClick();
+
+                Assert.Equal(new[] { "Bạn có chắc chắn muốn xóa hóa đơn?", "Bạn không có quyền sử dụng chức năng này!", "Bạn có chắc chắn muốn xóa các hóa đơn đã chọn?", "Không có dữ liệu!" },
+                    messages.Select(m => m.Split('\n')[0]).ToArray());
+                Assert.Equal(0L, Convert.ToInt64(Value("SELECT COUNT(*) FROM BangHoaDon_NhapHang")));
+                Assert.Equal(new object[] { 10.0, 4.0 }, Data.ExecuteQuery("SELECT SoLuong FROM HangHoa ORDER BY Ma").Rows.Cast<DataRow>().Select(r => (object)Convert.ToDouble(r[0])).ToArray());
+                Assert.Equal(3L, Convert.ToInt64(Value("SELECT COUNT(*) FROM NhatKyBanHang_NhapHang WHERE ThaoTac = '1'")));
+                Assert.Equal(3L, Convert.ToInt64(Value("SELECT COUNT(*) FROM NhatKyThaoTac WHERE NoiDung LIKE 'Nhập hàng: %Công ty Thiên Long%' AND ThaoTac = '2'")));
+                Assert.Equal(0, list.RowCount);
+            }
+            finally
+            {
+                main.Close();
+                Form1.bool_ManHinh_NhapHang_XoaDonHang = true;
             }
         }
     }
