@@ -421,5 +421,117 @@ namespace Quanlybanhang.Tests
                 Form1.bool_ManHinh_NhapHang_XoaDonHang = true;
             }
         }
+
+        [Fact]
+        public void GoodsReturnedToTheSupplierLowerTheStockAndTheDebt()
+        {
+            TestData.NewDataFile();
+            Assert.True(Data.ExecuteUpdateWithCount("INSERT INTO BangHoaDon_NhapHang VALUES('PC-CU',4000,'2020-01-02','admin',1,4000,1,'2020-01-02 10:00:00','NH-CU','','','3','','')"));
+            Form1 main = OpenGoodsIn();
+            try
+            {
+                Receive(main, 1);
+                string order = Value("SELECT Ma FROM BangHoaDon_NhapHang WHERE Loai = '1'").ToString();
+                DataGridView list = ShowList(main);
+                SelectSlip(list, order);
+                string[] shown = null;
+                string[] messages = new string[3];
+                TestData.Answer<TraHang>(form =>
+                {
+                    DataGridView lines = TestData.Find<DataGridView>(form, "dataGridView1");
+                    shown = lines.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[0].Value + " " + r.Cells[2].Value + " " + r.Cells[3].Value).ToArray();
+                    ClickCell(lines, 0, "Bút bi");
+                    TestData.Find<TextBox>(form, "textBox427").Text = "6";
+                    Reply(messages, 0, true);
+                    TestData.Find<Button>(form, "button213").PerformClick();
+                    TestData.Find<TextBox>(form, "textBox427").Text = "2";
+                    TestData.Find<Button>(form, "button213").PerformClick();
+                    Reply(messages, 1, true);
+                    TestData.Find<Button>(form, "button212").PerformClick();
+                });
+                MenuItem(main, "miImportOrderReturn").PerformClick();
+
+                Assert.Equal(new[] { "Bút bi 5 3,000", "Thước kẻ 2 6,000" }, shown);
+                Assert.Equal(13.0, Convert.ToDouble(Value("SELECT SoLuong FROM HangHoa WHERE Ma = 'Bút bi'")));
+                Assert.Equal(21000L, Debt());
+                Assert.Equal("27000 6000", Value("SELECT TongTien || ' ' || DaTra FROM BangHoaDon_NhapHang WHERE Loai = '2'"));
+                Assert.Equal(new object[] { 6000L, 6000L, "0---->Bút bi---->Cây---->2---->3,000---->0---->0", order },
+                    Data.ExecuteQuery("SELECT TongTien, DaTra, HangHoa, ThanhToan FROM BangHoaDon_NhapHang WHERE Loai = '5'").Rows[0].ItemArray);
+                DataTable receipts = Data.ExecuteQuery("SELECT Ma, STT, TongTien, HangHoa FROM BangHoaDon_NhapHang WHERE Loai = '3' ORDER BY STT");
+                Assert.Equal(new object[] { 2L, 6000L, order }, receipts.Rows[1].ItemArray.Skip(1).ToArray());
+                string[] history = Value("SELECT ThanhToan FROM BangHoaDon_NhapHang WHERE Loai = '2'").ToString().Split(new[] { "---->" }, StringSplitOptions.None);
+                Assert.Equal(new[] { "6,000", "admin", "Quản trị", receipts.Rows[1][0].ToString(), "" }, history.Skip(1).ToArray());
+                Assert.Equal(DateTime.Now.ToString("yyyy-MM-dd"), Convert.ToDateTime(history[0]).ToString("yyyy-MM-dd"));
+                Assert.Contains(list.Rows.Cast<DataGridViewRow>(), r => (r.Cells[9].Value ?? "").ToString() == "Còn nợ:" && (string)r.Cells[10].Value == "21,000");
+                Assert.Contains(list.Rows.Cast<DataGridViewRow>(), r => (r.Cells[6].Value ?? "").ToString() == "Bút bi" && (string)r.Cells[8].Value == "-2");
+
+                SelectSlip(list, receipts.Rows[1][0].ToString());
+                Reply(messages, 2, true);
+                MenuItem(main, "miImportOrderReturn").PerformClick();
+                Assert.Equal(new[] { "Số lượng trả không thể lớn hơn số lượng khi bán !", "Thanh toán thành công", "Chỉ trả hàng được cho phiếu nhập hàng (tiền mặt hoặc công nợ)!" }, messages);
+            }
+            finally
+            {
+                main.Close();
+            }
+        }
+
+        [Fact]
+        public void QuotationsForAKnownAndANewSupplierAndTheSlipPrintFromTheList()
+        {
+            TestData.NewDataFile();
+            Form1 main = OpenGoodsIn();
+            try
+            {
+                Button quote = TestData.Find<Button>(main, "btnImportQuote");
+                string[] messages = new string[3];
+                Reply(messages, 0, true);
+                quote.PerformClick();
+                ClickCell(TestData.Find<DataGridView>(main, "SearchGrid"), 0, "Công ty Thiên Long");
+                AddLine(main, "Bút bi", "5", null);
+                string page = Printed(() => quote.PerformClick());
+                Assert.StartsWith("DatHang.rdlc\n", page);
+                Assert.Equal(new[] { "PHIẾU ĐẶT HÀNG", "Công ty Thiên Long", "0281234567" }, new[] { "TenPhieu", "TenKH", "DienThoai" }.Select(n => Param(page, n)).ToArray());
+                Assert.Equal(new[] { "1\t\t\t\t\tBút bi\tCây\t5\t0\t0\t" }, Rows(page));
+
+                TestData.Find<Button>(main, "btnImportReset").PerformClick();
+                AddLine(main, "Thước kẻ", "2", null);
+                TestData.Find<TextBox>(main, "SaleCodeTextBox").Text = "Công ty Hồng Hà";
+                TestData.Find<TextBox>(main, "QuantityTextBox").Text = "0243456789";
+                Form1.bool_ManHinh_NhapHang_KhachHang_Them = false;
+                TestData.Answer<ThongBao>(dialog =>
+                {
+                    messages[1] = dialog.Controls["lblNoiDung"].Text;
+                    Reply(messages, 2, true);
+                    TestData.Find<Button>(dialog, "btnDongY").PerformClick();
+                });
+                page = Printed(() => quote.PerformClick());
+                Assert.Equal(new[] { "Chưa nhập số phiếu!", "Chưa chọn khách hàng!", "Bạn không có quyền thêm khách hàng mới" }, messages.Select(m => m.Split('\n')[0]).ToArray());
+                Assert.Equal(new[] { "Công ty Hồng Hà", "0243456789" }, new[] { "TenKH", "DienThoai" }.Select(n => Param(page, n)).ToArray());
+                Assert.Equal(new[] { "1\t\t\t\t\tThước kẻ\tCái\t2\t0\t0\t" }, Rows(page));
+                Form1.bool_ManHinh_NhapHang_KhachHang_Them = true;
+                Assert.Equal(0L, Convert.ToInt64(Value("SELECT COUNT(*) FROM BangHoaDon_NhapHang")));
+
+                TestData.Find<Button>(main, "btnImportReset").PerformClick();
+                TestData.Find<ComboBox>(main, "comboBox1").SelectedIndex = 1;
+                Receive(main, 0);
+                DataGridView list = ShowList(main);
+                SelectSlip(list, Value("SELECT Ma FROM BangHoaDon_NhapHang").ToString());
+                page = Printed(() => MenuItem(main, "miImportOrderPrint").PerformClick());
+                Assert.StartsWith("HoaDonNhap(A5).rdlc\n", page);
+                Assert.Equal(new[] { "PHIẾU NHẬP HÀNG", "Công ty Thiên Long", "27,000" }, new[] { "TenPhieu", "TenKH", "TongTien" }.Select(n => Param(page, n)).ToArray());
+                Assert.Equal(new[] { "1\t\t\t\t\tBút bi\tCây\t5\t3,000\t15,000\t", "2\t\t\t\t\tThước kẻ\tCái\t2\t6,000\t12,000\t" }, Rows(page));
+                main.Close();
+
+                main = MainWindowTests.LogInAndOpen("admin", "admin");
+                Assert.Equal(1, TestData.Find<ComboBox>(main, "comboBox1").SelectedIndex);
+            }
+            finally
+            {
+                main.Close();
+                Form1.bool_ManHinh_NhapHang_KhachHang_Them = true;
+                Form1.int_CauHinhInHoaDon_LoaiMayIn_NhapHang = 0;
+            }
+        }
     }
 }
