@@ -111,7 +111,7 @@ namespace Quanlybanhang
 
             try
             {
-                OrderTable = dataAccess.QueryTable("select khachhangid from khachhang_nhomkhachhang where nhomkhachhangid = '1'");
+                OrderTable = dataAccess.QueryTable("select id from users");
                 for (i = 0; i < OrderTable.Rows.Count; i++)
                 {
                     comboBoxUnit.Items.Add(OrderTable.Rows[i][0].ToString());
@@ -134,10 +134,10 @@ namespace Quanlybanhang
             string chuoilay, txt;
             DataTable dataChec = new DataTable();
 
-            string noidung_cmd = "select * from dongia where banggiaid = " + documentType + " and mahang = '" + orderCode.Replace("'", "''") + "'";
+            string noidung_cmd = "select * from BangHoaDon" + documentType + " where Ma = '" + orderCode.Replace("'", "''") + "'";
             OrderTable = new DataTable();
             OrderTable = dataAccess.QueryTable(noidung_cmd);
-            txt = "select * from hanghoa where id = " + documentType + " and id_kho = " + OrderTable.Rows[0][6].ToString();
+            txt = "select Ten,LoaiKhach,DienThoai from KhachHang" + documentType + " where Ma = " + OrderTable.Rows[0][6].ToString();
             dataChec = new DataTable();
             dataChec = dataAccess.QueryTable(txt);
             textBoxPrice.Text = dataChec.Rows[0][0].ToString();
@@ -153,23 +153,23 @@ namespace Quanlybanhang
             double Tong = 0, sotien = 0;
             string mahang = "", tenhang = "", soluong = "", dongia = "", thanhtien = "";
             oldCustomerCode = OrderTable.Rows[0][8].ToString();
-            chuoitachchuoiConvert = oldCustomerCode.Split(new[] { "=>" }, StringSplitOptions.None);
+            chuoitachchuoiConvert = oldCustomerCode.Split(new[] { "---->" }, StringSplitOptions.None);
             for (i = 0; i < chuoitachchuoiConvert.Length; i += 7)
             {
                 try
                 {
                     sotien = 0;
-                    sotien = Convert.ToDouble(chuoitachchuoiConvert[i].ToString().Replace(".", ""));
+                    sotien = Convert.ToDouble(chuoitachchuoiConvert[i].ToString().Replace(",", ""));
                 }
                 catch { }
                 chuoitachchuoiConvert[i].ToString();
                 mahang = chuoitachchuoiConvert[i + 1].ToString();
                 productName2 = productName2 + Resources.StringPool.ReadString(1964) + mahang;
                 tenhang = chuoitachchuoiConvert[i + 2].ToString();
-                dongia = chuoitachchuoiConvert[i + 3].ToString().Replace(".", "");
-                soluong = chuoitachchuoiConvert[i + 4].ToString().Replace(".", "");
-                chuoilay = chuoitachchuoiConvert[i + 5].ToString().Replace(".", "");
-                productNote = chuoitachchuoiConvert[i + 6].ToString().Replace(".", "");
+                dongia = chuoitachchuoiConvert[i + 3].ToString().Replace(",", "");
+                soluong = chuoitachchuoiConvert[i + 4].ToString().Replace(",", "");
+                chuoilay = chuoitachchuoiConvert[i + 5].ToString().Replace(",", "");
+                productNote = chuoitachchuoiConvert[i + 6].ToString().Replace(",", "");
                 try
                 {
                     Tong = Convert.ToDouble(dongia) * Convert.ToInt64(soluong);
@@ -206,7 +206,7 @@ namespace Quanlybanhang
                 }
                 try
                 {
-                    sotien += Convert.ToDouble(dongia.Replace(".", ""));
+                    sotien += Convert.ToDouble(dongia.Replace(",", ""));
                 }
                 catch
                 {
@@ -221,7 +221,7 @@ namespace Quanlybanhang
                 {
                     string[] makho_tenkho = unitName.Split(new[] { "#" }, StringSplitOptions.None);
                     comboBoxEmployee.SelectedIndex = Convert.ToInt32(makho_tenkho[0].ToString());
-                    comboBoxCustomer.Text = makho_tenkho[1].ToString() + " đồng";
+                    comboBoxCustomer.Text = makho_tenkho[1].ToString() + "%";
                     discountTextBox.Text = makho_tenkho[2].ToString();
                     originalAmountTextBox.Text = makho_tenkho[3].ToString();
                 }
