@@ -533,5 +533,52 @@ namespace Quanlybanhang.Tests
                 Form1.int_CauHinhInHoaDon_LoaiMayIn_NhapHang = 0;
             }
         }
+
+        [Fact]
+        public void AnEditedGoodsInOrderChangesItsLinesStockAndDebtAndKeepsTheOldOrderInTheJournal()
+        {
+            TestData.NewDataFile();
+            Form1 main = OpenGoodsIn();
+            try
+            {
+                Receive(main, 1);
+                string order = Value("SELECT Ma FROM BangHoaDon_NhapHang").ToString();
+                DataGridView list = ShowList(main);
+                SelectSlip(list, order);
+                string[] messages = new string[2];
+                Form1.bool_ManHinh_NhapHang_CapNhatDonHang = false;
+                Reply(messages, 0, true);
+                MenuItem(main, "miImportOrderEdit").PerformClick();
+                Form1.bool_ManHinh_NhapHang_CapNhatDonHang = true;
+                string[] shown = null;
+                TestData.Answer<CapNhatDonHang>(edit =>
+                {
+                    DataGridView lines = TestData.Find<DataGridView>(edit, "ItemGrid");
+                    shown = lines.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[0].Value + " " + r.Cells[2].Value + " " + r.Cells[3].Value)
+                        .Concat(new[] { TestData.Find<TextBox>(edit, "balanceTextBox").Text }).ToArray();
+                    ClickCell(lines, 0, "Bút bi");
+                    TestData.Find<TextBox>(edit, "priceTextBox2").Text = "3";
+                    TestData.Find<Button>(edit, "ActionButton").PerformClick();
+                    Reply(messages, 1, false);
+                    TestData.Find<Button>(edit, "buttonSave").PerformClick();
+                });
+                MenuItem(main, "miImportOrderEdit").PerformClick();
+
+                Assert.Equal(new[] { "Bút bi 5 3,000", "Thước kẻ 2 6,000", "27,000" }, shown);
+                Assert.Equal(new[] { "Bạn không có quyền sử dụng chức năng này!", "Đã lưu! Bạn có muốn in không?" }, messages);
+                Assert.Equal(new object[] { 21000L, 0L, "1", "0---->Bút bi---->Cây---->3---->3,000---->---->---->0---->Thước kẻ---->Cái---->2---->6,000---->---->" },
+                    Data.ExecuteQuery("SELECT TongTien, DaTra, Loai, HangHoa FROM BangHoaDon_NhapHang").Rows[0].ItemArray);
+                Assert.Equal(new object[] { 13.0, 6.0 }, Data.ExecuteQuery("SELECT SoLuong FROM HangHoa ORDER BY Ma").Rows.Cast<DataRow>().Select(r => (object)Convert.ToDouble(r[0])).ToArray());
+                Assert.Equal(21000L, Debt());
+                Assert.Equal(new object[] { "0---->Bút bi---->Cây---->5---->3,000---->0---->---->0---->Thước kẻ---->Cái---->2---->6,000---->0---->", "0" },
+                    Data.ExecuteQuery("SELECT ChiTiet, ThaoTac FROM NhatKyBanHang_NhapHang").Rows[0].ItemArray);
+                Assert.Contains(list.Rows.Cast<DataGridViewRow>(), r => (r.Cells[4].Value ?? "").ToString() == order && (string)r.Cells[12].Value == "21,000#21,000");
+            }
+            finally
+            {
+                main.Close();
+                Form1.bool_ManHinh_NhapHang_CapNhatDonHang = true;
+            }
+        }
     }
 }
