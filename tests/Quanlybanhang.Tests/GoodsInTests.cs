@@ -580,5 +580,59 @@ namespace Quanlybanhang.Tests
                 Form1.bool_ManHinh_NhapHang_CapNhatDonHang = true;
             }
         }
+
+        [Fact]
+        public void TheSuppliersDebtScreenPrintsEditsAndDeletesItsSlips()
+        {
+            TestData.NewDataFile();
+            Form1 main = OpenGoodsIn();
+            try
+            {
+                Receive(main, 1);
+                Receive(main, 0);
+                string debtSlip = Value("SELECT Ma FROM BangHoaDon_NhapHang WHERE Loai = '1'").ToString();
+                TestData.Click(TestData.Find<Label>(main, "label17"));
+                TestData.Find<TextBox>(main, "customerTextBox").Text = "1";
+                TestData.Find<ComboBox>(main, "customerCodeComboA").SelectedIndex = 0;
+                TestData.Find<Button>(main, "nextFieldControl").PerformClick();
+                Assert.Equal("27,000", TestData.Find<TextBox>(main, "txtTotal2").Text);
+                DataGridView slips = TestData.Find<DataGridView>(main, "ImportDetailGrid");
+                slips.CurrentCell = slips.Rows.Cast<DataGridViewRow>().First(r => (r.Cells[13].Value ?? "").ToString() == debtSlip).Cells[2];
+
+                string page = Printed(() => MenuItem(main, "miImportDebtPrint").PerformClick());
+                Assert.Equal(new[] { "PHIẾU NHẬP HÀNG", "27,000", "27,000" }, new[] { "TenPhieu", "TongTien", "SoTienConNo" }.Select(n => Param(page, n)).ToArray());
+                string shownTotal = null;
+                TestData.Answer<CapNhatDonHang>(edit =>
+                {
+                    shownTotal = TestData.Find<TextBox>(edit, "balanceTextBox").Text;
+                    edit.Close();
+                });
+                MenuItem(main, "miImportDebtEdit").PerformClick();
+                Assert.Equal("27,000", shownTotal);
+
+                string[] messages = new string[3];
+                Reply(messages, 0, true);
+                MenuItem(main, "miImportDebtDelete").PerformClick();
+                Assert.Equal(0L, Debt());
+                Assert.Equal(1L, Convert.ToInt64(Value("SELECT COUNT(*) FROM BangHoaDon_NhapHang")));
+                Assert.Equal(15.0, Convert.ToDouble(Value("SELECT SoLuong FROM HangHoa WHERE Ma = 'Bút bi'")));
+                TestData.Answer<ThongBao>(dialog =>
+                {
+                    messages[1] = dialog.Controls["lblNoiDung"].Text;
+                    Reply(messages, 2, true);
+                    TestData.Find<Button>(dialog, "btnDongY").PerformClick();
+                });
+                TestData.Find<Button>(main, "btnImportDebtDelete").PerformClick();
+
+                Assert.Equal(new[] { "Bạn có chắc chắn muốn xóa hóa đơn?", "Bạn có chắc chắn muốn xóa các hóa đơn đã chọn?" }, messages.Take(2).Select(m => m.Split('\n')[0]).ToArray());
+                Assert.Equal(0L, Convert.ToInt64(Value("SELECT COUNT(*) FROM BangHoaDon_NhapHang")));
+                Assert.Equal(new object[] { 10.0, 4.0 }, Data.ExecuteQuery("SELECT SoLuong FROM HangHoa ORDER BY Ma").Rows.Cast<DataRow>().Select(r => (object)Convert.ToDouble(r[0])).ToArray());
+                Assert.Equal(2L, Convert.ToInt64(Value("SELECT COUNT(*) FROM NhatKyBanHang_NhapHang")));
+            }
+            finally
+            {
+                main.Close();
+            }
+        }
     }
 }
