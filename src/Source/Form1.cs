@@ -341,11 +341,12 @@ namespace Quanlybanhang
                 else { ReceiptGrid.Rows.Add(selectedItemCode, EmployeeName, EmailTextBox.Text.Replace("'", ""), CustomerNameTextBox.Text.Replace("'", ""), FormatAmount(paymentTotal.ToString()), StaffCode, NoteTextBox.Text); }
 
             }
-            if (bool_luusoluong == true)
+            if (bool_luusoluong_NhapHang == true)
             {
                 bool opened = dataAccess.OpenConnection();
                 sqlQuery = "Delete from HangHoa_Thao_NhapHang where MaHang='" + QuoteSql(EmailTextBox.Text.Replace(GroupSeparator(), "")) + "' and TenDangNhap='" + QuoteSql(static_str_user) + "'";
                 bool deleted = dataAccess.ExecuteUpdateRepairOnly(sqlQuery);
+                dataAccess.ExecuteUpdateRepairOnly("INSERT INTO HangHoa_Thao_NhapHang VALUES ('" + QuoteSql(EmailTextBox.Text.Replace(GroupSeparator(), "")) + "','" + QuoteSql(static_str_user) + "')");
                 LoadImportDocumentCodes();
                 dataAccess.CloseConnection();
             }

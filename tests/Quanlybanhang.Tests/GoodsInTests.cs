@@ -79,24 +79,8 @@ namespace Quanlybanhang.Tests
         }
 
         // Two products and a supplier, then the admin's main window on the goods-in screen.
-        private static void Watchdog()
-        {
-            Timer timer = new Timer { Interval = 8000 };
-            timer.Tick += (sender, e) =>
-            {
-                foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
-                {
-                    Console.WriteLine("OPEN " + f.GetType().Name + " visible=" + f.Visible + " text=" + f.Text + (f is ThongBao ? " msg=" + f.Controls["lblNoiDung"].Text : ""));
-                }
-                Form last = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible && !(f is Form1));
-                if (last != null) last.Close();
-            };
-            timer.Start();
-        }
-
         private static Form1 OpenGoodsIn()
         {
-            Watchdog();
             Assert.True(Data.ExecuteUpdateWithCount("INSERT INTO HangHoa (Ma, DonViTinh, GiaBan1, SoLuong, GiaMua) VALUES ('Bút bi', 'Cây', 5000, 10, 3000)"));
             Assert.True(Data.ExecuteUpdateWithCount("INSERT INTO HangHoa (Ma, DonViTinh, GiaBan1, SoLuong, GiaMua) VALUES ('Thước kẻ', 'Cái', 8000, 4, 6000)"));
             Assert.True(Data.ExecuteUpdateWithCount("INSERT INTO KhachHang_NhapHang (Ten, DienThoai, TenKhongDau) VALUES ('Công ty Thiên Long', '0281234567', 'cong ty thien long')"));
@@ -628,6 +612,31 @@ namespace Quanlybanhang.Tests
                 Assert.Equal(0L, Convert.ToInt64(Value("SELECT COUNT(*) FROM BangHoaDon_NhapHang")));
                 Assert.Equal(new object[] { 10.0, 4.0 }, Data.ExecuteQuery("SELECT SoLuong FROM HangHoa ORDER BY Ma").Rows.Cast<DataRow>().Select(r => (object)Convert.ToDouble(r[0])).ToArray());
                 Assert.Equal(2L, Convert.ToInt64(Value("SELECT COUNT(*) FROM NhatKyBanHang_NhapHang")));
+            }
+            finally
+            {
+                main.Close();
+            }
+        }
+
+        [Fact]
+        public void QuantitiesTypedOnTheGoodsInScreenAreOfferedAgain()
+        {
+            TestData.NewDataFile();
+            Form1 main = OpenGoodsIn();
+            try
+            {
+                TestData.Find<CheckBox>(main, "cb_luuSoLuong_NhapHang").Checked = true;
+                AddLine(main, "Bút bi", "12", null);
+                ComboBox quantities = TestData.Find<ComboBox>(main, "quantityComboBox");
+                Assert.Equal(new object[] { "12" }, quantities.Items.Cast<object>().ToArray());
+                ClickCell(TestData.Find<DataGridView>(main, "ItemGrid"), 0, "Thước kẻ");
+                quantities.SelectedIndex = 0;
+                typeof(ComboBox).GetMethod("OnSelectionChangeCommitted", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(quantities, new object[] { EventArgs.Empty });
+                DataGridView slip = TestData.Find<DataGridView>(main, "ReceiptGrid");
+                Assert.Equal(new[] { "Bút bi 12", "Thước kẻ 12" }, slip.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[0].Value + " " + r.Cells[2].Value).ToArray());
+                Assert.Equal("12.0 admin", Value("SELECT MaHang || ' ' || TenDangNhap FROM HangHoa_Thao_NhapHang"));
+                Assert.Equal(0L, Convert.ToInt64(Value("SELECT COUNT(*) FROM HangHoa_Thao")));
             }
             finally
             {
