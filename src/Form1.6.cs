@@ -16,7 +16,7 @@ namespace Quanlybanhang
 
         private void OnPrintReceiptCheckedChanged(object sender, EventArgs e)
         {
-            bool_CauHinhInHoaDon_InTrucTienRaGiay_NhapHang = cbChucNang_NhapHang.Checked;
+            bool_CauHinhInHoaDon_InTrucTienRaGiay_NhapHang = cb_CauHinhInHoaDon_InTrucTienRaGiay_NhapHang.Checked;
             bool bo = dataAccess.ExecuteUpdateWithCount(Update_CauHinh());
         }
 

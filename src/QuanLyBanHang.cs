@@ -155,7 +155,7 @@ namespace Quanlybanhang
 			}
 			if (bool_NhanVienBanHang)
 			{
-				button8.Image = ImageResources.Unchecked_Checkbox_256;
+				pb_NhanVienBanHang.Image = ImageResources.Unchecked_Checkbox_256;
 				bool_NhanVienBanHang = false;
 				StaffCodeTextBox.Enabled = false;
 				StaffCodeTextBox.Hide();
@@ -165,7 +165,7 @@ namespace Quanlybanhang
 			}
 			else
 			{
-				button8.Image = ImageResources.Checked_Checkbox_256;
+				pb_NhanVienBanHang.Image = ImageResources.Checked_Checkbox_256;
 				bool_NhanVienBanHang = true;
 				StaffCodeTextBox.Enabled = true;
 				StaffCodeTextBox.Show();

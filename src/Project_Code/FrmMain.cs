@@ -62,6 +62,12 @@ namespace Quanlybanhang
             }
             ApplyRoleVisibility();
             lblWorkDate.Hide();
+            if (bool_ChinhSuaNgayLamViec)
+            {
+                lblWorkDate.Text = "Ngày hiện hành: " + string.Format("{0:dd/MM/yyyy}", Convert.ToDateTime(str_NgayLamViec));
+                lblWorkDate.Show();
+                picphantroi.Hide();
+            }
             lb_TenTruyCap.Text = static_str_ten_user;
             ApplyLayout();
             dataAccess.OpenConnection();
@@ -102,6 +108,14 @@ namespace Quanlybanhang
                 }
             }
             ApplyDisplaySettings();
+            UpdateReportColumns();
+            UpdateRefreshColumns();
+            UpdateImportReportColumns();
+            UpdateImportRefreshColumns();
+            UpdateWarrantyStockColumns();
+            UpdateSendWarrantyColumns();
+            ApplyReceiveWarrantyColumns();
+            UpdateCustomerColumns();
             Loadcbbor_va_list_thuocnhom();
             LoadSalesData();
             if (Str_KiemTraSoLuongTonKho != "")

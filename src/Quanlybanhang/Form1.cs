@@ -600,6 +600,28 @@ namespace Quanlybanhang
             }
         }
         #endregion
+        #region UpdateCustomerColumns
+        // The customer and supplier list columns, and the option lists that the settings row keeps
+        // (the number of slips, old or new report layout), as they were saved.
+        private void UpdateCustomerColumns()
+        {
+            bool[] shown = { bool_BanHang_KhacHang_Email, bool_BanHang_KhacHang_MaSoThue, bool_BanHang_KhacHang_SoTaiKhoan, bool_BanHang_KhacHang_NganHang, bool_BanHang_KhacHang_Fax, bool_BanHang_KhacHang_GhiChu,
+                bool_NhapHang_KhacHang_Email, bool_NhapHang_KhacHang_MaSoThue, bool_NhapHang_KhacHang_SoTaiKhoan, bool_NhapHang_KhacHang_NganHang, bool_NhapHang_KhacHang_Fax, bool_NhapHang_KhacHang_GhiChu };
+            CheckBox[] boxes = { saleEmailCheckBox, saleTaxCodeCheckBox, saleAccountNumberCheckBox, saleBankCheckBox, saleFaxCheckBox, saleNoteCheckBox,
+                importEmailCheckBox, importTaxCodeCheckBox, importAccountNumberCheckBox, importBankCheckBox, importFaxCheckBox, importNoteCheckBox };
+            for (int i = 0; i < boxes.Length; i++)
+            {
+                (i < 6 ? customerGrid : ThirdCheckGrid).Columns[7 + i % 6].Visible = shown[i];
+                boxes[i].Checked = shown[i];
+            }
+            int[] chosen = { int_BanHang_SoTo, int_NhapHang_SoTo, int_BanHang_BaoCao_CuMoi, int_BanHang_CongNo_CuMoi, int_NhapHang_BaoCao_CuMoi, int_NhapHang_CongNo_CuMoi };
+            ComboBox[] lists = { cboSalesTable, cboImportTable, cbB_BanHang_tonghop, comboBox_kieu_cn_KH, cbB_NhapHang_tonghop, comboBox_kieu_cn_NCC };
+            for (int i = 0; i < lists.Length; i++)
+            {
+                lists[i].SelectedIndex = chosen[i];
+            }
+        }
+        #endregion
         #region ApplyDisplaySettings
         private void ApplyDisplaySettings()
         {
@@ -655,7 +677,7 @@ namespace Quanlybanhang
                 PriceTextBox.BackColor = SystemColors.Control;
             }
             cb_CauHinhInHoaDon_InTrucTienRaGiay_NhapHang.Checked = bool_CauHinhInHoaDon_InTrucTienRaGiay_NhapHang;
-            comboBox2.SelectedIndex = int_CauHinhInHoaDon_LoaiMayIn_NhapHang;
+            comboBox1.SelectedIndex = int_CauHinhInHoaDon_LoaiMayIn_NhapHang;
             if (bool_luusoluong_NhapHang)
             {
                 LoadImportDocumentCodes();

@@ -209,7 +209,7 @@ namespace Quanlybanhang {
             }
         }
         private void WarrantyCheckboxClick(object sender, EventArgs e) {
-            if (static_str_user_nhom != "Admin") {
+            if (static_str_user_nhom != Resources.StringPool.ReadString(6514)) {
                 ShowMessageDialog(static_str_quanlybanhang, "", "", "", "", "", "", 450, 147, false);
             } else {
                 if (bool_CheDoBaohanh == true) {
