@@ -54,6 +54,54 @@ namespace Quanlybanhang.Tests
             return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
         }
 
+        // Closes the main window and starts again as a new process would: Form1's statics begin anew, on the same data file.
+        private static Form1 Restart(Form1 main, string data)
+        {
+            main.Close();
+            typeof(Form1).TypeInitializer.Invoke(null, null);
+            Form1.str_DuongDanDuLieu = data;
+            return MainWindowTests.LogInAndOpen("admin", "admin");
+        }
+
+        // Sells two pens to a customer through the payment screen and returns what the printed invoice shows.
+        private static string PrintedInvoice(Form1 main)
+        {
+            TestData.Find<CheckBox>(main, "cbChucNang_BanHang").Checked = true;
+            TestData.Find<ComboBox>(main, "codeComboBox").SelectedItem = "Nguyễn Văn An";
+            DataGridView products = TestData.Find<DataGridView>(main, "ProductGrid");
+            products.CurrentCell = products.Rows[0].Cells[0];
+            typeof(DataGridView).GetMethod("OnCellClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(products, new object[] { new DataGridViewCellEventArgs(0, 0) });
+            TestData.Find<TextBox>(main, "NameTextBox").Text = "2";
+            TestData.Find<Button>(main, "addSaleButton").PerformClick();
+            TestData.Answer<ThanhToanBanHang>(pay =>
+            {
+                TestData.Answer<ThongBao>(dialog => TestData.Find<Button>(dialog, "btnDongY").PerformClick());
+                TestData.Find<Button>(pay, "btnThanhToan").PerformClick();
+            });
+            string page = null;
+            TestData.Answer<Print>(window =>
+            {
+                page = TestData.Find<Microsoft.Reporting.WinForms.ReportViewer>(window, "reportViewer").LocalReport.ToString();
+                window.Close();
+            });
+            TestData.Find<Button>(main, "button09").PerformClick();
+            return page;
+        }
+
+        private static string Param(string page, string name)
+        {
+            return page.Split('\n').First(l => l.StartsWith(name + ": ")).Substring(name.Length + 2);
+        }
+
+        private static string NewDataFileWithAPenAndACustomer()
+        {
+            string data = TestData.NewDataFile();
+            Resources.OleDbDataAccessBase access = new Resources.OleDbDataAccessBase();
+            Assert.True(access.ExecuteUpdateWithCount("INSERT INTO HangHoa (Ma, DonViTinh, GiaBan1, SoLuong, GiaMua) VALUES ('Bút bi', 'Cây', 5000, 10, 3000)"));
+            Assert.True(access.ExecuteUpdateWithCount("INSERT INTO KhachHang (Ten, DienThoai) VALUES ('Nguyễn Văn An', '0901234567')"));
+            return data;
+        }
+
         private static string[] ProductCodes()
         {
             return new Resources.OleDbDataAccessBase().ExecuteQuery("SELECT Ma FROM HangHoa ORDER BY Ma").Rows.Cast<DataRow>().Select(r => r[0].ToString()).ToArray();
@@ -112,7 +160,7 @@ namespace Quanlybanhang.Tests
         [Fact]
         public void TheWorkingDateSetIsTheOneTheNextSaleAsksAbout()
         {
-            TestData.NewDataFile();
+            string data = TestData.NewDataFile();
             Form1 main = MainWindowTests.LogInAndOpen("admin", "admin");
             try
             {
@@ -129,7 +177,10 @@ namespace Quanlybanhang.Tests
                 Assert.Equal(1L, Convert.ToInt64(saved.Rows[0][0]));
                 Assert.Equal("2024-03-15 09:30:00", saved.Rows[0][1].ToString());
 
-                // The next sale asks about the working date before it saves anything.
+                // After a restart the working date is still shown, and the next sale asks about it before it saves anything.
+                main = Restart(main, data);
+                Assert.True(TestData.Find<Label>(main, "lblWorkDate").Visible);
+                Assert.Equal("Ngày hiện hành: 15/03/2024", TestData.Find<Label>(main, "lblWorkDate").Text);
                 TestData.Find<DataGridView>(main, "CartGrid").Rows.Add("Bút bi", "Bút bi", "1", "5,000", "5,000", "Cây", "");
                 string question = null;
                 TestData.Answer<ThongBao>(dialog =>
@@ -195,6 +246,203 @@ namespace Quanlybanhang.Tests
                 answers.Stop();
                 main.Close();
                 File.Delete(kept);
+            }
+        }
+
+        [Fact]
+        public void ColumnsAndOptionsSetAreTheOnesTheNextStartShows()
+        {
+            string data = TestData.NewDataFile();
+            Form1 main = MainWindowTests.LogInAndOpen("admin", "admin");
+            try
+            {
+                // Hide the staff column of the sales order list, the note column of the goods-in list and the customers' e-mail.
+                TestData.Click(TestData.Find<CheckBox>(main, "cb_refresh_MaNhanVien"));
+                TestData.Click(TestData.Find<CheckBox>(main, "cb_BaoCao_GhiChu_NhapHang"));
+                TestData.Click(TestData.Find<CheckBox>(main, "saleEmailCheckBox"));
+                Assert.False(TestData.Find<DataGridView>(main, "orderGrid").Columns[3].Visible);
+                // Screen options: the discount box, goods-in slips printed directly on the K80, two copies, the new
+                // layouts of the sales report and of the customer debts, the sales staff box.
+                TestData.Click(TestData.Find<CheckBox>(main, "cb_ChietKhau_BanHang"));
+                int[] discountBox = { TestData.Find<Panel>(main, "panel8").Top, TestData.Find<Panel>(main, "panel8").Height };
+                TestData.Click(TestData.Find<CheckBox>(main, "cb_CauHinhInHoaDon_InTrucTienRaGiay_NhapHang"));
+                TestData.Find<ComboBox>(main, "comboBox1").SelectedIndex = 2;
+                TestData.Find<ComboBox>(main, "cboSalesTable").SelectedIndex = 1;
+                TestData.Find<ComboBox>(main, "cbB_BanHang_tonghop").SelectedIndex = 1;
+                TestData.Find<ComboBox>(main, "comboBox_kieu_cn_KH").SelectedIndex = 1;
+                TestData.Find<Button>(main, "pb_NhanVienBanHang").PerformClick();
+
+                main = Restart(main, data);
+
+                string[,] hidden = { { "orderGrid", "3", "cb_refresh_MaNhanVien" }, { "ImportOrdersGrid", "17", "cb_BaoCao_GhiChu_NhapHang" }, { "customerGrid", "7", "saleEmailCheckBox" } };
+                for (int i = 0; i < hidden.GetLength(0); i++)
+                {
+                    Assert.False(TestData.Find<DataGridView>(main, hidden[i, 0]).Columns[int.Parse(hidden[i, 1])].Visible, hidden[i, 0]);
+                    Assert.False(TestData.Find<CheckBox>(main, hidden[i, 2]).Checked, hidden[i, 2]);
+                }
+                Assert.True(TestData.Find<CheckBox>(main, "cb_ChietKhau_BanHang").Checked);
+                Assert.Equal(discountBox, new[] { TestData.Find<Panel>(main, "panel8").Top, TestData.Find<Panel>(main, "panel8").Height });
+                Assert.True(TestData.Find<CheckBox>(main, "cb_CauHinhInHoaDon_InTrucTienRaGiay_NhapHang").Checked);
+                Assert.True(Form1.bool_CauHinhInHoaDon_InTrucTienRaGiay_NhapHang);
+                Assert.False(Form1.bool_ManHinhThanhToan_NhapHang);
+                Assert.Equal(2, TestData.Find<ComboBox>(main, "comboBox1").SelectedIndex);
+                Assert.Equal(1, TestData.Find<ComboBox>(main, "cboSalesTable").SelectedIndex);
+                Assert.Equal(1, TestData.Find<ComboBox>(main, "cbB_BanHang_tonghop").SelectedIndex);
+                Assert.Equal(1, TestData.Find<ComboBox>(main, "comboBox_kieu_cn_KH").SelectedIndex);
+                Assert.True(Form1.bool_NhanVienBanHang);
+            }
+            finally
+            {
+                main.Close();
+            }
+        }
+
+        [Fact]
+        public void TheWarrantyModeTurnedOnIsTheOneTheNextStartOpensIn()
+        {
+            string data = TestData.NewDataFile();
+            List<string> messages = new List<string>();
+            Timer answers = AnswerEveryMessage(messages);
+            Form1 main = MainWindowTests.LogInAndOpen("admin", "admin");
+            try
+            {
+                // The goods screen's warranty box (label04): on, the program says so and closes.
+                TestData.Click(TestData.Find<Label>(main, "label04"));
+                Assert.Equal(new[] { "Đã kích hoạt chế độ bảo hành" }, messages);
+                Assert.True(main.IsDisposed);
+                main = Restart(main, data);
+
+                Assert.True(Form1.bool_CheDoBaohanh);
+                Assert.True(TestData.Find<DataGridView>(main, "productGrid").Columns[9].Visible);
+            }
+            finally
+            {
+                answers.Stop();
+                main.Close();
+            }
+        }
+
+        [Fact]
+        public void ASlipTitleChangedIsTheOneTheNextPrintShows()
+        {
+            string data = NewDataFileWithAPenAndACustomer();
+            Form1 main = MainWindowTests.LogInAndOpen("admin", "admin");
+            try
+            {
+                TestData.Answer<TenPhieuIn>(form =>
+                {
+                    TestData.Find<TextBox>(form, "txtCacPhieuXuatHang").Text = "HÓA ĐƠN BÁN LẺ";
+                    TestData.Answer<ThongBao>(dialog => TestData.Find<Button>(dialog, "btnDongY").PerformClick());
+                    TestData.Find<Button>(form, "btnLuu").PerformClick();
+                });
+                TestData.Find<Button>(main, "btnTopPrintNames").PerformClick();
+                // The sales screen's "In tên nhân viên trên phiếu" (button12): the staff name on the slips.
+                TestData.Find<Button>(main, "button12").PerformClick();
+                main = Restart(main, data);
+
+                string page = PrintedInvoice(main);
+                Assert.Equal("HÓA ĐƠN BÁN LẺ", Param(page, "TenPhieu"));
+                Assert.Equal("Quản trị", Param(page, "TenNhanVienTrenPhieuIn"));
+            }
+            finally
+            {
+                main.Close();
+                Form1.bool_ManHinhThanhToan_BanHang = false;
+            }
+        }
+
+        [Fact]
+        public void TheCompanySavedIsWhatTheNextPrintShows()
+        {
+            string data = NewDataFileWithAPenAndACustomer();
+            Form1 main = MainWindowTests.LogInAndOpen("admin", "admin");
+            try
+            {
+                // Nothing opens ThongTinCongTy; its "Lưu" button (button_Huy) saves the company.
+                ThongTinCongTy company = new ThongTinCongTy();
+                company.Show();
+                TestData.Find<TextBox>(company, "textBox_Ten_Cong_Ty").Text = "Văn phòng phẩm Hồng Hà";
+                TestData.Find<TextBox>(company, "textBox_Dia_Chi").Text = "25 Lý Thường Kiệt, Hà Nội";
+                TestData.Find<TextBox>(company, "textBox_Dien_Thoai").Text = "024 3825 1234";
+                TestData.Answer<ThongBao>(dialog => TestData.Find<Button>(dialog, "btnDongY").PerformClick());
+                TestData.Find<Button>(company, "button_Huy").PerformClick();
+                Assert.True(company.IsDisposed);
+                main = Restart(main, data);
+
+                string page = PrintedInvoice(main);
+                Assert.Equal("Văn phòng phẩm Hồng Hà", Param(page, "CongTy"));
+                Assert.Equal("25 Lý Thường Kiệt, Hà Nội", Param(page, "DiaChiCty"));
+                Assert.Equal("024 3825 1234", Param(page, "DienThoaiCty"));
+            }
+            finally
+            {
+                main.Close();
+                Form1.bool_ManHinhThanhToan_BanHang = false;
+            }
+        }
+
+        [Fact]
+        public void TheHelpButtonOpensTheHelpPageInABrowser()
+        {
+            TestData.NewDataFile();
+            // No Firefox here: the program falls back to the desktop's opener, a stand-in that notes what it was asked to open.
+            string bin = Path.Combine(Path.GetTempPath(), "qlbh-bin-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(bin);
+            string opened = Path.Combine(bin, "opened");
+            File.WriteAllText(Path.Combine(bin, "xdg-open"), "#!/bin/sh\necho \"$@\" > " + opened + "\n");
+            System.Diagnostics.Process.Start("chmod", "+x " + Path.Combine(bin, "xdg-open")).WaitForExit();
+            string path = Environment.GetEnvironmentVariable("PATH");
+            Environment.SetEnvironmentVariable("PATH", bin + ":" + path);
+            Form1 main = MainWindowTests.LogInAndOpen("admin", "admin");
+            try
+            {
+                TestData.Find<Button>(main, "btnTopHelp").PerformClick();
+                for (int i = 0; i < 100 && (!File.Exists(opened) || new FileInfo(opened).Length == 0); i++)
+                {
+                    System.Threading.Thread.Sleep(50);
+                }
+                Assert.Equal(Resources.StringPool.ReadString(75931), File.ReadAllText(opened).Trim());
+            }
+            finally
+            {
+                main.Close();
+                Environment.SetEnvironmentVariable("PATH", path);
+                Directory.Delete(bin, true);
+            }
+        }
+
+        [Fact]
+        public void TheSystemSettingsRefuseAUserWithoutTheRight()
+        {
+            TestData.NewDataFile();
+            Resources.OleDbDataAccessBase access = new Resources.OleDbDataAccessBase();
+            Assert.True(access.ExecuteUpdateWithCount("INSERT INTO group_users (name, bool_ManHinh_BanHang, bool_ManHinh_BanHang_BanHang) VALUES ('Bán hàng', 1, 1)"));
+            Assert.True(access.ExecuteUpdateWithCount("INSERT INTO users (id, name, group_users, password) VALUES ('nv1', 'Nhân viên 1', 'Bán hàng', '123')"));
+            List<string> messages = new List<string>();
+            Timer answers = AnswerEveryMessage(messages);
+            Form1 main = MainWindowTests.LogInAndOpen("nv1", "123");
+            try
+            {
+                TestData.Find<Button>(main, "btnTopPrintNames").PerformClick();
+                TestData.Find<Button>(main, "btnTopRestore").PerformClick();
+                TestData.Find<Button>(main, "pb_NhanVienBanHang").PerformClick();
+                TestData.Find<Button>(main, "btnTopDataServer").PerformClick();
+                TestData.Click(TestData.Find<PictureBox>(main, "picphantroi"));
+                ThongTinCongTy company = new ThongTinCongTy();
+                company.Show();
+                TestData.Find<TextBox>(company, "textBox_Ten_Cong_Ty").Text = "Công ty khác";
+                TestData.Find<Button>(company, "button_Huy").PerformClick();
+                company.Close();
+
+                string refused = Resources.StringPool.ReadString(67613);
+                Assert.Equal(new[] { refused, refused, refused, "Bạn không có quyền truy cập tính năng này.", "Bạn không có quyền truy cập tính năng này.", Resources.StringPool.ReadString(117545) }, messages);
+                Assert.False(Form1.bool_NhanVienBanHang);
+                Assert.Equal("CỬA HÀNG", access.ExecuteQuery("SELECT static_TenCongTy FROM ThongTinCongTy").Rows[0][0]);
+            }
+            finally
+            {
+                answers.Stop();
+                main.Close();
             }
         }
     }
