@@ -32,7 +32,7 @@ namespace Quanlybanhang.Tests
 
         // Clicks an export button; the export ends in ExcelReport.ReleaseComObjects, which may throw on the stand-in's
         // objects (not COM objects) once the file is written.
-        private static void Export(Form1 main, string button, string file)
+        internal static void Export(Form1 main, string button, string file)
         {
             AnswerSaveDialog(main, file);
             try

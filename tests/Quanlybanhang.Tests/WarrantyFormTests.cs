@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using System.Reflection;
@@ -235,6 +236,306 @@ namespace Quanlybanhang.Tests
                 Assert.Null(Row("SELECT * FROM Nhom_Bao_Hanh_Hang"));
                 Assert.Equal(new[] { "Tất cả" }, Column(groups, 0));
                 Assert.DoesNotContain("Máy in văn phòng", receiptGroups.Items.Cast<string>());
+            }
+            finally
+            {
+                main.Close();
+            }
+        }
+
+        // Saves warranty mode with the ticket screen (layout 1), logs in as the admin and opens the warranty screen.
+        private static Form1 OpenTicketScreen()
+        {
+            Assert.True(Data.ExecuteUpdateWithCount("UPDATE TenPhieuIn SET bool_CheDoBaohanh = 1, int_GiaoDienBaoHanh = 1"));
+            Form1 main = MainWindowTests.LogInAndOpen("admin", "admin");
+            TestData.Click(TestData.Find<Label>(main, "lblWarrantyTab"));
+            Assert.True(TestData.Find<TabControl>(main, "tabControl02").Visible);
+            return main;
+        }
+
+        // A line of the ticket screen: item code, serial, fault, quantity, repair price, purchase date, accessories.
+        private static void AddTicketLine(Form1 main, params string[] line)
+        {
+            string[] boxes = { "searchTextBox4", "itemNameTextBox", "unitInputTextBox", "quantityTextBox", "priceTextBox", "noteTextBox", "searchBox2" };
+            for (int i = 0; i < boxes.Length; i++)
+            {
+                TestData.Find<TextBox>(main, boxes[i]).Text = i < line.Length ? line[i] : "";
+            }
+            TestData.Find<Button>(main, "button31").PerformClick();
+        }
+
+        // Answers the next message box with Yes (btnDongY) or No, keeping its text; then the answer to what follows it.
+        private static void Answer(List<string> messages, bool yes, Action then = null)
+        {
+            TestData.Answer<ThongBao>(dialog =>
+            {
+                messages.Add(dialog.Controls["lblNoiDung"].Text);
+                then?.Invoke();
+                TestData.Find<Button>(dialog, yes ? "btnDongY" : "btnHuy").PerformClick();
+            });
+        }
+
+        // The text of the slip window that opens next, which is then closed.
+        private static void ReadSlip(List<string> slips)
+        {
+            TestData.Answer<Print_PhieuBaoHanh>(window =>
+            {
+                slips.Add(TestData.Find<ReportViewer>(window, "reportViewer").LocalReport.ToString());
+                window.Close();
+            });
+        }
+
+        // A user's click on a grid cell (makes it current and raises CellClick).
+        private static void ClickCell(DataGridView grid, int row, int column)
+        {
+            grid.CurrentCell = grid.Rows[row].Cells[column];
+            typeof(DataGridView).GetMethod("OnCellClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(grid, new object[] { new DataGridViewCellEventArgs(column, row) });
+        }
+
+        private static string Lines(params string[][] lines)
+        {
+            return string.Join("---->", lines.Select(l => string.Join("---->", l)));
+        }
+
+        // A ticket as the ticket screen saves it (code, customer, status, lines of 12 fields), its items held.
+        private static void InsertTicket(string code, int customer, string status, params string[][] lines)
+        {
+            string now = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
+            Assert.True(Data.ExecuteUpdateWithCount("INSERT INTO BaoHanh (Ma, TongTien, Ngay, MaNV, STT, MaKH, ThoiGian, HangHoa, Loai, HenTra, NgayHenTra, NgayTra) VALUES ('"
+                + code + "', 0, '" + now.Substring(0, 10) + "', 'admin', 1, " + customer + ", '" + now + "', '" + Lines(lines) + "', '" + status + "', 'False', '" + now + "', '" + now + "')"));
+            foreach (string[] line in lines.Where(l => l[8] == "False"))
+            {
+                Assert.True(Data.ExecuteUpdateWithCount("UPDATE HangHoa SET SoLuongGiu = SoLuongGiu + " + line[3] + " WHERE Ma = '" + line[0] + "'"));
+            }
+        }
+
+        private static double Held(string code)
+        {
+            return Convert.ToDouble(Row("SELECT SoLuongGiu FROM HangHoa WHERE Ma = '" + code + "'")[0]);
+        }
+
+        private static void SearchTickets(Form1 main, int filter)
+        {
+            TestData.Find<TabControl>(main, "tabControl02").SelectedIndex = 1;
+            TestData.Find<ComboBox>(main, "filterComboBox3").SelectedIndex = filter;
+            TestData.Find<Button>(main, "btnWReceiveListSearch").PerformClick();
+        }
+
+        [Fact]
+        public void ATicketOfSeveralLinesForANewCustomerIsSavedHeldAndItsSlipOffered()
+        {
+            TestData.NewDataFile();
+            Assert.True(Data.ExecuteUpdateWithCount("INSERT INTO HangHoa (Ma, DonViTinh, SoLuong) VALUES ('Máy in Canon', 'Cái', 5), ('Hộp mực', 'Hộp', 9)"));
+            Form1 main = OpenTicketScreen();
+            try
+            {
+                AddTicketLine(main, "Máy in Canon", "CN-1", "Kẹt giấy", "1", "150000", "01/2026", "Dây nguồn");
+                AddTicketLine(main, "Hộp mực", "", "Mờ", "2", "20000");
+                Assert.Equal("170,000", TestData.Find<TextBox>(main, "LocationTextBox").Text);
+                TestData.Find<TextBox>(main, "TextBoxBarcode").Text = "Trần Thị Bình";
+                TestData.Find<TextBox>(main, "ModelTextBox").Text = "0912000111";
+                TestData.Find<TextBox>(main, "ImportPriceTextBox").Text = "Đà Nẵng";
+                TestData.Find<TextBox>(main, "SearchTextBox").Text = "Khách gửi kèm hộp";
+                List<string> messages = new List<string>(), slips = new List<string>();
+                TestData.Answer<ThongBao>(noCustomer =>
+                {
+                    messages.Add(noCustomer.Controls["lblNoiDung"].Text);
+                    TestData.Answer<KhachHang_Auto>(customer =>
+                    {
+                        Answer(messages, true);
+                        ReadSlip(slips);
+                        TestData.Find<Button>(customer, "btnLuu").PerformClick();
+                    });
+                    TestData.Find<Button>(noCustomer, "btnDongY").PerformClick();
+                });
+                TestData.Find<Button>(main, "btnWReceiveSave").PerformClick();
+
+                Assert.Equal(new[] { "Chưa chọn khách hàng!\nBạn có muốn thêm mới không?", "Đã lưu hóa đơn! Bạn có muốn in hóa đơn không?" }, messages);
+                DataRow customerRow = Row("SELECT Ma, DienThoai, DiaChi FROM KhachHang WHERE Ten = 'Trần Thị Bình'");
+                Assert.Equal("0912000111", customerRow[1]);
+                DataRow ticket = Row("SELECT * FROM BaoHanh");
+                string code = ticket["Ma"].ToString();
+                Assert.EndsWith("BH1", code);
+                Assert.Equal(170000L, Convert.ToInt64(ticket["TongTien"]));
+                Assert.Equal(Convert.ToInt64(customerRow[0]), Convert.ToInt64(ticket["MaKH"]));
+                Assert.Equal("0", ticket["Loai"]);
+                Assert.Equal("Khách gửi kèm hộp", ticket["GhiChu"]);
+                Assert.Equal(Lines(new[] { "Máy in Canon", "CN-1", "Kẹt giấy", "1", "150,000", "01/2026", "Dây nguồn", "Cái", "False", "2", "3", "4" },
+                    new[] { "Hộp mực", "", "Mờ", "2", "20,000", "", "", "Hộp", "False", "2", "3", "4" }), ticket["HangHoa"]);
+                Assert.Equal(1.0, Held("Máy in Canon"));
+                Assert.Equal(2.0, Held("Hộp mực"));
+                Assert.Equal("8", Row("SELECT Loai FROM BangHoaDon WHERE Ma = '" + code + "'")[0]);
+                Assert.Contains("TieuDe: PHIẾU NHẬN BẢO HÀNH", slips[0]);
+                Assert.Contains("KhachHang: Trần Thị Bình", slips[0]);
+                Assert.Contains("1\tMáy in Canon\tCN-1\tKẹt giấy\t1\tCái\t150,000\t01/2026\tDây nguồn", slips[0]);
+                Assert.Equal(0, TestData.Find<DataGridView>(main, "ReturnGrid").Rows.Count);
+
+                TestData.Find<TextBox>(main, "searchTextBox3").Text = "canon";
+                SearchTickets(main, 0);
+                DataGridView tickets = TestData.Find<DataGridView>(main, "resultGrid2");
+                Assert.Equal(new[] { code, "" }, Column(tickets, 4));
+                Assert.Equal("Trần Thị Bình", tickets.Rows[0].Cells[5].Value);
+                Assert.Equal("CN-1", tickets.Rows[1].Cells[7].Value);
+                Assert.Equal("Dây nguồn", tickets.Rows[1].Cells[11].Value);
+                Assert.Equal("150,000", TestData.Find<TextBox>(main, "totalTextBox4").Text);
+            }
+            finally
+            {
+                main.Close();
+            }
+        }
+
+        [Fact]
+        public void ATicketReturnedLineByLineInTheUpdateFormReleasesItsHeldStock()
+        {
+            TestData.NewDataFile();
+            Assert.True(Data.ExecuteUpdateWithCount("INSERT INTO HangHoa (Ma, DonViTinh, SoLuong) VALUES ('Máy in Canon', 'Cái', 5), ('Hộp mực', 'Hộp', 9)"));
+            Assert.True(Data.ExecuteUpdateWithCount("INSERT INTO KhachHang (Ten, DienThoai) VALUES ('Nguyễn Văn An', '0901234567')"));
+            InsertTicket("01012026BH1", 1, "0", new[] { "Máy in Canon", "CN-1", "Kẹt giấy", "1", "150,000", "", "", "Cái", "False", "2", "3", "4" },
+                new[] { "Hộp mực", "", "Mờ", "2", "20,000", "", "", "Hộp", "False", "2", "3", "4" });
+            Form1 main = OpenTicketScreen();
+            try
+            {
+                SearchTickets(main, 1);
+                DataGridView tickets = TestData.Find<DataGridView>(main, "resultGrid2");
+                List<string> messages = new List<string>(), slips = new List<string>();
+                TestData.Answer<CapNhatBaoHanh>(form =>
+                {
+                    DataGridView lines = TestData.Find<DataGridView>(form, "recordsGrid");
+                    Assert.Equal(new[] { "Máy in Canon", "Hộp mực" }, Column(lines, 0));
+                    Assert.Equal("170,000", TestData.Find<TextBox>(form, "totalTextBox").Text);
+                    ClickCell(lines, 1, 8);
+                    TestData.Find<TextBox>(form, "productNameTextBox").Text = "Đã thay mực";
+                    Answer(messages, true);
+                    ReadSlip(slips);
+                    TestData.Find<Button>(form, "updateButton").PerformClick();
+                });
+                SelectRow(tickets, 0);
+                MenuItem(main, "mnuWReceiveListEdit").PerformClick();
+
+                DataRow ticket = Row("SELECT * FROM BaoHanh");
+                Assert.Equal("8", ticket["Loai"]);
+                Assert.Equal("Đã thay mực", ticket["GhiChu"]);
+                Assert.Equal(new[] { "False", "True" }, ticket["HangHoa"].ToString().Split(new[] { "---->" }, StringSplitOptions.None).Where((f, i) => i % 12 == 8));
+                Assert.Equal(1.0, Held("Máy in Canon"));
+                Assert.Equal(0.0, Held("Hộp mực"));
+                Assert.Contains("TieuDe: PHIẾU TRẢ BẢO HÀNH", slips[0]);
+                Assert.Equal("8", tickets.Rows[0].Cells[18].Value);
+
+                TestData.Answer<CapNhatBaoHanh>(form =>
+                {
+                    DataGridView lines = TestData.Find<DataGridView>(form, "recordsGrid");
+                    Assert.Equal(new object[] { false, true }, lines.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[8].Value));
+                    ClickCell(lines, 0, 8);
+                    Assert.True(TestData.Find<CheckBox>(form, "selectAllCheckBox").Checked);
+                    Answer(messages, false, () => Answer(messages, true));
+                    TestData.Find<Button>(form, "updateButton").PerformClick();
+                });
+                SelectRow(tickets, 0);
+                MenuItem(main, "mnuWReceiveListEdit").PerformClick();
+
+                ticket = Row("SELECT * FROM BaoHanh");
+                Assert.Equal("3", ticket["Loai"]);
+                Assert.Equal(DateTime.Now.ToString("yyyy-MM-dd"), ticket["NgayTra"].ToString().Substring(0, 10));
+                Assert.Equal(0.0, Held("Máy in Canon"));
+                Assert.Equal(0.0, Held("Hộp mực"));
+                Assert.Equal("Không có dữ liệu!", messages.Last());
+                SearchTickets(main, 2);
+                Assert.Equal("01012026BH1", tickets.Rows[0].Cells[4].Value);
+                Assert.Equal(DateTime.Now.ToString("yyyy-MM-dd"), tickets.Rows[0].Cells[14].Value);
+            }
+            finally
+            {
+                main.Close();
+            }
+        }
+
+        [Fact]
+        public void TicketsAreNotedExportedAndDeletedWithTheirHeldStockPutBack()
+        {
+            TestData.NewDataFile();
+            Assert.True(Data.ExecuteUpdateWithCount("INSERT INTO HangHoa (Ma, DonViTinh, SoLuong) VALUES ('Máy in Canon', 'Cái', 5), ('Hộp mực', 'Hộp', 9)"));
+            Assert.True(Data.ExecuteUpdateWithCount("INSERT INTO KhachHang (Ten, DienThoai) VALUES ('Nguyễn Văn An', '0901234567')"));
+            InsertTicket("01012026BH1", 1, "0", new[] { "Máy in Canon", "CN-1", "Kẹt giấy", "1", "150,000", "", "", "Cái", "False", "2", "3", "4" });
+            InsertTicket("01012026BH2", 1, "8", new[] { "Máy in Canon", "CN-2", "", "2", "0", "", "", "Cái", "False", "2", "3", "4" },
+                new[] { "Hộp mực", "", "Mờ", "3", "20,000", "", "", "Hộp", "True", "2", "3", "4" });
+            string file = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "qlbh-baohanh-" + Guid.NewGuid().ToString("N") + ".xls");
+            Form1 main = OpenTicketScreen();
+            try
+            {
+                SearchTickets(main, 1);
+                DataGridView tickets = TestData.Find<DataGridView>(main, "resultGrid2");
+                Assert.Equal(new[] { "01012026BH2", "", "", "01012026BH1", "" }, Column(tickets, 4));
+                TestData.Answer<GhiChu>(note =>
+                {
+                    TestData.Find<TextBox>(note, "txtGhiChu").Text = "Gọi khách ngày mai";
+                    TestData.Find<Button>(note, "btnLuu").PerformClick();
+                });
+                SelectRow(tickets, 3);
+                MenuItem(main, "mnuWReceiveListNote").PerformClick();
+                Assert.Equal("Gọi khách ngày mai", Row("SELECT GhiChu FROM BaoHanh WHERE Ma = '01012026BH1'")[0]);
+                Assert.Equal("Gọi khách ngày mai", tickets.Rows[3].Cells[15].Value);
+
+                ExcelImportTests.Export(main, "btnWReceiveListExport", file);
+                string[] exported = System.IO.File.ReadAllLines(file);
+                Assert.Equal(6, exported.Length);
+                Assert.Contains("01012026BH1", exported[4]);
+                Assert.Contains("Hộp mực", exported[3]);
+
+                List<string> messages = new List<string>();
+                Answer(messages, true);
+                SelectRow(tickets, 3);
+                MenuItem(main, "mnuWReceiveListDelete").PerformClick();
+                Assert.Null(Row("SELECT * FROM BaoHanh WHERE Ma = '01012026BH1'"));
+                Assert.Equal(2.0, Held("Máy in Canon"));
+                Assert.Equal(new[] { "01012026BH2", "", "" }, Column(tickets, 4));
+
+                Answer(messages, true, () => Answer(messages, true));
+                TestData.Find<Button>(main, "btnWReceiveListDeleteChecked").PerformClick();
+                Assert.Null(Row("SELECT * FROM BaoHanh"));
+                Assert.Equal(0.0, Held("Máy in Canon"));
+                Assert.Equal(0.0, Held("Hộp mực"));
+                Assert.Equal("Không có dữ liệu!", messages.Last());
+            }
+            finally
+            {
+                main.Close();
+            }
+        }
+
+        [Fact]
+        public void TheTicketScreenRefusesEmptyLinesUnknownItemsAndUpdatesThatTheStatusForbids()
+        {
+            TestData.NewDataFile();
+            Assert.True(Data.ExecuteUpdateWithCount("INSERT INTO HangHoa (Ma, DonViTinh, SoLuong) VALUES ('Máy in Canon', 'Cái', 5)"));
+            Assert.True(Data.ExecuteUpdateWithCount("INSERT INTO KhachHang (Ten) VALUES ('Nguyễn Văn An')"));
+            InsertTicket("01012026BH1", 1, "0", new[] { "Máy in Canon", "", "", "1", "0", "", "", "Cái", "False", "2", "3", "4" });
+            InsertTicket("01012026BH2", 1, "3", new[] { "Máy in Canon", "", "", "1", "0", "", "", "Cái", "True", "2", "3", "4" });
+            Form1 main = OpenTicketScreen();
+            try
+            {
+                List<string> messages = new List<string>();
+                Answer(messages, true);
+                TestData.Find<Button>(main, "btnWReceiveSave").PerformClick();
+                Answer(messages, true);
+                AddTicketLine(main, "Máy in HP", "", "", "1");
+                Answer(messages, true);
+                AddTicketLine(main, "Máy in Canon", "", "", "");
+                Assert.Equal(0, TestData.Find<DataGridView>(main, "ReturnGrid").Rows.Count);
+
+                DataGridView tickets = TestData.Find<DataGridView>(main, "resultGrid2");
+                SearchTickets(main, 1);
+                Answer(messages, true);
+                SelectRow(tickets, 0);
+                MenuItem(main, "mnuWReceiveListPrintSlip").PerformClick();
+                SearchTickets(main, 2);
+                Answer(messages, true);
+                SelectRow(tickets, 0);
+                MenuItem(main, "mnuWReceiveListEdit").PerformClick();
+
+                Assert.Equal(new[] { "Danh sách hàng bảo hành trống!", "Không tìm thấy mã hàng!\nMáy in HP", "Thiếu số lượng",
+                    "Phiếu chưa trả hàng cho khách, chưa thể in phiếu trả hàng!", "Phiếu đã trả khách xong, không thể cập nhật!" }, messages);
+                Assert.Equal(1.0, Held("Máy in Canon"));
             }
             finally
             {
