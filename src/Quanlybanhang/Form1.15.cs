@@ -78,11 +78,11 @@ namespace Quanlybanhang
             {
                 if (TypeCombo.Items.Count == 0)
                 {
-                    itemsGrid.Rows.Add(new object[] { CategoryCombo.Text, NameTextBox2.Text, TypeTextBox.Text, PriceTextBox2.Text, NoteTextBox2.Text, itemUnit });
+                    itemsGrid.Rows.Add(new object[] { CodeTextBox.Text, NameTextBox2.Text, TypeTextBox.Text, PriceTextBox2.Text, NoteTextBox2.Text, itemUnit });
                 }
                 else
                 {
-                    itemsGrid.Rows.Add(new object[] { CategoryCombo.Text, NameTextBox2.Text, TypeCombo.Text, PriceTextBox2.Text, NoteTextBox2.Text, itemUnit });
+                    itemsGrid.Rows.Add(new object[] { CodeTextBox.Text, NameTextBox2.Text, TypeCombo.Text, PriceTextBox2.Text, NoteTextBox2.Text, itemUnit });
                 }
             }
             #endregion Ghivaodanhsachtam

@@ -542,5 +542,79 @@ namespace Quanlybanhang.Tests
                 main.Close();
             }
         }
+
+        [Fact]
+        public void ItemsSentOutForANewSupplierLeaveTheHeldStockAndComeBackWhenTheTicketIsDeleted()
+        {
+            TestData.NewDataFile();
+            Assert.True(Data.ExecuteUpdateWithCount("INSERT INTO HangHoa (Ma, DonViTinh, SoLuongGiu) VALUES ('Ổ cứng 1TB', 'Cái', 3)"));
+            string file = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "qlbh-guibaohanh-" + Guid.NewGuid().ToString("N") + ".xls");
+            Form1 main = OpenTicketScreen();
+            try
+            {
+                TestData.Find<TabControl>(main, "tabControl01").SelectedIndex = 1;
+                TestData.Find<TextBox>(main, "CodeTextBox").Text = "Ổ cứng 1TB";
+                TestData.Find<TextBox>(main, "NameTextBox2").Text = "HD1";
+                TestData.Find<TextBox>(main, "TypeTextBox").Text = "Bad sector";
+                TestData.Find<TextBox>(main, "PriceTextBox2").Text = "2";
+                TestData.Find<TextBox>(main, "NoteTextBox2").Text = "Cáp SATA";
+                TestData.Find<Button>(main, "button32").PerformClick();
+                Assert.Equal(new[] { "Ổ cứng 1TB" }, Column(TestData.Find<DataGridView>(main, "itemsGrid"), 0));
+                TestData.Find<TextBox>(main, "DebtAmountTextBox").Text = "Công ty Minh Phát";
+                TestData.Find<TextBox>(main, "ExtraTextBox").Text = "Gửi hãng";
+                List<string> messages = new List<string>(), slips = new List<string>();
+                TestData.Answer<ThongBao>(noSupplier =>
+                {
+                    TestData.Answer<KhachHang_Auto>(supplier =>
+                    {
+                        Answer(messages, false);
+                        TestData.Find<Button>(supplier, "btnLuu").PerformClick();
+                    });
+                    TestData.Find<Button>(noSupplier, "btnDongY").PerformClick();
+                });
+                TestData.Find<Button>(main, "btnWSendSave").PerformClick();
+
+                DataRow ticket = Row("SELECT * FROM BaoHanh_Gui_DS");
+                string code = ticket["Ma"].ToString();
+                Assert.Equal("Công ty Minh Phát", ticket["TenKH"]);
+                Assert.Equal("4", ticket["Loai"]);
+                Assert.Equal(Lines(new[] { "Ổ cứng 1TB", "HD1", "Bad sector", "2", "0", "", "Cáp SATA", "Cái", "False", "2", "3", "4" }), ticket["HangHoa"]);
+                Assert.Equal(1.0, Held("Ổ cứng 1TB"));
+                Assert.Equal(0, TestData.Find<DataGridView>(main, "itemsGrid").Rows.Count);
+
+                TestData.Find<TabControl>(main, "tabControl04").SelectedIndex = 1;
+                TestData.Find<Button>(main, "btnWSendListSearch").PerformClick();
+                DataGridView sent = TestData.Find<DataGridView>(main, "warrantyGrid");
+                Assert.Equal(new[] { code, "" }, Column(sent, 4));
+                Assert.Equal("Công ty Minh Phát", sent.Rows[0].Cells[5].Value);
+                Assert.Equal(new[] { "", "Cáp SATA" }, Column(sent, 10));
+                ReadSlip(slips);
+                SelectRow(sent, 0);
+                MenuItem(main, "mnuWSendListPrint").PerformClick();
+                Assert.Contains("SoPhieu: " + code, slips[0]);
+                Assert.Contains("Công ty Minh Phát", slips[0]);
+                TestData.Answer<GhiChu>(note =>
+                {
+                    TestData.Find<TextBox>(note, "txtGhiChu").Text = "Hãng hẹn 7 ngày";
+                    TestData.Find<Button>(note, "btnLuu").PerformClick();
+                });
+                SelectRow(sent, 0);
+                MenuItem(main, "mnuWSendListNote").PerformClick();
+                Assert.Equal("Hãng hẹn 7 ngày", Row("SELECT GhiChu FROM BaoHanh_Gui")[0]);
+                ExcelImportTests.Export(main, "btnWSendListExport", file);
+                Assert.Contains("Cáp SATA", System.IO.File.ReadAllText(file));
+
+                Answer(messages, true, () => Answer(messages, true));
+                SelectRow(sent, 0);
+                MenuItem(main, "mnuWSendListDelete").PerformClick();
+                Assert.Null(Row("SELECT * FROM BaoHanh_Gui"));
+                Assert.Equal(3.0, Held("Ổ cứng 1TB"));
+                Assert.Equal("Không tìm thấy !", messages.Last());
+            }
+            finally
+            {
+                main.Close();
+            }
+        }
     }
 }
