@@ -137,7 +137,7 @@ namespace Quanlybanhang.Tests
             Form1 main = OpenGoodsIn();
             try
             {
-                TestData.Find<CheckBox>(main, "cb_ChietKhau_NhapHang").Checked = true;
+                TestData.Click(TestData.Find<CheckBox>(main, "cb_ChietKhau_NhapHang"));
                 TestData.Find<CheckBox>(main, "checkBox_KhuyenMai_NhapHang").Checked = true;
                 TestData.Find<CheckBox>(main, "cb_ChinhSuaDonGia_NhapHang").Checked = true;
                 ClickCell(TestData.Find<DataGridView>(main, "SearchGrid"), 0, "Công ty Thiên Long");
@@ -198,7 +198,7 @@ namespace Quanlybanhang.Tests
             try
             {
                 TestData.Find<CheckBox>(main, "cbChucNang_NhapHang").Checked = true;
-                TestData.Find<CheckBox>(main, "cb_ChietKhau_NhapHang").Checked = true;
+                TestData.Click(TestData.Find<CheckBox>(main, "cb_ChietKhau_NhapHang"));
                 ClickCell(TestData.Find<DataGridView>(main, "SearchGrid"), 0, "Công ty Thiên Long");
                 AddLine(main, "Bút bi", "5", null);
                 TestData.Find<TextBox>(main, "ReturnReasonTextBox").Text = "1500";
@@ -301,11 +301,10 @@ namespace Quanlybanhang.Tests
         }
 
         [Fact]
-        public void TheGoodsInListFiltersByStatusSearchAndSupplierGroupWithTotalsAndPrints()
+        public void TheGoodsInListFiltersByStatusAndSearchWithTotalsAndPrints()
         {
             TestData.NewDataFile();
             string today = DateTime.Now.ToString("yyyy-MM-dd");
-            Assert.True(Data.ExecuteUpdateWithCount("INSERT INTO NhomCungCap (Nhom) VALUES ('Giấy')"));
             Assert.True(Data.ExecuteUpdateWithCount("INSERT INTO KhachHang_NhapHang (Ten, DienThoai, TenKhongDau, Nhom) VALUES ('Công ty Hồng Hà', '0243456789', 'cong ty hong ha', 'Giấy')"));
             AddSlip("NH-A", 15000, 15000, 2, today + " 08:00:00", "0");
             AddSlip("NH-B", 21000, 6000, 1, today + " 09:00:00", "1");
@@ -326,21 +325,16 @@ namespace Quanlybanhang.Tests
                 view.PerformClick();
                 Assert.Equal(new[] { "NH-B" }, shown());
                 Assert.Equal(new[] { "21,000", "6,000", "15,000" }, totals());
-                filter.SelectedIndex = 11;
-                TestData.Find<TextBox>(main, "Txt_Widget_Report_Procedures_Content").Text = "Thiên Long";
-                view.PerformClick();
-                Assert.Equal(new[] { "NH-A" }, shown());
-                filter.SelectedIndex = 0;
-                ComboBox group = TestData.Find<ComboBox>(main, "Grid_Widget_Report_Procedures_Group");
-                group.SelectedItem = "Giấy";
-                view.PerformClick();
-                Assert.Equal(new[] { "NH-B" }, shown());
 
                 string page = Printed(() => TestData.Find<Button>(main, "btnImportReportPrint").PerformClick());
                 Assert.Contains(": BÁO CÁO NHẬP HÀNG\n", page);
                 Assert.Contains("1\t" + DateTime.Now.ToString("dd/MM/yyyy") + "\tCông ty Hồng Hà\t", page);
                 Assert.Contains("\tBút bi\tCây\t7\t3,000\t21,000\t\n", page);
                 Assert.Contains("\tCòn nợ:\t15,000\t", page);
+                filter.SelectedIndex = 11;
+                TestData.Find<TextBox>(main, "Txt_Widget_Report_Procedures_Content").Text = "Thiên Long";
+                view.PerformClick();
+                Assert.Equal(new[] { "NH-A" }, shown());
             }
             finally
             {

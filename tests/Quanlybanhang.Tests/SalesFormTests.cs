@@ -221,7 +221,7 @@ namespace Quanlybanhang.Tests
             try
             {
                 TestData.Find<CheckBox>(main, "checkBox_KhuyenMai_BanHang").Checked = true;
-                TestData.Find<CheckBox>(main, "cb_ChietKhau_BanHang").Checked = true;
+                TestData.Click(TestData.Find<CheckBox>(main, "cb_ChietKhau_BanHang"));
                 TestData.Find<ComboBox>(main, "discountTypeComboBox").SelectedIndex = 1;
                 TestData.Find<ComboBox>(main, "codeComboBox").SelectedItem = "Cửa hàng Bình Minh";
                 ClickCell(TestData.Find<DataGridView>(main, "ProductGrid"), 0, "Bút bi");
@@ -267,7 +267,7 @@ namespace Quanlybanhang.Tests
             Form1 main = MainWindowTests.LogInAndOpen("admin", "admin");
             try
             {
-                TestData.Find<CheckBox>(main, "cb_ChietKhau_BanHang").Checked = true;
+                TestData.Click(TestData.Find<CheckBox>(main, "cb_ChietKhau_BanHang"));
                 TestData.Find<TextBox>(main, "ProductCodeTextBox").Text = "Trần Thị Bình";
                 TestData.Find<TextBox>(main, "UnitTextBox").Text = "0912345678";
                 TestData.Find<TextBox>(main, "DiscountTextBox").Text = "5 Hai Bà Trưng";
