@@ -616,5 +616,92 @@ namespace Quanlybanhang.Tests
                 main.Close();
             }
         }
+
+        // Picks an item in the warranty stock form, types its quantity and adds it to the document.
+        private static void AddStockLine(NhapTuKhoHang form, string code, string quantity)
+        {
+            DataGridView goods = TestData.Find<DataGridView>(form, "datagrid_hanghoa");
+            DataGridViewRow row = goods.Rows.Cast<DataGridViewRow>().First(r => r.Cells[0].Value.ToString() == code);
+            goods.CurrentCell = row.Cells[0];
+            row.Selected = true;
+            TestData.Find<TextBox>(form, "txtDoanhThuThuc").Text = quantity;
+            TestData.Find<Button>(form, "but_nhaphangcu").PerformClick();
+        }
+
+        [Fact]
+        public void GoodsTakenIntoTheWarrantyStockAreListedEditedAndDeletedWithTheStockReversed()
+        {
+            TestData.NewDataFile();
+            Assert.True(Data.ExecuteUpdateWithCount("INSERT INTO HangHoa (Ma, DonViTinh, SoLuong) VALUES ('Chuột không dây', 'Cái', 10), ('Bàn phím', 'Cái', 4)"));
+            string file = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "qlbh-khobaohanh-" + Guid.NewGuid().ToString("N") + ".xls");
+            Form1 main = OpenWarrantyScreen();
+            try
+            {
+                TestData.Click(TestData.Find<Label>(main, "cbPhieuBaoHanhChitiet"));
+                Assert.Equal(3, TestData.Find<TabControl>(main, "tabControl01").SelectedIndex);
+                List<string> messages = new List<string>();
+                TestData.Answer<NhapTuKhoHang>(form =>
+                {
+                    AddStockLine(form, "Chuột không dây", "3");
+                    AddStockLine(form, "Bàn phím", "1");
+                    TestData.Find<TextBox>(form, "txt_thanhtien").Text = "Hàng trưng bày";
+                    Answer(messages, true);
+                    TestData.Find<Button>(form, "button6").PerformClick();
+                });
+                TestData.Find<Button>(main, "btnWStockImport").PerformClick();
+
+                Assert.Equal("Ban đã nhập hàng thành công.", messages.Last());
+                DataRow document = Row("SELECT * FROM PhieuNhapHang");
+                string code = document["SoChungTu"].ToString();
+                Assert.Equal("Chuột không dây---->3---->Bàn phím---->1", document["StrArr_HangHoaDieuChinh"]);
+                Assert.Equal("0", document["LoaiPhieu"]);
+                Assert.Equal(7.0, Convert.ToDouble(Row("SELECT SoLuong FROM HangHoa WHERE Ma = 'Chuột không dây'")[0]));
+                Assert.Equal(3.0, Held("Chuột không dây"));
+                Assert.Equal(1.0, Held("Bàn phím"));
+
+                TestData.Find<Button>(main, "btnWStockRefresh").PerformClick();
+                DataGridView documents = TestData.Find<DataGridView>(main, "exportGrid");
+                Assert.Equal(new[] { code, "", "" }, Column(documents, 4));
+                Assert.Equal(new[] { "Nhập", "", "" }, Column(documents, 5));
+                Assert.Equal(new[] { "", "Chuột không dây", "Bàn phím" }, Column(documents, 6));
+                Assert.Equal("Hàng trưng bày", documents.Rows[0].Cells[8].Value);
+
+                TestData.Answer<NhapTuKhoHang>(form =>
+                {
+                    DataGridView lines = TestData.Find<DataGridView>(form, "datagrid_donhang");
+                    Assert.Equal(new[] { "Chuột không dây", "Bàn phím" }, Column(lines, 0));
+                    lines.Rows.RemoveAt(1);
+                    AddStockLine(form, "Chuột không dây", "5");
+                    Answer(messages, true);
+                    TestData.Find<Button>(form, "button6").PerformClick();
+                });
+                SelectRow(documents, 0);
+                MenuItem(main, "mnuWStockEdit").PerformClick();
+                Assert.Equal("Chuột không dây---->5", Row("SELECT StrArr_HangHoaDieuChinh FROM PhieuNhapHang")[0]);
+                Assert.Equal(5.0, Convert.ToDouble(Row("SELECT SoLuong FROM HangHoa WHERE Ma = 'Chuột không dây'")[0]));
+                Assert.Equal(5.0, Held("Chuột không dây"));
+                Assert.Equal(0.0, Held("Bàn phím"));
+                Assert.Equal(new[] { "", "Chuột không dây" }, Column(documents, 6));
+
+                Assert.True(TestData.Find<CheckBox>(main, "cb_BaoHanh_TonKho_GhiChu").Checked);
+                TestData.Find<CheckBox>(main, "cb_BaoHanh_TonKho_GhiChu").Checked = false;
+                Assert.False(documents.Columns[8].Visible);
+                Assert.Equal(0L, Convert.ToInt64(Row("SELECT bool_BaoHanh_TonKho_GhiChu FROM CauHinh")[0]));
+                ExcelImportTests.Export(main, "btnWStockExport", file);
+                Assert.Contains("Chuột không dây", System.IO.File.ReadAllText(file));
+
+                Answer(messages, true, () => Answer(messages, true));
+                SelectRow(documents, 0);
+                MenuItem(main, "mnuWStockDelete").PerformClick();
+                Assert.Equal("Không có dữ liệu!", messages.Last());
+                Assert.Null(Row("SELECT * FROM PhieuNhapHang"));
+                Assert.Equal(10.0, Convert.ToDouble(Row("SELECT SoLuong FROM HangHoa WHERE Ma = 'Chuột không dây'")[0]));
+                Assert.Equal(0.0, Held("Chuột không dây"));
+            }
+            finally
+            {
+                main.Close();
+            }
+        }
     }
 }
