@@ -703,5 +703,47 @@ namespace Quanlybanhang.Tests
                 main.Close();
             }
         }
+
+        [Fact]
+        public void AReplacementIsTakenFromTheHeldStockAndRecordedBeforeTheTicketIsSaved()
+        {
+            TestData.NewDataFile();
+            Assert.True(Data.ExecuteUpdateWithCount("INSERT INTO HangHoa (Ma, DonViTinh, SoLuong, SoLuongGiu, BaoHanh) VALUES ('Máy in Canon', 'Cái', 5, 3, '12')"));
+            Assert.True(Data.ExecuteUpdateWithCount("INSERT INTO KhachHang (Ten, DienThoai) VALUES ('Nguyễn Văn An', '0901234567')"));
+            Assert.True(Data.ExecuteUpdateWithCount("UPDATE CauHinh SET str_ManHinhDoiMoiBaoHanh = '1'"));
+            Form1 main = OpenTicketScreen();
+            try
+            {
+                AddTicketLine(main, "Máy in Canon", "CN-1", "Hỏng nguồn", "1", "0");
+                TestData.Find<TextBox>(main, "ColorTextBox").Text = "1";
+                TestData.Find<CheckBox>(main, "rowCheckBox").Checked = true;
+                List<string> messages = new List<string>();
+                double heldAfterReplacement = -1;
+                TestData.Answer<DoiMoiBaoHanh>(form =>
+                {
+                    Assert.Equal(new[] { "Máy in Canon" }, Column(TestData.Find<DataGridView>(form, "dataGridView1"), 0));
+                    TestData.Find<TextBox>(form, "textBox3").Text = "Đổi máy mới";
+                    TestData.Find<Button>(form, "button2").PerformClick();
+                    heldAfterReplacement = Held("Máy in Canon");
+                    Answer(messages, false);
+                });
+                TestData.Find<Button>(main, "btnWReceiveSave").PerformClick();
+
+                Assert.Equal(2.0, heldAfterReplacement);
+                DataRow replacement = Row("SELECT * FROM BangHoaDon WHERE Loai = '6'");
+                Assert.Contains("Doimoibaohanh-1", replacement["Ma"].ToString());
+                Assert.Equal("0---->Máy in Canon---->Cái---->1---->0---->0---->12", replacement["HangHoa"]);
+                Assert.Equal("Đổi máy mới Doi may moi", replacement["TimKiem"]);
+                Assert.Equal(1L, Convert.ToInt64(replacement["MaKH"]));
+                Assert.Equal("3", Row("SELECT Loai FROM BaoHanh")[0]);
+                Assert.Equal(new[] { "Đã lưu hóa đơn! Bạn có muốn in hóa đơn không?" }, messages);
+                Assert.Equal(3.0, Held("Máy in Canon"));
+                Assert.Equal(5.0, Convert.ToDouble(Row("SELECT SoLuong FROM HangHoa WHERE Ma = 'Máy in Canon'")[0]));
+            }
+            finally
+            {
+                main.Close();
+            }
+        }
     }
 }
