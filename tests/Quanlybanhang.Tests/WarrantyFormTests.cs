@@ -705,6 +705,46 @@ namespace Quanlybanhang.Tests
         }
 
         [Fact]
+        public void OnlyTheCheckedStockDocumentsAreDeletedEachReversedByItsKindAndNoneCheckedIsRefused()
+        {
+            TestData.NewDataFile();
+            Assert.True(Data.ExecuteUpdateWithCount("INSERT INTO HangHoa (Ma, DonViTinh, SoLuong, SoLuongGiu) VALUES ('Chuột không dây', 'Cái', 8, 2), ('Bàn phím', 'Cái', 5, 0)"));
+            string now = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"), before = DateTime.Now.AddMinutes(-1).ToString("yyyy-MM-dd HH:mm:ss");
+            Assert.True(Data.ExecuteUpdateWithCount("INSERT INTO PhieuNhapHang VALUES ('A/1', '" + now.Substring(0, 10) + "', 'admin', 1, '" + now + "', 'Chuột không dây---->2', '', '@', '0'), "
+                + "('B/2', '" + now.Substring(0, 10) + "', 'admin', 2, '" + before + "', 'Bàn phím---->1', '', '@', '1')"));
+            Form1 main = OpenWarrantyScreen();
+            try
+            {
+                TestData.Click(TestData.Find<Label>(main, "cbPhieuBaoHanhChitiet"));
+                TestData.Find<Button>(main, "btnWStockRefresh").PerformClick();
+                DataGridView documents = TestData.Find<DataGridView>(main, "exportGrid");
+                Assert.Equal(new[] { "A/1", "", "B/2", "" }, Column(documents, 4));
+                ClickCell(documents, 0, 0);
+                Assert.Equal("False", documents.Rows[0].Cells[9].Value);
+                List<string> messages = new List<string>();
+                Answer(messages, true);
+                TestData.Find<Button>(main, "btnWStockDeleteChecked").PerformClick();
+
+                Assert.Equal("Bạn có chắc chắn muốn xóa các hóa đơn đã chọn?", messages.Last());
+                Assert.Equal("A/1", Row("SELECT group_concat(SoChungTu) FROM PhieuNhapHang")[0]);
+                Assert.Equal(new[] { "A/1", "" }, Column(documents, 4));
+                Assert.Equal(1.0, Held("Bàn phím"));
+                Assert.Equal(4.0, Convert.ToDouble(Row("SELECT SoLuong FROM HangHoa WHERE Ma = 'Bàn phím'")[0]));
+                Assert.Equal(2.0, Held("Chuột không dây"));
+
+                ClickCell(documents, 0, 0);
+                Answer(messages, true);
+                TestData.Find<Button>(main, "btnWStockDeleteChecked").PerformClick();
+                Assert.Equal("Chưa chọn hóa đơn nào!", messages.Last());
+                Assert.NotNull(Row("SELECT * FROM PhieuNhapHang"));
+            }
+            finally
+            {
+                main.Close();
+            }
+        }
+
+        [Fact]
         public void AReplacementIsTakenFromTheHeldStockAndRecordedBeforeTheTicketIsSaved()
         {
             TestData.NewDataFile();
