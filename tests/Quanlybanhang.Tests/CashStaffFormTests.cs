@@ -538,6 +538,55 @@ namespace Quanlybanhang.Tests
         }
 
         [Fact]
+        public void TheGroupMenuRenamesAGroupAndDeletesOnlyOneThatIsNotTheManagersAndHasNoStaff()
+        {
+            TestData.NewDataFile();
+            Execute("INSERT INTO group_users (name) VALUES ('Kho')");
+            Execute("INSERT INTO group_users (name) VALUES ('Tạm')");
+            Execute("INSERT INTO users (id, name, group_users, password) VALUES ('k1', 'Thủ kho', 'Kho', '123')");
+            List<string> stray = new List<string>();
+            Timer guard = CloseStrayDialogs(stray);
+            Form1 main = MainWindowTests.LogInAndOpen("admin", "admin");
+            try
+            {
+                TestData.Click(TestData.Find<Label>(main, "lblEmployeeTab"));
+                DataGridView groups = TestData.Find<DataGridView>(main, "EmployeeGrid");
+                SelectRow(groups, Array.IndexOf(Column(groups, 0), "Tạm"));
+                TestData.Answer<NhomNhanVien>(form =>
+                {
+                    TestData.Find<TextBox>(form, "txtTen").Text = "Thời vụ";
+                    TestData.Find<Button>(form, "btnLuu").PerformClick();
+                });
+                ClickMenu(main, "mnuGroupEdit");
+                Assert.Equal(new[] { "Tất cả", "Administrator", "Kho", "Thời vụ" }, Column(groups, 0));
+
+                SelectRow(groups, Array.IndexOf(Column(groups, 0), "Administrator"));
+                Func<string> refusal = AnswerMessage();
+                ClickMenu(main, "mnuGroupDelete");
+                Assert.Equal("Bạn không thể xóa nhóm Quản trị hệ thống cả.", refusal());
+                SelectRow(groups, Array.IndexOf(Column(groups, 0), "Kho"));
+                TestData.Answer<ThongBao>(question =>
+                {
+                    refusal = AnswerMessage();
+                    TestData.Find<Button>(question, "btnDongY").PerformClick();
+                });
+                ClickMenu(main, "mnuGroupDelete");
+                Assert.Equal("Cần xóa hết người dùng pần mềm trong nhóm này trước khi thực hiện lệnh này.", refusal());
+                SelectRow(groups, Array.IndexOf(Column(groups, 0), "Thời vụ"));
+                TestData.Answer<ThongBao>(question => TestData.Find<Button>(question, "btnDongY").PerformClick());
+                ClickMenu(main, "mnuGroupDelete");
+                Assert.Empty(stray);
+                Assert.Equal(new[] { "Tất cả", "Administrator", "Kho" }, Column(groups, 0));
+                Assert.Equal(new[] { "Administrator", "Kho" }, Query("SELECT name FROM group_users ORDER BY name").Rows.Cast<DataRow>().Select(r => r[0].ToString()).ToArray());
+            }
+            finally
+            {
+                guard.Stop();
+                main.Close();
+            }
+        }
+
+        [Fact]
         public void TheChangeLogFindsAnActionByFieldAndDateAndDeletesTheCheckedOnes()
         {
             TestData.NewDataFile();

@@ -534,7 +534,7 @@ namespace Quanlybanhang.Tests
         }
 
         [Fact]
-        public void TheInvoiceListRefusesAPaidInvoiceAndAGroupWithoutTheDebtPermission()
+        public void TheInvoiceListPaysAnOwedInvoiceAndRefusesAPaidOneAndAGroupWithoutTheDebtPermission()
         {
             TestData.NewDataFile();
             AddCustomer();
@@ -555,17 +555,27 @@ namespace Quanlybanhang.Tests
                 AnswerMessage(messages, 0);
                 Select(invoices, 14, "HD1");
                 MenuItem(main, "salesReportPayItem").PerformClick();
-                string total = null;
+                string total = null, saved = null;
                 TestData.Answer<ThanhToan>(pay =>
                 {
                     total = TestData.Find<TextBox>(pay, "TotalTextBox").Text;
-                    TestData.Find<Button>(pay, "buttonCancel").PerformClick();
+                    TextBox paid = TestData.Find<TextBox>(pay, "textBoxPhone");
+                    paid.Text = "300000";
+                    Press(paid, Keys.Return);
+                    TestData.Answer<ThongBao>(dialog =>
+                    {
+                        saved = dialog.Controls["lblNoiDung"].Text;
+                        TestData.Find<Button>(dialog, "btnDongY").PerformClick();
+                    });
+                    TestData.Find<Button>(pay, "btnPay").PerformClick();
                 });
                 Select(invoices, 14, "HD2");
                 MenuItem(main, "salesReportPayItem").PerformClick();
                 Assert.Equal("Hóa đơn này đã được thanh toán đủ!", messages[0]);
                 Assert.Equal("300,000", total);
-                Assert.Equal(0L, Data().ExecuteQuery("SELECT COUNT(*) FROM BangHoaDon WHERE Loai = '3'").Rows[0][0]);
+                Assert.Equal("Đã lưu!", saved);
+                Assert.Equal(new object[] { 300000L, "2" }, Data().ExecuteQuery("SELECT DaTra, Loai FROM BangHoaDon WHERE Ma = 'HD2'").Rows[0].ItemArray);
+                Assert.Equal(1L, Data().ExecuteQuery("SELECT COUNT(*) FROM BangHoaDon WHERE Loai = '3'").Rows[0][0]);
             }
             finally
             {
