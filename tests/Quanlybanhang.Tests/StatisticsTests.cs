@@ -172,6 +172,7 @@ namespace Quanlybanhang.Tests
             TestData.NewDataFile();
             Sql("INSERT INTO HangHoa (Ma, DonViTinh, GiaBan1, SoLuong, GiaMua) VALUES ('Bút bi', 'Cây', 5000, 50, 3000), ('Vở', 'Quyển', 10000, 50, 8000)",
                 "INSERT INTO KhachHang (Ten) VALUES ('Nguyễn Văn An'), ('Trần Thị Tư')",
+                "INSERT INTO KhachHang_NhapHang (Ten) VALUES ('Công ty Thiên Long'), ('Công ty Hồng Hà')",
                 "INSERT INTO users (id, name, group_users, password) VALUES ('nv1', 'Nguyễn Văn Một', 'Administrator', '1')");
             DateTime today = DateTime.Today;
             Form1 main = LogIn("admin", "admin");
@@ -208,6 +209,15 @@ namespace Quanlybanhang.Tests
                 Assert.Equal(new[] { "1|Vở|6|57000", "2|Bút bi|1|5000" }, Shown(main, "dgvDetail"));
                 Assert.Equal("62,000", Text(main, "txtDetailTotal"));
                 Assert.Equal("7", Text(main, "txtDetailSum"));
+                // The picker takes a customer (code, name): the view and its print keep to that customer's sales.
+                TextBox customerCode = TestData.Find<TextBox>(main, "txtProductCode");
+                customerCode.Text = "2";
+                typeof(Control).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(customerCode, new object[] { new KeyEventArgs(Keys.Return) });
+                Assert.Equal("Trần Thị Tư", Text(main, "txtProductName"));
+                page = Printed(() => Press(main, "btnStatsProductPrint"));
+                Assert.Equal(new[] { "1|Vở|3|27000" }, Shown(main, "dgvDetail"));
+                Assert.Equal(new[] { "Trần Thị Tư", "27,000", "DOANH SỐ THEO HÀNG HÓA" }, new[] { "TenKH", "TongTien", "TenPhieu" }.Select(p => Param(page, p)));
+                Assert.Contains("1\t\t3\tVở\t\t\t\t\t\t27,000\t", page.Split('\n'));
 
                 TestData.Click(TestData.Find<Label>(main, "lblMenu2"));
                 Show(main, "dateTimePicker6", today);
@@ -215,6 +225,9 @@ namespace Quanlybanhang.Tests
                 Press(main, "entryFocusBox");
                 Assert.Equal(new[] { "1|admin|Quản trị|35000", "2|nv1|Nguyễn Văn Một|27000" }, Shown(main, "dataGridView4"));
                 Assert.Equal("62,000", Text(main, "label161"));
+                page = Printed(() => Press(main, "btnStatsStaffPrint"));
+                Assert.Equal(new[] { "DOANH SỐ THEO NHÂN VIÊN", "62,000" }, new[] { "TenPhieu", "TongTien" }.Select(p => Param(page, p)));
+                Assert.Contains("2\t\tNguyễn Văn Một\tnv1\t\t\t\t\t\t27,000\t", page.Split('\n'));
                 Assert.Empty(stray);
             }
             finally
