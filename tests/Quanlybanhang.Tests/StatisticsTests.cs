@@ -125,6 +125,13 @@ namespace Quanlybanhang.Tests
             return page;
         }
 
+        // A print's title and total.
+        private static string[] Printed(Form1 main, string button)
+        {
+            string page = Printed(() => Press(main, button));
+            return new[] { Param(page, "TenPhieu"), Param(page, "TongTien") };
+        }
+
         private static string Param(string page, string name)
         {
             return page.Split('\n').First(l => l.StartsWith(name + ": ")).Substring(name.Length + 2);
@@ -274,6 +281,7 @@ namespace Quanlybanhang.Tests
                 Press(main, "btnProfitCustomerView");
                 Assert.Equal(new[] { "1|2|Chị Tư|77000|24000|53000", "2|1|Anh Ba|35000|26000|9000" }, Shown(main, "typeResultGrid"));
                 Assert.Equal("62,000", Text(main, "typeTotalBox"));
+                Assert.Equal(new[] { "LỢI NHUẬN THEO KHÁCH HÀNG", "62,000" }, Printed(main, "btnProfitCustomerPrint"));
 
                 views.SelectedIndex = 2;
                 Show(main, "fromPicker", from);
@@ -281,6 +289,7 @@ namespace Quanlybanhang.Tests
                 Press(main, "btnProfitStaffView");
                 Assert.Equal(new[] { "1|admin|Quản trị|85000|26000|59000", "2|nv1|Nguyễn Văn Một|27000|24000|3000" }, Shown(main, "resultGrid"));
                 Assert.Equal("62,000", Text(main, "totalBox"));
+                Assert.Equal(new[] { "LỢI NHUẬN THEO NHÂN VIÊN", "62,000" }, Printed(main, "btnProfitStaffPrint"));
 
                 views.SelectedIndex = 3;
                 ComboBox period = TestData.Find<ComboBox>(main, "cb_thongkeCommand");
@@ -290,12 +299,14 @@ namespace Quanlybanhang.Tests
                 Press(main, "btnProfitYearView");
                 Assert.Equal(new[] { "2024|162000|80000|82000", "2023|10000|8000|2000" }, Shown(main, "reportGrid4"));
                 Assert.Equal("84,000", Text(main, "totalTextBox"));
+                Assert.Equal(new[] { "BÁO CÁO LỢI NHUẬN", "84,000" }, Printed(main, "btnProfitYearPrint"));
                 period.SelectedIndex = 1;
                 Show(main, "monthFromPicker", new DateTime(2024, 2, 1));
                 Show(main, "monthToPicker", new DateTime(2024, 4, 1));
                 Press(main, "btnProfitMonthView");
                 Assert.Equal(new[] { "04/2024|50000|30000|20000", "03/2024|112000|50000|62000", "02/2024|0|0|0" }, Shown(main, "reportGrid4"));
                 Assert.Equal("82,000", Text(main, "totalTextBox"));
+                Assert.Equal(new[] { "BÁO CÁO LỢI NHUẬN", "82,000" }, Printed(main, "btnProfitMonthPrint"));
                 period.SelectedIndex = 2;
                 Show(main, "dtpk_thongke_tungay", from);
                 Show(main, "dtpk_thongke_denngay", to);
@@ -306,6 +317,7 @@ namespace Quanlybanhang.Tests
                 Assert.Contains("|||||||Khuyến mại : 10 % |3,000", days);
                 Assert.Contains("|||||||Tiền đã trả Tổng|-2,000", days);
                 Assert.Equal("62,000", Text(main, "lbl_thongke_tongtien"));
+                Assert.Equal(new[] { "BÁO CÁO LỢI NHUẬN", "62,000" }, Printed(main, "btnProfitDayPrint"));
                 Assert.Empty(stray);
             }
             finally
