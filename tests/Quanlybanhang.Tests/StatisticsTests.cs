@@ -206,6 +206,7 @@ namespace Quanlybanhang.Tests
                 Assert.Contains("1\t\tNguyễn Văn An\t1\t\t\t\t\t\t35,000\t", page.Split('\n'));
 
                 TestData.Find<ComboBox>(main, "cboSummaryFilter").SelectedItem = "nv1";
+                Assert.Equal("Nguyễn Văn Một", Text(main, "txt_tk_g_tel_filter_from"));
                 Press(main, "btnFirst");
                 Assert.Equal(new[] { "1|2|Trần Thị Tư|27000" }, Shown(main, "dgvSummary"));
 

@@ -271,8 +271,21 @@ namespace Quanlybanhang.Tests
                 TestData.Find<ComboBox>(main, "cbB_BanHang_tonghop").SelectedIndex = 1;
                 TestData.Find<ComboBox>(main, "comboBox_kieu_cn_KH").SelectedIndex = 1;
                 TestData.Find<Button>(main, "pb_NhanVienBanHang").PerformClick();
+                // The sales screen's price edit, print-directly, printer type, menu-group and payment-window options.
+                TestData.Find<CheckBox>(main, "cb_ChinhSuaDonGia").Checked = true;
+                TestData.Find<CheckBox>(main, "cb_CauHinhInHoaDon_InTrucTienRaGiay").Checked = true;
+                TestData.Find<ComboBox>(main, "cb_CauHinhInHoaDon_LoaiMayIn").SelectedIndex = 1;
+                bool menuGroup = !TestData.Find<CheckBox>(main, "chkSalesMenuGroup").Checked;
+                TestData.Find<CheckBox>(main, "chkSalesMenuGroup").Checked = menuGroup;
+                TestData.Find<CheckBox>(main, "cbChucNang_BanHang").Checked = true;
 
                 main = Restart(main, data);
+                Assert.True(TestData.Find<CheckBox>(main, "cb_ChinhSuaDonGia").Checked);
+                Assert.False(TestData.Find<TextBox>(main, "PriceTextBox").ReadOnly);
+                Assert.True(TestData.Find<CheckBox>(main, "cb_CauHinhInHoaDon_InTrucTienRaGiay").Checked);
+                Assert.Equal(1, TestData.Find<ComboBox>(main, "cb_CauHinhInHoaDon_LoaiMayIn").SelectedIndex);
+                Assert.Equal(menuGroup, TestData.Find<CheckBox>(main, "chkSalesMenuGroup").Checked);
+                Assert.True(TestData.Find<CheckBox>(main, "cbChucNang_BanHang").Checked);
 
                 string[,] hidden = { { "orderGrid", "3", "cb_refresh_MaNhanVien" }, { "ImportOrdersGrid", "17", "cb_BaoCao_GhiChu_NhapHang" }, { "customerGrid", "7", "saleEmailCheckBox" } };
                 for (int i = 0; i < hidden.GetLength(0); i++)
@@ -294,6 +307,7 @@ namespace Quanlybanhang.Tests
             finally
             {
                 main.Close();
+                Form1.bool_ManHinhThanhToan_BanHang = false;
             }
         }
 
