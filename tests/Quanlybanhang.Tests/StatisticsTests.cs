@@ -125,6 +125,13 @@ namespace Quanlybanhang.Tests
             return page;
         }
 
+        // A print's title and total.
+        private static string[] Printed(Form1 main, string button)
+        {
+            string page = Printed(() => Press(main, button));
+            return new[] { Param(page, "TenPhieu"), Param(page, "TongTien") };
+        }
+
         private static string Param(string page, string name)
         {
             return page.Split('\n').First(l => l.StartsWith(name + ": ")).Substring(name.Length + 2);
@@ -172,6 +179,7 @@ namespace Quanlybanhang.Tests
             TestData.NewDataFile();
             Sql("INSERT INTO HangHoa (Ma, DonViTinh, GiaBan1, SoLuong, GiaMua) VALUES ('Bút bi', 'Cây', 5000, 50, 3000), ('Vở', 'Quyển', 10000, 50, 8000)",
                 "INSERT INTO KhachHang (Ten) VALUES ('Nguyễn Văn An'), ('Trần Thị Tư')",
+                "INSERT INTO KhachHang_NhapHang (Ten) VALUES ('Công ty Thiên Long'), ('Công ty Hồng Hà')",
                 "INSERT INTO users (id, name, group_users, password) VALUES ('nv1', 'Nguyễn Văn Một', 'Administrator', '1')");
             DateTime today = DateTime.Today;
             Form1 main = LogIn("admin", "admin");
@@ -198,6 +206,7 @@ namespace Quanlybanhang.Tests
                 Assert.Contains("1\t\tNguyễn Văn An\t1\t\t\t\t\t\t35,000\t", page.Split('\n'));
 
                 TestData.Find<ComboBox>(main, "cboSummaryFilter").SelectedItem = "nv1";
+                Assert.Equal("Nguyễn Văn Một", Text(main, "txt_tk_g_tel_filter_from"));
                 Press(main, "btnFirst");
                 Assert.Equal(new[] { "1|2|Trần Thị Tư|27000" }, Shown(main, "dgvSummary"));
 
@@ -208,6 +217,15 @@ namespace Quanlybanhang.Tests
                 Assert.Equal(new[] { "1|Vở|6|57000", "2|Bút bi|1|5000" }, Shown(main, "dgvDetail"));
                 Assert.Equal("62,000", Text(main, "txtDetailTotal"));
                 Assert.Equal("7", Text(main, "txtDetailSum"));
+                // The picker takes a customer (code, name): the view and its print keep to that customer's sales.
+                TextBox customerCode = TestData.Find<TextBox>(main, "txtProductCode");
+                customerCode.Text = "2";
+                typeof(Control).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(customerCode, new object[] { new KeyEventArgs(Keys.Return) });
+                Assert.Equal("Trần Thị Tư", Text(main, "txtProductName"));
+                page = Printed(() => Press(main, "btnStatsProductPrint"));
+                Assert.Equal(new[] { "1|Vở|3|27000" }, Shown(main, "dgvDetail"));
+                Assert.Equal(new[] { "Trần Thị Tư", "27,000", "DOANH SỐ THEO HÀNG HÓA" }, new[] { "TenKH", "TongTien", "TenPhieu" }.Select(p => Param(page, p)));
+                Assert.Contains("1\t\t3\tVở\t\t\t\t\t\t27,000\t", page.Split('\n'));
 
                 TestData.Click(TestData.Find<Label>(main, "lblMenu2"));
                 Show(main, "dateTimePicker6", today);
@@ -215,6 +233,9 @@ namespace Quanlybanhang.Tests
                 Press(main, "entryFocusBox");
                 Assert.Equal(new[] { "1|admin|Quản trị|35000", "2|nv1|Nguyễn Văn Một|27000" }, Shown(main, "dataGridView4"));
                 Assert.Equal("62,000", Text(main, "label161"));
+                page = Printed(() => Press(main, "btnStatsStaffPrint"));
+                Assert.Equal(new[] { "DOANH SỐ THEO NHÂN VIÊN", "62,000" }, new[] { "TenPhieu", "TongTien" }.Select(p => Param(page, p)));
+                Assert.Contains("2\t\tNguyễn Văn Một\tnv1\t\t\t\t\t\t27,000\t", page.Split('\n'));
                 Assert.Empty(stray);
             }
             finally
@@ -261,6 +282,7 @@ namespace Quanlybanhang.Tests
                 Press(main, "btnProfitCustomerView");
                 Assert.Equal(new[] { "1|2|Chị Tư|77000|24000|53000", "2|1|Anh Ba|35000|26000|9000" }, Shown(main, "typeResultGrid"));
                 Assert.Equal("62,000", Text(main, "typeTotalBox"));
+                Assert.Equal(new[] { "LỢI NHUẬN THEO KHÁCH HÀNG", "62,000" }, Printed(main, "btnProfitCustomerPrint"));
 
                 views.SelectedIndex = 2;
                 Show(main, "fromPicker", from);
@@ -268,6 +290,7 @@ namespace Quanlybanhang.Tests
                 Press(main, "btnProfitStaffView");
                 Assert.Equal(new[] { "1|admin|Quản trị|85000|26000|59000", "2|nv1|Nguyễn Văn Một|27000|24000|3000" }, Shown(main, "resultGrid"));
                 Assert.Equal("62,000", Text(main, "totalBox"));
+                Assert.Equal(new[] { "LỢI NHUẬN THEO NHÂN VIÊN", "62,000" }, Printed(main, "btnProfitStaffPrint"));
 
                 views.SelectedIndex = 3;
                 ComboBox period = TestData.Find<ComboBox>(main, "cb_thongkeCommand");
@@ -277,12 +300,14 @@ namespace Quanlybanhang.Tests
                 Press(main, "btnProfitYearView");
                 Assert.Equal(new[] { "2024|162000|80000|82000", "2023|10000|8000|2000" }, Shown(main, "reportGrid4"));
                 Assert.Equal("84,000", Text(main, "totalTextBox"));
+                Assert.Equal(new[] { "BÁO CÁO LỢI NHUẬN", "84,000" }, Printed(main, "btnProfitYearPrint"));
                 period.SelectedIndex = 1;
                 Show(main, "monthFromPicker", new DateTime(2024, 2, 1));
                 Show(main, "monthToPicker", new DateTime(2024, 4, 1));
                 Press(main, "btnProfitMonthView");
                 Assert.Equal(new[] { "04/2024|50000|30000|20000", "03/2024|112000|50000|62000", "02/2024|0|0|0" }, Shown(main, "reportGrid4"));
                 Assert.Equal("82,000", Text(main, "totalTextBox"));
+                Assert.Equal(new[] { "BÁO CÁO LỢI NHUẬN", "82,000" }, Printed(main, "btnProfitMonthPrint"));
                 period.SelectedIndex = 2;
                 Show(main, "dtpk_thongke_tungay", from);
                 Show(main, "dtpk_thongke_denngay", to);
@@ -293,6 +318,7 @@ namespace Quanlybanhang.Tests
                 Assert.Contains("|||||||Khuyến mại : 10 % |3,000", days);
                 Assert.Contains("|||||||Tiền đã trả Tổng|-2,000", days);
                 Assert.Equal("62,000", Text(main, "lbl_thongke_tongtien"));
+                Assert.Equal(new[] { "BÁO CÁO LỢI NHUẬN", "62,000" }, Printed(main, "btnProfitDayPrint"));
                 Assert.Empty(stray);
             }
             finally
