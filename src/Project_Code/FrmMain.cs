@@ -399,9 +399,11 @@ namespace Quanlybanhang
             CustomerGrid.Rows.Clear();
             object[] row3 = new object[] { static_str_mauday };
             int icre4 = CustomerGrid.Rows.Add(row3);
+            CustomerGrid.CurrentCell = CustomerGrid.Rows[icre4].Cells[0];
             SupplierGrid.Rows.Clear();
             object[] row4 = new object[] { static_str_mauday };
-            SupplierGrid.Rows.Add(row4);
+            int icre5 = SupplierGrid.Rows.Add(row4);
+            SupplierGrid.CurrentCell = SupplierGrid.Rows[icre5].Cells[0];
             try
             {
                 resultTable = dataAccess.ExecuteQuery("SELECT Ten FROM NhomHang");

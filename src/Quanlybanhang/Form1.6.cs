@@ -41,7 +41,7 @@ namespace Quanlybanhang
                 {
                     if (itemsTable.Rows[rowIndex][3].ToString().Contains(RemoveVietnameseDiacritics(textSearchKeyword.Text).ToLower()))
                     {
-                        if (SupplierGrid.CurrentRow.Cells[0].Value.ToString() == Resources.StringPool.ReadString(66525))
+                        if (SupplierGrid.CurrentRow.Cells[0].Value.ToString() == Resources.StringPool.ReadString(68809))
                         {
                             ItemGrid.Rows.Add(itemsTable.Rows[rowIndex][0].ToString(), itemsTable.Rows[rowIndex][1].ToString(), itemsTable.Rows[rowIndex][2].ToString());
                         }
@@ -100,7 +100,7 @@ namespace Quanlybanhang
                 {
                     if (itemsTable.Rows[rowIndex][3].ToString().Contains(RemoveVietnameseDiacritics(textSearchCategory.Text).ToLower()))
                     {
-                        if (CustomerGrid.CurrentRow.Cells[0].Value.ToString() == Resources.StringPool.ReadString(66525))
+                        if (CustomerGrid.CurrentRow.Cells[0].Value.ToString() == Resources.StringPool.ReadString(68809))
                         {
                             ProductGrid.Rows.Add(itemsTable.Rows[rowIndex][0].ToString(), itemsTable.Rows[rowIndex][1].ToString(), itemsTable.Rows[rowIndex][2].ToString());
                         }

@@ -2542,6 +2542,7 @@ namespace Quanlybanhang
             this.lblCustomerSearch.TextAlign = ContentAlignment.MiddleLeft;
             this.textSearchCustomer.Name = "textSearchCustomer";
             this.textSearchCustomer.SetBounds(76, 40, 200, 22);
+            this.textSearchCustomer.TextChanged += new EventHandler(this.OnCustomerSearchChanged);
             this.checkAllCustomers.Name = "checkAllCustomers";
             this.checkAllCustomers.SetBounds(6, 6, 26, 22);
             this.checkAllCustomers.Name = Resources.StringPool.ReadString(64872);

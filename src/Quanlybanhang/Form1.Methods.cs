@@ -71,5 +71,11 @@ namespace Quanlybanhang
             }
             customerGrid.ClearSelection();
         }
+
+        // The customer list's search box, as OnFilterChanged is for the suppliers' searchTextBox6.
+        private void OnCustomerSearchChanged(object sender, EventArgs e)
+        {
+            ReloadCustomerGrid();
+        }
     }
 }

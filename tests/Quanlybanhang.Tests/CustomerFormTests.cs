@@ -238,6 +238,12 @@ namespace Quanlybanhang.Tests
                 DataGridView groups = TestData.Find<DataGridView>(main, "filterGrid");
                 ClickRow(groups, RowOf(groups, 0, "Khách buôn"));
                 Assert.Equal(new[] { "Phạm Thị Dung" }, Column(TestData.Find<DataGridView>(main, "customerGrid"), 2));
+
+                // Deleted, the group frees its members.
+                Assert.StartsWith("Bạn có chắc chắn muốn xóa", Messages(TestData.Find<Button>(main, "btnCustomerGroupDelete").PerformClick).Single());
+                Assert.Equal(new[] { "[ Tất cả ]" }, Column(groups, 0));
+                Assert.Empty(Query("SELECT * FROM KhachHang_Nhom").Rows);
+                Assert.Equal("", Query("SELECT Nhom FROM KhachHang WHERE Ten='Phạm Thị Dung'").Rows[0][0]);
             }
             finally
             {
@@ -324,6 +330,10 @@ namespace Quanlybanhang.Tests
             try
             {
                 TestData.Click(TestData.Find<Label>(main, "label12"));
+                TextBox search = TestData.Find<TextBox>(main, "textSearchCustomer");
+                search.Text = "bình";
+                Assert.Equal(new[] { "Trần Thị Bình" }, Column(TestData.Find<DataGridView>(main, "customerGrid"), 2));
+                search.Text = "";
                 Button delete = TestData.Find<Button>(main, "btnCustomerDelete");
                 Assert.Equal(new[] { "Bạn chưa chọn gì" }, Messages(delete.PerformClick));
                 Assert.Equal(2, Query("SELECT * FROM KhachHang").Rows.Count);
@@ -410,6 +420,15 @@ namespace Quanlybanhang.Tests
                 Assert.EndsWith("|Công ty Hòa Phát", shown);
                 Assert.Equal("Phố Huế, Hà Nội", Query("SELECT DiaChi FROM KhachHang_NhapHang WHERE Ma = 1").Rows[0][0]);
                 Assert.Equal("Phố Huế, Hà Nội", suppliers.Rows[RowOf(suppliers, 2, "Công ty Hòa Phát")].Cells[6].Value);
+                // The list's menu (A.cs EditCustomer) opens the same window.
+                TestData.Answer<KhachHang_Form>(form =>
+                {
+                    TestData.Find<TextBox>(form, "txtDienThoai").Text = "0243999";
+                    TestData.Find<Button>(form, "btnLuu").PerformClick();
+                });
+                suppliers.CurrentCell = suppliers.Rows[RowOf(suppliers, 2, "Công ty Hòa Phát")].Cells[1];
+                ((ToolStripMenuItem)typeof(Form1).GetField("mnuSupplierEdit", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(main)).PerformClick();
+                Assert.Equal("0243999", Query("SELECT DienThoai FROM KhachHang_NhapHang WHERE Ma = 1").Rows[0][0]);
 
                 TextBox search = TestData.Find<TextBox>(main, "searchTextBox6");
                 search.Text = "cong ty";
@@ -457,6 +476,15 @@ namespace Quanlybanhang.Tests
                 DataGridView suppliers = TestData.Find<DataGridView>(main, "ThirdCheckGrid");
                 ClickRow(groups, 1);
                 Assert.Equal(new[] { "Thép Việt Nhật" }, Column(suppliers, 2));
+
+                TestData.Answer<NhomKhachHang>(form =>
+                {
+                    TestData.Find<TextBox>(form, "txtTen").Text = "Thép xây dựng";
+                    TestData.Find<Button>(form, "btnLuu").PerformClick();
+                });
+                TestData.Find<Button>(main, "btnSupplierGroupEdit").PerformClick();
+                Assert.Equal(new[] { "[ Tất cả ]", "Thép xây dựng" }, Column(groups, 0));
+                Assert.Equal("Thép xây dựng", Query("SELECT Nhom FROM KhachHang_NhapHang WHERE Ten = 'Thép Việt Nhật'").Rows[0][0]);
 
                 groups.CurrentCell = groups.Rows[1].Cells[0];
                 groups.CurrentRow.Selected = true;

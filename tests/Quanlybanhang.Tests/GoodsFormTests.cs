@@ -81,6 +81,11 @@ namespace Quanlybanhang.Tests
             return page.Split('\n').First(l => l.StartsWith(name + ": ")).Substring(name.Length + 2);
         }
 
+        private static ToolStripMenuItem MenuItem(Form1 main, string name)
+        {
+            return (ToolStripMenuItem)typeof(Form1).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(main);
+        }
+
         private static Resources.OleDbDataAccessBase Data
         {
             get { return new Resources.OleDbDataAccessBase(); }
@@ -232,6 +237,63 @@ namespace Quanlybanhang.Tests
             }
         }
 
+        // The group list's menu (Form1.6.cs OnEditGroupClick2, OnDeleteGroupClick) renames and deletes as the buttons do.
+        [Fact]
+        public void TheGroupListsMenuRenamesAndDeletesAGroup()
+        {
+            TestData.NewDataFile();
+            AddGoods();
+            Form1 main = OpenGoodsScreen();
+            try
+            {
+                DataGridView groups = TestData.Find<DataGridView>(main, "dgvSelected");
+                TestData.Answer<NhomSanPham>(form =>
+                {
+                    TestData.Find<TextBox>(form, "txtTenNhom").Text = "Bút viết";
+                    TestData.Find<Button>(form, "btnLuu").PerformClick();
+                });
+                SelectRow(groups, 0, "Bút");
+                MenuItem(main, "cm06EditGroup").PerformClick();
+                Assert.Equal("Bút viết", Product("Bút bi")["Nhom"]);
+
+                SelectRow(groups, 0, "Bút viết");
+                Assert.StartsWith("Bạn có chắc chắn muốn xóa", Message(() => MenuItem(main, "cm06DeleteGroup").PerformClick()));
+                Assert.Equal(new[] { Form1.static_str_mauday, "Giấy" }, Column(groups, 0));
+                Assert.Equal("", Product("Bút bi")["Nhom"]);
+            }
+            finally
+            {
+                main.Close();
+            }
+        }
+
+        // With the group lists switched on for the sales and goods-in pickers (Form1.6.cs RefreshSalesGrid,
+        // RefreshPurchaseGrid), a group lists its products and the first row ("Tất cả") every product.
+        [Fact]
+        public void TheGroupListsOfTheSalesAndGoodsInPickersFilterTheirProducts()
+        {
+            TestData.NewDataFile();
+            AddGoods();
+            Assert.True(Data.ExecuteUpdateWithCount("UPDATE CauHinh SET bool_NhomThucDon_BanHang = 1, bool_NhomSanPham_NhapHang = 1"));
+            Form1 main = MainWindowTests.LogInAndOpen("admin", "admin");
+            try
+            {
+                foreach (string[] picker in new[] { new[] { "CustomerGrid", "ProductGrid" }, new[] { "SupplierGrid", "ItemGrid" } })
+                {
+                    DataGridView groups = TestData.Find<DataGridView>(main, picker[0]), products = TestData.Find<DataGridView>(main, picker[1]);
+                    ClickCell(groups, "OnCellClick", 0, 0, "Giấy");
+                    Assert.Equal(new[] { "Giấy in A4", "Vở 96 trang" }, Column(products, 0).OrderBy(n => n).ToArray());
+                    ClickCell(groups, "OnCellClick", 0, 0, Form1.static_str_mauday);
+                    Assert.Equal(4, products.RowCount);
+                }
+            }
+            finally
+            {
+                Form1.bool_NhomThucDon_BanHang = Form1.bool_NhomSanPham_NhapHang = false;
+                main.Close();
+            }
+        }
+
         [Fact]
         public void TheDescriptionIsShownEditedAndListed()
         {
@@ -254,6 +316,16 @@ namespace Quanlybanhang.Tests
                 Assert.Equal("Mực xanh", shown);
                 Assert.Equal("Mực xanh, ngòi 0.5 mm", Product("Bút bi")["MoTa"]);
                 Assert.Equal("Mực xanh, ngòi 0.5 mm", products.Rows[0].Cells[11].Value);
+
+                // The sales screen's product list opens the same description (ShowProductDescriptionFromCell0).
+                TestData.Answer<MoTaSanPham>(form =>
+                {
+                    shown = TestData.Find<TextBox>(form, "txtMoTa").Text;
+                    form.Close();
+                });
+                SelectRow(TestData.Find<DataGridView>(main, "ProductGrid"), 0, "Bút bi");
+                MenuItem(main, "salesProductDescItem").PerformClick();
+                Assert.Equal("Mực xanh, ngòi 0.5 mm", shown);
             }
             finally
             {
