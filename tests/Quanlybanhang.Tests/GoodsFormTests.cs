@@ -191,6 +191,49 @@ namespace Quanlybanhang.Tests
             }
         }
 
+        // The window of the other mode for each button: SanPham_NullBaoHanh edits outside warranty mode, SanPham adds in it.
+        [Fact]
+        public void AnEditOutsideWarrantyModeAndAnAddInItAreKept()
+        {
+            TestData.NewDataFile();
+            AddGoods();
+            Form1 main = OpenGoodsScreen();
+            try
+            {
+                string shownPrice = null;
+                TestData.Answer<SanPham_NullBaoHanh>(form =>
+                {
+                    shownPrice = TestData.Find<TextBox>(form, "txtGiaBan1").Text;
+                    TestData.Find<TextBox>(form, "txtGiaBan1").Text = "5,500";
+                    TestData.Find<Button>(form, "btnLuu").PerformClick();
+                });
+                DataGridView products = TestData.Find<DataGridView>(main, "productGrid");
+                SelectRow(products, 1, "Bút bi");
+                TestData.Find<Button>(main, "btnGoodsEdit").PerformClick();
+                Assert.Equal("5,000", shownPrice);
+                Assert.Equal(5500L, System.Convert.ToInt64(Product("Bút bi")["GiaBan1"]));
+                Assert.Equal("Bút", Product("Bút bi")["Nhom"]);
+
+                Form1.bool_CheDoBaohanh = true;
+                TestData.Answer<SanPham>(form =>
+                {
+                    TestData.Find<TextBox>(form, "txtTenHang").Text = "Máy in Canon";
+                    TestData.Find<TextBox>(form, "txtBaoHanh").Text = "12 tháng";
+                    TestData.Find<TextBox>(form, "txtGiaBan1").Text = "2,500,000";
+                    TestData.Find<Button>(form, "btnLuu").PerformClick();
+                });
+                TestData.Find<Button>(main, "btnGoodsAdd").PerformClick();
+                Assert.Equal("12 tháng", Product("Máy in Canon")["BaoHanh"]);
+                Assert.Equal(2500000L, System.Convert.ToInt64(Product("Máy in Canon")["GiaBan1"]));
+                Assert.Contains("Máy in Canon", Column(products, 1));
+            }
+            finally
+            {
+                Form1.bool_CheDoBaohanh = false;
+                main.Close();
+            }
+        }
+
         [Fact]
         public void AGroupIsAddedRenamedWithItsProductsAndDeleted()
         {
