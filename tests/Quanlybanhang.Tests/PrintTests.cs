@@ -67,6 +67,19 @@ namespace Quanlybanhang.Tests
             return lines.SkipWhile(l => !l.StartsWith("STT\t")).Skip(1).TakeWhile(l => l != "").ToArray();
         }
 
+        // Sets the culture that Resources.LocaleOverride.Main sets before the login (the reports read the grids' dates in it)
+        // and returns the one it replaces.
+        private static CultureInfo ProgramCulture()
+        {
+            CultureInfo before = Thread.CurrentThread.CurrentCulture;
+            CultureInfo culture = new CultureInfo(Resources.StringPool.ReadString(149355), true);
+            culture.DateTimeFormat.ShortDatePattern = Resources.StringPool.ReadString(1027);
+            culture.NumberFormat.NumberDecimalSeparator = ".";
+            culture.NumberFormat.NumberGroupSeparator = ",";
+            Thread.CurrentThread.CurrentCulture = culture;
+            return before;
+        }
+
         private static string Blank(int number)
         {
             return number + new string('\t', 10);
@@ -148,13 +161,7 @@ namespace Quanlybanhang.Tests
         public void TheRevenueReportWritesEachRowsPeriodAsTheDayMonthOrYearButtonAsks()
         {
             TestData.NewDataFile();
-            // The culture that Resources.LocaleOverride.Main sets before the login: the report reads the grid's dates in it.
-            CultureInfo before = Thread.CurrentThread.CurrentCulture;
-            CultureInfo culture = new CultureInfo(Resources.StringPool.ReadString(149355), true);
-            culture.DateTimeFormat.ShortDatePattern = Resources.StringPool.ReadString(1027);
-            culture.NumberFormat.NumberDecimalSeparator = ".";
-            culture.NumberFormat.NumberGroupSeparator = ",";
-            Thread.CurrentThread.CurrentCulture = culture;
+            CultureInfo before = ProgramCulture();
             Form1 main = MainWindowTests.LogInAndOpen("admin", "admin");
             try
             {
@@ -188,6 +195,209 @@ namespace Quanlybanhang.Tests
             {
                 main.Close();
                 Thread.CurrentThread.CurrentCulture = before;
+            }
+        }
+
+        [Fact]
+        public void TheProfitByTimeTabPrintsItsYearsMonthsAndTheDaysInvoiceLines()
+        {
+            TestData.NewDataFile();
+            Assert.True(Data.ExecuteUpdateWithCount("INSERT INTO KhachHang (Ma, Ten) VALUES (1, 'Anh Ba')"));
+            Assert.True(Data.ExecuteUpdateWithCount("INSERT INTO BangHoaDon VALUES ('05032024HD1', 20000, '2024-03-05', 'admin', 1, 20000, 1, '2024-03-05 10:00:00', "
+                + "'0---->Bút---->Cái---->4---->5,000---->3,000---->', '', '', '0', '', '')"));
+            CultureInfo before = ProgramCulture();
+            Form1 main = MainWindowTests.LogInAndOpen("admin", "admin");
+            try
+            {
+                TestData.Click(TestData.Find<Label>(main, "lblStatusOff"));
+                TestData.Click(TestData.Find<Label>(main, "btnStat2"));
+                TestData.Find<TabControl>(main, "tabProfit").SelectedIndex = 3;
+                ComboBox period = TestData.Find<ComboBox>(main, "cb_thongkeCommand");
+                period.SelectedIndex = 0;
+                TestData.Find<DateTimePicker>(main, "fromDatePicker6").Value = new DateTime(2024, 1, 1);
+                TestData.Find<DateTimePicker>(main, "toDatePicker2").Value = new DateTime(2024, 1, 1);
+                TestData.Find<Button>(main, "btnProfitYearView").PerformClick();
+                string years = Printed(() => TestData.Find<Button>(main, "btnProfitYearPrint").PerformClick());
+                period.SelectedIndex = 1;
+                TestData.Find<DateTimePicker>(main, "monthFromPicker").Value = new DateTime(2024, 3, 1);
+                TestData.Find<DateTimePicker>(main, "monthToPicker").Value = new DateTime(2024, 3, 1);
+                TestData.Find<Button>(main, "btnProfitMonthView").PerformClick();
+                string months = Printed(() => TestData.Find<Button>(main, "btnProfitMonthPrint").PerformClick());
+                period.SelectedIndex = 2;
+                TestData.Find<DateTimePicker>(main, "dtpk_thongke_tungay").Value = new DateTime(2024, 3, 5);
+                TestData.Find<DateTimePicker>(main, "dtpk_thongke_denngay").Value = new DateTime(2024, 3, 5);
+                string days = Printed(() => TestData.Find<Button>(main, "btnProfitDayPrint").PerformClick());
+
+                Assert.StartsWith("LoiNhuan.rdlc\n", years);
+                Assert.Equal("BÁO CÁO LỢI NHUẬN", Param(years, "TenPhieu"));
+                Assert.Equal("2024", Param(years, "NgayThongKe"));
+                Assert.Equal(new[] { "1\t2024\t\t\t\t\t\t20,000\t12,000\t8,000\t", Blank(2), Blank(3), Blank(4), Blank(5) }, Rows(years));
+                Assert.Equal("03/2024", Param(months, "NgayThongKe"));
+                Assert.Equal("1\t03/2024\t\t\t\t\t\t20,000\t12,000\t8,000\t", Rows(months)[0]);
+                Assert.Equal("8,000", Param(months, "TongTien"));
+                Assert.Equal("Tám nghìn đồng.", Param(months, "TienBangChu"));
+                Assert.StartsWith("BaoCaoLoiNhuanChiTiet.rdlc\n", days);
+                Assert.Equal("05/03/2024", Param(days, "NgayThongKe"));
+                Assert.Equal(new[] { "1\t05/03/2024\t05032024HD1\t\t\t\t\t\t\t\t", "\t\t\t\t\tBút\t3,000\t4\t5,000\t8,000\t",
+                    "\t\t\t\t\t\t\t\tTiền đã trả Tổng\t8,000\t", Blank(4), Blank(5) }, Rows(days));
+                Assert.Equal("8,000", Param(days, "TongTien"));
+            }
+            finally
+            {
+                main.Close();
+                Thread.CurrentThread.CurrentCulture = before;
+            }
+        }
+
+        [Fact]
+        public void AQuoteForANewCustomerByAUserWhoMayNotAddCustomersCarriesTheTypedNamePhoneAndAddress()
+        {
+            TestData.NewDataFile();
+            Assert.True(Data.ExecuteUpdateWithCount("INSERT INTO HangHoa (Ma, DonViTinh, GiaBan1, SoLuong, GiaMua) VALUES ('Bút bi', 'Cây', 5000, 10, 3000)"));
+            Form1 main = MainWindowTests.LogInAndOpen("admin", "admin");
+            try
+            {
+                ClickCell(TestData.Find<DataGridView>(main, "ProductGrid"), 0, "Bút bi");
+                TestData.Find<TextBox>(main, "NameTextBox").Text = "3";
+                TestData.Find<Button>(main, "addSaleButton").PerformClick();
+                TestData.Find<TextBox>(main, "ProductCodeTextBox").Text = "Trần Thị Bình";
+                TestData.Find<TextBox>(main, "UnitTextBox").Text = "0912345678";
+                TestData.Find<TextBox>(main, "DiscountTextBox").Text = "Hải Phòng";
+                Form1.bool_ManHinh_BanHang_KhachHang_Them = false;
+                string[] messages = new string[2];
+                TestData.Answer<ThongBao>(ask =>
+                {
+                    messages[0] = ask.Controls["lblNoiDung"].Text;
+                    TestData.Answer<ThongBao>(refused =>
+                    {
+                        messages[1] = refused.Controls["lblNoiDung"].Text;
+                        TestData.Find<Button>(refused, "btnDongY").PerformClick();
+                    });
+                    TestData.Find<Button>(ask, "btnDongY").PerformClick();
+                });
+                string page = Printed(() => TestData.Find<Button>(main, "salesQuoteButton").PerformClick());
+
+                Assert.StartsWith("Bạn có muốn thêm khách hàng mới không?", messages[0].Split('\n')[1]);
+                Assert.StartsWith("Bạn không có quyền thêm khách hàng mới", messages[1]);
+                Assert.StartsWith("BaoGia.rdlc\n", page);
+                Assert.Equal(new[] { "BẢNG BÁO GIÁ", "", "Trần Thị Bình", "0912345678", "Hải Phòng", "15,000", "Mười lăm nghìn đồng." },
+                    new[] { "TenPhieu", "MaKH", "TenKH", "DienThoai", "DiaChi", "TongTien", "TienBangChu" }.Select(n => Param(page, n)).ToArray());
+                Assert.Equal(new[] { "1\t\t\t\t\tBút bi\tCây\t3\t5,000\t15,000\t", Blank(2), Blank(3), Blank(4), Blank(5) }, Rows(page));
+                Assert.Equal(0, Data.ExecuteQuery("SELECT * FROM KhachHang WHERE Ten = 'Trần Thị Bình'").Rows.Count);
+            }
+            finally
+            {
+                main.Close();
+                Form1.bool_ManHinh_BanHang_KhachHang_Them = true;
+            }
+        }
+
+        // The text of the warranty slip window that the click opens, which is then closed.
+        private static string Slip(Action click)
+        {
+            string page = null;
+            TestData.Answer<Print_PhieuBaoHanh>(window =>
+            {
+                page = TestData.Find<ReportViewer>(window, "reportViewer").LocalReport.ToString();
+                window.Close();
+            });
+            click();
+            Assert.NotNull(page);
+            return page;
+        }
+
+        private static void ClickMenu(Form1 main, string name, DataGridView grid, int row)
+        {
+            grid.CurrentCell = grid.Rows[row].Cells[4];
+            grid.Rows[row].Selected = true;
+            ((ToolStripMenuItem)typeof(Form1).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(main)).PerformClick();
+        }
+
+        [Fact]
+        public void TheTicketListPrintsAReceiveSlipAndAReturnSlipOfEveryLineOrOfTheLinesGivenBack()
+        {
+            TestData.NewDataFile();
+            string now = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
+            Assert.True(Data.ExecuteUpdateWithCount("INSERT INTO KhachHang (Ten, DienThoai) VALUES ('Nguyễn Văn An', '0901234567')"));
+            foreach (string[] ticket in new[] { new[] { "BH1", "0", "False", "False" }, new[] { "BH2", "3", "True", "True" }, new[] { "BH3", "8", "False", "True" } })
+            {
+                Assert.True(Data.ExecuteUpdateWithCount("INSERT INTO BaoHanh (Ma, TongTien, Ngay, MaNV, STT, MaKH, ThoiGian, HangHoa, Loai, HenTra, NgayHenTra, NgayTra) VALUES ('"
+                    + ticket[0] + "', 170000, '" + now.Substring(0, 10) + "', 'admin', 1, 1, '" + now + "', 'Máy in Canon---->CN-1---->Kẹt giấy---->1---->150,000---->---->---->Cái---->"
+                    + ticket[2] + "---->2---->3---->4---->Hộp mực---->---->Mờ---->2---->20,000---->---->---->Hộp---->" + ticket[3] + "---->2---->3---->4', '" + ticket[1] + "', 'False', '" + now + "', '" + now + "')"));
+            }
+            Assert.True(Data.ExecuteUpdateWithCount("UPDATE TenPhieuIn SET bool_CheDoBaohanh = 1, int_GiaoDienBaoHanh = 1"));
+            Form1 main = MainWindowTests.LogInAndOpen("admin", "admin");
+            try
+            {
+                TestData.Click(TestData.Find<Label>(main, "lblWarrantyTab"));
+                TestData.Find<TabControl>(main, "tabControl02").SelectedIndex = 1;
+                DataGridView tickets = TestData.Find<DataGridView>(main, "resultGrid2");
+                TestData.Find<ComboBox>(main, "filterComboBox3").SelectedIndex = 0;
+                TestData.Find<Button>(main, "btnWReceiveListSearch").PerformClick();
+                string[] codes = tickets.Rows.Cast<DataGridViewRow>().Select(r => Convert.ToString(r.Cells[4].Value)).ToArray();
+                string received = Slip(() => ClickMenu(main, "mnuWReceiveListPrint", tickets, Array.IndexOf(codes, "BH1")));
+                string returned = Slip(() => ClickMenu(main, "mnuWReceiveListPrintSlip", tickets, Array.IndexOf(codes, "BH2")));
+                string partly = Slip(() => ClickMenu(main, "mnuWReceiveListPrintSlip", tickets, Array.IndexOf(codes, "BH3")));
+
+                string canon = "1\tMáy in Canon\tCN-1\tKẹt giấy\t1\tCái\t150,000\t\t\t\t", ink = "\tHộp mực\t\tMờ\t2\tHộp\t20,000\t\t\t\t";
+                Assert.StartsWith("PhieuNhanBaoHanh.rdlc\n", received);
+                Assert.Equal(new[] { "PHIẾU NHẬN BẢO HÀNH", "BH1", "Nguyễn Văn An", "0901234567", "170,000", "" },
+                    new[] { "TieuDe", "SoPhieu", "KhachHang", "DienThoai", "TongTien", "NgayTra" }.Select(n => Param(received, n)).ToArray());
+                Assert.Equal(new[] { canon, "2" + ink, Blank(3), Blank(4), Blank(5) }, Rows(received));
+                Assert.StartsWith("PhieuTraBaoHanh.rdlc\n", returned);
+                Assert.Equal(new[] { "PHIẾU TRẢ BẢO HÀNH", "BH2" }, new[] { "TieuDe", "SoPhieu" }.Select(n => Param(returned, n)).ToArray());
+                Assert.NotEqual("", Param(returned, "NgayTra"));
+                Assert.Equal(new[] { canon, "2" + ink, Blank(3), Blank(4), Blank(5) }, Rows(returned));
+                Assert.Equal(new[] { "PHIẾU TRẢ BẢO HÀNH", "BH3" }, new[] { "TieuDe", "SoPhieu" }.Select(n => Param(partly, n)).ToArray());
+                Assert.Equal(new[] { "1" + ink, Blank(2), Blank(3), Blank(4), Blank(5) }, Rows(partly));
+            }
+            finally
+            {
+                main.Close();
+            }
+        }
+
+        [Fact]
+        public void TheReceiptListPrintsTheReturnSlipOfAReturnedItemAndRefusesOneStillHeld()
+        {
+            TestData.NewDataFile();
+            DateTime time = DateTime.Now;
+            string now = time.ToString("yyyy-MM-dd HH:mm:ss");
+            foreach (string[] receipt in new[] { new[] { "NBH1", "False", "" }, new[] { "NBH2", "True", now } })
+            {
+                Assert.True(Data.ExecuteUpdateWithCount("INSERT INTO Hang_Bao_Hanh (So_HBH, Ngay_Hang_Bao_Hanh, Ma_Hang_Bao_Hanh, Ten_Hang_Bao_Hanh, Khach_Hang, Ngay_Goc, "
+                    + "MaBH_TenBH_Nhom_Cap, S_Seri, Pending, Ngay_Nhap_Kho, Ghi_Chu) VALUES ('" + receipt[0] + "', '" + now.Substring(0, 10) + "', 'Chuột không dây', 'admin', "
+                    + "'Nguyễn Văn An', '" + now + "', 'Nguyễn Văn An~|~0901234567~|~Hà Nội~|~1~|~Chuột không dây~|~SN-0042~|~~|~~|~Không nhận chuột~|~Đầu thu USB~|~~|~"
+                    + "Chuột~|~~|~12 tháng~|~admin~|~50000', 'SN-0042', '" + receipt[1] + "', '" + receipt[2] + "', 'Đã thay đầu thu')"));
+            }
+            Assert.True(Data.ExecuteUpdateWithCount("UPDATE TenPhieuIn SET bool_CheDoBaohanh = 1, int_GiaoDienBaoHanh = 0"));
+            Form1 main = MainWindowTests.LogInAndOpen("admin", "admin");
+            try
+            {
+                TestData.Click(TestData.Find<Label>(main, "lblWarrantyTab"));
+                TestData.Find<TabControl>(main, "tabControl03").SelectedIndex = 1;
+                TestData.Find<Button>(main, "btnWTicketSearch").PerformClick();
+                DataGridView receipts = TestData.Find<DataGridView>(main, "mainDataGrid");
+                string[] codes = receipts.Rows.Cast<DataGridViewRow>().Select(r => Convert.ToString(r.Cells[4].Value)).ToArray();
+                string refused = null;
+                TestData.Answer<ThongBao>(dialog =>
+                {
+                    refused = dialog.Controls["lblNoiDung"].Text;
+                    TestData.Find<Button>(dialog, "btnDongY").PerformClick();
+                });
+                ClickMenu(main, "mnuWTicketPrintReturn", receipts, Array.IndexOf(codes, "NBH1"));
+                string slip = Slip(() => ClickMenu(main, "mnuWTicketPrintReturn", receipts, Array.IndexOf(codes, "NBH2")));
+
+                Assert.Equal("Phiếu chưa trả hàng cho khách, chưa thể in phiếu trả hàng!", refused);
+                Assert.StartsWith("PhieuTraBaoHanh_Moi.rdlc\n", slip);
+                Assert.Equal(new[] { "PHIẾU TRẢ BẢO HÀNH", "NBH2", "Nguyễn Văn An", "0901234567", "Hà Nội", "50,000", "Đã thay đầu thu" },
+                    new[] { "TieuDe", "SoPhieu", "KhachHang", "DienThoai", "DiaChi", "TongTien", "GhiChu" }.Select(n => Param(slip, n)).ToArray());
+                Assert.Equal(time.ToString("dd/MM/yyyy HH:mm", CultureInfo.InvariantCulture), Param(slip, "NgayTra"));
+                Assert.Equal(new[] { "1\tChuột không dây\tSN-0042\tKhông nhận chuột\t1\t\t50,000\t\tĐầu thu USB\t\t12 tháng", Blank(2), Blank(3), Blank(4), Blank(5) }, Rows(slip));
+            }
+            finally
+            {
+                main.Close();
             }
         }
 
