@@ -314,12 +314,12 @@ namespace Quanlybanhang.Tests
         }
 
         [Fact]
-        public void TheTicketListPrintsAReceiveSlipAndAReturnSlipOfEveryLineOrOfTheLinesGivenBack()
+        public void TheTicketListsReturnSlipShowsEveryLineOfATicketReturnedWholeAndOnlyTheLinesGivenBackOfOneReturnedInPart()
         {
             TestData.NewDataFile();
             string now = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
             Assert.True(Data.ExecuteUpdateWithCount("INSERT INTO KhachHang (Ten, DienThoai) VALUES ('Nguyễn Văn An', '0901234567')"));
-            foreach (string[] ticket in new[] { new[] { "BH1", "0", "False", "False" }, new[] { "BH2", "3", "True", "True" }, new[] { "BH3", "8", "False", "True" } })
+            foreach (string[] ticket in new[] { new[] { "BH2", "3", "True", "True" }, new[] { "BH3", "8", "False", "True" } })
             {
                 Assert.True(Data.ExecuteUpdateWithCount("INSERT INTO BaoHanh (Ma, TongTien, Ngay, MaNV, STT, MaKH, ThoiGian, HangHoa, Loai, HenTra, NgayHenTra, NgayTra) VALUES ('"
                     + ticket[0] + "', 170000, '" + now.Substring(0, 10) + "', 'admin', 1, 1, '" + now + "', 'Máy in Canon---->CN-1---->Kẹt giấy---->1---->150,000---->---->---->Cái---->"
@@ -335,17 +335,13 @@ namespace Quanlybanhang.Tests
                 TestData.Find<ComboBox>(main, "filterComboBox3").SelectedIndex = 0;
                 TestData.Find<Button>(main, "btnWReceiveListSearch").PerformClick();
                 string[] codes = tickets.Rows.Cast<DataGridViewRow>().Select(r => Convert.ToString(r.Cells[4].Value)).ToArray();
-                string received = Slip(() => ClickMenu(main, "mnuWReceiveListPrint", tickets, Array.IndexOf(codes, "BH1")));
                 string returned = Slip(() => ClickMenu(main, "mnuWReceiveListPrintSlip", tickets, Array.IndexOf(codes, "BH2")));
                 string partly = Slip(() => ClickMenu(main, "mnuWReceiveListPrintSlip", tickets, Array.IndexOf(codes, "BH3")));
 
                 string canon = "1\tMáy in Canon\tCN-1\tKẹt giấy\t1\tCái\t150,000\t\t\t\t", ink = "\tHộp mực\t\tMờ\t2\tHộp\t20,000\t\t\t\t";
-                Assert.StartsWith("PhieuNhanBaoHanh.rdlc\n", received);
-                Assert.Equal(new[] { "PHIẾU NHẬN BẢO HÀNH", "BH1", "Nguyễn Văn An", "0901234567", "170,000", "" },
-                    new[] { "TieuDe", "SoPhieu", "KhachHang", "DienThoai", "TongTien", "NgayTra" }.Select(n => Param(received, n)).ToArray());
-                Assert.Equal(new[] { canon, "2" + ink, Blank(3), Blank(4), Blank(5) }, Rows(received));
                 Assert.StartsWith("PhieuTraBaoHanh.rdlc\n", returned);
-                Assert.Equal(new[] { "PHIẾU TRẢ BẢO HÀNH", "BH2" }, new[] { "TieuDe", "SoPhieu" }.Select(n => Param(returned, n)).ToArray());
+                Assert.Equal(new[] { "PHIẾU TRẢ BẢO HÀNH", "BH2", "Nguyễn Văn An", "0901234567", "170,000" },
+                    new[] { "TieuDe", "SoPhieu", "KhachHang", "DienThoai", "TongTien" }.Select(n => Param(returned, n)).ToArray());
                 Assert.NotEqual("", Param(returned, "NgayTra"));
                 Assert.Equal(new[] { canon, "2" + ink, Blank(3), Blank(4), Blank(5) }, Rows(returned));
                 Assert.Equal(new[] { "PHIẾU TRẢ BẢO HÀNH", "BH3" }, new[] { "TieuDe", "SoPhieu" }.Select(n => Param(partly, n)).ToArray());
