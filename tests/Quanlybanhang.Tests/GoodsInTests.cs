@@ -614,6 +614,37 @@ namespace Quanlybanhang.Tests
         }
 
         [Fact]
+        public void AProductFoundBySearchIsOfferedAtItsLastPriceWithEnterAndALineIsRemovedFromTheSlip()
+        {
+            TestData.NewDataFile();
+            Assert.True(Data.ExecuteUpdateWithCount("INSERT INTO HangHoa (Ma, DonViTinh, GiaBan1, SoLuong, GiaMua, Ten_KhongDau) VALUES ('Tẩy', 'Cục', 2000, 3, 1000, 'tay')"));
+            Form1 main = OpenGoodsIn();
+            try
+            {
+                TextBox search = TestData.Find<TextBox>(main, "textSearchKeyword");
+                search.Text = "tay";
+                object[] found = TestData.Find<DataGridView>(main, "ItemGrid").Rows.Cast<DataGridViewRow>().Select(r => r.Cells[0].Value).ToArray();
+                typeof(Control).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(search, new object[] { new KeyEventArgs(Keys.Return) });
+                string[] offered = { TestData.Find<TextBox>(main, "CustomerNameTextBox").Text, TestData.Find<TextBox>(main, "EmailTextBox").Text };
+                TestData.Find<Button>(main, "addImportButton").PerformClick();
+                search.Text = "";
+                AddLine(main, "Bút bi", "5", null);
+                DataGridView slip = TestData.Find<DataGridView>(main, "ReceiptGrid");
+                ClickCell(slip, 0, "Tẩy");
+                MenuItem(main, "miReceiptDeleteRow").PerformClick();
+
+                Assert.Equal(new object[] { "Tẩy" }, found);
+                Assert.Equal(new[] { "1,000", "1" }, offered);
+                Assert.Equal(new object[] { "Bút bi" }, slip.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[0].Value).ToArray());
+                Assert.Equal("15,000", TestData.Find<TextBox>(main, "BarcodeTextBox").Text);
+            }
+            finally
+            {
+                main.Close();
+            }
+        }
+
+        [Fact]
         public void QuantitiesTypedOnTheGoodsInScreenAreOfferedAgain()
         {
             TestData.NewDataFile();

@@ -117,11 +117,51 @@ namespace Quanlybanhang.Tests
                 Assert.Equal(invoice["Ma"], receipt["HangHoa"]);
                 Assert.Equal(8.0, Convert.ToDouble(Row("SELECT SoLuong FROM HangHoa WHERE Ma = 'Bút bi'")[0]));
                 Assert.Equal(0, TestData.Find<DataGridView>(main, "CartGrid").Rows.Count);
+
+                // The sale in the invoice list and in the customer's history.
+                TestData.Click(TestData.Find<Label>(main, "label11"));
+                TestData.Find<Button>(main, "salesReportViewButton").PerformClick();
+                Assert.Equal(new[] { receipt["Ma"].ToString(), invoice["Ma"].ToString(), "10,000", "4,000", "6,000" }, Listed(main));
+                TestData.Click(TestData.Find<Label>(main, "label10"));
+                TestData.Find<TextBox>(main, "amountTextBox").Text = "00001";
+                Key(TestData.Find<TextBox>(main, "searchBox"), Keys.Return);
+                Assert.Contains(TestData.Find<DataGridView>(main, "orderGrid").Rows.Cast<DataGridViewRow>(), r => Convert.ToString(r.Cells[4].Value) == invoice["Ma"].ToString());
             }
             finally
             {
                 main.Close();
                 Form1.bool_ManHinhThanhToan_BanHang = false;
+            }
+        }
+
+        [Fact]
+        public void ACustomerIsPickedByPhoneOrCodeAndAProductFoundBySearchGoesIntoTheCartWithEnterAtTheCustomersPrice()
+        {
+            TestData.NewDataFile();
+            Resources.OleDbDataAccessBase data = new Resources.OleDbDataAccessBase();
+            Assert.True(data.ExecuteUpdateWithCount("INSERT INTO HangHoa (Ma, DonViTinh, GiaBan1, GiaBan2, SoLuong, GiaMua, Ten_KhongDau) VALUES ('Bút bi', 'Cây', 5000, 4500, 10, 3000, 'but bi'), ('Thước kẻ', 'Cái', 7000, 6500, 10, 4000, 'thuoc ke')"));
+            Assert.True(data.ExecuteUpdateWithCount("INSERT INTO KhachHang (Ten, LoaiKhach, DienThoai) VALUES ('Nguyễn Văn An', 0, '0901234567'), ('Cửa hàng Bình Minh', 1, '0912345678')"));
+            Form1 main = MainWindowTests.LogInAndOpen("admin", "admin");
+            try
+            {
+                Func<string> picked = () => TestData.Find<TextBox>(main, "ProductNameTextBox").Text + " " + TestData.Find<TextBox>(main, "ProductCodeTextBox").Text;
+                TestData.Find<ComboBox>(main, "PrimaryDetailCombo").SelectedItem = "0912345678";
+                string byPhone = picked();
+                TextBox search = TestData.Find<TextBox>(main, "textSearchCategory");
+                search.Text = "thuoc";
+                object[] found = TestData.Find<DataGridView>(main, "ProductGrid").Rows.Cast<DataGridViewRow>().Select(r => r.Cells[0].Value).ToArray();
+                Key(search, Keys.Return);
+                Key(TestData.Find<TextBox>(main, "PriceTextBox"), Keys.Return);
+                TestData.Find<ComboBox>(main, "NameComboBox").SelectedItem = "00001";
+
+                Assert.Equal("00002 Cửa hàng Bình Minh", byPhone);
+                Assert.Equal(new object[] { "Thước kẻ" }, found);
+                Assert.Equal(new[] { "Thước kẻ 1 6,500" }, TestData.Find<DataGridView>(main, "CartGrid").Rows.Cast<DataGridViewRow>().Select(r => r.Cells[0].Value + " " + r.Cells[2].Value + " " + r.Cells[3].Value).ToArray());
+                Assert.Equal("00001 Nguyễn Văn An", picked());
+            }
+            finally
+            {
+                main.Close();
             }
         }
 
