@@ -659,6 +659,23 @@ namespace Quanlybanhang.Tests
                 });
                 page[1] = Printed(quote.PerformClick);
 
+                string kept = TestData.Find<TextBox>(main, "ProductCodeTextBox").Text;
+
+                // Without the right to add customers the slip is printed for the name typed on the order.
+                TestData.Find<Button>(main, "salesNewButton").PerformClick();
+                ClickCell(TestData.Find<DataGridView>(main, "ProductGrid"), 0, "Bút bi");
+                TestData.Find<TextBox>(main, "NameTextBox").Text = "2";
+                TestData.Find<Button>(main, "addSaleButton").PerformClick();
+                TestData.Find<TextBox>(main, "ProductCodeTextBox").Text = "Lê Văn Cường";
+                Form1.bool_ManHinh_BanHang_KhachHang_Them = false;
+                List<string> refused = new List<string>();
+                TestData.Answer<ThongBao>(ask =>
+                {
+                    AnswerNo(refused);
+                    TestData.Find<Button>(ask, "btnDongY").PerformClick();
+                });
+                string typed = Printed(quote.PerformClick);
+
                 Assert.StartsWith("BaoGia.rdlc\n", page[0]);
                 Assert.Contains("\nTenKH: Nguyễn Văn An\n", page[0]);
                 Assert.Contains("\n1\t\t\t\t\tBút bi\tCây\t3\t5,000\t15,000\t\n", page[0]);
@@ -666,12 +683,17 @@ namespace Quanlybanhang.Tests
                 Assert.Contains("\nTenKH: Trần Thị Bình\n", page[1]);
                 Assert.Contains("\nTongTien: 5,000\n", page[1]);
                 Assert.Equal("Trần Thị Bình", Row("SELECT Ten FROM KhachHang WHERE Ma = 2")[0]);
-                Assert.Equal("Trần Thị Bình", TestData.Find<TextBox>(main, "ProductCodeTextBox").Text);
+                Assert.Equal("Trần Thị Bình", kept);
                 Assert.Null(Row("SELECT * FROM BangHoaDon"));
+                Assert.Equal(new[] { "Bạn không có quyền thêm khách hàng mới" }, refused);
+                Assert.Contains("\nTenKH: Lê Văn Cường\n", typed);
+                Assert.Contains("\nTongTien: 10,000\n", typed);
+                Assert.Null(Row("SELECT * FROM KhachHang WHERE Ma = 3"));
             }
             finally
             {
                 main.Close();
+                Form1.bool_ManHinh_BanHang_KhachHang_Them = true;
             }
         }
         [Fact]
