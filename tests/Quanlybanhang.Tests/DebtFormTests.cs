@@ -97,19 +97,7 @@ namespace Quanlybanhang.Tests
         private static void AnswerSaveDialog(Form owner, string field, string file)
         {
             FileDialog dialog = (FileDialog)owner.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
-            Timer timer = new Timer { Interval = 50 };
-            timer.Tick += (sender, e) =>
-            {
-                Form form = (Form)typeof(CommonDialog).GetField("form", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog);
-                if (form != null && form.Visible)
-                {
-                    timer.Stop();
-                    timer.Dispose();
-                    ((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog)).Text = file;
-                    ((Button)typeof(FileDialog).GetField("openSaveButton", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog)).PerformClick();
-                }
-            };
-            timer.Start();
+            TestData.AnswerFileDialog(dialog, file);
         }
 
         // Answers the next message and keeps its text.

@@ -15,19 +15,7 @@ namespace Quanlybanhang.Tests
         private static void AnswerSaveDialog(Form1 main, string file)
         {
             SaveFileDialog dialog = (SaveFileDialog)typeof(Form1).GetField("saveFileDialog", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(main);
-            Timer timer = new Timer { Interval = 50 };
-            timer.Tick += (sender, e) =>
-            {
-                Form form = (Form)typeof(FileDialog).GetField("form", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog);
-                if (form != null && form.Visible)
-                {
-                    timer.Stop();
-                    timer.Dispose();
-                    ((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog)).Text = file;
-                    ((Button)typeof(FileDialog).GetField("openSaveButton", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog)).PerformClick();
-                }
-            };
-            timer.Start();
+            TestData.AnswerFileDialog(dialog, file);
         }
 
         // Clicks an export button; the export ends in ExcelReport.ReleaseComObjects, which may throw on the stand-in's

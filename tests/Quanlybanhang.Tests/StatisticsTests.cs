@@ -154,19 +154,7 @@ namespace Quanlybanhang.Tests
         {
             string file = Path.Combine(Path.GetTempPath(), "qlbh-stats-" + Guid.NewGuid().ToString("N") + ".xls");
             SaveFileDialog dialog = (SaveFileDialog)typeof(Form1).GetField("saveFileDialog", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(main);
-            Timer timer = new Timer { Interval = 50 };
-            timer.Tick += (sender, e) =>
-            {
-                Form form = (Form)typeof(FileDialog).GetField("form", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog);
-                if (form != null && form.Visible)
-                {
-                    timer.Stop();
-                    timer.Dispose();
-                    ((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog)).Text = file;
-                    ((Button)typeof(FileDialog).GetField("openSaveButton", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog)).PerformClick();
-                }
-            };
-            timer.Start();
+            TestData.AnswerFileDialog(dialog, file);
             Press(main, button);
             string[] lines = File.ReadAllLines(file);
             File.Delete(file);

@@ -31,24 +31,6 @@ namespace Quanlybanhang.Tests
             return timer;
         }
 
-        // Once the file dialog is open (Mono shows it as a form of its own), types the file and clicks its Save/Open button.
-        private static void AnswerFileDialog(FileDialog dialog, string file)
-        {
-            Timer timer = new Timer { Interval = 50 };
-            timer.Tick += (sender, e) =>
-            {
-                Form form = (Form)typeof(CommonDialog).GetField("form", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog);
-                if (form != null && form.Visible)
-                {
-                    timer.Stop();
-                    timer.Dispose();
-                    ((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog)).Text = file;
-                    ((Button)typeof(FileDialog).GetField("openSaveButton", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog)).PerformClick();
-                }
-            };
-            timer.Start();
-        }
-
         private static T Field<T>(object owner, string name)
         {
             return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
@@ -124,7 +106,7 @@ namespace Quanlybanhang.Tests
                 // The backup: SaoLuuPhucHoi's "Sao lưu ngay" button (btnOpen) saves the data file through KetNoiDuLieu.CompressFile.
                 SaoLuuPhucHoi saoLuu = new SaoLuuPhucHoi();
                 saoLuu.Show();
-                AnswerFileDialog(Field<SaveFileDialog>(saoLuu, "saveFileDlgSaoLuuGiaoDien"), backup);
+                TestData.AnswerFileDialog(Field<SaveFileDialog>(saoLuu, "saveFileDlgSaoLuuGiaoDien"), backup);
                 TestData.Find<Button>(saoLuu, "btnOpen").PerformClick();
                 saoLuu.Close();
                 Assert.True(File.Exists(backup));
@@ -136,7 +118,7 @@ namespace Quanlybanhang.Tests
                 string picked = null;
                 TestData.Answer<PhucHoiDuLieu>(restore =>
                 {
-                    AnswerFileDialog(Field<OpenFileDialog>(restore, "ofdSaoLuu"), backup);
+                    TestData.AnswerFileDialog(Field<OpenFileDialog>(restore, "ofdSaoLuu"), backup);
                     TestData.Find<Button>(restore, "btnChon").PerformClick();
                     picked = TestData.Find<TextBox>(restore, "txtTepSaoLuu").Text;
                     TestData.Find<Button>(restore, "btnPhucHoi").PerformClick();

@@ -2,7 +2,9 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
+using Timer = System.Windows.Forms.Timer;
 using Quanlybanhang;
 using Xunit;
 
@@ -33,6 +35,28 @@ namespace Quanlybanhang.Tests
                     timer.Stop();
                     timer.Dispose();
                     answer(form);
+                }
+            };
+            timer.Start();
+        }
+
+        // Once Mono's own file dialog is open and its folder thread has listed the folder, types the file and clicks
+        // its Save/Open button (a dialog closed while that thread runs makes the thread fail on the closed window).
+        internal static void AnswerFileDialog(FileDialog dialog, string file)
+        {
+            Timer timer = new Timer { Interval = 50 };
+            timer.Tick += (sender, e) =>
+            {
+                Form form = (Form)typeof(CommonDialog).GetField("form", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog);
+                object view = typeof(FileDialog).GetField("mwfFileView", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog);
+                object folders = view.GetType().GetField("vfs", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(view);
+                Thread worker = (Thread)folders.GetType().GetField("worker", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(folders);
+                if (form != null && form.Visible && (worker == null || !worker.IsAlive))
+                {
+                    timer.Stop();
+                    timer.Dispose();
+                    ((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog)).Text = file;
+                    ((Button)typeof(FileDialog).GetField("openSaveButton", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog)).PerformClick();
                 }
             };
             timer.Start();
