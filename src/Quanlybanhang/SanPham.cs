@@ -7,7 +7,8 @@ namespace Quanlybanhang
 {
     // The product window of warranty mode: SanPham() adds a product, SanPham(ma) edits the product whose key
     // (the name the user typed, HangHoa.Ma) is ma. It has the warranty period (HangHoa.BaoHanh); outside
-    // warranty mode SanPham_NullBaoHanh is the same window without it. A save sets Form1.bool_refresh.
+    // warranty mode SanPham_NullBaoHanh is the same window without it (its subclass: the protected constructors
+    // with coBaoHanh false leave out the field, its row and the column). A save sets Form1.bool_refresh.
     public class SanPham : Form
     {
         private const string ChuCoDau = "àáạảãâầấậẩẫăằắặẳẵèéẹẻẽêềếệểễìíịỉĩòóọỏõôồốộổỗơờớợởỡùúụủũưừứựửữỳýỵỷỹđÀÁẠẢÃÂẦẤẬẨẪĂẰẮẶẲẴÈÉẸẺẼÊỀẾỆỂỄÌÍỊỈĨÒÓỌỎÕÔỒỐỘỔỖƠỜỚỢỞỠÙÚỤỦŨƯỪỨỰỬỮỲÝỴỶỸĐ";
@@ -15,39 +16,48 @@ namespace Quanlybanhang
 
         private Resources.OleDbDataAccessBase DataAccess = new Resources.OleDbDataAccessBase();
         private string str_MaHang;
+        private readonly bool bool_CoBaoHanh;
 
-        private Label lblTenHang;
-        private Label lblNhomHang;
-        private Label lblDonViTinh;
-        private Label lblSoLuong;
-        private Label lblGiaMua;
-        private Label lblGiaBan1;
-        private Label lblGiaBan2;
-        private Label lblGiaBan3;
-        private Label lblBaoHanh;
-        private Label lblGhiChu;
-        private TextBox txtTenHang;
-        private ComboBox cbbNhomHang;
-        private ComboBox cbbDonViTinh;
-        private TextBox txtSoLuong;
-        private TextBox txtGiaMua;
-        private TextBox txtGiaBan1;
-        private TextBox txtGiaBan2;
-        private TextBox txtGiaBan3;
-        private TextBox txtBaoHanh;
-        private TextBox txtGhiChu;
-        private Button btnLuu;
-        private Button btnHuy;
+        protected Label lblTenHang;
+        protected Label lblNhomHang;
+        protected Label lblDonViTinh;
+        protected Label lblSoLuong;
+        protected Label lblGiaMua;
+        protected Label lblGiaBan1;
+        protected Label lblGiaBan2;
+        protected Label lblGiaBan3;
+        protected Label lblBaoHanh;
+        protected Label lblGhiChu;
+        protected TextBox txtTenHang;
+        protected ComboBox cbbNhomHang;
+        protected ComboBox cbbDonViTinh;
+        protected TextBox txtSoLuong;
+        protected TextBox txtGiaMua;
+        protected TextBox txtGiaBan1;
+        protected TextBox txtGiaBan2;
+        protected TextBox txtGiaBan3;
+        protected TextBox txtBaoHanh;
+        protected TextBox txtGhiChu;
+        protected Button btnLuu;
+        protected Button btnHuy;
 
-        public SanPham()
+        public SanPham() : this(true)
         {
+        }
+
+        public SanPham(string ma) : this(ma, true)
+        {
+        }
+
+        protected SanPham(bool coBaoHanh)
+        {
+            bool_CoBaoHanh = coBaoHanh;
             InitializeComponent();
             Text = "Thêm hàng hóa";
         }
 
-        public SanPham(string ma)
+        protected SanPham(string ma, bool coBaoHanh) : this(coBaoHanh)
         {
-            InitializeComponent();
             Text = "Sửa hàng hóa";
             str_MaHang = ma;
         }
@@ -78,7 +88,7 @@ namespace Quanlybanhang
             {
                 return;
             }
-            DataTable hang = DataAccess.ExecuteQuery("SELECT DonViTinh, GiaBan1, GiaBan2, GhiChu, GiaBan3, SoLuong, GiaMua, BaoHanh, Nhom FROM HangHoa WHERE Ma = '" + str_MaHang.Replace("'", "''") + "'");
+            DataTable hang = DataAccess.ExecuteQuery("SELECT DonViTinh, GiaBan1, GiaBan2, GhiChu, GiaBan3, SoLuong, GiaMua, " + (bool_CoBaoHanh ? "BaoHanh, " : "") + "Nhom FROM HangHoa WHERE Ma = '" + str_MaHang.Replace("'", "''") + "'");
             if (hang == null || hang.Rows.Count == 0)
             {
                 ShowThongBao("Không tìm thấy mặt hàng này!", "", "", "", "", "", "Chú ý", 300, 147, false);
@@ -95,12 +105,16 @@ namespace Quanlybanhang
             txtGiaBan3.Text = DinhDangSo(Convert.ToDouble(dong[4]));
             txtSoLuong.Text = DinhDangSo(Convert.ToDouble(dong[5]));
             txtGiaMua.Text = DinhDangSo(Convert.ToDouble(dong[6]));
-            txtBaoHanh.Text = dong[7].ToString();
-            if (!cbbNhomHang.Items.Contains(dong[8].ToString()))
+            if (bool_CoBaoHanh)
             {
-                cbbNhomHang.Items.Add(dong[8].ToString());
+                txtBaoHanh.Text = dong[7].ToString();
             }
-            cbbNhomHang.SelectedItem = dong[8].ToString();
+            string nhomHang = dong[bool_CoBaoHanh ? 8 : 7].ToString();
+            if (!cbbNhomHang.Items.Contains(nhomHang))
+            {
+                cbbNhomHang.Items.Add(nhomHang);
+            }
+            cbbNhomHang.SelectedItem = nhomHang;
         }
 
         private void btnLuu_Click(object sender, EventArgs e)
@@ -122,7 +136,7 @@ namespace Quanlybanhang
             string ma = (str_MaHang ?? ten).Replace("'", "''");
             string donViTinh = cbbDonViTinh.Text.Trim().Replace("'", "''");
             string ghiChu = txtGhiChu.Text.Trim();
-            string baoHanh = txtBaoHanh.Text.Trim().Replace("'", "''");
+            string baoHanh = bool_CoBaoHanh ? txtBaoHanh.Text.Trim().Replace("'", "''") : null;
             string nhom = cbbNhomHang.Text.Replace("'", "''");
             string tenKhongDau = BoDau(ten).ToLower().Replace("'", "''");
             string tuKhoa = BoDau(ghiChu).ToLower().Replace("'", "''");
@@ -137,15 +151,15 @@ namespace Quanlybanhang
                     txtTenHang.Focus();
                     return;
                 }
-                sql = "INSERT INTO HangHoa (Ma, DonViTinh, GiaBan1, GiaBan2, GhiChu, GiaBan3, Ten_KhongDau, SoLuong, GiaMua, BaoHanh, Nhom, TuKhoa, NgayTao) VALUES ('"
+                sql = "INSERT INTO HangHoa (Ma, DonViTinh, GiaBan1, GiaBan2, GhiChu, GiaBan3, Ten_KhongDau, SoLuong, GiaMua, " + (bool_CoBaoHanh ? "BaoHanh, " : "") + "Nhom, TuKhoa, NgayTao) VALUES ('"
                     + ma + "', '" + donViTinh + "', " + giaBan1 + ", " + giaBan2 + ", '" + ghiChu.Replace("'", "''") + "', " + giaBan3 + ", '" + tenKhongDau + "', "
-                    + sl + ", " + giaMua + ", '" + baoHanh + "', '" + nhom + "', '" + tuKhoa + "', '" + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture) + "')";
+                    + sl + ", " + giaMua + ", '" + (bool_CoBaoHanh ? baoHanh + "', '" : "") + nhom + "', '" + tuKhoa + "', '" + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture) + "')";
             }
             else
             {
                 sql = "UPDATE HangHoa SET DonViTinh = '" + donViTinh + "', GiaBan1 = " + giaBan1 + ", GiaBan2 = " + giaBan2 + ", GhiChu = '" + ghiChu.Replace("'", "''")
-                    + "', GiaBan3 = " + giaBan3 + ", SoLuong = " + sl + (Form1.bool_ManHinh_HangHoa_HienThiGiaMua ? ", GiaMua = " + giaMua : "") + ", BaoHanh = '" + baoHanh
-                    + "', Nhom = '" + nhom + "', TuKhoa = '" + tuKhoa + "' WHERE Ma = '" + ma + "'";
+                    + "', GiaBan3 = " + giaBan3 + ", SoLuong = " + sl + (Form1.bool_ManHinh_HangHoa_HienThiGiaMua ? ", GiaMua = " + giaMua : "")
+                    + (bool_CoBaoHanh ? ", BaoHanh = '" + baoHanh + "'" : "") + ", Nhom = '" + nhom + "', TuKhoa = '" + tuKhoa + "' WHERE Ma = '" + ma + "'";
             }
             if (!DataAccess.ExecuteUpdateWithCount(sql))
             {
@@ -228,6 +242,7 @@ namespace Quanlybanhang
 
         private void InitializeComponent()
         {
+            int duoi = bool_CoBaoHanh ? 30 : 0;
             this.lblTenHang = new Label();
             this.lblNhomHang = new Label();
             this.lblDonViTinh = new Label();
@@ -236,7 +251,6 @@ namespace Quanlybanhang
             this.lblGiaBan1 = new Label();
             this.lblGiaBan2 = new Label();
             this.lblGiaBan3 = new Label();
-            this.lblBaoHanh = new Label();
             this.lblGhiChu = new Label();
             this.txtTenHang = new TextBox();
             this.cbbNhomHang = new ComboBox();
@@ -246,7 +260,6 @@ namespace Quanlybanhang
             this.txtGiaBan1 = new TextBox();
             this.txtGiaBan2 = new TextBox();
             this.txtGiaBan3 = new TextBox();
-            this.txtBaoHanh = new TextBox();
             this.txtGhiChu = new TextBox();
             this.btnLuu = new Button();
             this.btnHuy = new Button();
@@ -275,11 +288,8 @@ namespace Quanlybanhang
             this.lblGiaBan3.Name = "lblGiaBan3";
             this.lblGiaBan3.SetBounds(12, 225, 100, 22);
             this.lblGiaBan3.Text = "Giá bán 3";
-            this.lblBaoHanh.Name = "lblBaoHanh";
-            this.lblBaoHanh.SetBounds(12, 255, 100, 22);
-            this.lblBaoHanh.Text = "Bảo hành";
             this.lblGhiChu.Name = "lblGhiChu";
-            this.lblGhiChu.SetBounds(12, 285, 100, 22);
+            this.lblGhiChu.SetBounds(12, 255 + duoi, 100, 22);
             this.lblGhiChu.Text = "Ghi chú";
             this.txtTenHang.Name = "txtTenHang";
             this.txtTenHang.SetBounds(118, 12, 290, 22);
@@ -308,21 +318,29 @@ namespace Quanlybanhang
             this.txtGiaBan3.SetBounds(118, 222, 290, 22);
             this.txtGiaBan3.TextAlign = HorizontalAlignment.Right;
             this.txtGiaBan3.Leave += new EventHandler(this.txtGia_Leave);
-            this.txtBaoHanh.Name = "txtBaoHanh";
-            this.txtBaoHanh.SetBounds(118, 252, 290, 22);
+            if (bool_CoBaoHanh)
+            {
+                this.lblBaoHanh = new Label();
+                this.lblBaoHanh.Name = "lblBaoHanh";
+                this.lblBaoHanh.SetBounds(12, 255, 100, 22);
+                this.lblBaoHanh.Text = "Bảo hành";
+                this.txtBaoHanh = new TextBox();
+                this.txtBaoHanh.Name = "txtBaoHanh";
+                this.txtBaoHanh.SetBounds(118, 252, 290, 22);
+            }
             this.txtGhiChu.Name = "txtGhiChu";
-            this.txtGhiChu.SetBounds(118, 282, 290, 22);
+            this.txtGhiChu.SetBounds(118, 252 + duoi, 290, 22);
             this.btnLuu.Name = "btnLuu";
-            this.btnLuu.SetBounds(232, 320, 85, 30);
+            this.btnLuu.SetBounds(232, 290 + duoi, 85, 30);
             this.btnLuu.Text = "Lưu";
             this.btnLuu.Click += new EventHandler(this.btnLuu_Click);
             this.btnHuy.Name = "btnHuy";
-            this.btnHuy.SetBounds(323, 320, 85, 30);
+            this.btnHuy.SetBounds(323, 290 + duoi, 85, 30);
             this.btnHuy.Text = "Hủy";
             this.btnHuy.Click += new EventHandler(this.btnHuy_Click);
             this.AcceptButton = this.btnLuu;
             this.CancelButton = this.btnHuy;
-            this.ClientSize = new System.Drawing.Size(420, 362);
+            this.ClientSize = new System.Drawing.Size(420, 332 + duoi);
             this.Controls.Add(this.lblTenHang);
             this.Controls.Add(this.txtTenHang);
             this.Controls.Add(this.lblNhomHang);
@@ -339,8 +357,11 @@ namespace Quanlybanhang
             this.Controls.Add(this.txtGiaBan2);
             this.Controls.Add(this.lblGiaBan3);
             this.Controls.Add(this.txtGiaBan3);
-            this.Controls.Add(this.lblBaoHanh);
-            this.Controls.Add(this.txtBaoHanh);
+            if (bool_CoBaoHanh)
+            {
+                this.Controls.Add(this.lblBaoHanh);
+                this.Controls.Add(this.txtBaoHanh);
+            }
             this.Controls.Add(this.lblGhiChu);
             this.Controls.Add(this.txtGhiChu);
             this.Controls.Add(this.btnLuu);
@@ -348,7 +369,7 @@ namespace Quanlybanhang
             this.FormBorderStyle = FormBorderStyle.FixedDialog;
             this.MaximizeBox = false;
             this.MinimizeBox = false;
-            this.Name = "SanPham";
+            this.Name = bool_CoBaoHanh ? "SanPham" : "SanPham_NullBaoHanh";
             this.ShowInTaskbar = false;
             this.StartPosition = FormStartPosition.CenterParent;
             this.Text = "Hàng hóa";
