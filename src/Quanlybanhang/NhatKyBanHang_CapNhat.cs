@@ -10,42 +10,49 @@ namespace Quanlybanhang
     // writes it: [1] user, [2] partner code, [3] "code _____name _____date____old total" ~|~ new total ~|~ old discount
     // (type#rate#amount#subtotal, "#" = none) ~|~ new discount (type ~|~ rate ~|~ amount ~|~ subtotal, or "#") ~|~,
     // [4] when, [5] old lines, [6] new lines (pool 1856, 7 fields each), [9] '0' edited. The journal lists open it for
-    // the edits (Form1.13.cs OpenInvoiceDetail, OpenSecondGridEntry).
+    // the edits (Form1.13.cs OpenInvoiceDetail, OpenSecondGridEntry). NhatKyBanHang_CapNhat_Null is this window
+    // without the two discounts (its subclass: the protected constructor with coChietKhau false leaves them out).
     public class NhatKyBanHang_CapNhat : Form
     {
         private readonly string maNhatKy;
         private readonly bool nhapHang;
+        private readonly bool coChietKhau;
 
-        private Label lblMaPhieu;
-        private TextBox txtMaPhieu;
-        private Label lblThaoTac;
-        private TextBox txtThaoTac;
-        private Label lblMaKhach;
-        private TextBox txtMaKhach;
-        private Label lblTenKhach;
-        private TextBox txtTenKhach;
-        private Label lblNguoiThucHien;
-        private TextBox txtNguoiThucHien;
-        private Label lblNgay;
-        private TextBox txtNgay;
-        private Label lblNgayLap;
-        private TextBox txtNgayLap;
-        private Label lblTongTienCu;
-        private TextBox txtTongTienCu;
-        private Label lblChietKhauCu;
-        private TextBox txtChietKhauCu;
-        private Label lblTongTienMoi;
-        private TextBox txtTongTienMoi;
-        private Label lblChietKhauMoi;
-        private TextBox txtChietKhauMoi;
-        private DataGridView dgvHangHoaCu;
-        private DataGridView dgvHangHoaMoi;
-        private Label lblTruoc;
-        private Label lblSau;
-        private Button btnDong;
+        protected Label lblMaPhieu;
+        protected TextBox txtMaPhieu;
+        protected Label lblThaoTac;
+        protected TextBox txtThaoTac;
+        protected Label lblMaKhach;
+        protected TextBox txtMaKhach;
+        protected Label lblTenKhach;
+        protected TextBox txtTenKhach;
+        protected Label lblNguoiThucHien;
+        protected TextBox txtNguoiThucHien;
+        protected Label lblNgay;
+        protected TextBox txtNgay;
+        protected Label lblNgayLap;
+        protected TextBox txtNgayLap;
+        protected Label lblTongTienCu;
+        protected TextBox txtTongTienCu;
+        protected Label lblChietKhauCu;
+        protected TextBox txtChietKhauCu;
+        protected Label lblTongTienMoi;
+        protected TextBox txtTongTienMoi;
+        protected Label lblChietKhauMoi;
+        protected TextBox txtChietKhauMoi;
+        protected DataGridView dgvHangHoaCu;
+        protected DataGridView dgvHangHoaMoi;
+        protected Label lblTruoc;
+        protected Label lblSau;
+        protected Button btnDong;
 
-        public NhatKyBanHang_CapNhat(string maPhieu, bool nhapHang)
+        public NhatKyBanHang_CapNhat(string maPhieu, bool nhapHang) : this(maPhieu, nhapHang, true)
         {
+        }
+
+        protected NhatKyBanHang_CapNhat(string maPhieu, bool nhapHang, bool coChietKhau)
+        {
+            this.coChietKhau = coChietKhau;
             InitializeComponent();
             this.maNhatKy = maPhieu ?? "";
             this.nhapHang = nhapHang;
@@ -74,11 +81,14 @@ namespace Quanlybanhang
             txtNgayLap.Text = k >= 0 ? ngayTongCu.Substring(0, k) : ngayTongCu;
             txtTongTienCu.Text = k >= 0 ? ngayTongCu.Substring(k + 4) : "";
             txtTongTienMoi.Text = NhatKyBanHangDoc.Phan(phieu, 1);
-            txtChietKhauCu.Text = NhatKyBanHangDoc.ChietKhau(NhatKyBanHangDoc.Phan(phieu, 2));
-            string loaiMoi = NhatKyBanHangDoc.Phan(phieu, 3);
-            txtChietKhauMoi.Text = loaiMoi == "#" || loaiMoi == ""
-                ? NhatKyBanHangDoc.ChietKhau("")
-                : NhatKyBanHangDoc.ChietKhau(loaiMoi, NhatKyBanHangDoc.Phan(phieu, 4), NhatKyBanHangDoc.Phan(phieu, 5), NhatKyBanHangDoc.Phan(phieu, 6));
+            if (coChietKhau)
+            {
+                txtChietKhauCu.Text = NhatKyBanHangDoc.ChietKhau(NhatKyBanHangDoc.Phan(phieu, 2));
+                string loaiMoi = NhatKyBanHangDoc.Phan(phieu, 3);
+                txtChietKhauMoi.Text = loaiMoi == "#" || loaiMoi == ""
+                    ? NhatKyBanHangDoc.ChietKhau("")
+                    : NhatKyBanHangDoc.ChietKhau(loaiMoi, NhatKyBanHangDoc.Phan(phieu, 4), NhatKyBanHangDoc.Phan(phieu, 5), NhatKyBanHangDoc.Phan(phieu, 6));
+            }
             txtMaKhach.Text = dong[2].ToString();
             txtNguoiThucHien.Text = dong[1].ToString();
             txtNgay.Text = NhatKyBanHangDoc.NgayGio(dong[4].ToString());
@@ -112,12 +122,8 @@ namespace Quanlybanhang
             this.txtNgayLap = new TextBox();
             this.lblTongTienCu = new Label();
             this.txtTongTienCu = new TextBox();
-            this.lblChietKhauCu = new Label();
-            this.txtChietKhauCu = new TextBox();
             this.lblTongTienMoi = new Label();
             this.txtTongTienMoi = new TextBox();
-            this.lblChietKhauMoi = new Label();
-            this.txtChietKhauMoi = new TextBox();
             this.dgvHangHoaCu = new DataGridView();
             this.dgvHangHoaMoi = new DataGridView();
             this.lblTruoc = new Label();
@@ -183,13 +189,6 @@ namespace Quanlybanhang
             this.txtTongTienCu.ReadOnly = true;
             this.txtTongTienCu.SetBounds(112, 306, 110, 22);
             this.txtTongTienCu.TextAlign = HorizontalAlignment.Right;
-            this.lblChietKhauCu.Name = "lblChietKhauCu";
-            this.lblChietKhauCu.SetBounds(230, 306, 100, 22);
-            this.lblChietKhauCu.Text = "Chiết khấu:";
-            this.lblChietKhauCu.TextAlign = ContentAlignment.MiddleLeft;
-            this.txtChietKhauCu.Name = "txtChietKhauCu";
-            this.txtChietKhauCu.ReadOnly = true;
-            this.txtChietKhauCu.SetBounds(330, 306, 310, 22);
             this.lblTongTienMoi.Name = "lblTongTienMoi";
             this.lblTongTienMoi.SetBounds(12, 512, 100, 22);
             this.lblTongTienMoi.Text = "Tổng tiền:";
@@ -198,13 +197,27 @@ namespace Quanlybanhang
             this.txtTongTienMoi.ReadOnly = true;
             this.txtTongTienMoi.SetBounds(112, 512, 110, 22);
             this.txtTongTienMoi.TextAlign = HorizontalAlignment.Right;
-            this.lblChietKhauMoi.Name = "lblChietKhauMoi";
-            this.lblChietKhauMoi.SetBounds(230, 512, 100, 22);
-            this.lblChietKhauMoi.Text = "Chiết khấu:";
-            this.lblChietKhauMoi.TextAlign = ContentAlignment.MiddleLeft;
-            this.txtChietKhauMoi.Name = "txtChietKhauMoi";
-            this.txtChietKhauMoi.ReadOnly = true;
-            this.txtChietKhauMoi.SetBounds(330, 512, 310, 22);
+            if (coChietKhau)
+            {
+                this.lblChietKhauCu = new Label();
+                this.lblChietKhauCu.Name = "lblChietKhauCu";
+                this.lblChietKhauCu.SetBounds(230, 306, 100, 22);
+                this.lblChietKhauCu.Text = "Chiết khấu:";
+                this.lblChietKhauCu.TextAlign = ContentAlignment.MiddleLeft;
+                this.txtChietKhauCu = new TextBox();
+                this.txtChietKhauCu.Name = "txtChietKhauCu";
+                this.txtChietKhauCu.ReadOnly = true;
+                this.txtChietKhauCu.SetBounds(330, 306, 310, 22);
+                this.lblChietKhauMoi = new Label();
+                this.lblChietKhauMoi.Name = "lblChietKhauMoi";
+                this.lblChietKhauMoi.SetBounds(230, 512, 100, 22);
+                this.lblChietKhauMoi.Text = "Chiết khấu:";
+                this.lblChietKhauMoi.TextAlign = ContentAlignment.MiddleLeft;
+                this.txtChietKhauMoi = new TextBox();
+                this.txtChietKhauMoi.Name = "txtChietKhauMoi";
+                this.txtChietKhauMoi.ReadOnly = true;
+                this.txtChietKhauMoi.SetBounds(330, 512, 310, 22);
+            }
             this.dgvHangHoaCu.AllowUserToAddRows = false;
             this.dgvHangHoaCu.AllowUserToDeleteRows = false;
             this.dgvHangHoaCu.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
@@ -294,18 +307,24 @@ namespace Quanlybanhang
             this.Controls.Add(this.dgvHangHoaCu);
             this.Controls.Add(this.lblTongTienCu);
             this.Controls.Add(this.txtTongTienCu);
-            this.Controls.Add(this.lblChietKhauCu);
-            this.Controls.Add(this.txtChietKhauCu);
+            if (coChietKhau)
+            {
+                this.Controls.Add(this.lblChietKhauCu);
+                this.Controls.Add(this.txtChietKhauCu);
+            }
             this.Controls.Add(this.lblSau);
             this.Controls.Add(this.dgvHangHoaMoi);
             this.Controls.Add(this.lblTongTienMoi);
             this.Controls.Add(this.txtTongTienMoi);
-            this.Controls.Add(this.lblChietKhauMoi);
-            this.Controls.Add(this.txtChietKhauMoi);
+            if (coChietKhau)
+            {
+                this.Controls.Add(this.lblChietKhauMoi);
+                this.Controls.Add(this.txtChietKhauMoi);
+            }
             this.Controls.Add(this.btnDong);
             this.ActiveControl = this.btnDong;
             this.MinimizeBox = false;
-            this.Name = "NhatKyBanHang_CapNhat";
+            this.Name = coChietKhau ? "NhatKyBanHang_CapNhat" : "NhatKyBanHang_CapNhat_Null";
             this.ShowInTaskbar = false;
             this.StartPosition = FormStartPosition.CenterParent;
             this.Text = "Nhật ký bán hàng";
