@@ -10,41 +10,48 @@ namespace Quanlybanhang
     // QuanLyBanHang_GiaoHang ProcessOrder, A.cs DeleteOrder ...): [1] user, [2] partner code, [3] voucher code ~|~
     // partner name ~|~ dd/MM/yyyy ~|~ type ~|~ total ~|~ paid ~|~ note (its "#" became ~|~; pool 5562), [4] when,
     // [5] the voucher's lines (pool 1856, 7 fields each), [9] '1' deleted. The journal lists open it for the rows that
-    // are not edits (Form1.13.cs OpenInvoiceDetail, OpenSecondGridEntry).
+    // are not edits (Form1.13.cs OpenInvoiceDetail, OpenSecondGridEntry). NhatKyBanHang_NullCongNo is this window
+    // without the paid and owed amounts (its subclass: the protected constructor with coCongNo false leaves them out).
     public class NhatKyBanHang : Form
     {
         private readonly string maNhatKy;
         private readonly bool nhapHang;
+        private readonly bool coCongNo;
 
-        private Label lblMaPhieu;
-        private TextBox txtMaPhieu;
-        private Label lblLoaiPhieu;
-        private TextBox txtLoaiPhieu;
-        private Label lblMaKhach;
-        private TextBox txtMaKhach;
-        private Label lblTenKhach;
-        private TextBox txtTenKhach;
-        private Label lblNgayLap;
-        private TextBox txtNgayLap;
-        private Label lblThaoTac;
-        private TextBox txtThaoTac;
-        private Label lblNguoiThucHien;
-        private TextBox txtNguoiThucHien;
-        private Label lblNgay;
-        private TextBox txtNgay;
-        private Label lblGhiChu;
-        private TextBox txtGhiChu;
-        private Label lblTongTien;
-        private TextBox txtTongTien;
-        private Label lblDaTra;
-        private TextBox txtDaTra;
-        private Label lblConNo;
-        private TextBox txtConNo;
-        private DataGridView dgvHangHoa;
-        private Button btnDong;
+        protected Label lblMaPhieu;
+        protected TextBox txtMaPhieu;
+        protected Label lblLoaiPhieu;
+        protected TextBox txtLoaiPhieu;
+        protected Label lblMaKhach;
+        protected TextBox txtMaKhach;
+        protected Label lblTenKhach;
+        protected TextBox txtTenKhach;
+        protected Label lblNgayLap;
+        protected TextBox txtNgayLap;
+        protected Label lblThaoTac;
+        protected TextBox txtThaoTac;
+        protected Label lblNguoiThucHien;
+        protected TextBox txtNguoiThucHien;
+        protected Label lblNgay;
+        protected TextBox txtNgay;
+        protected Label lblGhiChu;
+        protected TextBox txtGhiChu;
+        protected Label lblTongTien;
+        protected TextBox txtTongTien;
+        protected Label lblDaTra;
+        protected TextBox txtDaTra;
+        protected Label lblConNo;
+        protected TextBox txtConNo;
+        protected DataGridView dgvHangHoa;
+        protected Button btnDong;
 
-        public NhatKyBanHang(string maPhieu, bool nhapHang)
+        public NhatKyBanHang(string maPhieu, bool nhapHang) : this(maPhieu, nhapHang, true)
         {
+        }
+
+        protected NhatKyBanHang(string maPhieu, bool nhapHang, bool coCongNo)
+        {
+            this.coCongNo = coCongNo;
             InitializeComponent();
             this.maNhatKy = maPhieu ?? "";
             this.nhapHang = nhapHang;
@@ -74,8 +81,11 @@ namespace Quanlybanhang
             txtNgay.Text = NhatKyBanHangDoc.NgayGio(dong[4].ToString());
             txtThaoTac.Text = NhatKyBanHangDoc.ThaoTac(dong[9].ToString());
             txtTongTien.Text = NhatKyBanHangDoc.Phan(phieu, 4);
-            txtDaTra.Text = NhatKyBanHangDoc.Phan(phieu, 5);
-            txtConNo.Text = NhatKyBanHangDoc.DinhDang(NhatKyBanHangDoc.So(txtTongTien.Text) - NhatKyBanHangDoc.So(txtDaTra.Text));
+            if (coCongNo)
+            {
+                txtDaTra.Text = NhatKyBanHangDoc.Phan(phieu, 5);
+                txtConNo.Text = NhatKyBanHangDoc.DinhDang(NhatKyBanHangDoc.So(txtTongTien.Text) - NhatKyBanHangDoc.So(txtDaTra.Text));
+            }
             txtGhiChu.Text = NhatKyBanHangDoc.GhiChu(phieu, 6);
             if (NhatKyBanHangDoc.CoDongHang(loai))
             {
@@ -115,10 +125,6 @@ namespace Quanlybanhang
             this.txtGhiChu = new TextBox();
             this.lblTongTien = new Label();
             this.txtTongTien = new TextBox();
-            this.lblDaTra = new Label();
-            this.txtDaTra = new TextBox();
-            this.lblConNo = new Label();
-            this.txtConNo = new TextBox();
             this.dgvHangHoa = new DataGridView();
             this.btnDong = new Button();
             ((System.ComponentModel.ISupportInitialize)this.dgvHangHoa).BeginInit();
@@ -198,26 +204,33 @@ namespace Quanlybanhang
             this.txtTongTien.TextAlign = HorizontalAlignment.Right;
             this.lblTongTien.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
             this.txtTongTien.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
-            this.lblDaTra.Name = "lblDaTra";
-            this.lblDaTra.SetBounds(230, 386, 100, 22);
-            this.lblDaTra.Text = "Đã trả:";
-            this.lblDaTra.TextAlign = ContentAlignment.MiddleLeft;
-            this.txtDaTra.Name = "txtDaTra";
-            this.txtDaTra.ReadOnly = true;
-            this.txtDaTra.SetBounds(330, 386, 110, 22);
-            this.txtDaTra.TextAlign = HorizontalAlignment.Right;
-            this.lblDaTra.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
-            this.txtDaTra.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
-            this.lblConNo.Name = "lblConNo";
-            this.lblConNo.SetBounds(450, 386, 100, 22);
-            this.lblConNo.Text = "Còn nợ:";
-            this.lblConNo.TextAlign = ContentAlignment.MiddleLeft;
-            this.txtConNo.Name = "txtConNo";
-            this.txtConNo.ReadOnly = true;
-            this.txtConNo.SetBounds(550, 386, 90, 22);
-            this.txtConNo.TextAlign = HorizontalAlignment.Right;
-            this.lblConNo.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
-            this.txtConNo.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
+            if (coCongNo)
+            {
+                this.lblDaTra = new Label();
+                this.txtDaTra = new TextBox();
+                this.lblConNo = new Label();
+                this.txtConNo = new TextBox();
+                this.lblDaTra.Name = "lblDaTra";
+                this.lblDaTra.SetBounds(230, 386, 100, 22);
+                this.lblDaTra.Text = "Đã trả:";
+                this.lblDaTra.TextAlign = ContentAlignment.MiddleLeft;
+                this.txtDaTra.Name = "txtDaTra";
+                this.txtDaTra.ReadOnly = true;
+                this.txtDaTra.SetBounds(330, 386, 110, 22);
+                this.txtDaTra.TextAlign = HorizontalAlignment.Right;
+                this.lblDaTra.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
+                this.txtDaTra.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
+                this.lblConNo.Name = "lblConNo";
+                this.lblConNo.SetBounds(450, 386, 100, 22);
+                this.lblConNo.Text = "Còn nợ:";
+                this.lblConNo.TextAlign = ContentAlignment.MiddleLeft;
+                this.txtConNo.Name = "txtConNo";
+                this.txtConNo.ReadOnly = true;
+                this.txtConNo.SetBounds(550, 386, 90, 22);
+                this.txtConNo.TextAlign = HorizontalAlignment.Right;
+                this.lblConNo.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
+                this.txtConNo.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
+            }
             this.dgvHangHoa.AllowUserToAddRows = false;
             this.dgvHangHoa.AllowUserToDeleteRows = false;
             this.dgvHangHoa.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
@@ -273,14 +286,17 @@ namespace Quanlybanhang
             this.Controls.Add(this.txtGhiChu);
             this.Controls.Add(this.lblTongTien);
             this.Controls.Add(this.txtTongTien);
-            this.Controls.Add(this.lblDaTra);
-            this.Controls.Add(this.txtDaTra);
-            this.Controls.Add(this.lblConNo);
-            this.Controls.Add(this.txtConNo);
+            if (coCongNo)
+            {
+                this.Controls.Add(this.lblDaTra);
+                this.Controls.Add(this.txtDaTra);
+                this.Controls.Add(this.lblConNo);
+                this.Controls.Add(this.txtConNo);
+            }
             this.Controls.Add(this.btnDong);
             this.ActiveControl = this.btnDong;
             this.MinimizeBox = false;
-            this.Name = "NhatKyBanHang";
+            this.Name = coCongNo ? "NhatKyBanHang" : "NhatKyBanHang_NullCongNo";
             this.ShowInTaskbar = false;
             this.StartPosition = FormStartPosition.CenterParent;
             this.Text = "Nhật ký bán hàng";
