@@ -15,8 +15,12 @@ namespace Quanlybanhang.Tests
     // Each test's own copy of the built data file, and answers to the windows that the program opens.
     internal static class TestData
     {
+        // Also lets the last test's drawing objects be finalized now, while no window draws (libgdiplus, which
+        // Mono's windows draw with, can corrupt its heap when the finalizer frees them during a drawing).
         internal static string NewDataFile()
         {
+            GC.Collect();
+            GC.WaitForPendingFinalizers();
             string file = Path.Combine(Path.GetTempPath(), "qlbh-" + Guid.NewGuid().ToString("N") + ".mdb");
             File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "vidu.mdb"), file);
             Form1.str_DuongDanDuLieu = file;
@@ -42,8 +46,10 @@ namespace Quanlybanhang.Tests
 
         // Once Mono's own file dialog is open and its folder thread has listed the folder, types the file and clicks
         // its Save/Open button (a dialog closed while that thread runs makes the thread fail on the closed window).
+        // Unless the program names a folder, the dialog opens in an empty one, where no pictures are drawn in the background.
         internal static void AnswerFileDialog(FileDialog dialog, string file)
         {
+            dialog.InitialDirectory = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "qlbh-dialog-" + Guid.NewGuid().ToString("N"))).FullName;
             Timer timer = new Timer { Interval = 50 };
             timer.Tick += (sender, e) =>
             {

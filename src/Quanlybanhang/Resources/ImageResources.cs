@@ -41,9 +41,11 @@ namespace Resources
 
         internal static Bitmap chuyen_ban_32 => Blank();
 
+        private static readonly Bitmap blank = new Bitmap(16, 16);
+
         private static Bitmap Blank()
         {
-            return new Bitmap(16, 16);
+            return blank;
         }
     }
 }
