@@ -11,6 +11,9 @@ namespace Quanlybanhang
     // customers, as GenerateBillCode makes them) whose [8] is the invoice paid.
     public class NhapSoTienTra : Form
     {
+        // Shared by every window of this kind: a font per window would be left for the finalizer to free.
+        private static readonly System.Drawing.Font PhieuFont = new System.Drawing.Font("Tahoma", 11F);
+
         private const string S = "---->";
 
         private Label lblMa;
@@ -275,7 +278,7 @@ namespace Quanlybanhang
             this.Controls.Add(this.txtSoTien);
             this.Controls.Add(this.btnLuu);
             this.Controls.Add(this.btnHuy);
-            this.Font = new System.Drawing.Font("Tahoma", 11F);
+            this.Font = PhieuFont;
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
             this.MaximizeBox = false;
             this.MinimizeBox = false;

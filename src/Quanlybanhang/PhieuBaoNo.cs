@@ -14,6 +14,9 @@ namespace Quanlybanhang
     // SUM(TongTien) - SUM(DaTra); it is shown in the report viewer and printed from it. Writes nothing.
     public class PhieuBaoNo : Form
     {
+        // Shared by every window of this kind: a font per window would be left for the finalizer to free.
+        private static readonly System.Drawing.Font PhieuFont = new System.Drawing.Font("Tahoma", 11F);
+
         private Panel panelNut;
         private Button btnIn;
         private Button btnThoat;
@@ -224,7 +227,7 @@ namespace Quanlybanhang
             this.ClientSize = new System.Drawing.Size(760, 560);
             this.Controls.Add(this.reportViewer);
             this.Controls.Add(this.panelNut);
-            this.Font = new System.Drawing.Font("Tahoma", 11F);
+            this.Font = PhieuFont;
             this.MinimizeBox = false;
             this.Name = "PhieuBaoNo";
             this.ShowInTaskbar = false;

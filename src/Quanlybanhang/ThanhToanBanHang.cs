@@ -9,6 +9,10 @@ namespace Quanlybanhang
     // without paying (the checkout stops).
     public class ThanhToanBanHang : Form
     {
+        // Shared by every window of this kind: a font per window would be left for the finalizer to free.
+        private static readonly System.Drawing.Font SoTienDamFont = new System.Drawing.Font("Tahoma", 12F, System.Drawing.FontStyle.Bold);
+        private static readonly System.Drawing.Font SoTienFont = new System.Drawing.Font("Tahoma", 12F);
+
         private string str_TongTien;
         private long long_TongTien;
         private bool bool_DaThanhToan;
@@ -146,7 +150,7 @@ namespace Quanlybanhang
             this.lblTongTien.SetBounds(12, 15, 130, 24);
             this.lblTongTien.Text = "Tổng tiền";
             this.lblTongTien.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
-            this.txtTongTien.Font = new System.Drawing.Font("Tahoma", 12F, System.Drawing.FontStyle.Bold);
+            this.txtTongTien.Font = SoTienDamFont;
             this.txtTongTien.Name = "txtTongTien";
             this.txtTongTien.ReadOnly = true;
             this.txtTongTien.SetBounds(148, 12, 200, 27);
@@ -156,7 +160,7 @@ namespace Quanlybanhang
             this.lblKhachTra.SetBounds(12, 52, 130, 24);
             this.lblKhachTra.Text = "Khách trả";
             this.lblKhachTra.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
-            this.txtKhachTra.Font = new System.Drawing.Font("Tahoma", 12F, System.Drawing.FontStyle.Bold);
+            this.txtKhachTra.Font = SoTienDamFont;
             this.txtKhachTra.Name = "txtKhachTra";
             this.txtKhachTra.SetBounds(148, 49, 200, 27);
             this.txtKhachTra.TextAlign = HorizontalAlignment.Right;
@@ -166,7 +170,7 @@ namespace Quanlybanhang
             this.lblConLai.SetBounds(12, 89, 130, 24);
             this.lblConLai.Text = "Tiền thừa";
             this.lblConLai.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
-            this.txtConLai.Font = new System.Drawing.Font("Tahoma", 12F);
+            this.txtConLai.Font = SoTienFont;
             this.txtConLai.Name = "txtConLai";
             this.txtConLai.ReadOnly = true;
             this.txtConLai.SetBounds(148, 86, 200, 27);

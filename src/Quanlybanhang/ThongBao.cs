@@ -8,6 +8,9 @@ namespace Quanlybanhang
     // button. The first button sets Form1.bool_ok, which the callers read once the dialog is closed.
     public class ThongBao : Form
     {
+        // Shared by every window of this kind: a font per window would be left for the finalizer to free.
+        private static readonly System.Drawing.Font NoiDungFont = new System.Drawing.Font("Tahoma", 11F);
+
         private Label lblNoiDung;
         private Button btnDongY;
         private Button btnHuy;
@@ -52,7 +55,7 @@ namespace Quanlybanhang
             this.btnHuy = new System.Windows.Forms.Button();
             this.SuspendLayout();
             this.lblNoiDung.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
-            this.lblNoiDung.Font = new System.Drawing.Font("Tahoma", 11F);
+            this.lblNoiDung.Font = NoiDungFont;
             this.lblNoiDung.Location = new System.Drawing.Point(12, 12);
             this.lblNoiDung.Name = "lblNoiDung";
             this.lblNoiDung.Size = new System.Drawing.Size(176, 60);

@@ -87,7 +87,10 @@ namespace Microsoft.Reporting.WinForms
 
     public class ReportViewer : UserControl
     {
-        private readonly TextBox page = new TextBox { Multiline = true, ReadOnly = true, ScrollBars = ScrollBars.Both, WordWrap = false, Dock = DockStyle.Fill, BackColor = Color.White, Font = new Font(FontFamily.GenericMonospace, 9f) };
+        // Shared by every viewer: a font per viewer would be left for the finalizer to free.
+        private static readonly Font PageFont = new Font(FontFamily.GenericMonospace, 9f);
+
+        private readonly TextBox page = new TextBox { Multiline = true, ReadOnly = true, ScrollBars = ScrollBars.Both, WordWrap = false, Dock = DockStyle.Fill, BackColor = Color.White, Font = PageFont };
 
         public ReportViewer()
         {
