@@ -709,7 +709,7 @@ namespace Quanlybanhang.Tests
         {
             TestData.NewDataFile();
             Assert.True(Data.ExecuteUpdateWithCount("INSERT INTO HangHoa (Ma, DonViTinh, SoLuong, SoLuongGiu) VALUES ('Chuột không dây', 'Cái', 8, 2), ('Bàn phím', 'Cái', 5, 0)"));
-            string now = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"), before = DateTime.Now.AddMinutes(-1).ToString("yyyy-MM-dd HH:mm:ss");
+            string now = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"), before = DateTime.Today.ToString("yyyy-MM-dd HH:mm:ss");
             Assert.True(Data.ExecuteUpdateWithCount("INSERT INTO PhieuNhapHang VALUES ('A/1', '" + now.Substring(0, 10) + "', 'admin', 1, '" + now + "', 'Chuột không dây---->2', '', '@', '0'), "
                 + "('B/2', '" + now.Substring(0, 10) + "', 'admin', 2, '" + before + "', 'Bàn phím---->1', '', '@', '1')"));
             Form1 main = OpenWarrantyScreen();
