@@ -93,7 +93,7 @@ namespace Quanlybanhang
             }
             string loai = daNhan == 0 ? "4" : daNhan == soDong ? "3" : "8";
             string sql = "UPDATE BaoHanh_Gui SET HangHoa = " + Sql(string.Join(PhanCach, str_Dong)) + ", GhiChu = " + Sql(ghiChu)
-                + ", TimKiem = " + Sql(ghiChu + " " + BoDau(ghiChu)) + ", Loai = '" + loai + "'";
+                + ", TimKiem = " + Sql(ghiChu + " " + Form1.BoDau(ghiChu)) + ", Loai = '" + loai + "'";
             if (loai == "3")
             {
                 sql += ", NgayTra = " + Sql(DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture));
@@ -125,23 +125,6 @@ namespace Quanlybanhang
         private static string Sql(string text)
         {
             return "'" + (text ?? "").Replace("'", "''") + "'";
-        }
-
-        // The same mapping as Form1.RemoveVietnameseDiacritics (pool 4197 -> 4467).
-        private static string BoDau(string text)
-        {
-            const string coDau = "àáạảãâầấậẩẫăằắặẳẵèéẹẻẽêềếệểễìíịỉĩòóọỏõôồốộổỗơờớợởỡùúụủũưừứựửữỳýỵỷỹđÀÁẠẢÃÂẦẤẬẨẪĂẰẮẶẲẴÈÉẸẺẼÊỀẾỆỂỄÌÍỊỈĨÒÓỌỎÕÔỒỐỘỔỖƠỜỚỢỞỠÙÚỤỦŨƯỪỨỰỬỮỲÝỴỶỸĐ";
-            const string khongDau = "aaaaaaaaaaaaaaaaaeeeeeeeeeeeiiiiiooooooooooooooooouuuuuuuuuuuyyyyydAAAAAAAAAAAAAAAAAEEEEEEEEEEEIIIIIOOOOOOOOOOOOOOOOOUUUUUUUUUUUYYYYYD";
-            char[] chars = text.ToCharArray();
-            for (int i = 0; i < chars.Length; i++)
-            {
-                int k = coDau.IndexOf(chars[i]);
-                if (k >= 0)
-                {
-                    chars[i] = khongDau[k];
-                }
-            }
-            return new string(chars);
         }
 
         private void ShowThongBao(string noiDung, int rong)

@@ -7,6 +7,23 @@ namespace Quanlybanhang
     // Form1 methods that the fragments call and that no fragment defines.
     public partial class Form1
     {
+        // The text without its Vietnamese marks, by the program's own table (pool 4197 -> 4467): the search
+        // columns (TenKhongDau, TuKhoa, TimKiem) that the windows written for the program fill.
+        internal static string BoDau(string text)
+        {
+            string coDau = Resources.StringPool.ReadString(4197), khongDau = Resources.StringPool.ReadString(4467);
+            char[] kyTu = text.ToCharArray();
+            for (int i = 0; i < kyTu.Length; i++)
+            {
+                int viTri = coDau.IndexOf(kyTu[i]);
+                if (viTri >= 0)
+                {
+                    kyTu[i] = khongDau[viTri];
+                }
+            }
+            return new string(kyTu);
+        }
+
         // The thousands separator that amounts carry and that is removed before they are converted.
         private string GroupSeparator()
         {

@@ -80,7 +80,7 @@ namespace Quanlybanhang
                 txtGhiChu.Focus();
                 return;
             }
-            string timKiem = ghiChu + str_NoiTimKiem + BoDau(ghiChu);
+            string timKiem = ghiChu + str_NoiTimKiem + Form1.BoDau(ghiChu);
             if (!DataAccess.ExecuteUpdateWithCount("UPDATE " + str_Bang + " SET GhiChu = '" + ghiChu.Replace("'", "''") + "', " + str_CotTimKiem + " = '" + timKiem.Replace("'", "''") + "' WHERE " + str_CotMa + " = '" + str_MaPhieu.Replace("'", "''") + "'"))
             {
                 ShowThongBao("Có lỗi xảy ra, xin vui lòng thử lại!", "", "", "", "", "", "Chú ý", 350, 147, false);
@@ -94,23 +94,6 @@ namespace Quanlybanhang
         private void btnHuy_Click(object sender, EventArgs e)
         {
             Close();
-        }
-
-        // The text without Vietnamese diacritics: the mapping of Form1.RemoveVietnameseDiacritics.
-        private static string BoDau(string text)
-        {
-            const string coDau = "àáạảãâầấậẩẫăằắặẳẵèéẹẻẽêềếệểễìíịỉĩòóọỏõôồốộổỗơờớợởỡùúụủũưừứựửữỳýỵỷỹđÀÁẠẢÃÂẦẤẬẨẪĂẰẮẶẲẴÈÉẸẺẼÊỀẾỆỂỄÌÍỊỈĨÒÓỌỎÕÔỒỐỘỔỖƠỜỚỢỞỠÙÚỤỦŨƯỪỨỰỬỮỲÝỴỶỸĐ";
-            const string khongDau = "aaaaaaaaaaaaaaaaaeeeeeeeeeeeiiiiiooooooooooooooooouuuuuuuuuuuyyyyydAAAAAAAAAAAAAAAAAEEEEEEEEEEEIIIIIOOOOOOOOOOOOOOOOOUUUUUUUUUUUYYYYYD";
-            char[] kyTu = text.ToCharArray();
-            for (int i = 0; i < kyTu.Length; i++)
-            {
-                int viTri = coDau.IndexOf(kyTu[i]);
-                if (viTri >= 0)
-                {
-                    kyTu[i] = khongDau[viTri];
-                }
-            }
-            return new string(kyTu);
         }
 
         private bool ShowThongBao(string noiDung, string dong1, string dong2, string dong3, string dong4, string dong5, string tieuDe, int rong, int cao, bool tuyChon)

@@ -138,15 +138,15 @@ namespace Quanlybanhang
                     sql = "UPDATE HangHoa SET DonViTinh='" + Sql(donViTinh) + "', GiaBan1=" + giaBan1
                         + (Form1.bool_ManHinh_HangHoa_HienThiGiaMua ? ", GiaMua=" + giaMua : "")
                         + (tamCot ? "" : ", GiaBan2=" + giaBan2 + ", GiaBan3=" + giaBan3 + ", BaoHanh='" + Sql(baoHanh) + "'")
-                        + ", SoLuong=" + soLuongSql + ", GhiChu='" + Sql(ghiChu) + "', TuKhoa='" + Sql(KhongDau(ghiChu)) + "', MoTa='" + Sql(moTa)
+                        + ", SoLuong=" + soLuongSql + ", GhiChu='" + Sql(ghiChu) + "', TuKhoa='" + Sql(Form1.BoDau(ghiChu).ToLower()) + "', MoTa='" + Sql(moTa)
                         + "', Nhom='" + Sql(nhom) + "' WHERE Ma='" + Sql(ma) + "'";
                 }
                 else
                 {
                     sql = "INSERT INTO HangHoa (Ma, DonViTinh, GiaBan1, GiaBan2, GhiChu, GiaBan3, Ten_KhongDau, SoLuong, GiaMua, BaoHanh, Nhom, MoTa, TuKhoa, NgayTao) VALUES ('"
-                        + Sql(ma) + "', '" + Sql(donViTinh) + "', " + giaBan1 + ", " + giaBan2 + ", '" + Sql(ghiChu) + "', " + giaBan3 + ", '" + Sql(KhongDau(ma)) + "', "
+                        + Sql(ma) + "', '" + Sql(donViTinh) + "', " + giaBan1 + ", " + giaBan2 + ", '" + Sql(ghiChu) + "', " + giaBan3 + ", '" + Sql(Form1.BoDau(ma).ToLower()) + "', "
                         + soLuongSql + ", " + giaMua + ", '" + Sql(baoHanh) + "', '" + Sql(nhom) + "', '" + Sql(moTa) + "', '"
-                        + Sql(KhongDau(ghiChu)) + "', '" + ngayTao + "')";
+                        + Sql(Form1.BoDau(ghiChu).ToLower()) + "', '" + ngayTao + "')";
                 }
                 if (dataAccess.ExecuteUpdateWithCount(sql))
                 {
@@ -178,7 +178,7 @@ namespace Quanlybanhang
                 string[] giaTri =
                 {
                     Sql(ten), LoaiKhach(Cot(dong[i], 3)).ToString(), Sql(Cot(dong[i], 4)), Sql(Cot(dong[i], 5)), Sql(Cot(dong[i], 6)), Sql(Cot(dong[i], 7)),
-                    Sql(Cot(dong[i], 8)), Sql(Cot(dong[i], 9)), Sql(Cot(dong[i], 10)), Sql(Cot(dong[i], 11)), Sql(Cot(dong[i], 12)), Sql(KhongDau(ten)), Sql(Cot(dong[i], 13)),
+                    Sql(Cot(dong[i], 8)), Sql(Cot(dong[i], 9)), Sql(Cot(dong[i], 10)), Sql(Cot(dong[i], 11)), Sql(Cot(dong[i], 12)), Sql(Form1.BoDau(ten).ToLower()), Sql(Cot(dong[i], 13)),
                 };
                 string sql;
                 if (coMa && daCo.Contains(ma.ToString()))
@@ -264,19 +264,6 @@ namespace Quanlybanhang
         private static string Sql(string text)
         {
             return text.Replace("'", "''");
-        }
-
-        // The search columns: text without Vietnamese diacritics, lower case (Form1.RemoveVietnameseDiacritics).
-        private static string KhongDau(string text)
-        {
-            string co = Resources.StringPool.ReadString(4197), khong = Resources.StringPool.ReadString(4467);
-            StringBuilder ketQua = new StringBuilder(text.Length);
-            foreach (char c in text)
-            {
-                int i = co.IndexOf(c);
-                ketQua.Append(i >= 0 && i < khong.Length ? khong[i] : c);
-            }
-            return ketQua.ToString().ToLower();
         }
 
         // CSV as the Excel stand-in writes it: "," between cells, a cell with a comma, quote or line break in double

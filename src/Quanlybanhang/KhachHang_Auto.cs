@@ -64,7 +64,7 @@ namespace Quanlybanhang
             int loai = bool_nhaCungCap || cboLoaiKhach.SelectedIndex < 0 ? 0 : cboLoaiKhach.SelectedIndex;
             string sql = "INSERT INTO " + bang + " (Ten, LoaiKhach, DienThoai, DiaChi, TenKhongDau, NgayTao) VALUES ("
                 + Sql(ten) + ", " + loai + ", " + Sql(txtDienThoai.Text.Trim()) + ", " + Sql(txtDiaChi.Text.Trim()) + ", "
-                + Sql(BoDau(ten).ToLower()) + ", " + Sql(DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss")) + ")";
+                + Sql(Form1.BoDau(ten).ToLower()) + ", " + Sql(DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss")) + ")";
             DataTable ma = null;
             if (dataAccess.ExecuteUpdateWithCount(sql))
             {
@@ -97,23 +97,6 @@ namespace Quanlybanhang
         private static string Sql(string text)
         {
             return "'" + (text ?? "").Replace("'", "''") + "'";
-        }
-
-        // The same mapping as Form1.RemoveVietnameseDiacritics (pool 4197 -> 4467).
-        private static string BoDau(string text)
-        {
-            const string coDau = "àáạảãâầấậẩẫăằắặẳẵèéẹẻẽêềếệểễìíịỉĩòóọỏõôồốộổỗơờớợởỡùúụủũưừứựửữỳýỵỷỹđÀÁẠẢÃÂẦẤẬẨẪĂẰẮẶẲẴÈÉẸẺẼÊỀẾỆỂỄÌÍỊỈĨÒÓỌỎÕÔỒỐỘỔỖƠỜỚỢỞỠÙÚỤỦŨƯỪỨỰỬỮỲÝỴỶỸĐ";
-            const string khongDau = "aaaaaaaaaaaaaaaaaeeeeeeeeeeeiiiiiooooooooooooooooouuuuuuuuuuuyyyyydAAAAAAAAAAAAAAAAAEEEEEEEEEEEIIIIIOOOOOOOOOOOOOOOOOUUUUUUUUUUUYYYYYD";
-            char[] chars = text.ToCharArray();
-            for (int i = 0; i < chars.Length; i++)
-            {
-                int k = coDau.IndexOf(chars[i]);
-                if (k >= 0)
-                {
-                    chars[i] = khongDau[k];
-                }
-            }
-            return new string(chars);
         }
 
         private void ShowMessage(string message)

@@ -172,14 +172,14 @@ namespace Quanlybanhang
                 sql = "INSERT INTO " + TableName + " (Ten, LoaiKhach, DienThoai, Email, DiaChi, MaSoThue, NguoiLienHe, SoTaiKhoan, NganHang, Fax, GhiChu, TenKhongDau, Nhom, NgayTao) VALUES ("
                     + Sql(ten) + ", " + loai + ", " + Sql(txtDienThoai.Text.Trim()) + ", " + Sql(txtEmail.Text.Trim()) + ", " + Sql(txtDiaChi.Text.Trim()) + ", "
                     + Sql(txtMaSoThue.Text.Trim()) + ", " + Sql(txtNguoiLienHe.Text.Trim()) + ", " + Sql(txtSoTaiKhoan.Text.Trim()) + ", " + Sql(txtNganHang.Text.Trim()) + ", "
-                    + Sql(txtFax.Text.Trim()) + ", " + Sql(txtGhiChu.Text.Trim()) + ", " + Sql(BoDau(ten).ToLower()) + ", " + Sql(nhom) + ", " + Sql(DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss")) + ")";
+                    + Sql(txtFax.Text.Trim()) + ", " + Sql(txtGhiChu.Text.Trim()) + ", " + Sql(Form1.BoDau(ten).ToLower()) + ", " + Sql(nhom) + ", " + Sql(DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss")) + ")";
             }
             else
             {
                 sql = "UPDATE " + TableName + " SET Ten=" + Sql(ten) + ", LoaiKhach=" + loai + ", DienThoai=" + Sql(txtDienThoai.Text.Trim()) + ", Email=" + Sql(txtEmail.Text.Trim())
                     + ", DiaChi=" + Sql(txtDiaChi.Text.Trim()) + ", MaSoThue=" + Sql(txtMaSoThue.Text.Trim()) + ", NguoiLienHe=" + Sql(txtNguoiLienHe.Text.Trim())
                     + ", SoTaiKhoan=" + Sql(txtSoTaiKhoan.Text.Trim()) + ", NganHang=" + Sql(txtNganHang.Text.Trim()) + ", Fax=" + Sql(txtFax.Text.Trim())
-                    + ", GhiChu=" + Sql(txtGhiChu.Text.Trim()) + ", TenKhongDau=" + Sql(BoDau(ten).ToLower()) + ", Nhom=" + Sql(nhom) + " WHERE Ma=" + MaSo();
+                    + ", GhiChu=" + Sql(txtGhiChu.Text.Trim()) + ", TenKhongDau=" + Sql(Form1.BoDau(ten).ToLower()) + ", Nhom=" + Sql(nhom) + " WHERE Ma=" + MaSo();
             }
             if (!dataAccess.ExecuteUpdateWithCount(sql))
             {
@@ -210,23 +210,6 @@ namespace Quanlybanhang
         private static string FormatCode(string code)
         {
             return code.Length < 5 ? code.PadLeft(5, '0') : code;
-        }
-
-        // The same mapping as Form1.RemoveVietnameseDiacritics (pool 4197 -> 4467).
-        private static string BoDau(string text)
-        {
-            const string coDau = "àáạảãâầấậẩẫăằắặẳẵèéẹẻẽêềếệểễìíịỉĩòóọỏõôồốộổỗơờớợởỡùúụủũưừứựửữỳýỵỷỹđÀÁẠẢÃÂẦẤẬẨẪĂẰẮẶẲẴÈÉẸẺẼÊỀẾỆỂỄÌÍỊỈĨÒÓỌỎÕÔỒỐỘỔỖƠỜỚỢỞỠÙÚỤỦŨƯỪỨỰỬỮỲÝỴỶỸĐ";
-            const string khongDau = "aaaaaaaaaaaaaaaaaeeeeeeeeeeeiiiiiooooooooooooooooouuuuuuuuuuuyyyyydAAAAAAAAAAAAAAAAAEEEEEEEEEEEIIIIIOOOOOOOOOOOOOOOOOUUUUUUUUUUUYYYYYD";
-            char[] chars = text.ToCharArray();
-            for (int i = 0; i < chars.Length; i++)
-            {
-                int k = coDau.IndexOf(chars[i]);
-                if (k >= 0)
-                {
-                    chars[i] = khongDau[k];
-                }
-            }
-            return new string(chars);
         }
 
         private void ShowMessage(string message, int width)

@@ -236,7 +236,7 @@ namespace Quanlybanhang
                 DateTime now = DateTime.Now;
                 ok = ok && dataAccess.ExecuteUpdateCounted("INSERT INTO NhatKyThaoTac VALUES (" + Sql(noiDung + Form1.static_str_user + now.ToString("yyyy-MM-dd HH:mm:ss.fff")) + ", "
                     + Sql(Form1.static_str_user) + ", " + Sql(noiDung) + ", " + Sql(now.ToString("yyyy-MM-dd HH:mm:ss")) + ", " + Sql(chiTiet) + ", "
-                    + Sql(BoDau(noiDung).ToLower()) + ", '" + thaoTac + "')");
+                    + Sql(Form1.BoDau(noiDung).ToLower()) + ", '" + thaoTac + "')");
                 if (ok)
                 {
                     dataAccess.CommitTran();
@@ -282,23 +282,6 @@ namespace Quanlybanhang
         private static string Sql(string text)
         {
             return "'" + (text ?? "").Replace("'", "''") + "'";
-        }
-
-        // The same mapping as Form1.RemoveVietnameseDiacritics (pool 4197 -> 4467).
-        private static string BoDau(string text)
-        {
-            const string coDau = "àáạảãâầấậẩẫăằắặẳẵèéẹẻẽêềếệểễìíịỉĩòóọỏõôồốộổỗơờớợởỡùúụủũưừứựửữỳýỵỷỹđÀÁẠẢÃÂẦẤẬẨẪĂẰẮẶẲẴÈÉẸẺẼÊỀẾỆỂỄÌÍỊỈĨÒÓỌỎÕÔỒỐỘỔỖƠỜỚỢỞỠÙÚỤỦŨƯỪỨỰỬỮỲÝỴỶỸĐ";
-            const string khongDau = "aaaaaaaaaaaaaaaaaeeeeeeeeeeeiiiiiooooooooooooooooouuuuuuuuuuuyyyyydAAAAAAAAAAAAAAAAAEEEEEEEEEEEIIIIIOOOOOOOOOOOOOOOOOUUUUUUUUUUUYYYYYD";
-            char[] chars = text.ToCharArray();
-            for (int i = 0; i < chars.Length; i++)
-            {
-                int k = coDau.IndexOf(chars[i]);
-                if (k >= 0)
-                {
-                    chars[i] = khongDau[k];
-                }
-            }
-            return new string(chars);
         }
 
         private void ShowMessage(string message, int width)

@@ -11,9 +11,6 @@ namespace Quanlybanhang
     // with coBaoHanh false leave out the field, its row and the column). A save sets Form1.bool_refresh.
     public class SanPham : Form
     {
-        private const string ChuCoDau = "àáạảãâầấậẩẫăằắặẳẵèéẹẻẽêềếệểễìíịỉĩòóọỏõôồốộổỗơờớợởỡùúụủũưừứựửữỳýỵỷỹđÀÁẠẢÃÂẦẤẬẨẪĂẰẮẶẲẴÈÉẸẺẼÊỀẾỆỂỄÌÍỊỈĨÒÓỌỎÕÔỒỐỘỔỖƠỜỚỢỞỠÙÚỤỦŨƯỪỨỰỬỮỲÝỴỶỸĐ";
-        private const string ChuKhongDau = "aaaaaaaaaaaaaaaaaeeeeeeeeeeeiiiiiooooooooooooooooouuuuuuuuuuuyyyyydAAAAAAAAAAAAAAAAAEEEEEEEEEEEIIIIIOOOOOOOOOOOOOOOOOUUUUUUUUUUUYYYYYD";
-
         private Resources.OleDbDataAccessBase DataAccess = new Resources.OleDbDataAccessBase();
         private string str_MaHang;
         private readonly bool bool_CoBaoHanh;
@@ -138,8 +135,8 @@ namespace Quanlybanhang
             string ghiChu = txtGhiChu.Text.Trim();
             string baoHanh = bool_CoBaoHanh ? txtBaoHanh.Text.Trim().Replace("'", "''") : null;
             string nhom = cbbNhomHang.Text.Replace("'", "''");
-            string tenKhongDau = BoDau(ten).ToLower().Replace("'", "''");
-            string tuKhoa = BoDau(ghiChu).ToLower().Replace("'", "''");
+            string tenKhongDau = Form1.BoDau(ten).ToLower().Replace("'", "''");
+            string tuKhoa = Form1.BoDau(ghiChu).ToLower().Replace("'", "''");
             string sl = soLuong.ToString(CultureInfo.InvariantCulture);
             string sql;
             if (str_MaHang == null)
@@ -215,21 +212,6 @@ namespace Quanlybanhang
         private static string DinhDangSo(double so)
         {
             return so.ToString("#,0.###", CultureInfo.InvariantCulture);
-        }
-
-        // The text without Vietnamese diacritics, as Form1.RemoveVietnameseDiacritics maps them (pool 4197 -> 4467).
-        private static string BoDau(string text)
-        {
-            char[] chu = text.ToCharArray();
-            for (int i = 0; i < chu.Length; i++)
-            {
-                int viTri = ChuCoDau.IndexOf(chu[i]);
-                if (viTri != -1)
-                {
-                    chu[i] = ChuKhongDau[viTri];
-                }
-            }
-            return new string(chu);
         }
 
         private bool ShowThongBao(string noiDung, string dong1, string dong2, string dong3, string dong4, string dong5, string tieuDe, int rong, int cao, bool tuyChon)

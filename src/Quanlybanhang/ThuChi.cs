@@ -149,7 +149,7 @@ namespace Quanlybanhang
                             + Sql(ghiChu) + ", " + loai + ")")
                         && dataAccess.ExecuteUpdateCounted("INSERT INTO NhatKyThaoTac VALUES (" + Sql(hanhDong + Form1.static_str_user + now.ToString("yyyy-MM-dd HH:mm:ss.fff")) + ", "
                             + Sql(Form1.static_str_user) + ", " + Sql(hanhDong) + ", " + Sql(now.ToString("yyyy-MM-dd HH:mm:ss")) + ", "
-                            + Sql("Số tiền: " + HienThi(soTien, loai) + " | Đối tượng: " + doiTuong + " | Ghi chú: " + ghiChu) + ", " + Sql(BoDau(hanhDong).ToLower()) + ", '0')");
+                            + Sql("Số tiền: " + HienThi(soTien, loai) + " | Đối tượng: " + doiTuong + " | Ghi chú: " + ghiChu) + ", " + Sql(Form1.BoDau(hanhDong).ToLower()) + ", '0')");
                     if (ok)
                     {
                         dataAccess.CommitTran();
@@ -183,7 +183,7 @@ namespace Quanlybanhang
                     ok = dataAccess.ExecuteUpdateCounted("UPDATE ThuChi SET SoTien = " + soTien + ", TimKiem = " + Sql(timKiem) + ", NoiDung = " + Sql(noiDung)
                             + ", DoiTuong = " + Sql(doiTuong) + ", GhiChu = " + Sql(ghiChu) + " WHERE MaPhieu = " + Sql(str_MaPhieu))
                         && dataAccess.ExecuteUpdateCounted("INSERT INTO NhatKyThuChi VALUES (" + Sql(phieuCu[6] + Form1.static_str_user + now.ToString("yyyy-MM-dd HH:mm:ss.fff")) + ", "
-                            + Sql(now.ToString("yyyy-MM-dd HH:mm:ss")) + ", " + Sql(nhatKy) + ", '1', " + Sql(BoDau(nhatKy.Replace(PhanCach, " ")).ToLower()) + ")");
+                            + Sql(now.ToString("yyyy-MM-dd HH:mm:ss")) + ", " + Sql(nhatKy) + ", '1', " + Sql(Form1.BoDau(nhatKy.Replace(PhanCach, " ")).ToLower()) + ")");
                     if (ok)
                     {
                         dataAccess.CommitTran();
@@ -232,7 +232,7 @@ namespace Quanlybanhang
         // The search text of an entry (LoadTransactions looks for the keyword without diacritics, lower case).
         private static string TimKiem(params string[] phan)
         {
-            return BoDau(string.Join(" ", phan.Where(p => p != ""))).ToLower();
+            return Form1.BoDau(string.Join(" ", phan.Where(p => p != ""))).ToLower();
         }
 
         // The amount as the cash list shows it: payments with the "- " prefix.
@@ -256,23 +256,6 @@ namespace Quanlybanhang
         private static string Sql(string text)
         {
             return "'" + (text ?? "").Replace("'", "''") + "'";
-        }
-
-        // The same mapping as Form1.RemoveVietnameseDiacritics (pool 4197 -> 4467).
-        private static string BoDau(string text)
-        {
-            const string coDau = "àáạảãâầấậẩẫăằắặẳẵèéẹẻẽêềếệểễìíịỉĩòóọỏõôồốộổỗơờớợởỡùúụủũưừứựửữỳýỵỷỹđÀÁẠẢÃÂẦẤẬẨẪĂẰẮẶẲẴÈÉẸẺẼÊỀẾỆỂỄÌÍỊỈĨÒÓỌỎÕÔỒỐỘỔỖƠỜỚỢỞỠÙÚỤỦŨƯỪỨỰỬỮỲÝỴỶỸĐ";
-            const string khongDau = "aaaaaaaaaaaaaaaaaeeeeeeeeeeeiiiiiooooooooooooooooouuuuuuuuuuuyyyyydAAAAAAAAAAAAAAAAAEEEEEEEEEEEIIIIIOOOOOOOOOOOOOOOOOUUUUUUUUUUUYYYYYD";
-            char[] chars = text.ToCharArray();
-            for (int i = 0; i < chars.Length; i++)
-            {
-                int k = coDau.IndexOf(chars[i]);
-                if (k >= 0)
-                {
-                    chars[i] = khongDau[k];
-                }
-            }
-            return new string(chars);
         }
 
         private void ShowMessage(string message, int width)
