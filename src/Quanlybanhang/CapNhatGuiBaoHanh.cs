@@ -38,7 +38,7 @@ namespace Quanlybanhang
         private void CapNhatGuiBaoHanh_Load(object sender, EventArgs e)
         {
             lblSoPhieu.Text = "Số phiếu: " + str_SoPhieu;
-            DataTable dt = DataAccess.ExecuteQuery("SELECT * FROM BaoHanh_Gui_DS WHERE Ma = " + Sql(str_SoPhieu));
+            DataTable dt = DataAccess.ExecuteQuery("SELECT * FROM BaoHanh_Gui_DS WHERE Ma = " + Form1.Sql(str_SoPhieu));
             if (dt == null || dt.Rows.Count == 0)
             {
                 ShowThongBao("Không tìm thấy phiếu gửi bảo hành " + str_SoPhieu + "!", 400);
@@ -82,7 +82,7 @@ namespace Quanlybanhang
                 {
                     soLuong = 0;
                 }
-                lenh.Add("UPDATE HangHoa SET SoLuongGiu = SoLuongGiu " + (moi ? "+" : "-") + " " + soLuong.ToString(CultureInfo.InvariantCulture) + " WHERE Ma = " + Sql(str_Dong[i]));
+                lenh.Add("UPDATE HangHoa SET SoLuongGiu = SoLuongGiu " + (moi ? "+" : "-") + " " + soLuong.ToString(CultureInfo.InvariantCulture) + " WHERE Ma = " + Form1.Sql(str_Dong[i]));
                 str_Dong[i + 8] = moi ? "True" : "False";
             }
             string ghiChu = txtGhiChu.Text.Trim();
@@ -92,13 +92,13 @@ namespace Quanlybanhang
                 return;
             }
             string loai = daNhan == 0 ? "4" : daNhan == soDong ? "3" : "8";
-            string sql = "UPDATE BaoHanh_Gui SET HangHoa = " + Sql(string.Join(PhanCach, str_Dong)) + ", GhiChu = " + Sql(ghiChu)
-                + ", TimKiem = " + Sql(ghiChu + " " + Form1.BoDau(ghiChu)) + ", Loai = '" + loai + "'";
+            string sql = "UPDATE BaoHanh_Gui SET HangHoa = " + Form1.Sql(string.Join(PhanCach, str_Dong)) + ", GhiChu = " + Form1.Sql(ghiChu)
+                + ", TimKiem = " + Form1.Sql(ghiChu + " " + Form1.BoDau(ghiChu)) + ", Loai = '" + loai + "'";
             if (loai == "3")
             {
-                sql += ", NgayTra = " + Sql(DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture));
+                sql += ", NgayTra = " + Form1.Sql(DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture));
             }
-            lenh.Insert(0, sql + " WHERE Ma = " + Sql(str_SoPhieu));
+            lenh.Insert(0, sql + " WHERE Ma = " + Form1.Sql(str_SoPhieu));
             bool luu = DataAccess.BeginTran();
             foreach (string cau in lenh)
             {
@@ -120,11 +120,6 @@ namespace Quanlybanhang
         private void btnHuy_Click(object sender, EventArgs e)
         {
             Close();
-        }
-
-        private static string Sql(string text)
-        {
-            return "'" + (text ?? "").Replace("'", "''") + "'";
         }
 
         private void ShowThongBao(string noiDung, int rong)

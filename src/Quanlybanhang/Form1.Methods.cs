@@ -7,6 +7,12 @@ namespace Quanlybanhang
     // Form1 methods that the fragments call and that no fragment defines.
     public partial class Form1
     {
+        // The text as an SQL string literal, in quotes (null as empty), for the windows written for the program.
+        internal static string Sql(string text)
+        {
+            return "'" + (text ?? "").Replace("'", "''") + "'";
+        }
+
         // The text without its Vietnamese marks, by the program's own table (pool 4197 -> 4467): the search
         // columns (TenKhongDau, TuKhoa, TimKiem) that the windows written for the program fill.
         internal static string BoDau(string text)

@@ -63,8 +63,8 @@ namespace Quanlybanhang
             string bang = bool_nhaCungCap ? "KhachHang_NhapHang" : "KhachHang";
             int loai = bool_nhaCungCap || cboLoaiKhach.SelectedIndex < 0 ? 0 : cboLoaiKhach.SelectedIndex;
             string sql = "INSERT INTO " + bang + " (Ten, LoaiKhach, DienThoai, DiaChi, TenKhongDau, NgayTao) VALUES ("
-                + Sql(ten) + ", " + loai + ", " + Sql(txtDienThoai.Text.Trim()) + ", " + Sql(txtDiaChi.Text.Trim()) + ", "
-                + Sql(Form1.BoDau(ten).ToLower()) + ", " + Sql(DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss")) + ")";
+                + Form1.Sql(ten) + ", " + loai + ", " + Form1.Sql(txtDienThoai.Text.Trim()) + ", " + Form1.Sql(txtDiaChi.Text.Trim()) + ", "
+                + Form1.Sql(Form1.BoDau(ten).ToLower()) + ", " + Form1.Sql(DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss")) + ")";
             DataTable ma = null;
             if (dataAccess.ExecuteUpdateWithCount(sql))
             {
@@ -92,11 +92,6 @@ namespace Quanlybanhang
         private void btnHuy_Click(object sender, EventArgs e)
         {
             Close();
-        }
-
-        private static string Sql(string text)
-        {
-            return "'" + (text ?? "").Replace("'", "''") + "'";
         }
 
         private void ShowMessage(string message)

@@ -170,16 +170,16 @@ namespace Quanlybanhang
             if (str_ma == "")
             {
                 sql = "INSERT INTO " + TableName + " (Ten, LoaiKhach, DienThoai, Email, DiaChi, MaSoThue, NguoiLienHe, SoTaiKhoan, NganHang, Fax, GhiChu, TenKhongDau, Nhom, NgayTao) VALUES ("
-                    + Sql(ten) + ", " + loai + ", " + Sql(txtDienThoai.Text.Trim()) + ", " + Sql(txtEmail.Text.Trim()) + ", " + Sql(txtDiaChi.Text.Trim()) + ", "
-                    + Sql(txtMaSoThue.Text.Trim()) + ", " + Sql(txtNguoiLienHe.Text.Trim()) + ", " + Sql(txtSoTaiKhoan.Text.Trim()) + ", " + Sql(txtNganHang.Text.Trim()) + ", "
-                    + Sql(txtFax.Text.Trim()) + ", " + Sql(txtGhiChu.Text.Trim()) + ", " + Sql(Form1.BoDau(ten).ToLower()) + ", " + Sql(nhom) + ", " + Sql(DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss")) + ")";
+                    + Form1.Sql(ten) + ", " + loai + ", " + Form1.Sql(txtDienThoai.Text.Trim()) + ", " + Form1.Sql(txtEmail.Text.Trim()) + ", " + Form1.Sql(txtDiaChi.Text.Trim()) + ", "
+                    + Form1.Sql(txtMaSoThue.Text.Trim()) + ", " + Form1.Sql(txtNguoiLienHe.Text.Trim()) + ", " + Form1.Sql(txtSoTaiKhoan.Text.Trim()) + ", " + Form1.Sql(txtNganHang.Text.Trim()) + ", "
+                    + Form1.Sql(txtFax.Text.Trim()) + ", " + Form1.Sql(txtGhiChu.Text.Trim()) + ", " + Form1.Sql(Form1.BoDau(ten).ToLower()) + ", " + Form1.Sql(nhom) + ", " + Form1.Sql(DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss")) + ")";
             }
             else
             {
-                sql = "UPDATE " + TableName + " SET Ten=" + Sql(ten) + ", LoaiKhach=" + loai + ", DienThoai=" + Sql(txtDienThoai.Text.Trim()) + ", Email=" + Sql(txtEmail.Text.Trim())
-                    + ", DiaChi=" + Sql(txtDiaChi.Text.Trim()) + ", MaSoThue=" + Sql(txtMaSoThue.Text.Trim()) + ", NguoiLienHe=" + Sql(txtNguoiLienHe.Text.Trim())
-                    + ", SoTaiKhoan=" + Sql(txtSoTaiKhoan.Text.Trim()) + ", NganHang=" + Sql(txtNganHang.Text.Trim()) + ", Fax=" + Sql(txtFax.Text.Trim())
-                    + ", GhiChu=" + Sql(txtGhiChu.Text.Trim()) + ", TenKhongDau=" + Sql(Form1.BoDau(ten).ToLower()) + ", Nhom=" + Sql(nhom) + " WHERE Ma=" + MaSo();
+                sql = "UPDATE " + TableName + " SET Ten=" + Form1.Sql(ten) + ", LoaiKhach=" + loai + ", DienThoai=" + Form1.Sql(txtDienThoai.Text.Trim()) + ", Email=" + Form1.Sql(txtEmail.Text.Trim())
+                    + ", DiaChi=" + Form1.Sql(txtDiaChi.Text.Trim()) + ", MaSoThue=" + Form1.Sql(txtMaSoThue.Text.Trim()) + ", NguoiLienHe=" + Form1.Sql(txtNguoiLienHe.Text.Trim())
+                    + ", SoTaiKhoan=" + Form1.Sql(txtSoTaiKhoan.Text.Trim()) + ", NganHang=" + Form1.Sql(txtNganHang.Text.Trim()) + ", Fax=" + Form1.Sql(txtFax.Text.Trim())
+                    + ", GhiChu=" + Form1.Sql(txtGhiChu.Text.Trim()) + ", TenKhongDau=" + Form1.Sql(Form1.BoDau(ten).ToLower()) + ", Nhom=" + Form1.Sql(nhom) + " WHERE Ma=" + MaSo();
             }
             if (!dataAccess.ExecuteUpdateWithCount(sql))
             {
@@ -199,12 +199,7 @@ namespace Quanlybanhang
         // The code as the lists show it ("00012") or as typed: a number in the WHERE clause.
         private string MaSo()
         {
-            return "CAST(" + Sql(str_ma.Trim()) + " AS INTEGER)";
-        }
-
-        private static string Sql(string text)
-        {
-            return "'" + (text ?? "").Replace("'", "''") + "'";
+            return "CAST(" + Form1.Sql(str_ma.Trim()) + " AS INTEGER)";
         }
 
         private static string FormatCode(string code)

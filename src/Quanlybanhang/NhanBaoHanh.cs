@@ -148,36 +148,36 @@ namespace Quanlybanhang
             if (str_SoPhieu == null)
             {
                 luu = luu
-                    && DataAccess.ExecuteUpdateCounted("INSERT INTO Hang_Bao_Hanh VALUES (" + Sql(soPhieu) + ", " + Sql(now.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture)) + ", "
-                        + Sql(maHang) + ", " + Sql(nhanVien) + ", " + Sql(tenKhach) + ", " + Sql(cbbNhomBaoHanh.Text) + ", "
-                        + Sql(txtDienGiai.Text.Trim()) + ", " + Sql(now.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture)) + ", " + Sql(dongGoi) + ", "
-                        + Sql(txtSoSeri.Text.Trim()) + ", 'False', 'False', '', '', " + Sql(txtGhiChu.Text.Trim()) + ")")
-                    && DataAccess.ExecuteUpdateCounted("UPDATE HangHoa SET SoLuongGiu = SoLuongGiu + 1 WHERE Ma = " + Sql(maHang));
+                    && DataAccess.ExecuteUpdateCounted("INSERT INTO Hang_Bao_Hanh VALUES (" + Form1.Sql(soPhieu) + ", " + Form1.Sql(now.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture)) + ", "
+                        + Form1.Sql(maHang) + ", " + Form1.Sql(nhanVien) + ", " + Form1.Sql(tenKhach) + ", " + Form1.Sql(cbbNhomBaoHanh.Text) + ", "
+                        + Form1.Sql(txtDienGiai.Text.Trim()) + ", " + Form1.Sql(now.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture)) + ", " + Form1.Sql(dongGoi) + ", "
+                        + Form1.Sql(txtSoSeri.Text.Trim()) + ", 'False', 'False', '', '', " + Form1.Sql(txtGhiChu.Text.Trim()) + ")")
+                    && DataAccess.ExecuteUpdateCounted("UPDATE HangHoa SET SoLuongGiu = SoLuongGiu + 1 WHERE Ma = " + Form1.Sql(maHang));
             }
             else
             {
                 string traHang = "";
                 if (daTra && !bool_DaTra)
                 {
-                    traHang = ", Pending = 'True', Ngay_Nhap_Kho = " + Sql(now.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture));
+                    traHang = ", Pending = 'True', Ngay_Nhap_Kho = " + Form1.Sql(now.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture));
                 }
                 else if (!daTra && bool_DaTra)
                 {
                     traHang = ", Pending = 'False', Ngay_Nhap_Kho = ''";
                 }
                 luu = luu
-                    && DataAccess.ExecuteUpdateCounted("UPDATE Hang_Bao_Hanh SET Ma_Hang_Bao_Hanh = " + Sql(maHang) + ", Khach_Hang = " + Sql(tenKhach)
-                        + ", Doi_Tuong = " + Sql(cbbNhomBaoHanh.Text) + ", Dien_Giai = " + Sql(txtDienGiai.Text.Trim())
-                        + ", MaBH_TenBH_Nhom_Cap = " + Sql(dongGoi) + ", S_Seri = " + Sql(txtSoSeri.Text.Trim())
-                        + ", Ghi_Chu = " + Sql(txtGhiChu.Text.Trim()) + traHang + " WHERE So_HBH = " + Sql(soPhieu));
+                    && DataAccess.ExecuteUpdateCounted("UPDATE Hang_Bao_Hanh SET Ma_Hang_Bao_Hanh = " + Form1.Sql(maHang) + ", Khach_Hang = " + Form1.Sql(tenKhach)
+                        + ", Doi_Tuong = " + Form1.Sql(cbbNhomBaoHanh.Text) + ", Dien_Giai = " + Form1.Sql(txtDienGiai.Text.Trim())
+                        + ", MaBH_TenBH_Nhom_Cap = " + Form1.Sql(dongGoi) + ", S_Seri = " + Form1.Sql(txtSoSeri.Text.Trim())
+                        + ", Ghi_Chu = " + Form1.Sql(txtGhiChu.Text.Trim()) + traHang + " WHERE So_HBH = " + Form1.Sql(soPhieu));
                 // The held stock follows the item: the old one is released while held, the new one held while not given back.
                 if (!bool_DaTra)
                 {
-                    luu = luu && DataAccess.ExecuteUpdateCounted("UPDATE HangHoa SET SoLuongGiu = SoLuongGiu - 1 WHERE Ma = " + Sql(str_MaHangCu));
+                    luu = luu && DataAccess.ExecuteUpdateCounted("UPDATE HangHoa SET SoLuongGiu = SoLuongGiu - 1 WHERE Ma = " + Form1.Sql(str_MaHangCu));
                 }
                 if (!daTra)
                 {
-                    luu = luu && DataAccess.ExecuteUpdateCounted("UPDATE HangHoa SET SoLuongGiu = SoLuongGiu + 1 WHERE Ma = " + Sql(maHang));
+                    luu = luu && DataAccess.ExecuteUpdateCounted("UPDATE HangHoa SET SoLuongGiu = SoLuongGiu + 1 WHERE Ma = " + Form1.Sql(maHang));
                 }
             }
             if (luu)
@@ -280,7 +280,7 @@ namespace Quanlybanhang
 
         private void NapPhieu()
         {
-            DataTable dt = DataAccess.ExecuteQuery("SELECT * FROM Hang_Bao_Hanh WHERE So_HBH = " + Sql(str_SoPhieu));
+            DataTable dt = DataAccess.ExecuteQuery("SELECT * FROM Hang_Bao_Hanh WHERE So_HBH = " + Form1.Sql(str_SoPhieu));
             if (dt == null || dt.Rows.Count == 0)
             {
                 ShowThongBao("Không tìm thấy phiếu nhận bảo hành " + str_SoPhieu + "!", 400);
@@ -342,7 +342,7 @@ namespace Quanlybanhang
         {
             string dau = ngay.ToString("ddMMyyyy") + "NBH";
             int so = 0;
-            DataTable dt = DataAccess.ExecuteQuery("SELECT So_HBH FROM Hang_Bao_Hanh WHERE So_HBH LIKE " + Sql(dau + "%"));
+            DataTable dt = DataAccess.ExecuteQuery("SELECT So_HBH FROM Hang_Bao_Hanh WHERE So_HBH LIKE " + Form1.Sql(dau + "%"));
             if (dt != null)
             {
                 foreach (DataRow row in dt.Rows)
@@ -383,11 +383,6 @@ namespace Quanlybanhang
         private void button_luu_Click(object sender, EventArgs e)
         {
             Luu_NhanBaoHanh();
-        }
-
-        private static string Sql(string text)
-        {
-            return "'" + (text ?? "").Replace("'", "''") + "'";
         }
 
         private void ShowThongBao(string noiDung, int rong)

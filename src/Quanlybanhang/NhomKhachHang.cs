@@ -72,7 +72,7 @@ namespace Quanlybanhang
         {
             if (str_tenCu != "")
             {
-                DataTable nhom = dataAccess.ExecuteQuery("SELECT GhiChu FROM " + GroupTableName + " WHERE Nhom=" + Sql(str_tenCu));
+                DataTable nhom = dataAccess.ExecuteQuery("SELECT GhiChu FROM " + GroupTableName + " WHERE Nhom=" + Form1.Sql(str_tenCu));
                 if (nhom != null && nhom.Rows.Count > 0)
                 {
                     txtGhiChu.Text = nhom.Rows[0][0].ToString();
@@ -99,7 +99,7 @@ namespace Quanlybanhang
             }
             if (ten != str_tenCu)
             {
-                DataTable trung = dataAccess.ExecuteQuery("SELECT COUNT(*) FROM " + GroupTableName + " WHERE Nhom=" + Sql(ten));
+                DataTable trung = dataAccess.ExecuteQuery("SELECT COUNT(*) FROM " + GroupTableName + " WHERE Nhom=" + Form1.Sql(ten));
                 if (trung == null || trung.Rows.Count == 0 || Convert.ToInt64(trung.Rows[0][0]) > 0)
                 {
                     ShowMessage("Tên nhóm này đã có!");
@@ -111,7 +111,7 @@ namespace Quanlybanhang
             bool ok;
             if (str_tenCu == "")
             {
-                ok = dataAccess.ExecuteUpdateWithCount("INSERT INTO " + GroupTableName + " (Nhom, GhiChu) VALUES (" + Sql(ten) + ", " + Sql(txtGhiChu.Text.Trim()) + ")");
+                ok = dataAccess.ExecuteUpdateWithCount("INSERT INTO " + GroupTableName + " (Nhom, GhiChu) VALUES (" + Form1.Sql(ten) + ", " + Form1.Sql(txtGhiChu.Text.Trim()) + ")");
             }
             else
             {
@@ -119,8 +119,8 @@ namespace Quanlybanhang
                 ok = dataAccess.BeginTran();
                 if (ok)
                 {
-                    ok = dataAccess.ExecuteUpdateCounted("UPDATE " + GroupTableName + " SET Nhom=" + Sql(ten) + ", GhiChu=" + Sql(txtGhiChu.Text.Trim()) + " WHERE Nhom=" + Sql(str_tenCu))
-                        && dataAccess.ExecuteUpdateCounted("UPDATE " + MemberTableName + " SET Nhom=" + Sql(ten) + " WHERE Nhom=" + Sql(str_tenCu));
+                    ok = dataAccess.ExecuteUpdateCounted("UPDATE " + GroupTableName + " SET Nhom=" + Form1.Sql(ten) + ", GhiChu=" + Form1.Sql(txtGhiChu.Text.Trim()) + " WHERE Nhom=" + Form1.Sql(str_tenCu))
+                        && dataAccess.ExecuteUpdateCounted("UPDATE " + MemberTableName + " SET Nhom=" + Form1.Sql(ten) + " WHERE Nhom=" + Form1.Sql(str_tenCu));
                     if (ok)
                     {
                         dataAccess.CommitTran();
@@ -144,11 +144,6 @@ namespace Quanlybanhang
         private void btnHuy_Click(object sender, EventArgs e)
         {
             Close();
-        }
-
-        private static string Sql(string text)
-        {
-            return "'" + (text ?? "").Replace("'", "''") + "'";
         }
 
         private void ShowMessage(string message)

@@ -147,7 +147,7 @@ namespace Quanlybanhang
                 txtTen.Select();
                 return;
             }
-            DataTable nhom = dataAccess.ExecuteQuery("SELECT * FROM group_users WHERE name = " + Sql(str_tenCu));
+            DataTable nhom = dataAccess.ExecuteQuery("SELECT * FROM group_users WHERE name = " + Form1.Sql(str_tenCu));
             if (nhom == null || nhom.Rows.Count == 0)
             {
                 // "Tất cả" (the first row of the group list) or a group deleted meanwhile.
@@ -196,7 +196,7 @@ namespace Quanlybanhang
             }
             if (ten != str_tenCu)
             {
-                DataTable trung = dataAccess.ExecuteQuery("SELECT COUNT(*) FROM group_users WHERE name = " + Sql(ten));
+                DataTable trung = dataAccess.ExecuteQuery("SELECT COUNT(*) FROM group_users WHERE name = " + Form1.Sql(ten));
                 if (trung == null || trung.Rows.Count == 0 || Convert.ToInt64(trung.Rows[0][0]) > 0)
                 {
                     ShowMessage("Tên nhóm này đã có!", 300);
@@ -223,20 +223,20 @@ namespace Quanlybanhang
                 {
                     noiDung = "Thêm nhóm nhân viên: " + ten;
                     thaoTac = "0";
-                    ok = dataAccess.ExecuteUpdateCounted("INSERT INTO group_users (name" + cot + ") VALUES (" + Sql(ten) + giaTri + ")");
+                    ok = dataAccess.ExecuteUpdateCounted("INSERT INTO group_users (name" + cot + ") VALUES (" + Form1.Sql(ten) + giaTri + ")");
                 }
                 else
                 {
                     noiDung = "Sửa nhóm nhân viên: " + (ten == str_tenCu ? ten : str_tenCu + " -> " + ten);
                     thaoTac = "1";
                     // The group and its users' group_users change together or not at all.
-                    ok = dataAccess.ExecuteUpdateCounted("UPDATE group_users SET name = " + Sql(ten) + gan + " WHERE name = " + Sql(str_tenCu))
-                        && (ten == str_tenCu || dataAccess.ExecuteUpdateCounted("UPDATE users SET group_users = " + Sql(ten) + " WHERE group_users = " + Sql(str_tenCu)));
+                    ok = dataAccess.ExecuteUpdateCounted("UPDATE group_users SET name = " + Form1.Sql(ten) + gan + " WHERE name = " + Form1.Sql(str_tenCu))
+                        && (ten == str_tenCu || dataAccess.ExecuteUpdateCounted("UPDATE users SET group_users = " + Form1.Sql(ten) + " WHERE group_users = " + Form1.Sql(str_tenCu)));
                 }
                 DateTime now = DateTime.Now;
-                ok = ok && dataAccess.ExecuteUpdateCounted("INSERT INTO NhatKyThaoTac VALUES (" + Sql(noiDung + Form1.static_str_user + now.ToString("yyyy-MM-dd HH:mm:ss.fff")) + ", "
-                    + Sql(Form1.static_str_user) + ", " + Sql(noiDung) + ", " + Sql(now.ToString("yyyy-MM-dd HH:mm:ss")) + ", " + Sql(chiTiet) + ", "
-                    + Sql(Form1.BoDau(noiDung).ToLower()) + ", '" + thaoTac + "')");
+                ok = ok && dataAccess.ExecuteUpdateCounted("INSERT INTO NhatKyThaoTac VALUES (" + Form1.Sql(noiDung + Form1.static_str_user + now.ToString("yyyy-MM-dd HH:mm:ss.fff")) + ", "
+                    + Form1.Sql(Form1.static_str_user) + ", " + Form1.Sql(noiDung) + ", " + Form1.Sql(now.ToString("yyyy-MM-dd HH:mm:ss")) + ", " + Form1.Sql(chiTiet) + ", "
+                    + Form1.Sql(Form1.BoDau(noiDung).ToLower()) + ", '" + thaoTac + "')");
                 if (ok)
                 {
                     dataAccess.CommitTran();
@@ -277,11 +277,6 @@ namespace Quanlybanhang
                 }
             }
             return danhSach == "" ? "không có" : danhSach;
-        }
-
-        private static string Sql(string text)
-        {
-            return "'" + (text ?? "").Replace("'", "''") + "'";
         }
 
         private void ShowMessage(string message, int width)

@@ -32,7 +32,7 @@ namespace Quanlybanhang
             Text = "Sửa nhóm hàng bảo hành";
             str_TenNhom = ma;
             txtTenNhom.Text = ma;
-            DataTable dt = DataAccess.ExecuteQuery("SELECT GhiChu FROM Nhom_Bao_Hanh_Hang WHERE Ten_Nhom = " + Sql(ma));
+            DataTable dt = DataAccess.ExecuteQuery("SELECT GhiChu FROM Nhom_Bao_Hanh_Hang WHERE Ten_Nhom = " + Form1.Sql(ma));
             if (dt != null && dt.Rows.Count > 0)
             {
                 str_GhiChu = dt.Rows[0][0].ToString();
@@ -64,7 +64,7 @@ namespace Quanlybanhang
             }
             if (ten != str_TenNhom)
             {
-                DataTable trung = DataAccess.ExecuteQuery("SELECT Ten_Nhom FROM Nhom_Bao_Hanh_Hang WHERE Ten_Nhom = " + Sql(ten));
+                DataTable trung = DataAccess.ExecuteQuery("SELECT Ten_Nhom FROM Nhom_Bao_Hanh_Hang WHERE Ten_Nhom = " + Form1.Sql(ten));
                 if (trung != null && trung.Rows.Count > 0)
                 {
                     ShowThongBao("Nhóm hàng này đã có, xin nhập tên khác!", 350);
@@ -75,13 +75,13 @@ namespace Quanlybanhang
             bool luu;
             if (str_TenNhom == null)
             {
-                luu = DataAccess.ExecuteUpdateWithCount("INSERT INTO Nhom_Bao_Hanh_Hang (Ten_Nhom, GhiChu) VALUES (" + Sql(ten) + ", " + Sql(ghiChu) + ")");
+                luu = DataAccess.ExecuteUpdateWithCount("INSERT INTO Nhom_Bao_Hanh_Hang (Ten_Nhom, GhiChu) VALUES (" + Form1.Sql(ten) + ", " + Form1.Sql(ghiChu) + ")");
             }
             else
             {
                 luu = DataAccess.BeginTran()
-                    && DataAccess.ExecuteUpdateCounted("UPDATE Nhom_Bao_Hanh_Hang SET Ten_Nhom = " + Sql(ten) + ", GhiChu = " + Sql(ghiChu) + " WHERE Ten_Nhom = " + Sql(str_TenNhom))
-                    && DataAccess.ExecuteUpdateCounted("UPDATE Hang_Bao_Hanh SET Doi_Tuong = " + Sql(ten) + " WHERE Doi_Tuong = " + Sql(str_TenNhom));
+                    && DataAccess.ExecuteUpdateCounted("UPDATE Nhom_Bao_Hanh_Hang SET Ten_Nhom = " + Form1.Sql(ten) + ", GhiChu = " + Form1.Sql(ghiChu) + " WHERE Ten_Nhom = " + Form1.Sql(str_TenNhom))
+                    && DataAccess.ExecuteUpdateCounted("UPDATE Hang_Bao_Hanh SET Doi_Tuong = " + Form1.Sql(ten) + " WHERE Doi_Tuong = " + Form1.Sql(str_TenNhom));
                 if (luu)
                 {
                     DataAccess.CommitTran();
@@ -104,11 +104,6 @@ namespace Quanlybanhang
         private void btnHuy_Click(object sender, EventArgs e)
         {
             Close();
-        }
-
-        private static string Sql(string text)
-        {
-            return "'" + (text ?? "").Replace("'", "''") + "'";
         }
 
         private void ShowThongBao(string noiDung, int rong)

@@ -78,7 +78,7 @@ namespace Quanlybanhang
             string tieuDe = int_Loai == 1 ? Form1.static_PhieuNhanBaoHanh : Form1.static_PhieuTraBaoHanh;
             reportViewer.LocalReport.ReportPath = int_Loai == 1 ? "PhieuNhanBaoHanh.rdlc" : "PhieuTraBaoHanh.rdlc";
             SetParameters(tieuDe);
-            DataTable dt = DataAccess.ExecuteQuery("SELECT * FROM BaoHanh_KhachHang WHERE Ma = " + Sql(str_SoPhieu));
+            DataTable dt = DataAccess.ExecuteQuery("SELECT * FROM BaoHanh_KhachHang WHERE Ma = " + Form1.Sql(str_SoPhieu));
             if (dt == null || dt.Rows.Count == 0)
             {
                 return;
@@ -110,7 +110,7 @@ namespace Quanlybanhang
         {
             reportViewer.LocalReport.ReportPath = "PhieuGuiBaoHanh.rdlc";
             SetParameters(Form1.static_PhieuGuiBaoHanh);
-            DataTable dt = DataAccess.ExecuteQuery("SELECT * FROM BaoHanh_Gui_DS WHERE Ma = " + Sql(str_SoPhieu));
+            DataTable dt = DataAccess.ExecuteQuery("SELECT * FROM BaoHanh_Gui_DS WHERE Ma = " + Form1.Sql(str_SoPhieu));
             if (dt == null || dt.Rows.Count == 0)
             {
                 return;
@@ -120,7 +120,7 @@ namespace Quanlybanhang
             SetParameter("NhanVien", TenNhanVien(row[3].ToString()));
             SetParameter("KhachHang", row[15].ToString());
             SetParameter("GhiChu", row[10].ToString());
-            DataTable ncc = DataAccess.ExecuteQuery("SELECT DiaChi, DienThoai FROM KhachHang_NhapHang WHERE Ma = " + Sql(row[6].ToString()));
+            DataTable ncc = DataAccess.ExecuteQuery("SELECT DiaChi, DienThoai FROM KhachHang_NhapHang WHERE Ma = " + Form1.Sql(row[6].ToString()));
             if (ncc != null && ncc.Rows.Count > 0)
             {
                 SetParameter("DiaChi", ncc.Rows[0][0].ToString());
@@ -140,7 +140,7 @@ namespace Quanlybanhang
             string tieuDe = int_Loai == 6 ? Form1.static_PhieuNhanBaoHanh : Form1.static_PhieuTraBaoHanh;
             reportViewer.LocalReport.ReportPath = int_Loai == 6 ? "PhieuNhanBaoHanh_Moi.rdlc" : "PhieuTraBaoHanh_Moi.rdlc";
             SetParameters(tieuDe);
-            DataTable dt = DataAccess.ExecuteQuery("SELECT * FROM Hang_Bao_Hanh WHERE So_HBH = " + Sql(str_SoPhieu));
+            DataTable dt = DataAccess.ExecuteQuery("SELECT * FROM Hang_Bao_Hanh WHERE So_HBH = " + Form1.Sql(str_SoPhieu));
             if (dt == null || dt.Rows.Count == 0)
             {
                 return;
@@ -216,7 +216,7 @@ namespace Quanlybanhang
             {
                 return "";
             }
-            DataTable dt = DataAccess.ExecuteQuery("SELECT name FROM users WHERE id = " + Sql(id));
+            DataTable dt = DataAccess.ExecuteQuery("SELECT name FROM users WHERE id = " + Form1.Sql(id));
             return dt != null && dt.Rows.Count > 0 && dt.Rows[0][0].ToString() != "" ? dt.Rows[0][0].ToString() : id;
         }
 
@@ -236,11 +236,6 @@ namespace Quanlybanhang
         {
             double so;
             return double.TryParse(text.Replace(",", ""), NumberStyles.Float, CultureInfo.InvariantCulture, out so) ? so.ToString("#,0", CultureInfo.InvariantCulture) : text;
-        }
-
-        private static string Sql(string text)
-        {
-            return "'" + (text ?? "").Replace("'", "''") + "'";
         }
 
         private void printButton_Click(object sender, EventArgs e)

@@ -66,7 +66,7 @@ namespace Quanlybanhang
                 txtSoTien.Select();
                 return;
             }
-            DataTable phieu = dataAccess.ExecuteQuery("SELECT * FROM ThuChi WHERE MaPhieu = " + Sql(str_MaPhieu));
+            DataTable phieu = dataAccess.ExecuteQuery("SELECT * FROM ThuChi WHERE MaPhieu = " + Form1.Sql(str_MaPhieu));
             if (phieu == null || phieu.Rows.Count == 0)
             {
                 ShowMessage("Không tìm thấy phiếu thu chi này!", 300);
@@ -144,12 +144,12 @@ namespace Quanlybanhang
                 if (ok)
                 {
                     ok = dataAccess.ExecuteUpdateCounted("INSERT INTO ThuChi (MaPhieu, SoTien, TimKiem, Ngay, ThoiGian, MaNV, NoiDung, DoiTuong, GhiChu, Loai) VALUES ("
-                            + Sql(maPhieu) + ", " + soTien + ", " + Sql(timKiem) + ", " + Sql(ngayPhieu.ToString("yyyy-MM-dd HH:mm:ss")) + ", "
-                            + Sql(now.ToString("yyyy-MM-dd HH:mm:ss")) + ", " + Sql(Form1.static_str_user) + ", " + Sql(noiDung) + ", " + Sql(doiTuong) + ", "
-                            + Sql(ghiChu) + ", " + loai + ")")
-                        && dataAccess.ExecuteUpdateCounted("INSERT INTO NhatKyThaoTac VALUES (" + Sql(hanhDong + Form1.static_str_user + now.ToString("yyyy-MM-dd HH:mm:ss.fff")) + ", "
-                            + Sql(Form1.static_str_user) + ", " + Sql(hanhDong) + ", " + Sql(now.ToString("yyyy-MM-dd HH:mm:ss")) + ", "
-                            + Sql("Số tiền: " + HienThi(soTien, loai) + " | Đối tượng: " + doiTuong + " | Ghi chú: " + ghiChu) + ", " + Sql(Form1.BoDau(hanhDong).ToLower()) + ", '0')");
+                            + Form1.Sql(maPhieu) + ", " + soTien + ", " + Form1.Sql(timKiem) + ", " + Form1.Sql(ngayPhieu.ToString("yyyy-MM-dd HH:mm:ss")) + ", "
+                            + Form1.Sql(now.ToString("yyyy-MM-dd HH:mm:ss")) + ", " + Form1.Sql(Form1.static_str_user) + ", " + Form1.Sql(noiDung) + ", " + Form1.Sql(doiTuong) + ", "
+                            + Form1.Sql(ghiChu) + ", " + loai + ")")
+                        && dataAccess.ExecuteUpdateCounted("INSERT INTO NhatKyThaoTac VALUES (" + Form1.Sql(hanhDong + Form1.static_str_user + now.ToString("yyyy-MM-dd HH:mm:ss.fff")) + ", "
+                            + Form1.Sql(Form1.static_str_user) + ", " + Form1.Sql(hanhDong) + ", " + Form1.Sql(now.ToString("yyyy-MM-dd HH:mm:ss")) + ", "
+                            + Form1.Sql("Số tiền: " + HienThi(soTien, loai) + " | Đối tượng: " + doiTuong + " | Ghi chú: " + ghiChu) + ", " + Form1.Sql(Form1.BoDau(hanhDong).ToLower()) + ", '0')");
                     if (ok)
                     {
                         dataAccess.CommitTran();
@@ -180,10 +180,10 @@ namespace Quanlybanhang
                 ok = dataAccess.BeginTran();
                 if (ok)
                 {
-                    ok = dataAccess.ExecuteUpdateCounted("UPDATE ThuChi SET SoTien = " + soTien + ", TimKiem = " + Sql(timKiem) + ", NoiDung = " + Sql(noiDung)
-                            + ", DoiTuong = " + Sql(doiTuong) + ", GhiChu = " + Sql(ghiChu) + " WHERE MaPhieu = " + Sql(str_MaPhieu))
-                        && dataAccess.ExecuteUpdateCounted("INSERT INTO NhatKyThuChi VALUES (" + Sql(phieuCu[6] + Form1.static_str_user + now.ToString("yyyy-MM-dd HH:mm:ss.fff")) + ", "
-                            + Sql(now.ToString("yyyy-MM-dd HH:mm:ss")) + ", " + Sql(nhatKy) + ", '1', " + Sql(Form1.BoDau(nhatKy.Replace(PhanCach, " ")).ToLower()) + ")");
+                    ok = dataAccess.ExecuteUpdateCounted("UPDATE ThuChi SET SoTien = " + soTien + ", TimKiem = " + Form1.Sql(timKiem) + ", NoiDung = " + Form1.Sql(noiDung)
+                            + ", DoiTuong = " + Form1.Sql(doiTuong) + ", GhiChu = " + Form1.Sql(ghiChu) + " WHERE MaPhieu = " + Form1.Sql(str_MaPhieu))
+                        && dataAccess.ExecuteUpdateCounted("INSERT INTO NhatKyThuChi VALUES (" + Form1.Sql(phieuCu[6] + Form1.static_str_user + now.ToString("yyyy-MM-dd HH:mm:ss.fff")) + ", "
+                            + Form1.Sql(now.ToString("yyyy-MM-dd HH:mm:ss")) + ", " + Form1.Sql(nhatKy) + ", '1', " + Form1.Sql(Form1.BoDau(nhatKy.Replace(PhanCach, " ")).ToLower()) + ")");
                     if (ok)
                     {
                         dataAccess.CommitTran();
@@ -214,7 +214,7 @@ namespace Quanlybanhang
         {
             string dau = ngayPhieu.ToString("ddMMyyyy") + (loai == 0 ? "PT" : "PC");
             long so = 0;
-            DataTable ma = dataAccess.ExecuteQuery("SELECT MaPhieu FROM ThuChi WHERE MaPhieu LIKE " + Sql(dau + "%"));
+            DataTable ma = dataAccess.ExecuteQuery("SELECT MaPhieu FROM ThuChi WHERE MaPhieu LIKE " + Form1.Sql(dau + "%"));
             if (ma != null)
             {
                 foreach (DataRow row in ma.Rows)
@@ -251,11 +251,6 @@ namespace Quanlybanhang
         {
             return DateTime.TryParseExact(text, "yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture, DateTimeStyles.None, out date)
                 || DateTime.TryParse(text, out date);
-        }
-
-        private static string Sql(string text)
-        {
-            return "'" + (text ?? "").Replace("'", "''") + "'";
         }
 
         private void ShowMessage(string message, int width)
