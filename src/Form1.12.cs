@@ -153,8 +153,10 @@ namespace Quanlybanhang
 			panelBHoverLabel.Enabled = true;
 			warrantyHoverLabel.Enabled = true;
 			cbPhieuBaoHanhChitiet.Enabled = false;
+			warrantyToolbar.Enabled = true;
 			panelBLabel.Show();
 			warrantyLabel.Show();
+			warrantyContentPanel.Show();
 			cbTheoDoiPhieuBH.Hide();
 		}
 		private void ReturnToMainPanel(object sender, EventArgs e) 

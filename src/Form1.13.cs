@@ -13,57 +13,57 @@ namespace Quanlybanhang
         private void SearchRecords()
         {
             string loc= " where ";
-            if (secondSearchFieldComboBox.SelectedIndex==0)
+            if (cbo_filter.SelectedIndex==0)
             {
-                loc = loc + " TimKiem like '%" + RemoveVietnameseDiacritics(secondSearchValueTextBox.Text).ToLower().Replace("'", "''")+"%' ";
+                loc = loc + " TimKiem like '%" + RemoveVietnameseDiacritics(txt_filter.Text).ToLower().Replace("'", "''")+"%' ";
             }
-            else if (secondSearchFieldComboBox.SelectedIndex == 1)
+            else if (cbo_filter.SelectedIndex == 1)
             {
-                loc = loc + " MaKhach like '%" + secondSearchValueTextBox.Text.Replace("'", "''") + "%' ";
+                loc = loc + " MaKhach like '%" + txt_filter.Text.Replace("'", "''") + "%' ";
             }
-            else if (secondSearchFieldComboBox.SelectedIndex == 2)
+            else if (cbo_filter.SelectedIndex == 2)
             {
-                loc = loc + " NV like '%" + secondSearchValueTextBox.Text.Replace("'", "''") + "%' ";
+                loc = loc + " NV like '%" + txt_filter.Text.Replace("'", "''") + "%' ";
             }
 
-            secondSearchResultsGrid.Rows.Clear();
+            dgv_khachhang.Rows.Clear();
             string date_st = "";
             logEntry = "";
-            if (secondDateRangeCheckBox.Checked)
+            if (cb_filter.Checked)
             {
-                secondStartDatePicker.Value = new DateTime(secondStartDatePicker.Value.Year, secondStartDatePicker.Value.Month, secondStartDatePicker.Value.Day, 0, 0, 0);
-                secondEndDatePicker.Value = new DateTime(secondEndDatePicker.Value.Year, secondEndDatePicker.Value.Month, secondEndDatePicker.Value.Day, 23, 59, 59);
-                TimeSpan t= secondEndDatePicker.Value - secondStartDatePicker.Value;
+                dtp_NgayBatDau.Value = new DateTime(dtp_NgayBatDau.Value.Year, dtp_NgayBatDau.Value.Month, dtp_NgayBatDau.Value.Day, 0, 0, 0);
+                dtp_NgayKetThuc.Value = new DateTime(dtp_NgayKetThuc.Value.Year, dtp_NgayKetThuc.Value.Month, dtp_NgayKetThuc.Value.Day, 23, 59, 59);
+                TimeSpan t= dtp_NgayKetThuc.Value - dtp_NgayBatDau.Value;
                 if(t.Seconds<0)
                 {
                     ShowMessageDialog("Lỗi :","","","","","","Ngày Bắt Đầu Và Kết Thúc Không Phù Hợp",400,147,false);
                     return;
                 }
-                date_st = "  and  Ngay >= '" + secondStartDatePicker.Value.ToString("yyyy-MM-dd HH:mm:ss") + "'  and Ngay <= '" + secondEndDatePicker.Value.ToString("yyyy-MM-dd HH:mm:ss") + "' ";
+                date_st = "  and  Ngay >= '" + dtp_NgayBatDau.Value.ToString("yyyy-MM-dd HH:mm:ss") + "'  and Ngay <= '" + dtp_NgayKetThuc.Value.ToString("yyyy-MM-dd HH:mm:ss") + "' ";
             }
             Cursor.Current = Cursors.WaitCursor;
 
             try
             {
-                sqlQuery = " SELECT  * FROM NhatKyBanHang " + loc + date_st + " order by Ngay  ";
+                sqlQuery = " SELECT  * FROM NhatKyBanHang_NhapHang " + loc + date_st + " order by Ngay  ";
                 resultTable = dataAccess.ExecuteQuery(sqlQuery);
                 for (rowIndex = 0; rowIndex < resultTable.Rows.Count; rowIndex++)
                 {
                     if (resultTable.Rows[rowIndex][9].ToString() == Resources.StringPool.ReadString(1377))
                     {
-                        statusText = "1";
+                        statusText = Resources.StringPool.ReadString(7174);
                     }
-                    else if (resultTable.Rows[rowIndex][9].ToString() == "BẢN FULL")
+                    else if (resultTable.Rows[rowIndex][9].ToString() == Resources.StringPool.ReadString(1867))
                     {
                         statusText = Resources.StringPool.ReadString(7128);
                     }
-                    else if (resultTable.Rows[rowIndex][9].ToString() == "BẢN VIP")
+                    else if (resultTable.Rows[rowIndex][9].ToString() == Resources.StringPool.ReadString(1870))
                     {
                         statusText = Resources.StringPool.ReadString(8352);
                     }
                     string ngay = string.Format(Resources.StringPool.ReadString(1724), Convert.ToDateTime(resultTable.Rows[rowIndex][4].ToString()));
                     splitParts = resultTable.Rows[rowIndex][3].ToString().Split(new string[] { Resources.StringPool.ReadString(5562) }, StringSplitOptions.None);
-                    secondSearchResultsGrid.Rows.Add(false, ngay, resultTable.Rows[rowIndex][1].ToString(), resultTable.Rows[rowIndex][2].ToString(), splitParts[1].ToString(), splitParts[0].ToString(), statusText, resultTable.Rows[rowIndex][0].ToString(), splitParts[3].ToString());
+                    dgv_khachhang.Rows.Add(false, ngay, resultTable.Rows[rowIndex][1].ToString(), resultTable.Rows[rowIndex][2].ToString(), splitParts[1].ToString(), splitParts[0].ToString(), statusText, resultTable.Rows[rowIndex][0].ToString(), splitParts[3].ToString());
 
                 }
             }
@@ -73,8 +73,8 @@ namespace Quanlybanhang
             }
             try
             {
-                secondSearchResultsGrid.ClearSelection();
-                secondSearchResultsGrid.CurrentRow.Selected = false;
+                dgv_khachhang.ClearSelection();
+                dgv_khachhang.CurrentRow.Selected = false;
             }
             catch
             {
@@ -82,7 +82,7 @@ namespace Quanlybanhang
             }
 
 
-            if (secondSearchResultsGrid.RowCount <= 0)
+            if (dgv_khachhang.RowCount <= 0)
             {
                 ShowMessageDialog("Thông Báo :ⓘ", "", "", "", "", "", "Không Tìm Thấy", 250, 147, false);
             }
@@ -99,9 +99,9 @@ namespace Quanlybanhang
 
         private void ShowSearchBoxHint(object sender, EventArgs e)
         {
-            if (secondSearchValueTextBox.Text == "")
+            if (txt_filter.Text == "")
             {
-                labelProductExtra.Show();
+                importJournalHintLabel.Show();
             }
         }
 
@@ -113,9 +113,9 @@ namespace Quanlybanhang
         private void DeleteCheckedEntriesAndRefresh(object sender, EventArgs e)
         {
             bool ktramau = false;
-            for (int m = secondSearchResultsGrid.RowCount - 1; m >= 0; m--)
+            for (int m = dgv_khachhang.RowCount - 1; m >= 0; m--)
             {
-                if (Convert.ToBoolean(secondSearchResultsGrid.Rows[m].Cells[0].Value) == true)
+                if (Convert.ToBoolean(dgv_khachhang.Rows[m].Cells[0].Value) == true)
                 {
                     ktramau = true;
                 }
@@ -130,15 +130,15 @@ namespace Quanlybanhang
                 deletePrompted = false;
 
                 bool kt = dataAccess.BeginTran();
-                for (int m = secondSearchResultsGrid.RowCount - 1; m >= 0; m--)
+                for (int m = dgv_khachhang.RowCount - 1; m >= 0; m--)
                 {
 
-                    if (Convert.ToBoolean(secondSearchResultsGrid.Rows[m].Cells[0].Value) == true)
+                    if (Convert.ToBoolean(dgv_khachhang.Rows[m].Cells[0].Value) == true)
                     {
                         try
                         {
 
-                            sqlQuery = "DELETE FROM NhatKyBanHang where Ma ='" + secondSearchResultsGrid.Rows[m].Cells[7].Value.ToString().Replace("'", "''") + "'" + "";
+                            sqlQuery = "DELETE FROM NhatKyBanHang_NhapHang where Ma ='" + dgv_khachhang.Rows[m].Cells[7].Value.ToString().Replace("'", "''") + "'" + "";
                             if (!deletePrompted)
                             {
                                 if (!dataAccess.ExecuteUpdateRepairOnly(sqlQuery))
@@ -289,10 +289,10 @@ namespace Quanlybanhang
 
         private void OpenSecondGridEntry(object sender, DataGridViewCellEventArgs e)
         {
-            if (secondSearchResultsGrid.CurrentRow.Cells[6].Value.ToString() != Resources.StringPool.ReadString(7174))
+            if (dgv_khachhang.CurrentRow.Cells[6].Value.ToString() != Resources.StringPool.ReadString(7174))
             {
              
-                    NhatKyBanHang sua = new NhatKyBanHang(secondSearchResultsGrid.CurrentRow.Cells[7].Value.ToString(), true);
+                    NhatKyBanHang sua = new NhatKyBanHang(dgv_khachhang.CurrentRow.Cells[7].Value.ToString(), true);
                     sua.ShowDialog();
                 
 
@@ -300,7 +300,7 @@ namespace Quanlybanhang
 
             else
             {
-                NhatKyBanHang_CapNhat sua = new NhatKyBanHang_CapNhat(secondSearchResultsGrid.CurrentRow.Cells[7].Value.ToString(), true);
+                NhatKyBanHang_CapNhat sua = new NhatKyBanHang_CapNhat(dgv_khachhang.CurrentRow.Cells[7].Value.ToString(), true);
                 sua.ShowDialog();
             }
         }
@@ -426,15 +426,15 @@ namespace Quanlybanhang
 
         private void ToggleDateRangeEnabled(object sender, EventArgs e)
         {
-            if (secondDateRangeCheckBox.Checked)
+            if (cb_filter.Checked)
             {
-                secondStartDatePicker.Enabled = true;
-                secondEndDatePicker.Enabled = true;
+                dtp_NgayBatDau.Enabled = true;
+                dtp_NgayKetThuc.Enabled = true;
             }
             else
             {
-                secondStartDatePicker.Enabled = false;
-                secondEndDatePicker.Enabled = false;
+                dtp_NgayBatDau.Enabled = false;
+                dtp_NgayKetThuc.Enabled = false;
             }
         }
 
@@ -454,12 +454,12 @@ namespace Quanlybanhang
 
         private void HideSearchTooltip(object sender, EventArgs e)
         {
-            labelProductExtra.Hide();
+            importJournalHintLabel.Hide();
         }
 
         private void FocusSearchBox6(object sender, EventArgs e)
         {
-            secondSearchValueTextBox.Select();
+            txt_filter.Select();
         }
 
         private void OnSearchKeyDown6(object sender, KeyEventArgs e)

@@ -266,7 +266,7 @@ namespace Quanlybanhang
                 {
                     labelProductMainActive.Enabled = false;
                     labelProductMain.Hide();
-                    if (static_str_user_nhom != "User")
+                    if (static_str_user_nhom != Resources.StringPool.ReadString(6514))
                     {
                         label04.Hide();
                     }
@@ -281,7 +281,7 @@ namespace Quanlybanhang
             {
                 if (bool_ManHinh_ThuChi_ThuChi)
                 {
-                    lblSalesTab.Enabled = false;
+                    lblCashTab.Enabled = false;
                     lblPurchaseTab.Hide();
                 }
             }

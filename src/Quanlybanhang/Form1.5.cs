@@ -439,6 +439,21 @@
     			}
     		}
 
+    		private void OpenEmployeeLog(object sender, System.EventArgs e)
+    		{
+    			if (static_str_user_nhom != Resources.StringPool.ReadString(6514))
+    			{
+    				ShowMessageDialog(Resources.StringPool.ReadString(67613), "", "", "", "", "", Resources.StringPool.ReadString(2203), 450, 147, false);
+    				return;
+    			}
+    			currentMode = 0;
+    			tabEmployee.SelectedIndex = 1;
+    			labelEmployeeMainActive.Enabled = true;
+    			labelEmployeeListActive.Enabled = false;
+    			labelEmployeeMain.Show();
+    			labelEmployeeList.Hide();
+    		}
+
     		private void AdjustProductGridWidth(object sender, System.Windows.Forms.DataGridViewColumnEventArgs e)
     		{
     			textSearchCategory.Width = ProductGrid.Columns[0].Width - 2;

@@ -601,7 +601,8 @@ namespace Quanlybanhang.Tests
                 string code = DateTime.Now.ToString("ddMMyyyy") + "PT1";
 
                 TestData.Click(TestData.Find<Label>(main, "lblEmployeeTab"));
-                TestData.Find<TabControl>(main, "tabEmployee").SelectedIndex = 1;
+                TestData.Click(TestData.Find<Label>(main, "labelEmployeeListActive"));
+                Assert.Equal(1, TestData.Find<TabControl>(main, "tabEmployee").SelectedIndex);
                 DataGridView log = TestData.Find<DataGridView>(main, "reportGrid3");
                 ComboBox field = TestData.Find<ComboBox>(main, "filterComboBox4");
                 TextBox value = TestData.Find<TextBox>(main, "filterValueTextBox");

@@ -392,6 +392,18 @@ namespace Quanlybanhang.Tests
                 Assert.Equal(3L, Convert.ToInt64(Value("SELECT COUNT(*) FROM NhatKyBanHang_NhapHang WHERE ThaoTac = '1'")));
                 Assert.Equal(3L, Convert.ToInt64(Value("SELECT COUNT(*) FROM NhatKyThaoTac WHERE NoiDung LIKE 'Nhập hàng: %Công ty Thiên Long%' AND ThaoTac = '2'")));
                 Assert.Equal(0, list.RowCount);
+
+                // "Phiếu nhập đã xóa" lists them from the goods-in journal, and deletes the checked entry.
+                TestData.Click(TestData.Find<Label>(main, "label32"));
+                Assert.Equal(4, TestData.Find<TabControl>(main, "tabImport").SelectedIndex);
+                TestData.Find<Button>(main, "btnImportJournalSearch").PerformClick();
+                DataGridView journal = TestData.Find<DataGridView>(main, "dgv_khachhang");
+                Assert.Equal(3, journal.RowCount);
+                Assert.Equal(new object[] { "Công ty Thiên Long", "Xóa" }, new[] { 4, 6 }.Select(i => journal.Rows[0].Cells[i].Value).ToArray());
+                journal.Rows[0].Cells[0].Value = true;
+                TestData.Find<Button>(main, "btnImportJournalDelete").PerformClick();
+                Assert.Equal(2, journal.RowCount);
+                Assert.Equal(2L, Convert.ToInt64(Value("SELECT COUNT(*) FROM NhatKyBanHang_NhapHang")));
             }
             finally
             {

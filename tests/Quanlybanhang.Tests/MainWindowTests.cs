@@ -83,6 +83,28 @@ namespace Quanlybanhang.Tests
         }
 
         [Fact]
+        public void TheCashEntriesLeaveTheSalesTabClickable()
+        {
+            TestData.NewDataFile();
+            Form1 main = LogInAndOpen("admin", "admin");
+            try
+            {
+                TestData.Click(TestData.Find<Label>(main, "lblExpenseTab"));
+                TestData.Click(TestData.Find<Label>(main, "lblManagerTab"));
+                TestData.Click(TestData.Find<Label>(main, "lblCashTab"));
+                Assert.Equal(0, TestData.Find<TabControl>(main, "tabMain").SelectedIndex);
+                Label sales = TestData.Find<Label>(main, "lblSalesTab");
+                Assert.True(sales.Enabled);
+                TestData.Click(sales);
+                Assert.True(TestData.Find<TabControl>(main, "tabSales").Visible);
+            }
+            finally
+            {
+                main.Close();
+            }
+        }
+
+        [Fact]
         public void TheStartListsTheProductsAtOrBelowTheStockThreshold()
         {
             TestData.NewDataFile();

@@ -302,7 +302,9 @@ namespace Quanlybanhang.Tests
             Form1 main = MainWindowTests.LogInAndOpen("admin", "admin");
             try
             {
-                // The goods screen's warranty box (label04): on, the program says so and closes.
+                // The goods screen's warranty box (label04), shown to the admin group: on, the program says so and closes.
+                TestData.Click(TestData.Find<Label>(main, "lblGoodsTab"));
+                Assert.True(TestData.Find<Label>(main, "label04").Visible);
                 TestData.Click(TestData.Find<Label>(main, "label04"));
                 Assert.Equal(new[] { "Đã kích hoạt chế độ bảo hành" }, messages);
                 Assert.True(main.IsDisposed);
@@ -310,6 +312,15 @@ namespace Quanlybanhang.Tests
 
                 Assert.True(Form1.bool_CheDoBaohanh);
                 Assert.True(TestData.Find<DataGridView>(main, "productGrid").Columns[9].Visible);
+                // The admin picks the old layout ("Giao diện bảo hành"); the program saves it and closes.
+                TestData.Click(TestData.Find<Label>(main, "lblWarrantyTab"));
+                ComboBox layout = TestData.Find<ComboBox>(main, "comboBox13");
+                Assert.True(layout.Enabled);
+                layout.SelectedIndex = 1;
+                TestData.Find<Button>(main, "btnWLayoutApply").PerformClick();
+                Assert.True(main.IsDisposed);
+                main = Restart(main, data);
+                Assert.Equal(1, Form1.int_GiaoDienBaoHanh);
             }
             finally
             {

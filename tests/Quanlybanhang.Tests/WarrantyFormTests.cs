@@ -202,7 +202,8 @@ namespace Quanlybanhang.Tests
             Form1 main = OpenWarrantyScreen();
             try
             {
-                TestData.Find<TabControl>(main, "tabControl01").SelectedIndex = 2;
+                TestData.Click(TestData.Find<Label>(main, "warrantyToolbar"));
+                Assert.Equal(2, TestData.Find<TabControl>(main, "tabControl01").SelectedIndex);
                 DataGridView groups = TestData.Find<DataGridView>(main, "dgvSelectedReturns");
                 ComboBox receiptGroups = TestData.Find<ComboBox>(TestData.Find<NhanBaoHanh>(main, "warrantyForm"), "cbbNhomBaoHanh");
                 TestData.Answer<NhomSanPhamBaoHanh>(form =>

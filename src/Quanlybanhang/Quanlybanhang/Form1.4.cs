@@ -425,6 +425,37 @@ namespace Quanlybanhang
             }
         }
 
+        void OpenWarrantyGoods(object sender, EventArgs e)
+        {
+            if (!bool_ManHinh_BaoHanh_TonKho)
+            {
+                ShowMessageDialog(StringPool.ReadString(67613), "", "", "", "", "", StringPool.ReadString(2203), 450, 147, false);
+                return;
+            }
+            currentMode = 0;
+            tabControl01.SelectedIndex = 2;
+            panelBHoverLabel.Enabled = true;
+            warrantyHoverLabel.Enabled = true;
+            cbPhieuBaoHanhChitiet.Enabled = true;
+            warrantyToolbar.Enabled = false;
+            panelBLabel.Show();
+            warrantyLabel.Show();
+            cbTheoDoiPhieuBH.Show();
+            warrantyContentPanel.Hide();
+        }
+
+        void SwitchToWarrantyGoods(object sender, MouseEventArgs e)
+        {
+            warrantyToolbar.Show();
+            warrantyContentPanel.Hide();
+        }
+
+        void SwitchBackFromWarrantyGoods(object sender, EventArgs e)
+        {
+            warrantyContentPanel.Show();
+            warrantyToolbar.Hide();
+        }
+
         void PaintSendPanelBorder(object sender, PaintEventArgs e)
         {
             PaintLabelBorderWithoutBottom(lblWarrantyTab, sender, e);

@@ -64,7 +64,7 @@ namespace Quanlybanhang
 
 		private void ShowSalesTab(object sender, MouseEventArgs e)
 		{
-			lblSalesTab.Show();
+			lblCashTab.Show();
 			lblPurchaseTab.Hide();
 		}
 
@@ -78,7 +78,7 @@ namespace Quanlybanhang
 
 			currentMode = 0;
 			tabMain.SelectedIndex = 0;
-			lblSalesTab.Enabled = false;
+			lblCashTab.Enabled = false;
 			lblPurchaseTab.Hide();
 			if (static_str_user_nhom == Resources.StringPool.ReadString(6514))
 			{
@@ -90,12 +90,12 @@ namespace Quanlybanhang
 		private void ShowPurchaseTab(object sender, System.EventArgs e)
 		{
 			lblPurchaseTab.Show();
-			lblSalesTab.Hide();
+			lblCashTab.Hide();
 		}
 
 		private void PaintSalesTabBorder(object sender, PaintEventArgs e)
 		{
-			ControlPaint.DrawBorder(e.Graphics, lblSalesTab.ClientRectangle, Color.WhiteSmoke, ButtonBorderStyle.Solid);
+			ControlPaint.DrawBorder(e.Graphics, lblCashTab.ClientRectangle, Color.WhiteSmoke, ButtonBorderStyle.Solid);
 		}
 
 		private void ShowManagerTab(object sender, MouseEventArgs e)
@@ -114,7 +114,7 @@ namespace Quanlybanhang
 
 			currentMode = 0;
 			tabMain.SelectedIndex = 1;
-			lblSalesTab.Enabled = true;
+			lblCashTab.Enabled = true;
 			lblManagerTab.Enabled = false;
 			lblPurchaseTab.Show();
 			lblStaffTab.Hide();

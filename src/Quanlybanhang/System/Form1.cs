@@ -245,7 +245,7 @@ namespace Quanlybanhang
             hide_all_control_manage();
             if (Form1.bool_CheDoBaohanh == true)
             {
-                if (Form1.static_str_user_nhom != "admin")
+                if (Form1.static_str_user_nhom != global::Resources.StringPool.ReadString(6514))
                 {
                     comboBox13.Enabled = false;
                 }
