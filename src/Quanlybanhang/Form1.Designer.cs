@@ -2836,7 +2836,7 @@ namespace Quanlybanhang
             this.salesDebtViewButton.Name = "salesDebtViewButton";
             this.salesDebtViewButton.Text = "Xem";
             this.salesDebtViewButton.SetBounds(608, 6, 70, 28);
-            this.salesDebtViewButton.Click += new EventHandler(this.OnEditClicked);
+            this.salesDebtViewButton.Click += new EventHandler(this.RefreshOrderGrid);
             this.selectAllOrdersIcon.Name = "selectAllOrdersIcon";
             this.selectAllOrdersIcon.Text = "Chọn tất cả";
             this.selectAllOrdersIcon.SetBounds(684, 6, 110, 20);
@@ -2854,11 +2854,11 @@ namespace Quanlybanhang
             this.salesDebtPrintButton.Click += new EventHandler(this.OnPrintReportClick);
             this.salesDebtListButton.Name = "salesDebtListButton";
             this.salesDebtListButton.Text = "Danh sách nợ";
-            this.salesDebtListButton.SetBounds(992, 6, 100, 28);
+            this.salesDebtListButton.SetBounds(712, 34, 100, 28);
             this.salesDebtListButton.Click += new EventHandler(this.ShowDebtList);
             this.salesDebtExportButton.Name = "salesDebtExportButton";
             this.salesDebtExportButton.Text = "Xuất Excel";
-            this.salesDebtExportButton.SetBounds(1098, 6, 90, 28);
+            this.salesDebtExportButton.SetBounds(992, 6, 90, 28);
             this.salesDebtExportButton.Click += new EventHandler(this.OnSalesDebtExportClick);
             this.salesDebtDeleteButton.Name = "salesDebtDeleteButton";
             this.salesDebtDeleteButton.Text = "Xóa hóa đơn đã chọn";
@@ -3029,8 +3029,8 @@ namespace Quanlybanhang
             this.secondSearchResultsGrid.Columns.Add(new DataGridViewCheckBoxColumn { Name = "secondSearchResultsGrid_Col0", HeaderText = "Chọn" });
             this.secondSearchResultsGrid.Columns.Add("secondSearchResultsGrid_Col1", "Ngày");
             this.secondSearchResultsGrid.Columns.Add("secondSearchResultsGrid_Col2", "Người thực hiện");
-            this.secondSearchResultsGrid.Columns.Add("secondSearchResultsGrid_Col3", "Khách hàng");
-            this.secondSearchResultsGrid.Columns.Add("secondSearchResultsGrid_Col4", "Số chứng từ");
+            this.secondSearchResultsGrid.Columns.Add("secondSearchResultsGrid_Col3", "Mã KH");
+            this.secondSearchResultsGrid.Columns.Add("secondSearchResultsGrid_Col4", "Tên khách hàng");
             this.secondSearchResultsGrid.Columns.Add("secondSearchResultsGrid_Col5", "Mã hóa đơn");
             this.secondSearchResultsGrid.Columns.Add("secondSearchResultsGrid_Col6", "Thao tác");
             this.secondSearchResultsGrid.Columns.Add(new DataGridViewTextBoxColumn { Name = "secondSearchResultsGrid_Col7", HeaderText = "Mã nhật ký", Visible = false });
@@ -7549,7 +7549,6 @@ namespace Quanlybanhang
             this.salesDebtFilterPanel.Controls.Add(this.selectAllOrdersIcon);
             this.salesDebtFilterPanel.Controls.Add(this.salesDebtPayButton);
             this.salesDebtFilterPanel.Controls.Add(this.salesDebtPrintButton);
-            this.salesDebtFilterPanel.Controls.Add(this.salesDebtListButton);
             this.salesDebtFilterPanel.Controls.Add(this.salesDebtExportButton);
             this.salesDebtFilterPanel.Controls.Add(this.salesDebtDeleteButton);
             this.salesDebtFilterPanel.Controls.Add(this.lblSalesDebtCode);
@@ -7786,6 +7785,7 @@ namespace Quanlybanhang
             this.pnlImportDebtSupplier.Controls.Add(this.editIcon);
             this.pnlImportDebtSupplier.Controls.Add(this.lblImportDebtTotal);
             this.pnlImportDebtSupplier.Controls.Add(this.txtTotal2);
+            this.pnlImportDebtSupplier.Controls.Add(this.salesDebtListButton);
             this.tabPageImportDebt.Controls.Add(this.pnlImportDebtSupplier);
             this.tabPageImportDebt.Controls.Add(this.ImportDetailGrid);
             this.tabPageImportDebt.Controls.Add(this.lblImportDebtMode);

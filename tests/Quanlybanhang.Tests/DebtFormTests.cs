@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
 using System.Drawing.Printing;
 using System.IO;
@@ -111,7 +112,7 @@ namespace Quanlybanhang.Tests
         }
 
         [Fact]
-        public void TheDebtListOfTheSalesScreenShowsWhoOwesPrintsTheirNoticeAndExportsIt()
+        public void TheDebtListOfTheSupplierDebtScreenShowsWhoOwesPrintsTheirNoticeAndExportsIt()
         {
             TestData.NewDataFile();
             AddSupplier();
@@ -122,7 +123,8 @@ namespace Quanlybanhang.Tests
             Form1 main = MainWindowTests.LogInAndOpen("admin", "admin");
             try
             {
-                TestData.Click(TestData.Find<Label>(main, "label10"));
+                TestData.Click(TestData.Find<Label>(main, "lblImportTab"));
+                TestData.Click(TestData.Find<Label>(main, "label17"));
                 string[] listed = null;
                 string total = null;
                 DataTable partners = null, invoices = null;
@@ -182,6 +184,31 @@ namespace Quanlybanhang.Tests
             {
                 main.Close();
                 File.Delete(file);
+            }
+        }
+
+        [Fact]
+        public void TheViewButtonListsTheInvoicesOfTheTypedCustomer()
+        {
+            TestData.NewDataFile();
+            AddCustomer();
+            AddSale("HD1", 500000, 9);
+            AddSale("HD2", 300000, 10);
+            Form1 main = MainWindowTests.LogInAndOpen("admin", "admin");
+            List<string> messages = new List<string>();
+            Timer answers = JournalTests.AnswerYes(messages);
+            try
+            {
+                TestData.Click(TestData.Find<Label>(main, "label10"));
+                TestData.Find<TextBox>(main, "amountTextBox").Text = "1";
+                TestData.Find<Button>(main, "salesDebtViewButton").PerformClick();
+                Assert.Empty(messages);
+                Assert.Equal(new[] { "HD2", "HD1" }, TestData.Find<DataGridView>(main, "orderGrid").Rows.Cast<DataGridViewRow>().Select(r => Convert.ToString(r.Cells[4].Value)).Where(v => v != "").ToArray());
+            }
+            finally
+            {
+                answers.Dispose();
+                main.Close();
             }
         }
 

@@ -149,6 +149,7 @@ namespace Quanlybanhang.Tests
                 DataGridView journal = TestData.Find<DataGridView>(main, "secondSearchResultsGrid");
                 Assert.Equal(1, journal.RowCount);
                 Assert.Equal(new[] { "admin", "1", "Nguyễn Văn An", "HD1", "Xóa" }, Cells(journal.Rows[0]).Skip(2).Take(5).ToArray());
+                Assert.Equal(new[] { "Người thực hiện", "Mã KH", "Tên khách hàng", "Mã hóa đơn", "Thao tác" }, journal.Columns.Cast<DataGridViewColumn>().Skip(2).Take(5).Select(c => c.HeaderText).ToArray());
 
                 string[] shown = null;
                 string[][] lines = null;
