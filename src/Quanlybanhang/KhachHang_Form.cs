@@ -166,6 +166,7 @@ namespace Quanlybanhang
             string nhom = cboNhom.SelectedItem == null ? "" : cboNhom.SelectedItem.ToString();
             int loai = bool_nhaCungCap || cboLoaiKhach.SelectedIndex < 0 ? 0 : cboLoaiKhach.SelectedIndex;
 
+            string cu = str_ma == "" ? "" : BanGhi(str_ma.Trim());
             string sql;
             if (str_ma == "")
             {
@@ -186,6 +187,10 @@ namespace Quanlybanhang
                 ShowMessage("Lỗi! Không lưu được " + DoiTuong + ".", 350);
                 return;
             }
+            // The journal row, as Form1.DeleteCustomersClick writes a delete: '0' an add, '1' an edit.
+            string ma = str_ma == "" ? dataAccess.ExecuteQuery("SELECT MAX(Ma) FROM " + TableName).Rows[0][0].ToString() : str_ma.Trim();
+            dataAccess.ExecuteUpdateWithCount("INSERT INTO NhatKyKhachHang" + (bool_nhaCungCap ? "_NhapHang" : "") + " VALUES (" + Form1.Sql(ten + Form1.static_str_user + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss.fff")) + ", " + Form1.Sql(Form1.static_str_user) + ", " + Form1.Sql(FormatCode(ma)) + ", "
+                + Form1.Sql(ten) + ", " + Form1.Sql(DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss")) + ", " + Form1.Sql(cu) + ", " + Form1.Sql(BanGhi(ma)) + ", " + Form1.Sql(Form1.BoDau(ten).ToLower()) + ", '" + (str_ma == "" ? "0" : "1") + "')");
             Form1.bool_refresh = true;
             DialogResult = DialogResult.OK;
             Close();
@@ -200,6 +205,18 @@ namespace Quanlybanhang
         private string MaSo()
         {
             return "CAST(" + Form1.Sql(str_ma.Trim()) + " AS INTEGER)";
+        }
+
+        // The record as the journal keeps it: the fields of pool 67912, the type by its name, each followed by "~|~".
+        private string BanGhi(string ma)
+        {
+            DataRow r = dataAccess.ExecuteQuery("SELECT Ma,LoaiKhach,Ten,DienThoai,Email,DiaChi,MaSoThue,NguoiLienHe,SoTaiKhoan,NganHang,Fax,GhiChu FROM " + TableName + " WHERE Ma=CAST(" + Form1.Sql(ma) + " AS INTEGER)").Rows[0];
+            string banGhi = "";
+            for (int i = 0; i < 12; i++)
+            {
+                banGhi += (i == 1 ? cboLoaiKhach.Items[Convert.ToInt32(r[1])] : r[i]) + "~|~";
+            }
+            return banGhi;
         }
 
         private static string FormatCode(string code)

@@ -322,6 +322,48 @@ namespace Quanlybanhang.Tests
         }
 
         [Fact]
+        public void AnAddedAndEditedCustomerAndAnAddedSupplierLeaveJournalEntries()
+        {
+            TestData.NewDataFile();
+            Form1 main = MainWindowTests.LogInAndOpen("admin", "admin");
+            try
+            {
+                TestData.Click(TestData.Find<Label>(main, "lblImportTab"));
+                TestData.Click(TestData.Find<Label>(main, "labelImportListActive"));
+                TestData.Answer<KhachHang_Form>(form =>
+                {
+                    TestData.Find<TextBox>(form, "txtTen").Text = "Công ty Hòa Phát";
+                    TestData.Find<Button>(form, "btnLuu").PerformClick();
+                });
+                TestData.Find<Button>(main, "btnSupplierAdd").PerformClick();
+                TestData.Click(TestData.Find<Label>(main, "lblSalesTab"));
+                TestData.Click(TestData.Find<Label>(main, "label12"));
+                AddCustomerInGroup(main, "Nguyễn Văn An", "");
+                DataGridView customers = TestData.Find<DataGridView>(main, "customerGrid");
+                customers.CurrentCell = customers.Rows[0].Cells[1];
+                TestData.Answer<KhachHang_Form>(form =>
+                {
+                    TestData.Find<TextBox>(form, "txtDiaChi").Text = "12 Lê Lợi";
+                    TestData.Find<Button>(form, "btnLuu").PerformClick();
+                });
+                TestData.Find<Button>(main, "btnCustomerEdit").PerformClick();
+
+                string after = "1~|~Bán lẻ~|~Nguyễn Văn An~|~~|~~|~12 Lê Lợi" + string.Concat(Enumerable.Repeat("~|~", 7));
+                Assert.Equal(new object[] { "admin", "00001", after.Replace("12 Lê Lợi", ""), after, "nguyen van an" }, Query("SELECT NV, MaKhach, Cu, Moi, TenKD FROM NhatKyKhachHang WHERE ThaoTac = '1'").Rows[0].ItemArray);
+                Assert.Equal(new object[] { "00001", "Công ty Hòa Phát", "0" }, Query("SELECT MaKhach, TenKhach, ThaoTac FROM NhatKyKhachHang_NhapHang").Rows[0].ItemArray);
+                TestData.Click(TestData.Find<Label>(main, "label30"));
+                TestData.Find<ComboBox>(main, "searchFieldComboBox2").SelectedIndex = 0;
+                TestData.Find<TextBox>(main, "searchValueTextBox").Text = "Văn An";
+                TestData.Find<Button>(main, "btnCustomerJournalSearch").PerformClick();
+                Assert.Equal(new[] { "Cập nhật", "Thêm mới" }, Column(TestData.Find<DataGridView>(main, "searchResultsGrid"), 5).OrderBy(t => t).ToArray());
+            }
+            finally
+            {
+                main.Close();
+            }
+        }
+
+        [Fact]
         public void TheCheckAllBoxChecksEveryCustomerForTheDeleteAndNoneCheckedIsRefused()
         {
             TestData.NewDataFile();
