@@ -11,6 +11,8 @@ namespace Quanlybanhang.Tests
 {
     public class ExcelImportTests
     {
+        private const string CustomerHeadings = "STT,Mã số,Tên,Loại KH,Điện thoại,Mail,Địa chỉ,Mã số thuế,Người liên hệ,Số tài khoản,Ngân hàng,Fax,Ghi chú,Nhóm";
+
         // Answers the main window's save dialog (Mono's own file dialog) with a file name.
         private static void AnswerSaveDialog(Form1 main, string file)
         {
@@ -77,6 +79,7 @@ namespace Quanlybanhang.Tests
             {
                 TestData.Click(TestData.Find<Label>(main, "lblGoodsTab"));
                 Export(main, "btnGoodsExport", file);
+                Assert.Equal("Tên hàng,Đơn vị tính,Giá mua,Giá bán 1,Giá bán 2,Giá bán 3,Tồn kho,Bảo hành,Ghi chú,Mô tả,Nhóm", File.ReadLines(file).First());
             }
             finally
             {
@@ -118,6 +121,7 @@ namespace Quanlybanhang.Tests
             {
                 TestData.Find<TabControl>(main, "tabSales").SelectedIndex = 1;
                 Export(main, "btnCustomerExport", file);
+                Assert.Equal(CustomerHeadings, File.ReadLines(file).First());
             }
             finally
             {
@@ -159,6 +163,7 @@ namespace Quanlybanhang.Tests
                 TestData.Click(TestData.Find<Label>(main, "lblImportTab"));
                 TestData.Find<TabControl>(main, "tabImport").SelectedIndex = 1;
                 Export(main, "btnSupplierExport", file);
+                Assert.Equal(CustomerHeadings, File.ReadLines(file).First());
             }
             finally
             {
