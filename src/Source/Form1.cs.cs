@@ -347,6 +347,7 @@ namespace Quanlybanhang
             {
                 bool load = dataAccess.OpenConnection();
                 Loadcbbor_va_list_thuocnhom();
+                LoadSalesData();
                 dataAccess.CloseConnection();
             }
             bool_refresh = false;

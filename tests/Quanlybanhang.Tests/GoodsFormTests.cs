@@ -310,6 +310,32 @@ namespace Quanlybanhang.Tests
             }
         }
 
+        // A double click on a group (Source/Form1.cs.cs OnGroupCellDoubleClick) renames it as the menu does, and the product list follows.
+        [Fact]
+        public void AGroupRenamedByADoubleClickShowsInTheProductListAndListsItsProducts()
+        {
+            TestData.NewDataFile();
+            AddGoods();
+            Form1 main = OpenGoodsScreen();
+            try
+            {
+                TestData.Answer<NhomSanPham>(form =>
+                {
+                    TestData.Find<TextBox>(form, "txtTenNhom").Text = "Bút viết";
+                    TestData.Find<Button>(form, "btnLuu").PerformClick();
+                });
+                ClickCell(TestData.Find<DataGridView>(main, "dgvSelected"), "OnCellDoubleClick", 0, 0, "Bút");
+                DataGridView products = TestData.Find<DataGridView>(main, "productGrid");
+                Assert.Contains("Bút viết", Column(products, 2));
+                ClickCell(TestData.Find<DataGridView>(main, "dgvSelected"), "OnCellClick", 0, 0, "Bút viết");
+                Assert.Equal(new[] { "Bút bi" }, Column(products, 1));
+            }
+            finally
+            {
+                main.Close();
+            }
+        }
+
         // With the group lists switched on for the sales and goods-in pickers (Form1.6.cs RefreshSalesGrid,
         // RefreshPurchaseGrid), a group lists its products and the first row ("Tất cả") every product.
         [Fact]
