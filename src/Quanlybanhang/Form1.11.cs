@@ -115,6 +115,7 @@ namespace Quanlybanhang
             Import_Excel importForm = new Import_Excel(1);
             importForm.ShowDialog();
             bool opened = dataAccess.OpenConnection();
+            Loadcbbor_va_list_thuocnhom();
             LoadSalesData();
             RefreshResults();
             dataAccess.CloseConnection();

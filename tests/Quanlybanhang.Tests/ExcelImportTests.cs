@@ -96,6 +96,7 @@ namespace Quanlybanhang.Tests
                 Assert.Equal(expected, Rows("SELECT Ma, DonViTinh, GiaBan1, GiaBan2, GiaBan3, SoLuong, GiaMua, GhiChu, MoTa, Nhom FROM HangHoa ORDER BY Ma"));
                 Assert.Equal(new[] { "but bi, xanh|1" }, Rows("SELECT Ten_KhongDau, (NgayTao <> '') FROM HangHoa WHERE Nhom <> ''"));
                 Assert.Equal(new[] { "Văn phòng phẩm" }, Rows("SELECT Ten FROM NhomHang"));
+                Assert.Contains("Văn phòng phẩm", TestData.Find<DataGridView>(main, "dgvSelected").Rows.Cast<DataGridViewRow>().Select(r => r.Cells[0].Value));
                 DataGridView grid = TestData.Find<DataGridView>(main, "productGrid");
                 Assert.Equal(new[] { "Bút bi, xanh", "Máy in Canon" }, grid.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[1].Value.ToString()).ToArray());
             }
