@@ -304,6 +304,33 @@ namespace Quanlybanhang
             printButton.Focus();
             printButton.Select();
             Cursor.Current = Cursors.Default;
+            paperSizeComboBox.SelectedIndexChanged += new EventHandler(RebuildReport);
+            optionComboBox.SelectedIndexChanged += new EventHandler(RebuildReport);
+        }
+
+        // The user's change of an option builds the page again with the builder that Load called for this kind.
+        private void RebuildReport(object sender, EventArgs e)
+        {
+            if (reportType == 13 || reportType == 14 || reportType == 141 || reportType == 15)
+            {
+                reportViewer.LocalReport.DataSources.Clear();
+            }
+            if (reportType == 13)
+            {
+                BindReport2();
+            }
+            if (reportType == 14)
+            {
+                LoadReport2();
+            }
+            if (reportType == 141)
+            {
+                BuildReport3();
+            }
+            if (reportType == 15)
+            {
+                LoadReport3();
+            }
         }
 
         // Makes the report table with its 11 columns, once: the builders call it after sizing the window and

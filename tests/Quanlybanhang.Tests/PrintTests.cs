@@ -292,6 +292,38 @@ namespace Quanlybanhang.Tests
             }
         }
 
+        [Fact]
+        public void TheGoodsInQuotationShowsItsPricesOnceTheUserAsksForThem()
+        {
+            TestData.NewDataFile();
+            Assert.True(Data.ExecuteUpdateWithCount("INSERT INTO HangHoa (Ma, DonViTinh, GiaBan1, SoLuong, GiaMua) VALUES ('Bút bi', 'Cây', 5000, 10, 3000)"));
+            Assert.True(Data.ExecuteUpdateWithCount("INSERT INTO KhachHang_NhapHang (Ten, DienThoai) VALUES ('Công ty Thiên Long', '0281234567')"));
+            Form1 main = MainWindowTests.LogInAndOpen("admin", "admin");
+            try
+            {
+                TestData.Click(TestData.Find<Label>(main, "lblImportTab"));
+                ClickCell(TestData.Find<DataGridView>(main, "SearchGrid"), 0, "Công ty Thiên Long");
+                ClickCell(TestData.Find<DataGridView>(main, "ItemGrid"), 0, "Bút bi");
+                TestData.Find<TextBox>(main, "EmailTextBox").Text = "5";
+                TestData.Find<Button>(main, "addImportButton").PerformClick();
+                string page = null;
+                TestData.Answer<Print>(window =>
+                {
+                    TestData.Find<ComboBox>(window, "paperSizeComboBox").SelectedItem = "In hiện giá tiền";
+                    page = TestData.Find<ReportViewer>(window, "reportViewer").LocalReport.ToString();
+                    window.Close();
+                });
+                TestData.Find<Button>(main, "btnImportQuote").PerformClick();
+
+                Assert.Equal(new[] { "1\t\t\t\t\tBút bi\tCây\t5\t3000\t15000\t" }, Rows(page));
+                Assert.Equal("15,000", Param(page, "TongTien"));
+            }
+            finally
+            {
+                main.Close();
+            }
+        }
+
         // The text of the warranty slip window that the click opens, which is then closed.
         private static string Slip(Action click)
         {
