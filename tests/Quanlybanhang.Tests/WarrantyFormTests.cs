@@ -785,5 +785,57 @@ namespace Quanlybanhang.Tests
                 main.Close();
             }
         }
+
+        [Fact]
+        public void AReplacementTickedFromTheStartOpensItsWindowAndOnceTheUserTurnsItOffIsSavedWithoutIt()
+        {
+            TestData.NewDataFile();
+            Assert.True(Data.ExecuteUpdateWithCount("INSERT INTO HangHoa (Ma, DonViTinh, SoLuong, SoLuongGiu) VALUES ('Máy in Canon', 'Cái', 5, 3)"));
+            Assert.True(Data.ExecuteUpdateWithCount("INSERT INTO KhachHang (Ten, DienThoai) VALUES ('Nguyễn Văn An', '0901234567')"));
+            Form1 main = OpenTicketScreen();
+            try
+            {
+                AddTicketLine(main, "Máy in Canon", "CN-1", "Hỏng nguồn", "1", "0");
+                TestData.Find<TextBox>(main, "ColorTextBox").Text = "1";
+                TestData.Find<CheckBox>(main, "rowCheckBox").Checked = true;
+                List<string> messages = new List<string>(), slips = new List<string>();
+                Answer(messages, true, () => ReadSlip(slips));
+                TestData.Answer<DoiMoiBaoHanh>(form =>
+                {
+                    TestData.Click(TestData.Find<CheckBox>(form, "checkBox1"));
+                    form.Close();
+                });
+                TestData.Find<Button>(main, "btnWReceiveSave").PerformClick();
+                Assert.Equal("0", Row("SELECT str_ManHinhDoiMoiBaoHanh FROM CauHinh")[0]);
+                TestData.Find<Button>(main, "btnWReceiveSave").PerformClick();
+
+                Assert.Equal(new[] { "Đã lưu hóa đơn! Bạn có muốn in hóa đơn không?" }, messages);
+                Assert.Equal(1L, Convert.ToInt64(Row("SELECT STT FROM BangHoaDon WHERE Loai = '6'")[0]));
+                Assert.Equal("3", Row("SELECT Loai FROM BaoHanh")[0]);
+            }
+            finally
+            {
+                main.Close();
+            }
+        }
+
+        [Fact]
+        public void TheTicketLinesAreHeadedByWhatTheyHold()
+        {
+            TestData.NewDataFile();
+            Assert.True(Data.ExecuteUpdateWithCount("INSERT INTO HangHoa (Ma, DonViTinh, SoLuong) VALUES ('Máy in Canon', 'Cái', 5)"));
+            Form1 main = OpenTicketScreen();
+            try
+            {
+                AddTicketLine(main, "Máy in Canon", "CN-1", "Kẹt giấy", "1", "150000", "01/2026", "Dây nguồn");
+                DataGridView lines = TestData.Find<DataGridView>(main, "ReturnGrid");
+                Assert.Equal(new[] { "CN-1", "01/2026", "Dây nguồn" }, new[] { "Số seri", "Ngày mua", "Phụ kiện" }
+                    .Select(h => lines.Rows[0].Cells[lines.Columns.Cast<DataGridViewColumn>().Single(c => c.HeaderText == h).Index].Value));
+            }
+            finally
+            {
+                main.Close();
+            }
+        }
     }
 }

@@ -205,7 +205,7 @@ CREATE TABLE CauHinh (
     int_BaoGiaFull_SapXepTheo INTEGER NOT NULL DEFAULT 0,
     str_BaoCaoTuXa TEXT NOT NULL DEFAULT '',
     str_DoiMoiBaoHanh TEXT NOT NULL DEFAULT '',
-    str_ManHinhDoiMoiBaoHanh TEXT NOT NULL DEFAULT '',
+    str_ManHinhDoiMoiBaoHanh TEXT NOT NULL DEFAULT '1',
     str_Gia_SuaChuaBaoHanh TEXT NOT NULL DEFAULT '',
     str_NgayLamViec TEXT NOT NULL DEFAULT ''
 );

@@ -104,7 +104,7 @@ namespace Quanlybanhang
                         warrantyCode = GenerateOrderCode(false);
                         currentDate = DateTime.Now.ToString("yyyy-MM-dd");
                         dateText = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
-                        sqlQuery = Resources.StringPool.ReadString(82405) + warrantyCode + Resources.StringPool.ReadString(5551) + currentDate + Resources.StringPool.ReadString(2858) + static_str_user + Resources.StringPool.ReadString(2848) + staffCode + Resources.StringPool.ReadString(82574) + ColorTextBox.Text + Resources.StringPool.ReadString(2853) + dateText + Resources.StringPool.ReadString(2858) + itemName + Resources.StringPool.ReadString(74503) + SearchTextBox.Text + Resources.StringPool.ReadString(93935) + SearchTextBox.Text + Resources.StringPool.ReadString(1964) + RemoveVietnameseDiacritics(SearchTextBox.Text) + Resources.StringPool.ReadString(82483);
+                        sqlQuery = Resources.StringPool.ReadString(82405) + warrantyCode + Resources.StringPool.ReadString(5551) + currentDate + Resources.StringPool.ReadString(2858) + static_str_user + Resources.StringPool.ReadString(2848) + orderNumber + Resources.StringPool.ReadString(82574) + ColorTextBox.Text + Resources.StringPool.ReadString(2853) + dateText + Resources.StringPool.ReadString(2858) + itemName + Resources.StringPool.ReadString(74503) + SearchTextBox.Text + Resources.StringPool.ReadString(93935) + SearchTextBox.Text + Resources.StringPool.ReadString(1964) + RemoveVietnameseDiacritics(SearchTextBox.Text) + Resources.StringPool.ReadString(82483);
                         if (dataAccess.ExecuteUpdateWithCount(sqlQuery) == false)
                         {
                             dataAccess.CloseConnection();
