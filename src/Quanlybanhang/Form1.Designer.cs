@@ -4367,12 +4367,12 @@ namespace Quanlybanhang
             this.ReturnGrid.SelectionMode = DataGridViewSelectionMode.FullRowSelect;
             this.ReturnGrid.BackgroundColor = SystemColors.Window;
             this.ReturnGrid.Columns.Add("ReturnGrid_Col0", "Mã hàng");
-            this.ReturnGrid.Columns.Add("ReturnGrid_Col1", "Tên hàng");
+            this.ReturnGrid.Columns.Add("ReturnGrid_Col1", "Số seri");
             this.ReturnGrid.Columns.Add("ReturnGrid_Col2", "Loại");
             this.ReturnGrid.Columns.Add("ReturnGrid_Col3", "Số lượng");
             this.ReturnGrid.Columns.Add("ReturnGrid_Col4", "Giá sửa chữa");
-            this.ReturnGrid.Columns.Add("ReturnGrid_Col5", "Mô tả lỗi");
-            this.ReturnGrid.Columns.Add("ReturnGrid_Col6", "Số seri");
+            this.ReturnGrid.Columns.Add("ReturnGrid_Col5", "Ngày mua");
+            this.ReturnGrid.Columns.Add("ReturnGrid_Col6", "Phụ kiện");
             this.ReturnGrid.Columns.Add(new DataGridViewTextBoxColumn { Name = "ReturnGrid_Col7", HeaderText = "Mã tồn kho", Visible = false });
             this.ReturnGrid.AllowUserToAddRows = false;
             this.ReturnGrid.AllowUserToDeleteRows = false;
