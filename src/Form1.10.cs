@@ -35,7 +35,7 @@ namespace Quanlybanhang
                     sfte.WriteMergedHeader(1, 2, StringPool.ReadString(64748), StringPool.ReadString(92587), StringPool.ReadString(92587), 0, "", true, 10, "");
                     sfte.WriteMergedHeader(1, 3, StringPool.ReadString(92958), StringPool.ReadString(92592), StringPool.ReadString(92592), 0, "", true, 10, "");
                     sfte.WriteMergedHeader(1, 4, StringPool.ReadString(92973), StringPool.ReadString(92612), StringPool.ReadString(92612), 0, "", true, 10, "");
-                    sfte.WriteMergedHeader(1, 5, "Tồn kho", StringPool.ReadString(92617), StringPool.ReadString(92617), 0, "", true, 10, "");
+                    sfte.WriteMergedHeader(1, 5, StringPool.ReadString(17067), StringPool.ReadString(92617), StringPool.ReadString(92617), 0, "", true, 10, "");
                     sfte.WriteMergedHeader(1, 6, StringPool.ReadString(64263), StringPool.ReadString(92622), StringPool.ReadString(92622), 0, "", true, 10, "");
                     sfte.WriteMergedHeader(1, 7, StringPool.ReadString(92988), StringPool.ReadString(92627), StringPool.ReadString(92627), 0, "", true, 10, "");
                     sfte.WriteMergedHeader(1, 8, StringPool.ReadString(92687), StringPool.ReadString(92632), StringPool.ReadString(92632), 0, "", true, 10, "");
@@ -83,7 +83,7 @@ namespace Quanlybanhang
                     sfte.WriteMergedHeader(1, 4, StringPool.ReadString(93022), StringPool.ReadString(92612), StringPool.ReadString(92612), 0, "", true, 10, "");
                     sfte.WriteMergedHeader(1, 5, StringPool.ReadString(93069), StringPool.ReadString(92617), StringPool.ReadString(92617), 0, "", true, 10, "");
                     sfte.WriteMergedHeader(1, 6, StringPool.ReadString(93088), StringPool.ReadString(92622), StringPool.ReadString(92622), 0, "", true, 10, "");
-                    sfte.WriteMergedHeader(1, 7, "Tồn kho", StringPool.ReadString(92627), StringPool.ReadString(92627), 0, "", true, 10, "");
+                    sfte.WriteMergedHeader(1, 7, StringPool.ReadString(17067), StringPool.ReadString(92627), StringPool.ReadString(92627), 0, "", true, 10, "");
                     sfte.WriteMergedHeader(1, 8, StringPool.ReadString(27643), StringPool.ReadString(92632), StringPool.ReadString(92632), 0, "", true, 10, "");
                     sfte.WriteMergedHeader(1, 9, StringPool.ReadString(64263), StringPool.ReadString(92637), StringPool.ReadString(92637), 0, "", true, 10, "");
                     sfte.WriteMergedHeader(1, 10, StringPool.ReadString(92988), StringPool.ReadString(92667), StringPool.ReadString(92667), 0, "", true, 10, "");

@@ -24,7 +24,7 @@ namespace Quanlybanhang {
                     excelReport.WriteMergedHeader(1, 4, StringPool.ReadString(92597), StringPool.ReadString(92612), StringPool.ReadString(92612), 0, "", true, 10, "");
                     excelReport.WriteMergedHeader(1, 5, StringPool.ReadString(10656), StringPool.ReadString(92617), StringPool.ReadString(92617), 0, "", true, 10, "");
                     excelReport.WriteMergedHeader(1, 6, StringPool.ReadString(63919), StringPool.ReadString(92622), StringPool.ReadString(92622), 0, "", true, 10, "");
-                    excelReport.WriteMergedHeader(1, 7, "Địa chỉ", StringPool.ReadString(92627), StringPool.ReadString(92627), 0, "", true, 40, "");
+                    excelReport.WriteMergedHeader(1, 7, StringPool.ReadString(64943), StringPool.ReadString(92627), StringPool.ReadString(92627), 0, "", true, 40, "");
                     excelReport.WriteMergedHeader(1, 8, StringPool.ReadString(63928), StringPool.ReadString(92632), StringPool.ReadString(92632), 0, "", true, 10, "");
                     excelReport.WriteMergedHeader(1, 9, StringPool.ReadString(64958), StringPool.ReadString(92637), StringPool.ReadString(92637), 0, "", true, 10, "");
                     excelReport.WriteMergedHeader(1, 10, StringPool.ReadString(92642), StringPool.ReadString(92667), StringPool.ReadString(92667), 0, "", true, 10, "");

@@ -31,7 +31,7 @@ namespace Quanlybanhang
 				report.WriteMergedHeader(1, 4, Resources.StringPool.ReadString(92597), Resources.StringPool.ReadString(92612), Resources.StringPool.ReadString(92612), 0, "", true, 10, "");
 				report.WriteMergedHeader(1, 5, Resources.StringPool.ReadString(10656), Resources.StringPool.ReadString(92617), Resources.StringPool.ReadString(92617), 0, "", true, 10, "");
 				report.WriteMergedHeader(1, 6, Resources.StringPool.ReadString(63919), Resources.StringPool.ReadString(92622), Resources.StringPool.ReadString(92622), 0, "", true, 10, "");
-				report.WriteMergedHeader(1, 7, "Địa chỉ", Resources.StringPool.ReadString(92627), Resources.StringPool.ReadString(92627), 0, "", true, 40, "");
+				report.WriteMergedHeader(1, 7, Resources.StringPool.ReadString(64943), Resources.StringPool.ReadString(92627), Resources.StringPool.ReadString(92627), 0, "", true, 40, "");
 				report.WriteMergedHeader(1, 8, Resources.StringPool.ReadString(63928), Resources.StringPool.ReadString(92632), Resources.StringPool.ReadString(92632), 0, "", true, 10, "");
 				report.WriteMergedHeader(1, 9, Resources.StringPool.ReadString(64958), Resources.StringPool.ReadString(92637), Resources.StringPool.ReadString(92637), 0, "", true, 10, "");
 				report.WriteMergedHeader(1, 10, Resources.StringPool.ReadString(92642), Resources.StringPool.ReadString(92667), Resources.StringPool.ReadString(92667), 0, "", true, 10, "");

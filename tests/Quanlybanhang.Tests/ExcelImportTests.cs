@@ -79,7 +79,7 @@ namespace Quanlybanhang.Tests
             {
                 TestData.Click(TestData.Find<Label>(main, "lblGoodsTab"));
                 Export(main, "btnGoodsExport", file);
-                Assert.Equal("Tên hàng,Đơn vị tính,Giá mua,Giá bán 1,Giá bán 2,Giá bán 3,Tồn kho,Bảo hành,Ghi chú,Mô tả,Nhóm", File.ReadLines(file).First());
+                Assert.Equal("Tên hàng,Đơn vị tính,Giá mua,Giá bán 1,Giá bán 2,Giá bán 3,Số lượng,Bảo hành,Ghi chú,Mô tả,Nhóm", File.ReadLines(file).First());
             }
             finally
             {
