@@ -202,6 +202,7 @@ namespace Quanlybanhang.Tests
             Form1 main = OpenWarrantyScreen();
             try
             {
+                Assert.True(TestData.Find<Label>(main, "panelBHoverLabel").Visible);
                 TestData.Click(TestData.Find<Label>(main, "warrantyToolbar"));
                 Assert.Equal(2, TestData.Find<TabControl>(main, "tabControl01").SelectedIndex);
                 DataGridView groups = TestData.Find<DataGridView>(main, "dgvSelectedReturns");
