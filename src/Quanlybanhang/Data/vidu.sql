@@ -547,7 +547,7 @@ CREATE TABLE NhatKyThaoTac (
 -- (Khoahoc/Form1.cs LoadSearchResults: [0] key, [1], [2], [3], [4] ToDateTime, [8]); Form1.13.cs
 -- DeleteCheckedCustomers (mended literal). Writers: 68198 + .. + 68277 (Quanlybanhang/Quanlybanhang/Form1.cs
 -- DeleteCustomersClick, QLBH/Program.cs/Form1.cs OnSaveOrderClick: 8 values then ThaoTac '2'), 100312 (delete by
--- Ma, Khoahoc SaveCheckedRowsClick); KhachHang_Form / KhachHang_Auto / Import_Excel (new code: '0' and '1' rows).
+-- Ma, Khoahoc SaveCheckedRowsClick); KhachHang_Form (new code: '0' adds and '1' edits).
 -- Reader by key: NhatKyKhachHang form (new).
 CREATE TABLE NhatKyKhachHang (
     Ma TEXT PRIMARY KEY,                       -- [0] name + user + time (5569)
@@ -562,7 +562,7 @@ CREATE TABLE NhatKyKhachHang (
 );
 
 -- Supplier journal: the goods-in twin (name + pool 3352 "_NhapHang"); read by NhatKyKhachHang(ma, true).
--- No first-commit statement writes it; KhachHang_Form(.., true) / Import_Excel(true) may.
+-- No first-commit statement writes it; KhachHang_Form(.., true) writes its adds and edits.
 CREATE TABLE NhatKyKhachHang_NhapHang (
     Ma TEXT PRIMARY KEY,
     NV TEXT NOT NULL DEFAULT '',
@@ -593,8 +593,7 @@ CREATE TABLE NhatKyHangHoa (
 -- Sales journal (deleted or edited sales vouchers). ThaoTac '0' 7174 "Cập nhật", '1' 7128 "Xóa", '2' 8352 "Khác".
 -- SELECT * reader: pool 100446 + 74949 [+ 100401 TimKiem | 100135 MaKhach | 75018 NV] [+ 75047 Ngay] + 75295
 -- (Khoahoc/Form1.cs LoadSecondSearchResults: [0] key, [1], [2], [3] split by 5562 -> parts 0,1,3 (every row needs
--- at least 4 parts, or the listing stops at that row), [4] ToDateTime, [9]); Form1.13.cs SearchRecords
--- (mended literal). Writers: 74428 + .. + 74503 + .. + 6195 (deletes: FormQuanly/HoaDon HandleOrderAction,
+-- at least 4 parts, or the listing stops at that row), [4] ToDateTime, [9]). Writers: 74428 + .. + 74503 + .. + 6195 (deletes: FormQuanly/HoaDon HandleOrderAction,
 -- QuanLyBanHang_GiaoHang ProcessOrder; ThaoTac '1'), 74428 + .. + 5699 (Quanlybanhang/Quanlybanhang/
 -- CapNhatDonHang.cs SaveOrder, edits: ThaoTac '0'); Form1.13.cs DeleteCheckedInvoices (mended literal, delete by Ma).
 -- Readers by key: NhatKyBanHang, NhatKyBanHang_CapNhat, _NullCongNo, _CapNhat_Null (new forms).
@@ -613,7 +612,8 @@ CREATE TABLE NhatKyBanHang (
 
 -- Goods-in journal: the twin (+ 3352). Writers: 78847 + .. + 6195 (A.cs DeleteOrder, ChuongTrinh/Form/Form1.cs
 -- ProcessSelectedOrder, BanHang-master ConfirmDeleteOrder, Form1.5.cs OnImportEditClick: ThaoTac '1'),
--- 78847 + .. + 5699 (CapNhatDonHang SaveOrder, goods-in edits: '0'). Read by key by NhatKyBanHang*(ma, true).
+-- 78847 + .. + 5699 (CapNhatDonHang SaveOrder, goods-in edits: '0'). Read by key by NhatKyBanHang*(ma, true);
+-- listed, searched and deleted by Form1.13.cs SearchRecords / DeleteCheckedEntriesAndRefresh ("Phiếu nhập đã xóa").
 CREATE TABLE NhatKyBanHang_NhapHang (
     Ma TEXT NOT NULL DEFAULT '',
     NV TEXT NOT NULL DEFAULT '',
