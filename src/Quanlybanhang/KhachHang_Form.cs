@@ -121,7 +121,7 @@ namespace Quanlybanhang
                 return;
             }
 
-            DataTable khach = dataAccess.ExecuteQuery("SELECT Ma, Ten, LoaiKhach, DienThoai, Email, DiaChi, MaSoThue, NguoiLienHe, SoTaiKhoan, NganHang, Fax, GhiChu, Nhom FROM " + TableName + " WHERE Ma=" + MaSo());
+            DataTable khach = dataAccess.ExecuteQuery("SELECT Ma, Ten, LoaiKhach, DienThoai, Email, DiaChi, MaSoThue, NguoiLienHe, SoTaiKhoan, NganHang, Fax, GhiChu, Nhom FROM " + TableName + " WHERE Ma=" + MaSo(str_ma));
             if (khach == null || khach.Rows.Count == 0)
             {
                 ShowMessage("Không tìm thấy " + DoiTuong + " này!", 300);
@@ -180,7 +180,7 @@ namespace Quanlybanhang
                 sql = "UPDATE " + TableName + " SET Ten=" + Form1.Sql(ten) + ", LoaiKhach=" + loai + ", DienThoai=" + Form1.Sql(txtDienThoai.Text.Trim()) + ", Email=" + Form1.Sql(txtEmail.Text.Trim())
                     + ", DiaChi=" + Form1.Sql(txtDiaChi.Text.Trim()) + ", MaSoThue=" + Form1.Sql(txtMaSoThue.Text.Trim()) + ", NguoiLienHe=" + Form1.Sql(txtNguoiLienHe.Text.Trim())
                     + ", SoTaiKhoan=" + Form1.Sql(txtSoTaiKhoan.Text.Trim()) + ", NganHang=" + Form1.Sql(txtNganHang.Text.Trim()) + ", Fax=" + Form1.Sql(txtFax.Text.Trim())
-                    + ", GhiChu=" + Form1.Sql(txtGhiChu.Text.Trim()) + ", TenKhongDau=" + Form1.Sql(Form1.BoDau(ten).ToLower()) + ", Nhom=" + Form1.Sql(nhom) + " WHERE Ma=" + MaSo();
+                    + ", GhiChu=" + Form1.Sql(txtGhiChu.Text.Trim()) + ", TenKhongDau=" + Form1.Sql(Form1.BoDau(ten).ToLower()) + ", Nhom=" + Form1.Sql(nhom) + " WHERE Ma=" + MaSo(str_ma);
             }
             if (!dataAccess.ExecuteUpdateWithCount(sql))
             {
@@ -202,15 +202,15 @@ namespace Quanlybanhang
         }
 
         // The code as the lists show it ("00012") or as typed: a number in the WHERE clause.
-        private string MaSo()
+        private static string MaSo(string ma)
         {
-            return "CAST(" + Form1.Sql(str_ma.Trim()) + " AS INTEGER)";
+            return "CAST(" + Form1.Sql(ma.Trim()) + " AS INTEGER)";
         }
 
         // The record as the journal keeps it: the fields of pool 67912, the type by its name, each followed by "~|~".
         private string BanGhi(string ma)
         {
-            DataRow r = dataAccess.ExecuteQuery("SELECT Ma,LoaiKhach,Ten,DienThoai,Email,DiaChi,MaSoThue,NguoiLienHe,SoTaiKhoan,NganHang,Fax,GhiChu FROM " + TableName + " WHERE Ma=CAST(" + Form1.Sql(ma) + " AS INTEGER)").Rows[0];
+            DataRow r = dataAccess.ExecuteQuery("SELECT Ma,LoaiKhach,Ten,DienThoai,Email,DiaChi,MaSoThue,NguoiLienHe,SoTaiKhoan,NganHang,Fax,GhiChu FROM " + TableName + " WHERE Ma=" + MaSo(ma)).Rows[0];
             string banGhi = "";
             for (int i = 0; i < 12; i++)
             {
