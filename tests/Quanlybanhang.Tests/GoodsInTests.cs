@@ -425,9 +425,11 @@ namespace Quanlybanhang.Tests
                 DataGridView list = ShowList(main);
                 SelectSlip(list, order);
                 string[] shown = null;
+                string quantityLabel = null;
                 string[] messages = new string[3];
                 TestData.Answer<TraHang>(form =>
                 {
+                    quantityLabel = TestData.Find<Label>(form, "label828").Text;
                     DataGridView lines = TestData.Find<DataGridView>(form, "dataGridView1");
                     shown = lines.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[0].Value + " " + r.Cells[2].Value + " " + r.Cells[3].Value).ToArray();
                     ClickCell(lines, 0, "Bút bi");
@@ -442,6 +444,7 @@ namespace Quanlybanhang.Tests
                 MenuItem(main, "miImportOrderReturn").PerformClick();
 
                 Assert.Equal(new[] { "Bút bi 5 3,000", "Thước kẻ 2 6,000" }, shown);
+                Assert.Equal("Số lượng:", quantityLabel);
                 Assert.Equal(13.0, Convert.ToDouble(Value("SELECT SoLuong FROM HangHoa WHERE Ma = 'Bút bi'")));
                 Assert.Equal(21000L, Debt());
                 Assert.Equal("27000 6000", Value("SELECT TongTien || ' ' || DaTra FROM BangHoaDon_NhapHang WHERE Loai = '2'"));

@@ -258,7 +258,7 @@ namespace Quanlybanhang.Tests
                 TestData.Find<CheckBox>(main, "cb_CauHinhInHoaDon_InTrucTienRaGiay").Checked = true;
                 TestData.Find<ComboBox>(main, "cb_CauHinhInHoaDon_LoaiMayIn").SelectedIndex = 1;
                 bool menuGroup = !TestData.Find<CheckBox>(main, "chkSalesMenuGroup").Checked;
-                TestData.Find<CheckBox>(main, "chkSalesMenuGroup").Checked = menuGroup;
+                TestData.Click(TestData.Find<CheckBox>(main, "chkSalesMenuGroup"));
                 TestData.Find<CheckBox>(main, "cbChucNang_BanHang").Checked = true;
 
                 main = Restart(main, data);

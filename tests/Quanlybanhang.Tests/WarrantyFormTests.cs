@@ -829,15 +829,36 @@ namespace Quanlybanhang.Tests
             Form1 main = OpenTicketScreen();
             try
             {
-                AddTicketLine(main, "Máy in Canon", "CN-1", "Kẹt giấy", "1", "150000", "01/2026", "Dây nguồn");
-                DataGridView lines = TestData.Find<DataGridView>(main, "ReturnGrid");
-                Assert.Equal(new[] { "CN-1", "01/2026", "Dây nguồn" }, new[] { "Số seri", "Ngày mua", "Phụ kiện" }
-                    .Select(h => lines.Rows[0].Cells[lines.Columns.Cast<DataGridViewColumn>().Single(c => c.HeaderText == h).Index].Value));
+                var received = new Dictionary<string, string> { { "Mã hàng", "Máy in Canon" }, { "Số seri", "CN-1" }, { "Mô tả lỗi", "Kẹt giấy" },
+                    { "Phụ kiện", "Dây nguồn" }, { "Số lượng", "1" }, { "Giá sửa chữa", "150000" }, { "Ngày mua", "01/2026" } };
+                TypeByLabelsAndFindUnderHeaders(main, "grpWReceiveLine", "button31", "ReturnGrid", received);
+                TestData.Find<TabControl>(main, "tabControl01").SelectedIndex = 1;
+                var sent = new Dictionary<string, string> { { "Mã hàng", "Máy in Canon" }, { "Số seri", "CN-2" }, { "Mô tả lỗi", "Mất nguồn" },
+                    { "Số lượng", "1" }, { "Phụ kiện", "Hộp mực" } };
+                TypeByLabelsAndFindUnderHeaders(main, "grpWSendLine", "button32", "itemsGrid", sent);
             }
             finally
             {
                 main.Close();
             }
+        }
+
+        // Types each value into the box right of the label of that name (same row), adds the line, and finds each value
+        // in the grid's column headed by the same words.
+        private static void TypeByLabelsAndFindUnderHeaders(Form1 main, string group, string add, string grid, Dictionary<string, string> byLabel)
+        {
+            GroupBox line = TestData.Find<GroupBox>(main, group);
+            var typed = new Dictionary<string, string>();
+            foreach (Label label in line.Controls.OfType<Label>().Where(l => byLabel.ContainsKey(l.Text)))
+            {
+                TextBox box = (TextBox)line.Controls.Cast<Control>().Where(c => !(c is Label) && c.Top == label.Top && c.Left > label.Left).OrderBy(c => c.Left).First();
+                box.Text = byLabel[label.Text];
+                typed[label.Text] = box.Text;
+            }
+            Assert.Equal(byLabel.Keys.OrderBy(k => k), typed.Keys.OrderBy(k => k));
+            TestData.Find<Button>(main, add).PerformClick();
+            DataGridView lines = TestData.Find<DataGridView>(main, grid);
+            Assert.Equal(typed.Values, typed.Keys.Select(h => lines.Rows[0].Cells[lines.Columns.Cast<DataGridViewColumn>().Single(c => c.HeaderText == h).Index].Value));
         }
     }
 }

@@ -62,7 +62,7 @@ namespace Quanlybanhang
                 suggestionList.Hide();
                 searchBox.Hide();
                 dateCheckBox.Location = new Point(7, 40);
-                fromDatePicker.Location = new Point(25, 35);
+                dateFrom.Location = new Point(25, 35);
                 datePicker.Location = new Point(146, 35);
                 dateSeparatorLabel.Location = new Point(131, 36);
             }
@@ -71,7 +71,7 @@ namespace Quanlybanhang
                 suggestionList.Show();
                 searchBox.Show();
                 dateCheckBox.Location = new Point(7, 70);
-                fromDatePicker.Location = new Point(25, 65);
+                dateFrom.Location = new Point(25, 65);
                 datePicker.Location = new Point(146, 65);
                 dateSeparatorLabel.Location = new Point(131, 66);
             }

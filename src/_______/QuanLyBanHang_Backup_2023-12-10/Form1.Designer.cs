@@ -104,6 +104,8 @@ namespace Quanlybanhang
             lblSalesTab.Enabled = false;
             lblSalesTabInactive.Hide();
             tabSales.Show();
+            panel04.Controls.Add(fromDatePicker);
+            panel04.Controls.Add(toDatePicker);
             tabImport.Hide();
             tabGoods.Hide();
             tabEmployee.Hide();
@@ -235,6 +237,7 @@ namespace Quanlybanhang
             panelStatistics.Hide();
             panelWarranty.Show();
             tabControl01.Show();
+            pnlWTicketDates.Controls.Add(fromDatePicker);
             tabSub.Hide();
             tabEmployee.Hide();
             tabImport.Hide();
@@ -369,6 +372,7 @@ namespace Quanlybanhang
             panelEmployee.Hide();
             panelStatistics.Show();
             tabSub.Show();
+            pnlMode1.Controls.Add(toDatePicker);
             tabEmployee.Hide();
             tabImport.Hide();
             tabGoods.Hide();
