@@ -65,10 +65,7 @@ namespace Quanlybanhang.Tests
                 main.ClientSize = new Size(1280, 720);
                 foreach (string[] page in Pages.Where(p => TestData.Find<Control>(main, p[0].Split(' ')[0]).Visible))
                 {
-                    foreach (string entry in page[0].Split(' '))
-                    {
-                        TestData.Click(TestData.Find<Control>(main, entry));
-                    }
+                    Open(main, page[0]);
                     Control screen = TestData.Find<Control>(main, page[1]);
                     faults.AddRange(Faults(screen).Select(f => page[0] + ": " + f));
                     foreach (string name in page[2].Split(new[] { ' ' }, System.StringSplitOptions.RemoveEmptyEntries))
@@ -117,10 +114,7 @@ namespace Quanlybanhang.Tests
                 };
                 foreach (string[] step in steps)
                 {
-                    foreach (string entry in step[0].Split(' '))
-                    {
-                        TestData.Click(TestData.Find<Control>(main, entry));
-                    }
+                    Open(main, step[0]);
                     if (step[1] != "")
                     {
                         TestData.Find<TabControl>(main, step[1]).SelectedIndex = 1;
@@ -144,8 +138,7 @@ namespace Quanlybanhang.Tests
             Form1 main = MainWindowTests.LogInAndOpen("admin", "admin");
             try
             {
-                TestData.Click(TestData.Find<Control>(main, "lblImportTab"));
-                TestData.Click(TestData.Find<Control>(main, "labelImportMainActive"));
+                Open(main, "lblImportTab labelImportMainActive");
                 string[] labels = new[] { "SaleCodeTextBox", "QuantityTextBox", "ExpiryTextBox", "StockTextBox" }
                     .Select(box => LabelInFront(TestData.Find<Control>(main, box))).ToArray();
                 Assert.Equal(new[] { "Nhà cung cấp", "Điện thoại", "Địa chỉ", "Mã NCC" }, labels);
@@ -153,6 +146,15 @@ namespace Quanlybanhang.Tests
             finally
             {
                 main.Close();
+            }
+        }
+
+        // A user's clicks on menu entries, in order (their field names, separated by spaces).
+        private static void Open(Form1 main, string entries)
+        {
+            foreach (string entry in entries.Split(' '))
+            {
+                TestData.Click(TestData.Find<Control>(main, entry));
             }
         }
 
