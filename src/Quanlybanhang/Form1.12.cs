@@ -114,13 +114,13 @@ namespace Quanlybanhang
         }
         private void ToggleControlEnabled(object sender, EventArgs e)
         {
-            if (toggleCheckBox.Checked)
+            if (warrantyCheckBox.Checked)
             {
-                toggledControl.Enabled = true;
+                dt_NgayBaoHanh.Enabled = true;
             }
             else
             {
-                toggledControl.Enabled = false;
+                dt_NgayBaoHanh.Enabled = false;
             }
         }
         private void SyncFieldAndFocus(object sender, EventArgs e)

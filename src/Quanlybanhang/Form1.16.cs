@@ -141,7 +141,7 @@ namespace Quanlybanhang
                             txtPaid.Text = DetailTable.Rows[rowIndex][4].ToString();
                             txtCustomerName.Text = DetailTable.Rows[rowIndex][1].ToString();
                             paymentMethodCombo.DroppedDown = false;
-                            button21.Focus();
+                            nextFieldControl.Focus();
                             return;
                         }
                     }

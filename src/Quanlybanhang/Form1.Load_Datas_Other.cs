@@ -91,7 +91,7 @@ namespace Quanlybanhang
             selectAllIcon.Image = Resources.ImageResources.Checked_Checkbox_256;
             orderNumber = 0;
 
-            string searchText = searchBox.Text.Replace("'", "''");
+            string searchText = txtWStockKeyword.Text.Replace("'", "''");
             string str_DieuKien = "";
             if (filterModeComboBox.SelectedIndex == 2){str_DieuKien = Resources.StringPool
                     .ReadString(99359);
@@ -190,7 +190,7 @@ namespace Quanlybanhang
                         if (filterModeComboBox.SelectedIndex == 5)
                         {
                             itemName = entryParts[int_5].ToString();
-                            if (RemoveVietnameseDiacritics(itemName).ToLower().Contains(RemoveVietnameseDiacritics(searchBox.Text).ToLower()))
+                            if (RemoveVietnameseDiacritics(itemName).ToLower().Contains(RemoveVietnameseDiacritics(txtWStockKeyword.Text).ToLower()))
                             {
                                 currentValue = entryParts[int_5 + 1].ToString();
                                 int rowIndex2 = exportGrid.Rows.Add("", null, "", "", "", "", itemName, currentValue, "", "", documentKey, resultTable.Rows[rowIndex][8].ToString(), resultTable.Rows[rowIndex][2].ToString());
@@ -229,7 +229,7 @@ namespace Quanlybanhang
         }
         private void FocusSearchBox2(object sender, System.EventArgs e)
         {
-            searchBox.Select();
+            txtWStockKeyword.Select();
         }
 
         private void HideSearchHint6(object sender, System.EventArgs e)
@@ -251,7 +251,7 @@ namespace Quanlybanhang
 
         private void SearchBox_Leave(object sender, System.EventArgs e)
         {
-            if (searchBox.Text == "")
+            if (txtWStockKeyword.Text == "")
             {
                 searchHintLabel.Show();
             }

@@ -338,6 +338,11 @@ namespace Quanlybanhang.Tests
                 TestData.Find<TextBox>(main, "ModelTextBox").Text = "0912000111";
                 TestData.Find<TextBox>(main, "ImportPriceTextBox").Text = "Đà Nẵng";
                 TestData.Find<TextBox>(main, "SearchTextBox").Text = "Khách gửi kèm hộp";
+                DateTimePicker promised = TestData.Find<DateTimePicker>(main, "dt_NgayBaoHanh");
+                Assert.False(promised.Enabled);
+                TestData.Find<CheckBox>(main, "warrantyCheckBox").Checked = true;
+                Assert.True(promised.Enabled);
+                promised.Value = new DateTime(2026, 12, 20);
                 List<string> messages = new List<string>(), slips = new List<string>();
                 TestData.Answer<ThongBao>(noCustomer =>
                 {
@@ -362,6 +367,8 @@ namespace Quanlybanhang.Tests
                 Assert.Equal(Convert.ToInt64(customerRow[0]), Convert.ToInt64(ticket["MaKH"]));
                 Assert.Equal("0", ticket["Loai"]);
                 Assert.Equal("Khách gửi kèm hộp", ticket["GhiChu"]);
+                Assert.Equal("True", ticket["HenTra"]);
+                Assert.StartsWith("2026-12-20", ticket["NgayHenTra"].ToString());
                 Assert.Equal(Lines(new[] { "Máy in Canon", "CN-1", "Kẹt giấy", "1", "150,000", "01/2026", "Dây nguồn", "Cái", "False", "2", "3", "4" },
                     new[] { "Hộp mực", "", "Mờ", "2", "20,000", "", "", "Hộp", "False", "2", "3", "4" }), ticket["HangHoa"]);
                 Assert.Equal(1.0, Held("Máy in Canon"));
@@ -739,6 +746,46 @@ namespace Quanlybanhang.Tests
                 TestData.Find<Button>(main, "btnWStockDeleteChecked").PerformClick();
                 Assert.Equal("Chưa chọn hóa đơn nào!", messages.Last());
                 Assert.NotNull(Row("SELECT * FROM PhieuNhapHang"));
+            }
+            finally
+            {
+                main.Close();
+            }
+        }
+
+        // The stock list reads its own keyword box and the shared date pickers, which its page holds.
+        [Fact]
+        public void TheStockListIsFilteredByTheKeywordAndTheDatesOnItsPage()
+        {
+            TestData.NewDataFile();
+            string now = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"), before = DateTime.Today.AddDays(-3).ToString("yyyy-MM-dd HH:mm:ss");
+            Assert.True(Data.ExecuteUpdateWithCount("INSERT INTO PhieuNhapHang VALUES ('A/1', '', 'admin', 1, '" + now + "', 'Chuột không dây---->2', '', '@', '0'), "
+                + "('B/2', '', 'admin', 2, '" + before + "', 'Bàn phím---->1---->Chuột bi---->4', '', '@', '1')"));
+            Form1 main = OpenWarrantyScreen();
+            try
+            {
+                TestData.Click(TestData.Find<Label>(main, "cbPhieuBaoHanhChitiet"));
+                DateTimePicker from = TestData.Find<DateTimePicker>(main, "fromDatePicker");
+                Assert.True(from.Visible && TestData.Find<DateTimePicker>(main, "toDatePicker").Visible);
+                from.Value = DateTime.Today.AddDays(-5);
+                TestData.Find<ComboBox>(main, "filterModeComboBox").SelectedIndex = 5;
+                TextBox keyword = TestData.Find<TextBox>(main, "txtWStockKeyword");
+                Assert.True(keyword.Visible);
+                keyword.Text = "Chuột";
+                typeof(Control).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(keyword, new object[] { new KeyEventArgs(Keys.Return) });
+                DataGridView documents = TestData.Find<DataGridView>(main, "exportGrid");
+                Assert.Equal(new[] { "", "Chuột không dây", "", "Chuột bi" }, Column(documents, 6));
+
+                from.Value = DateTime.Today;
+                TestData.Find<Button>(main, "btnWStockSearch").PerformClick();
+                Assert.Equal(new[] { "A/1", "" }, Column(documents, 4));
+
+                List<string> messages = new List<string>();
+                Answer(messages, true);
+                from.Value = DateTime.Today.AddDays(1);
+                TestData.Find<Button>(main, "btnWStockSearch").PerformClick();
+                Assert.Equal("Từ ngày phải nhỏ hơn đến ngày!", messages.Last());
+                Assert.Equal(0, documents.RowCount);
             }
             finally
             {

@@ -237,7 +237,7 @@ namespace Quanlybanhang
             panelStatistics.Hide();
             panelWarranty.Show();
             tabControl01.Show();
-            pnlWTicketDates.Controls.Add(fromDatePicker);
+            PlaceWarrantyDates(a, e);
             tabSub.Hide();
             tabEmployee.Hide();
             tabImport.Hide();
@@ -273,6 +273,17 @@ namespace Quanlybanhang
                 {
                     currentMode = 4;
                 }
+            }
+        }
+
+        // The warranty ticket list reads fromDatePicker, the stock list both pickers: the page shown holds them.
+        private void PlaceWarrantyDates(object a, EventArgs e)
+        {
+            bool stock = tabControl01.SelectedTab == tabPageWarrantyStock;
+            (stock ? pnlWStockDates : pnlWTicketDates).Controls.Add(fromDatePicker);
+            if (stock)
+            {
+                pnlWStockDates.Controls.Add(toDatePicker);
             }
         }
 
