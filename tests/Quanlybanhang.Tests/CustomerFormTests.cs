@@ -36,12 +36,7 @@ namespace Quanlybanhang.Tests
             return grid.Rows.Cast<DataGridViewRow>().Select(r => Convert.ToString(r.Cells[column].Value)).ToArray();
         }
 
-        // A key pressed in a control, and the focus leaving it (fire the control's KeyDown and Leave handlers).
-        private static void Key(Control control, Keys key)
-        {
-            typeof(Control).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { new KeyEventArgs(key) });
-        }
-
+        // The focus leaving a control (fires its Leave handlers).
         private static void Leave(Control control)
         {
             typeof(Control).GetMethod("OnLeave", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { EventArgs.Empty });
@@ -561,9 +556,9 @@ namespace Quanlybanhang.Tests
                 TextBox search = TestData.Find<TextBox>(main, "searchBox");
                 string[] refusals = Messages(() =>
                 {
-                    Key(search, Keys.Enter);
+                    TestData.Key(search, Keys.Enter);
                     code.Text = "9";
-                    Key(search, Keys.Enter);
+                    TestData.Key(search, Keys.Enter);
                 });
                 Assert.Equal(new[] { "Chưa chọn khách!", "Không tìm thấy khách!" }, refusals);
 
@@ -571,7 +566,7 @@ namespace Quanlybanhang.Tests
                 Leave(code);
                 Assert.Equal("00001", code.Text);
                 Assert.Equal("Nguyễn Văn An", TestData.Find<TextBox>(main, "codeTextBox").Text);
-                Key(search, Keys.Enter);
+                TestData.Key(search, Keys.Enter);
 
                 DataGridView history = TestData.Find<DataGridView>(main, "orderGrid");
                 string[][] rows = history.Rows.Cast<DataGridViewRow>().Select(r => new[] { 4, 5, 7, 8, 9, 11 }.Select(c => Convert.ToString(r.Cells[c].Value)).ToArray()).ToArray();
@@ -606,7 +601,7 @@ namespace Quanlybanhang.Tests
 
                 TextBox code = TestData.Find<TextBox>(main, "customerTextBox");
                 code.Text = "1";
-                Key(code, Keys.Enter);
+                TestData.Key(code, Keys.Enter);
                 Assert.Equal(new[] { "00001", "Công ty Minh Phát", "0236123456", "12 Lê Lợi" }, new[] { "customerTextBox", "txtCustomerName", "txtCode", "txtPaid" }.Select(n => TestData.Find<TextBox>(main, n).Text).ToArray());
                 view.PerformClick();
 
@@ -636,7 +631,7 @@ namespace Quanlybanhang.Tests
                 string[] boxes = { "OriginTextBox", "DebtAmountTextBox", "SalePriceTextBox", "PaidTextBox" };
                 TextBox code = TestData.Find<TextBox>(main, "OriginTextBox");
                 code.Text = "2";
-                Key(code, Keys.Enter);
+                TestData.Key(code, Keys.Enter);
                 Assert.Equal(new[] { "00002", "Công ty Hòa Phát", "0243888888", "5 Phố Huế" }, boxes.Select(n => TestData.Find<TextBox>(main, n).Text).ToArray());
 
                 TestData.Find<ComboBox>(main, "StatusComboBox").SelectedItem = "0236123456";

@@ -64,12 +64,6 @@ namespace Quanlybanhang.Tests
             Assert.True(Data().ExecuteUpdateWithCount("INSERT INTO KhachHang (Ten, DienThoai) VALUES ('Nguyễn Văn An', '0901234567')"));
         }
 
-        // A user's key press on a control.
-        private static void Press(Control control, Keys key)
-        {
-            typeof(Control).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { new KeyEventArgs(key) });
-        }
-
         // A user's click on the grid row whose cell holds the value (selects the row and raises CellClick).
         private static void ClickRow(DataGridView grid, int column, string value)
         {
@@ -90,7 +84,7 @@ namespace Quanlybanhang.Tests
         {
             TestData.Click(TestData.Find<Label>(main, "label10"));
             TestData.Find<TextBox>(main, "amountTextBox").Text = "1";
-            Press(TestData.Find<TextBox>(main, "searchBox"), Keys.Return);
+            TestData.Key(TestData.Find<TextBox>(main, "searchBox"), Keys.Return);
             return TestData.Find<DataGridView>(main, "orderGrid");
         }
 
@@ -340,7 +334,7 @@ namespace Quanlybanhang.Tests
                     shownTotal = TestData.Find<TextBox>(pay, "TotalTextBox").Text;
                     TextBox paid = TestData.Find<TextBox>(pay, "textBoxPhone");
                     paid.Text = "600000";
-                    Press(paid, Keys.Return);
+                    TestData.Key(paid, Keys.Return);
                     shownChange = TestData.Find<TextBox>(pay, "textBoxCustomerCode").Text;
                     changeLabel = TestData.Find<Label>(pay, "labelDate").Text;
                     AnswerMessage(messages, 0);
@@ -385,7 +379,7 @@ namespace Quanlybanhang.Tests
                     AnswerMessage(messages, 0);
                     TestData.Find<Button>(pay, "btnPay").PerformClick();
                     paid.Text = "200000";
-                    Press(paid, Keys.Return);
+                    TestData.Key(paid, Keys.Return);
                     shownRest = TestData.Find<TextBox>(pay, "textBoxCustomerCode").Text;
                     restLabel = TestData.Find<Label>(pay, "labelDate").Text;
                     TestData.Answer<ThongBao>(question =>
@@ -508,7 +502,7 @@ namespace Quanlybanhang.Tests
                     supplier = TestData.Find<Label>(pay, "labelDiscount").Text;
                     TextBox paid = TestData.Find<TextBox>(pay, "textBoxPhone");
                     paid.Text = "200000";
-                    Press(paid, Keys.Return);
+                    TestData.Key(paid, Keys.Return);
                     TestData.Answer<ThongBao>(question =>
                     {
                         AnswerMessage(messages, 0);
@@ -524,11 +518,11 @@ namespace Quanlybanhang.Tests
 
                 TestData.Click(TestData.Find<Label>(main, "label17"));
                 TestData.Find<TextBox>(main, "customerTextBox").Text = "1";
-                Press(TestData.Find<TextBox>(main, "secondarySearchBox"), Keys.Return);
+                TestData.Key(TestData.Find<TextBox>(main, "secondarySearchBox"), Keys.Return);
                 TestData.Answer<ThanhToan>(pay =>
                 {
                     TestData.Find<TextBox>(pay, "textBoxAmountPaid").Text = "400000";
-                    Press(TestData.Find<TextBox>(pay, "textBoxAmountPaid"), Keys.Return);
+                    TestData.Key(TestData.Find<TextBox>(pay, "textBoxAmountPaid"), Keys.Return);
                     AnswerMessage(messages, 1);
                     TestData.Find<Button>(pay, "btnPrint").PerformClick();
                 });
@@ -576,7 +570,7 @@ namespace Quanlybanhang.Tests
                     total = TestData.Find<TextBox>(pay, "TotalTextBox").Text;
                     TextBox paid = TestData.Find<TextBox>(pay, "textBoxPhone");
                     paid.Text = "300000";
-                    Press(paid, Keys.Return);
+                    TestData.Key(paid, Keys.Return);
                     TestData.Answer<ThongBao>(dialog =>
                     {
                         saved = dialog.Controls["lblNoiDung"].Text;

@@ -639,7 +639,7 @@ namespace Quanlybanhang.Tests
                 TextBox search = TestData.Find<TextBox>(main, "textSearchKeyword");
                 search.Text = "tay";
                 object[] found = TestData.Find<DataGridView>(main, "ItemGrid").Rows.Cast<DataGridViewRow>().Select(r => r.Cells[0].Value).ToArray();
-                typeof(Control).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(search, new object[] { new KeyEventArgs(Keys.Return) });
+                TestData.Key(search, Keys.Return);
                 string[] offered = { TestData.Find<TextBox>(main, "CustomerNameTextBox").Text, TestData.Find<TextBox>(main, "EmailTextBox").Text };
                 TestData.Find<Button>(main, "addImportButton").PerformClick();
                 search.Text = "";

@@ -28,12 +28,6 @@ namespace Quanlybanhang.Tests
             typeof(DataGridView).GetMethod("OnCellDoubleClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(grid, new object[] { new DataGridViewCellEventArgs(column, grid.CurrentCell.RowIndex) });
         }
 
-        // A user's key press in a control (raises its KeyDown handlers).
-        private static void Key(Control control, Keys key)
-        {
-            typeof(Control).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { new KeyEventArgs(key) });
-        }
-
         private static DataRow Row(string sql)
         {
             DataTable rows = new Resources.OleDbDataAccessBase().ExecuteQuery(sql);
@@ -124,7 +118,7 @@ namespace Quanlybanhang.Tests
                 Assert.Equal(new[] { receipt["Ma"].ToString(), invoice["Ma"].ToString(), "10,000", "4,000", "6,000" }, Listed(main));
                 TestData.Click(TestData.Find<Label>(main, "label10"));
                 TestData.Find<TextBox>(main, "amountTextBox").Text = "00001";
-                Key(TestData.Find<TextBox>(main, "searchBox"), Keys.Return);
+                TestData.Key(TestData.Find<TextBox>(main, "searchBox"), Keys.Return);
                 Assert.Contains(TestData.Find<DataGridView>(main, "orderGrid").Rows.Cast<DataGridViewRow>(), r => Convert.ToString(r.Cells[4].Value) == invoice["Ma"].ToString());
             }
             finally
@@ -150,8 +144,8 @@ namespace Quanlybanhang.Tests
                 TextBox search = TestData.Find<TextBox>(main, "textSearchCategory");
                 search.Text = "thuoc";
                 object[] found = TestData.Find<DataGridView>(main, "ProductGrid").Rows.Cast<DataGridViewRow>().Select(r => r.Cells[0].Value).ToArray();
-                Key(search, Keys.Return);
-                Key(TestData.Find<TextBox>(main, "PriceTextBox"), Keys.Return);
+                TestData.Key(search, Keys.Return);
+                TestData.Key(TestData.Find<TextBox>(main, "PriceTextBox"), Keys.Return);
                 TestData.Find<ComboBox>(main, "NameComboBox").SelectedItem = "00001";
 
                 Assert.Equal("00002 Cửa hàng Bình Minh", byPhone);
@@ -272,7 +266,7 @@ namespace Quanlybanhang.Tests
                 TestData.Find<Button>(main, "addSaleButton").PerformClick();
                 ComboBox percent = TestData.Find<ComboBox>(main, "CategoryComboBox");
                 percent.Text = "10";
-                Key(percent, Keys.Return);
+                TestData.Key(percent, Keys.Return);
                 string subtotal = TestData.Find<TextBox>(main, "ReferenceTextBox").Text;
                 string discount = TestData.Find<TextBox>(main, "RemainTextBox").Text;
                 string total = TestData.Find<TextBox>(main, "DescriptionTextBox").Text;
@@ -316,7 +310,7 @@ namespace Quanlybanhang.Tests
                 TestData.Find<Button>(main, "addSaleButton").PerformClick();
                 TextBox amount = TestData.Find<TextBox>(main, "RemainTextBox");
                 amount.Text = "2000";
-                Key(amount, Keys.Return);
+                TestData.Key(amount, Keys.Return);
                 string percent = TestData.Find<ComboBox>(main, "CategoryComboBox").Text;
                 TestData.Find<ComboBox>(main, "comboBox02").SelectedIndex = 1;
 
@@ -713,7 +707,7 @@ namespace Quanlybanhang.Tests
                 // The history of customer 00001, listed by Enter in the screen's search box.
                 TestData.Click(TestData.Find<Label>(main, "label10"));
                 TestData.Find<TextBox>(main, "amountTextBox").Text = "00001";
-                Key(TestData.Find<TextBox>(main, "searchBox"), Keys.Return);
+                TestData.Key(TestData.Find<TextBox>(main, "searchBox"), Keys.Return);
                 DataGridView history = TestData.Find<DataGridView>(main, "orderGrid");
                 string[] listed = history.Rows.Cast<DataGridViewRow>().Select(r => Convert.ToString(r.Cells[4].Value) + Convert.ToString(r.Cells[5].Value)).Where(t => t != "").ToArray();
                 history.CurrentCell = history.Rows.Cast<DataGridViewRow>().First(r => Convert.ToString(r.Cells[4].Value) == "HD1").Cells[2];

@@ -208,7 +208,7 @@ namespace Quanlybanhang.Tests
                 // The picker takes a customer (code, name): the view and its print keep to that customer's sales.
                 TextBox customerCode = TestData.Find<TextBox>(main, "txtProductCode");
                 customerCode.Text = "2";
-                typeof(Control).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(customerCode, new object[] { new KeyEventArgs(Keys.Return) });
+                TestData.Key(customerCode, Keys.Return);
                 Assert.Equal("Trần Thị Tư", Text(main, "txtProductName"));
                 page = Printed(() => Press(main, "btnStatsProductPrint"));
                 Assert.Equal(new[] { "1|Vở|3|27000" }, Shown(main, "dgvDetail"));

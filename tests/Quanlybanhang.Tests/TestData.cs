@@ -74,6 +74,12 @@ namespace Quanlybanhang.Tests
             typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { EventArgs.Empty });
         }
 
+        // A user's key press in a control (raises its KeyDown handlers).
+        internal static void Key(Control control, Keys key)
+        {
+            typeof(Control).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { new KeyEventArgs(key) });
+        }
+
         // A window's control by its field name (TabControl pages are not searched by Controls.Find under Mono).
         internal static TControl Find<TControl>(Control parent, string name) where TControl : Control
         {

@@ -772,7 +772,7 @@ namespace Quanlybanhang.Tests
                 TextBox keyword = TestData.Find<TextBox>(main, "txtWStockKeyword");
                 Assert.True(keyword.Visible);
                 keyword.Text = "Chuột";
-                typeof(Control).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(keyword, new object[] { new KeyEventArgs(Keys.Return) });
+                TestData.Key(keyword, Keys.Return);
                 DataGridView documents = TestData.Find<DataGridView>(main, "exportGrid");
                 Assert.Equal(new[] { "", "Chuột không dây", "", "Chuột bi" }, Column(documents, 6));
 
