@@ -203,7 +203,7 @@ namespace Quanlybanhang
                 {
                     cbPhieuBaoHanhChitiet.Enabled = false;
                     cbTheoDoiPhieuBH.Hide();
-                    tabControl01.SelectedIndex = 2;
+                    tabControl01.SelectedIndex = int_GiaoDienBaoHanh == 0 ? 3 : 2;
                 }
             }
             if (bool_ManHinh_NhapHang)

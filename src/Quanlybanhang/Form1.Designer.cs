@@ -8215,8 +8215,8 @@ namespace Quanlybanhang
             this.exportGrid.BringToFront();
             this.tabControl01.Controls.Add(this.tabPageWarrantyReceive);
             this.tabControl01.Controls.Add(this.tabPageWarrantySend);
-            this.tabControl01.Controls.Add(this.tabPageWarrantyGoods);
-            this.tabControl01.Controls.Add(this.tabPageWarrantyStock);
+            this.tabControl01.Controls.Add(int_GiaoDienBaoHanh == 0 ? this.tabPageWarrantyGoods : this.tabPageWarrantyStock);
+            this.tabControl01.Controls.Add(int_GiaoDienBaoHanh == 0 ? this.tabPageWarrantyStock : this.tabPageWarrantyGoods);
             this.pnlCashTop.Controls.Add(this.lblCashType);
             this.pnlCashTop.Controls.Add(this.cboTransactionType);
             this.pnlCashTop.Controls.Add(this.lblKeywordHint);

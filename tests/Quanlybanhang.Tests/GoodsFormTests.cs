@@ -636,7 +636,7 @@ namespace Quanlybanhang.Tests
             try
             {
                 TestData.Click(TestData.Find<Label>(main, "lblWarrantyTab"));
-                TestData.Click(TestData.Find<Label>(main, "cbPhieuBaoHanhChitiet"));
+                TestData.Click(TestData.Find<Label>(main, "warrantyToolbar"));
                 ClickCell(TestData.Find<DataGridView>(main, "dgvSelectedLines"), "OnCellClick", 0, 0, "Giấy");
                 string page = Printed(() => TestData.Find<Button>(main, "printItemListButton").PerformClick());
 

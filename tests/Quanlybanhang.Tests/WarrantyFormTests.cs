@@ -255,6 +255,26 @@ namespace Quanlybanhang.Tests
             return main;
         }
 
+        // In the ticket layout the stock list is page 2, as "Tồn kho bảo hành" selects it; "Kho bảo hành" still opens the goods page.
+        [Fact]
+        public void TheTicketLayoutsStockEntryOpensTheStockListAndItsGoodsEntryTheGoods()
+        {
+            TestData.NewDataFile();
+            Form1 main = OpenTicketScreen();
+            try
+            {
+                TabControl pages = TestData.Find<TabControl>(main, "tabControl01");
+                TestData.Click(TestData.Find<Label>(main, "cbPhieuBaoHanhChitiet"));
+                Assert.Same(TestData.Find<TabPage>(main, "tabPageWarrantyStock"), pages.SelectedTab);
+                TestData.Click(TestData.Find<Label>(main, "warrantyToolbar"));
+                Assert.Same(TestData.Find<TabPage>(main, "tabPageWarrantyGoods"), pages.SelectedTab);
+            }
+            finally
+            {
+                main.Close();
+            }
+        }
+
         // A line of the ticket screen: item code, serial, fault, quantity, repair price, purchase date, accessories.
         private static void AddTicketLine(Form1 main, params string[] line)
         {

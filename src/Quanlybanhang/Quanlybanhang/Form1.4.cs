@@ -433,7 +433,7 @@ namespace Quanlybanhang
                 return;
             }
             currentMode = 0;
-            tabControl01.SelectedIndex = 2;
+            tabControl01.SelectedTab = tabPageWarrantyGoods;
             panelBHoverLabel.Enabled = true;
             warrantyHoverLabel.Enabled = true;
             cbPhieuBaoHanhChitiet.Enabled = true;
