@@ -31,6 +31,7 @@ namespace Quanlybanhang
 			}
 			catch
 			{
+				this.orderNumber = 0.0;
 			}
 			this.ItemExists = false;
 			this.rowIndex = 0;
