@@ -76,6 +76,7 @@ namespace Quanlybanhang
                         {
                             logPrefix = ImportDetailGrid.Rows[rowIndex].Cells[13].Value.ToString();
                             actionType = ImportDetailGrid.Rows[rowIndex].Cells[14].Value.ToString();
+                            itemsSummary = "";
                             resultTable = dataAccess.QueryTable(StringPool.ReadString(78095) + logPrefix + StringPool.ReadString(1627));
                             dateText = String.Format(StringPool.ReadString(1724), Convert.ToDateTime(resultTable.Rows[0][1].ToString()));
                             orderKey = resultTable.Rows[0][0].ToString();
@@ -134,12 +135,12 @@ namespace Quanlybanhang
                                         if (actionType == StringPool.ReadString(71907))
                                         {
                                             sqlQuery = StringPool.ReadString(73819) + enteredValue + StringPool.ReadString(73780)
-                                                + itemTable.Rows[i][0].ToString() + StringPool.ReadString(1627);
+                                                + itemTable.Rows[i][0].ToString().Replace("'", "''") + StringPool.ReadString(1627);
                                         }
                                         else
                                         {
                                             sqlQuery = StringPool.ReadString(73689) + enteredValue + StringPool.ReadString(73780)
-                                                + itemTable.Rows[i][0].ToString() + StringPool.ReadString(1627);
+                                                + itemTable.Rows[i][0].ToString().Replace("'", "''") + StringPool.ReadString(1627);
                                         }
                                         if (deletePrompted == false)
                                         {
@@ -162,7 +163,7 @@ namespace Quanlybanhang
                                         }
                                     }
                                 }
-                                catch { }
+                                catch { throw; }
                             }
                             else if (actionType == StringPool.ReadString(63473))
                             {
@@ -202,7 +203,7 @@ namespace Quanlybanhang
 
                                     sqlQuery = StringPool.ReadString(78730)
                                         + orderNumber + StringPool.ReadString(74344)
-                                        + statusText + StringPool.ReadString(74383)
+                                        + statusText.Replace("'", "''") + StringPool.ReadString(74383)
                                         + documentKey + StringPool.ReadString(1627);
 
                                     dataAccess.ExecuteUpdateRepairOnly(sqlQuery);
@@ -219,13 +220,13 @@ namespace Quanlybanhang
                                     + StringPool.ReadString(2858)
                                     + orderKey
                                     + StringPool.ReadString(2858)
-                                    + receiptBody
+                                    + receiptBody.Replace("'", "''")
                                     + StringPool.ReadString(2858)
                                     + string.Format(StringPool.ReadString(2865), DateTime.Now)
                                     + StringPool.ReadString(2858)
-                                    + customerInfo
+                                    + customerInfo.Replace("'", "''")
                                     + StringPool.ReadString(74503)
-                                    + RemoveVietnameseDiacritics(documentNo).ToLower()
+                                    + RemoveVietnameseDiacritics(documentNo).ToLower().Replace("'", "''")
                                     + StringPool.ReadString(2858)
                                     + RemoveVietnameseDiacritics(itemsSummary).ToLower()
                                     + StringPool.ReadString(6195));
