@@ -155,7 +155,7 @@ namespace Quanlybanhang
 						this.dt.Rows[index][1].ToString(),
 						this.dt.Rows[index][2].ToString(),
 						this.dt.Rows[index][3].ToString(),
-						this.dt.Rows[index][0].ToString() + "." + this.dt.Rows[index][1].ToString().ToLower() + "." + this.RemoveDiacritics(this.dt.Rows[index][1].ToString()).ToLower() + "." + this.RemoveDiacritics(this.dt.Rows[index][2].ToString()).ToLower(),
+						this.dt.Rows[index][0].ToString() + "." + this.dt.Rows[index][1].ToString().ToLower() + "." + this.RemoveDiacritics(this.dt.Rows[index][1].ToString()).ToLower() + "." + this.RemoveDiacritics(this.dt.Rows[index][3].ToString()).ToLower(),
 						this.dt.Rows[index][4].ToString()
 					});
 					index++;
@@ -291,6 +291,8 @@ namespace Quanlybanhang
 		private void SaveCustomerChange()
 		{
 			this.hm.OpenConnection();
+			try
+			{
 			this.dt = this.hm.QueryTable("SELECT MaKH, ThoiGian, HangHoa, TongTien, DaTra, GhiChu FROM BangHoaDon WHERE Ma='" + SqlText(this.str_ndh) + "'");
 			string value = string.Format("{0:dd/MM/yyyy HH:mm:ss}", Convert.ToDateTime(this.dt.Rows[0][1].ToString()));
 			string text = this.dt.Rows[0][0].ToString();
@@ -303,7 +305,7 @@ namespace Quanlybanhang
 				debt = "0";
 			}
 			this.dt = this.hm.QueryTable("SELECT Ten FROM KhachHang WHERE Ma='" + SqlText(text) + "'");
-			string customerName = this.dt.Rows[0][0].ToString();
+			string customerName = this.dt.Rows.Count > 0 ? this.dt.Rows[0][0].ToString() : "";
 			string[] fields = new string[17];
 			fields[0] = this.str_ndh;
 			fields[1] = "~|~";
@@ -371,7 +373,11 @@ namespace Quanlybanhang
 			array3[3] = SqlText(this.str_ndh);
 			array3[4] = "'";
 			orderAccess.ExecuteUpdateRepairOnly(string.Concat(array3));
-			this.hm.CloseConnection();
+			}
+			finally
+			{
+				this.hm.CloseConnection();
+			}
 			Form1.bool_refresh = true;
 		}
 
