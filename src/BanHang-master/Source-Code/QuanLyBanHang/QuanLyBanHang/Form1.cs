@@ -50,6 +50,7 @@ namespace Quanlybanhang
                             {
                                 logPrefix = ImportOrdersGrid.Rows[rowIndex].Cells[14].Value.ToString();
                                 actionType = ImportOrdersGrid.Rows[rowIndex].Cells[15].Value.ToString();
+                                itemsSummary = "";
                                 resultTable = dataAccess.QueryTable(StringPool.ReadString(78095) + logPrefix + StringPool.ReadString(1627));
                                 dateText = string.Format(StringPool.ReadString(1724), Convert.ToDateTime(resultTable.Rows[0][1].ToString()));
                                 orderKey = resultTable.Rows[0][0].ToString();
@@ -93,11 +94,11 @@ namespace Quanlybanhang
                                             enteredValue = Convert.ToDouble(itemTable.Rows[itemIndex][1].ToString().Replace(StringPool.ReadString(1765), ""));
                                             if (actionType == StringPool.ReadString(71907))
                                             {
-                                                sqlQuery = StringPool.ReadString(73819) + enteredValue + StringPool.ReadString(73780) + itemTable.Rows[itemIndex][0].ToString() + StringPool.ReadString(1627);
+                                                sqlQuery = StringPool.ReadString(73819) + enteredValue + StringPool.ReadString(73780) + itemTable.Rows[itemIndex][0].ToString().Replace("'", "''") + StringPool.ReadString(1627);
                                             }
                                             else
                                             {
-                                                sqlQuery = StringPool.ReadString(73689) + enteredValue + StringPool.ReadString(73780) + itemTable.Rows[itemIndex][0].ToString() + StringPool.ReadString(1627);
+                                                sqlQuery = StringPool.ReadString(73689) + enteredValue + StringPool.ReadString(73780) + itemTable.Rows[itemIndex][0].ToString().Replace("'", "''") + StringPool.ReadString(1627);
                                             }
                                             if (!deletePrompted)
                                             {
@@ -115,7 +116,7 @@ namespace Quanlybanhang
                                             }
                                             if (actionType == StringPool.ReadString(71910))
                                             {
-                                                sqlQuery = StringPool.ReadString(73910) + enteredValue + StringPool.ReadString(73780) + itemTable.Rows[itemIndex][0].ToString() + StringPool.ReadString(1627);
+                                                sqlQuery = StringPool.ReadString(73910) + enteredValue + StringPool.ReadString(73780) + itemTable.Rows[itemIndex][0].ToString().Replace("'", "''") + StringPool.ReadString(1627);
                                                 dataAccess.ExecuteUpdateRepairOnly(sqlQuery);
                                             }
                                             itemIndex++;
@@ -123,6 +124,7 @@ namespace Quanlybanhang
                                     }
                                     catch
                                     {
+                                        throw;
                                     }
                                 }
                                 else if (actionType == StringPool.ReadString(63473))
@@ -151,7 +153,7 @@ namespace Quanlybanhang
                                             {
                                             }
                                         }
-                                        sqlQuery = StringPool.ReadString(78730) + orderNumber + StringPool.ReadString(74344) + statusText + StringPool.ReadString(74383) + documentKey + StringPool.ReadString(1627);
+                                        sqlQuery = StringPool.ReadString(78730) + orderNumber + StringPool.ReadString(74344) + statusText.Replace("'", "''") + StringPool.ReadString(74383) + documentKey + StringPool.ReadString(1627);
                                         dataAccess.ExecuteUpdateRepairOnly(sqlQuery);
                                     }
                                     catch
@@ -159,7 +161,7 @@ namespace Quanlybanhang
                                     }
                                 }
                                 logEntry = logPrefix + static_str_user + string.Format(StringPool.ReadString(5569), DateTime.Now);
-                                dataAccess.ExecuteUpdateRepairOnly(string.Concat(StringPool.ReadString(78847), logEntry, StringPool.ReadString(2858), static_str_user, StringPool.ReadString(2858), orderKey, StringPool.ReadString(2858), receiptBody, StringPool.ReadString(2858), string.Format(StringPool.ReadString(2865), DateTime.Now), StringPool.ReadString(2858), customerInfo, StringPool.ReadString(74503), RemoveVietnameseDiacritics(documentNo).ToLower(), StringPool.ReadString(2858), RemoveVietnameseDiacritics(itemsSummary).ToLower(), StringPool.ReadString(6195)));
+                                dataAccess.ExecuteUpdateRepairOnly(string.Concat(StringPool.ReadString(78847), logEntry.Replace("'", "''"), StringPool.ReadString(2858), static_str_user.Replace("'", "''"), StringPool.ReadString(2858), orderKey.Replace("'", "''"), StringPool.ReadString(2858), receiptBody.Replace("'", "''"), StringPool.ReadString(2858), string.Format(StringPool.ReadString(2865), DateTime.Now), StringPool.ReadString(2858), customerInfo.Replace("'", "''"), StringPool.ReadString(74503), RemoveVietnameseDiacritics(documentNo).ToLower().Replace("'", "''"), StringPool.ReadString(2858), RemoveVietnameseDiacritics(itemsSummary).ToLower().Replace("'", "''"), StringPool.ReadString(6195)));
                                 text = StringPool.ReadString(78940) + logPrefix + StringPool.ReadString(1627);
                                 dataAccess.ExecuteUpdateCounted(text);
                             }
