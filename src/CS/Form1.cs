@@ -54,7 +54,7 @@ namespace Quanlybanhang
                     report.WriteCellWithFormat(i + 2, 14, mainDataGrid.Rows[i].Cells[14].Value.ToString(), Resources.StringPool.ReadString(92840) + (i + 2).ToString(), Resources.StringPool.ReadString(92840) + (i + 2).ToString(), "");
                     report.WriteCellWithFormat(i + 2, 15, mainDataGrid.Rows[i].Cells[15].Value.ToString(), Resources.StringPool.ReadString(99988) + (i + 2).ToString(), Resources.StringPool.ReadString(99988) + (i + 2).ToString(), "");
                     report.WriteCellWithFormat(i + 2, 16, mainDataGrid.Rows[i].Cells[16].Value.ToString(), Resources.StringPool.ReadString(99991) + (i + 2).ToString(), Resources.StringPool.ReadString(99991) + (i + 2).ToString(), "");
-                    report.WriteCellWithFormat(i + 2, 16, mainDataGrid.Rows[i].Cells[17].Value.ToString(), Resources.StringPool.ReadString(100115) + (i + 2).ToString(), Resources.StringPool.ReadString(100115) + (i + 2).ToString(), "");
+                    report.WriteCellWithFormat(i + 2, 17, mainDataGrid.Rows[i].Cells[17].Value.ToString(), Resources.StringPool.ReadString(100115) + (i + 2).ToString(), Resources.StringPool.ReadString(100115) + (i + 2).ToString(), "");
                     i++;
                 }
 
