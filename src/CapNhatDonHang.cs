@@ -83,7 +83,7 @@ namespace Quanlybanhang
             {
                 discountRate = itemQuantity * Convert.ToDouble(priceTextBox.Text.Replace(StringPool.ReadString(1765), ""));
             }
-            catch { }
+            catch { discountRate = 0; }
             #endregion
             rowFound = false;
             #region FOR Fill thông tin
@@ -171,7 +171,7 @@ namespace Quanlybanhang
             {
                 lineTotal = Convert.ToDouble(priceTextBox2.Text.Replace(StringPool.ReadString(1765), "")) * Convert.ToInt64(priceTextBox.Text.Replace(StringPool.ReadString(1765), ""));
             }
-            catch { }
+            catch { priceTextBox2.Focus(); priceTextBox2.SelectAll(); return; }
             rowFound = false;
             for (int i = 0; i < ItemGrid.Rows.Count; i++)
             {
@@ -187,7 +187,7 @@ namespace Quanlybanhang
             }
             if (!rowFound)
             {
-                if (!Form1.bool_KhuyenMai_BanHang)
+                if (!(isImport ? Form1.bool_KhuyenMai_NhapHang : Form1.bool_KhuyenMai_BanHang))
                 {
                     ItemGrid.Rows.Add(addressLine, productName, priceTextBox2.Text, priceTextBox.Text, FormatCurrency(lineTotal.ToString()), productNote);
                 }
@@ -297,7 +297,7 @@ namespace Quanlybanhang
             {
                 if (e.Button == MouseButtons.Right)
                 {
-                    priceTextBox.Text = ItemGrid.CurrentRow.Cells[3].Value.ToString();
+                    priceTextBox.Text = ItemGrid.Rows[e.RowIndex].Cells[3].Value.ToString();
                     ItemGrid.CurrentCell = ItemGrid.Rows[e.RowIndex].Cells[e.ColumnIndex];
                     ItemGrid.Rows[e.RowIndex].Selected = true;
                     ItemGrid.Focus();
