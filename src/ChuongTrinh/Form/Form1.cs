@@ -17,6 +17,7 @@ namespace Quanlybanhang
             dataAccess.OpenConnection();
             logPrefix = ImportDetailGrid.CurrentRow.Cells[13].Value.ToString();
             actionType = ImportDetailGrid.CurrentRow.Cells[14].Value.ToString();
+            itemsSummary = "";
             resultTable = dataAccess.QueryTable(StringPool.ReadString(78095) + EscapeSqlText(logPrefix) + StringPool.ReadString(1627));
             dateText = string.Format(StringPool.ReadString(1724), Convert.ToDateTime(resultTable.Rows[0][1].ToString()));
             orderKey = resultTable.Rows[0][0].ToString();
@@ -93,7 +94,12 @@ namespace Quanlybanhang
                             rowIndex++;
                         }
                     }
-                    catch { }
+                    catch
+                    {
+                        dataAccess.CloseConnection();
+                        ShowMessageDialog(StringPool.ReadString(2949), "", "", "", "", "", StringPool.ReadString(2203), 400, 147, false);
+                        return;
+                    }
                 }
                 else if (actionType == StringPool.ReadString(63473))
                 {
