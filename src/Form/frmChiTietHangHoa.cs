@@ -53,13 +53,15 @@ namespace Quanlybanhang
 		private void HandleNameComboKeyDown(object sender, System.Windows.Forms.KeyEventArgs e)
 		{
 			if ((e.KeyCode == Keys.Down)) {
-				cboProductName.Focus();
-				cboProductName.SelectedIndex = 0;
+				if (cboProductName.Items.Count > 0 && cboProductName.Items[0].ToString() != StringPool.ReadString(72041)) {
+					cboProductName.Focus();
+					cboProductName.SelectedIndex = 0;
+				}
 			} else if ((e.KeyCode == Keys.Return)) {
 				rowIndex = 0;
 				
 				while ((rowIndex < ProductTable.Rows.Count)) {
-					if (ProductTable.Rows[rowIndex][2].ToString().Contains(txtProductName.Text)) {
+					if (ProductTable.Rows[rowIndex][2].ToString().Contains(RemoveVietnameseDiacritics(txtProductName.Text).ToLower())) {
 						txtProductName.ReadOnly = true;
 						txtProductCode.ReadOnly = true;
 						txtCategory.ReadOnly = true;
@@ -145,8 +147,10 @@ namespace Quanlybanhang
 		private void HandleCodeComboKeyDown(object sender, System.Windows.Forms.KeyEventArgs e)
 		{
 			if ((e.KeyCode == Keys.Down)) {
-				cboProductCode.Focus();
-				cboProductCode.SelectedIndex = 0;
+				if (cboProductCode.Items.Count > 0 && cboProductCode.Items[0].ToString() != StringPool.ReadString(72041)) {
+					cboProductCode.Focus();
+					cboProductCode.SelectedIndex = 0;
+				}
 			} else if ((e.KeyCode == Keys.Return)) {
 				rowIndex = 0;
 				while ((rowIndex < CodeTable.Rows.Count)) {
@@ -235,8 +239,10 @@ namespace Quanlybanhang
 		private void HandleDetailComboKeyDown(object sender, System.Windows.Forms.KeyEventArgs e)
 		{
 			if ((e.KeyCode == Keys.Down)) {
-				cboCategory.Focus();
-				cboCategory.SelectedIndex = 0;
+				if (cboCategory.Items.Count > 0 && cboCategory.Items[0].ToString() != StringPool.ReadString(72041)) {
+					cboCategory.Focus();
+					cboCategory.SelectedIndex = 0;
+				}
 			} else if ((e.KeyCode == Keys.Return)) {
 				try {
 					rowIndex = 0;
