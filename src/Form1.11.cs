@@ -19,7 +19,7 @@ namespace Quanlybanhang
                 CategoryCombo.Items.Clear();
                 rowIndex = 0;
 
-                for (; rowIndex < itemsTable.Rows.Count; rowIndex++)
+                for (; rowIndex < NameTable.Rows.Count; rowIndex++)
                 {
                     if (NameTable.Rows[rowIndex][1].ToString().Contains(RemoveVietnameseDiacritics(CodeTextBox.Text).ToLower()))
                     {
