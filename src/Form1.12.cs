@@ -97,7 +97,7 @@ namespace Quanlybanhang
 										}
 									}
 								}
-								catch { }
+								catch { throw; }
 							}
 							else if (resultGrid2.Rows[rowIndex].Cells[18].Value.ToString() == Resources.StringPool.ReadString(1946) || resultGrid2.Rows[rowIndex].Cells[18].Value.ToString() == "9")
 							{
@@ -111,7 +111,7 @@ namespace Quanlybanhang
 									currentValue = entryParts[partIndex + 3].ToString();
 									if (entryParts[partIndex + 8].ToString() == Resources.StringPool.ReadString(73104))
 									{
-										sqlQuery = "UPDATE HangHoa SET SoLuongGiu = SoLuongGiu - (" + currentValue.Replace(",", "").Replace("'", "''") + ") WHERE Ma = '" + itemName.Replace("'", "''") + "'";
+										sqlQuery = "UPDATE HangHoa SET SoLuongGiu = SoLuongGiu - (" + Convert.ToInt64(currentValue.Replace(",", "")) + ") WHERE Ma = '" + itemName.Replace("'", "''") + "'";
 										dataAccess.ExecuteUpdateWithCount(sqlQuery);
 									}
 								}
@@ -298,6 +298,7 @@ namespace Quanlybanhang
 			if (e.KeyCode == Keys.Return)
 			{
 				IsLoaded = true;
+				CodeTextBox.Text = CategoryCombo.Text;
 				rowIndex = 0;
 				while (rowIndex < NameTable.Rows.Count)
 				{
@@ -307,7 +308,6 @@ namespace Quanlybanhang
 					}
 					rowIndex++;
 				}
-				CodeTextBox.Text = CategoryCombo.Text;
 				NameTextBox2.Focus();
 				NameTextBox2.SelectAll();
 				IsLoaded = false;
