@@ -156,6 +156,7 @@ namespace Quanlybanhang
                                     {
                                     }
                                 }
+                                string_Key_ID_GetValue = SalesDetailGrid.Rows[rowIndex].Cells[4].Value.ToString();
 
                             }
 
@@ -336,6 +337,7 @@ namespace Quanlybanhang
                                     {
                                     }
                                 }
+                                string_Key_ID_GetValue = orderGrid.Rows[rowIndex].Cells[4].Value.ToString();
 
                             }
 
