@@ -147,7 +147,7 @@ namespace Quanlybanhang
 			{
 				if (e.Button == MouseButtons.Right)
 				{
-					PriceTextBox.Text = CartGrid.CurrentRow.Cells[3].Value.ToString();
+					PriceTextBox.Text = CartGrid.Rows[e.RowIndex].Cells[3].Value.ToString();
 					CartGrid.CurrentCell = CartGrid.Rows[e.RowIndex].Cells[e.ColumnIndex];
 					CartGrid.Rows[e.RowIndex].Selected = true;
 					CartGrid.Focus();
