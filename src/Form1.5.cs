@@ -51,6 +51,7 @@ namespace Quanlybanhang
 				this.dataAccess.OpenConnection();
 				this.logPrefix = this.ImportOrdersGrid.CurrentRow.Cells[14].Value.ToString();
 				this.actionType = this.ImportOrdersGrid.CurrentRow.Cells[15].Value.ToString();
+				this.itemsSummary = "";
 				this.resultTable = this.dataAccess.QueryTable(StringPool.ReadString(78095) + this.logPrefix + StringPool.ReadString(1627));
 				this.dateText = string.Format(StringPool.ReadString(1724), Convert.ToDateTime(this.resultTable.Rows[0][1].ToString()));
 				this.orderKey = this.resultTable.Rows[0][0].ToString();
@@ -103,11 +104,11 @@ namespace Quanlybanhang
 								bool flag4 = this.actionType == StringPool.ReadString(71907);
 								if (flag4)
 								{
-									this.sqlQuery = StringPool.ReadString(73819) + this.enteredValue.ToString() + StringPool.ReadString(73780) + this.itemTable.Rows[this.rowIndex][0].ToString() + StringPool.ReadString(1627);
+									this.sqlQuery = StringPool.ReadString(73819) + this.enteredValue.ToString() + StringPool.ReadString(73780) + this.itemTable.Rows[this.rowIndex][0].ToString().Replace("'", "''") + StringPool.ReadString(1627);
 								}
 								else
 								{
-									this.sqlQuery = StringPool.ReadString(73689) + this.enteredValue.ToString() + StringPool.ReadString(73780) + this.itemTable.Rows[this.rowIndex][0].ToString() + StringPool.ReadString(1627);
+									this.sqlQuery = StringPool.ReadString(73689) + this.enteredValue.ToString() + StringPool.ReadString(73780) + this.itemTable.Rows[this.rowIndex][0].ToString().Replace("'", "''") + StringPool.ReadString(1627);
 								}
 								bool flag5 = !this.deletePrompted;
 								if (flag5)
@@ -130,6 +131,9 @@ namespace Quanlybanhang
 						}
 						catch
 						{
+							this.dataAccess.CloseConnection();
+							this.ShowMessageDialog(StringPool.ReadString(2949), "", "", "", "", "", StringPool.ReadString(2203), 400, 147, false);
+							return;
 						}
 					}
 					else
@@ -162,7 +166,7 @@ namespace Quanlybanhang
 									{
 									}
 								}
-								this.sqlQuery = StringPool.ReadString(78730) + this.orderNumber.ToString() + StringPool.ReadString(74344) + this.statusText + StringPool.ReadString(74383) + this.documentKey + StringPool.ReadString(1627);
+								this.sqlQuery = StringPool.ReadString(78730) + this.orderNumber.ToString() + StringPool.ReadString(74344) + this.statusText.Replace("'", "''") + StringPool.ReadString(74383) + this.documentKey + StringPool.ReadString(1627);
 								bool flag10 = this.dataAccess.ExecuteUpdateRepairOnly(this.sqlQuery);
 							}
 							catch
@@ -171,7 +175,7 @@ namespace Quanlybanhang
 						}
 					}
 					this.logEntry = this.logPrefix + Form1.static_str_user + string.Format(StringPool.ReadString(5569), DateTime.Now);
-					bool flag11 = this.dataAccess.ExecuteUpdateRepairOnly(StringPool.ReadString(78847) + this.logEntry + StringPool.ReadString(2858) + Form1.static_str_user + StringPool.ReadString(2858) + this.orderKey + StringPool.ReadString(2858) + this.receiptBody + StringPool.ReadString(2858) + string.Format(StringPool.ReadString(2865), DateTime.Now) + StringPool.ReadString(2858) + this.customerInfo + StringPool.ReadString(74503) + this.RemoveVietnameseDiacritics(this.documentNo).ToLower() + StringPool.ReadString(2858) + this.RemoveVietnameseDiacritics(this.itemsSummary).ToLower() + StringPool.ReadString(6195));
+					bool flag11 = this.dataAccess.ExecuteUpdateRepairOnly(StringPool.ReadString(78847) + this.logEntry.Replace("'", "''") + StringPool.ReadString(2858) + Form1.static_str_user.Replace("'", "''") + StringPool.ReadString(2858) + this.orderKey.Replace("'", "''") + StringPool.ReadString(2858) + this.receiptBody.Replace("'", "''") + StringPool.ReadString(2858) + string.Format(StringPool.ReadString(2865), DateTime.Now) + StringPool.ReadString(2858) + this.customerInfo.Replace("'", "''") + StringPool.ReadString(74503) + this.RemoveVietnameseDiacritics(this.documentNo).ToLower().Replace("'", "''") + StringPool.ReadString(2858) + this.RemoveVietnameseDiacritics(this.itemsSummary).ToLower().Replace("'", "''") + StringPool.ReadString(6195));
 					this.sqlQuery = StringPool.ReadString(78940) + this.logPrefix + StringPool.ReadString(1627);
 					bool flag12 = this.dataAccess.ExecuteUpdateRepairOnly(this.sqlQuery);
 					this.LoadSalesData();
