@@ -294,7 +294,7 @@ namespace Quanlybanhang
             {
                 orderNumber = runningTotal * System.Convert.ToInt64(PriceTextBox.Text.Replace(Resources.StringPool.ReadString(1765), ""));
             }
-            catch { }
+            catch { return; }
 
             ItemExists = false;
             for (rowIndex = 0; rowIndex < CartGrid.Rows.Count; rowIndex++)
@@ -349,7 +349,7 @@ namespace Quanlybanhang
             {
                 orderNumber = runningTotal * System.Convert.ToInt64(CustomerNameTextBox.Text.Replace(Resources.StringPool.ReadString(1765), ""));
             }
-            catch { }
+            catch { return; }
 
             ItemExists = false;
             for (rowIndex = 0; rowIndex < ReceiptGrid.Rows.Count; rowIndex++)
