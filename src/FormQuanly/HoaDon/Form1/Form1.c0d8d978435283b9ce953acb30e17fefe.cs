@@ -25,6 +25,7 @@ namespace Quanlybanhang
 
             logPrefix = SalesDetailGrid.CurrentRow.Cells[14].Value.ToString();
             actionType = SalesDetailGrid.CurrentRow.Cells[15].Value.ToString();
+            itemsSummary = "";
 
             resultTable = dataAccess.QueryTable(Resources.StringPool.ReadString(73360) + logPrefix + Resources.StringPool.ReadString(1627));
 
@@ -85,12 +86,12 @@ namespace Quanlybanhang
                             enteredValue = Convert.ToDouble(itemTable.Rows[rowIndex][1].ToString().Replace(Resources.StringPool.ReadString(1765), ""));
                             if (actionType == Resources.StringPool.ReadString(71907))
                             {
-                                sqlQuery = Resources.StringPool.ReadString(73689) + enteredValue + Resources.StringPool.ReadString(73780) + itemTable.Rows[rowIndex][0].ToString() + Resources.StringPool.ReadString(1627);
+                                sqlQuery = Resources.StringPool.ReadString(73689) + enteredValue + Resources.StringPool.ReadString(73780) + itemTable.Rows[rowIndex][0].ToString().Replace("'", "''") + Resources.StringPool.ReadString(1627);
 
                             }
                             else
                             {
-                                sqlQuery = Resources.StringPool.ReadString(73819) + enteredValue + Resources.StringPool.ReadString(73780) + itemTable.Rows[rowIndex][0].ToString() + Resources.StringPool.ReadString(1627);
+                                sqlQuery = Resources.StringPool.ReadString(73819) + enteredValue + Resources.StringPool.ReadString(73780) + itemTable.Rows[rowIndex][0].ToString().Replace("'", "''") + Resources.StringPool.ReadString(1627);
 
                             }
                             if (!deletePrompted)
@@ -111,7 +112,7 @@ namespace Quanlybanhang
 
                             if (actionType == Resources.StringPool.ReadString(71910))
                             {
-                                sqlQuery = Resources.StringPool.ReadString(73910) + enteredValue + Resources.StringPool.ReadString(73780) + itemTable.Rows[rowIndex][0].ToString() + Resources.StringPool.ReadString(1627);
+                                sqlQuery = Resources.StringPool.ReadString(73910) + enteredValue + Resources.StringPool.ReadString(73780) + itemTable.Rows[rowIndex][0].ToString().Replace("'", "''") + Resources.StringPool.ReadString(1627);
                                 bool updated = dataAccess.ExecuteUpdateRepairOnly(sqlQuery);
                             }
                             rowIndex = rowIndex + 1;
@@ -119,7 +120,9 @@ namespace Quanlybanhang
                     }
                     catch
                     {
-
+                        dataAccess.CloseConnection();
+                        ShowMessageDialog(Resources.StringPool.ReadString(2949), "", "", "", "", "", Resources.StringPool.ReadString(2203), 400, 147, false);
+                        return;
                     }
                 }
 
@@ -153,7 +156,7 @@ namespace Quanlybanhang
                             catch { }
                         }
 
-                        sqlQuery = Resources.StringPool.ReadString(74245) + orderNumber + Resources.StringPool.ReadString(74344) + statusText + Resources.StringPool.ReadString(74383) + documentKey + Resources.StringPool.ReadString(1627);
+                        sqlQuery = Resources.StringPool.ReadString(74245) + orderNumber + Resources.StringPool.ReadString(74344) + statusText.Replace("'", "''") + Resources.StringPool.ReadString(74383) + documentKey + Resources.StringPool.ReadString(1627);
                         bool updated = dataAccess.ExecuteUpdateRepairOnly(sqlQuery);
                     }
                     catch { }
@@ -162,7 +165,7 @@ namespace Quanlybanhang
                 //LƯU ĐƠN HÀNG BÁN
 
                 logEntry = logPrefix + static_str_user + string.Format(Resources.StringPool.ReadString(5569), System.DateTime.Now);
-                dataAccess.ExecuteUpdateRepairOnly(Resources.StringPool.ReadString(74428) + logEntry + Resources.StringPool.ReadString(2858) + static_str_user + Resources.StringPool.ReadString(2858) + orderKey + Resources.StringPool.ReadString(2858) + receiptBody + Resources.StringPool.ReadString(2858) + string.Format(Resources.StringPool.ReadString(2865), System.DateTime.Now) + Resources.StringPool.ReadString(2858) + customerInfo + Resources.StringPool.ReadString(74503) + RemoveVietnameseDiacritics(documentNo).ToLower() + Resources.StringPool.ReadString(2858) + RemoveVietnameseDiacritics(itemsSummary).ToLower() + Resources.StringPool.ReadString(6195));
+                dataAccess.ExecuteUpdateRepairOnly(Resources.StringPool.ReadString(74428) + logEntry.Replace("'", "''") + Resources.StringPool.ReadString(2858) + static_str_user.Replace("'", "''") + Resources.StringPool.ReadString(2858) + orderKey.Replace("'", "''") + Resources.StringPool.ReadString(2858) + receiptBody.Replace("'", "''") + Resources.StringPool.ReadString(2858) + string.Format(Resources.StringPool.ReadString(2865), System.DateTime.Now) + Resources.StringPool.ReadString(2858) + customerInfo.Replace("'", "''") + Resources.StringPool.ReadString(74503) + RemoveVietnameseDiacritics(documentNo).ToLower().Replace("'", "''") + Resources.StringPool.ReadString(2858) + RemoveVietnameseDiacritics(itemsSummary).ToLower().Replace("'", "''") + Resources.StringPool.ReadString(6195));
 
 
 
