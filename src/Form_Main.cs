@@ -51,6 +51,7 @@ namespace Quanlybanhang
                         {
                             logPrefix = grid.Rows[rowIndex].Cells[13 + shift].Value.ToString();
                             actionType = grid.Rows[rowIndex].Cells[14 + shift].Value.ToString();
+                            itemsSummary = "";
                             resultTable = dataAccess.QueryTable(StringPool.ReadString(73360) + EscapeSqlLiteral(logPrefix) + StringPool.ReadString(1627));
                             dateText = string.Format(StringPool.ReadString(1724), Convert.ToDateTime(resultTable.Rows[0][1].ToString()));
                             orderKey = resultTable.Rows[0][0].ToString();
@@ -168,6 +169,7 @@ namespace Quanlybanhang
                                 }
                                 catch
                                 {
+                                    throw;
                                 }
                             }
                             else if (actionType == StringPool.ReadString(63473))
@@ -255,6 +257,10 @@ namespace Quanlybanhang
                     }
                     catch
                     {
+                        if (Convert.ToString(grid.Rows[rowIndex].Cells[12 + shift].Value) == StringPool.ReadString(2031))
+                        {
+                            ShowMessageDialog(StringPool.ReadString(2949), "", "", "", "", "", StringPool.ReadString(2203), 400, 147, false);
+                        }
                     }
                     rowIndex++;
                 }
