@@ -157,8 +157,11 @@ namespace Quanlybanhang
 		{
 			if (e.KeyCode == Keys.Down)
 			{
-				this.cboProductName.Focus();
-				this.cboProductName.SelectedIndex = 0;
+				if (this.cboProductName.Items.Count > 0 && this.cboProductName.Items[0].ToString() != Resources.StringPool.ReadString(72041))
+				{
+					this.cboProductName.Focus();
+					this.cboProductName.SelectedIndex = 0;
+				}
 				return;
 			}
 			if (e.KeyCode != Keys.Return)
@@ -168,7 +171,7 @@ namespace Quanlybanhang
 			this.rowIndex = 0;
 			while (this.rowIndex < this.DetailTable.Rows.Count)
 			{
-				if (this.DetailTable.Rows[this.rowIndex][2].ToString().Contains(this.txtProductName.Text))
+				if (this.DetailTable.Rows[this.rowIndex][2].ToString().Contains(this.RemoveVietnameseDiacritics(this.txtProductName.Text).ToLower()))
 				{
 					this.txtProductName.ReadOnly = true;
 					this.txtProductCode.ReadOnly = true;
@@ -271,8 +274,11 @@ namespace Quanlybanhang
 		{
 			if (e.KeyCode == Keys.Down)
 			{
-				bool focused = this.cboProductCode.Focus();
-				this.cboProductCode.SelectedIndex = 0;
+				if (this.cboProductCode.Items.Count > 0 && this.cboProductCode.Items[0].ToString() != Resources.StringPool.ReadString(72041))
+				{
+					bool focused = this.cboProductCode.Focus();
+					this.cboProductCode.SelectedIndex = 0;
+				}
 				return;
 			}
 			if (e.KeyCode != Keys.Return)
