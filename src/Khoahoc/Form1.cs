@@ -159,7 +159,11 @@ namespace Quanlybanhang
 
         private void OpenCustomerDiaryOnCellClick(object sender, DataGridViewCellEventArgs e)
         {
-            NhatKyKhachHang nhatkycongviec = new NhatKyKhachHang(searchResultsGrid.CurrentRow.Cells[6].Value.ToString(), false);
+            if (e.RowIndex < 0)
+            {
+                return;
+            }
+            NhatKyKhachHang nhatkycongviec = new NhatKyKhachHang(searchResultsGrid.Rows[e.RowIndex].Cells[6].Value.ToString(), false);
             DialogResult result = nhatkycongviec.ShowDialog();
         }
 
