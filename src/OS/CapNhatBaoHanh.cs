@@ -23,7 +23,7 @@ namespace Quanlybanhang
                 int i = 0;
                 while (i < this.recordsGrid.RowCount)
                 {
-                    this.queryResult = this.dataAccess.QueryTable(Resources.StringPool.ReadString(128437) + this.recordsGrid.Rows[i].Cells[0].Value.ToString() + Resources.StringPool.ReadString(1627));
+                    this.queryResult = this.dataAccess.QueryTable(Resources.StringPool.ReadString(128437) + EscapeSql(this.recordsGrid.Rows[i].Cells[0].Value.ToString()) + Resources.StringPool.ReadString(1627));
                     if (this.queryResult.Rows.Count > 0)
                     {
                         this.reserveAmount = Convert.ToInt64(this.queryResult.Rows[0][0].ToString());
@@ -56,23 +56,23 @@ namespace Quanlybanhang
                         this.recordCode = string.Concat(new object[]
                         {
                             this.recordCode,
-                            this.recordsGrid.Rows[i].Cells[0].Value.ToString(),
+                            EscapeSql(this.recordsGrid.Rows[i].Cells[0].Value.ToString()),
                             Resources.StringPool.ReadString(1856),
-                            this.recordsGrid.Rows[i].Cells[1].Value.ToString(),
+                            EscapeSql(this.recordsGrid.Rows[i].Cells[1].Value.ToString()),
                             Resources.StringPool.ReadString(1856),
-                            this.recordsGrid.Rows[i].Cells[2].Value.ToString(),
+                            EscapeSql(this.recordsGrid.Rows[i].Cells[2].Value.ToString()),
                             Resources.StringPool.ReadString(1856),
-                            this.recordsGrid.Rows[i].Cells[3].Value.ToString(),
+                            EscapeSql(this.recordsGrid.Rows[i].Cells[3].Value.ToString()),
                             Resources.StringPool.ReadString(1856),
-                            this.recordsGrid.Rows[i].Cells[4].Value.ToString(),
+                            EscapeSql(this.recordsGrid.Rows[i].Cells[4].Value.ToString()),
                             Resources.StringPool.ReadString(1856),
-                            this.recordsGrid.Rows[i].Cells[5].Value.ToString(),
+                            EscapeSql(this.recordsGrid.Rows[i].Cells[5].Value.ToString()),
                             Resources.StringPool.ReadString(1856),
-                            this.recordsGrid.Rows[i].Cells[6].Value.ToString(),
+                            EscapeSql(this.recordsGrid.Rows[i].Cells[6].Value.ToString()),
                             Resources.StringPool.ReadString(1856),
-                            this.recordsGrid.Rows[i].Cells[7].Value.ToString(),
+                            EscapeSql(this.recordsGrid.Rows[i].Cells[7].Value.ToString()),
                             Resources.StringPool.ReadString(1856),
-                            this.recordsGrid.Rows[i].Cells[8].Value.ToString(),
+                            EscapeSql(this.recordsGrid.Rows[i].Cells[8].Value.ToString()),
                             Resources.StringPool.ReadString(1856),
                             2,
                             Resources.StringPool.ReadString(1856),
@@ -85,13 +85,13 @@ namespace Quanlybanhang
                         {
                             this.lastName,
                             Resources.StringPool.ReadString(1964),
-                            this.recordsGrid.Rows[i].Cells[0].Value.ToString(),
+                            EscapeSql(this.recordsGrid.Rows[i].Cells[0].Value.ToString()),
                             Resources.StringPool.ReadString(1964),
-                            this.recordsGrid.Rows[i].Cells[1].Value.ToString(),
+                            EscapeSql(this.recordsGrid.Rows[i].Cells[1].Value.ToString()),
                             Resources.StringPool.ReadString(1964),
-                            this.recordsGrid.Rows[i].Cells[2].Value.ToString(),
+                            EscapeSql(this.recordsGrid.Rows[i].Cells[2].Value.ToString()),
                             Resources.StringPool.ReadString(1964),
-                            this.recordsGrid.Rows[i].Cells[6].Value.ToString()
+                            EscapeSql(this.recordsGrid.Rows[i].Cells[6].Value.ToString())
                         });
                     }
                     catch
@@ -256,6 +256,7 @@ namespace Quanlybanhang
                 {
                     for (int l = 0; l < this.recordsGrid.RowCount; l++)
                     {
+                        this.paidAmount = 0L;
                         for (int m = 0; m < this.summaryTable.Rows.Count; m++)
                         {
                             if (this.summaryTable.Rows[m][0].ToString() == this.recordsGrid.Rows[l].Cells[0].Value.ToString())
@@ -282,11 +283,11 @@ namespace Quanlybanhang
                         {
                             if (this.paidAmount <= 0L)
                             {
-                                this.lastCode = Resources.StringPool.ReadString(129216) + this.paidAmount + Resources.StringPool.ReadString(73780) + this.recordsGrid.Rows[l].Cells[0].Value.ToString() + Resources.StringPool.ReadString(1627);
+                                this.lastCode = Resources.StringPool.ReadString(129216) + this.paidAmount + Resources.StringPool.ReadString(73780) + EscapeSql(this.recordsGrid.Rows[l].Cells[0].Value.ToString()) + Resources.StringPool.ReadString(1627);
                             }
                             else
                             {
-                                this.lastCode = Resources.StringPool.ReadString(94295) + this.paidAmount + Resources.StringPool.ReadString(73780) + this.recordsGrid.Rows[l].Cells[0].Value.ToString() + Resources.StringPool.ReadString(1627);
+                                this.lastCode = Resources.StringPool.ReadString(94295) + this.paidAmount + Resources.StringPool.ReadString(73780) + EscapeSql(this.recordsGrid.Rows[l].Cells[0].Value.ToString()) + Resources.StringPool.ReadString(1627);
                             }
                             bool flag4 = this.dataAccess.ExecuteUpdateWithCount(this.lastCode);
                         }
@@ -296,12 +297,12 @@ namespace Quanlybanhang
                 {
                     for (int n = 0; n < this.recordsGrid.RowCount; n++)
                     {
-                        this.lastCode = Resources.StringPool.ReadString(94295) + Convert.ToInt64(this.recordsGrid.Rows[n].Cells[3].Value.ToString().Replace(Resources.StringPool.ReadString(1765), "")) + Resources.StringPool.ReadString(73780) + this.recordsGrid.Rows[n].Cells[0].Value.ToString() + Resources.StringPool.ReadString(1627);
+                        this.lastCode = Resources.StringPool.ReadString(94295) + Convert.ToInt64(this.recordsGrid.Rows[n].Cells[3].Value.ToString().Replace(Resources.StringPool.ReadString(1765), "")) + Resources.StringPool.ReadString(73780) + EscapeSql(this.recordsGrid.Rows[n].Cells[0].Value.ToString()) + Resources.StringPool.ReadString(1627);
                         this.dataAccess.ExecuteUpdateWithCount(this.lastCode);
                     }
                     for (int j = 0; j < this.summaryTable.Rows.Count; j++)
                     {
-                        this.lastCode = Resources.StringPool.ReadString(73910) + Convert.ToInt64(this.summaryTable.Rows[j][1].ToString().Replace(Resources.StringPool.ReadString(1765), "")) + Resources.StringPool.ReadString(73780) + this.summaryTable.Rows[j][0].ToString() + Resources.StringPool.ReadString(1627);
+                        this.lastCode = Resources.StringPool.ReadString(73910) + Convert.ToInt64(this.summaryTable.Rows[j][1].ToString().Replace(Resources.StringPool.ReadString(1765), "")) + Resources.StringPool.ReadString(73780) + EscapeSql(this.summaryTable.Rows[j][0].ToString()) + Resources.StringPool.ReadString(1627);
                         bool flag5 = this.dataAccess.ExecuteUpdateWithCount(this.lastCode);
                     }
                 }
@@ -322,8 +323,10 @@ namespace Quanlybanhang
                     }
                 }
             }
-            catch
+            catch (Exception ex)
             {
+                this.dataAccess.CloseConnection();
+                this.ShowNotification(Resources.StringPool.ReadString(2949), ex.Message, "", "", "", "", Resources.StringPool.ReadString(2203), 400, 147, false);
             }
             this.dataAccess.CloseConnection();
             Form1.bool_refresh = true;
