@@ -359,8 +359,9 @@ namespace Quanlybanhang
                     }
                 }
             }
-            catch
+            catch (Exception ex)
             {
+                ShowMessageDialog(ex.Message, "", "", "", "", "", StringPool.ReadString(2203), 400, 147, false);
             }
 
             // bo chon dong
