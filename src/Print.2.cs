@@ -76,9 +76,9 @@ namespace Quanlybanhang
                     if (itemsTable.Rows.Count > 0)
                     {
                        receiptNumber = customerCode;
-                       phone = this.itemsTable.Rows[0][0].ToString();
-                       date = this.itemsTable.Rows[0][1].ToString();
-                       address = this.itemsTable.Rows[0][2].ToString();
+                       phone = this.itemsTable.Rows[0][2].ToString();
+                       date = this.itemsTable.Rows[0][3].ToString();
+                       address = this.itemsTable.Rows[0][1].ToString();
                     }
                 } catch { }
             }
