@@ -195,7 +195,7 @@ namespace Quanlybanhang
                                 try
                                 {
                                     this.splitParts = this.pendingCode.Split(new[] { '#' });
-                                    bonusQuantity = System.Convert.ToInt64(fields[pos].Replace(Resources.StringPool.ReadString(1765), ""));
+                                    bonusQuantity = System.Convert.ToDouble(fields[pos].Replace(Resources.StringPool.ReadString(1765), ""));
                                     this.statusText = fields[pos + 1].Replace(Resources.StringPool.ReadString(1765), "");
                                     quantity = System.Convert.ToDouble(fields[pos + 3].Replace(Resources.StringPool.ReadString(1765), ""));
                                     salePrice = System.Convert.ToDouble(fields[pos + 4].Replace(Resources.StringPool.ReadString(1765), ""));
