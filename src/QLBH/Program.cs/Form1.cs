@@ -11,8 +11,11 @@ namespace Quanlybanhang
         {
             if (e.KeyCode == Keys.Down)
             {
-                ComboBoxSupplier.Focus();
-                ComboBoxSupplier.SelectedIndex = 0;
+                if (ComboBoxSupplier.Items.Count > 0 && ComboBoxSupplier.Items[0].ToString() != "Trống")
+                {
+                    ComboBoxSupplier.Focus();
+                    ComboBoxSupplier.SelectedIndex = 0;
+                }
             }
             else if (e.KeyCode == Keys.Enter)
             {
@@ -128,8 +131,11 @@ namespace Quanlybanhang
         {
             if (e.KeyCode == Keys.Down)
             {
-                StatusComboBox.Focus();
-                StatusComboBox.SelectedIndex = 0;
+                if (StatusComboBox.Items.Count > 0 && StatusComboBox.Items[0].ToString() != "Trống")
+                {
+                    StatusComboBox.Focus();
+                    StatusComboBox.SelectedIndex = 0;
+                }
             }
             else if (e.KeyCode == Keys.Enter)
             {
@@ -352,6 +358,11 @@ namespace Quanlybanhang
             if (!bool_ManHinh_BanHang_KhachHang_Xoa)
             {
                 ShowMessageDialog(StringPool.ReadString(67613), "", "", "", "", "", "OK", 450, 147, false);
+                return;
+            }
+
+            if (OrderGrid.CurrentRow == null)
+            {
                 return;
             }
 
