@@ -14,7 +14,7 @@ namespace Quanlybanhang
 				ShowMessageDialog(StringPool.ReadString(67613), "", "", "", "", "", StringPool.ReadString(2203), 450, 147, false);
 				return;
 			}
-			if (ThirdCheckGrid.CurrentRow.Selected)
+			if (ThirdCheckGrid.CurrentRow != null && ThirdCheckGrid.CurrentRow.Selected)
 			{
 				try
 				{
@@ -159,12 +159,16 @@ namespace Quanlybanhang
 
 		private void OnRowDoubleClick(object sender, DataGridViewCellEventArgs e)
 		{
+			if (e.RowIndex < 0)
+			{
+				return;
+			}
 			if (!bool_ManHinh_NhapHang_KhachHang_Sua)
 			{
 				ShowMessageDialog(StringPool.ReadString(67613), "", "", "", "", "", StringPool.ReadString(2203), 450, 147, false);
 				return;
 			}
-			KhachHang_Form khachHang_Form = new KhachHang_Form(ThirdCheckGrid.CurrentRow.Cells[1].Value.ToString(), true);
+			KhachHang_Form khachHang_Form = new KhachHang_Form(ThirdCheckGrid.Rows[e.RowIndex].Cells[1].Value.ToString(), true);
 			khachHang_Form.ShowDialog();
 			if (bool_refresh)
 			{
@@ -263,6 +267,7 @@ namespace Quanlybanhang
 									}
 								}
 							}
+							customer = ImportOrdersGrid.Rows[rowIndex].Cells[4].Value.ToString();
 							details = resultTable.Rows[0][0].ToString();
 							value = resultTable.Rows[0][1].ToString().Replace(StringPool.ReadString(1765), "");
 							if (details == "")
