@@ -54,8 +54,11 @@ namespace Quanlybanhang
         {
             if (e.KeyCode == Keys.Down)
             {
-                ComboBoxProductName.Focus();
-                ComboBoxProductName.SelectedIndex = 0;
+                if (ComboBoxProductName.Items.Count > 0 && ComboBoxProductName.Items[0].ToString() != Resources.StringPool.ReadString(72041))
+                {
+                    ComboBoxProductName.Focus();
+                    ComboBoxProductName.SelectedIndex = 0;
+                }
                 return;
             }
             if (e.KeyCode == Keys.Return)
@@ -163,8 +166,11 @@ namespace Quanlybanhang
         {
             if (e.KeyCode == Keys.Down)
             {
-                ColorComboBox.Focus();
-                ColorComboBox.SelectedIndex = 0;
+                if (ColorComboBox.Items.Count > 0 && ColorComboBox.Items[0].ToString() != Resources.StringPool.ReadString(72041))
+                {
+                    ColorComboBox.Focus();
+                    ColorComboBox.SelectedIndex = 0;
+                }
                 return;
             }
             if (e.KeyCode == Keys.Return)
@@ -275,8 +281,11 @@ namespace Quanlybanhang
         {
             if (e.KeyCode == Keys.Down)
             {
-                CategoryCombo.Focus();
-                CategoryCombo.SelectedIndex = 0;
+                if (CategoryCombo.Items.Count > 0 && CategoryCombo.Items[0].ToString() != Resources.StringPool.ReadString(72041) && CategoryCombo.Items[0].ToString() != "Không tìm thấy tên nhà cung cấp")
+                {
+                    CategoryCombo.Focus();
+                    CategoryCombo.SelectedIndex = 0;
+                }
                 return;
             }
             if (e.KeyCode == Keys.Return)
@@ -326,8 +335,11 @@ namespace Quanlybanhang
         {
             if (e.KeyCode == Keys.Down)
             {
-                ComboBoxSearchCode.Focus();
-                ComboBoxSearchCode.SelectedIndex = 0;
+                if (ComboBoxSearchCode.Items.Count > 0 && ComboBoxSearchCode.Items[0].ToString() != Resources.StringPool.ReadString(72041))
+                {
+                    ComboBoxSearchCode.Focus();
+                    ComboBoxSearchCode.SelectedIndex = 0;
+                }
                 return;
             }
             if (e.KeyCode == Keys.Return)
@@ -335,7 +347,7 @@ namespace Quanlybanhang
                 rowIndex = 0;
                 while (rowIndex < DetailTable.Rows.Count)
                 {
-                    if (DetailTable.Rows[rowIndex][2].ToString().Contains(DebtAmountTextBox.Text))
+                    if (DetailTable.Rows[rowIndex][2].ToString().Contains(RemoveVietnameseDiacritics(DebtAmountTextBox.Text).ToLower()))
                     {
                         DebtAmountTextBox.ReadOnly = true;
                         OriginTextBox.ReadOnly = true;
