@@ -57,7 +57,7 @@ namespace Quanlybanhang
                             resultTable = dataAccess.QueryTable(sqlQuery);
                             if (ImportDetailGrid.Rows[rowIndex].Cells[15].Value.ToString() == "Hội Viên")
                             {
-                                string thanhvien = resultTable.Rows[0][2].ToString().Substring(5);
+                                string thanhvien = resultTable.Rows[0][1].ToString().Substring(5);
                                 string[] parts = thanhvien.Split(new[] { "<n>" }, StringSplitOptions.None);
                                 for (int l = 0; l < parts.Length; l = l + 5)
                                 {
