@@ -31,7 +31,7 @@ namespace Quanlybanhang
 			long num2 = 0L;
 			try
 			{
-				DataTable dataTable = dataAccess.ExecuteQuery(sqlQuery);
+				System.Data.DataTable dataTable = dataAccess.ExecuteQuery(sqlQuery);
 				for (int i = 0; i < dataTable.Rows.Count; i++)
 				{
 					num = Convert.ToInt64(dataTable.Rows[i][1].ToString());
