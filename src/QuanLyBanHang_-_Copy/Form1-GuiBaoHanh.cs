@@ -254,7 +254,7 @@ namespace Quanlybanhang
                             currentValue = entryParts[b + 3].ToString();
                             if (entryParts[b + 8].ToString() == Resources.StringPool.ReadString(73104))
                             {
-                                sqlQuery = Resources.StringPool.ReadString(94295) + currentValue.Replace(Resources.StringPool.ReadString(1765), "") + Resources.StringPool.ReadString(73780) + itemName + Resources.StringPool.ReadString(1627);
+                                sqlQuery = Resources.StringPool.ReadString(94295) + Convert.ToInt64(currentValue.Replace(Resources.StringPool.ReadString(1765), "")) + Resources.StringPool.ReadString(73780) + itemName.Replace("'", "''") + Resources.StringPool.ReadString(1627);
                                 dataAccess.ExecuteUpdateRepairOnly(sqlQuery);
                             }
                         }
@@ -268,7 +268,7 @@ namespace Quanlybanhang
                             {
                                 if (warrantyGrid.Rows[rowIndex].Cells[6].Value.ToString() != "")
                                 {
-                                    sqlQuery = Resources.StringPool.ReadString(94295) + Convert.ToInt64(warrantyGrid.Rows[rowIndex].Cells[9].Value.ToString().Replace(Resources.StringPool.ReadString(1765), "")) + Resources.StringPool.ReadString(73780) + warrantyGrid.Rows[rowIndex].Cells[6].Value.ToString() + Resources.StringPool.ReadString(1627);
+                                    sqlQuery = Resources.StringPool.ReadString(94295) + Convert.ToInt64(warrantyGrid.Rows[rowIndex].Cells[9].Value.ToString().Replace(Resources.StringPool.ReadString(1765), "")) + Resources.StringPool.ReadString(73780) + warrantyGrid.Rows[rowIndex].Cells[6].Value.ToString().Replace("'", "''") + Resources.StringPool.ReadString(1627);
                                     dataAccess.ExecuteUpdateRepairOnly(sqlQuery);
                                 }
                             }
