@@ -20,6 +20,7 @@ namespace Quanlybanhang
 				bool result = dataAccess.OpenConnection();
 				logPrefix = orderGrid.CurrentRow.Cells[13].Value.ToString();
 				actionType = orderGrid.CurrentRow.Cells[14].Value.ToString();
+				itemsSummary = "";
 				resultTable = dataAccess.QueryTable(StringPool.ReadString(73360) + logPrefix + StringPool.ReadString(1627));
 				dateText = string.Format(StringPool.ReadString(1724), Convert.ToDateTime(resultTable.Rows[0][1].ToString()));
 				orderKey = resultTable.Rows[0][0].ToString();
@@ -73,11 +74,11 @@ namespace Quanlybanhang
 								enteredValue = Convert.ToDouble(itemTable.Rows[rowIndex][1].ToString().Replace(StringPool.ReadString(1765), ""));
 								if (actionType == StringPool.ReadString(71907))
 								{
-									sqlQuery = StringPool.ReadString(73689) + enteredValue + StringPool.ReadString(73780) + itemTable.Rows[rowIndex][0].ToString() + StringPool.ReadString(1627);
+									sqlQuery = StringPool.ReadString(73689) + enteredValue + StringPool.ReadString(73780) + EscapeSqlLiteral(itemTable.Rows[rowIndex][0].ToString()) + StringPool.ReadString(1627);
 								}
 								else
 								{
-									sqlQuery = StringPool.ReadString(73819) + enteredValue + StringPool.ReadString(73780) + itemTable.Rows[rowIndex][0].ToString() + StringPool.ReadString(1627);
+									sqlQuery = StringPool.ReadString(73819) + enteredValue + StringPool.ReadString(73780) + EscapeSqlLiteral(itemTable.Rows[rowIndex][0].ToString()) + StringPool.ReadString(1627);
 								}
 								if (!deletePrompted)
 								{
@@ -95,7 +96,7 @@ namespace Quanlybanhang
 								}
 								if (actionType == StringPool.ReadString(71910))
 								{
-									sqlQuery = StringPool.ReadString(73910) + enteredValue + StringPool.ReadString(73780) + itemTable.Rows[rowIndex][0].ToString() + StringPool.ReadString(1627);
+									sqlQuery = StringPool.ReadString(73910) + enteredValue + StringPool.ReadString(73780) + EscapeSqlLiteral(itemTable.Rows[rowIndex][0].ToString()) + StringPool.ReadString(1627);
 									bool flag = dataAccess.ExecuteUpdateRepairOnly(sqlQuery);
 								}
 								rowIndex++;
@@ -103,6 +104,9 @@ namespace Quanlybanhang
 						}
 						catch
 						{
+							dataAccess.CloseConnection();
+							bool flag = ShowMessageDialog(StringPool.ReadString(2949), "", "", "", "", "", StringPool.ReadString(2203), 400, 147, false);
+							return;
 						}
 					}
 					else if (actionType == StringPool.ReadString(63473))
@@ -134,7 +138,7 @@ namespace Quanlybanhang
 								{
 								}
 							}
-							sqlQuery = StringPool.ReadString(74245) + orderNumber + StringPool.ReadString(74344) + statusText + StringPool.ReadString(74383) + documentKey + StringPool.ReadString(1627);
+							sqlQuery = StringPool.ReadString(74245) + orderNumber + StringPool.ReadString(74344) + EscapeSqlLiteral(statusText) + StringPool.ReadString(74383) + documentKey + StringPool.ReadString(1627);
 							bool flag2 = dataAccess.ExecuteUpdateRepairOnly(sqlQuery);
 						}
 						catch
@@ -142,7 +146,7 @@ namespace Quanlybanhang
 						}
 					}
 					logEntry = logPrefix + Form1.static_str_user + string.Format(StringPool.ReadString(5569), DateTime.Now);
-					bool flag3 = dataAccess.ExecuteUpdateRepairOnly(StringPool.ReadString(74428) + logEntry + StringPool.ReadString(2858) + Form1.static_str_user + StringPool.ReadString(2858) + orderKey + StringPool.ReadString(2858) + receiptBody + StringPool.ReadString(2858) + string.Format(StringPool.ReadString(2865), DateTime.Now) + StringPool.ReadString(2858) + customerInfo + StringPool.ReadString(74503) + RemoveVietnameseDiacritics(documentNo).ToLower() + StringPool.ReadString(2858) + RemoveVietnameseDiacritics(itemsSummary).ToLower() + StringPool.ReadString(6195));
+					bool flag3 = dataAccess.ExecuteUpdateRepairOnly(StringPool.ReadString(74428) + EscapeSqlLiteral(logEntry) + StringPool.ReadString(2858) + EscapeSqlLiteral(Form1.static_str_user) + StringPool.ReadString(2858) + EscapeSqlLiteral(orderKey) + StringPool.ReadString(2858) + EscapeSqlLiteral(receiptBody) + StringPool.ReadString(2858) + string.Format(StringPool.ReadString(2865), DateTime.Now) + StringPool.ReadString(2858) + EscapeSqlLiteral(customerInfo) + StringPool.ReadString(74503) + EscapeSqlLiteral(RemoveVietnameseDiacritics(documentNo).ToLower()) + StringPool.ReadString(2858) + EscapeSqlLiteral(RemoveVietnameseDiacritics(itemsSummary).ToLower()) + StringPool.ReadString(6195));
 					sqlQuery = StringPool.ReadString(74516) + logPrefix + StringPool.ReadString(1627);
 					bool flag4 = dataAccess.ExecuteUpdateRepairOnly(sqlQuery);
 					LoadSalesData();
