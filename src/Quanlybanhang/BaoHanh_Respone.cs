@@ -147,6 +147,13 @@ namespace Quanlybanhang
                                 {
                                     sqlQuery = StringPool.ReadString(99657) + EscapeSqlValue(exportGrid.Rows[rowIndex].Cells[10].Value.ToString()) + StringPool.ReadString(1627);
                                     resultTable = dataAccess.QueryTable(sqlQuery);
+                                    sqlQuery = StringPool.ReadString(99791) + EscapeSqlValue(exportGrid.Rows[rowIndex].Cells[10].Value.ToString()) + StringPool.ReadString(1627);
+                                    if (dataAccess.ExecuteUpdateRepairOnly(sqlQuery) == false)
+                                    {
+                                        dataAccess.CloseConnection();
+                                        ShowMessageDialog(StringPool.ReadString(2949), "", "", "", "", "", StringPool.ReadString(2203), 400, 147, false);
+                                        return;
+                                    }
                                     if (exportGrid.Rows[rowIndex].Cells[11].Value.ToString() == StringPool.ReadString(1377))
                                     {
                                         entryParts = resultTable.Rows[0][0].ToString().Split(new string[] { StringPool.ReadString(1856) }, StringSplitOptions.None);
@@ -205,12 +212,11 @@ namespace Quanlybanhang
                                             dataAccess.ExecuteUpdateRepairOnly(sqlQuery);
                                         }
                                     }
-                                    sqlQuery = StringPool.ReadString(99791) + EscapeSqlValue(exportGrid.Rows[rowIndex].Cells[10].Value.ToString()) + StringPool.ReadString(1627);
-                                    dataAccess.ExecuteUpdateCounted(sqlQuery);
                                 }
                             }
                             catch
                             {
+                                ShowMessageDialog(StringPool.ReadString(2949), "", "", "", "", "", StringPool.ReadString(2203), 400, 147, false);
                             }
                         }
                         LoadInventoryRows();
