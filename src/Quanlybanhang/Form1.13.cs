@@ -340,9 +340,13 @@ namespace Quanlybanhang
                     rowIndex++;
                 }
             }
-            catch
+            catch (Exception ex)
             {
-
+                resultGrid2.Rows.Clear();
+                totalTextBox4.Text = "";
+                Cursor = Cursors.Default;
+                ShowMessageDialog(ex.Message, "", "", "", "", "", StringPool.ReadString(2203), 400, 147, false);
+                return;
             }
             try
             {
