@@ -36,8 +36,11 @@ namespace Quanlybanhang
         {
             if (e.KeyCode == Keys.Down)
             {
-                customerCodeComboA.Focus();
-                customerCodeComboA.SelectedIndex = 0;
+                if (customerCodeComboA.Items.Count > 0 && customerCodeComboA.Items[0].ToString() != "Không tìm thấy tên nhà cung cấp")
+                {
+                    customerCodeComboA.Focus();
+                    customerCodeComboA.SelectedIndex = 0;
+                }
             }
             else if (e.KeyCode == Keys.Enter)
             {
@@ -120,8 +123,11 @@ namespace Quanlybanhang
         {
             if (e.KeyCode == Keys.Down)
             {
-                paymentMethodCombo.Focus();
-                paymentMethodCombo.SelectedIndex = 0;
+                if (paymentMethodCombo.Items.Count > 0 && paymentMethodCombo.Items[0].ToString() != "Không tìm thấy tên nhà cung cấp")
+                {
+                    paymentMethodCombo.Focus();
+                    paymentMethodCombo.SelectedIndex = 0;
+                }
             }
             else if (e.KeyCode == Keys.Enter)
             {
@@ -295,14 +301,17 @@ namespace Quanlybanhang
         {
             if (e.KeyCode == Keys.Down)
             {
-                suggestionComboBox.Focus();
-                suggestionComboBox.SelectedIndex = 0;
+                if (suggestionComboBox.Items.Count > 0 && suggestionComboBox.Items[0].ToString() != "Không tìm thấy tên nhà cung cấp" && suggestionComboBox.Items[0].ToString() != Resources.StringPool.ReadString(72041))
+                {
+                    suggestionComboBox.Focus();
+                    suggestionComboBox.SelectedIndex = 0;
+                }
             }
             else if (e.KeyCode == Keys.Enter)
             {
                 for (rowIndex = 0; rowIndex < itemsTable.Rows.Count; rowIndex++)
                 {
-                    if (itemsTable.Rows[rowIndex][3].ToString().Contains(searchTextBox4.Text.ToLower()))
+                    if (itemsTable.Rows[rowIndex][3].ToString().Contains(RemoveVietnameseDiacritics(searchTextBox4.Text).ToLower()))
                     {
                         searchTextBox4.Text = itemsTable.Rows[rowIndex][0].ToString();
                         suggestionComboBox.DroppedDown = false;
@@ -417,14 +426,17 @@ namespace Quanlybanhang
         {
             if (e.KeyCode == Keys.Down)
             {
-                ComboBoxCode.Focus();
-                ComboBoxCode.SelectedIndex = 0;
+                if (ComboBoxCode.Items.Count > 0 && ComboBoxCode.Items[0].ToString() != "Không tìm thấy tên nhà cung cấp")
+                {
+                    ComboBoxCode.Focus();
+                    ComboBoxCode.SelectedIndex = 0;
+                }
             }
             else if (e.KeyCode == Keys.Enter)
             {
                 for (rowIndex = 0; rowIndex < ProductTable.Rows.Count; rowIndex++)
                 {
-                    if (ProductTable.Rows[rowIndex][2].ToString().Contains(TextBoxBarcode.Text))
+                    if (ProductTable.Rows[rowIndex][2].ToString().Contains(RemoveVietnameseDiacritics(TextBoxBarcode.Text).ToLower()))
                     {
                         TextBoxBarcode.ReadOnly = true;
                         ColorTextBox.ReadOnly = true;
