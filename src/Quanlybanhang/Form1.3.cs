@@ -981,8 +981,12 @@ namespace Quanlybanhang
 						}
 					}
 				}
-				catch
+				catch (Exception ex)
 				{
+					SalesDetailGrid.Rows.Clear();
+					totalSales = 0;
+					totalDebt = 0;
+					ShowMessageDialog(ex.Message, "", "", "", "", "", Resources.StringPool.ReadString(2203), 400, 147, false);
 				}
 				try
 				{
