@@ -471,8 +471,9 @@ namespace Quanlybanhang
                     rowIndex++;
                 }
             }
-            catch
+            catch (Exception ex)
             {
+                ShowMessageDialog(ex.Message, "", "", "", "", "", StringPool.ReadString(2203), 400, 147, false);
             }
 
             try
