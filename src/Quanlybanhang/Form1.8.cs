@@ -38,7 +38,7 @@ namespace Quanlybanhang
             }
             sqlQuery = StringPool.ReadString(84817) + statusText + StringPool.ReadString(72746) + string.Format(StringPool.ReadString(2407), fromDatePicker2.Value) + StringPool.ReadString(71765) + string.Format(StringPool.ReadString(2407), toDatePicker3.Value);
             bool exsistLai = false;
-            Int64 thulai = 0;
+            double thulai = 0;
             double soluong = 0;
             Int64 giaban = 0;
             Int64 giavon = 0;
@@ -65,7 +65,7 @@ namespace Quanlybanhang
                             }
                         }
                         for (int b = 0; b < chiTiet.Length; b += 7) {
-                            thulai = Convert.ToInt64(chiTiet[b].Replace(StringPool.ReadString(1765), ""));
+                            thulai = Convert.ToDouble(chiTiet[b].Replace(StringPool.ReadString(1765), ""));
                             if (thulai != 0) {
                                 exsistLai = true;
                             }
@@ -92,18 +92,23 @@ namespace Quanlybanhang
                 loinhuan = 0;
                 for (int n = 0; n < resultTable.Rows.Count; n++) {
                     try {
-                        loinhuan += Convert.ToInt64(resultTable.Rows[n][5].ToString());
+                        loinhuan += Convert.ToDouble(resultTable.Rows[n][5].ToString());
                         if (Convert.ToDouble(resultTable.Rows[n][1].ToString()) > 0) {
                             if (resultTable.Rows[n][2].ToString() != StringPool.ReadString(1377)) {
-                                reportGrid2.Rows.Add((n + 1).ToString(), resultTable.Rows[n][0].ToString(), FormatCurrencyText(resultTable.Rows[n][1].ToString()), FormatAmount(resultTable.Rows[n][2].ToString()), Convert.ToInt64(resultTable.Rows[n][3].ToString()), Convert.ToInt64(resultTable.Rows[n][4].ToString()), Convert.ToInt64(resultTable.Rows[n][5].ToString()));
+                                reportGrid2.Rows.Add((n + 1).ToString(), resultTable.Rows[n][0].ToString(), FormatCurrencyText(resultTable.Rows[n][1].ToString()), FormatAmount(resultTable.Rows[n][2].ToString()), Convert.ToInt64(Convert.ToDouble(resultTable.Rows[n][3].ToString())), Convert.ToInt64(Convert.ToDouble(resultTable.Rows[n][4].ToString())), Convert.ToInt64(Convert.ToDouble(resultTable.Rows[n][5].ToString())));
                             } else {
-                                reportGrid2.Rows.Add((n + 1).ToString(), resultTable.Rows[n][0].ToString(), FormatCurrencyText(resultTable.Rows[n][1].ToString()), "", Convert.ToInt64(resultTable.Rows[n][3].ToString()), Convert.ToInt64(resultTable.Rows[n][4].ToString()), Convert.ToInt64(resultTable.Rows[n][5].ToString()));
+                                reportGrid2.Rows.Add((n + 1).ToString(), resultTable.Rows[n][0].ToString(), FormatCurrencyText(resultTable.Rows[n][1].ToString()), "", Convert.ToInt64(Convert.ToDouble(resultTable.Rows[n][3].ToString())), Convert.ToInt64(Convert.ToDouble(resultTable.Rows[n][4].ToString())), Convert.ToInt64(Convert.ToDouble(resultTable.Rows[n][5].ToString())));
                             }
                         }
                     } catch {
                     }
                 }
-            } catch {
+            } catch (Exception ex) {
+                reportGrid2.Rows.Clear();
+                totalTextBox5.Text = "";
+                Cursor = Cursors.Default;
+                ShowMessageDialog(ex.Message, "", "", "", "", "", StringPool.ReadString(2203), 400, 147, false);
+                return;
             }
             if (chitietthulai != 0) {
                 reportGrid2.Rows.Add("", "", "", "", "", StringPool.ReadString(1922), FormatAmount(loinhuan.ToString()));
