@@ -23,7 +23,7 @@ namespace Quanlybanhang
                            string.Format(StringPool.ReadString(2407), fromPicker.Value) +
                            StringPool.ReadString(71765) +
                            string.Format(StringPool.ReadString(2407), toPicker.Value);
-                long num = 0L;
+                double num = 0.0;
                 double num2 = 0.0;
                 long num3 = 0L;
                 long num4 = 0L;
@@ -50,7 +50,7 @@ namespace Quanlybanhang
                                     try
                                     {
                                         splitParts = pendingCode.Split("#".ToCharArray());
-                                        num = Convert.ToInt64(items[i].Replace(StringPool.ReadString(1765), ""));
+                                        num = Convert.ToDouble(items[i].Replace(StringPool.ReadString(1765), ""));
                                         num2 = Convert.ToDouble(items[i + 3].Replace(StringPool.ReadString(1765), ""));
                                         num3 = Convert.ToInt64(items[i + 4].Replace(StringPool.ReadString(1765), ""));
                                         num4 = Convert.ToInt64(items[i + 5].Replace(StringPool.ReadString(1765), ""));
@@ -70,7 +70,7 @@ namespace Quanlybanhang
                                 }
                                 else
                                 {
-                                    num = Convert.ToInt64(items[i].Replace(StringPool.ReadString(1765), ""));
+                                    num = Convert.ToDouble(items[i].Replace(StringPool.ReadString(1765), ""));
                                     num2 = Convert.ToDouble(items[i + 3].Replace(StringPool.ReadString(1765), ""));
                                     num3 = Convert.ToInt64(items[i + 4].Replace(StringPool.ReadString(1765), ""));
                                     num4 = Convert.ToInt64(items[i + 5].Replace(StringPool.ReadString(1765), ""));
@@ -144,15 +144,15 @@ namespace Quanlybanhang
                         DataTable _dt1 = dataAccess.QueryTable(StringPool.ReadString(2583) + resultTable.Rows[i][0].ToString() + StringPool.ReadString(1627));
                         try
                         {
-                            num7 += Convert.ToInt64(resultTable.Rows[i][3].ToString());
+                            num7 += Convert.ToDouble(resultTable.Rows[i][3].ToString());
                             resultGrid.Rows.Add(new object[]
                             {
                                 (i + 1).ToString(),
                                 resultTable.Rows[i][0].ToString(),
                                 _dt1.Rows[0][0].ToString(),
-                                Convert.ToInt64(resultTable.Rows[i][1].ToString()),
-                                Convert.ToInt64(resultTable.Rows[i][2].ToString()),
-                                Convert.ToInt64(resultTable.Rows[i][3].ToString())
+                                Convert.ToDouble(resultTable.Rows[i][1].ToString()),
+                                Convert.ToDouble(resultTable.Rows[i][2].ToString()),
+                                Convert.ToDouble(resultTable.Rows[i][3].ToString())
                             });
                         }
                         catch
@@ -161,8 +161,11 @@ namespace Quanlybanhang
                     }
                     dataAccess.CloseConnection();
                 }
-                catch
+                catch (Exception ex)
                 {
+                    num7 = 0.0;
+                    resultGrid.Rows.Clear();
+                    ShowMessageDialog(ex.Message, "", "", "", "", "", StringPool.ReadString(2203), 400, 147, false);
                 }
                 totalBox.Text = FormatAmount(num7.ToString());
                 try
@@ -203,7 +206,7 @@ namespace Quanlybanhang
                            string.Format(StringPool.ReadString(2407), typeFromPicker.Value) +
                            StringPool.ReadString(71765) +
                            string.Format(StringPool.ReadString(2407), typeToPicker.Value);
-                long num = 0L;
+                double num = 0.0;
                 double num2 = 0.0;
                 long num3 = 0L;
                 long num4 = 0L;
@@ -230,7 +233,7 @@ namespace Quanlybanhang
                                     try
                                     {
                                         splitParts = pendingCode.Split("#".ToCharArray());
-                                        num = Convert.ToInt64(items[i].Replace(StringPool.ReadString(1765), ""));
+                                        num = Convert.ToDouble(items[i].Replace(StringPool.ReadString(1765), ""));
                                         num2 = Convert.ToDouble(items[i + 3].Replace(StringPool.ReadString(1765), ""));
                                         num3 = Convert.ToInt64(items[i + 4].Replace(StringPool.ReadString(1765), ""));
                                         num4 = Convert.ToInt64(items[i + 5].Replace(StringPool.ReadString(1765), ""));
@@ -250,7 +253,7 @@ namespace Quanlybanhang
                                 }
                                 else
                                 {
-                                    num = Convert.ToInt64(items[i].Replace(StringPool.ReadString(1765), ""));
+                                    num = Convert.ToDouble(items[i].Replace(StringPool.ReadString(1765), ""));
                                     num2 = Convert.ToDouble(items[i + 3].Replace(StringPool.ReadString(1765), ""));
                                     num3 = Convert.ToInt64(items[i + 4].Replace(StringPool.ReadString(1765), ""));
                                     num4 = Convert.ToInt64(items[i + 5].Replace(StringPool.ReadString(1765), ""));
@@ -324,15 +327,15 @@ namespace Quanlybanhang
                         DataTable _dt1 = dataAccess.QueryTable(StringPool.ReadString(73596) + resultTable.Rows[i][0].ToString());
                         try
                         {
-                            num7 += Convert.ToInt64(resultTable.Rows[i][3].ToString());
+                            num7 += Convert.ToDouble(resultTable.Rows[i][3].ToString());
                             typeResultGrid.Rows.Add(new object[]
                             {
                                 (i + 1).ToString(),
                                 resultTable.Rows[i][0].ToString(),
                                 _dt1.Rows[0][0].ToString(),
-                                Convert.ToInt64(resultTable.Rows[i][1].ToString()),
-                                Convert.ToInt64(resultTable.Rows[i][2].ToString()),
-                                Convert.ToInt64(resultTable.Rows[i][3].ToString())
+                                Convert.ToDouble(resultTable.Rows[i][1].ToString()),
+                                Convert.ToDouble(resultTable.Rows[i][2].ToString()),
+                                Convert.ToDouble(resultTable.Rows[i][3].ToString())
                             });
                         }
                         catch
@@ -341,8 +344,11 @@ namespace Quanlybanhang
                     }
                     dataAccess.CloseConnection();
                 }
-                catch
+                catch (Exception ex)
                 {
+                    num7 = 0.0;
+                    typeResultGrid.Rows.Clear();
+                    ShowMessageDialog(ex.Message, "", "", "", "", "", StringPool.ReadString(2203), 400, 147, false);
                 }
                 typeTotalBox.Text = FormatAmount(num7.ToString());
                 try
