@@ -185,7 +185,7 @@ namespace Quanlybanhang
 
                     entryParts = resultTable.Rows[rowIndex][5].ToString().Split(new string[] { Resources.StringPool
                         .ReadString(1856) }, StringSplitOptions.None);
-                    for (int int_5 = 0; int_5 < entryParts.Length; int_5 = int_5 + 2)
+                    for (int int_5 = 0; int_5 + 1 < entryParts.Length; int_5 = int_5 + 2)
                     {
                         if (filterModeComboBox.SelectedIndex == 5)
                         {
@@ -207,7 +207,13 @@ namespace Quanlybanhang
 
                 }
             }
-            catch { }
+            catch (Exception ex)
+            {
+                ShowMessageDialog(ex.Message, "", "", "", "", "", Resources.StringPool.ReadString(2203),
+                    400, 147, false);
+                this.Cursor = Cursors.Default;
+                return;
+            }
 
             try
             { exportGrid.ClearSelection(); exportGrid.CurrentRow.Selected = false; }
