@@ -73,7 +73,7 @@ namespace Quanlybanhang
             try
             {
                 top = (top + 30);
-                dataTable = db.ExecuteQuery("SELECT Ban FROM BanAn WHERE Ban <> '" + currentTable + "' ORDER BY Ban");
+                dataTable = db.ExecuteQuery("SELECT Ban FROM BanAn WHERE Ban <> '" + EscapeSql(currentTable) + "' ORDER BY Ban");
                 tableName = "";
                 for (index = 0; (index < dataTable.Rows.Count); index = (index + 1))
                 {
@@ -247,6 +247,11 @@ namespace Quanlybanhang
             return Form1.bool_ok;
         }
         
+        private static string EscapeSql(string value)
+        {
+            return value.Replace("'", "''");
+        }
+        
         private void ApplyTableChange()
         {
             DataTable dataTable;
@@ -261,9 +266,9 @@ namespace Quanlybanhang
                 {
                     Form1.bool_refresh = true;
                     db.OpenConnection();
-                    this.sql = ("UPDATE BanAn_ChiTiet SET Ban = '" + ((this.selectedTable + ("' WHERE Ban = '" + (currentTable + "'")))));
+                    this.sql = ("UPDATE BanAn_ChiTiet SET Ban = '" + ((EscapeSql(this.selectedTable) + ("' WHERE Ban = '" + (EscapeSql(currentTable) + "'")))));
                     this.dataTable = db.QueryTable(this.sql);
-                    this.sql = ("UPDATE BanAn SET Ban = '" + ((this.selectedTable + ("' WHERE Ban = '" + (currentTable + "'")))));
+                    this.sql = ("UPDATE BanAn SET Ban = '" + ((EscapeSql(this.selectedTable) + ("' WHERE Ban = '" + (EscapeSql(currentTable) + "'")))));
                     this.dataTable = db.QueryTable(this.sql);
                     db.CloseConnection();
                     this.Close();
@@ -280,7 +285,8 @@ namespace Quanlybanhang
             {
                 Form1.bool_refresh = true;
                 db.OpenConnection();
-                this.sql = (("SELECT MaHang, SoLuong, DonGia, TenHang FROM BanAn_ChiTiet WHERE Ban = '" + currentTable) 
+                bool mergeFailed = false;
+                this.sql = (("SELECT MaHang, SoLuong, DonGia, TenHang FROM BanAn_ChiTiet WHERE Ban = '" + EscapeSql(currentTable)) 
                             + "'");
                 this.dataTable = db.QueryTable(this.sql);
                 if ((this.dataTable.Rows.Count > 0))
@@ -291,29 +297,38 @@ namespace Quanlybanhang
                         this.price = Convert.ToInt32(this.dataTable.Rows[row][2].ToString());
                         try
                         {
-                            this.sql = (("SELECT SoLuong FROM BanAn_ChiTiet WHERE Ban = '" + this.selectedTable) + ("' AND MaHang = '" + (this.dataTable.Rows[row][0].ToString() + "'")));
+                            this.sql = (("SELECT SoLuong FROM BanAn_ChiTiet WHERE Ban = '" + EscapeSql(this.selectedTable)) + ("' AND MaHang = '" + (EscapeSql(this.dataTable.Rows[row][0].ToString()) + "'")));
                             dataTable = db.QueryTable(this.sql);
                             if ((dataTable.Rows.Count > 0))
                             {
                                 this.quantity = (this.quantity + Convert.ToDouble(dataTable.Rows[0][0].ToString()));
-                                this.sql = (((("UPDATE BanAn_ChiTiet SET SoLuong = " + this.quantity) + " WHERE Ban = '") + this.selectedTable) + ("' AND MaHang = '" + (this.dataTable.Rows[row][0].ToString() + "'")));
-                                db.ExecuteUpdateRepairOnly(this.sql);
+                                this.sql = (((("UPDATE BanAn_ChiTiet SET SoLuong = " + this.quantity.ToString(System.Globalization.CultureInfo.InvariantCulture)) + " WHERE Ban = '") + EscapeSql(this.selectedTable)) + ("' AND MaHang = '" + (EscapeSql(this.dataTable.Rows[row][0].ToString()) + "'")));
+                                if (!db.ExecuteUpdateRepairOnly(this.sql)) { mergeFailed = true; }
                             }
                             else
                             {
-                                this.sql = (((((((((("INSERT INTO BanAn_ChiTiet (Ban, MaHang, TenHang, SoLuong, DonGia) VALUES ('" + this.selectedTable) + "', '") + this.dataTable.Rows[row][0].ToString()) + "', '") + this.dataTable.Rows[row][3].ToString()) + "', ") + this.quantity) + ", ") + this.price) + ")");
+                                this.sql = (((((((((("INSERT INTO BanAn_ChiTiet (Ban, MaHang, TenHang, SoLuong, DonGia) VALUES ('" + EscapeSql(this.selectedTable)) + "', '") + EscapeSql(this.dataTable.Rows[row][0].ToString())) + "', '") + EscapeSql(this.dataTable.Rows[row][3].ToString())) + "', ") + this.quantity.ToString(System.Globalization.CultureInfo.InvariantCulture)) + ", ") + this.price) + ")");
                                 bool inserted = db.ExecuteUpdateRepairOnly(this.sql);
+                                if (!inserted) { mergeFailed = true; }
                             }
                         }
                         catch
                         {
+                            mergeFailed = true;
                         }
                     }
                 }
-                this.sql = ("DELETE FROM BanAn_ChiTiet WHERE Ban = '" + currentTable) + "'";
-                db.ExecuteUpdateRepairOnly(this.sql);
-                this.sql = ("DELETE FROM BanAn WHERE Ban = '" + currentTable) + "'";
-                db.ExecuteUpdateRepairOnly(this.sql);
+                if (!mergeFailed)
+                {
+                    this.sql = ("DELETE FROM BanAn_ChiTiet WHERE Ban = '" + EscapeSql(currentTable)) + "'";
+                    db.ExecuteUpdateRepairOnly(this.sql);
+                    this.sql = ("DELETE FROM BanAn WHERE Ban = '" + EscapeSql(currentTable)) + "'";
+                    db.ExecuteUpdateRepairOnly(this.sql);
+                }
+                else
+                {
+                    this.ShowMessage(Resources.StringPool.ReadString(2949), "", "", "", "", "", Resources.StringPool.ReadString(2203), 400, 147, false);
+                }
                 db.CloseConnection();
                 this.Close();
             }
