@@ -235,6 +235,7 @@ namespace Quanlybanhang
             {
             }
             runningTotal += 1d;
+            orderNumber = 0d;
             try
             {
                 orderNumber = runningTotal * Convert.ToInt64(CustomerNameTextBox.Text.Replace(Resources.StringPool.ReadString(1765), ""));
@@ -322,7 +323,7 @@ namespace Quanlybanhang
             {
                 if (e.Button == MouseButtons.Right)
                 {
-                    CustomerNameTextBox.Text = ReceiptGrid.CurrentRow.Cells[3].Value.ToString();
+                    CustomerNameTextBox.Text = ReceiptGrid.Rows[e.RowIndex].Cells[3].Value.ToString();
                     ReceiptGrid.CurrentCell = ReceiptGrid.Rows[e.RowIndex].Cells[e.ColumnIndex];
                     ReceiptGrid.Rows[e.RowIndex].Selected = true;
                     bool p = ReceiptGrid.Focus();
