@@ -214,7 +214,8 @@ namespace Quanlybanhang
             string banGhi = "";
             for (int i = 0; i < 12; i++)
             {
-                banGhi += (i == 1 ? cboLoaiKhach.Items[Convert.ToInt32(r[1])] : r[i]) + "~|~";
+                int loai;
+                banGhi += (i == 1 && int.TryParse(r[1].ToString(), out loai) && loai >= 0 && loai < cboLoaiKhach.Items.Count ? cboLoaiKhach.Items[loai] : r[i]) + "~|~";
             }
             return banGhi;
         }
