@@ -36,8 +36,7 @@ namespace Resources
                 }
                 JetEngine jt = new JetEngineClass();
                 jt.CompactDatabase(Source_DB, Destination_DB);
-                File.Delete(Original_DB);
-                File.Move(Temp_DB, Original_DB);
+                File.Replace(Temp_DB, Original_DB, null);
             }
             catch { }
         }
@@ -56,8 +55,7 @@ namespace Resources
                 }
                 JetEngine jt = new JetEngineClass();
                 jt.CompactDatabase(Source_DB, Destination_DB);
-                File.Delete(Original_DB);
-                File.Move(Temp_DB, Original_DB);
+                File.Replace(Temp_DB, Original_DB, null);
             }
             catch { }
         }
@@ -307,15 +305,20 @@ namespace Resources
             return true;
         }
 
-        public void CommitTran()
+        public bool CommitTran()
         {
             try
             {
                 Command = new OleDbCommand("COMMIT", Connection);
                 Command.ExecuteNonQuery();
             }
-            catch { }
+            catch
+            {
+                RoleBackTran();
+                return false;
+            }
             CloseConnection();
+            return true;
         }
 
         public void RoleBackTran()
