@@ -61,7 +61,7 @@ namespace Quanlybanhang
                         enteredValue = 0;
                         for (int i = 0; i < ReturnGrid.RowCount; i++)
                         {
-                            resultTable = dataAccess.QueryTable(Resources.StringPool.ReadString(93693) + ReturnGrid.Rows[i].Cells[0].Value.ToString() + Resources.StringPool.ReadString(1627));
+                            resultTable = dataAccess.QueryTable(Resources.StringPool.ReadString(93693) + EscapeSql(ReturnGrid.Rows[i].Cells[0].Value.ToString()) + Resources.StringPool.ReadString(1627));
                             if (resultTable.Rows.Count > 0)
                             {
                                 storedValue = Convert.ToInt64(resultTable.Rows[0][0].ToString());
@@ -96,7 +96,7 @@ namespace Quanlybanhang
                             }
                             try
                             {
-                                itemName = itemName + Resources.StringPool.ReadString(82301) + ReturnGrid.Rows[i].Cells[0].Value.ToString() + Resources.StringPool.ReadString(1856) + resultTable.Rows[0][1].ToString() + Resources.StringPool.ReadString(1856) + ReturnGrid.Rows[i].Cells[3].Value.ToString() + Resources.StringPool.ReadString(93900) + resultTable.Rows[0][2].ToString() + Resources.StringPool.ReadString(1856);
+                                itemName = itemName + Resources.StringPool.ReadString(82301) + EscapeSql(ReturnGrid.Rows[i].Cells[0].Value.ToString()) + Resources.StringPool.ReadString(1856) + resultTable.Rows[0][1].ToString() + Resources.StringPool.ReadString(1856) + ReturnGrid.Rows[i].Cells[3].Value.ToString() + Resources.StringPool.ReadString(93900) + resultTable.Rows[0][2].ToString() + Resources.StringPool.ReadString(1856);
                             }
                             catch { }
                         }
@@ -114,11 +114,16 @@ namespace Quanlybanhang
                         for (int a = 0; a < ReturnGrid.RowCount; a++)
                         {
                             enteredValue = Convert.ToInt64(ReturnGrid.Rows[a].Cells[3].Value.ToString().Replace(Resources.StringPool.ReadString(1765), ""));
-                            sqlQuery = Resources.StringPool.ReadString(82672) + enteredValue + Resources.StringPool.ReadString(73780) + ReturnGrid.Rows[a].Cells[0].Value.ToString() + Resources.StringPool.ReadString(1627);
+                            sqlQuery = Resources.StringPool.ReadString(82672) + enteredValue + Resources.StringPool.ReadString(73780) + EscapeSql(ReturnGrid.Rows[a].Cells[0].Value.ToString()) + Resources.StringPool.ReadString(1627);
                             bool a1 = dataAccess.ExecuteUpdateWithCount(sqlQuery);
                         }
                     }
-                    catch { }
+                    catch
+                    {
+                        dataAccess.CloseConnection();
+                        ShowMessageDialog(Resources.StringPool.ReadString(2949), "", "", "", "", "", Resources.StringPool.ReadString(2203), 400, 147, false);
+                        return;
+                    }
                     dataAccess.CloseConnection();
                     bool_refresh = true;
                 }
@@ -138,8 +143,8 @@ namespace Quanlybanhang
                 {
                     try
                     {
-                        itemName = itemName + ReturnGrid.Rows[rowIndex].Cells[0].Value.ToString() + Resources.StringPool.ReadString(1856) + ReturnGrid.Rows[rowIndex].Cells[1].Value.ToString() + Resources.StringPool.ReadString(1856) + ReturnGrid.Rows[rowIndex].Cells[2].Value.ToString() + Resources.StringPool.ReadString(1856) + ReturnGrid.Rows[rowIndex].Cells[3].Value.ToString() + Resources.StringPool.ReadString(1856) + ReturnGrid.Rows[rowIndex].Cells[4].Value.ToString() + Resources.StringPool.ReadString(1856) + ReturnGrid.Rows[rowIndex].Cells[5].Value.ToString() + Resources.StringPool.ReadString(1856) + ReturnGrid.Rows[rowIndex].Cells[6].Value.ToString() + Resources.StringPool.ReadString(1856) + ReturnGrid.Rows[rowIndex].Cells[7].Value.ToString() + Resources.StringPool.ReadString(1856) + Resources.StringPool.ReadString(73104) + Resources.StringPool.ReadString(1856) + "2" + Resources.StringPool.ReadString(1856) + "3" + Resources.StringPool.ReadString(1856) + "4" + Resources.StringPool.ReadString(1856);
-                        itemNames = itemNames + Resources.StringPool.ReadString(1964) + ReturnGrid.Rows[rowIndex].Cells[0].Value.ToString() + Resources.StringPool.ReadString(1964) + ReturnGrid.Rows[rowIndex].Cells[1].Value.ToString() + Resources.StringPool.ReadString(1964) + ReturnGrid.Rows[rowIndex].Cells[2].Value.ToString() + Resources.StringPool.ReadString(1964) + ReturnGrid.Rows[rowIndex].Cells[6].Value.ToString();
+                        itemName = itemName + EscapeSql(ReturnGrid.Rows[rowIndex].Cells[0].Value.ToString()) + Resources.StringPool.ReadString(1856) + ReturnGrid.Rows[rowIndex].Cells[1].Value.ToString() + Resources.StringPool.ReadString(1856) + ReturnGrid.Rows[rowIndex].Cells[2].Value.ToString() + Resources.StringPool.ReadString(1856) + ReturnGrid.Rows[rowIndex].Cells[3].Value.ToString() + Resources.StringPool.ReadString(1856) + ReturnGrid.Rows[rowIndex].Cells[4].Value.ToString() + Resources.StringPool.ReadString(1856) + ReturnGrid.Rows[rowIndex].Cells[5].Value.ToString() + Resources.StringPool.ReadString(1856) + ReturnGrid.Rows[rowIndex].Cells[6].Value.ToString() + Resources.StringPool.ReadString(1856) + ReturnGrid.Rows[rowIndex].Cells[7].Value.ToString() + Resources.StringPool.ReadString(1856) + Resources.StringPool.ReadString(73104) + Resources.StringPool.ReadString(1856) + "2" + Resources.StringPool.ReadString(1856) + "3" + Resources.StringPool.ReadString(1856) + "4" + Resources.StringPool.ReadString(1856);
+                        itemNames = itemNames + Resources.StringPool.ReadString(1964) + EscapeSql(ReturnGrid.Rows[rowIndex].Cells[0].Value.ToString()) + Resources.StringPool.ReadString(1964) + ReturnGrid.Rows[rowIndex].Cells[1].Value.ToString() + Resources.StringPool.ReadString(1964) + ReturnGrid.Rows[rowIndex].Cells[2].Value.ToString() + Resources.StringPool.ReadString(1964) + ReturnGrid.Rows[rowIndex].Cells[6].Value.ToString();
                     }
                     catch { }
                 }
@@ -222,12 +227,12 @@ namespace Quanlybanhang
                         bool a1 = dataAccess.ExecuteUpdateWithCount(sqlQuery);
                     }
                 }
-                if (IsActiveCheckBox.Checked == false || rowCheckBox.Checked == false)
+                if (IsActiveCheckBox.Checked == false && rowCheckBox.Checked == false)
                 {
 
                     for (rowIndex = 0; rowIndex < ReturnGrid.RowCount; rowIndex++)
                     {
-                        sqlQuery = Resources.StringPool.ReadString(94295) + Convert.ToInt64(ReturnGrid.Rows[rowIndex].Cells[3].Value.ToString().Replace(Resources.StringPool.ReadString(1765), "")) + Resources.StringPool.ReadString(73780) + ReturnGrid.Rows[rowIndex].Cells[0].Value.ToString() + Resources.StringPool.ReadString(1627);
+                        sqlQuery = Resources.StringPool.ReadString(94295) + Convert.ToInt64(ReturnGrid.Rows[rowIndex].Cells[3].Value.ToString().Replace(Resources.StringPool.ReadString(1765), "")) + Resources.StringPool.ReadString(73780) + EscapeSql(ReturnGrid.Rows[rowIndex].Cells[0].Value.ToString()) + Resources.StringPool.ReadString(1627);
                         dataAccess.ExecuteUpdateWithCount(sqlQuery);
                     }
                 }
@@ -249,7 +254,12 @@ namespace Quanlybanhang
                     }
                 }
             }
-            catch { }
+            catch
+            {
+                dataAccess.CloseConnection();
+                ShowMessageDialog(Resources.StringPool.ReadString(2949), "", "", "", "", "", Resources.StringPool.ReadString(2203), 400, 147, false);
+                return;
+            }
             dataAccess.CloseConnection();
             ResetReturnForm();
         }
