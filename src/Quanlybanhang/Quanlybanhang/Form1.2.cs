@@ -28,6 +28,7 @@ namespace Quanlybanhang {
                         try {
                             if (SalesDetailGrid.Rows[rowIndex].Cells[13].Value.ToString() == "Đã chọn") {
                                 logPrefix = SalesDetailGrid.Rows[rowIndex].Cells[14].Value.ToString();
+                                itemsSummary = "";
                                 actionType = SalesDetailGrid.Rows[rowIndex].Cells[15].Value.ToString();
                                 resultTable = dataAccess.QueryTable("select * from " + str_quanlybanhangTEN + "_Orders where ID='" + EscapeSqlLiteral(logPrefix) + "'");
                                 dateText = string.Format("{0:"+loc_dinhdangngaythangnam+"}", Convert.ToDateTime(resultTable.Rows[0][1].ToString()));
