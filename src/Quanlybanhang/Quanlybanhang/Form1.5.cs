@@ -235,8 +235,9 @@ namespace Quanlybanhang
 					rowIndex++;
 				}
 			}
-			catch
+			catch (Exception ex)
 			{
+				ShowMessageDialog(ex.Message, "", "", "", "", "", Resources.StringPool.ReadString(2203), 450, 147, false);
 			}
 
 			try
@@ -293,6 +294,11 @@ namespace Quanlybanhang
 			if (!bool_ManHinh_ThuChi_SuaThuChi)
 			{
 				ShowMessageDialog(Resources.StringPool.ReadString(67613), "", "", "", "", "", Resources.StringPool.ReadString(2203), 450, 147, false);
+				return;
+			}
+
+			if (FourthCheckGrid.CurrentRow == null)
+			{
 				return;
 			}
 
