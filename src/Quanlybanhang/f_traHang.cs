@@ -912,7 +912,7 @@ namespace Quanlybanhang
                     switch (keyData == (Keys.L | Keys.Control))
                     {
                         case true:
-                            Checkout();
+                            button212_Click(this, EventArgs.Empty);
                             return true;
                     }
 
@@ -1040,6 +1040,10 @@ namespace Quanlybanhang
 
         private void dataGridView1_CellDoubleClick(object sender, DataGridViewCellEventArgs e)
         {
+            if (e.RowIndex < 0 || dataGridView1.CurrentRow == null)
+            {
+                return;
+            }
             tt = 0;
             try
             {
@@ -1048,7 +1052,7 @@ namespace Quanlybanhang
                 {
                     if (dataGridView7.Rows[i].Cells[0].Value.ToString() == dataGridView1.CurrentRow.Cells[0].Value.ToString())
                     {
-                        tt = Convert.ToInt64(dataGridView7.Rows[i].Cells[2].Value.ToString().Replace(",", ""));
+                        tt = Convert.ToDouble(dataGridView7.Rows[i].Cells[2].Value.ToString().Replace(",", ""));
                         break;
                     }
                 }
@@ -1069,7 +1073,7 @@ namespace Quanlybanhang
             try
             {
 
-                lo = tt * Convert.ToInt64(textBox425.Text.Replace(",", ""));
+                lo = tt * Convert.ToDouble(textBox425.Text.Replace(",", ""));
             }
 
             catch { }
@@ -1130,7 +1134,7 @@ namespace Quanlybanhang
             for (int i = 0; i < dataGridView7.Rows.Count; i++)
             {
 
-                lo = lo + Convert.ToInt64(dataGridView7.Rows[i].Cells[4].Value.ToString().Replace(",", ""));
+                lo = lo + Convert.ToDouble(dataGridView7.Rows[i].Cells[4].Value.ToString().Replace(",", ""));
 
             }
             textBox437.Text = FormatNumber(lo.ToString());
@@ -1231,7 +1235,7 @@ namespace Quanlybanhang
             try
             {
 
-                lo = Convert.ToDouble(textBox427.Text.Replace(",", "")) * Convert.ToInt64(textBox425.Text.Replace(",", ""));
+                lo = Convert.ToDouble(textBox427.Text.Replace(",", "")) * Convert.ToDouble(textBox425.Text.Replace(",", ""));
             }
 
             catch { }
@@ -1301,6 +1305,10 @@ namespace Quanlybanhang
                 dataGridView1.CurrentRow.Selected = false;
             }
             catch { }
+            if (dataGridView7.CurrentRow == null)
+            {
+                return;
+            }
             textBox427.Text = dataGridView7.CurrentRow.Cells[2].Value.ToString();
             textBox425.Text = dataGridView7.CurrentRow.Cells[3].Value.ToString();
         }
@@ -1359,6 +1367,7 @@ namespace Quanlybanhang
         private void traToolStripMenuItem_Click(object sender, EventArgs e)
         {
             dataGridView7.Rows.RemoveAt(dataGridView7.CurrentRow.Index);
+            UpdateTotal();
         }
 
         private void textBox427_KeyDown(object sender, KeyEventArgs e)
@@ -1422,7 +1431,7 @@ namespace Quanlybanhang
             {
                 case true:
 
-                    switch (textBox.Text[textBox.Text.Length - 1] != '.')
+                    switch (textBox.Text[textBox.Text.Length - 1] != '.' && textBox.Text.Split('.').Length == 2)
                     {
                         case true:
                             textBox.Text = String.Format("{0:#,###,###,###.#}", double.Parse(textBox.Text));
@@ -1516,7 +1525,7 @@ namespace Quanlybanhang
 
 
             string code = "";
-            long lu_ca = 0;
+            double lu_ca = 0;
 
             bool connected = cls.OpenConnection();
 
@@ -1556,6 +1565,14 @@ namespace Quanlybanhang
 
                 }
 
+                dt_ban = cls.QueryTable((so_hd == 0 ? StringPool.ReadString(146623) : StringPool.ReadString(146761)) + str_madon + StringPool.ReadString(1627));
+                if (dt_ban.Rows[0][0].ToString() != dt_ban.Rows[0][1].ToString() && Convert.ToDouble(dt_ban.Rows[0][0].ToString()) - Convert.ToDouble(dt_ban.Rows[0][1].ToString()) < Convert.ToDouble(textBox437.Text.Replace(",", "")))
+                {
+                    cls.CloseConnection();
+                    ShowMessage("Sai số lượng trả !", "Vui lòng kiểm tra lại ", "", "", "", "", "CẢNH BÁO", 450, 147, false);
+                    return;
+                }
+
                 bool kt = cls.ExecuteUpdateRepairOnly(str_noidung);
 
                 switch (kt == false)
@@ -1571,7 +1588,7 @@ namespace Quanlybanhang
 
                 for (int i = 0; i < dataGridView7.RowCount; i++)
                 {
-                    lu_ca = Convert.ToInt64(dataGridView7.Rows[i].Cells[2].Value.ToString().Replace(",", ""));
+                    lu_ca = Convert.ToDouble(dataGridView7.Rows[i].Cells[2].Value.ToString().Replace(",", ""));
 
                     switch (so_hd == 0)
                     {
@@ -1668,7 +1685,12 @@ namespace Quanlybanhang
                 }
 
             }
-            catch { }
+            catch
+            {
+                cls.CloseConnection();
+                ShowMessage("Thanh toán thất bại ! Vui lòng kiểm tra lỗi.", "", "", "", "", "", "Không có hóa đơn", 400, 147, false);
+                return;
+            }
 
             cls.CloseConnection();
 
@@ -1763,7 +1785,7 @@ namespace Quanlybanhang
                 {
                     if (dataGridView7.Rows[i].Cells[0].Value.ToString() == dataGridView7.CurrentRow.Cells[0].Value.ToString())
                     {
-                        tt = Convert.ToInt64(dataGridView7.Rows[i].Cells[2].Value.ToString().Replace(",", ""));
+                        tt = Convert.ToDouble(dataGridView7.Rows[i].Cells[2].Value.ToString().Replace(",", ""));
                         break;
                     }
 
@@ -1785,7 +1807,7 @@ namespace Quanlybanhang
             try
             {
 
-                lo = tt * Convert.ToInt64(textBox425.Text.Replace(",", ""));
+                lo = tt * Convert.ToDouble(textBox425.Text.Replace(",", ""));
             }
 
             catch { }
