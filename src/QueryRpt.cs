@@ -983,8 +983,9 @@ namespace Quanlybanhang
 					rowIndex++;
 				}
 			}
-			catch
+			catch (Exception ex)
 			{
+				ShowMessageDialog(ex.Message, "", "", "", "", "", Resources.StringPool.ReadString(2203), 400, 147, false);
 			}
 			try
 			{
