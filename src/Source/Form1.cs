@@ -199,7 +199,7 @@ namespace Quanlybanhang
             {
                 paymentTotal = Convert.ToDouble(NameTextBox.Text.Replace(GroupSeparator(), "")) * Convert.ToInt64(PriceTextBox.Text.Replace(GroupSeparator(), ""));
             }
-            catch { }
+            catch { NameTextBox.Focus(); NameTextBox.SelectAll(); return; }
             ItemExists = false;
             for (rowIndex = 0; rowIndex < CartGrid.Rows.Count; rowIndex++)
             {
@@ -319,7 +319,7 @@ namespace Quanlybanhang
             {
                 paymentTotal = Convert.ToDouble(EmailTextBox.Text.Replace(GroupSeparator(), "")) * Convert.ToInt64(CustomerNameTextBox.Text.Replace(GroupSeparator(), ""));
             }
-            catch { }
+            catch { EmailTextBox.Focus(); EmailTextBox.SelectAll(); return; }
             ItemExists = false;
             for (rowIndex = 0; rowIndex < ReceiptGrid.Rows.Count; rowIndex++)
             {
