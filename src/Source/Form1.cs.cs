@@ -370,7 +370,7 @@ namespace Quanlybanhang
         {
             if (txt.Text.Contains("."))
             {
-                if (txt.Text[txt.Text.Length - 1] != '.')
+                if (txt.Text[txt.Text.Length - 1] != '.' && txt.Text.Split('.').Length == 2)
                 {
                     splitParts = txt.Text.Split('.');
                     if (splitParts[1].Length == 1)
