@@ -114,8 +114,9 @@ namespace Quanlybanhang
                             Form1.bool_refresh = true;
                         }
                     }
-                    catch
+                    catch (Exception ex)
                     {
+                        ShowNotice(Resources.StringPool.ReadString(2949), ex.Message, "", "", "", "", Resources.StringPool.ReadString(2203), 400, 147, false);
                     }
                 }
                 else
@@ -221,8 +222,9 @@ namespace Quanlybanhang
                             }
                         }
                     }
-                    catch
+                    catch (Exception ex)
                     {
+                        ShowNotice(Resources.StringPool.ReadString(2949), ex.Message, "", "", "", "", Resources.StringPool.ReadString(2203), 400, 147, false);
                     }
                 }
                 dataAccess.CloseConnection();
