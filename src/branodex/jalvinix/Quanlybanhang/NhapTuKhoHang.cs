@@ -426,7 +426,8 @@ namespace Quanlybanhang
                 datagrid_hanghoa.CurrentRow.Selected = false;
             }
             catch { }
-            txtDoanhThuThuc.Text = datagrid_donhang.CurrentRow.Cells[1].Value.ToString();
+            if (datagrid_donhang.CurrentRow != null)
+                txtDoanhThuThuc.Text = datagrid_donhang.CurrentRow.Cells[1].Value.ToString();
         }
         private void datagrid_donhang_CellMouseDown(object sender, DataGridViewCellMouseEventArgs e)
         {
@@ -843,7 +844,11 @@ namespace Quanlybanhang
                 }
             }
             catch
-            { }
+            {
+                DataAccess.CloseConnection();
+                bool xd2 = kthienthuc("Chưa nhập được hóa đơn bán hàng.Vui lòng kiểm tra lại!", "", "", "", "", "", "Đóng", 400, 147, false);
+                return;
+            }
             DataAccess.CloseConnection();
             bool xd1 = kthienthuc("Ban đã nhập hàng thành công.", "", "", "", "", "", "Đóng", 300, 147, false);
             Form1.bool_refresh = true;
