@@ -288,7 +288,7 @@ namespace Quanlybanhang
             string ctg = string.Format(("{0:yyyy}"), Convert.ToDateTime(System.DateTime.Now));
             try
             {
-                resultTable = dataAccess.QueryTable(("Select  MAX(STT) from " + this.cashierName + "  where  MONTH(ThoiGian)=MONTH('" + string.Format("{0:yyyy-MM-dd}", System.DateTime.Now) + "' ) "));
+                resultTable = dataAccess.QueryTable(("Select  MAX(STT) from BangHoaDon" + this.cashierName + "  where  strftime('%m',ThoiGian)=strftime('%m','" + string.Format("{0:yyyy-MM-dd}", System.DateTime.Now) + "' ) "));
                 if (resultTable.Rows.Count > 0)
                 {
                     currentPage = Convert.ToInt32(resultTable.Rows[0][0].ToString()) + 1;
