@@ -126,6 +126,7 @@ namespace Quanlybanhang
 					}
 					catch
 					{
+						throw;
 					}
 					this.rowIndex++;
 				}
@@ -208,8 +209,11 @@ namespace Quanlybanhang
 					print_PhieuBaoHanh.ShowDialog();
 				}
 			}
-			catch
+			catch (Exception ex)
 			{
+				this.dataAccess.CloseConnection();
+				ShowMessageDialog("Hệ Thống không thể lưu được phiếu Bảo Hành này!", ex.Message, "", "", "", "", "Không", 400, 147, false);
+				return;
 			}
 			this.ResetDebtForm();
 		}
