@@ -137,7 +137,7 @@ namespace Quanlybanhang
                                 + Resources.StringPool.ReadString(2829)
                                 + documentCode
                                 + Resources.StringPool.ReadString(2848)
-                                + textBoxAmountPaid.Text.Replace(Resources.StringPool.ReadString(1765), "")
+                                + System.Convert.ToInt64(textBoxAmountPaid.Text.Replace(Resources.StringPool.ReadString(1765), ""))
                                 + Resources.StringPool.ReadString(2853)
                                 + string.Format(Resources.StringPool.ReadString(2228), DateTime.Now)
                                 + Resources.StringPool.ReadString(2858)
@@ -145,7 +145,7 @@ namespace Quanlybanhang
                                 + Resources.StringPool.ReadString(2848)
                                 + this.invoiceSeqTwo
                                 + Resources.StringPool.ReadString(1765)
-                                + textBoxAmountPaid.Text.Replace(Resources.StringPool.ReadString(1765), "")
+                                + System.Convert.ToInt64(textBoxAmountPaid.Text.Replace(Resources.StringPool.ReadString(1765), ""))
                                 + Resources.StringPool.ReadString(1765)
                                 + labelChange.Text
                                 + Resources.StringPool.ReadString(2853)
@@ -240,7 +240,7 @@ namespace Quanlybanhang
                             + Resources.StringPool.ReadString(2829)
                             + documentCode
                             + Resources.StringPool.ReadString(2848)
-                            + textBoxAmountPaid.Text.Replace(Resources.StringPool.ReadString(1765), "")
+                            + System.Convert.ToInt64(textBoxAmountPaid.Text.Replace(Resources.StringPool.ReadString(1765), ""))
                             + Resources.StringPool.ReadString(2853)
                             + string.Format(Resources.StringPool.ReadString(2228), DateTime.Now)
                             + Resources.StringPool.ReadString(2858)
@@ -248,7 +248,7 @@ namespace Quanlybanhang
                             + Resources.StringPool.ReadString(2848)
                             + this.invoiceSeqTwo
                             + Resources.StringPool.ReadString(1765)
-                            + textBoxAmountPaid.Text.Replace(Resources.StringPool.ReadString(1765), "")
+                            + System.Convert.ToInt64(textBoxAmountPaid.Text.Replace(Resources.StringPool.ReadString(1765), ""))
                             + Resources.StringPool.ReadString(1765)
                             + labelChange.Text
                             + Resources.StringPool.ReadString(2853)
@@ -399,7 +399,7 @@ namespace Quanlybanhang
                                 + Resources.StringPool.ReadString(2848)
                                 + invoiceSeqThree
                                 + Resources.StringPool.ReadString(2853)
-                                + textBoxAmountPaid.Text.Replace(Resources.StringPool.ReadString(1765), "")
+                                + EscapeSql(textBoxAmountPaid.Text.Replace(Resources.StringPool.ReadString(1765), ""))
                                 + Resources.StringPool.ReadString(2848)
                                 + labelChange.Text
                                 + Resources.StringPool.ReadString(2853)
@@ -433,7 +433,7 @@ namespace Quanlybanhang
                                 + Resources.StringPool.ReadString(2829)
                                 + receiptCode
                                 + Resources.StringPool.ReadString(2848)
-                                + textBoxAmountPaid.Text.Replace(Resources.StringPool.ReadString(1765), "")
+                                + System.Convert.ToInt64(textBoxAmountPaid.Text.Replace(Resources.StringPool.ReadString(1765), ""))
                                 + Resources.StringPool.ReadString(2853)
                                 + string.Format(Resources.StringPool.ReadString(2228), DateTime.Now)
                                 + Resources.StringPool.ReadString(2858)
@@ -441,7 +441,7 @@ namespace Quanlybanhang
                                 + Resources.StringPool.ReadString(2848)
                                 + this.invoiceSeqTwo
                                 + Resources.StringPool.ReadString(1765)
-                                + textBoxAmountPaid.Text.Replace(Resources.StringPool.ReadString(1765), "")
+                                + System.Convert.ToInt64(textBoxAmountPaid.Text.Replace(Resources.StringPool.ReadString(1765), ""))
                                 + Resources.StringPool.ReadString(1765)
                                 + labelChange.Text
                                 + Resources.StringPool.ReadString(2853)
@@ -582,7 +582,7 @@ namespace Quanlybanhang
                             + Resources.StringPool.ReadString(2829)
                             + receiptCode
                             + Resources.StringPool.ReadString(2848)
-                            + textBoxAmountPaid.Text.Replace(Resources.StringPool.ReadString(1765), "")
+                            + System.Convert.ToInt64(textBoxAmountPaid.Text.Replace(Resources.StringPool.ReadString(1765), ""))
                             + Resources.StringPool.ReadString(2853)
                             + string.Format(Resources.StringPool.ReadString(2228), DateTime.Now)
                             + Resources.StringPool.ReadString(2858)
@@ -590,7 +590,7 @@ namespace Quanlybanhang
                             + Resources.StringPool.ReadString(2848)
                             + this.invoiceSeqTwo
                             + Resources.StringPool.ReadString(1765)
-                            + textBoxAmountPaid.Text.Replace(Resources.StringPool.ReadString(1765), "")
+                            + System.Convert.ToInt64(textBoxAmountPaid.Text.Replace(Resources.StringPool.ReadString(1765), ""))
                             + Resources.StringPool.ReadString(1765)
                             + labelChange.Text
                             + Resources.StringPool.ReadString(2853)
