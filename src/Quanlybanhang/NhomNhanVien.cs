@@ -239,7 +239,7 @@ namespace Quanlybanhang
                     + Form1.Sql(Form1.BoDau(noiDung).ToLower()) + ", '" + thaoTac + "')");
                 if (ok)
                 {
-                    dataAccess.CommitTran();
+                    ok = dataAccess.CommitTran();
                 }
                 else
                 {
