@@ -123,7 +123,7 @@ namespace Quanlybanhang
                         && dataAccess.ExecuteUpdateCounted("UPDATE " + MemberTableName + " SET Nhom=" + Form1.Sql(ten) + " WHERE Nhom=" + Form1.Sql(str_tenCu));
                     if (ok)
                     {
-                        dataAccess.CommitTran();
+                        ok = dataAccess.CommitTran();
                     }
                     else
                     {
