@@ -152,7 +152,7 @@ namespace Quanlybanhang
                             + Form1.Sql("Số tiền: " + HienThi(soTien, loai) + " | Đối tượng: " + doiTuong + " | Ghi chú: " + ghiChu) + ", " + Form1.Sql(Form1.BoDau(hanhDong).ToLower()) + ", '0')");
                     if (ok)
                     {
-                        dataAccess.CommitTran();
+                        ok = dataAccess.CommitTran();
                     }
                     else
                     {
@@ -186,7 +186,7 @@ namespace Quanlybanhang
                             + Form1.Sql(now.ToString("yyyy-MM-dd HH:mm:ss")) + ", " + Form1.Sql(nhatKy) + ", '1', " + Form1.Sql(Form1.BoDau(nhatKy.Replace(PhanCach, " ")).ToLower()) + ")");
                     if (ok)
                     {
-                        dataAccess.CommitTran();
+                        ok = dataAccess.CommitTran();
                     }
                     else
                     {
