@@ -72,7 +72,7 @@ namespace Quanlybanhang
                     && DataAccess.ExecuteUpdateCounted("UPDATE HangHoa SET Nhom = '" + tenMoi + "' WHERE Nhom = '" + tenCu + "'");
                 if (luu)
                 {
-                    DataAccess.CommitTran();
+                    luu = DataAccess.CommitTran();
                 }
                 else
                 {
