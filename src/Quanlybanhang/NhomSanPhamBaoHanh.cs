@@ -84,7 +84,7 @@ namespace Quanlybanhang
                     && DataAccess.ExecuteUpdateCounted("UPDATE Hang_Bao_Hanh SET Doi_Tuong = " + Form1.Sql(ten) + " WHERE Doi_Tuong = " + Form1.Sql(str_TenNhom));
                 if (luu)
                 {
-                    DataAccess.CommitTran();
+                    luu = DataAccess.CommitTran();
                 }
                 else
                 {
