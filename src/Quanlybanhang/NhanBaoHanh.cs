@@ -182,11 +182,14 @@ namespace Quanlybanhang
             }
             if (luu)
             {
-                DataAccess.CommitTran();
+                luu = DataAccess.CommitTran();
             }
             else
             {
                 DataAccess.RoleBackTran();
+            }
+            if (!luu)
+            {
                 ShowThongBao("Có lỗi xảy ra, xin vui lòng thử lại!", 350);
                 return;
             }
