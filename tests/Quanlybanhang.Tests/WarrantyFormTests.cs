@@ -846,8 +846,33 @@ namespace Quanlybanhang.Tests
                 Assert.Equal(1L, Convert.ToInt64(replacement["MaKH"]));
                 Assert.Equal("3", Row("SELECT Loai FROM BaoHanh")[0]);
                 Assert.Equal(new[] { "Đã lưu hóa đơn! Bạn có muốn in hóa đơn không?" }, messages);
-                Assert.Equal(3.0, Held("Máy in Canon"));
+                Assert.Equal(2.0, Held("Máy in Canon"));
                 Assert.Equal(5.0, Convert.ToDouble(Row("SELECT SoLuong FROM HangHoa WHERE Ma = 'Máy in Canon'")[0]));
+            }
+            finally
+            {
+                main.Close();
+            }
+        }
+
+        [Fact]
+        public void AnItemGivenBackAtOnceIsNotHeld()
+        {
+            TestData.NewDataFile();
+            Assert.True(Data.ExecuteUpdateWithCount("INSERT INTO HangHoa (Ma, DonViTinh, SoLuong) VALUES ('Máy in Canon', 'Cái', 5)"));
+            Assert.True(Data.ExecuteUpdateWithCount("INSERT INTO KhachHang (Ten, DienThoai) VALUES ('Nguyễn Văn An', '0901234567')"));
+            Form1 main = OpenTicketScreen();
+            try
+            {
+                AddTicketLine(main, "Máy in Canon", "CN-1", "Kẹt giấy", "1", "150000");
+                TestData.Find<TextBox>(main, "ColorTextBox").Text = "1";
+                TestData.Find<CheckBox>(main, "IsActiveCheckBox").Checked = true;
+                List<string> messages = new List<string>();
+                Answer(messages, false);
+                TestData.Find<Button>(main, "btnWReceiveSave").PerformClick();
+
+                Assert.Equal(new[] { "Đã lưu hóa đơn! Bạn có muốn in hóa đơn không?" }, messages);
+                Assert.Equal(0.0, Held("Máy in Canon"));
             }
             finally
             {
