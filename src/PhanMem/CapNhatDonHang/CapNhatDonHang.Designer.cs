@@ -334,7 +334,7 @@ namespace Quanlybanhang
         {
             if (textBox.Text.Contains("."))
             {
-                if (textBox.Text[textBox.Text.Length - 1] != '.')
+                if (textBox.Text[textBox.Text.Length - 1] != '.' && textBox.Text.Split('.').Length == 2)
                 {
                     this.itemNames = textBox.Text.Split('.');
                     if (this.itemNames[1].Length == 1)
