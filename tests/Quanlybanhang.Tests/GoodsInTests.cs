@@ -469,6 +469,50 @@ namespace Quanlybanhang.Tests
             }
         }
 
+        // A fractional quantity is returned; a return worth more than the slip still owes is refused before anything is written.
+        [Fact]
+        public void AFractionalReturnLowersTheStockAndAReturnAboveWhatIsOwedIsRefused()
+        {
+            TestData.NewDataFile();
+            Form1 main = OpenGoodsIn();
+            try
+            {
+                foreach (string quantity in new[] { "2.5", "5" })
+                {
+                    ClickCell(TestData.Find<DataGridView>(main, "SearchGrid"), 0, "Công ty Thiên Long");
+                    AddLine(main, "Bút bi", quantity, null);
+                    TestData.Find<ComboBox>(main, "comboBox05").SelectedIndex = 1;
+                    Reply(new string[1], 0, false);
+                    TestData.Find<Button>(main, "btnImportCheckout").PerformClick();
+                }
+                Assert.True(Data.ExecuteUpdateWithCount("UPDATE BangHoaDon_NhapHang SET DaTra = 14000 WHERE TongTien = 15000"));
+                DataGridView list = ShowList(main);
+                string[] returns = { "7500", "1.5", "Thanh toán thành công", "15000", "2", "Sai số lượng trả !\nVui lòng kiểm tra lại" };
+                for (int i = 0; i < returns.Length; i += 3)
+                {
+                    string[] message = new string[1];
+                    SelectSlip(list, Value("SELECT Ma FROM BangHoaDon_NhapHang WHERE TongTien = " + returns[i]).ToString());
+                    TestData.Answer<TraHang>(form =>
+                    {
+                        ClickCell(TestData.Find<DataGridView>(form, "dataGridView1"), 0, "Bút bi");
+                        TestData.Find<TextBox>(form, "textBox427").Text = returns[i + 1];
+                        TestData.Find<Button>(form, "button213").PerformClick();
+                        Reply(message, 0, true);
+                        TestData.Find<Button>(form, "button212").PerformClick();
+                        form.Close();
+                    });
+                    MenuItem(main, "miImportOrderReturn").PerformClick();
+                    Assert.Equal(returns[i + 2], message[0]);
+                    Assert.Equal(16.0, Convert.ToDouble(Value("SELECT SoLuong FROM HangHoa WHERE Ma = 'Bút bi'")));
+                    Assert.Equal(1L, Value("SELECT COUNT(*) FROM BangHoaDon_NhapHang WHERE Loai = '5'"));
+                }
+            }
+            finally
+            {
+                main.Close();
+            }
+        }
+
         [Fact]
         public void QuotationsForAKnownAndANewSupplierAndTheSlipPrintFromTheList()
         {
