@@ -409,12 +409,16 @@ namespace Quanlybanhang.Tests
                 typeof(ComboBox).GetMethod("OnSelectionChangeCommitted", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(remembered, new object[] { EventArgs.Empty });
                 string[] repicked = { Convert.ToString(cart.Rows[0].Cells[2].Value), Convert.ToString(cart.Rows[0].Cells[4].Value) };
 
+                cart.CurrentCell = cart.Rows[0].Cells[0];
+                typeof(DataGridView).GetMethod("OnCellMouseDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(cart, new object[] { new DataGridViewCellMouseEventArgs(0, 1, 0, 0, new MouseEventArgs(MouseButtons.Right, 1, 0, 0, 0)) });
+                string rightClickedPrice = TestData.Find<TextBox>(main, "PriceTextBox").Text;
                 ClickCell(cart, 0, "Thước kẻ");
                 TestData.Find<ContextMenuStrip>(main, "salesCartMenu").Items["salesCartDeleteItem"].PerformClick();
 
                 Assert.Equal(new[] { "2", "10,000", "10,000", "3", "15,000" }, pens);
                 Assert.Equal(new[] { "12" }, offered);
                 Assert.Equal(new[] { "12", "60,000" }, repicked);
+                Assert.Equal("7,000", rightClickedPrice);
                 Assert.Equal(new[] { "Bút bi" }, cart.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[0].Value).ToArray());
                 Assert.Equal("60,000", total.Text);
             }
