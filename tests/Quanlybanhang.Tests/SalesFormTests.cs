@@ -582,6 +582,43 @@ namespace Quanlybanhang.Tests
             }
         }
         [Fact]
+        public void AReceiptWhoseInvoiceIsGoneIsDeletedQuietlyAndEachDeletedInvoiceIsJournaledWithItsOwnItems()
+        {
+            TestData.NewDataFile();
+            Resources.OleDbDataAccessBase data = new Resources.OleDbDataAccessBase();
+            Assert.True(data.ExecuteUpdateWithCount("INSERT INTO HangHoa (Ma, DonViTinh, GiaBan1, SoLuong, GiaMua) VALUES ('Bút bi', 'Cây', 5000, 6, 3000), ('Vở', 'Quyển', 8000, 5, 6000)"));
+            Assert.True(data.ExecuteUpdateWithCount("INSERT INTO KhachHang (Ten, DienThoai, TenKhongDau) VALUES ('Nguyễn Văn An', '0901234567', 'nguyen van an')"));
+            string today = DateTime.Now.ToString("yyyy-MM-dd");
+            Assert.True(data.ExecuteUpdateWithCount("INSERT INTO BangHoaDon VALUES "
+                + "('HD1', 8000, '" + today + "', 'admin', 1, 8000, 1, '" + today + " 00:00:01', '0---->Vở---->Quyển---->1---->8,000---->6,000---->', '', '', '0', '', ''), "
+                + "('HD2', 10000, '" + today + "', 'admin', 1, 4000, 1, '" + today + " 00:00:02', '0---->Bút bi---->Cây---->2---->5,000---->3,000---->', '" + today + " 00:00:03---->4,000---->admin---->Quản trị---->PT1---->', '', '2', '', ''), "
+                + "('PT1', 4000, '" + today + "', 'admin', 1, 4000, 1, '" + today + " 00:00:03', 'HD2', '', '', '3', '', '')"));
+            Form1 main = MainWindowTests.LogInAndOpen("admin", "admin");
+            List<string> messages = new List<string>();
+            Timer answers = JournalTests.AnswerYes(messages);
+            try
+            {
+                TestData.Click(TestData.Find<Label>(main, "label11"));
+                TestData.Find<Button>(main, "salesReportViewButton").PerformClick();
+                foreach (string code in new[] { "HD1", "HD2", "PT1" })
+                {
+                    TestData.Click(TestData.Find<Label>(main, "selectAllItemsIcon"));
+                    ClickCell(TestData.Find<DataGridView>(main, "SalesDetailGrid"), 14, code);
+                    TestData.Find<Button>(main, "salesReportDeleteButton").PerformClick();
+                }
+
+                Assert.DoesNotContain(messages, m => m.StartsWith("Có lỗi xảy ra"));
+                Assert.Empty(new Resources.OleDbDataAccessBase().ExecuteQuery("SELECT Ma FROM BangHoaDon").Rows);
+                Assert.Equal(" but bi", Row("SELECT TimKiem2 FROM NhatKyBanHang WHERE NoiDung LIKE 'HD2%'")[0]);
+            }
+            finally
+            {
+                answers.Dispose();
+                main.Close();
+            }
+        }
+
+        [Fact]
         public void AnOrderMovedToAnotherCustomerIsKeptUnderThatCustomerAndTheMoveIsJournaled()
         {
             TestData.NewDataFile();
