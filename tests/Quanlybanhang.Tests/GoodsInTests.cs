@@ -673,6 +673,35 @@ namespace Quanlybanhang.Tests
         }
 
         [Fact]
+        public void ASlipOfASupplierWithAnApostropheInItsNameIsJournaledWhenDeleted()
+        {
+            TestData.NewDataFile();
+            Assert.True(Data.ExecuteUpdateWithCount("INSERT INTO KhachHang_NhapHang (Ten, DienThoai, TenKhongDau) VALUES ('Nhà sách O''Reilly', '0287654321', 'nha sach o''reilly')"));
+            AddSlip("NH1", 9000, 0, 1, DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"), "1");
+            Form1 main = OpenGoodsIn();
+            try
+            {
+                TestData.Click(TestData.Find<Label>(main, "label17"));
+                TestData.Find<TextBox>(main, "customerTextBox").Text = "1";
+                TestData.Find<ComboBox>(main, "customerCodeComboA").SelectedIndex = 0;
+                TestData.Find<Button>(main, "nextFieldControl").PerformClick();
+                TestData.Answer<ThongBao>(ask =>
+                {
+                    Reply(new string[1], 0, true);
+                    TestData.Find<Button>(ask, "btnDongY").PerformClick();
+                });
+                TestData.Find<Button>(main, "btnImportDebtDelete").PerformClick();
+
+                Assert.Equal(0L, Convert.ToInt64(Value("SELECT COUNT(*) FROM BangHoaDon_NhapHang")));
+                Assert.Equal(1L, Convert.ToInt64(Value("SELECT COUNT(*) FROM NhatKyBanHang_NhapHang")));
+            }
+            finally
+            {
+                main.Close();
+            }
+        }
+
+        [Fact]
         public void AProductFoundBySearchIsOfferedAtItsLastPriceWithEnterAndALineIsRemovedFromTheSlip()
         {
             TestData.NewDataFile();
