@@ -86,14 +86,17 @@ namespace Quanlybanhang
         {
             if (e.KeyCode == Keys.Down)
             {
-                codeComboBox.Focus();
-                codeComboBox.SelectedIndex = 0;
+                if (codeComboBox.Items.Count > 0 && codeComboBox.Items[0].ToString() != Resources.StringPool.ReadString(72041))
+                {
+                    codeComboBox.Focus();
+                    codeComboBox.SelectedIndex = 0;
+                }
             }
             else if (e.KeyCode == Keys.Enter)
             {
                 for (int i = 0; i < gridDataTable.Rows.Count; i++)
                 {
-                    if (gridDataTable.Rows[i][3].ToString().Contains(codeTextBox.Text.ToLower()))
+                    if (gridDataTable.Rows[i][1].ToString().Contains(RemoveAccents(codeTextBox.Text).ToLower()))
                     {
                         codeTextBox.Text = gridDataTable.Rows[i][0].ToString();
                         codeComboBox.DroppedDown = false;
