@@ -281,7 +281,11 @@ namespace Quanlybanhang
 
         private void OpenCustomerLog(object sender, DataGridViewCellEventArgs e)
         {
-            NhatKyKhachHang sua = new NhatKyKhachHang(searchResultsGrid.CurrentRow.Cells[6].Value.ToString(), false);
+            if (e.RowIndex < 0)
+            {
+                return;
+            }
+            NhatKyKhachHang sua = new NhatKyKhachHang(searchResultsGrid.Rows[e.RowIndex].Cells[6].Value.ToString(), false);
             sua.ShowDialog();
         }
 
@@ -289,10 +293,14 @@ namespace Quanlybanhang
 
         private void OpenSecondGridEntry(object sender, DataGridViewCellEventArgs e)
         {
-            if (dgv_khachhang.CurrentRow.Cells[6].Value.ToString() != Resources.StringPool.ReadString(7174))
+            if (e.RowIndex < 0)
+            {
+                return;
+            }
+            if (dgv_khachhang.Rows[e.RowIndex].Cells[6].Value.ToString() != Resources.StringPool.ReadString(7174))
             {
              
-                    NhatKyBanHang sua = new NhatKyBanHang(dgv_khachhang.CurrentRow.Cells[7].Value.ToString(), true);
+                    NhatKyBanHang sua = new NhatKyBanHang(dgv_khachhang.Rows[e.RowIndex].Cells[7].Value.ToString(), true);
                     sua.ShowDialog();
                 
 
@@ -300,7 +308,7 @@ namespace Quanlybanhang
 
             else
             {
-                NhatKyBanHang_CapNhat sua = new NhatKyBanHang_CapNhat(dgv_khachhang.CurrentRow.Cells[7].Value.ToString(), true);
+                NhatKyBanHang_CapNhat sua = new NhatKyBanHang_CapNhat(dgv_khachhang.Rows[e.RowIndex].Cells[7].Value.ToString(), true);
                 sua.ShowDialog();
             }
         }
