@@ -653,6 +653,19 @@ namespace Quanlybanhang.Tests
                 Assert.EndsWith("~|~1~|~10,000~|~4,000~|~giao sáng~|~00002~|~Trần Thị Bình", journal["NoiDung"].ToString());
                 Assert.Equal("0---->Bút bi---->Cây---->2---->5,000---->3,000---->", journal["ChiTiet"]);
                 Assert.Equal("2", journal["ThaoTac"]);
+
+                // An order whose customer is no longer listed is moved too.
+                Assert.True(data.ExecuteUpdateWithCount("UPDATE BangHoaDon SET MaKH = 9 WHERE Ma = 'HD1'"));
+                invoices.CurrentCell = invoices.Rows[0].Cells[2];
+                TestData.Answer<ChuyenKhachHang>(move =>
+                {
+                    TestData.Find<TextBox>(move, "txtMKH").Text = "0901234567";
+                    ClickCell(TestData.Find<DataGridView>(move, "dgvKhachHang"), 1, "Nguyễn Văn An");
+                    TestData.Find<Button>(move, "btnSave").PerformClick();
+                });
+                TestData.Find<ContextMenuStrip>(main, "salesReportMenu").Items["salesReportTransferItem"].PerformClick();
+                Assert.Equal(1L, Convert.ToInt64(Row("SELECT MaKH FROM BangHoaDon WHERE Ma = 'HD1'")[0]));
+                Assert.StartsWith("HD1~|~~|~", Row("SELECT NoiDung FROM NhatKyBanHang WHERE MaKhach = '9'")[0].ToString());
             }
             finally
             {
