@@ -415,6 +415,31 @@ namespace Quanlybanhang.Tests
         }
 
         [Fact]
+        public void ACustomerTypedByPartOfTheNameIsFilledInOnReturn()
+        {
+            TestData.NewDataFile();
+            Assert.True(Data.ExecuteUpdateWithCount("INSERT INTO KhachHang (Ten, TenKhongDau, DienThoai) VALUES ('Trần Thị Bình', 'tran thi binh', '0912345678')"));
+            Form1 main = OpenTicketScreen();
+            try
+            {
+                TextBox name = TestData.Find<TextBox>(main, "TextBoxBarcode");
+                name.Text = "Trần Thị";
+                List<string> messages = new List<string>();
+                Timer answers = JournalTests.AnswerYes(messages);
+                TestData.Key(name, Keys.Return);
+                answers.Stop();
+                answers.Dispose();
+                Assert.Empty(messages);
+                Assert.Equal("0912345678", TestData.Find<TextBox>(main, "ModelTextBox").Text);
+                Assert.Equal("00001", TestData.Find<TextBox>(main, "ColorTextBox").Text);
+            }
+            finally
+            {
+                main.Close();
+            }
+        }
+
+        [Fact]
         public void ATicketReturnedLineByLineInTheUpdateFormReleasesItsHeldStock()
         {
             TestData.NewDataFile();
