@@ -70,6 +70,8 @@ namespace Quanlybanhang.Tests
             Form1 main = MainWindowTests.LogInAndOpen("admin", "admin");
             try
             {
+                // With no customer listed on the sales screen, its delete does nothing.
+                TestData.Find<ContextMenuStrip>(main, "salesCustomerMenu").Items["salesCustomerDeleteItem"].PerformClick();
                 TestData.Click(TestData.Find<Label>(main, "label12"));
                 string refusal = null;
                 TestData.Answer<KhachHang_Form>(form =>
