@@ -273,7 +273,9 @@ namespace Quanlybanhang
 						}
 					}
 				}
-			} catch { }
+			} catch (Exception ex) {
+				ShowMessageDialog(ex.Message, "", "", "", "", "", Resources.StringPool.ReadString(2203), 400, 147, false);
+			}
 			try {
 				ImportOrdersGrid.ClearSelection();
 				ImportOrdersGrid.CurrentRow.Selected = false;
