@@ -381,8 +381,9 @@ namespace Quanlybanhang
                     }
                 }
             }
-            catch
+            catch (Exception ex)
             {
+                ShowMessageDialog(ex.Message, "", "", "", "", "", StringPool.ReadString(2203), 400, 147, false);
             }
 
             // Remove the dark blue highlights so the result is cleaner
