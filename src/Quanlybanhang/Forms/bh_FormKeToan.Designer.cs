@@ -169,9 +169,12 @@ namespace Quanlybanhang
                 }
 
             }
-            catch
+            catch (Exception ex)
             {
-
+                warrantyGrid.Rows.Clear();
+                this.Cursor = Cursors.Default;
+                ShowMessageDialog(ex.Message, "", "", "", "", "", Resources.StringPool.ReadString(2203), 400, 147, false);
+                return;
             }
 
 
