@@ -316,6 +316,42 @@ namespace Quanlybanhang.Tests
         }
 
         [Fact]
+        public void AFractionalQuantityOrFreeQuantityCountsInTheProductAndMonthlyProfit()
+        {
+            TestData.NewDataFile();
+            Sql("INSERT INTO KhachHang (Ma, Ten) VALUES (1, 'Anh Ba')",
+                Ledger("05032024HD1", 18000, new DateTime(2024, 3, 5, 10, 0, 0), "admin", 1, "0.5---->Vở---->Quyển---->2---->10,000---->8,000---->", "0", "0#10#2,000#20,000"),
+                Ledger("02042024HD1", 5000, new DateTime(2024, 4, 2, 10, 0, 0), "admin", 1, "0---->Bút---->Cây---->1.5---->3,333---->2,000---->", "0", ""));
+            Form1 main = LogIn("admin", "admin");
+            try
+            {
+                TestData.Click(TestData.Find<Label>(main, "lblStatusOff"));
+                TestData.Click(TestData.Find<Label>(main, "btnStat2"));
+                Show(main, "fromDatePicker2", new DateTime(2024, 4, 2));
+                Show(main, "toDatePicker3", new DateTime(2024, 4, 2));
+                Press(main, "btnProfitProductView");
+                Assert.Equal(new[] { "1|Bút|1.5|5000|3000|2000" }, Shown(main, "reportGrid2"));
+                Show(main, "fromDatePicker2", new DateTime(2024, 3, 5));
+                Show(main, "toDatePicker3", new DateTime(2024, 3, 5));
+                Press(main, "btnProfitProductView");
+                Assert.Equal("1|Vở|2|0.5|20000|20000|0", Shown(main, "reportGrid2")[0]);
+                Assert.Equal("-2,000", Text(main, "totalTextBox5"));
+
+                TestData.Find<TabControl>(main, "tabProfit").SelectedIndex = 3;
+                TestData.Find<ComboBox>(main, "cb_thongkeCommand").SelectedIndex = 1;
+                Show(main, "monthFromPicker", new DateTime(2024, 3, 1));
+                Show(main, "monthToPicker", new DateTime(2024, 3, 1));
+                Press(main, "btnProfitMonthView");
+                Assert.Equal(new[] { "03/2024|18000|20000|-2000" }, Shown(main, "reportGrid4"));
+                Assert.Empty(stray);
+            }
+            finally
+            {
+                main.Close();
+            }
+        }
+
+        [Fact]
         public void IncomeAndExpenseAddSalesGoodsInAndCashEntriesByDayMonthAndYearForAllOrOneStaffMember()
         {
             TestData.NewDataFile();
