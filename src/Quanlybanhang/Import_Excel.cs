@@ -9,11 +9,11 @@ using System.Windows.Forms;
 namespace Quanlybanhang
 {
     // Imports the list that the program's own Excel export writes (the Excel stand-in saves it as CSV text, the first
-    // row the headers): Import_Excel(1) products into HangHoa (Form1.10.cs ExportClick), Import_Excel() customers into
-    // KhachHang (Quanlybanhang/Form1.10.cs ExportButtonClick), Import_Excel(true) suppliers into KhachHang_NhapHang
-    // (Quanlybanhang/Form1.11.cs OnExportCustomersClick). Columns are matched by position; the first row is skipped.
-    // A row whose key (the product name, the customer code) is already there updates that row. The callers reload
-    // their lists and groups when the window closes.
+    // row the headers): Import_Excel(1) products into HangHoa (Form1.GoodsExport.cs ExportClick), Import_Excel()
+    // customers into KhachHang (Form1.CustomerExport.cs ExportButtonClick), Import_Excel(true) suppliers into
+    // KhachHang_NhapHang (Form1.SupplierExport.cs OnExportCustomersClick). Columns are matched by position; the first
+    // row is skipped. A row whose key (the product name, the customer code) is already there updates that row. The
+    // callers reload their lists and groups when the window closes.
     public class Import_Excel : Form
     {
         private Label lblTieuDe;
@@ -104,9 +104,9 @@ namespace Quanlybanhang
             }
         }
 
-        // The product export (Form1.10.cs ExportClick) writes 8 columns when str_quanlybanhang is "2": name, unit,
-        // purchase price, price 1, stock, note, description, group; otherwise 11: name, unit, purchase price, price 1,
-        // price 2, price 3, stock, warranty, note, description, group. The key is the name (HangHoa.Ma).
+        // The product export (Form1.GoodsExport.cs ExportClick) writes 8 columns when str_quanlybanhang is "2": name,
+        // unit, purchase price, price 1, stock, note, description, group; otherwise 11: name, unit, purchase price,
+        // price 1, price 2, price 3, stock, warranty, note, description, group. The key is the name (HangHoa.Ma).
         private int NhapHangHoa(List<string[]> dong)
         {
             HashSet<string> daCo = DocKhoa("SELECT Ma FROM HangHoa");
@@ -244,7 +244,8 @@ namespace Quanlybanhang
             return 0;
         }
 
-        // Numbers as the lists show them: "," groups thousands, "." is the decimal point (Class1.cs sets that culture).
+        // Numbers as the lists show them: "," groups thousands, "." is the decimal point
+        // (LocaleOverride.cs sets that culture).
         private static double DocSoThuc(string text)
         {
             double so;

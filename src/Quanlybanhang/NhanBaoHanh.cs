@@ -10,7 +10,7 @@ namespace Quanlybanhang
     // a row of Hang_Bao_Hanh. NhanBaoHanh() is embedded by Form1 (warrantyForm) as the new-receipt page: Form1 hides
     // button_luu, puts its own save button in panel1, and calls Luu_NhanBaoHanh() then XoaTatCa_NhanBaoHanh();
     // CapNhatNhomBaoHanh() reloads the warranty groups after the group screen changes them. NhanBaoHanh(soPhieu)
-    // edits a receipt (Form1.15.cs EditWarrantyReceipt) and gives it back to the customer. A received item is
+    // edits a receipt (Form1.WarrantyTickets.cs EditWarrantyReceipt) and gives it back to the customer. A received item is
     // held: HangHoa.SoLuongGiu + 1, given back: - 1. A save sets Form1.bool_refresh.
     // MaBH_TenBH_Nhom_Cap packs 16 fields joined by "~|~": [0] customer name, [1] phone, [2] address,
     // [3] customer code, [4] item code, [5] serial, [6] purchase date, [7] configuration, [8] fault at receipt,

@@ -6,12 +6,13 @@ using System.Windows.Forms;
 namespace Quanlybanhang
 {
     // One deleted voucher of the sales journal (NhatKyBanHang, or the goods-in twin NhatKyBanHang_NhapHang), read-only,
-    // with what was paid and what was owed. The row as the deletes write it (FormQuanly/HoaDon HandleOrderAction,
-    // QuanLyBanHang_GiaoHang ProcessOrder, A.cs DeleteOrder ...): [1] user, [2] partner code, [3] voucher code ~|~
-    // partner name ~|~ dd/MM/yyyy ~|~ type ~|~ total ~|~ paid ~|~ note (its "#" became ~|~; pool 5562), [4] when,
-    // [5] the voucher's lines (pool 1856, 7 fields each), [9] '1' deleted. The journal lists open it for the rows that
-    // are not edits (Form1.13.cs OpenInvoiceDetail, OpenSecondGridEntry). NhatKyBanHang_NullCongNo is this window
-    // without the paid and owed amounts (its subclass: the protected constructor with coCongNo false leaves them out).
+    // with what was paid and what was owed. The row as the deletes write it (Form1.SalesOrderDelete.cs
+    // HandleOrderAction, Form1.CustomerDebtOrderDelete.cs ProcessOrder, Form1.SupplierDebtDeleteChecked.cs DeleteOrder
+    // ...): [1] user, [2] partner code, [3] voucher code ~|~ partner name ~|~ dd/MM/yyyy ~|~ type ~|~ total ~|~ paid
+    // ~|~ note (its "#" became ~|~; pool 5562), [4] when, [5] the voucher's lines (pool 1856, 7 fields each),
+    // [9] '1' deleted. The journal lists open it for the rows that are not edits (Form1.Journals.cs OpenInvoiceDetail,
+    // OpenSecondGridEntry). NhatKyBanHang_NullCongNo is this window without the paid and owed amounts (its subclass:
+    // the protected constructor with coCongNo false leaves them out).
     public class NhatKyBanHang : Form
     {
         private readonly string maNhatKy;

@@ -10,7 +10,7 @@ namespace Quanlybanhang
     // writes it: [1] user, [2] partner code, [3] "code _____name _____date____old total" ~|~ new total ~|~ old discount
     // (type#rate#amount#subtotal, "#" = none) ~|~ new discount (type ~|~ rate ~|~ amount ~|~ subtotal, or "#") ~|~,
     // [4] when, [5] old lines, [6] new lines (pool 1856, 7 fields each), [9] '0' edited. The journal lists open it for
-    // the edits (Form1.13.cs OpenInvoiceDetail, OpenSecondGridEntry). NhatKyBanHang_CapNhat_Null is this window
+    // the edits (Form1.Journals.cs OpenInvoiceDetail, OpenSecondGridEntry). NhatKyBanHang_CapNhat_Null is this window
     // without the two discounts (its subclass: the protected constructor with coChietKhau false leaves them out).
     public class NhatKyBanHang_CapNhat : Form
     {

@@ -7,7 +7,8 @@ namespace Quanlybanhang
 {
     // One row of the customer journal (NhatKyKhachHang, or its supplier twin NhatKyKhachHang_NhapHang), read-only:
     // who did what to which customer and when, and the customer's record before and after (Cu / Moi: the fields of
-    // pool 67912 joined by pool 5562). The journal lists open it by the row's key (Khoahoc/Form1.cs, Form1.13.cs).
+    // pool 67912 joined by pool 5562). The journal lists open it by the row's key (Form1.CustomerJournal.cs,
+    // Form1.Journals.cs).
     public class NhatKyKhachHang : Form
     {
         private static readonly string[] tenTruong =

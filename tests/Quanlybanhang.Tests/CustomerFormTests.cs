@@ -459,7 +459,7 @@ namespace Quanlybanhang.Tests
                 Assert.EndsWith("|Công ty Hòa Phát", shown);
                 Assert.Equal("Phố Huế, Hà Nội", Query("SELECT DiaChi FROM KhachHang_NhapHang WHERE Ma = 1").Rows[0][0]);
                 Assert.Equal("Phố Huế, Hà Nội", suppliers.Rows[RowOf(suppliers, 2, "Công ty Hòa Phát")].Cells[6].Value);
-                // The list's menu (A.cs EditCustomer) opens the same window.
+                // The list's menu (Form1.SupplierDebtDeleteChecked.cs EditCustomer) opens the same window.
                 TestData.Answer<KhachHang_Form>(form =>
                 {
                     TestData.Find<TextBox>(form, "txtDienThoai").Text = "0243999";

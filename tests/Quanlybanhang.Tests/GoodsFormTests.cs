@@ -280,7 +280,7 @@ namespace Quanlybanhang.Tests
             }
         }
 
-        // The group list's menu (Form1.6.cs OnEditGroupClick2, OnDeleteGroupClick) renames and deletes as the buttons do.
+        // The group list's menu (Form1.ContextMenus.cs OnEditGroupClick2, OnDeleteGroupClick) renames and deletes as the buttons do.
         [Fact]
         public void TheGroupListsMenuRenamesAndDeletesAGroup()
         {
@@ -310,7 +310,7 @@ namespace Quanlybanhang.Tests
             }
         }
 
-        // A double click on a group (Source/Form1.cs.cs OnGroupCellDoubleClick) renames it as the menu does, and the product list follows.
+        // A double click on a group (Form1.GoodsGroups.cs OnGroupCellDoubleClick) renames it as the menu does, and the product list follows.
         [Fact]
         public void AGroupRenamedByADoubleClickShowsInTheProductListAndListsItsProducts()
         {
@@ -336,7 +336,7 @@ namespace Quanlybanhang.Tests
             }
         }
 
-        // With the group lists switched on for the sales and goods-in pickers (Form1.6.cs RefreshSalesGrid,
+        // With the group lists switched on for the sales and goods-in pickers (Form1.SearchBoxes.cs RefreshSalesGrid,
         // RefreshPurchaseGrid), a group lists its products and the first row ("Tất cả") every product.
         [Fact]
         public void TheGroupListsOfTheSalesAndGoodsInPickersFilterTheirProducts()

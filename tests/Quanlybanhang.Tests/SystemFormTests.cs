@@ -174,7 +174,7 @@ namespace Quanlybanhang.Tests
                 Assert.StartsWith(Resources.StringPool.ReadString(81348), question);
                 Assert.Contains("Ngày hiện hành: 15/03/2024", question);
 
-                // Once confirmed, the sale dates itself from the picker set to the saved text (Form1.3.cs CheckoutAndPrintInvoice).
+                // Once confirmed, the sale dates itself from the picker set to the saved text (Form1.SalesCheckout.cs CheckoutAndPrintInvoice).
                 DateTimePicker picker = TestData.Find<DateTimePicker>(main, "workDatePicker");
                 picker.Text = Form1.str_NgayLamViec;
                 Assert.Equal(new DateTime(2024, 3, 15), picker.Value.Date);

@@ -10,8 +10,8 @@
 -- Revenue by product (doanh số theo hàng hóa). One row per invoice line (returns with negative numbers), one row
 -- per warranty-fee document (type 8: name = its HangHoa text, quantity 1).
 -- Writers: pool 85511 "DELETE FROM DoanhSo"; 85550 "INSERT INTO DoanhSo VALUES('" + name + 2848 "'," + qty + 1765
--- "," + amount + 85607 ")" and 85550 + name + 85610 "',1," + amount + 85607 (src/Form1.7.cs LoadDetailedReport,
--- src/Quanlybanhang/Form1.19.cs LoadDetailGrid).
+-- "," + amount + 85607 ")" and 85550 + name + 85610 "',1," + amount + 85607 (Form1.SalesStatistics.cs LoadDetailedReport,
+-- Form1.SalesStatsByCustomerProduct.cs LoadDetailGrid).
 -- Readers: pool 85619 (sorted by quantity, cboDetailSort 0) / 85847 (by amount): [0] name, [1] quantity (rows
 -- with [1] > 0 are listed; dgvDetail column 2 "Số lượng", txtDetailSum), [2] amount (column 3 "Doanh số").
 CREATE TABLE DoanhSo (
@@ -23,7 +23,7 @@ CREATE TABLE DoanhSo (
 -- Profit by staff member / by customer (lợi nhuận theo nhân viên / khách hàng). One row per invoice line.
 -- Writers: pool 87211 "DELETE FROM LoiNhuan"; 87278 "INSERT INTO LoiNhuan VALUES('" + key + 2848 + qty + 1765 +
 -- price + 1765 + cost price + 1765 + revenue + 1765 + cost + 1765 + profit + 85607, and 87278 + key + 85610 + fee +
--- 82574 ",0," + fee + 82574 + fee + 85607 for a warranty fee (src/Quanlybanhang/Form1.9.cs RefreshSalesByDate: key =
+-- 82574 ",0," + fee + 82574 + fee + 85607 for a warranty fee (Form1.ProfitByCustomerStaff.cs RefreshSalesByDate: key =
 -- MaNV; RefreshSalesByDateAndType: key = MaKH).
 -- Reader: pool 88127 [0] key (looked up with 2583 users / 73596 KhachHang), [1] revenue, [2] cost, [3] profit
 -- (each Convert.ToInt64).
@@ -40,7 +40,7 @@ CREATE TABLE LoiNhuan (
 -- Profit by year / by month (lợi nhuận theo thời gian). Same layout keyed by the document date; the key column must
 -- be called Ngay because the month statement ends with the shared pool 84181 " AND strftime('%Y',Ngay)+0=".
 -- Writers: pool 89186 "DELETE FROM LoiNhuan_TG"; 89233 "INSERT INTO LoiNhuan_TG VALUES('" + Ngay + ... as above
--- (src/Project_Managerment/Form1.cs BuildYearlyReport, BuildMonthlyReport).
+-- (Form1.ProfitByPeriod.cs BuildYearlyReport, BuildMonthlyReport).
 -- Readers: pool 89298 + year + 89514 (yearly), 90040 + month + 84181 + year + 89514 (monthly): [0] revenue,
 -- [1] cost, [2] profit (reportGrid4 "Doanh thu", "Tiền vốn", "Lợi nhuận").
 CREATE TABLE LoiNhuan_TG (
@@ -53,9 +53,9 @@ CREATE TABLE LoiNhuan_TG (
     LoiNhuan NUMERIC NOT NULL DEFAULT 0
 );
 
--- The printing area's scratch table: lines of a sales slip merged by product name (src/QuanLyBanHang.2.cs: pool
+-- The printing area's scratch table: lines of a sales slip merged by product name (Print.DebtStatement.cs: pool
 -- 137599 DELETE, 137644 INSERT (name, unit, quantity, amount), 137707 grouped read, 137936 the unit of a name).
 CREATE TABLE TamGopHang (TenHang TEXT NOT NULL DEFAULT '', DonViTinh TEXT NOT NULL DEFAULT '', SoLuong REAL NOT NULL DEFAULT 0, ThanhTien INTEGER NOT NULL DEFAULT 0);
 
--- Not here, on purpose: taptin (profit by product, src/Quanlybanhang/Form1.8.cs RefreshReport2) is created by the
+-- Not here, on purpose: taptin (profit by product, Form1.ProfitByProduct.cs RefreshReport2) is created by the
 -- code as a TEMP table on its own connection: mahang, soluong, thulai, giavon, thanhtien, tienvon, loinhuan.

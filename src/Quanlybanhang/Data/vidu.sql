@@ -263,9 +263,10 @@ CREATE TABLE DuLieuMoi (
 );
 INSERT INTO DuLieuMoi DEFAULT VALUES;
 
--- Product groups (nhóm hàng). Readers: FrmMain Loadcbbor_va_list_thuocnhom and NhapTuKhoHang.init_cbGuiHang
+-- Product groups (nhóm hàng). Readers: Form1.MainFormInit.cs Loadcbbor_va_list_thuocnhom and NhapTuKhoHang.init_cbGuiHang
 -- (literal "SELECT Ten FROM NhomHang"), pool 6322 (CapNhatDonHang.LoadComboBoxItems, CapNhatBaoHanh.LoadItemNames).
--- Writers: pool 79963 (Form1.6 OnDeleteGroupClick), NhomSanPham (new form), Source/Form1.cs.cs DeleteProductGroup (mended literal).
+-- Writers: pool 79963 (Form1.ContextMenus.cs OnDeleteGroupClick), NhomSanPham (new form), Form1.GoodsGroups.cs
+-- DeleteProductGroup (mended literal).
 CREATE TABLE NhomHang (
     Ten TEXT PRIMARY KEY,
     GhiChu TEXT NOT NULL DEFAULT ''
@@ -273,10 +274,11 @@ CREATE TABLE NhomHang (
 
 -- Products (hàng hóa). The key Ma is the product's name as the user types it ("Tên hàng" in the grids and in the
 -- Excel header 1455, 8 chars); DonViTinh is the second grid column ("Đơn vị tính").
--- SELECT * readers, by position: pool 6427 (Form1.cs ProcessSelectedRows [0..11]; CapNhatDonHang.LoadProductDetails
--- [1][2][3][5][8][9]), pool 68695 (FormSoftware/CapNhatDonHang.LoadOrderRows [0][1][6][7][10][12]),
--- LoadSalesData (Quanlybanhang/Form1.2.cs, mended literal: [0]..[13]), RecalculateTotals (Source/Form1.cs.cs, mended
--- literals: [0][1][7][8]), NhapTuKhoHang.init_datagrid_hanghoa (mended literal: [0][1][6][7][10][12]).
+-- SELECT * readers, by position: pool 6427 (Form1.CommonHelpers.cs ProcessSelectedRows [0..11];
+-- CapNhatDonHang.LoadProductDetails [1][2][3][5][8][9]), pool 68695 (CapNhatDonHang.LoadOrder.cs LoadOrderRows
+-- [0][1][6][7][10][12]), LoadSalesData (Form1.GoodsListLoad.cs, mended literal: [0]..[13]), RecalculateTotals
+-- (Form1.GoodsGroups.cs, mended literals: [0][1][7][8]), NhapTuKhoHang.init_datagrid_hanghoa (mended literal:
+-- [0][1][6][7][10][12]).
 -- Explicit-list readers: pool 81737, 81134, 82848, 93151, 93693, 69156, 129317, 139355.., 139854.., 140026; writers:
 -- pool 73689/73819/82672 (+5873) on SoLuong/GiaMua, 73910/94295/129216 on SoLuongGiu, 70021 (delete), 80054 (group).
 CREATE TABLE HangHoa (
@@ -301,31 +303,35 @@ CREATE TABLE HangHoa (
     NgayTao TEXT NOT NULL DEFAULT ''           -- [18] 'yyyy-MM-dd HH:mm:ss'
 );
 
--- The held-stock list of the warranty-mode goods screen (BanHang/Quanlybanhang/Form1.cs LoadSelectionResults reads
+-- The held-stock list of the warranty-mode goods screen (Form1.WarrantyGoodsList.cs LoadSelectionResults reads
 -- [0] [1](Convert.ToInt64) [3] [7]). Pool 68972 has 48 chars for "SELECT ... WHERE Nhom='", too few for a column list.
 CREATE VIEW HangHoa_Giu AS
     SELECT Ma, CAST(SoLuongGiu AS INTEGER) AS SoLuongGiu, BaoHanh, Nhom, GiaBan1, GhiChu, Ten_KhongDau, DonViTinh
     FROM HangHoa;
 
--- Customer groups. Readers: Permission_Nhom ReloadSalesGroups (literal "SELECT* FROM  KhachHang_Nhom", reads [0]).
--- Writers: Permission_Nhom OnSalesGroupDeleteClicked (literal DELETE ... Where Nhom=), NhomKhachHang (new form).
+-- Customer groups. Readers: Form1.CustomerSupplierGroups.cs ReloadSalesGroups (literal "SELECT* FROM  KhachHang_Nhom",
+-- reads [0]).
+-- Writers: Form1.CustomerSupplierGroups.cs OnSalesGroupDeleteClicked (literal DELETE ... Where Nhom=), NhomKhachHang
+-- (new form).
 CREATE TABLE KhachHang_Nhom (
     Nhom TEXT PRIMARY KEY,
     GhiChu TEXT NOT NULL DEFAULT ''
 );
 
--- Supplier groups. Readers: Permission_Nhom ReloadPurchaseGroups (literal "SELECT* FROM NhomCungCap", reads [0]).
--- Writers: Permission_Nhom OnPurchaseGroupDeleteClicked (literal), NhomKhachHang(true) (new form).
+-- Supplier groups. Readers: Form1.CustomerSupplierGroups.cs ReloadPurchaseGroups (literal "SELECT* FROM NhomCungCap",
+-- reads [0]).
+-- Writers: Form1.CustomerSupplierGroups.cs OnPurchaseGroupDeleteClicked (literal), NhomKhachHang(true) (new form).
 CREATE TABLE NhomCungCap (
     Nhom TEXT PRIMARY KEY,
     GhiChu TEXT NOT NULL DEFAULT ''
 );
 
 -- Customers. Ma is a number shown padded to 5 digits by FormatCode ("00012"); statements append it unquoted.
--- SELECT * readers, by position: pool 66711 (X_c.../Form1.cs ReloadAllLists -> CodeTable [0][1][2][3][5]),
--- pool 92707 (Quanlybanhang/Form1.10.cs ExportButtonClick [0]..[11],[13]).
+-- SELECT * readers, by position: pool 66711 (Form1.CustomerCombosReload.cs ReloadAllLists -> CodeTable [0][1][2][3][5]),
+-- pool 92707 (Form1.CustomerExport.cs ExportButtonClick [0]..[11],[13]).
 -- Explicit-list readers: pool 66802 (ReloadAllLists -> ProductTable, 14 columns), 67912 (DeleteCustomersClick,
--- QLBH/Program.cs OnSaveOrderClick), 73596, 72560, 70489, 111174(+suffix), 126641, 140377; ChuyenKhachHang (mended literal).
+-- Form1.WarrantySendLookups.cs OnSaveOrderClick), 73596, 72560, 70489, 111174(+suffix), 126641, 140377; ChuyenKhachHang
+-- (mended literal).
 -- Writers: pool 68290/68365 (deletes), 92190 (group removed); KhachHang_Form, KhachHang_Auto, Import_Excel() (new code).
 CREATE TABLE KhachHang (
     Ma INTEGER PRIMARY KEY AUTOINCREMENT,      -- [0]  code
@@ -347,10 +353,10 @@ CREATE TABLE KhachHang (
 
 -- Suppliers: the goods-in twin of KhachHang, same columns. The name is KhachHang + the goods-in suffix (pool 3352,
 -- "_NhapHang"), because the code builds partner-table names by appending that suffix (Print branchCode with pool
--- 111174/1697, QL_BanHang ThanhToan 1630/1697, DanhSachNoTien 119511/119717); every customer/supplier pool pair
+-- 111174/1697, ThanhToan.Load.cs 1630/1697, DanhSachNoTien 119511/119717); every customer/supplier pool pair
 -- differs by exactly those 9 characters (66711/67144, 66802/67253, 92707/92843, 73596/78349, 68290/77721).
--- SELECT * readers: pool 67144 (Quanlybanhang/Quanlybanhang/Form1.cs LoadComboData -> customerListTable [0][1][3][5]),
--- pool 92843 (Quanlybanhang/Form1.11.cs OnExportCustomersClick [0]..[11],[13]).
+-- SELECT * readers: pool 67144 (Form1.CustomerList.cs LoadComboData -> customerListTable [0][1][3][5]),
+-- pool 92843 (Form1.SupplierExport.cs OnExportCustomersClick [0]..[11],[13]).
 -- Explicit-list readers: pool 67253 (LoadComboData -> DetailTable), 78349. Writers: pool 77721/77814, 79142/79235,
 -- 92388; KhachHang_Form(.., true), Import_Excel(true).
 CREATE TABLE KhachHang_NhapHang (
@@ -387,14 +393,15 @@ CREATE TABLE KhachHang_NhapHang (
 --   [9] ThanhToan packed payment history (type 2), the returned invoice's code (type 5), payment note (type 4)
 --   [10] GhiChu note   [11] Loai type   [12] TimKiem = GhiChu + ' ' + GhiChu without diacritics
 --   [13] ChietKhau packed discount "type#rate#amount#subtotal" ('' = none)
--- Writers: pool 82405 (Quanlybanhang/Quanlybanhang/Form1.3.cs CheckoutAndPrintInvoice; f_traHang Checkout; warranty
---   QuanLyBanHang_v1.9.1, DoiMoiBaoHanh, OS/CapNhatBaoHanh), 2784+2829 (ThanhToan main.cs SavePayment, ThanhToan.cs
---   SubmitPayment), 3022..3279 (payments), 124415.. (CapNhatDonHang.SaveOrder), 74245/74516 (deletes: Form_Main
---   SendOrderReport, QuanLyBanHang_GiaoHang ProcessOrder, c0d8d HandleOrderAction), 146971 (TraHang refund),
---   GhiChu (new form: UPDATE GhiChu/TimKiem), ChuyenKhachHang (mended literal: UPDATE MaKH).
--- SELECT * readers by position: pool 1535 (Print.Designer PrepareReport: [1][3][5][6][7][8][9][10][11][13];
---   QL_BanHang ThanhToan HandleFormLoad: [1][5][6][7][8][9][11][13]), 72667 (Quanlybanhang/Form1.cs.cs LoadReport2:
---   [0][1][3][5][7][8][10][11][13]), PhanMem CapNhatDonHang Load (mended literal: [1][3][6][7][8][10][13]).
+-- Writers: pool 82405 (Form1.SalesCheckout.cs CheckoutAndPrintInvoice; TraHang.cs Checkout; warranty
+--   Form1.WarrantyReceiveSave.cs, DoiMoiBaoHanh, CapNhatBaoHanh.SaveTicket.cs), 2784+2829 (ThanhToan.PayRemainder.cs
+--   SavePayment, ThanhToan.PayUnpaid.cs SubmitPayment), 3022..3279 (payments), 124415.. (CapNhatDonHang.SaveOrder),
+--   74245/74516 (deletes: Form1.SalesDeleteChecked.cs SendOrderReport, Form1.CustomerDebtOrderDelete.cs ProcessOrder,
+--   Form1.SalesOrderDelete.cs HandleOrderAction), 146971 (TraHang refund), GhiChu (new form: UPDATE GhiChu/TimKiem),
+--   ChuyenKhachHang (mended literal: UPDATE MaKH).
+-- SELECT * readers by position: pool 1535 (Print.Invoice.cs PrepareReport: [1][3][5][6][7][8][9][10][11][13];
+--   ThanhToan.Load.cs HandleFormLoad: [1][5][6][7][8][9][11][13]), 72667 (Form1.CustomerDebtReport.cs LoadReport2:
+--   [0][1][3][5][7][8][10][11][13]), CapNhatDonHang.FormLoad.cs Load (mended literal: [1][3][6][7][8][10][13]).
 -- Explicit-list readers: 73360, 74013, 74124, 138729, 110682, 146623, 2257 (MAX(STT)), 119511.. (DanhSachNoTien).
 CREATE TABLE BangHoaDon (
     Ma TEXT NOT NULL DEFAULT '',                    -- [0]
@@ -416,12 +423,14 @@ CREATE INDEX BangHoaDon_ThoiGian ON BangHoaDon (ThoiGian);
 CREATE INDEX BangHoaDon_MaKH ON BangHoaDon (MaKH);
 
 -- The goods-in ledger: the twin of BangHoaDon (name + pool 3352 "_NhapHang"), same columns and type codes; MaKH is
--- KhachHang_NhapHang.Ma (the supplier). Writers: pool 82767 (Form1.c9a95.. ProcessCheckout; TraHang(1, ..)),
+-- KhachHang_NhapHang.Ma (the supplier). Writers: pool 82767 (Form1.GoodsInCheckout.cs ProcessCheckout; TraHang(1, ..)),
 -- 2784+"_NhapHang"+2829 / 3022+"_NhapHang" (ThanhToan(code, type, true) and ThanhToan(code, grid, true)),
--- 124743 (CapNhatDonHang goods-in), 78730/78940 (A.cs DeleteOrder, BanHang-master ConfirmDeleteOrder,
--- ChuongTrinh ProcessSelectedOrder, Form1.5 OnImportEditClick), 147113 (TraHang refund).
--- Readers: pool 1535+"_NhapHang" (Print, ThanhToan), 79045 (Part1/Form1.cs LoadReportData: same positions as
--- LoadReport2), 78095/78460/78590, 146761, 77907 (QLBH BuildReport [0][1][2]), DanhSachNoTien(true), 83000..
+-- 124743 (CapNhatDonHang goods-in), 78730/78940 (Form1.SupplierDebtDeleteChecked.cs DeleteOrder,
+-- Form1.GoodsInDeleteChecked.cs ConfirmDeleteOrder, Form1.StaffLogAndSlipDelete.cs ProcessSelectedOrder,
+-- Form1.GoodsInSlipMenu.cs OnImportEditClick), 147113 (TraHang refund).
+-- Readers: pool 1535+"_NhapHang" (Print, ThanhToan), 79045 (Form1.SupplierDebtReport.cs LoadReportData: same positions
+-- as LoadReport2), 78095/78460/78590, 146761, 77907 (Form1.SupplierList.cs BuildReport [0][1][2]),
+-- DanhSachNoTien(true), 83000..
 CREATE TABLE BangHoaDon_NhapHang (
     Ma TEXT NOT NULL DEFAULT '',
     TongTien INTEGER NOT NULL DEFAULT 0,
@@ -443,7 +452,7 @@ CREATE INDEX BangHoaDon_NhapHang_MaKH ON BangHoaDon_NhapHang (MaKH);
 
 -- The invoice lists: the ledger row [0]..[13] followed by the partner's name [14] (shown in the "Khách hàng"
 -- column), its name without diacritics, phone and group (the search fragments 71257, 71216 and the group filter
--- 71434 use them). Readers: pool 71463 (Quanlybanhang/Form1.3.cs BuildReport3, Quanlybanhang/Form1.4.cs
+-- 71434 use them). Readers: pool 71463 (Form1.SalesReport.cs BuildReport3, Form1.SalesReportSearch.cs
 -- RunReportQuery: [0][1][3][5][6][7][8][10][11][13][14]).
 CREATE VIEW BangHoaDon_KH AS
     SELECT b.Ma, b.TongTien, b.Ngay, b.MaNV, b.STT, b.DaTra, b.MaKH, b.ThoiGian, b.HangHoa, b.ThanhToan, b.GhiChu,
@@ -452,7 +461,7 @@ CREATE VIEW BangHoaDon_KH AS
            IFNULL(k.Nhom, '') AS Nhom
     FROM BangHoaDon b LEFT JOIN KhachHang k ON k.Ma = b.MaKH;
 
--- Readers: pool 72076 (Lantevel/Form1.cs RefreshReport3, QueryRpt.cs RefreshReport: same positions).
+-- Readers: pool 72076 (Form1.GoodsInReport.cs RefreshReport3, Form1.GoodsInReportSearch.cs RefreshReport: same positions).
 CREATE VIEW BangHoaDon_KH_NhapHang AS
     SELECT b.Ma, b.TongTien, b.Ngay, b.MaNV, b.STT, b.DaTra, b.MaKH, b.ThoiGian, b.HangHoa, b.ThanhToan, b.GhiChu,
            b.Loai, b.TimKiem, b.ChietKhau,
@@ -464,8 +473,8 @@ CREATE VIEW BangHoaDon_KH_NhapHang AS
 
 -- Quantities a user typed before ("Lưu số lượng", bool_luusoluong): offered again in the quantity combo.
 -- MaHang is the quantity (the name is the first commit's literal SQL). A repeated quantity replaces the old row.
--- Readers: Source/Form1.cs LoadSaleDocumentCodes (literal, [0]), pool 124262+""+124335..80852 (CapNhatDonHang
--- LoadProductCombo). Writers: pool 124211+""+118818 (CapNhatDonHang CommitItem), Source/Form1.cs SaveSaleItem
+-- Readers: Form1.LineItemSave.cs LoadSaleDocumentCodes (literal, [0]), pool 124262+""+124335..80852 (CapNhatDonHang
+-- LoadProductCombo). Writers: pool 124211+""+118818 (CapNhatDonHang CommitItem), Form1.LineItemSave.cs SaveSaleItem
 -- (literal DELETE; see mends.md), OnQuantityCheckChanged (literal DELETE of the user's rows).
 CREATE TABLE HangHoa_Thao (
     MaHang REAL NOT NULL DEFAULT 0,
@@ -473,9 +482,9 @@ CREATE TABLE HangHoa_Thao (
     UNIQUE (MaHang, TenDangNhap) ON CONFLICT REPLACE
 );
 
--- The goods-in twin. Readers: Source/Form1.cs LoadImportDocumentCodes (literal), CapNhatDonHang (+"_NhapHang").
--- Writers: pool 83000 (Grid_Nhang OnQuantityOptionChanged), 124211+"_NhapHang", Source/Form1.cs SaveImportItem
--- (mended literal).
+-- The goods-in twin. Readers: Form1.LineItemSave.cs LoadImportDocumentCodes (literal), CapNhatDonHang (+"_NhapHang").
+-- Writers: pool 83000 (Form1.GoodsInEntry.cs OnQuantityOptionChanged), 124211+"_NhapHang", Form1.LineItemSave.cs
+-- SaveImportItem (mended literal).
 CREATE TABLE HangHoa_Thao_NhapHang (
     MaHang REAL NOT NULL DEFAULT 0,
     TenDangNhap TEXT NOT NULL DEFAULT '',
@@ -488,12 +497,12 @@ CREATE TABLE HangHoa_Thao_NhapHang (
 -- Pool offsets below are the statements' first offsets; the whole texts are in pool.txt.
 
 -- Cash in/out entries (thu chi). Loai 0 = receipt (thu), 1 = payment (chi); SoTien is always positive.
--- SELECT * readers, by position: pool 101171 + 100980.. + 71780 (Quanlybanhang/Quanlybanhang/Form1.5.cs
+-- SELECT * readers, by position: pool 101171 + 100980.. + 71780 (Form1.CashFlow.cs
 -- LoadTransactions: [0] [1] ToInt64 [3] ToDateTime [5] [6] [7] [8] [9] == "0"), pool 101171 + literal
 -- " WHERE MaPhieu = '" (Print.Methods.cs PrintInvoice, Print 17: [1] [3] [5] [6] [7] [8] [9]).
 -- Filters: 101003/101034 (Loai), 101065 (TimKiem), 101108 (Ngay). Sums: 83896/84009 (statistics "Thu khác" /
--- "Chi khác", Quanlybanhang/QuanLyBanHang-master/Form1.cs LoadDaily/Monthly/YearlyReport, + 71434 MaNV,
--- + 83485/84122/84181 Ngay). Writers: 101389 (delete by MaPhieu, Form1.18 DeleteSelectedTransactions /
+-- "Chi khác", Form1.RevenueStatistics.cs LoadDaily/Monthly/YearlyReport, + 71434 MaNV,
+-- + 83485/84122/84181 Ngay). Writers: 101389 (delete by MaPhieu, Form1.CashFlowActions.cs DeleteSelectedTransactions /
 -- DeleteCurrentTransaction); ThuChi form (new code: INSERT, UPDATE).
 CREATE TABLE ThuChi (
     MaPhieu TEXT PRIMARY KEY,                  -- [0] voucher number ("Số phiếu"), FourthCheckGrid col 4
@@ -512,9 +521,9 @@ CREATE TABLE ThuChi (
 -- (7174 "Cập nhật"; only these rows open NhatKyThuChi). NoiDung packs, separated by pool 5562:
 -- user, MaPhieu, kind (0 thu / 1 chi), content, partner, amount (as shown), note [, for edits: the new content,
 -- partner, amount, note].
--- SELECT * reader: pool 101220 + 100980.. + 75295 (Quanlybanhang/Form1.18.cs LoadInvoiceGrid: [0] key, [1] date,
+-- SELECT * reader: pool 101220 + 100980.. + 75295 (Form1.CashFlowActions.cs LoadInvoiceGrid: [0] key, [1] date,
 -- [2] split by 5562 -> parts 0,1,3,4,5,6, [3] action). Filters: 101065 (TimKiem), 75047 (Ngay).
--- Writers: 101474 + .. + 82468 + .. + 5471 (Form1.18 delete, ThaoTac '0'), 101279 (delete log rows),
+-- Writers: 101474 + .. + 82468 + .. + 5471 (Form1.CashFlowActions.cs delete, ThaoTac '0'), 101279 (delete log rows),
 -- ThuChi form (edit, ThaoTac '1'). Reader by key: NhatKyThuChi form (new).
 CREATE TABLE NhatKyThuChi (
     Ma TEXT PRIMARY KEY,                       -- [0] content + user + time (pool 5569), invoiceGrid col 9
@@ -527,8 +536,8 @@ CREATE TABLE NhatKyThuChi (
 -- The action log ("Nhật ký thao tác"). ThaoTac: '0' 75348 "Thêm mới", '1' 7174 "Cập nhật", '2' 9184 "Xóa",
 -- pool 1943's value -> 77559 "Khác", pool 63473's value -> 7128 "Xóa".
 -- SELECT * reader: pool 77504 + 74949 [+ 77408 NoiDung | 77463 NV] [+ 75047 Ngay] + 75295
--- (Qu_n_L__B_n_H_ng/Form1.cs LoadReport3: [0] key -> reportGrid3 col 5, [1], [2], [3] ToDateTime, [6]).
--- Writers: 79355 / 79434 (delete by Ma, ChuongTrinh/Form/Form1.cs ProcessCheckedRows / RemoveCheckedRows).
+-- (Form1.StaffLists.cs LoadReport3: [0] key -> reportGrid3 col 5, [1], [2], [3] ToDateTime, [6]).
+-- Writers: 79355 / 79434 (delete by Ma, Form1.StaffLogAndSlipDelete.cs ProcessCheckedRows / RemoveCheckedRows).
 -- No statement of the first commit inserts into it: the triggers below copy every journal row into it (customer,
 -- supplier, product, sales, goods-in and cash journals), and new code (NhomNhanVien, ThuChi, KhachHang_Form, SanPham,
 -- Form2 ...) inserts its own actions with literal SQL (notes.md).
@@ -544,10 +553,10 @@ CREATE TABLE NhatKyThaoTac (
 
 -- Customer journal. ThaoTac '0' 75348 "Thêm mới", '1' 7174 "Cập nhật", '2' 7128 "Xóa".
 -- SELECT * reader: pool 100229 + 74949 [+ 74980 TenKD | 100135 MaKhach | 75018 NV] [+ 75047 Ngay] + 75295
--- (Khoahoc/Form1.cs LoadSearchResults: [0] key, [1], [2], [3], [4] ToDateTime, [8]); Form1.13.cs
--- DeleteCheckedCustomers (mended literal). Writers: 68198 + .. + 68277 (Quanlybanhang/Quanlybanhang/Form1.cs
--- DeleteCustomersClick, QLBH/Program.cs/Form1.cs OnSaveOrderClick: 8 values then ThaoTac '2'), 100312 (delete by
--- Ma, Khoahoc SaveCheckedRowsClick); KhachHang_Form (new code: '0' adds and '1' edits).
+-- (Form1.CustomerJournal.cs LoadSearchResults: [0] key, [1], [2], [3], [4] ToDateTime, [8]); Form1.Journals.cs
+-- DeleteCheckedCustomers (mended literal). Writers: 68198 + .. + 68277 (Form1.CustomerList.cs
+-- DeleteCustomersClick, Form1.WarrantySendLookups.cs OnSaveOrderClick: 8 values then ThaoTac '2'), 100312 (delete by
+-- Ma, Form1.CustomerJournal.cs SaveCheckedRowsClick); KhachHang_Form (new code: '0' adds and '1' edits).
 -- Reader by key: NhatKyKhachHang form (new).
 CREATE TABLE NhatKyKhachHang (
     Ma TEXT PRIMARY KEY,                       -- [0] name + user + time (5569)
@@ -575,7 +584,7 @@ CREATE TABLE NhatKyKhachHang_NhapHang (
     ThaoTac TEXT NOT NULL DEFAULT '0'
 );
 
--- Product journal. Writer: 5624 + .. + 68277 (Form1.cs ProcessSelectedRows, deleted products: ThaoTac '2').
+-- Product journal. Writer: 5624 + .. + 68277 (Form1.CommonHelpers.cs ProcessSelectedRows, deleted products: ThaoTac '2').
 -- No list reader in the first commit (the action log shows its rows through the trigger below).
 CREATE TABLE NhatKyHangHoa (
     Ma TEXT PRIMARY KEY,                       -- [0] product + user + time (5569)
@@ -592,10 +601,11 @@ CREATE TABLE NhatKyHangHoa (
 
 -- Sales journal (deleted or edited sales vouchers). ThaoTac '0' 7174 "Cập nhật", '1' 7128 "Xóa", '2' 8352 "Khác".
 -- SELECT * reader: pool 100446 + 74949 [+ 100401 TimKiem | 100135 MaKhach | 75018 NV] [+ 75047 Ngay] + 75295
--- (Khoahoc/Form1.cs LoadSecondSearchResults: [0] key, [1], [2], [3] split by 5562 -> parts 0,1,3 (every row needs
--- at least 4 parts, or the listing stops at that row), [4] ToDateTime, [9]). Writers: 74428 + .. + 74503 + .. + 6195 (deletes: FormQuanly/HoaDon HandleOrderAction,
--- QuanLyBanHang_GiaoHang ProcessOrder; ThaoTac '1'), 74428 + .. + 5699 (Quanlybanhang/Quanlybanhang/
--- CapNhatDonHang.cs SaveOrder, edits: ThaoTac '0'); Form1.13.cs DeleteCheckedInvoices (mended literal, delete by Ma).
+-- (Form1.CustomerJournal.cs LoadSecondSearchResults: [0] key, [1], [2], [3] split by 5562 -> parts 0,1,3 (every row
+-- needs at least 4 parts, or the listing stops at that row), [4] ToDateTime, [9]).
+-- Writers: 74428 + .. + 74503 + .. + 6195 (deletes: Form1.SalesOrderDelete.cs HandleOrderAction,
+-- Form1.CustomerDebtOrderDelete.cs ProcessOrder; ThaoTac '1'), 74428 + .. + 5699 (CapNhatDonHang.SaveOrder.cs
+-- SaveOrder, edits: ThaoTac '0'); Form1.Journals.cs DeleteCheckedInvoices (mended literal, delete by Ma).
 -- Readers by key: NhatKyBanHang, NhatKyBanHang_CapNhat, _NullCongNo, _CapNhat_Null (new forms).
 CREATE TABLE NhatKyBanHang (
     Ma TEXT NOT NULL DEFAULT '',                       -- [0] key (5569)
@@ -610,10 +620,11 @@ CREATE TABLE NhatKyBanHang (
     ThaoTac TEXT NOT NULL DEFAULT '1'          -- [9]
 );
 
--- Goods-in journal: the twin (+ 3352). Writers: 78847 + .. + 6195 (A.cs DeleteOrder, ChuongTrinh/Form/Form1.cs
--- ProcessSelectedOrder, BanHang-master ConfirmDeleteOrder, Form1.5.cs OnImportEditClick: ThaoTac '1'),
--- 78847 + .. + 5699 (CapNhatDonHang SaveOrder, goods-in edits: '0'). Read by key by NhatKyBanHang*(ma, true);
--- listed, searched and deleted by Form1.13.cs SearchRecords / DeleteCheckedEntriesAndRefresh ("Phiếu nhập đã xóa").
+-- Goods-in journal: the twin (+ 3352). Writers: 78847 + .. + 6195 (Form1.SupplierDebtDeleteChecked.cs DeleteOrder,
+-- Form1.StaffLogAndSlipDelete.cs ProcessSelectedOrder, Form1.GoodsInDeleteChecked.cs ConfirmDeleteOrder,
+-- Form1.GoodsInSlipMenu.cs OnImportEditClick: ThaoTac '1'), 78847 + .. + 5699 (CapNhatDonHang SaveOrder, goods-in
+-- edits: '0'). Read by key by NhatKyBanHang*(ma, true); listed, searched and deleted by Form1.Journals.cs
+-- SearchRecords / DeleteCheckedEntriesAndRefresh ("Phiếu nhập đã xóa").
 CREATE TABLE NhatKyBanHang_NhapHang (
     Ma TEXT NOT NULL DEFAULT '',
     NV TEXT NOT NULL DEFAULT '',
@@ -659,14 +670,15 @@ CREATE TRIGGER NhatKyThuChi_ThaoTac AFTER INSERT ON NhatKyThuChi BEGIN
 END;
 
 -- Staff groups: the manager group (pool 6514 "Administrator") and a group that still has users cannot be deleted.
--- Form1.8.cs OnDeleteEmployeeGroupClick runs 86984 (the DELETE) and reports 2949 when it fails; Form1.7.cs
--- DeleteEmployeeGroup checks users first (mended) and the DELETE literal meets the same guard.
+-- Form1.EditInvoiceMenus.cs OnDeleteEmployeeGroupClick runs 86984 (the DELETE) and reports 2949 when it fails;
+-- Form1.StaffGroupsAndStatsPrint.cs DeleteEmployeeGroup checks users first (mended) and the DELETE literal meets the
+-- same guard.
 CREATE TRIGGER group_users_KhongXoa BEFORE DELETE ON group_users
 WHEN OLD.name = 'Administrator' OR EXISTS (SELECT 1 FROM users WHERE users.group_users = OLD.name) BEGIN
     SELECT RAISE(ABORT, 'Nhóm quản trị hoặc nhóm còn nhân viên');
 END;
 
--- Company info under the short column names ThongTinCongTy.unified.cs writes (pool 117204 "UPDATE CongTy SET Ten =
+-- Company info under the short column names ThongTinCongTy.cs writes (pool 117204 "UPDATE CongTy SET Ten =
 -- '", 117275 "', DiaChi = '", 117302, 117598, 117621, 61329, 117335) and reads (117650: [0] [1] [2] [3] [5]).
 -- The table keeps the static_* names that Form1.Load_CauHinh maps to the Form1 statics.
 CREATE VIEW CongTy AS
@@ -681,7 +693,7 @@ END;
 -- Each user's automatic-backup folder (users.DuongDan_Backup), one row per user that has one.
 -- Readers: pool 66319 (SaoLuuPhucHoi.loadInformation / btnBackup_Click: [0], "a row" = auto-backup on).
 -- Writers: 148603 + .. + 148684 (UPDATE), 148723 (INSERT), 148796 (DELETE), 148379 + .. + 148462 (no-op).
--- Project_Code/FrmMain.cs:68 reads users.DuongDan_Backup directly (mended literal).
+-- Form1.MainFormInit.cs:68 reads users.DuongDan_Backup directly (mended literal).
 CREATE VIEW SaoLuu AS
     SELECT DuongDan_Backup AS DuongDan, id AS NguoiDung FROM users WHERE DuongDan_Backup <> '';
 CREATE TRIGGER SaoLuu_Them INSTEAD OF INSERT ON SaoLuu BEGIN
@@ -706,12 +718,12 @@ END;
 -- Received warranty tickets (phiếu nhận bảo hành; the ReturnGrid form, layout 1). [0..12] = the sales ledger layout,
 -- [13..16] = the warranty columns that pool 94102 ... 5471 append.
 -- Writers: pool 94102 (+5551/2848/2853/2858/1765/82574/74503/82468/82581/82596/94165/94180/94271/5471:
---   QuanLyBanHang_v1.9.1/Form1.cs ProcessWarrantyOrder), 128597+122866+... (OS/CapNhatBaoHanh.cs PrintWarrantySlip,
---   the update), 97517 (Form1.14.cs DeleteWarrantyLabelClick), root Form1.12.cs SyncWarrantyData (mended literal
---   DELETE), GhiChu(code, 2) (missing form: GhiChu, TimKiem).
+--   Form1.WarrantyReceiveSave.cs ProcessWarrantyOrder), 128597+122866+... (CapNhatBaoHanh.SaveTicket.cs
+--   PrintWarrantySlip, the update), 97517 (Form1.WarrantyReceiveListMenu.cs DeleteWarrantyLabelClick),
+--   Form1.WarrantySubTabs.cs SyncWarrantyData (mended literal DELETE), GhiChu(code, 2) (missing form: GhiChu, TimKiem).
 -- Readers: view BaoHanh_KhachHang; pool 97270 (DeleteWarrantyLabelClick: [0] MaKH [1] ThoiGian), 97408 ([0] HangHoa:
---   DeleteWarrantyLabelClick, Print.Designer.cs voucherType 1946, SyncWarrantyData mended literal), 70273
---   (Form1.cs GenerateTicketCode: MAX(STT) of the day), Print_PhieuBaoHanh types 1, 2, 5 (missing form).
+--   DeleteWarrantyLabelClick, Print.Invoice.cs voucherType 1946, SyncWarrantyData mended literal), 70273
+--   (Form1.CommonHelpers.cs GenerateTicketCode: MAX(STT) of the day), Print_PhieuBaoHanh types 1, 2, 5 (missing form).
 CREATE TABLE BaoHanh (
     Ma TEXT PRIMARY KEY,                    -- [0]  ticket code: ddMMyyyy + pool 70242 + STT
     TongTien INTEGER NOT NULL DEFAULT 0,    -- [1]  repair total (sum of the lines' price; 0 when a price is not a number)
@@ -736,10 +748,11 @@ CREATE INDEX BaoHanh_ThoiGian ON BaoHanh (ThoiGian);
 -- Items sent out for warranty (phiếu gửi bảo hành): the supplier-side twin of BaoHanh, same columns. The name is
 -- BaoHanh + pool 70264 ("_Gui"), the suffix that GenerateTicketCode(true) appends (as goods-in appends 3352).
 -- MaKH is KhachHang_NhapHang.Ma (the supplier). Loai: 71904 nothing back yet, 1946 part back, 63473 all back.
--- Writers: 998_Quanlybanhang.Form1.cs SaveAndPrintWarranty (mended literal INSERT), CapNhatGuiBaoHanh (missing form),
---   Form1-GuiBaoHanh.cs DeleteWarrantyClick (mended literal DELETE), GhiChu(code, 3) (missing form).
--- Readers: view BaoHanh_Gui_DS; Form1-GuiBaoHanh.cs DeleteWarrantyClick (mended literals: [0] MaKH [1] ThoiGian;
---   [0] HangHoa); Form1.cs GenerateTicketCode(true) (pool 70273 + 70264); Print_PhieuBaoHanh type 3 (missing form).
+-- Writers: Form1.WarrantySendSave.cs SaveAndPrintWarranty (mended literal INSERT), CapNhatGuiBaoHanh (missing form),
+--   Form1.WarrantySendList.cs DeleteWarrantyClick (mended literal DELETE), GhiChu(code, 3) (missing form).
+-- Readers: view BaoHanh_Gui_DS; Form1.WarrantySendList.cs DeleteWarrantyClick (mended literals: [0] MaKH [1] ThoiGian;
+--   [0] HangHoa); Form1.CommonHelpers.cs GenerateTicketCode(true) (pool 70273 + 70264); Print_PhieuBaoHanh type 3
+--   (missing form).
 CREATE TABLE BaoHanh_Gui (
     Ma TEXT PRIMARY KEY,                    -- [0]  ddMMyyyy + pool 70253 + STT
     TongTien INTEGER NOT NULL DEFAULT 0,    -- [1]  0
@@ -763,9 +776,9 @@ CREATE INDEX BaoHanh_Gui_ThoiGian ON BaoHanh_Gui (ThoiGian);
 
 -- The received-ticket list and the update form: BaoHanh [0..16], then the customer's name [17], address [18],
 -- phone [19] and unaccented name [20] (the shared filters 71216 "SDT" and 71257 "TenKhongDau" use them).
--- SELECT * readers: pool 95359 / 94749 / 95053 (Form1.13.cs RunReport: [0][3][7][8][10][11][13][14][16][17]),
---   CapNhatBaoHanh.LoadForm (QuanLyBanHang1/1.9.1.0/.../CapNhatBaoHanh.cs, mended literal: [0][6][8][10][11][13][14]
---   [17][18][19]).
+-- SELECT * readers: pool 95359 / 94749 / 95053 (Form1.WarrantyReceiveListLoad.cs RunReport:
+--   [0][3][7][8][10][11][13][14][16][17]), CapNhatBaoHanh.LoadForm (CapNhatBaoHanh.cs, mended literal:
+--   [0][6][8][10][11][13][14][17][18][19]).
 CREATE VIEW BaoHanh_KhachHang AS
     SELECT b.Ma, b.TongTien, b.Ngay, b.MaNV, b.STT, b.DaTra, b.MaKH, b.ThoiGian, b.HangHoa, b.ThanhToan, b.GhiChu,
            b.Loai, b.TimKiem, b.HenTra, b.NgayHenTra, b.TimKiemHang, b.NgayTra,
@@ -773,7 +786,7 @@ CREATE VIEW BaoHanh_KhachHang AS
            IFNULL(k.TenKhongDau, '') AS TenKhongDau
     FROM BaoHanh b LEFT JOIN KhachHang k ON k.Ma = b.MaKH;
 
--- The sent list in the order bh_FormKeToan.Designer.cs SearchWarrantyRecords reads (mended literal "SELECT * FROM
+-- The sent list in the order Form1.WarrantySendListLoad.cs SearchWarrantyRecords reads (mended literal "SELECT * FROM
 -- BaoHanh_Gui_DS ..."): [0] Ma [3] MaNV [6] MaKH [7] ThoiGian [8] HangHoa [10] GhiChu [11] Loai, [14] NgayTra (shown
 -- when Loai = 63473), [15] the supplier's name (column 5 "Nơi bảo hành"); then the search columns.
 CREATE VIEW BaoHanh_Gui_DS AS
@@ -783,8 +796,8 @@ CREATE VIEW BaoHanh_Gui_DS AS
 
 -- Warranty stock documents (phiếu kho bảo hành): goods moved from the main stock into the held warranty stock
 -- (LoaiPhieu '0': SoLuong -n, SoLuongGiu +n) or back (LoaiPhieu '1': SoLuong +n, SoLuongGiu -n). Table and column
--- names are the literal ones of NhapTuKhoHang (branodex/jalvinix/Quanlybanhang/NhapTuKhoHang.cs).
--- Writers: NhapTuKhoHang.sanpham (literal INSERT/UPDATE, mended), pool 99791 (BaoHanh_Respone.cs
+-- names are the literal ones of NhapTuKhoHang (NhapTuKhoHang.cs).
+-- Writers: NhapTuKhoHang.sanpham (literal INSERT/UPDATE, mended), pool 99791 (Form1.WarrantyStockDelete.cs
 --   ProcessSelectedWarranty / ProcessCheckedWarranty), GhiChu(code, 4) (missing form: GhiChu, MaSoChungTu_KhongDau).
 -- Readers: NhapTuKhoHang.MainScreen_Load (literal: [0] lines [1] note), view PhieuNhapHang_DS.
 CREATE TABLE PhieuNhapHang (
@@ -802,8 +815,8 @@ CREATE TABLE PhieuNhapHang (
 -- LoadInventoryRows' list: PhieuNhapHang [0..8] in its own order, then aliases for the fragments shared with the
 -- sales lists: ThoiGian (tail 71780), Ma = the lines (71111 "Ma LIKE": filter 5 "Tên hàng"), MaNV = the unaccented
 -- note (71308 "MaNV LIKE": filter 8 "Ghi chú"), HangHoa = the lines (99657).
--- Readers: pool 99523 (Form1.Load_Datas_Other.cs LoadInventoryRows, SELECT *: [0][2][4][5][6][8]), 99657
---   (BaoHanh_Respone.cs: [0] lines); filters 99359, 99394, 99431, 99482, 71111, 71308.
+-- Readers: pool 99523 (Form1.WarrantyStock.cs LoadInventoryRows, SELECT *: [0][2][4][5][6][8]), 99657
+--   (Form1.WarrantyStockDelete.cs: [0] lines); filters 99359, 99394, 99431, 99482, 71111, 71308.
 CREATE VIEW PhieuNhapHang_DS AS
     SELECT SoChungTu, NgayNhap, NguoiMua, SoBan, GioNhan, StrArr_HangHoaDieuChinh, GhiChu, MaSoChungTu_KhongDau,
            LoaiPhieu, GioNhan AS ThoiGian, StrArr_HangHoaDieuChinh AS Ma, MaSoChungTu_KhongDau AS MaNV,
@@ -811,8 +824,8 @@ CREATE VIEW PhieuNhapHang_DS AS
     FROM PhieuNhapHang;
 
 -- Warranty receipts of the "new" receive screen (layout 0: NhanBaoHanh, mainDataGrid): one item a row. Table and
--- column names are the literal ones of Quanlybanhang/Bao_Hanh/Form1.cs RunSearch (explicit list, read by position).
--- Writers: NhanBaoHanh (missing form; also HangHoa.SoLuongGiu +1), pool 103848 (root Form1.15.cs
+-- column names are the literal ones of Form1.WarrantyGroupsAndTicketSearch.cs RunSearch (explicit list, read by position).
+-- Writers: NhanBaoHanh (missing form; also HangHoa.SoLuongGiu +1), pool 103848 (Form1.WarrantyTickets.cs
 --   OpenReceiptDocument / OpenSelectedReceiptDocuments).
 -- Readers: RunSearch (literal: [0][3][6][7][8][11][12]), pool 103678 ([0] packed [1] Ngay_Goc [2] Pending),
 --   view Hang_Bao_Hanh_Giu, Print_PhieuBaoHanh types 6 and 7 (missing form).
@@ -835,14 +848,14 @@ CREATE TABLE Hang_Bao_Hanh (
 );
 
 -- Held layout-0 receipts counted by item and warranty group.
--- Readers: pool 69428, 69586 + group + 69069 (BanHang/Quanlybanhang/Form1.cs LoadShortSelectionResults: [0] item,
+-- Readers: pool 69428, 69586 + group + 69069 (Form1.WarrantyGoodsList.cs LoadShortSelectionResults: [0] item,
 --   [1] count (Convert.ToInt64), [2] group), 69691 (its NameTable: [0] item [1] group [2] count).
 CREATE VIEW Hang_Bao_Hanh_Giu AS
     SELECT Ma_Hang_Bao_Hanh AS Ma, COUNT(*) AS SoLuong, Doi_Tuong AS Nhom
     FROM Hang_Bao_Hanh WHERE Pending = 'False'
     GROUP BY Ma_Hang_Bao_Hanh, Doi_Tuong;
 
--- Warranty product groups (nhóm hàng bảo hành). Names are the literal ones of Quanlybanhang/Bao_Hanh/Form1.cs.
+-- Warranty product groups (nhóm hàng bảo hành). Names are the literal ones of Form1.WarrantyGroupsAndTicketSearch.cs.
 -- Readers: ReloadGroups (literal "select Ten_Nhom from Nhom_Bao_Hanh_Hang", [0]), NhomSanPhamBaoHanh(name) and
 --   NhanBaoHanh.CapNhatNhomBaoHanh (missing forms). Writers: NhomSanPhamBaoHanh (missing form), OnDeleteGroupClick2
 --   (literal delete, mended to Ten_Nhom: the grid cell it passes holds the name).
