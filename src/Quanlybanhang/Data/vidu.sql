@@ -399,7 +399,7 @@ CREATE TABLE KhachHang_NhapHang (
 --   74245/74516 (deletes: Form1.SalesDeleteChecked.cs SendOrderReport, Form1.CustomerDebtOrderDelete.cs ProcessOrder,
 --   Form1.SalesOrderDelete.cs HandleOrderAction), 146971 (TraHang refund), GhiChu (new form: UPDATE GhiChu/TimKiem),
 --   ChuyenKhachHang (mended literal: UPDATE MaKH).
--- SELECT * readers by position: pool 1535 (Print.Invoice.cs PrepareReport: [1][3][5][6][7][8][9][10][11][13];
+-- SELECT * readers by position: pool 1535 (Print.Invoice.cs BuildInvoiceReport: [1][3][5][6][7][8][9][10][11][13];
 --   ThanhToan.Load.cs HandleFormLoad: [1][5][6][7][8][9][11][13]), 72667 (Form1.CustomerDebtReport.cs LoadReport2:
 --   [0][1][3][5][7][8][10][11][13]), CapNhatDonHang.FormLoad.cs Load (mended literal: [1][3][6][7][8][10][13]).
 -- Explicit-list readers: 73360, 74013, 74124, 138729, 110682, 146623, 2257 (MAX(STT)), 119511.. (DanhSachNoTien).
@@ -693,7 +693,7 @@ END;
 -- Each user's automatic-backup folder (users.DuongDan_Backup), one row per user that has one.
 -- Readers: pool 66319 (SaoLuuPhucHoi.loadInformation / btnBackup_Click: [0], "a row" = auto-backup on).
 -- Writers: 148603 + .. + 148684 (UPDATE), 148723 (INSERT), 148796 (DELETE), 148379 + .. + 148462 (no-op).
--- Form1.MainFormInit.cs:68 reads users.DuongDan_Backup directly (mended literal).
+-- Form1.MainFormInit.cs:74 reads users.DuongDan_Backup directly (mended literal).
 CREATE VIEW SaoLuu AS
     SELECT DuongDan_Backup AS DuongDan, id AS NguoiDung FROM users WHERE DuongDan_Backup <> '';
 CREATE TRIGGER SaoLuu_Them INSTEAD OF INSERT ON SaoLuu BEGIN
