@@ -250,7 +250,7 @@ namespace Quanlybanhang
             System.Windows.Forms.Cursor.Current = Cursors.WaitCursor;
             mainDataGrid.Rows.Clear();
 
-            bool darcknown = false;
+            bool pending = false;
             try
             {
                 resultTable = dataAccess.QueryTable(laythongtin);
@@ -265,8 +265,8 @@ namespace Quanlybanhang
                     dateText = String.Format("{0:dd/MM/yyyy}", Convert.ToDateTime(resultTable.Rows[rowIndex][7].ToString()));
                     entryParts = resultTable.Rows[rowIndex][8].ToString().Split(new string[] { Resources.StringPool.ReadString(5562) }, StringSplitOptions.None);
                     itemCodeText = entryParts[0].ToString();
-                    darcknown = Convert.ToBoolean(resultTable.Rows[rowIndex][11].ToString());
-                    if (darcknown == false)
+                    pending = Convert.ToBoolean(resultTable.Rows[rowIndex][11].ToString());
+                    if (pending == false)
                     {
                         mainDataGrid.Rows.Add((rowIndex + 1).ToString(), Resources.ImageResources.Checked_Checkbox_256, dateText, resultTable.Rows[rowIndex][3].ToString(), documentKey, itemCodeText, "",
                             "", "", "", "", "", "", "", "", "", "", "",
@@ -280,8 +280,8 @@ namespace Quanlybanhang
                     }
                     mainDataGrid.Rows[mainDataGrid.RowCount - 1].DefaultCellStyle.ForeColor = Color.White;
                     mainDataGrid.Rows[mainDataGrid.RowCount - 1].DefaultCellStyle.BackColor = Color.DeepSkyBlue;
-                    darcknown = Convert.ToBoolean(resultTable.Rows[rowIndex][11].ToString());
-                    if (darcknown == false)
+                    pending = Convert.ToBoolean(resultTable.Rows[rowIndex][11].ToString());
+                    if (pending == false)
                     {
                         mainDataGrid.Rows.Add("", Resources.ImageResources._null,
                                          "", "", "", "",
