@@ -49,10 +49,10 @@ namespace Quanlybanhang
         #endregion
         #endregion
         #region HAM
-        private bool kthienthuc(string str_noi, string str_yc, string str_yc1, string str_mb2, string str_mb, string str_mb1, string str_button, int width, int height, bool boocan)
+        private bool ShowMessageDialog(string message, string line2, string line3, string line4, string line5, string button1Text, string button2Text, int width, int height, bool isQuestion)
         {
             Form1.bool_ok = false;
-            ThongBao frm = new ThongBao(str_noi, str_yc, str_yc1, str_mb2, str_mb, str_mb1, str_button, width, height, boocan);
+            ThongBao frm = new ThongBao(message, line2, line3, line4, line5, button1Text, button2Text, width, height, isQuestion);
             frm.ShowDialog();
             return (Form1.bool_ok);
         }
@@ -375,12 +375,12 @@ namespace Quanlybanhang
             }
             if (str == "")
             {
-                bool a1 = kthienthuc("Vui lòng chọn sản phẩm!", "", "", "", "", "", "Đóng", 250, 147, false);
+                bool a1 = ShowMessageDialog("Vui lòng chọn sản phẩm!", "", "", "", "", "", "Đóng", 250, 147, false);
                 return;
             }
             if (txtDoanhThuThuc.Text == "0" || txtDoanhThuThuc.Text =="")
             {
-                bool a1 = kthienthuc("Vui lòng nhập số lượng!", "", "", "", "", "", "Đóng", 250, 147, false);
+                bool a1 = ShowMessageDialog("Vui lòng nhập số lượng!", "", "", "", "", "", "Đóng", 250, 147, false);
                 bool a2 = txtDoanhThuThuc.Focus();
                 return;
             }
@@ -516,7 +516,7 @@ namespace Quanlybanhang
         {
             if (datagrid_donhang.Rows.Count == 0)
             {
-                bool a = kthienthuc("Chưa chọn mặt hàng!", "", "", "", "", "", "Đóng", 250, 147, false);
+                bool a = ShowMessageDialog("Chưa chọn mặt hàng!", "", "", "", "", "", "Đóng", 250, 147, false);
                 bool b = txt_tim.Focus();
                 return;
             }
@@ -546,7 +546,7 @@ namespace Quanlybanhang
                             if (Form1.bool_KiemTraSoLuongTrongKho)
                             {
                                 if (int_count > int_soluongcu)
-                                    if (!kthienthuc("Số lượng hàng trong kho không đủ! Bạn có cho phép bán âm.", "Mã hàng: " + datagrid_donhang.Rows[i].Cells[0].Value.ToString(), "Số lượng bán: " + int_count.ToString(), "Số lượng trong kho: " + int_soluongcu.ToString(), "", "Tiếp Tục", "Thoát", 500, 250, true))
+                                    if (!ShowMessageDialog("Số lượng hàng trong kho không đủ! Bạn có cho phép bán âm.", "Mã hàng: " + datagrid_donhang.Rows[i].Cells[0].Value.ToString(), "Số lượng bán: " + int_count.ToString(), "Số lượng trong kho: " + int_soluongcu.ToString(), "", "Tiếp Tục", "Thoát", 500, 250, true))
                                     {
                                         DataAccess.CloseConnection();
                                         return;
@@ -557,7 +557,7 @@ namespace Quanlybanhang
                                 if (int_count > int_soluongcu)
                                 {
                                     DataAccess.CloseConnection();
-                                    bool xd = kthienthuc("Số lượng hàng trong kho không đủ!", "Mã hàng: " + datagrid_donhang.Rows[i].Cells[0].Value.ToString(), "Số lượng bán: " + int_count.ToString(), "Số lượng trong kho: " + int_soluongcu.ToString(), "", "Tiếp Tục", "Thoát", 400, 220, false);
+                                    bool xd = ShowMessageDialog("Số lượng hàng trong kho không đủ!", "Mã hàng: " + datagrid_donhang.Rows[i].Cells[0].Value.ToString(), "Số lượng bán: " + int_count.ToString(), "Số lượng trong kho: " + int_soluongcu.ToString(), "", "Tiếp Tục", "Thoát", 400, 220, false);
                                     return;
                                 }
                             }
@@ -575,7 +575,7 @@ namespace Quanlybanhang
                     if (!DataAccess.ExecuteUpdateRepairOnly(str))
                     {
                         DataAccess.CloseConnection();
-                        bool xd = kthienthuc("Chưa nhập được hóa đơn bán hàng.Vui lòng kiểm tra lại!", "", "", "", "", "", "Đóng", 400, 147, false);
+                        bool xd = ShowMessageDialog("Chưa nhập được hóa đơn bán hàng.Vui lòng kiểm tra lại!", "", "", "", "", "", "Đóng", 400, 147, false);
                         return;
                     }
                     for (int i = 0; i < datagrid_donhang.RowCount; i++)
@@ -612,7 +612,7 @@ namespace Quanlybanhang
                                 if (!kt)
                                 {
                                     if (int_count > int_soluongcu)
-                                        if (!kthienthuc("Số lượng hàng trong kho không đủ! Bạn có cho phép bán âm.", "Mã hàng: " + datagrid_donhang.Rows[i].Cells[0].Value.ToString(), "Số lượng bán: " + int_count.ToString(), "Số lượng trong kho: " + int_soluongcu.ToString(), "", "Tiếp Tục", "Thoát", 500, 250, true))
+                                        if (!ShowMessageDialog("Số lượng hàng trong kho không đủ! Bạn có cho phép bán âm.", "Mã hàng: " + datagrid_donhang.Rows[i].Cells[0].Value.ToString(), "Số lượng bán: " + int_count.ToString(), "Số lượng trong kho: " + int_soluongcu.ToString(), "", "Tiếp Tục", "Thoát", 500, 250, true))
                                         {
                                             DataAccess.CloseConnection();
                                             return;
@@ -621,7 +621,7 @@ namespace Quanlybanhang
                                 else
                                 {
                                     if (count > int_soluongcu)
-                                        if (!kthienthuc("Số lượng hàng trong kho không đủ! Bạn có cho phép bán âm.", "Mã hàng: " + datagrid_donhang.Rows[i].Cells[0].Value.ToString(), "Số lượng chỉnh sửa: " + count.ToString(), "Số lượng trong kho: " + int_soluongcu.ToString(), "", "Tiếp Tục", "Thoát", 500, 250, true))
+                                        if (!ShowMessageDialog("Số lượng hàng trong kho không đủ! Bạn có cho phép bán âm.", "Mã hàng: " + datagrid_donhang.Rows[i].Cells[0].Value.ToString(), "Số lượng chỉnh sửa: " + count.ToString(), "Số lượng trong kho: " + int_soluongcu.ToString(), "", "Tiếp Tục", "Thoát", 500, 250, true))
                                         {
                                             DataAccess.CloseConnection();
                                             return;
@@ -635,7 +635,7 @@ namespace Quanlybanhang
                                     if (int_count > int_soluongcu)
                                     {
                                         DataAccess.CloseConnection();
-                                        bool xd = kthienthuc("Số lượng hàng trong kho không đủ!", "Mã hàng: " + datagrid_donhang.Rows[i].Cells[0].Value.ToString(), "Số lượng bán: " + int_count.ToString(), "Số lượng trong kho: " + int_soluongcu.ToString(), "", "Tiếp Tục", "Thoát", 400, 220, false);
+                                        bool xd = ShowMessageDialog("Số lượng hàng trong kho không đủ!", "Mã hàng: " + datagrid_donhang.Rows[i].Cells[0].Value.ToString(), "Số lượng bán: " + int_count.ToString(), "Số lượng trong kho: " + int_soluongcu.ToString(), "", "Tiếp Tục", "Thoát", 400, 220, false);
                                         return;
                                     }
                                 }
@@ -644,7 +644,7 @@ namespace Quanlybanhang
                                     if (count > int_soluongcu)
                                     {
                                         DataAccess.CloseConnection();
-                                        bool xd = kthienthuc("Số lượng hàng trong kho không đủ!", "Mã hàng: " + datagrid_donhang.Rows[i].Cells[0].Value.ToString(), "Số lượng chỉnh sửa: " + count.ToString(), "Số lượng trong kho: " + int_soluongcu.ToString(), "", "Tiếp Tục", "Thoát", 400, 220, false);
+                                        bool xd = ShowMessageDialog("Số lượng hàng trong kho không đủ!", "Mã hàng: " + datagrid_donhang.Rows[i].Cells[0].Value.ToString(), "Số lượng chỉnh sửa: " + count.ToString(), "Số lượng trong kho: " + int_soluongcu.ToString(), "", "Tiếp Tục", "Thoát", 400, 220, false);
                                         return;
                                     }
                                 }
@@ -652,7 +652,7 @@ namespace Quanlybanhang
                         }
                         else
                         {
-                            bool x = kthienthuc("Không tìm thấy hàng hóa", "Bạn chưa có trong phiếu bán hàng :" + datagrid_donhang.Rows[i].Cells[0].Value.ToString(), "", "", "", "", "Đóng", 370, 147, false);
+                            bool x = ShowMessageDialog("Không tìm thấy hàng hóa", "Bạn chưa có trong phiếu bán hàng :" + datagrid_donhang.Rows[i].Cells[0].Value.ToString(), "", "", "", "", "Đóng", 370, 147, false);
                             DataAccess.CloseConnection();
                             return;
                         }
@@ -668,7 +668,7 @@ namespace Quanlybanhang
                     if (!DataAccess.ExecuteUpdateRepairOnly(str))
                     {
                         DataAccess.CloseConnection();
-                        bool xd = kthienthuc("Chưa nhập được hóa đơn bán hàng.Vui lòng kiểm tra lại!", "", "", "", "", "", "Đóng", 400, 147, false);
+                        bool xd = ShowMessageDialog("Chưa nhập được hóa đơn bán hàng.Vui lòng kiểm tra lại!", "", "", "", "", "", "Đóng", 400, 147, false);
                         return;
                     }
                     for (int i = 0; i < datagrid_donhang.RowCount; i++)
@@ -701,7 +701,7 @@ namespace Quanlybanhang
                             if (Form1.bool_KiemTraSoLuongTrongKho)
                             {
                                 if (int_count > int_soluongcu)
-                                    if (!kthienthuc("Số lượng hàng trong kho không đủ! Bạn có cho phép bán âm.", "Mã hàng: " + datagrid_donhang.Rows[i].Cells[0].Value.ToString(), "Số lượng bán: " + int_count.ToString(), "Số lượng trong kho: " + int_soluongcu.ToString(), "", "Tiếp Tục", "Thoát", 500, 250, true))
+                                    if (!ShowMessageDialog("Số lượng hàng trong kho không đủ! Bạn có cho phép bán âm.", "Mã hàng: " + datagrid_donhang.Rows[i].Cells[0].Value.ToString(), "Số lượng bán: " + int_count.ToString(), "Số lượng trong kho: " + int_soluongcu.ToString(), "", "Tiếp Tục", "Thoát", 500, 250, true))
                                     {
                                         DataAccess.CloseConnection();
                                         return;
@@ -712,7 +712,7 @@ namespace Quanlybanhang
                                 if (int_count > int_soluongcu)
                                 {
                                     DataAccess.CloseConnection();
-                                    bool xd = kthienthuc("Số lượng hàng trong kho không đủ!", "Mã hàng: " + datagrid_donhang.Rows[i].Cells[0].Value.ToString(), "Số lượng bán: " + int_count.ToString(), "Số lượng trong kho: " + int_soluongcu.ToString(), "", "Tiếp Tục", "Thoát", 400, 220, false);
+                                    bool xd = ShowMessageDialog("Số lượng hàng trong kho không đủ!", "Mã hàng: " + datagrid_donhang.Rows[i].Cells[0].Value.ToString(), "Số lượng bán: " + int_count.ToString(), "Số lượng trong kho: " + int_soluongcu.ToString(), "", "Tiếp Tục", "Thoát", 400, 220, false);
                                     return;
                                 }
                             }
@@ -729,7 +729,7 @@ namespace Quanlybanhang
                     if (!DataAccess.ExecuteUpdateRepairOnly(str))
                     {
                         DataAccess.CloseConnection();
-                        bool xd = kthienthuc("Chưa nhập được hóa đơn bán hàng.Vui lòng kiểm tra lại!", "", "", "", "", "", "Đóng", 400, 147, false);
+                        bool xd = ShowMessageDialog("Chưa nhập được hóa đơn bán hàng.Vui lòng kiểm tra lại!", "", "", "", "", "", "Đóng", 400, 147, false);
                         return;
                     }
                     for (int i = 0; i < datagrid_donhang.RowCount; i++)
@@ -766,7 +766,7 @@ namespace Quanlybanhang
                                 if (!kt)
                                 {
                                     if (int_count > int_soluongcu)
-                                        if (!kthienthuc("Số lượng hàng trong kho không đủ! Bạn có cho phép bán âm.", "Mã hàng: " + datagrid_donhang.Rows[i].Cells[0].Value.ToString(), "Số lượng bán: " + int_count.ToString(), "Số lượng trong kho: " + int_soluongcu.ToString(), "", "Tiếp Tục", "Thoát", 500, 250, true))
+                                        if (!ShowMessageDialog("Số lượng hàng trong kho không đủ! Bạn có cho phép bán âm.", "Mã hàng: " + datagrid_donhang.Rows[i].Cells[0].Value.ToString(), "Số lượng bán: " + int_count.ToString(), "Số lượng trong kho: " + int_soluongcu.ToString(), "", "Tiếp Tục", "Thoát", 500, 250, true))
                                         {
                                             DataAccess.CloseConnection();
                                             return;
@@ -775,7 +775,7 @@ namespace Quanlybanhang
                                 else
                                 {
                                     if (count > int_soluongcu)
-                                        if (!kthienthuc("Số lượng hàng trong kho không đủ! Bạn có cho phép bán âm.", "Mã hàng: " + datagrid_donhang.Rows[i].Cells[0].Value.ToString(), "Số lượng chỉnh sửa: " + count.ToString(), "Số lượng trong kho: " + int_soluongcu.ToString(), "", "Tiếp Tục", "Thoát", 500, 250, true))
+                                        if (!ShowMessageDialog("Số lượng hàng trong kho không đủ! Bạn có cho phép bán âm.", "Mã hàng: " + datagrid_donhang.Rows[i].Cells[0].Value.ToString(), "Số lượng chỉnh sửa: " + count.ToString(), "Số lượng trong kho: " + int_soluongcu.ToString(), "", "Tiếp Tục", "Thoát", 500, 250, true))
                                         {
                                             DataAccess.CloseConnection();
                                             return;
@@ -789,7 +789,7 @@ namespace Quanlybanhang
                                     if (int_count > int_soluongcu)
                                     {
                                         DataAccess.CloseConnection();
-                                        bool xd = kthienthuc("Số lượng hàng trong kho không đủ!", "Mã hàng: " + datagrid_donhang.Rows[i].Cells[0].Value.ToString(), "Số lượng bán: " + int_count.ToString(), "Số lượng trong kho: " + int_soluongcu.ToString(), "", "Tiếp Tục", "Thoát", 400, 220, false);
+                                        bool xd = ShowMessageDialog("Số lượng hàng trong kho không đủ!", "Mã hàng: " + datagrid_donhang.Rows[i].Cells[0].Value.ToString(), "Số lượng bán: " + int_count.ToString(), "Số lượng trong kho: " + int_soluongcu.ToString(), "", "Tiếp Tục", "Thoát", 400, 220, false);
                                         return;
                                     }
                                 }
@@ -798,7 +798,7 @@ namespace Quanlybanhang
                                     if (count > int_soluongcu)
                                     {
                                         DataAccess.CloseConnection();
-                                        bool xd = kthienthuc("Số lượng hàng trong kho không đủ!", "Mã hàng: " + datagrid_donhang.Rows[i].Cells[0].Value.ToString(), "Số lượng chỉnh sửa: " + count.ToString(), "Số lượng trong kho: " + int_soluongcu.ToString(), "", "Tiếp Tục", "Thoát", 400, 220, false);
+                                        bool xd = ShowMessageDialog("Số lượng hàng trong kho không đủ!", "Mã hàng: " + datagrid_donhang.Rows[i].Cells[0].Value.ToString(), "Số lượng chỉnh sửa: " + count.ToString(), "Số lượng trong kho: " + int_soluongcu.ToString(), "", "Tiếp Tục", "Thoát", 400, 220, false);
                                         return;
                                     }
                                 }
@@ -806,7 +806,7 @@ namespace Quanlybanhang
                         }
                         else
                         {
-                            bool d = kthienthuc("Không tìm thấy hàng hóa", "Bạn chưa có trong phiếu bán hàng :" + datagrid_donhang.Rows[i].Cells[0].Value.ToString(), "", "", "", "", "Đóng", 370, 147, false);
+                            bool d = ShowMessageDialog("Không tìm thấy hàng hóa", "Bạn chưa có trong phiếu bán hàng :" + datagrid_donhang.Rows[i].Cells[0].Value.ToString(), "", "", "", "", "Đóng", 370, 147, false);
                             DataAccess.CloseConnection();
                             return;
                         }
@@ -822,7 +822,7 @@ namespace Quanlybanhang
                     if (!DataAccess.ExecuteUpdateRepairOnly(str))
                     {
                         DataAccess.CloseConnection();
-                        bool xd = kthienthuc("Chưa nhập được hóa đơn bán hàng.Vui lòng kiểm tra lại!", "", "", "", "", "", "Đóng", 400, 147, false);
+                        bool xd = ShowMessageDialog("Chưa nhập được hóa đơn bán hàng.Vui lòng kiểm tra lại!", "", "", "", "", "", "Đóng", 400, 147, false);
                         return;
                     }
                     for (int i = 0; i < datagrid_donhang.RowCount; i++)
@@ -846,11 +846,11 @@ namespace Quanlybanhang
             catch
             {
                 DataAccess.CloseConnection();
-                bool xd2 = kthienthuc("Chưa nhập được hóa đơn bán hàng.Vui lòng kiểm tra lại!", "", "", "", "", "", "Đóng", 400, 147, false);
+                bool xd2 = ShowMessageDialog("Chưa nhập được hóa đơn bán hàng.Vui lòng kiểm tra lại!", "", "", "", "", "", "Đóng", 400, 147, false);
                 return;
             }
             DataAccess.CloseConnection();
-            bool xd1 = kthienthuc("Ban đã nhập hàng thành công.", "", "", "", "", "", "Đóng", 300, 147, false);
+            bool xd1 = ShowMessageDialog("Ban đã nhập hàng thành công.", "", "", "", "", "", "Đóng", 300, 147, false);
             Form1.bool_refresh = true;
             Close();
         }
@@ -862,7 +862,7 @@ namespace Quanlybanhang
             }
             else
             {
-                bool ys = kthienthuc("Mã hóa đơn không được chứa ký tự này (.).", "", "", "", "", "", "Đóng", 450, 147, false);
+                bool ys = ShowMessageDialog("Mã hóa đơn không được chứa ký tự này (.).", "", "", "", "", "", "Đóng", 450, 147, false);
                 bool zz = txt_thanhtien.Focus();
             }
         }
