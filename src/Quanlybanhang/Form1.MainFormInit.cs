@@ -123,8 +123,8 @@ namespace Quanlybanhang
                 resultTable = dataAccess.QueryTable("SELECT Ma,SoLuong FROM HangHoa WHERE SoLuong <= CAST('" + Str_KiemTraSoLuongTonKho.Replace("'","") + "' AS REAL)");
                 if (resultTable.Rows.Count > 0)
                 {
-                    KiemTraSoLuongTonKho abc2 = new KiemTraSoLuongTonKho();
-                    DialogResult dialresult_down = abc2.ShowDialog();
+                    KiemTraSoLuongTonKho stockCheckForm = new KiemTraSoLuongTonKho();
+                    DialogResult dialresult_down = stockCheckForm.ShowDialog();
                 }
             }
             RefreshPermissionControls();
