@@ -185,22 +185,22 @@ namespace Quanlybanhang
 
                     entryParts = resultTable.Rows[rowIndex][5].ToString().Split(new string[] { Resources.StringPool
                         .ReadString(1856) }, StringSplitOptions.None);
-                    for (int int_5 = 0; int_5 + 1 < entryParts.Length; int_5 = int_5 + 2)
+                    for (int partIndex = 0; partIndex + 1 < entryParts.Length; partIndex = partIndex + 2)
                     {
                         if (filterModeComboBox.SelectedIndex == 5)
                         {
-                            itemName = entryParts[int_5].ToString();
+                            itemName = entryParts[partIndex].ToString();
                             if (RemoveVietnameseDiacritics(itemName).ToLower().Contains(RemoveVietnameseDiacritics(txtWStockKeyword.Text).ToLower()))
                             {
-                                currentValue = entryParts[int_5 + 1].ToString();
+                                currentValue = entryParts[partIndex + 1].ToString();
                                 int rowIndex2 = exportGrid.Rows.Add("", null, "", "", "", "", itemName, currentValue, "", "", documentKey, resultTable.Rows[rowIndex][8].ToString(), resultTable.Rows[rowIndex][2].ToString());
                             }
                         }
 
                         else
                         {
-                            itemName = entryParts[int_5].ToString();
-                            currentValue = entryParts[int_5 + 1].ToString();
+                            itemName = entryParts[partIndex].ToString();
+                            currentValue = entryParts[partIndex + 1].ToString();
                             int rowIndex2 = exportGrid.Rows.Add("", null, "", "", "", "", itemName, currentValue, "", "", documentKey, resultTable.Rows[rowIndex][8].ToString(), resultTable.Rows[rowIndex][2].ToString());
                         }
                     }      
