@@ -557,7 +557,7 @@ namespace Quanlybanhang
                                 if (int_count > int_soluongcu)
                                 {
                                     DataAccess.CloseConnection();
-                                    bool xd = ShowMessageDialog("Số lượng hàng trong kho không đủ!", "Mã hàng: " + datagrid_donhang.Rows[i].Cells[0].Value.ToString(), "Số lượng bán: " + int_count.ToString(), "Số lượng trong kho: " + int_soluongcu.ToString(), "", "Tiếp Tục", "Thoát", 400, 220, false);
+                                    ShowMessageDialog("Số lượng hàng trong kho không đủ!", "Mã hàng: " + datagrid_donhang.Rows[i].Cells[0].Value.ToString(), "Số lượng bán: " + int_count.ToString(), "Số lượng trong kho: " + int_soluongcu.ToString(), "", "Tiếp Tục", "Thoát", 400, 220, false);
                                     return;
                                 }
                             }
@@ -575,7 +575,7 @@ namespace Quanlybanhang
                     if (!DataAccess.ExecuteUpdateRepairOnly(str))
                     {
                         DataAccess.CloseConnection();
-                        bool xd = ShowMessageDialog("Chưa nhập được hóa đơn bán hàng.Vui lòng kiểm tra lại!", "", "", "", "", "", "Đóng", 400, 147, false);
+                        ShowMessageDialog("Chưa nhập được hóa đơn bán hàng.Vui lòng kiểm tra lại!", "", "", "", "", "", "Đóng", 400, 147, false);
                         return;
                     }
                     for (int i = 0; i < datagrid_donhang.RowCount; i++)
@@ -635,7 +635,7 @@ namespace Quanlybanhang
                                     if (int_count > int_soluongcu)
                                     {
                                         DataAccess.CloseConnection();
-                                        bool xd = ShowMessageDialog("Số lượng hàng trong kho không đủ!", "Mã hàng: " + datagrid_donhang.Rows[i].Cells[0].Value.ToString(), "Số lượng bán: " + int_count.ToString(), "Số lượng trong kho: " + int_soluongcu.ToString(), "", "Tiếp Tục", "Thoát", 400, 220, false);
+                                        ShowMessageDialog("Số lượng hàng trong kho không đủ!", "Mã hàng: " + datagrid_donhang.Rows[i].Cells[0].Value.ToString(), "Số lượng bán: " + int_count.ToString(), "Số lượng trong kho: " + int_soluongcu.ToString(), "", "Tiếp Tục", "Thoát", 400, 220, false);
                                         return;
                                     }
                                 }
@@ -644,7 +644,7 @@ namespace Quanlybanhang
                                     if (count > int_soluongcu)
                                     {
                                         DataAccess.CloseConnection();
-                                        bool xd = ShowMessageDialog("Số lượng hàng trong kho không đủ!", "Mã hàng: " + datagrid_donhang.Rows[i].Cells[0].Value.ToString(), "Số lượng chỉnh sửa: " + count.ToString(), "Số lượng trong kho: " + int_soluongcu.ToString(), "", "Tiếp Tục", "Thoát", 400, 220, false);
+                                        ShowMessageDialog("Số lượng hàng trong kho không đủ!", "Mã hàng: " + datagrid_donhang.Rows[i].Cells[0].Value.ToString(), "Số lượng chỉnh sửa: " + count.ToString(), "Số lượng trong kho: " + int_soluongcu.ToString(), "", "Tiếp Tục", "Thoát", 400, 220, false);
                                         return;
                                     }
                                 }
@@ -652,7 +652,7 @@ namespace Quanlybanhang
                         }
                         else
                         {
-                            bool x = ShowMessageDialog("Không tìm thấy hàng hóa", "Bạn chưa có trong phiếu bán hàng :" + datagrid_donhang.Rows[i].Cells[0].Value.ToString(), "", "", "", "", "Đóng", 370, 147, false);
+                            ShowMessageDialog("Không tìm thấy hàng hóa", "Bạn chưa có trong phiếu bán hàng :" + datagrid_donhang.Rows[i].Cells[0].Value.ToString(), "", "", "", "", "Đóng", 370, 147, false);
                             DataAccess.CloseConnection();
                             return;
                         }
@@ -668,7 +668,7 @@ namespace Quanlybanhang
                     if (!DataAccess.ExecuteUpdateRepairOnly(str))
                     {
                         DataAccess.CloseConnection();
-                        bool xd = ShowMessageDialog("Chưa nhập được hóa đơn bán hàng.Vui lòng kiểm tra lại!", "", "", "", "", "", "Đóng", 400, 147, false);
+                        ShowMessageDialog("Chưa nhập được hóa đơn bán hàng.Vui lòng kiểm tra lại!", "", "", "", "", "", "Đóng", 400, 147, false);
                         return;
                     }
                     for (int i = 0; i < datagrid_donhang.RowCount; i++)
@@ -712,7 +712,7 @@ namespace Quanlybanhang
                                 if (int_count > int_soluongcu)
                                 {
                                     DataAccess.CloseConnection();
-                                    bool xd = ShowMessageDialog("Số lượng hàng trong kho không đủ!", "Mã hàng: " + datagrid_donhang.Rows[i].Cells[0].Value.ToString(), "Số lượng bán: " + int_count.ToString(), "Số lượng trong kho: " + int_soluongcu.ToString(), "", "Tiếp Tục", "Thoát", 400, 220, false);
+                                    ShowMessageDialog("Số lượng hàng trong kho không đủ!", "Mã hàng: " + datagrid_donhang.Rows[i].Cells[0].Value.ToString(), "Số lượng bán: " + int_count.ToString(), "Số lượng trong kho: " + int_soluongcu.ToString(), "", "Tiếp Tục", "Thoát", 400, 220, false);
                                     return;
                                 }
                             }
@@ -729,7 +729,7 @@ namespace Quanlybanhang
                     if (!DataAccess.ExecuteUpdateRepairOnly(str))
                     {
                         DataAccess.CloseConnection();
-                        bool xd = ShowMessageDialog("Chưa nhập được hóa đơn bán hàng.Vui lòng kiểm tra lại!", "", "", "", "", "", "Đóng", 400, 147, false);
+                        ShowMessageDialog("Chưa nhập được hóa đơn bán hàng.Vui lòng kiểm tra lại!", "", "", "", "", "", "Đóng", 400, 147, false);
                         return;
                     }
                     for (int i = 0; i < datagrid_donhang.RowCount; i++)
@@ -789,7 +789,7 @@ namespace Quanlybanhang
                                     if (int_count > int_soluongcu)
                                     {
                                         DataAccess.CloseConnection();
-                                        bool xd = ShowMessageDialog("Số lượng hàng trong kho không đủ!", "Mã hàng: " + datagrid_donhang.Rows[i].Cells[0].Value.ToString(), "Số lượng bán: " + int_count.ToString(), "Số lượng trong kho: " + int_soluongcu.ToString(), "", "Tiếp Tục", "Thoát", 400, 220, false);
+                                        ShowMessageDialog("Số lượng hàng trong kho không đủ!", "Mã hàng: " + datagrid_donhang.Rows[i].Cells[0].Value.ToString(), "Số lượng bán: " + int_count.ToString(), "Số lượng trong kho: " + int_soluongcu.ToString(), "", "Tiếp Tục", "Thoát", 400, 220, false);
                                         return;
                                     }
                                 }
@@ -798,7 +798,7 @@ namespace Quanlybanhang
                                     if (count > int_soluongcu)
                                     {
                                         DataAccess.CloseConnection();
-                                        bool xd = ShowMessageDialog("Số lượng hàng trong kho không đủ!", "Mã hàng: " + datagrid_donhang.Rows[i].Cells[0].Value.ToString(), "Số lượng chỉnh sửa: " + count.ToString(), "Số lượng trong kho: " + int_soluongcu.ToString(), "", "Tiếp Tục", "Thoát", 400, 220, false);
+                                        ShowMessageDialog("Số lượng hàng trong kho không đủ!", "Mã hàng: " + datagrid_donhang.Rows[i].Cells[0].Value.ToString(), "Số lượng chỉnh sửa: " + count.ToString(), "Số lượng trong kho: " + int_soluongcu.ToString(), "", "Tiếp Tục", "Thoát", 400, 220, false);
                                         return;
                                     }
                                 }
@@ -822,7 +822,7 @@ namespace Quanlybanhang
                     if (!DataAccess.ExecuteUpdateRepairOnly(str))
                     {
                         DataAccess.CloseConnection();
-                        bool xd = ShowMessageDialog("Chưa nhập được hóa đơn bán hàng.Vui lòng kiểm tra lại!", "", "", "", "", "", "Đóng", 400, 147, false);
+                        ShowMessageDialog("Chưa nhập được hóa đơn bán hàng.Vui lòng kiểm tra lại!", "", "", "", "", "", "Đóng", 400, 147, false);
                         return;
                     }
                     for (int i = 0; i < datagrid_donhang.RowCount; i++)
@@ -846,11 +846,11 @@ namespace Quanlybanhang
             catch
             {
                 DataAccess.CloseConnection();
-                bool xd2 = ShowMessageDialog("Chưa nhập được hóa đơn bán hàng.Vui lòng kiểm tra lại!", "", "", "", "", "", "Đóng", 400, 147, false);
+                ShowMessageDialog("Chưa nhập được hóa đơn bán hàng.Vui lòng kiểm tra lại!", "", "", "", "", "", "Đóng", 400, 147, false);
                 return;
             }
             DataAccess.CloseConnection();
-            bool xd1 = ShowMessageDialog("Ban đã nhập hàng thành công.", "", "", "", "", "", "Đóng", 300, 147, false);
+            ShowMessageDialog("Ban đã nhập hàng thành công.", "", "", "", "", "", "Đóng", 300, 147, false);
             Form1.bool_refresh = true;
             Close();
         }
@@ -862,8 +862,8 @@ namespace Quanlybanhang
             }
             else
             {
-                bool ys = ShowMessageDialog("Mã hóa đơn không được chứa ký tự này (.).", "", "", "", "", "", "Đóng", 450, 147, false);
-                bool zz = txt_thanhtien.Focus();
+                ShowMessageDialog("Mã hóa đơn không được chứa ký tự này (.).", "", "", "", "", "", "Đóng", 450, 147, false);
+                txt_thanhtien.Focus();
             }
         }
         private string Nhap(string T1)
