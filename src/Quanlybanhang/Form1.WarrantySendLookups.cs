@@ -37,7 +37,7 @@ namespace Quanlybanhang
                     }
                 }
 
-                bool bbb = ShowMessageDialog("Không tồn tại số điện thoại bạn nhập", "", "", "", "", "", "OK", 300, 147, false);
+                ShowMessageDialog("Không tồn tại số điện thoại bạn nhập", "", "", "", "", "", "OK", 300, 147, false);
             }
         }
 
@@ -109,7 +109,7 @@ namespace Quanlybanhang
             {
                 if (!SalePriceTextBox.ReadOnly)
                 {
-                    bool bbb = SalePriceTextBox.Focus();
+                    SalePriceTextBox.Focus();
                     SalePriceTextBox.SelectAll();
                 }
 
@@ -158,7 +158,7 @@ namespace Quanlybanhang
                             return;
                         }
                     }
-                    bool bbb = ShowMessageDialog("Không tồn tại mã hàng hóa bạn nhập", "", "", "", "", "", "OK", 300, 147, false);
+                    ShowMessageDialog("Không tồn tại mã hàng hóa bạn nhập", "", "", "", "", "", "OK", 300, 147, false);
                 }
                 catch
                 {
