@@ -194,7 +194,7 @@ public partial class Form1 : Form
 			DialogResult result = objnew.ShowDialog();
 			if(bool_refresh)
 			{
-				bool abc = dataAccess.OpenConnection();
+				dataAccess.OpenConnection();
 				Load_dsspmuansi();
 				dataAccess.CloseConnection();
 			}
