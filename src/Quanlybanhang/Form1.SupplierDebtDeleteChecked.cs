@@ -232,7 +232,7 @@ namespace Quanlybanhang
                                     + StringPool.ReadString(6195));
 
                             cmd = StringPool.ReadString(78940) + logPrefix + StringPool.ReadString(1627);
-                            bool qwerqwer = dataAccess.ExecuteUpdateCounted(cmd);
+                            dataAccess.ExecuteUpdateCounted(cmd);
                         }
                     }
                     catch { }
