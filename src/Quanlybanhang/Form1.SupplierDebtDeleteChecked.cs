@@ -112,8 +112,8 @@ namespace Quanlybanhang
                                 {
                                     itemTable = new DataTable();
                                     itemTable.Columns.Add(StringPool.ReadString(10244));
-                                    DataColumn sodu__tieuthem = itemTable.Columns.Add(StringPool.ReadString(64099));
-                                    DataColumn ngay_tieuthem = itemTable.Columns.Add(StringPool.ReadString(1472));
+                                    itemTable.Columns.Add(StringPool.ReadString(64099));
+                                    itemTable.Columns.Add(StringPool.ReadString(1472));
                                     entryParts = customerInfo.Split(new[] { StringPool.ReadString(1856) }, StringSplitOptions.None);
                                     for (int i = 0; i < entryParts.Length; i += 7)
                                     {
