@@ -76,10 +76,10 @@ namespace Quanlybanhang
             return str_money;
         }
 
-        private bool ShowNotice(string lbl_maunhanvien, string lbl_tennhanvien, string lbl_kho, string lbl_banghiso, string lbl_tenncc, string lbl_hinhthucthanhtoan, string lbl_cacLoai, int set_makho, int set_macongty, bool time_set)
+        private bool ShowNotice(string message, string line2, string line3, string line4, string line5, string button1Text, string button2Text, int width, int height, bool isQuestion)
         {
             Form1.bool_ok = false;
-            ThongBao thongBao = new ThongBao(lbl_maunhanvien, lbl_tennhanvien, lbl_kho, lbl_banghiso, lbl_tenncc, lbl_hinhthucthanhtoan, lbl_cacLoai, set_makho, set_macongty, time_set);
+            ThongBao thongBao = new ThongBao(message, line2, line3, line4, line5, button1Text, button2Text, width, height, isQuestion);
             thongBao.ShowDialog();
             return Form1.bool_ok;
         }
