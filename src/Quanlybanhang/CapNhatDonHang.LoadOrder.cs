@@ -36,10 +36,10 @@ namespace Quanlybanhang
 		}
 
 		#region for Component functions
-		private bool ShowNotification(string p1, string p2, string p3, string p4, string p5, string p6, string p7, int p8, int p9, bool luyentime)
+		private bool ShowNotification(string message, string line2, string line3, string line4, string line5, string button1Text, string button2Text, int width, int height, bool isQuestion)
 		{
 			Form1.bool_ok = false;
-			ThongBao thongBao = new ThongBao(p1, p2, p3, p4, p5, p6, p7, p8, p9, luyentime);
+			ThongBao thongBao = new ThongBao(message, line2, line3, line4, line5, button1Text, button2Text, width, height, isQuestion);
 			DialogResult dialogResult = thongBao.ShowDialog();
 			return Form1.bool_ok;
 		}
