@@ -20,19 +20,19 @@ namespace Quanlybanhang
         public NhapTuKhoHang(int int_so)
         {
             InitializeComponent();
-            this.float_so = int_so;
+            this.mode = int_so;
         }
         public NhapTuKhoHang(int int_so,string madonhang)
         {
             InitializeComponent();
-            this.float_so = int_so;
+            this.mode = int_so;
             this.str_madonhang = madonhang;
         }
         #endregion
         #region KHAI BÁO BIẾN
         Resources.OleDbDataAccessBase DataAccess = new Resources.OleDbDataAccessBase();
         DataTable tbl;
-        int float_so;
+        int mode;
         double giatien;
         string[] sub_str;
         Int64 count;
@@ -95,7 +95,7 @@ namespace Quanlybanhang
         }
         private void init_datagrid_hanghoa()
         {
-            if (float_so == 0 || float_so == 1)
+            if (mode == 0 || mode == 1)
             {
                 try
                 {
@@ -170,7 +170,7 @@ namespace Quanlybanhang
         } 
         private void MainScreen_Load(object sender, EventArgs e)
         {
-            if (float_so == 2 || float_so == 3)
+            if (mode == 2 || mode == 3)
             {
                 this.Text = "Kiểm kho hàng";
                 label_banhang.Text = "Kiểm kho hàng";
@@ -194,7 +194,7 @@ namespace Quanlybanhang
             datagrid_donhang.Columns[0].FillWeight = 200;
             datagrid_donhang.Columns[1].FillWeight = 50;
             DataAccess.OpenConnection();
-            if (float_so == 1 || float_so == 3)
+            if (mode == 1 || mode == 3)
             {
                 DataColumn dt3 = tblhanghoadc.Columns.Add("Ma");
                 DataColumn dt4 = tblhanghoadc.Columns.Add("Số");
@@ -533,7 +533,7 @@ namespace Quanlybanhang
                 DateTime tamm = System.DateTime.Now;
                 str_nguoi = tamm.ToString("yyyy-MM-dd");
                 str_hthucthanhtoan = System.DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
-                if (float_so == 0)
+                if (mode == 0)
                 {
                     for (int i = 0; i < datagrid_donhang.RowCount; i++)
                     {
@@ -587,7 +587,7 @@ namespace Quanlybanhang
                         bool timm = DataAccess.ExecuteUpdateRepairOnly(str);
                     }
                 }
-                else if (float_so == 1)
+                else if (mode == 1)
                 {
                     for (int i = 0; i < datagrid_donhang.RowCount; i++)
                     {
@@ -688,7 +688,7 @@ namespace Quanlybanhang
                         DataAccess.ExecuteUpdateRepairOnly(str);
                     }
                 }
-                else if (float_so == 2)
+                else if (mode == 2)
                 {
                     for (int i = 0; i < datagrid_donhang.RowCount; i++)
                     {
@@ -741,7 +741,7 @@ namespace Quanlybanhang
                         DataAccess.ExecuteUpdateRepairOnly(str);
                     }
                 }
-                else if (float_so == 3)
+                else if (mode == 3)
                 {
                     for (int i = 0; i < datagrid_donhang.RowCount; i++)
                     {
