@@ -22,27 +22,27 @@ namespace Quanlybanhang
 		private void RefreshReport3()
 		{
 			bool isNegativeOrCurencyDocument = false;
-			string where_procject = "";
+			string filterCondition = "";
 			if (comboBox03.SelectedIndex == 2) {
-				where_procject = Resources.StringPool.ReadString(70608);
+				filterCondition = Resources.StringPool.ReadString(70608);
 			} else if (comboBox03.SelectedIndex == 3) {
-				where_procject = Resources.StringPool.ReadString(70746);
+				filterCondition = Resources.StringPool.ReadString(70746);
 			} else if (comboBox03.SelectedIndex == 4) {
-				where_procject = Resources.StringPool.ReadString(70809);
+				filterCondition = Resources.StringPool.ReadString(70809);
 			} else if (comboBox03.SelectedIndex == 5) {
-				where_procject = Resources.StringPool.ReadString(71037);
+				filterCondition = Resources.StringPool.ReadString(71037);
 			} else if (comboBox03.SelectedIndex == 6) {
-				where_procject = Resources.StringPool.ReadString(71074);
+				filterCondition = Resources.StringPool.ReadString(71074);
 			} else if (comboBox03.SelectedIndex == 8) {
-				where_procject = Resources.StringPool.ReadString(71111) + EscapeSqlText(Txt_Widget_Report_Procedures_Content.Text) + Resources.StringPool.ReadString(71158);
+				filterCondition = Resources.StringPool.ReadString(71111) + EscapeSqlText(Txt_Widget_Report_Procedures_Content.Text) + Resources.StringPool.ReadString(71158);
 			} else if (comboBox03.SelectedIndex == 9) {
-				where_procject = Resources.StringPool.ReadString(71165) + EscapeSqlText(Txt_Widget_Report_Procedures_Content.Text) + Resources.StringPool.ReadString(71158);
+				filterCondition = Resources.StringPool.ReadString(71165) + EscapeSqlText(Txt_Widget_Report_Procedures_Content.Text) + Resources.StringPool.ReadString(71158);
 			} else if (comboBox03.SelectedIndex == 10) {
-				where_procject = Resources.StringPool.ReadString(71216) + EscapeSqlText(Txt_Widget_Report_Procedures_Content.Text) + Resources.StringPool.ReadString(71158);
+				filterCondition = Resources.StringPool.ReadString(71216) + EscapeSqlText(Txt_Widget_Report_Procedures_Content.Text) + Resources.StringPool.ReadString(71158);
 			} else if (comboBox03.SelectedIndex == 11) {
-				where_procject = Resources.StringPool.ReadString(71257) + EscapeSqlText(RemoveVietnameseDiacritics(Txt_Widget_Report_Procedures_Content.Text)) + Resources.StringPool.ReadString(71158);
+				filterCondition = Resources.StringPool.ReadString(71257) + EscapeSqlText(RemoveVietnameseDiacritics(Txt_Widget_Report_Procedures_Content.Text)) + Resources.StringPool.ReadString(71158);
 			} else if (comboBox03.SelectedIndex == 12) {
-				where_procject = Resources.StringPool.ReadString(71308) + EscapeSqlText(Txt_Widget_Report_Procedures_Content.Text) + Resources.StringPool.ReadString(71158);
+				filterCondition = Resources.StringPool.ReadString(71308) + EscapeSqlText(Txt_Widget_Report_Procedures_Content.Text) + Resources.StringPool.ReadString(71158);
 			}
 			string myquery = "";
 			printFromPicker.Value = new DateTime(printFromPicker.Value.Year, printFromPicker.Value.Month, printFromPicker.Value.Day, 0, 0, 0);
@@ -67,13 +67,13 @@ namespace Quanlybanhang
 					string.Format(Resources.StringPool.ReadString(2407), printFromPicker.Value) +
 					Resources.StringPool.ReadString(71765) +
 					string.Format(Resources.StringPool.ReadString(2407), printToPicker.Value) +
-					where_procject + statusText + Resources.StringPool.ReadString(71780);
+					filterCondition + statusText + Resources.StringPool.ReadString(71780);
 			} else {
 				myquery = Resources.StringPool.ReadString(72076) +
 					string.Format(Resources.StringPool.ReadString(2407), printFromPicker.Value) +
 					Resources.StringPool.ReadString(71765) +
 					string.Format(Resources.StringPool.ReadString(2407), printToPicker.Value) +
-					where_procject + statusText + Resources.StringPool.ReadString(71843);
+					filterCondition + statusText + Resources.StringPool.ReadString(71843);
 			}
 			ImportOrdersGrid.Rows.Clear();
 			Int64 totalbill = 0;

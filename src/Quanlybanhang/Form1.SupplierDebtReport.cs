@@ -11,43 +11,43 @@ namespace Quanlybanhang
         private void LoadReportData()
         {
             long TongTienHangSauKM = 0L;
-            string XemID = "";
+            string filterCondition = "";
             string filterText = secondarySearchBox.Text.Replace("'", "''");
             if (secondaryReportTypeCombo.SelectedIndex == 2)
             {
-                XemID = StringPool.ReadString(70608);
+                filterCondition = StringPool.ReadString(70608);
             }
             else if (secondaryReportTypeCombo.SelectedIndex == 3)
             {
-                XemID = StringPool.ReadString(70746);
+                filterCondition = StringPool.ReadString(70746);
             }
             else if (secondaryReportTypeCombo.SelectedIndex == 4)
             {
-                XemID = StringPool.ReadString(70809);
+                filterCondition = StringPool.ReadString(70809);
             }
             else if (secondaryReportTypeCombo.SelectedIndex == 5)
             {
-                XemID = StringPool.ReadString(71037);
+                filterCondition = StringPool.ReadString(71037);
             }
             else if (secondaryReportTypeCombo.SelectedIndex == 6)
             {
-                XemID = StringPool.ReadString(71074);
+                filterCondition = StringPool.ReadString(71074);
             }
             else if (secondaryReportTypeCombo.SelectedIndex == 8)
             {
-                XemID = StringPool.ReadString(71111) + filterText + StringPool.ReadString(71158);
+                filterCondition = StringPool.ReadString(71111) + filterText + StringPool.ReadString(71158);
             }
             else if (secondaryReportTypeCombo.SelectedIndex == 9)
             {
-                XemID = StringPool.ReadString(71165) + filterText + StringPool.ReadString(71158);
+                filterCondition = StringPool.ReadString(71165) + filterText + StringPool.ReadString(71158);
             }
             else if (secondaryReportTypeCombo.SelectedIndex == 10)
             {
-                XemID = StringPool.ReadString(72486) + filterText + StringPool.ReadString(71158);
+                filterCondition = StringPool.ReadString(72486) + filterText + StringPool.ReadString(71158);
             }
             else if (secondaryReportTypeCombo.SelectedIndex == 11)
             {
-                XemID = StringPool.ReadString(71308) + filterText + StringPool.ReadString(71158);
+                filterCondition = StringPool.ReadString(71308) + filterText + StringPool.ReadString(71158);
             }
             if (customerTextBox.Text == "")
             {
@@ -81,20 +81,20 @@ namespace Quanlybanhang
                         }
                         if (ComboBox5.SelectedIndex == 0)
                         {
-                            sql = StringPool.ReadString(79045) + customerCode + StringPool.ReadString(72746) + string.Format(StringPool.ReadString(2407), dateFilterFromPicker.Value) + StringPool.ReadString(71765) + string.Format(StringPool.ReadString(2407), dateFilterToPicker.Value) + XemID + StringPool.ReadString(71780);
+                            sql = StringPool.ReadString(79045) + customerCode + StringPool.ReadString(72746) + string.Format(StringPool.ReadString(2407), dateFilterFromPicker.Value) + StringPool.ReadString(71765) + string.Format(StringPool.ReadString(2407), dateFilterToPicker.Value) + filterCondition + StringPool.ReadString(71780);
                         }
                         else
                         {
-                            sql = StringPool.ReadString(79045) + customerCode + StringPool.ReadString(72746) + string.Format(StringPool.ReadString(2407), dateFilterFromPicker.Value) + StringPool.ReadString(71765) + string.Format(StringPool.ReadString(2407), dateFilterToPicker.Value) + XemID + StringPool.ReadString(71843);
+                            sql = StringPool.ReadString(79045) + customerCode + StringPool.ReadString(72746) + string.Format(StringPool.ReadString(2407), dateFilterFromPicker.Value) + StringPool.ReadString(71765) + string.Format(StringPool.ReadString(2407), dateFilterToPicker.Value) + filterCondition + StringPool.ReadString(71843);
                         }
                     }
                     else if (ComboBox5.SelectedIndex == 0)
                     {
-                        sql = StringPool.ReadString(79045) + customerCode + XemID + StringPool.ReadString(71780);
+                        sql = StringPool.ReadString(79045) + customerCode + filterCondition + StringPool.ReadString(71780);
                     }
                     else
                     {
-                        sql = StringPool.ReadString(79045) + customerCode + XemID + StringPool.ReadString(71843);
+                        sql = StringPool.ReadString(79045) + customerCode + filterCondition + StringPool.ReadString(71843);
                     }
                 }
                 else
