@@ -6,8 +6,8 @@ namespace Quanlybanhang
 {
     public partial class Form1
     {
-        private double ArryPrice1;
-        private string ArryPrice2 = "";
+        private double importLineAmount;
+        private string importLineAmountText = "";
         private DataTable CodeTable = new DataTable { Columns = { "Ma", "Ten", "DienThoai", "DiaChi", "c4" } };
         private string ConvertInt = "";
         private int CurrentCustomerType;

@@ -188,11 +188,11 @@ namespace Quanlybanhang
 
                             try
                             {
-                                ArryPrice1 = Convert.ToDouble(currentValue) * Convert.ToInt64(amountText);
+                                importLineAmount = Convert.ToDouble(currentValue) * Convert.ToInt64(amountText);
                             }
                             catch
                             {
-                                ArryPrice1 = 0.0d;
+                                importLineAmount = 0.0d;
                             }
 
                             try
@@ -213,7 +213,7 @@ namespace Quanlybanhang
 
                             try
                             {
-                                ArryPrice2 = FormatAmount(ArryPrice1.ToString());
+                                importLineAmountText = FormatAmount(importLineAmount.ToString());
                             }
                             catch
                             {
@@ -221,11 +221,11 @@ namespace Quanlybanhang
 
                             if (status == StringPool.ReadString(71907))
                             {
-                                ImportDetailGrid.Rows.Add("", null, "", "", "", itemName, itemUnit, StringPool.ReadString(1768) + currentValue, amountText, StringPool.ReadString(1768) + ArryPrice2, existingAmountText, "", "", documentKey, status, owner, "", ConvertInt);
+                                ImportDetailGrid.Rows.Add("", null, "", "", "", itemName, itemUnit, StringPool.ReadString(1768) + currentValue, amountText, StringPool.ReadString(1768) + importLineAmountText, existingAmountText, "", "", documentKey, status, owner, "", ConvertInt);
                             }
                             else
                             {
-                                ImportDetailGrid.Rows.Add("", null, "", "", "", itemName, itemUnit, currentValue, amountText, ArryPrice2, existingAmountText, "", "", documentKey, status, owner, "", ConvertInt);
+                                ImportDetailGrid.Rows.Add("", null, "", "", "", itemName, itemUnit, currentValue, amountText, importLineAmountText, existingAmountText, "", "", documentKey, status, owner, "", ConvertInt);
                             }
 
                             splitCount = splitCount + 1;
