@@ -31,7 +31,7 @@ namespace Quanlybanhang
         private Label label16;
         private ComboBox cbxChooseType;
 
-		private OleDbDataAccessBase hm = new OleDbDataAccessBase();
+		private OleDbDataAccessBase dataAccess = new OleDbDataAccessBase();
         public const int WM_NCLBUTTONDOWN = 161;
         public const int HT_CAPTION = 2;
         [DllImport("user32.dll", EntryPoint = "ReleaseCapture")]
@@ -75,10 +75,10 @@ namespace Quanlybanhang
 			dgvKhachHang.Columns[0].FillWeight = 30f;
 			dgvKhachHang.Columns[1].FillWeight = 120f;
 
-			hm.OpenConnection();
+			dataAccess.OpenConnection();
 			this.LoadCustomers();
 
-			hm.CloseConnection();
+			dataAccess.CloseConnection();
 			if (this.int_function != 1)
 			{
 				this.Text = this.Text + " " + this.str_ndh;
@@ -145,7 +145,7 @@ namespace Quanlybanhang
 			this.ckh_dt.Clear();
 			try
 			{
-				this.dt = this.hm.QueryTable("select Ma,Ten,DiaChi,DienThoai,LoaiKhach from KhachHang");
+				this.dt = this.dataAccess.QueryTable("select Ma,Ten,DiaChi,DienThoai,LoaiKhach from KhachHang");
 				int index = 0;
 				while (index < this.dt.Rows.Count)
 				{
@@ -290,10 +290,10 @@ namespace Quanlybanhang
 
 		private void SaveCustomerChange()
 		{
-			this.hm.OpenConnection();
+			this.dataAccess.OpenConnection();
 			try
 			{
-			this.dt = this.hm.QueryTable("SELECT MaKH, ThoiGian, HangHoa, TongTien, DaTra, GhiChu FROM BangHoaDon WHERE Ma='" + SqlText(this.str_ndh) + "'");
+			this.dt = this.dataAccess.QueryTable("SELECT MaKH, ThoiGian, HangHoa, TongTien, DaTra, GhiChu FROM BangHoaDon WHERE Ma='" + SqlText(this.str_ndh) + "'");
 			string value = string.Format("{0:dd/MM/yyyy HH:mm:ss}", Convert.ToDateTime(this.dt.Rows[0][1].ToString()));
 			string text = this.dt.Rows[0][0].ToString();
 			string detail = this.dt.Rows[0][2].ToString();
@@ -304,7 +304,7 @@ namespace Quanlybanhang
 			{
 				debt = "0";
 			}
-			this.dt = this.hm.QueryTable("SELECT Ten FROM KhachHang WHERE Ma='" + SqlText(text) + "'");
+			this.dt = this.dataAccess.QueryTable("SELECT Ten FROM KhachHang WHERE Ma='" + SqlText(text) + "'");
 			string customerName = this.dt.Rows.Count > 0 ? this.dt.Rows[0][0].ToString() : "";
 			string[] fields = new string[17];
 			fields[0] = this.str_ndh;
@@ -345,7 +345,7 @@ namespace Quanlybanhang
 			}
 			string str_message = this.str_ndh + Form1.static_str_user + string.Format(" {0:dd/MM/yyyy HH:mm:ss}", DateTime.Now);
 
-			OleDbDataAccessBase da = this.hm;
+			OleDbDataAccessBase da = this.dataAccess;
 			string[] array2 = new string[17];
 			array2[0] = "INSERT INTO NhatKyBanHang VALUES ('";
 			array2[1] = SqlText(str_message);
@@ -365,7 +365,7 @@ namespace Quanlybanhang
 			array2[15] = SqlText(this.RemoveDiacritics(str_chitiethangban).ToLower());
 			array2[16] = "','2')";
 			da.ExecuteUpdateRepairOnly(string.Concat(array2));
-			OleDbDataAccessBase orderAccess = this.hm;
+			OleDbDataAccessBase orderAccess = this.dataAccess;
 			string[] array3 = new string[5];
 			array3[0] = "UPDATE BangHoaDon SET MaKH='";
 			array3[1] = SqlText(this.str_makh);
@@ -376,7 +376,7 @@ namespace Quanlybanhang
 			}
 			finally
 			{
-				this.hm.CloseConnection();
+				this.dataAccess.CloseConnection();
 			}
 			Form1.bool_refresh = true;
 		}

@@ -52,7 +52,7 @@ namespace Quanlybanhang
         private TextBox textBox437;
         private Label label5;
 
-        OleDbDataAccessBase cls = new OleDbDataAccessBase();
+        OleDbDataAccessBase dataAccess = new OleDbDataAccessBase();
         DataTable dt_ban;
         int so_hd;
         double thanhtien;
@@ -775,13 +775,13 @@ namespace Quanlybanhang
                                 break;
                         }
 
-                        dt_ban = cls.QueryTable("select * from BangHoaDon where Ma='" + str_madon + "'");
+                        dt_ban = dataAccess.QueryTable("select * from BangHoaDon where Ma='" + str_madon + "'");
                         str_noidung = "select Ten,DiaChi,DienThoai from KhachHang where Ma=" + dt_ban.Rows[0][6].ToString();
                         break;
 
                     case 1:
 
-                        dt_ban = cls.QueryTable("select * from BangHoaDon_NhapHang where Ma='" + str_madon + "'");
+                        dt_ban = dataAccess.QueryTable("select * from BangHoaDon_NhapHang where Ma='" + str_madon + "'");
                         str_noidung = "select Ten,DiaChi,DienThoai from KhachHang_NhapHang where Ma=" + dt_ban.Rows[0][6].ToString();
                         break;
 
@@ -789,7 +789,7 @@ namespace Quanlybanhang
 
                 DataTable dt_s = new DataTable();
 
-                dt_s = cls.QueryTable(str_noidung);
+                dt_s = dataAccess.QueryTable(str_noidung);
                 textBox1.Text = dt_s.Rows[0][0].ToString();
                 textBox2.Text = dt_s.Rows[0][2].ToString();
                 textBox441.Text = string.Format("{0:dd/MM/yyyy}", Convert.ToDateTime(dt_ban.Rows[0][7].ToString()));
@@ -845,7 +845,7 @@ namespace Quanlybanhang
                 switch (so_hd == 0)
                 {
                     case true:
-                        dt_ban = cls.QueryTable("select HangHoa from BangHoaDon where ThanhToan='" + str_madon + "' and Loai='5'");
+                        dt_ban = dataAccess.QueryTable("select HangHoa from BangHoaDon where ThanhToan='" + str_madon + "' and Loai='5'");
                         break;
 
                 }
@@ -853,7 +853,7 @@ namespace Quanlybanhang
                 switch (so_hd == 1)
                 {
                     case true:
-                        dt_ban = cls.QueryTable("select HangHoa from BangHoaDon_NhapHang where ThanhToan='" + str_madon + "' and Loai='5'");
+                        dt_ban = dataAccess.QueryTable("select HangHoa from BangHoaDon_NhapHang where ThanhToan='" + str_madon + "' and Loai='5'");
                         break;
 
                 }
@@ -969,11 +969,11 @@ namespace Quanlybanhang
             dataGridView7.Columns[0].FillWeight = 200;
             dataGridView7.Columns[2].FillWeight = 50;
 
-            bool connected = cls.OpenConnection();
+            bool connected = dataAccess.OpenConnection();
 
             LoadInvoice();
 
-            cls.CloseConnection();
+            dataAccess.CloseConnection();
 
             try
             {
@@ -1489,7 +1489,7 @@ namespace Quanlybanhang
             try
             {
                 str_code = "select MAX(STT) from (select STT from BangHoaDon where Loai='5' union all select STT from BangHoaDon_NhapHang where Loai='5')";
-                dt_ban = cls.QueryTable(str_code);
+                dt_ban = dataAccess.QueryTable(str_code);
 
                 switch (dt_ban.Rows.Count > 0)
                 {
@@ -1527,7 +1527,7 @@ namespace Quanlybanhang
             string code = "";
             double lu_ca = 0;
 
-            bool connected = cls.OpenConnection();
+            bool connected = dataAccess.OpenConnection();
 
             try
             {
@@ -1565,20 +1565,20 @@ namespace Quanlybanhang
 
                 }
 
-                dt_ban = cls.QueryTable((so_hd == 0 ? StringPool.ReadString(146623) : StringPool.ReadString(146761)) + str_madon + StringPool.ReadString(1627));
+                dt_ban = dataAccess.QueryTable((so_hd == 0 ? StringPool.ReadString(146623) : StringPool.ReadString(146761)) + str_madon + StringPool.ReadString(1627));
                 if (dt_ban.Rows[0][0].ToString() != dt_ban.Rows[0][1].ToString() && Convert.ToDouble(dt_ban.Rows[0][0].ToString()) - Convert.ToDouble(dt_ban.Rows[0][1].ToString()) < Convert.ToDouble(textBox437.Text.Replace(",", "")))
                 {
-                    cls.CloseConnection();
+                    dataAccess.CloseConnection();
                     ShowMessage("Sai số lượng trả !", "Vui lòng kiểm tra lại ", "", "", "", "", "CẢNH BÁO", 450, 147, false);
                     return;
                 }
 
-                bool kt = cls.ExecuteUpdateRepairOnly(str_noidung);
+                bool kt = dataAccess.ExecuteUpdateRepairOnly(str_noidung);
 
                 switch (kt == false)
                 {
                     case true:
-                        cls.CloseConnection();
+                        dataAccess.CloseConnection();
                         bool kt1 = ShowMessage("Thanh toán thất bại ! Vui lòng kiểm tra lỗi.", "", "", "", "", "", "Không có hóa đơn", 400, 147, false);
                         return;
                     default:
@@ -1601,7 +1601,7 @@ namespace Quanlybanhang
                             break;
                     }
 
-                    bool ak = cls.ExecuteUpdateRepairOnly(str_noidung);
+                    bool ak = dataAccess.ExecuteUpdateRepairOnly(str_noidung);
 
 
                 }
@@ -1609,10 +1609,10 @@ namespace Quanlybanhang
                 switch (so_hd == 0)
                 {
                     case true:
-                        dt_ban = cls.QueryTable(StringPool.ReadString(146623) + str_madon + StringPool.ReadString(1627));
+                        dt_ban = dataAccess.QueryTable(StringPool.ReadString(146623) + str_madon + StringPool.ReadString(1627));
                         break;
                     default:
-                        dt_ban = cls.QueryTable(StringPool.ReadString(146761) + str_madon + StringPool.ReadString(1627));
+                        dt_ban = dataAccess.QueryTable(StringPool.ReadString(146761) + str_madon + StringPool.ReadString(1627));
                         break;
                 }
 
@@ -1639,13 +1639,13 @@ namespace Quanlybanhang
                                         break;
                                 }
 
-                                bool kt3 = cls.ExecuteUpdateRepairOnly(str_noidung);
+                                bool kt3 = dataAccess.ExecuteUpdateRepairOnly(str_noidung);
 
 
                                 switch (kt3 == false)
                                 {
                                     case true:
-                                        cls.CloseConnection();
+                                        dataAccess.CloseConnection();
                                         bool kt1 = ShowMessage("Thanh toán thất bại ! Vui lòng kiểm tra lỗi.", "", "", "", "", "", "Không có hóa đơn", 400, 147, false);
                                         return;
                                     default:
@@ -1674,7 +1674,7 @@ namespace Quanlybanhang
                                         break;
                                 }
 
-                                bool kt2 = cls.ExecuteUpdateRepairOnly(str_noidung);
+                                bool kt2 = dataAccess.ExecuteUpdateRepairOnly(str_noidung);
 
                                 break;
                             default:
@@ -1687,12 +1687,12 @@ namespace Quanlybanhang
             }
             catch
             {
-                cls.CloseConnection();
+                dataAccess.CloseConnection();
                 ShowMessage("Thanh toán thất bại ! Vui lòng kiểm tra lỗi.", "", "", "", "", "", "Không có hóa đơn", 400, 147, false);
                 return;
             }
 
-            cls.CloseConnection();
+            dataAccess.CloseConnection();
 
             bool done = ShowMessage("Thanh toán thành công", "", "", "", "", "", "TỚI BẢNG GIÁ", 300, 147, false);
 
@@ -1722,7 +1722,7 @@ namespace Quanlybanhang
             try
             {
 
-                dt_ban = cls.QueryTable(str_code_2);
+                dt_ban = dataAccess.QueryTable(str_code_2);
 
                 switch (dt_ban.Rows.Count > 0)
                 {
