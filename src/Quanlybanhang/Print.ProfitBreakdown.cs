@@ -38,53 +38,53 @@ namespace Quanlybanhang
             catch { }
 
             string TayCheckData = ""; 
-            int TayTongCong = 0;
+            int rowIndex = 0;
 
-            for (TayTongCong = 0; TayTongCong < itemsGrid.Rows.Count; TayTongCong++)
+            for (rowIndex = 0; rowIndex < itemsGrid.Rows.Count; rowIndex++)
             {
                 if (reportKind == StringPool.ReadString(1377) || reportKind == StringPool.ReadString(1870))
                 {
                     reportTable.Rows.Add(
-                        (TayTongCong + 1).ToString(),
+                        (rowIndex + 1).ToString(),
                         "",
                         "",
                         "",
                         "",
-                        itemsGrid.Rows[TayTongCong].Cells[1].Value.ToString(),
-                        FormatNumber(itemsGrid.Rows[TayTongCong].Cells[4].Value.ToString()),
-                        FormatNumber(itemsGrid.Rows[TayTongCong].Cells[3].Value.ToString()),
-                        itemsGrid.Rows[TayTongCong].Cells[2].Value.ToString(),
-                        FormatNumber(itemsGrid.Rows[TayTongCong].Cells[5].Value.ToString()),
+                        itemsGrid.Rows[rowIndex].Cells[1].Value.ToString(),
+                        FormatNumber(itemsGrid.Rows[rowIndex].Cells[4].Value.ToString()),
+                        FormatNumber(itemsGrid.Rows[rowIndex].Cells[3].Value.ToString()),
+                        itemsGrid.Rows[rowIndex].Cells[2].Value.ToString(),
+                        FormatNumber(itemsGrid.Rows[rowIndex].Cells[5].Value.ToString()),
                         "");
                 }
                 else
                 {
-                    if (itemsGrid.Rows[TayTongCong].Cells[3].Value.ToString() != "")
+                    if (itemsGrid.Rows[rowIndex].Cells[3].Value.ToString() != "")
                     {
-                        if (itemsGrid.Rows[TayTongCong].Cells[1].Value.ToString() != StringPool.ReadString(1377))
+                        if (itemsGrid.Rows[rowIndex].Cells[1].Value.ToString() != StringPool.ReadString(1377))
                         {
                             reportViewer.LocalReport.ReportPath = StringPool.ReadString(141012);
                         }
                     }
                     
-                    reportTable.Rows.Add((TayTongCong + 1).ToString(),
+                    reportTable.Rows.Add((rowIndex + 1).ToString(),
                         "",
-                        itemsGrid.Rows[TayTongCong].Cells[3].Value.ToString(),
+                        itemsGrid.Rows[rowIndex].Cells[3].Value.ToString(),
                         "",
                         "",
-                        itemsGrid.Rows[TayTongCong].Cells[1].Value.ToString(),
-                        FormatNumber(itemsGrid.Rows[TayTongCong].Cells[5].Value.ToString()),
-                        FormatNumber(itemsGrid.Rows[TayTongCong].Cells[4].Value.ToString()),
-                        FormatNumber(itemsGrid.Rows[TayTongCong].Cells[2].Value.ToString()),
-                        FormatNumber(itemsGrid.Rows[TayTongCong].Cells[6].Value.ToString()),
+                        itemsGrid.Rows[rowIndex].Cells[1].Value.ToString(),
+                        FormatNumber(itemsGrid.Rows[rowIndex].Cells[5].Value.ToString()),
+                        FormatNumber(itemsGrid.Rows[rowIndex].Cells[4].Value.ToString()),
+                        FormatNumber(itemsGrid.Rows[rowIndex].Cells[2].Value.ToString()),
+                        FormatNumber(itemsGrid.Rows[rowIndex].Cells[6].Value.ToString()),
                         "");
                 }
             }
 
-            while (TayTongCong < 5)
+            while (rowIndex < 5)
             {
-                TayTongCong++;
-                reportTable.Rows.Add(TayTongCong.ToString(), "", "", "", "", "", "", "", "", "");
+                rowIndex++;
+                reportTable.Rows.Add(rowIndex.ToString(), "", "", "", "", "", "", "", "", "");
             }
 
             string TayTienHang = "", TayTienGiamGia = "", TayCongNo = "", TayThanhToan = "";
