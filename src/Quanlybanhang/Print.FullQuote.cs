@@ -191,11 +191,11 @@ namespace Quanlybanhang
 				}
 			}
 			database.CloseConnection();
-			string 性別 = "";
-			string 電話番号 = "";
-			string のナンバー = "";
-			string 住所 = "";
-			string 受付コード = Resources.StringPool.ReadString(1964);
+			string partnerCode = "";
+			string partnerPhone = "";
+			string partnerName = "";
+			string partnerAddress = "";
+			string dateText = Resources.StringPool.ReadString(1964);
 			string[] array3 = new string[6]
 			{
 				Resources.StringPool.ReadString(111094),
@@ -206,8 +206,8 @@ namespace Quanlybanhang
 				null
 			};
 			array3[5] = string.Format(Resources.StringPool.ReadString(111157), DateTime.Now);
-			受付コード = string.Concat(array3);
-			string のPDFの印刷 = "";
+			dateText = string.Concat(array3);
+			string emptyNote = "";
 			if (customerCode != "")
 			{
 				try
@@ -216,21 +216,21 @@ namespace Quanlybanhang
 					itemsTable = database.QueryTable(Resources.StringPool.ReadString(111174) + branchCode + Resources.StringPool.ReadString(1697) + customerCode.Replace("'", "''"));
 					if (itemsTable.Rows.Count > 0)
 					{
-						性別 = customerCode;
-						のナンバー = itemsTable.Rows[0][0].ToString();
-						住所 = itemsTable.Rows[0][2].ToString();
-						電話番号 = itemsTable.Rows[0][1].ToString();
+						partnerCode = customerCode;
+						partnerName = itemsTable.Rows[0][0].ToString();
+						partnerAddress = itemsTable.Rows[0][2].ToString();
+						partnerPhone = itemsTable.Rows[0][1].ToString();
 					}
 				}
 				catch
 				{
 				}
 			}
-			reportParameters[0] = new ReportParameter(Resources.StringPool.ReadString(61538), 性別);
-			reportParameters[1] = new ReportParameter(Resources.StringPool.ReadString(61547), のナンバー);
-			reportParameters[2] = new ReportParameter(Resources.StringPool.ReadString(61558), 住所);
-			reportParameters[3] = new ReportParameter(Resources.StringPool.ReadString(61571), 電話番号);
-			reportParameters[4] = new ReportParameter(Resources.StringPool.ReadString(61590), 受付コード);
+			reportParameters[0] = new ReportParameter(Resources.StringPool.ReadString(61538), partnerCode);
+			reportParameters[1] = new ReportParameter(Resources.StringPool.ReadString(61547), partnerName);
+			reportParameters[2] = new ReportParameter(Resources.StringPool.ReadString(61558), partnerAddress);
+			reportParameters[3] = new ReportParameter(Resources.StringPool.ReadString(61571), partnerPhone);
+			reportParameters[4] = new ReportParameter(Resources.StringPool.ReadString(61590), dateText);
 			reportParameters[5] = new ReportParameter(Resources.StringPool.ReadString(61440), FormatNumber(ot.ToString()));
 			reportParameters[6] = new ReportParameter(Resources.StringPool.ReadString(61611), customerName);
 			reportParameters[7] = new ReportParameter(Resources.StringPool.ReadString(61624), companyAddress);
@@ -244,7 +244,7 @@ namespace Quanlybanhang
 			reportParameters[9] = new ReportParameter(Resources.StringPool.ReadString(61668), text6);
 			reportParameters[10] = new ReportParameter(Resources.StringPool.ReadString(61677), Resources.StringPool.ReadString(139736) + string.Format(Resources.StringPool.ReadString(2228), DateTime.Now) + Resources.StringPool.ReadString(85607));
 			reportParameters[11] = new ReportParameter(Resources.StringPool.ReadString(61700), FormatNumber(rt.ToString()));
-			reportParameters[12] = new ReportParameter(Resources.StringPool.ReadString(61717), のPDFの印刷);
+			reportParameters[12] = new ReportParameter(Resources.StringPool.ReadString(61717), emptyNote);
 			if (customerName == "" && companyAddress == "" && companyPhone == "" && logoFileName == "" && extraNote == "")
 			{
 				reportParameters[13] = new ReportParameter(Resources.StringPool.ReadString(61744), "");
