@@ -39,8 +39,8 @@ namespace Quanlybanhang
 			}
 			long inp = 0L;
 			long ot = 0L;
-			double inp2 = 0.0;
-			double rt = 0.0;
+			double lineAmount = 0.0;
+			double runningTotal = 0.0;
 			string text = "";
 			priceLevel = Resources.StringPool.ReadString(139283);
 			if (Form1.static_int_giamacdinh == 0)
@@ -76,7 +76,7 @@ namespace Quanlybanhang
 				for (int i = 1; i < codeTable.Rows.Count; i++)
 				{
 					inp = 0L;
-					inp2 = 0.0;
+					lineAmount = 0.0;
 					itemsTable = database.QueryTable(Resources.StringPool.ReadString(139355) + text + Resources.StringPool.ReadString(139434) + codeTable.Rows[i][0].ToString().Replace("'", "''") + Resources.StringPool.ReadString(139525) + priceLevel + Resources.StringPool.ReadString(139548));
 					reportTable.Rows.Add(new object[]
 					{
@@ -84,7 +84,7 @@ namespace Quanlybanhang
 						"",
 						codeTable.Rows[i][0].ToString(),
 						FormatNumber(inp.ToString()),
-						FormatNumber(inp2.ToString()),
+						FormatNumber(lineAmount.ToString()),
 						"",
 						"",
 						"",
@@ -94,8 +94,8 @@ namespace Quanlybanhang
 					});
 					for (int j = 0; j < itemsTable.Rows.Count; j++)
 					{
-						inp2 = Convert.ToDouble(itemsTable.Rows[j][2].ToString()) * Convert.ToDouble(itemsTable.Rows[j][3].ToString());
-						rt += inp2;
+						lineAmount = Convert.ToDouble(itemsTable.Rows[j][2].ToString()) * Convert.ToDouble(itemsTable.Rows[j][3].ToString());
+						runningTotal += lineAmount;
 						reportTable.Rows.Add(new object[]
 						{
 							(j + 1).ToString(),
@@ -107,13 +107,13 @@ namespace Quanlybanhang
 							itemsTable.Rows[j][1].ToString(),
 							FormatNumber(itemsTable.Rows[j][2].ToString()),
 							FormatNumber(itemsTable.Rows[j][3].ToString()),
-							FormatNumber(inp2.ToString()),
+							FormatNumber(lineAmount.ToString()),
 							""
 						});
 					}
 				}
 				inp = 0L;
-				inp2 = 0.0;
+				lineAmount = 0.0;
 				itemsTable = database.QueryTable(string.Concat(Resources.StringPool.ReadString(139355), text, Resources.StringPool.ReadString(139557), priceLevel, Resources.StringPool.ReadString(139548)));
 				if (itemsTable.Rows.Count > 0)
 				{
@@ -123,7 +123,7 @@ namespace Quanlybanhang
 						"",
 						Resources.StringPool.ReadString(139717),
 						FormatNumber(inp.ToString()),
-						FormatNumber(inp2.ToString()),
+						FormatNumber(lineAmount.ToString()),
 						"",
 						"",
 						"",
@@ -133,7 +133,7 @@ namespace Quanlybanhang
 					});
 					for (int j = 0; j < itemsTable.Rows.Count; j++)
 					{
-						inp2 = Convert.ToDouble(itemsTable.Rows[j][2].ToString()) * Convert.ToDouble(itemsTable.Rows[j][3].ToString()); rt += inp2; reportTable.Rows.Add(new object[]
+						lineAmount = Convert.ToDouble(itemsTable.Rows[j][2].ToString()) * Convert.ToDouble(itemsTable.Rows[j][3].ToString()); runningTotal += lineAmount; reportTable.Rows.Add(new object[]
 						{
 							(j + 1).ToString(),
 							"",
@@ -144,7 +144,7 @@ namespace Quanlybanhang
 							itemsTable.Rows[j][1].ToString(),
 							FormatNumber(itemsTable.Rows[j][2].ToString()),
 							FormatNumber(itemsTable.Rows[j][3].ToString()),
-							FormatNumber(inp2.ToString()),
+							FormatNumber(lineAmount.ToString()),
 							""
 						});
 					}
@@ -155,7 +155,7 @@ namespace Quanlybanhang
 				for (int j = 0; j < codeTable.Rows.Count; j++)
 				{
 					inp = 0L;
-					inp2 = 0.0;
+					lineAmount = 0.0;
 					itemsTable = database.QueryTable(Resources.StringPool.ReadString(139355) + text + Resources.StringPool.ReadString(139434) + codeTable.Rows[j][0].ToString().Replace("'", "''") + Resources.StringPool.ReadString(139525) + priceLevel + Resources.StringPool.ReadString(139548));
 					reportTable.Rows.Add(new object[]
 					{
@@ -163,7 +163,7 @@ namespace Quanlybanhang
 						"",
 						codeTable.Rows[j][0].ToString(),
 						FormatNumber(inp.ToString()),
-						FormatNumber(inp2.ToString()),
+						FormatNumber(lineAmount.ToString()),
 						"",
 						"",
 						"",
@@ -173,7 +173,7 @@ namespace Quanlybanhang
 					});
 					for (int i = 0; i < itemsTable.Rows.Count; i++)
 					{
-						inp2 = Convert.ToDouble(itemsTable.Rows[i][2].ToString()) * Convert.ToDouble(itemsTable.Rows[i][3].ToString()); rt += inp2; reportTable.Rows.Add(new object[]
+						lineAmount = Convert.ToDouble(itemsTable.Rows[i][2].ToString()) * Convert.ToDouble(itemsTable.Rows[i][3].ToString()); runningTotal += lineAmount; reportTable.Rows.Add(new object[]
 						{
 							(i + 1).ToString(),
 							"",
@@ -184,7 +184,7 @@ namespace Quanlybanhang
 							itemsTable.Rows[i][1].ToString(),
 							FormatNumber(itemsTable.Rows[i][2].ToString()),
 							FormatNumber(itemsTable.Rows[i][3].ToString()),
-							FormatNumber(inp2.ToString()),
+							FormatNumber(lineAmount.ToString()),
 							""
 						});
 					}
@@ -243,7 +243,7 @@ namespace Quanlybanhang
 			reportViewer.LocalReport.EnableExternalImages = true;
 			reportParameters[9] = new ReportParameter(Resources.StringPool.ReadString(61668), text6);
 			reportParameters[10] = new ReportParameter(Resources.StringPool.ReadString(61677), Resources.StringPool.ReadString(139736) + string.Format(Resources.StringPool.ReadString(2228), DateTime.Now) + Resources.StringPool.ReadString(85607));
-			reportParameters[11] = new ReportParameter(Resources.StringPool.ReadString(61700), FormatNumber(rt.ToString()));
+			reportParameters[11] = new ReportParameter(Resources.StringPool.ReadString(61700), FormatNumber(runningTotal.ToString()));
 			reportParameters[12] = new ReportParameter(Resources.StringPool.ReadString(61717), emptyNote);
 			if (customerName == "" && companyAddress == "" && companyPhone == "" && logoFileName == "" && extraNote == "")
 			{
@@ -277,7 +277,7 @@ namespace Quanlybanhang
 			reportParameters[21] = new ReportParameter(Resources.StringPool.ReadString(61950), Resources.StringPool.ReadString(61840));
 			reportParameters[22] = new ReportParameter(Resources.StringPool.ReadString(61985), Resources.StringPool.ReadString(61812));
 			reportParameters[23] = new ReportParameter(Resources.StringPool.ReadString(62022), approvedBy);
-			reportParameters[24] = new ReportParameter(Resources.StringPool.ReadString(62035), database.NumberToWords(rt.ToString()));
+			reportParameters[24] = new ReportParameter(Resources.StringPool.ReadString(62035), database.NumberToWords(runningTotal.ToString()));
 			reportParameters[25] = new ReportParameter(Resources.StringPool.ReadString(62058), reportName);
 			reportViewer.LocalReport.SetParameters(reportParameters);
 			reportViewer.ProcessingMode = ProcessingMode.Local;
