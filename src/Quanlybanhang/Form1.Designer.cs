@@ -5694,7 +5694,7 @@ namespace Quanlybanhang
             this.checkb_usepass.Name = "checkb_usepass";
             this.checkb_usepass.Text = "Dùng tài khoản cũ";
             this.checkb_usepass.SetBounds(6, 6, 145, 22);
-            this.checkb_usepass.CheckedChanged += new EventHandler(this.ToggleFirstFilterControls);
+            this.checkb_usepass.CheckedChanged += new EventHandler(this.ToggleOldAccountInputs);
             this.txt_userold.Name = "txt_userold";
             this.txt_userold.SetBounds(157, 6, 120, 22);
             this.txt_userold.Enabled = false;
@@ -5705,7 +5705,7 @@ namespace Quanlybanhang
             this.checkb_notpassword.Name = "checkb_notpassword";
             this.checkb_notpassword.Text = "Đổi mật khẩu";
             this.checkb_notpassword.SetBounds(409, 6, 110, 22);
-            this.checkb_notpassword.CheckedChanged += new EventHandler(this.ToggleThirdFilterControls);
+            this.checkb_notpassword.CheckedChanged += new EventHandler(this.TogglePasswordInputs);
             this.txt_himself.Name = "txt_himself";
             this.txt_himself.SetBounds(525, 6, 120, 22);
             this.txt_himself.Enabled = false;

@@ -170,7 +170,7 @@ namespace Quanlybanhang
 
         }
 
-        private void ToggleFirstFilterControls(object sender, EventArgs e)
+        private void ToggleOldAccountInputs(object sender, EventArgs e)
         {
             if (checkb_usepass.Checked)
             {
@@ -199,7 +199,7 @@ namespace Quanlybanhang
             }
         }
 
-        private void ToggleThirdFilterControls(object sender, EventArgs e)
+        private void TogglePasswordInputs(object sender, EventArgs e)
         {
             if (checkb_notpassword.Checked)
             {
