@@ -65,7 +65,7 @@ namespace Quanlybanhang
             this.btnTopPrintNames = new Button();
             this.lb_TenTruyCap = new Label();
             this.lblWorkDate = new Label();
-            this.picphantroi = new PictureBox();
+            this.picWorkDate = new PictureBox();
             this.workDatePicker = new DateTimePicker();
             this.labelSalesMainActive = new Label();
             this.labelSalesMain = new Label();
@@ -1539,10 +1539,10 @@ namespace Quanlybanhang
             this.lblWorkDate.TextAlign = ContentAlignment.MiddleRight;
             this.lblWorkDate.Visible = false;
             this.lblWorkDate.Click += new EventHandler(this.ShowWorkDateSettings);
-            this.picphantroi.Name = "picphantroi";
-            this.picphantroi.SetBounds(6, 58, 24, 24);
-            this.picphantroi.SizeMode = PictureBoxSizeMode.Zoom;
-            this.picphantroi.Click += new EventHandler(this.ShowWorkDateSettings);
+            this.picWorkDate.Name = "picWorkDate";
+            this.picWorkDate.SetBounds(6, 58, 24, 24);
+            this.picWorkDate.SizeMode = PictureBoxSizeMode.Zoom;
+            this.picWorkDate.Click += new EventHandler(this.ShowWorkDateSettings);
             this.workDatePicker.Name = "workDatePicker";
             this.workDatePicker.SetBounds(36, 58, 120, 22);
             this.workDatePicker.Visible = false;
@@ -7338,7 +7338,7 @@ namespace Quanlybanhang
             this.staffListReloadItem.Click += new EventHandler(this.RefreshFifthList);
             this.Panel_Limit.Controls.Add(this.lb_TenTruyCap);
             this.Panel_Limit.Controls.Add(this.lblWorkDate);
-            this.Panel_Limit.Controls.Add(this.picphantroi);
+            this.Panel_Limit.Controls.Add(this.picWorkDate);
             this.Panel_Limit.Controls.Add(this.workDatePicker);
             this.panelTopMenu.Controls.Add(this.lblSalesTab);
             this.panelTopMenu.Controls.Add(this.lblSalesTabInactive);
@@ -8749,7 +8749,7 @@ namespace Quanlybanhang
         private Button btnTopPrintNames;
         private Label lb_TenTruyCap;
         private Label lblWorkDate;
-        private PictureBox picphantroi;
+        private PictureBox picWorkDate;
         private DateTimePicker workDatePicker;
         private Label labelSalesMainActive;
         private Label labelSalesMain;

@@ -103,13 +103,13 @@ namespace Quanlybanhang
                 {
                     lblWorkDate.Text = "Ngày hiện hành: " + string.Format("{0:dd/MM/yyyy}", Convert.ToDateTime(str_NgayLamViec));
                     lblWorkDate.Show();
-                    picphantroi.Hide();
+                    picWorkDate.Hide();
                 }
                 else
                 {
                     lblWorkDate.Text = "";
                     lblWorkDate.Hide();
-                    picphantroi.Show();
+                    picWorkDate.Show();
                 }
             }
         }

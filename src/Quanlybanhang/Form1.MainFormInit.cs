@@ -66,7 +66,7 @@ namespace Quanlybanhang
             {
                 lblWorkDate.Text = "Ngày hiện hành: " + string.Format("{0:dd/MM/yyyy}", Convert.ToDateTime(str_NgayLamViec));
                 lblWorkDate.Show();
-                picphantroi.Hide();
+                picWorkDate.Hide();
             }
             lb_TenTruyCap.Text = static_str_ten_user;
             ApplyLayout();

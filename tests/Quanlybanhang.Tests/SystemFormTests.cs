@@ -152,7 +152,7 @@ namespace Quanlybanhang.Tests
                     TestData.Find<DateTimePicker>(form, "dtpNgayLamViec").Value = new DateTime(2024, 3, 15, 9, 30, 0);
                     TestData.Find<Button>(form, "btnLuu").PerformClick();
                 });
-                TestData.Click(TestData.Find<PictureBox>(main, "picphantroi"));
+                TestData.Click(TestData.Find<PictureBox>(main, "picWorkDate"));
 
                 Assert.Equal("Ngày hiện hành: 15/03/2024", TestData.Find<Label>(main, "lblWorkDate").Text);
                 DataTable saved = new Resources.OleDbDataAccessBase().ExecuteQuery("SELECT bool_ChinhSuaNgayLamViec, str_NgayLamViec FROM CauHinh");
@@ -434,7 +434,7 @@ namespace Quanlybanhang.Tests
                 TestData.Find<Button>(main, "btnTopRestore").PerformClick();
                 TestData.Find<Button>(main, "pb_NhanVienBanHang").PerformClick();
                 TestData.Find<Button>(main, "btnTopDataServer").PerformClick();
-                TestData.Click(TestData.Find<PictureBox>(main, "picphantroi"));
+                TestData.Click(TestData.Find<PictureBox>(main, "picWorkDate"));
                 ThongTinCongTy company = new ThongTinCongTy();
                 company.Show();
                 TestData.Find<TextBox>(company, "textBox_Ten_Cong_Ty").Text = "Công ty khác";
