@@ -55,8 +55,8 @@ namespace Quanlybanhang
             DataGridViewRowCollection rowsbanhang = categoryGrid.Rows;
             int index = rowsbanhang.Add(new object[] { "[ Tất cả ]" });
 
-            Grid_Widget_Report_Procedures_Group.Items.Clear();
-            int index_cb_BanHang = Grid_Widget_Report_Procedures_Group.Items.Add("[ Tất cả ]");
+            groupFilterComboBox.Items.Clear();
+            int index_cb_BanHang = groupFilterComboBox.Items.Add("[ Tất cả ]");
           
             try
             {
@@ -64,7 +64,7 @@ namespace Quanlybanhang
                 for (rowIndex = 0; rowIndex < resultTable.Rows.Count; rowIndex++)
                 {
                     rowsbanhang.Add(new object[] { resultTable.Rows[rowIndex][0].ToString() });
-                    int cb_index = Grid_Widget_Report_Procedures_Group.Items.Add(resultTable.Rows[rowIndex][0].ToString());
+                    int cb_index = groupFilterComboBox.Items.Add(resultTable.Rows[rowIndex][0].ToString());
                 }
             }
             catch
@@ -83,7 +83,7 @@ namespace Quanlybanhang
 
             }
 
-            Grid_Widget_Report_Procedures_Group.SelectedIndex = 0;
+            groupFilterComboBox.SelectedIndex = 0;
         }
 
         //==========================================================

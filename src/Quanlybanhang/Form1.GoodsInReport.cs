@@ -34,15 +34,15 @@ namespace Quanlybanhang
 			} else if (comboBox03.SelectedIndex == 6) {
 				filterCondition = Resources.StringPool.ReadString(71074);
 			} else if (comboBox03.SelectedIndex == 8) {
-				filterCondition = Resources.StringPool.ReadString(71111) + EscapeSqlText(Txt_Widget_Report_Procedures_Content.Text) + Resources.StringPool.ReadString(71158);
+				filterCondition = Resources.StringPool.ReadString(71111) + EscapeSqlText(importFilterTextBox.Text) + Resources.StringPool.ReadString(71158);
 			} else if (comboBox03.SelectedIndex == 9) {
-				filterCondition = Resources.StringPool.ReadString(71165) + EscapeSqlText(Txt_Widget_Report_Procedures_Content.Text) + Resources.StringPool.ReadString(71158);
+				filterCondition = Resources.StringPool.ReadString(71165) + EscapeSqlText(importFilterTextBox.Text) + Resources.StringPool.ReadString(71158);
 			} else if (comboBox03.SelectedIndex == 10) {
-				filterCondition = Resources.StringPool.ReadString(71216) + EscapeSqlText(Txt_Widget_Report_Procedures_Content.Text) + Resources.StringPool.ReadString(71158);
+				filterCondition = Resources.StringPool.ReadString(71216) + EscapeSqlText(importFilterTextBox.Text) + Resources.StringPool.ReadString(71158);
 			} else if (comboBox03.SelectedIndex == 11) {
-				filterCondition = Resources.StringPool.ReadString(71257) + EscapeSqlText(RemoveVietnameseDiacritics(Txt_Widget_Report_Procedures_Content.Text)) + Resources.StringPool.ReadString(71158);
+				filterCondition = Resources.StringPool.ReadString(71257) + EscapeSqlText(RemoveVietnameseDiacritics(importFilterTextBox.Text)) + Resources.StringPool.ReadString(71158);
 			} else if (comboBox03.SelectedIndex == 12) {
-				filterCondition = Resources.StringPool.ReadString(71308) + EscapeSqlText(Txt_Widget_Report_Procedures_Content.Text) + Resources.StringPool.ReadString(71158);
+				filterCondition = Resources.StringPool.ReadString(71308) + EscapeSqlText(importFilterTextBox.Text) + Resources.StringPool.ReadString(71158);
 			}
 			string myquery = "";
 			printFromPicker.Value = new DateTime(printFromPicker.Value.Year, printFromPicker.Value.Month, printFromPicker.Value.Day, 0, 0, 0);
@@ -59,10 +59,10 @@ namespace Quanlybanhang
 			}
 			this.Cursor = Cursors.WaitCursor;
 			statusText = "";
-			if (Grid_Widget_Report_Procedures_Group.SelectedIndex != 0) {
-				statusText = Resources.StringPool.ReadString(71434) + EscapeSqlText(Grid_Widget_Report_Procedures_Group.Text) + Resources.StringPool.ReadString(1627);
+			if (groupFilterComboBox.SelectedIndex != 0) {
+				statusText = Resources.StringPool.ReadString(71434) + EscapeSqlText(groupFilterComboBox.Text) + Resources.StringPool.ReadString(1627);
 			}
-			if (Cmb_Widget_Report_Procedures_Type.SelectedIndex == 0) {
+			if (sortOrderComboBox.SelectedIndex == 0) {
 				myquery = Resources.StringPool.ReadString(72076) +
 					string.Format(Resources.StringPool.ReadString(2407), printFromPicker.Value) +
 					Resources.StringPool.ReadString(71765) +

@@ -11,7 +11,7 @@ namespace Quanlybanhang
 		{
 			bool requiresRebuild = false;
 			string customerFilter = "";
-			string searchText = Txt_Widget_Report_Procedures_Content.Text.Replace("'", "''");
+			string searchText = importFilterTextBox.Text.Replace("'", "''");
 			switch (comboBox07.SelectedIndex)
 			{
 			case 0:
@@ -48,15 +48,15 @@ namespace Quanlybanhang
 			}
 			Cursor = Cursors.WaitCursor;
 			statusText = "";
-			if (Grid_Widget_Report_Procedures_Group.SelectedIndex != 0)
+			if (groupFilterComboBox.SelectedIndex != 0)
 			{
-				statusText = Resources.StringPool.ReadString(71434) + Grid_Widget_Report_Procedures_Group.Text.Replace("'", "''") + Resources.StringPool.ReadString(1627);
+				statusText = Resources.StringPool.ReadString(71434) + groupFilterComboBox.Text.Replace("'", "''") + Resources.StringPool.ReadString(1627);
 			}
 			long totalRemaining = 0L;
 			long paidAmount = 0L;
 			long totalSales = 0L;
 			string cmdText;
-			if (Cmb_Widget_Report_Procedures_Type.SelectedIndex == 0)
+			if (sortOrderComboBox.SelectedIndex == 0)
 			{
 				string[] queryParts = new string[8]
 				{

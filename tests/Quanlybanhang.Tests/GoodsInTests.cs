@@ -332,7 +332,7 @@ namespace Quanlybanhang.Tests
                 Assert.Contains("\tBút bi\tCây\t7\t3,000\t21,000\t\n", page);
                 Assert.Contains("\tCòn nợ:\t15,000\t", page);
                 filter.SelectedIndex = 11;
-                TestData.Find<TextBox>(main, "Txt_Widget_Report_Procedures_Content").Text = "Thiên Long";
+                TestData.Find<TextBox>(main, "importFilterTextBox").Text = "Thiên Long";
                 view.PerformClick();
                 Assert.Equal(new[] { "NH-A" }, shown());
             }
