@@ -17,7 +17,7 @@ namespace Quanlybanhang
         private bool IsOrderSaved;
         private bool IsProductSelected;
         private bool ItemExists;
-        private long LaiTungMatHang;
+        private long remainingDebt;
         private DataTable NameTable = new DataTable { Columns = { "Ma", "TimKiem", "Nhom", "BaoHanh" } };
         private DataTable ProductTable = new DataTable { Columns = { "Ma", "Ten", "TenKhongDau", "DienThoai", "DiaChi", "LoaiKhach", "Nhom", "c7", "c8", "c9", "c10", "c11", "c12", "c13", "TimKiem" } };
         private string StaffCode = "";

@@ -130,8 +130,8 @@ namespace Quanlybanhang
                     TenHang = row[1].ToString();
                     TongTienHangSauKM = 0L;
                     TongTienHangSauKM = Convert.ToInt64(row[5].ToString());
-                    LaiTungMatHang = Convert.ToInt64(row[1].ToString()) - Convert.ToInt64(row[5].ToString());
-                    ConvertInt = LaiTungMatHang.ToString();
+                    remainingDebt = Convert.ToInt64(row[1].ToString()) - Convert.ToInt64(row[5].ToString());
+                    ConvertInt = remainingDebt.ToString();
                     TongTienHang = TongTienHang + Convert.ToInt64(ConvertInt);
                     try
                     {
