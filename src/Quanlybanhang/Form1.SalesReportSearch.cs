@@ -11,7 +11,7 @@ namespace Quanlybanhang
     {
         private void RunReportQuery()
         {
-            bool timkiemTaikhoansaothu = false;
+            bool hasAdjustment = false;
             string dk_TK = "";
             if (comboBox06.SelectedIndex == 0)
             {
@@ -100,7 +100,7 @@ namespace Quanlybanhang
                     string loaiGD = dong[11].ToString();
                     if (loaiGD == StringPool.ReadString(63473))
                     {
-                        timkiemTaikhoansaothu = true;
+                        hasAdjustment = true;
                     }
                     else if (loaiGD != StringPool.ReadString(71904))
                     {
@@ -115,7 +115,7 @@ namespace Quanlybanhang
                     }
                     else
                     {
-                        timkiemTaikhoansaothu = true;
+                        hasAdjustment = true;
                     }
 
                     SoDu_SD = 0;
@@ -490,7 +490,7 @@ namespace Quanlybanhang
                 codeTextBox2.Text = FormatAmount(TongThu.ToString());
                 nameTextBox.Text = FormatAmount(TongChi.ToString());
 
-                if (timkiemTaikhoansaothu)
+                if (hasAdjustment)
                 {
                     BuildReport2();
                 }
