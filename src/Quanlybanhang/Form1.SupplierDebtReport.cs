@@ -10,7 +10,7 @@ namespace Quanlybanhang
     {
         private void LoadReportData()
         {
-            long TongTienHangSauKM = 0L;
+            long paidAmount = 0L;
             string filterCondition = "";
             string filterText = secondarySearchBox.Text.Replace("'", "''");
             if (secondaryReportTypeCombo.SelectedIndex == 2)
@@ -128,8 +128,8 @@ namespace Quanlybanhang
                     pendingCode = row[13].ToString();
                     documentKey = row[0].ToString();
                     TenHang = row[1].ToString();
-                    TongTienHangSauKM = 0L;
-                    TongTienHangSauKM = Convert.ToInt64(row[5].ToString());
+                    paidAmount = 0L;
+                    paidAmount = Convert.ToInt64(row[5].ToString());
                     remainingDebt = Convert.ToInt64(row[1].ToString()) - Convert.ToInt64(row[5].ToString());
                     ConvertInt = remainingDebt.ToString();
                     TongTienHang = TongTienHang + Convert.ToInt64(ConvertInt);
@@ -309,7 +309,7 @@ namespace Quanlybanhang
 
                         if (ConvertInt != "" && ConvertInt != TenHang)
                         {
-                            ImportDetailGrid.Rows.Add("", null, "", "", "", "", "", "", StringPool.ReadString(71972), FormatAmount(TongTienHangSauKM.ToString()), "", "", "", documentKey, status, owner, "", ConvertInt);
+                            ImportDetailGrid.Rows.Add("", null, "", "", "", "", "", "", StringPool.ReadString(71972), FormatAmount(paidAmount.ToString()), "", "", "", documentKey, status, owner, "", ConvertInt);
                             ImportDetailGrid.Rows[ImportDetailGrid.RowCount - 1].DefaultCellStyle.ForeColor = Color.Teal;
                             ImportDetailGrid.Rows.Add("", null, "", "", "", "", "", "", StringPool.ReadString(71957), ConvertInt, "", "", "", documentKey, status, owner, "", ConvertInt);
                             ImportDetailGrid.Rows[ImportDetailGrid.RowCount - 1].DefaultCellStyle.ForeColor = Color.Teal;
@@ -333,7 +333,7 @@ namespace Quanlybanhang
                         ImportDetailGrid.Rows.Add("", null, "", "", "", itemName, "", "", "", TenHang, "", "", "", documentKey, status, owner, "", ConvertInt);
                         if (ConvertInt != "" && ConvertInt != TenHang)
                         {
-                            ImportDetailGrid.Rows.Add("", null, "", "", "", "", "", "", StringPool.ReadString(71972), FormatAmount(TongTienHangSauKM.ToString()), "", "", "", documentKey, status, owner, "", ConvertInt);
+                            ImportDetailGrid.Rows.Add("", null, "", "", "", "", "", "", StringPool.ReadString(71972), FormatAmount(paidAmount.ToString()), "", "", "", documentKey, status, owner, "", ConvertInt);
                             ImportDetailGrid.Rows[ImportDetailGrid.RowCount - 1].DefaultCellStyle.ForeColor = Color.Teal;
                             ImportDetailGrid.Rows.Add("", null, "", "", "", "", "", "", StringPool.ReadString(71957), ConvertInt, "", "", "", documentKey, status, owner, "", ConvertInt);
                             ImportDetailGrid.Rows[ImportDetailGrid.RowCount - 1].DefaultCellStyle.ForeColor = Color.Teal;
@@ -350,7 +350,7 @@ namespace Quanlybanhang
                         {
                             if (ConvertInt != TenHang)
                             {
-                                ImportDetailGrid.Rows.Add("", null, "", "", "", "", "", "", StringPool.ReadString(71972), FormatAmount(TongTienHangSauKM.ToString()), "", "", "", documentKey, status, owner, "", ConvertInt);
+                                ImportDetailGrid.Rows.Add("", null, "", "", "", "", "", "", StringPool.ReadString(71972), FormatAmount(paidAmount.ToString()), "", "", "", documentKey, status, owner, "", ConvertInt);
                                 ImportDetailGrid.Rows[ImportDetailGrid.RowCount - 1].DefaultCellStyle.ForeColor = Color.Teal;
                                 ImportDetailGrid.Rows.Add("", null, "", "", "", "", "", "", StringPool.ReadString(71957), ConvertInt, "", "", "", documentKey, status, owner, "", ConvertInt);
                                 ImportDetailGrid.Rows[ImportDetailGrid.RowCount - 1].DefaultCellStyle.ForeColor = Color.Teal;
