@@ -83,9 +83,9 @@ namespace Quanlybanhang
         private void BuildReport2()
         {
             dataAccess.OpenConnection();
-            string string_Key_ID_GetValue = "";
-            string string_Lib_TienTra_GetValues = "";
-            string string_ThuHo_BanHo_GetValue = "";
+            string documentId = "";
+            string amount = "";
+            string payments = "";
 
             reportTable = new DataTable();
 
@@ -100,92 +100,92 @@ namespace Quanlybanhang
 
                 if ((SalesDetailGrid.Rows[rowIndex].Cells[13].Value.ToString() == Resources.StringPool.ReadString(2031)))
                 {
-                    string_Key_ID_GetValue = SalesDetailGrid.Rows[rowIndex].Cells[4].Value.ToString();
+                    documentId = SalesDetailGrid.Rows[rowIndex].Cells[4].Value.ToString();
                     try
                     {
                         splitParts = SalesDetailGrid.Rows[rowIndex].Cells[12].Value.ToString().Split('#');
 
                         if (SalesDetailGrid.Rows[rowIndex].Cells[15].Value.ToString() == Resources.StringPool.ReadString(63473))
                         {
-                            string_Lib_TienTra_GetValues = splitParts[0].ToString().Replace(",", "").Replace(" đ", "");
-                            if (IsKeyAvailable(string_Key_ID_GetValue) == true)
+                            amount = splitParts[0].ToString().Replace(",", "").Replace(" đ", "");
+                            if (IsKeyAvailable(documentId) == true)
                             {
-                                reportTable.Rows.Add(string_Key_ID_GetValue, string_Lib_TienTra_GetValues, "");
+                                reportTable.Rows.Add(documentId, amount, "");
                             }
                         }
                         else if (SalesDetailGrid.Rows[rowIndex].Cells[15].Value.ToString() == Resources.StringPool.ReadString(71907))
                         {
 
-                            string_Lib_TienTra_GetValues = splitParts[0].ToString().Replace(",", "").Replace(" đ", "");
+                            amount = splitParts[0].ToString().Replace(",", "").Replace(" đ", "");
 
-                            if (IsKeyAvailable(string_Key_ID_GetValue) == true)
+                            if (IsKeyAvailable(documentId) == true)
                             {
-                                reportTable.Rows.Add(string_Key_ID_GetValue, "-" + string_Lib_TienTra_GetValues, "");
+                                reportTable.Rows.Add(documentId, "-" + amount, "");
                             }
                         }
                         else
                         {
-                            sqlQuery = "SELECT ThanhToan, DaTra, HangHoa FROM BangHoaDon WHERE Ma = '" + string_Key_ID_GetValue.Replace("'", "''") + "'";
+                            sqlQuery = "SELECT ThanhToan, DaTra, HangHoa FROM BangHoaDon WHERE Ma = '" + documentId.Replace("'", "''") + "'";
 
                             resultTable = dataAccess.QueryTable(sqlQuery);
                             if (SalesDetailGrid.Rows[rowIndex].Cells[15].Value.ToString() == Resources.StringPool.ReadString(71904))
                             {
-                                string string_Split_PAY = resultTable.Rows[0][2].ToString().Substring(5);
-                                string[] string_Split_Other_PAY = string_Split_PAY.Split(new[] { "---->" }, StringSplitOptions.None);
-                                for (int i = 0; i < string_Split_Other_PAY.Length; i += 5)
+                                string goodsText = resultTable.Rows[0][2].ToString().Substring(5);
+                                string[] goodsParts = goodsText.Split(new[] { "---->" }, StringSplitOptions.None);
+                                for (int i = 0; i < goodsParts.Length; i += 5)
                                 {
                                     try
                                     {
-                                        string_Key_ID_GetValue = string_Split_Other_PAY[1 + i].ToString();
-                                        string_Lib_TienTra_GetValues = string_Split_Other_PAY[2 + i].ToString().Replace(",", "");
+                                        documentId = goodsParts[1 + i].ToString();
+                                        amount = goodsParts[2 + i].ToString().Replace(",", "");
 
                                         if (int_BanHang_BaoCao_CuMoi == 0)
                                         {
 
-                                            if (IsKeyAvailable(string_Key_ID_GetValue) == true)
+                                            if (IsKeyAvailable(documentId) == true)
                                             {
-                                                reportTable.Rows.Add(string_Key_ID_GetValue, string_Lib_TienTra_GetValues, "Paid on Grenerate Bill ");
+                                                reportTable.Rows.Add(documentId, amount, "Paid on Grenerate Bill ");
                                             }
                                         }
                                         else
                                         {
-                                            bool bool_RemoveValues = RemoveKey(string_Key_ID_GetValue);
+                                            bool bool_RemoveValues = RemoveKey(documentId);
                                         }
                                     }
                                     catch
                                     {
                                     }
                                 }
-                                string_Key_ID_GetValue = SalesDetailGrid.Rows[rowIndex].Cells[4].Value.ToString();
+                                documentId = SalesDetailGrid.Rows[rowIndex].Cells[4].Value.ToString();
 
                             }
 
 
 
-                            string_ThuHo_BanHo_GetValue = resultTable.Rows[0][0].ToString();
-                            string_Lib_TienTra_GetValues = resultTable.Rows[0][1].ToString().Replace(" đ", "");
+                            payments = resultTable.Rows[0][0].ToString();
+                            amount = resultTable.Rows[0][1].ToString().Replace(" đ", "");
 
 
-                            if (string_ThuHo_BanHo_GetValue == "")
+                            if (payments == "")
                             {
-                                if (IsKeyAvailable(string_Key_ID_GetValue) == true)
+                                if (IsKeyAvailable(documentId) == true)
                                 {
-                                    reportTable.Rows.Add(string_Key_ID_GetValue, string_Lib_TienTra_GetValues, "");
+                                    reportTable.Rows.Add(documentId, amount, "");
                                 }
                             }
                             else
                             {
-                                string[] string_Split_Guest_PAYD = string_ThuHo_BanHo_GetValue.Split(new[] { "---->" }, StringSplitOptions.None);
-                                for (int i = 0; i < string_Split_Guest_PAYD.Length; i += 5)
+                                string[] paymentParts = payments.Split(new[] { "---->" }, StringSplitOptions.None);
+                                for (int i = 0; i < paymentParts.Length; i += 5)
                                 {
                                     try
                                     {
-                                        string_Key_ID_GetValue = string_Split_Guest_PAYD[4 + i].ToString();
-                                        string_Lib_TienTra_GetValues = string_Split_Guest_PAYD[1 + i].ToString().Replace(",", "");
+                                        documentId = paymentParts[4 + i].ToString();
+                                        amount = paymentParts[1 + i].ToString().Replace(",", "");
 
-                                        if (IsKeyAvailable(string_Key_ID_GetValue) == true)
+                                        if (IsKeyAvailable(documentId) == true)
                                         {
-                                            reportTable.Rows.Add(string_Key_ID_GetValue, string_Lib_TienTra_GetValues, "");
+                                            reportTable.Rows.Add(documentId, amount, "");
                                         }
                                     }
                                     catch
@@ -223,59 +223,59 @@ namespace Quanlybanhang
             dataAccess.CloseConnection();
         }
 
-        private Boolean IsKeyAvailable(String object_KeyValues)
+        private Boolean IsKeyAvailable(String key)
         {
-            int int_RemoveSave_In_Data_Table = 0;
-            while (int_RemoveSave_In_Data_Table < reportTable.Rows.Count)
+            int row = 0;
+            while (row < reportTable.Rows.Count)
             {
-                if ((reportTable.Rows[int_RemoveSave_In_Data_Table][0].ToString() == object_KeyValues))
+                if ((reportTable.Rows[row][0].ToString() == key))
                 {
-                    if (reportTable.Rows[int_RemoveSave_In_Data_Table][2].ToString() == "Paid on Grenerate Bill ")
+                    if (reportTable.Rows[row][2].ToString() == "Paid on Grenerate Bill ")
                     {
-                        reportTable.Rows.RemoveAt(int_RemoveSave_In_Data_Table);
+                        reportTable.Rows.RemoveAt(row);
                     }
                     return false;
                 }
-                int_RemoveSave_In_Data_Table++;
+                row++;
             }
             return true;
         }
 
-        private Boolean RemoveKey(String object_KeyValues)
+        private Boolean RemoveKey(String key)
         {
-            int int_RemoveSave_In_Data_Table = 0;
-            while (int_RemoveSave_In_Data_Table < reportTable.Rows.Count)
+            int row = 0;
+            while (row < reportTable.Rows.Count)
             {
-                if ((reportTable.Rows[int_RemoveSave_In_Data_Table][0].ToString() == object_KeyValues))
+                if ((reportTable.Rows[row][0].ToString() == key))
                 {
-                    reportTable.Rows.RemoveAt(int_RemoveSave_In_Data_Table);
+                    reportTable.Rows.RemoveAt(row);
                     return false;
                 }
-                int_RemoveSave_In_Data_Table++;
+                row++;
             }
             return true;
         }
 
-        private Boolean DeleteKey(String object_KeyValues)
+        private Boolean DeleteKey(String key)
         {
-            int int_RemoveSave_In_Data_Table = 0;
-            while (int_RemoveSave_In_Data_Table < reportTable.Rows.Count)
+            int row = 0;
+            while (row < reportTable.Rows.Count)
             {
-                if ((reportTable.Rows[int_RemoveSave_In_Data_Table][0].ToString() == object_KeyValues))
+                if ((reportTable.Rows[row][0].ToString() == key))
                 {
-                    reportTable.Rows.RemoveAt(int_RemoveSave_In_Data_Table);
+                    reportTable.Rows.RemoveAt(row);
                     return false;
                 }
-                int_RemoveSave_In_Data_Table++;
+                row++;
             }
             return true;
         }
 
         private Int64 ComputeTotal()
         {
-            string string_Key_ID_GetValue = "";
-            string string_Lib_TienTra_GetValues = "";
-            string string_ThuHo_BanHo_GetValue = "";
+            string documentId = "";
+            string amount = "";
+            string payments = "";
 
             reportTable = new DataTable();
 
@@ -291,82 +291,82 @@ namespace Quanlybanhang
             {
                 if ((orderGrid.Rows[rowIndex].Cells[12].Value.ToString() == Resources.StringPool.ReadString(2031)))
                 {
-                    string_Key_ID_GetValue = orderGrid.Rows[rowIndex].Cells[4].Value.ToString();
+                    documentId = orderGrid.Rows[rowIndex].Cells[4].Value.ToString();
                     try
                     {
                         if (orderGrid.Rows[rowIndex].Cells[14].Value.ToString() == Resources.StringPool.ReadString(63473))
                         {
                             splitParts = orderGrid.Rows[rowIndex].Cells[11].Value.ToString().Split('#');
-                            string_Lib_TienTra_GetValues = splitParts[0].ToString().ToString().Replace(",", "");
-                            if (IsKeyAvailable(string_Key_ID_GetValue) == true)
+                            amount = splitParts[0].ToString().ToString().Replace(",", "");
+                            if (IsKeyAvailable(documentId) == true)
                             {
-                                reportTable.Rows.Add(string_Key_ID_GetValue, string_Lib_TienTra_GetValues, "");
+                                reportTable.Rows.Add(documentId, amount, "");
                             }
                         }
                         else if (orderGrid.Rows[rowIndex].Cells[14].Value.ToString() == Resources.StringPool.ReadString(71907))
                         {
                             splitParts = orderGrid.Rows[rowIndex].Cells[11].Value.ToString().Split('#');
-                            string_Lib_TienTra_GetValues = splitParts[0].ToString().ToString().Replace(",", "");
-                            if (IsKeyAvailable(string_Key_ID_GetValue) == true)
+                            amount = splitParts[0].ToString().ToString().Replace(",", "");
+                            if (IsKeyAvailable(documentId) == true)
                             {
-                                reportTable.Rows.Add(string_Key_ID_GetValue, "-" + string_Lib_TienTra_GetValues, "");
+                                reportTable.Rows.Add(documentId, "-" + amount, "");
                             }
                         }
                         else
                         {
-                            sqlQuery = "SELECT ThanhToan, DaTra, HangHoa FROM BangHoaDon WHERE Ma = '" + string_Key_ID_GetValue.Replace("'", "''") + "'";
+                            sqlQuery = "SELECT ThanhToan, DaTra, HangHoa FROM BangHoaDon WHERE Ma = '" + documentId.Replace("'", "''") + "'";
 
                             resultTable = dataAccess.QueryTable(sqlQuery);
                             if (orderGrid.Rows[rowIndex].Cells[14].Value.ToString() == Resources.StringPool.ReadString(71904))
                             {
-                                string string_Split_PAY = resultTable.Rows[0][2].ToString().Substring(5);
-                                string[] string_Split_Other_PAY = string_Split_PAY.Split(new[] { "---->" }, StringSplitOptions.None);
-                                for (int i = 0; i < string_Split_Other_PAY.Length; i += 5)
+                                string goodsText = resultTable.Rows[0][2].ToString().Substring(5);
+                                string[] goodsParts = goodsText.Split(new[] { "---->" }, StringSplitOptions.None);
+                                for (int i = 0; i < goodsParts.Length; i += 5)
                                 {
                                     try
                                     {
-                                        string_Key_ID_GetValue = string_Split_Other_PAY[1 + i].ToString();
-                                        string_Lib_TienTra_GetValues = string_Split_Other_PAY[2 + i].ToString().Replace(",", "");
+                                        documentId = goodsParts[1 + i].ToString();
+                                        amount = goodsParts[2 + i].ToString().Replace(",", "");
 
-                                        if (IsKeyAvailable(string_Key_ID_GetValue) == true)
+                                        if (IsKeyAvailable(documentId) == true)
                                         {
-                                            reportTable.Rows.Add(string_Key_ID_GetValue, string_Lib_TienTra_GetValues, "Paid on Grenerate Bill ");
+                                            reportTable.Rows.Add(documentId, amount, "Paid on Grenerate Bill ");
                                         }
                                     }
                                     catch
                                     {
                                     }
                                 }
-                                string_Key_ID_GetValue = orderGrid.Rows[rowIndex].Cells[4].Value.ToString();
+                                documentId = orderGrid.Rows[rowIndex].Cells[4].Value.ToString();
 
                             }
 
 
 
-                            string_ThuHo_BanHo_GetValue = resultTable.Rows[0][0].ToString();
-                            string_Lib_TienTra_GetValues = resultTable.Rows[0][1].ToString().Replace(" đ", "");
+                            payments = resultTable.Rows[0][0].ToString();
+                            amount = resultTable.Rows[0][1].ToString().Replace(" đ", "");
 
 
-                            if (string_ThuHo_BanHo_GetValue == "")
+                            if (payments == "")
                             {
-                                if (IsKeyAvailable(string_Key_ID_GetValue) == true)
+                                if (IsKeyAvailable(documentId) == true)
                                 {
-                                    reportTable.Rows.Add(string_Key_ID_GetValue, string_Lib_TienTra_GetValues, "");
+                                    reportTable.Rows.Add(documentId, amount, "");
                                 }
                             }
                             else
                             {
-                                string[] string_Split_Guest_PAYD = string_ThuHo_BanHo_GetValue.Split(new[] { "---->" }, StringSplitOptions.None);
-                                for (int i = 0; i < string_Split_Guest_PAYD.Length; i += 5)
+                                string[] paymentParts = payments.Split(new[] { "---->" }, StringSplitOptions.None);
+                                for (int i = 0; i < paymentParts.Length; i += 5)
                                 {
                                     try
                                     {
-                                        string_Key_ID_GetValue = string_Split_Guest_PAYD[4 + i].ToString();
-                                        string_Lib_TienTra_GetValues = string_Split_Guest_PAYD[1 + i].ToString().Replace(",", "");
+                                        documentId = paymentParts[4 + i].ToString();
+                                        amount = paymentParts[1 + i].ToString().Replace(",", "");
 
-                                        if (IsKeyAvailable(string_Key_ID_GetValue) == true)
+                                        if (IsKeyAvailable(documentId) == true)
                                         {
-                                            reportTable.Rows.Add(string_Key_ID_GetValue, string_Lib_TienTra_GetValues, "");
+                                            reportTable.Rows.Add(documentId, amount, "");
                                         }
                                     }
                                     catch
