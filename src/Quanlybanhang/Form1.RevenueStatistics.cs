@@ -33,7 +33,7 @@ namespace Quanlybanhang
             long Total_Revenue = 0;
             long GoodsRevenue = 0;
             long Sale = 0;
-            long Purchanse = 0;
+            long Purchase = 0;
             long No = 0;
             long Subtotal = 0;
             for (int i = Days.Days; i >= 0; i--)
@@ -41,7 +41,7 @@ namespace Quanlybanhang
                 GoodsRevenue = 0;
                 Sale = 0;
                 Subtotal = 0;
-                Purchanse = 0;
+                Purchase = 0;
                 No = 0;
                 this.sqlQuery = StringPool.ReadString(83113) + statusText + StringPool.ReadString(83331) + string.Format("'{0:yyyy-MM-dd}%'", Date);
                 try
@@ -77,7 +77,7 @@ namespace Quanlybanhang
                 try
                 {
                     this.resultTable = dataAccess.QueryTable(sqlQuery);
-                    Purchanse = Convert.ToInt64(resultTable.Rows[0][0].ToString());
+                    Purchase = Convert.ToInt64(resultTable.Rows[0][0].ToString());
                 }
                 catch { }
                 this.sqlQuery = StringPool.ReadString(84009) + statusText + StringPool.ReadString(83485) + string.Format("'{0:yyyy-MM-dd}%'", Date);
@@ -88,10 +88,10 @@ namespace Quanlybanhang
                     No = Convert.ToInt64(resultTable.Rows[0][0].ToString());
                 }
                 catch { }
-                Subtotal = Convert.ToInt64(GoodsRevenue) - Convert.ToInt64(Sale) + Convert.ToInt64(Purchanse) - Convert.ToInt64(No);
+                Subtotal = Convert.ToInt64(GoodsRevenue) - Convert.ToInt64(Sale) + Convert.ToInt64(Purchase) - Convert.ToInt64(No);
 
                 Total_Revenue += Subtotal;
-                reportGrid.Rows.Add(Date, GoodsRevenue, -Sale, Purchanse, -No, Subtotal);
+                reportGrid.Rows.Add(Date, GoodsRevenue, -Sale, Purchase, -No, Subtotal);
                 Date = Date.AddDays(-1);
             }
 
@@ -138,7 +138,7 @@ namespace Quanlybanhang
             long Total_Revenue = 0;
             long GoodsRevenue = 0;
             long Sale = 0;
-            long Purchanse = 0;
+            long Purchase = 0;
             long No = 0;
             long Subtotal = 0;
             for (int i = Days.Days; i >= 0; i = Days.Days)
@@ -146,7 +146,7 @@ namespace Quanlybanhang
                 GoodsRevenue = 0;
                 Sale = 0;
                 Subtotal = 0;
-                Purchanse = 0;
+                Purchase = 0;
                 No = 0;
                 this.sqlQuery = StringPool.ReadString(83113) + statusText + StringPool.ReadString(84122) + Date.Month + StringPool.ReadString(84181) + Date.Year;
                 try
@@ -181,7 +181,7 @@ namespace Quanlybanhang
                 try
                 {
                     this.resultTable = dataAccess.QueryTable(sqlQuery);
-                    Purchanse = Convert.ToInt64(resultTable.Rows[0][0].ToString());
+                    Purchase = Convert.ToInt64(resultTable.Rows[0][0].ToString());
                 }
                 catch { }
                 this.sqlQuery = StringPool.ReadString(84009) + statusText + StringPool.ReadString(84122) + Date.Month + StringPool.ReadString(84181) + Date.Year;
@@ -192,10 +192,10 @@ namespace Quanlybanhang
                 }
                 catch { }
 
-                Subtotal = Convert.ToInt64(GoodsRevenue) - Convert.ToInt64(Sale) + Convert.ToInt64(Purchanse) - Convert.ToInt64(No);
+                Subtotal = Convert.ToInt64(GoodsRevenue) - Convert.ToInt64(Sale) + Convert.ToInt64(Purchase) - Convert.ToInt64(No);
 
                 Total_Revenue += Subtotal;
-                reportGrid.Rows.Add(Date, GoodsRevenue, -Sale, Purchanse, -No, Subtotal);
+                reportGrid.Rows.Add(Date, GoodsRevenue, -Sale, Purchase, -No, Subtotal);
                 Date = Date.AddMonths(-1);
                 Days = Date - fromMonthPicker.Value;
             }
@@ -243,7 +243,7 @@ namespace Quanlybanhang
             long Total_Revenue = 0;
             long GoodsRevenue = 0;
             long Sale = 0;
-            long Purchanse = 0;
+            long Purchase = 0;
             long No = 0;
             long Subtotal = 0;
             for (int i = Days.Days; i >= 0; i = Days.Days)
@@ -251,7 +251,7 @@ namespace Quanlybanhang
                 Sale = 0;
                 Subtotal = 0;
                 GoodsRevenue = 0;
-                Purchanse = 0;
+                Purchase = 0;
                 No = 0;
                 this.sqlQuery = StringPool.ReadString(83113) + statusText + StringPool.ReadString(84181) + Date.Year;
                 try
@@ -286,7 +286,7 @@ namespace Quanlybanhang
                 try
                 {
                     this.resultTable = dataAccess.QueryTable(sqlQuery);
-                    Purchanse = Convert.ToInt64(resultTable.Rows[0][0].ToString());
+                    Purchase = Convert.ToInt64(resultTable.Rows[0][0].ToString());
                 }
                 catch { }
                 this.sqlQuery = StringPool.ReadString(84009) + statusText + StringPool.ReadString(84181) + Date.Year;
@@ -297,10 +297,10 @@ namespace Quanlybanhang
                 }
                 catch { }
 
-                Subtotal = Convert.ToInt64(GoodsRevenue) - Convert.ToInt64(Sale) + Convert.ToInt64(Purchanse) - Convert.ToInt64(No);
+                Subtotal = Convert.ToInt64(GoodsRevenue) - Convert.ToInt64(Sale) + Convert.ToInt64(Purchase) - Convert.ToInt64(No);
 
                 Total_Revenue += Subtotal;
-                reportGrid.Rows.Add(Date, GoodsRevenue, -Sale, Purchanse, -No, Subtotal);
+                reportGrid.Rows.Add(Date, GoodsRevenue, -Sale, Purchase, -No, Subtotal);
                 Date = Date.AddYears(-1);
                 Days = Date - fromYearPicker.Value;
             }
