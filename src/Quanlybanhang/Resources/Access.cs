@@ -659,29 +659,29 @@ namespace Resources
 
 
 
-        public string NumberToWords(string a)
+        public string NumberToWords(string amount)
         {
 
-            double str = Convert.ToDouble(a.Replace(".", ""));
+            double value = Convert.ToDouble(amount.Replace(".", ""));
 
 
-            if (str == 0)
+            if (value == 0)
             {
                 return "Không đồng";
             }
 
-            string vb, s1, s2, sodu;
-            string amu;
-            if (str < 0)
+            string words, s1, s2, sodu;
+            string sign;
+            if (value < 0)
             {
-                amu = "âm ";
+                sign = "âm ";
             }
             else
             {
-                amu = "";
+                sign = "";
             }
-            double penso2 = Math.Round(str, 0);
-            string temp = System.Convert.ToString(penso2);
+            double rounded = Math.Round(value, 0);
+            string temp = System.Convert.ToString(rounded);
 
             int ten = System.Convert.ToInt32(temp.Length / 3);
             int sohangdu = temp.Length - (ten * 3);
@@ -690,15 +690,15 @@ namespace Resources
             s1 = "";
             s2 = "";
             sodu = "";
-            amu = "";
+            sign = "";
             if (sohangdu == 1)
             {
-                s2 = "00" + System.Convert.ToString(penso2.ToString().Trim().Substring(0, 1)).Trim();
+                s2 = "00" + System.Convert.ToString(rounded.ToString().Trim().Substring(0, 1)).Trim();
 
             }
             if (sohangdu == 2)
             {
-                s2 = "0" + System.Convert.ToString(penso2.ToString().Trim().Substring(0, 2)).Trim();
+                s2 = "0" + System.Convert.ToString(rounded.ToString().Trim().Substring(0, 2)).Trim();
             }
             if (sohangdu == 0)
             {
@@ -706,44 +706,44 @@ namespace Resources
             }
 
 
-            if (penso2.ToString().Length > 2)
+            if (rounded.ToString().Length > 2)
             {
-                sodu = System.Convert.ToString(penso2.ToString().Trim().Substring(sohangdu, penso2.ToString().Length - sohangdu)).Trim();
+                sodu = System.Convert.ToString(rounded.ToString().Trim().Substring(sohangdu, rounded.ToString().Length - sohangdu)).Trim();
 
             }
 
-            int sk = ten + 1;
+            int groupCount = ten + 1;
             if (sohangdu > 0)
             {
-                s1 = Doi_ten_hang(s2).ToString().Trim() + " " + Doi_ten_don_vi(sk.ToString().Trim());
+                s1 = Doi_ten_hang(s2).ToString().Trim() + " " + Doi_ten_don_vi(groupCount.ToString().Trim());
 
             }
 
 
-            int mu = ten;
+            int groupsLeft = ten;
             int donvi = ten;
             int dem = 1;
-            string tung_feft_data_tam;
-            string tung_feft_data;
-            while (mu > 0)
+            string group;
+            string groupCopy;
+            while (groupsLeft > 0)
             {
 
-                tung_feft_data_tam = sodu.Trim().Substring(0, 3).Trim();
-                tung_feft_data = tung_feft_data_tam;
-                s1 = s1.Trim() + " " + Doi_ten_hang(tung_feft_data_tam.Trim()).Trim();
+                group = sodu.Trim().Substring(0, 3).Trim();
+                groupCopy = group;
+                s1 = s1.Trim() + " " + Doi_ten_hang(group.Trim()).Trim();
 
                 ten = (donvi + 1) - dem;
 
 
 
-                if (tung_feft_data.Equals("000") == false)
+                if (groupCopy.Equals("000") == false)
                 {
                     s1 = s1.Trim() + " " + Doi_ten_don_vi(ten.ToString().Trim()).Trim();
 
                 }
 
                 sodu = sodu.Trim().Substring(3, sodu.Trim().Length - 3);
-                mu = mu - 1;
+                groupsLeft = groupsLeft - 1;
                 dem = dem + 1;
 
             }
@@ -757,14 +757,14 @@ namespace Resources
             }
             if (s1.Trim().Length > 0)
             {
-                vb = amu.Trim() + " " + s1.Trim().Substring(0, 1).Trim().ToUpper() + s1.Trim().Substring(1, s1.Trim().Length - 1).Trim() + " đồng.";
+                words = sign.Trim() + " " + s1.Trim().Substring(0, 1).Trim().ToUpper() + s1.Trim().Substring(1, s1.Trim().Length - 1).Trim() + " đồng.";
             }
             else
             {
-                vb = "";
+                words = "";
 
             }
-            return (vb.ToString().Trim());
+            return (words.ToString().Trim());
 
         }
 
