@@ -20,30 +20,30 @@ namespace Quanlybanhang
                 {
                     fileInfo.Delete();
                 }
-                ExcelReport cMB = new ExcelReport();
-                cMB.HideExcel();
-                cMB.WriteMergedHeader(1, 1, StringPool.ReadString(61376), StringPool.ReadString(92582), StringPool.ReadString(92582), 0, "", true, 10, "");
-                cMB.WriteMergedHeader(1, 2, StringPool.ReadString(1967), StringPool.ReadString(92587), StringPool.ReadString(92587), 0, "", true, 15, "");
-                cMB.WriteMergedHeader(1, 3, StringPool.ReadString(12254), StringPool.ReadString(92592), StringPool.ReadString(92592), 0, "", true, 20, "");
-                cMB.WriteMergedHeader(1, 4, StringPool.ReadString(1976), StringPool.ReadString(92612), StringPool.ReadString(92612), 0, "", true, 20, "");
-                cMB.WriteMergedHeader(1, 5, StringPool.ReadString(64848), StringPool.ReadString(92617), StringPool.ReadString(92617), 0, "", true, 10, "");
-                cMB.WriteMergedHeader(1, 6, StringPool.ReadString(1455), StringPool.ReadString(92622), StringPool.ReadString(92622), 0, "", true, 30, "");
-                cMB.WriteMergedHeader(1, 7, StringPool.ReadString(1485), StringPool.ReadString(92627), StringPool.ReadString(92627), 0, "", true, 10, "");
-                cMB.WriteMergedHeader(1, 8, StringPool.ReadString(64263), StringPool.ReadString(92632), StringPool.ReadString(92632), 0, "", true, 10, "");
+                ExcelReport report = new ExcelReport();
+                report.HideExcel();
+                report.WriteMergedHeader(1, 1, StringPool.ReadString(61376), StringPool.ReadString(92582), StringPool.ReadString(92582), 0, "", true, 10, "");
+                report.WriteMergedHeader(1, 2, StringPool.ReadString(1967), StringPool.ReadString(92587), StringPool.ReadString(92587), 0, "", true, 15, "");
+                report.WriteMergedHeader(1, 3, StringPool.ReadString(12254), StringPool.ReadString(92592), StringPool.ReadString(92592), 0, "", true, 20, "");
+                report.WriteMergedHeader(1, 4, StringPool.ReadString(1976), StringPool.ReadString(92612), StringPool.ReadString(92612), 0, "", true, 20, "");
+                report.WriteMergedHeader(1, 5, StringPool.ReadString(64848), StringPool.ReadString(92617), StringPool.ReadString(92617), 0, "", true, 10, "");
+                report.WriteMergedHeader(1, 6, StringPool.ReadString(1455), StringPool.ReadString(92622), StringPool.ReadString(92622), 0, "", true, 30, "");
+                report.WriteMergedHeader(1, 7, StringPool.ReadString(1485), StringPool.ReadString(92627), StringPool.ReadString(92627), 0, "", true, 10, "");
+                report.WriteMergedHeader(1, 8, StringPool.ReadString(64263), StringPool.ReadString(92632), StringPool.ReadString(92632), 0, "", true, 10, "");
                 for (int i = 0; i < this.exportGrid.RowCount; i++)
                 {
-                    cMB.WriteCellWithFormat(i + 2, 1, this.exportGrid.Rows[i].Cells[0].Value.ToString(), StringPool.ReadString(92804) + (i + 2).ToString(), StringPool.ReadString(92804) + (i + 2).ToString(), "");
-                    cMB.WriteCellWithFormat(i + 2, 2, this.exportGrid.Rows[i].Cells[2].Value.ToString(), StringPool.ReadString(92807) + (i + 2).ToString(), StringPool.ReadString(92807) + (i + 2).ToString(), StringPool.ReadString(6739));
-                    cMB.WriteCellWithFormat(i + 2, 3, this.exportGrid.Rows[i].Cells[3].Value.ToString(), StringPool.ReadString(92810) + (i + 2).ToString(), StringPool.ReadString(92810) + (i + 2).ToString(), "");
-                    cMB.WriteCellWithFormat(i + 2, 4, this.exportGrid.Rows[i].Cells[4].Value.ToString(), StringPool.ReadString(92813) + (i + 2).ToString(), StringPool.ReadString(92813) + (i + 2).ToString(), "");
-                    cMB.WriteCellWithFormat(i + 2, 5, this.exportGrid.Rows[i].Cells[5].Value.ToString(), StringPool.ReadString(92816) + (i + 2).ToString(), StringPool.ReadString(92816) + (i + 2).ToString(), "");
-                    cMB.WriteCellWithFormat(i + 2, 6, this.exportGrid.Rows[i].Cells[6].Value.ToString(), StringPool.ReadString(61840) + (i + 2).ToString(), StringPool.ReadString(61840) + (i + 2).ToString(), "");
-                    cMB.WriteCellWithFormat(i + 2, 7, this.exportGrid.Rows[i].Cells[7].Value.ToString(), StringPool.ReadString(92819) + (i + 2).ToString(), StringPool.ReadString(92819) + (i + 2).ToString(), StringPool.ReadString(93041));
-                    cMB.WriteCellWithFormat(i + 2, 8, this.exportGrid.Rows[i].Cells[8].Value.ToString(), StringPool.ReadString(92822) + (i + 2).ToString(), StringPool.ReadString(92822) + (i + 2).ToString(), "");
+                    report.WriteCellWithFormat(i + 2, 1, this.exportGrid.Rows[i].Cells[0].Value.ToString(), StringPool.ReadString(92804) + (i + 2).ToString(), StringPool.ReadString(92804) + (i + 2).ToString(), "");
+                    report.WriteCellWithFormat(i + 2, 2, this.exportGrid.Rows[i].Cells[2].Value.ToString(), StringPool.ReadString(92807) + (i + 2).ToString(), StringPool.ReadString(92807) + (i + 2).ToString(), StringPool.ReadString(6739));
+                    report.WriteCellWithFormat(i + 2, 3, this.exportGrid.Rows[i].Cells[3].Value.ToString(), StringPool.ReadString(92810) + (i + 2).ToString(), StringPool.ReadString(92810) + (i + 2).ToString(), "");
+                    report.WriteCellWithFormat(i + 2, 4, this.exportGrid.Rows[i].Cells[4].Value.ToString(), StringPool.ReadString(92813) + (i + 2).ToString(), StringPool.ReadString(92813) + (i + 2).ToString(), "");
+                    report.WriteCellWithFormat(i + 2, 5, this.exportGrid.Rows[i].Cells[5].Value.ToString(), StringPool.ReadString(92816) + (i + 2).ToString(), StringPool.ReadString(92816) + (i + 2).ToString(), "");
+                    report.WriteCellWithFormat(i + 2, 6, this.exportGrid.Rows[i].Cells[6].Value.ToString(), StringPool.ReadString(61840) + (i + 2).ToString(), StringPool.ReadString(61840) + (i + 2).ToString(), "");
+                    report.WriteCellWithFormat(i + 2, 7, this.exportGrid.Rows[i].Cells[7].Value.ToString(), StringPool.ReadString(92819) + (i + 2).ToString(), StringPool.ReadString(92819) + (i + 2).ToString(), StringPool.ReadString(93041));
+                    report.WriteCellWithFormat(i + 2, 8, this.exportGrid.Rows[i].Cells[8].Value.ToString(), StringPool.ReadString(92822) + (i + 2).ToString(), StringPool.ReadString(92822) + (i + 2).ToString(), "");
                 }
-                cMB.ShowExcel();
-                cMB.SaveWorkbook(this.saveFileDialog.FileName);
-                cMB.ReleaseComObjects();
+                report.ShowExcel();
+                report.SaveWorkbook(this.saveFileDialog.FileName);
+                report.ReleaseComObjects();
             }
         }
 
