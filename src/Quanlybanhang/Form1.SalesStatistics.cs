@@ -116,9 +116,9 @@ namespace Quanlybanhang
                 try
                 {
                     resultTable = dataAccess.ExecuteQuery(sqlQuery);
-                    OleDbDataAccessBase ex_bc = new OleDbDataAccessBase();
-                    bool ket_noi1 = ex_bc.OpenProtectedConnection();
-                    bool gsebp = ex_bc.ExecuteUpdateRepairOnly(StringPool.ReadString(85511));
+                    OleDbDataAccessBase store = new OleDbDataAccessBase();
+                    bool ket_noi1 = store.OpenProtectedConnection();
+                    bool gsebp = store.ExecuteUpdateRepairOnly(StringPool.ReadString(85511));
                     for (rowIndex = 0; rowIndex < resultTable.Rows.Count; rowIndex++)
                     {
                         if (resultTable.Rows[rowIndex][2].ToString() != StringPool.ReadString(1946))
@@ -133,7 +133,7 @@ namespace Quanlybanhang
                                     tongtien = System.Convert.ToDouble(mahangsoquy[k + 3].Replace(StringPool.ReadString(1765), "")) * System.Convert.ToDouble(mahangsoquy[k + 4].Replace(StringPool.ReadString(1765), ""));
                                     tiencodinh -= tongtien;
 
-                                    bool them1 = ex_bc.ExecuteUpdateRepairOnly(StringPool.ReadString(85550) + mahangsoquy[k + 1].Replace("'", "''") + StringPool.ReadString(2848) + (tienhang * -1).ToString() + StringPool.ReadString(1765) + (tongtien * -1).ToString() + StringPool.ReadString(85607));
+                                    bool them1 = store.ExecuteUpdateRepairOnly(StringPool.ReadString(85550) + mahangsoquy[k + 1].Replace("'", "''") + StringPool.ReadString(2848) + (tienhang * -1).ToString() + StringPool.ReadString(1765) + (tongtien * -1).ToString() + StringPool.ReadString(85607));
                                 }
                             }
                             else
@@ -172,7 +172,7 @@ namespace Quanlybanhang
                                         tiencodinh += tongtien;
                                     }
 
-                                    bool them1 = ex_bc.ExecuteUpdateRepairOnly(StringPool.ReadString(85550) + mahangsoquy1[k + 1].Replace("'", "''") + StringPool.ReadString(2848) + tienhang + StringPool.ReadString(1765) + tongtien + StringPool.ReadString(85607));
+                                    bool them1 = store.ExecuteUpdateRepairOnly(StringPool.ReadString(85550) + mahangsoquy1[k + 1].Replace("'", "''") + StringPool.ReadString(2848) + tienhang + StringPool.ReadString(1765) + tongtien + StringPool.ReadString(85607));
                                 }
                             }
                         }
@@ -180,19 +180,19 @@ namespace Quanlybanhang
                         {
                             tongtien = System.Convert.ToDouble(resultTable.Rows[rowIndex][3].ToString());
                             tiencodinh += tongtien;
-                            bool them1 = ex_bc.ExecuteUpdateRepairOnly(StringPool.ReadString(85550) + resultTable.Rows[rowIndex][0].ToString() + StringPool.ReadString(85610) + tongtien + StringPool.ReadString(85607));
+                            bool them1 = store.ExecuteUpdateRepairOnly(StringPool.ReadString(85550) + resultTable.Rows[rowIndex][0].ToString() + StringPool.ReadString(85610) + tongtien + StringPool.ReadString(85607));
                         }
                     }
                     if (cboDetailSort.SelectedIndex == 0)
                     {
-                        resultTable = ex_bc.QueryTable(StringPool.ReadString(85619));
+                        resultTable = store.QueryTable(StringPool.ReadString(85619));
                     }
                     else
                     {
-                        resultTable = ex_bc.QueryTable(StringPool.ReadString(85847));
+                        resultTable = store.QueryTable(StringPool.ReadString(85847));
                     }
-                    ex_bc.CloseConnection();
-                    ex_bc.CompactBackupDatabase();
+                    store.CloseConnection();
+                    store.CompactBackupDatabase();
                     thanhtien = 0;
                     for (int i = 0; i < resultTable.Rows.Count; i++)
                     {

@@ -92,18 +92,18 @@ namespace Quanlybanhang
             string s_NgayBH = "";
             string s_TenKh = "";
 
-            OleDbDataAccessBase objClass = new OleDbDataAccessBase();
+            OleDbDataAccessBase store = new OleDbDataAccessBase();
             if (b_enable_dg == false && b_enable_g == true)
             {
-                objClass.OpenProtectedConnection();
-                objClass.ExecuteUpdateRepairOnly(StringPool.ReadString(137599));
+                store.OpenProtectedConnection();
+                store.ExecuteUpdateRepairOnly(StringPool.ReadString(137599));
             }
             int i_rows_dg = 0;
             for (i_rows_dg = 0; i_rows_dg < itemsGrid.RowCount; i_rows_dg++)
             {
                 if (b_enable_dg == false && b_enable_g != false)
                 {
-                    objClass.ExecuteUpdateRepairOnly(StringPool.ReadString(137644) + EscapeSqlText(itemsGrid.Rows[i_rows_dg].Cells[5].Value.ToString()) + StringPool.ReadString(2858)
+                    store.ExecuteUpdateRepairOnly(StringPool.ReadString(137644) + EscapeSqlText(itemsGrid.Rows[i_rows_dg].Cells[5].Value.ToString()) + StringPool.ReadString(2858)
                                             + EscapeSqlText(itemsGrid.Rows[i_rows_dg].Cells[6].Value.ToString()) + StringPool.ReadString(2848)
                                             + EscapeSqlText(itemsGrid.Rows[i_rows_dg].Cells[7].Value.ToString().Replace(",", "")) + ","
                                             + EscapeSqlText(itemsGrid.Rows[i_rows_dg].Cells[9].Value.ToString().Replace(",", "")) + StringPool.ReadString(85607));
@@ -163,7 +163,7 @@ namespace Quanlybanhang
             {
                 if (b_enable_g == true)
                 {
-                    itemsTable = objClass.QueryTable(StringPool.ReadString(137707));
+                    itemsTable = store.QueryTable(StringPool.ReadString(137707));
                     long ft_temp = 0;
                     string s_donggoi = "";
                     l_temp = 0;
@@ -174,7 +174,7 @@ namespace Quanlybanhang
                         {
                             try
                             {
-                                DataTable dt_temp_x = objClass.QueryTable(StringPool.ReadString(137936) + EscapeSqlText(itemsTable.Rows[i_rows_dg][0].ToString()) + "'");
+                                DataTable dt_temp_x = store.QueryTable(StringPool.ReadString(137936) + EscapeSqlText(itemsTable.Rows[i_rows_dg][0].ToString()) + "'");
                                 s_donggoi = dt_temp_x.Rows[0][0].ToString();
                             }
                             catch { }
@@ -186,8 +186,8 @@ namespace Quanlybanhang
                         }
                         catch { }
                     }
-                    objClass.CloseConnection();
-                    objClass.CompactBackupDatabase();
+                    store.CloseConnection();
+                    store.CompactBackupDatabase();
                 }
             }
 
