@@ -117,13 +117,13 @@ namespace Quanlybanhang
                 reportParameters[6] = new ReportParameter("str_negative_line_7", customerName);
                 reportParameters[7] = new ReportParameter("str_negative_line_8", companyAddress);
                 reportParameters[8] = new ReportParameter("str_negative_line_9", companyPhone);
-                String str_ten_kcyd = "";
+                String logoPath = "";
                 if (logoFileName != "")
                 {
-                     str_ten_kcyd = @"file:///" + System.IO.Directory.GetCurrentDirectory() + @"\" + logoFileName;
+                     logoPath = @"file:///" + System.IO.Directory.GetCurrentDirectory() + @"\" + logoFileName;
                 }
                 reportViewer.LocalReport.EnableExternalImages = true;
-                reportParameters[9] = new ReportParameter("str_negative_line_10", str_ten_kcyd);
+                reportParameters[9] = new ReportParameter("str_negative_line_10", logoPath);
                 reportParameters[10] = new ReportParameter("str_negative_line_11", preparedBy);
                 reportParameters[11] = new ReportParameter("str_negative_line_12", fallbackAmount);
                 reportParameters[12] = new ReportParameter("str_negative_line_13", str_link_website_hinh_anh);

@@ -89,7 +89,7 @@ namespace Quanlybanhang
 
             string TayTienHang = "", TayTienGiamGia = "", TayCongNo = "", TayThanhToan = "";
 
-            string TayFooter1 = StringPool.ReadString(111094)
+            string dateText = StringPool.ReadString(111094)
                                      + String.Format(StringPool.ReadString(111105), DateTime.Now) +
                                       StringPool.ReadString(111118) +
                                        String.Format(StringPool.ReadString(111133), DateTime.Now) +
@@ -104,21 +104,21 @@ namespace Quanlybanhang
             reportParameters[1] = new ReportParameter(StringPool.ReadString(61547), TayTienGiamGia);
             reportParameters[2] = new ReportParameter(StringPool.ReadString(61558), TayCongNo);
             reportParameters[3] = new ReportParameter(StringPool.ReadString(61571), TayThanhToan);
-            reportParameters[4] = new ReportParameter(StringPool.ReadString(61590), TayFooter1);    
+            reportParameters[4] = new ReportParameter(StringPool.ReadString(61590), dateText);    
             reportParameters[5] = new ReportParameter(StringPool.ReadString(61440), TayTrangThai);
             reportParameters[6] = new ReportParameter(StringPool.ReadString(61611), customerName);
             reportParameters[7] = new ReportParameter(StringPool.ReadString(61624), companyAddress);
             reportParameters[8] = new ReportParameter(StringPool.ReadString(61643), companyPhone);
 
-            string TayPath = "";
+            string logoPath = "";
             
             if (logoFileName != "")
             {
-                TayPath = StringPool.ReadString(111287) + System.IO.Directory.GetCurrentDirectory() + StringPool.ReadString(66419) + logoFileName;
+                logoPath = StringPool.ReadString(111287) + System.IO.Directory.GetCurrentDirectory() + StringPool.ReadString(66419) + logoFileName;
             }
           
             reportViewer.LocalReport.EnableExternalImages = true;
-            reportParameters[9] = new ReportParameter(StringPool.ReadString(61668), TayPath);
+            reportParameters[9] = new ReportParameter(StringPool.ReadString(61668), logoPath);
             
             reportParameters[10] = new ReportParameter(StringPool.ReadString(61677), preparedBy);
             reportParameters[11] = new ReportParameter(StringPool.ReadString(61700), totalAmountText);

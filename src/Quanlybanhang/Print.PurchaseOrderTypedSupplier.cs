@@ -49,7 +49,7 @@ namespace Quanlybanhang
             ghichu=CustomerPhone;
             phuongthuctt=CustomerTaxCode;
           
-            string Tdatra=Resources.StringPool.ReadString(111094) + String.Format(Resources.StringPool.ReadString(111105), DateTime.Now) + Resources.StringPool.ReadString(111118) + String.Format(Resources.StringPool.ReadString(111133), DateTime.Now) + Resources.StringPool.ReadString(111146) + String.Format(Resources.StringPool.ReadString(111157), DateTime.Now);
+            string dateText=Resources.StringPool.ReadString(111094) + String.Format(Resources.StringPool.ReadString(111105), DateTime.Now) + Resources.StringPool.ReadString(111118) + String.Format(Resources.StringPool.ReadString(111133), DateTime.Now) + Resources.StringPool.ReadString(111146) + String.Format(Resources.StringPool.ReadString(111157), DateTime.Now);
 
             string MaSoThue = reportTitle;
             reportParameters[0] = new ReportParameter(Resources.StringPool.ReadString(61538), manv);
@@ -57,7 +57,7 @@ namespace Quanlybanhang
             reportParameters[2] = new ReportParameter(Resources.StringPool.ReadString(61558), phuongthuctt);
             reportParameters[3] = new ReportParameter(Resources.StringPool.ReadString(61571), ghichu);
 
-            reportParameters[4] = new ReportParameter(Resources.StringPool.ReadString(61590), Tdatra);
+            reportParameters[4] = new ReportParameter(Resources.StringPool.ReadString(61590), dateText);
 
             reportParameters[5] = new ReportParameter(Resources.StringPool.ReadString(61440), MaSoThue);
             reportParameters[6] = new ReportParameter(Resources.StringPool.ReadString(61611), customerName);

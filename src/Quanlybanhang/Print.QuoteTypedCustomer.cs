@@ -96,15 +96,15 @@ namespace Quanlybanhang
 			reportParameters[6] = new ReportParameter(Resources.StringPool.ReadString(61611), customerName);
 			reportParameters[7] = new ReportParameter(Resources.StringPool.ReadString(61624), companyAddress);
 			reportParameters[8] = new ReportParameter(Resources.StringPool.ReadString(61643), companyPhone);
-			string pp = "";
+			string logoPath = "";
 			if (logoFileName != "")
 			{
-				pp = Resources.StringPool.ReadString(111287) + Directory.GetCurrentDirectory() + Resources.StringPool.ReadString(66419) + logoFileName;
+				logoPath = Resources.StringPool.ReadString(111287) + Directory.GetCurrentDirectory() + Resources.StringPool.ReadString(66419) + logoFileName;
 			}
 
 			reportViewer.LocalReport.EnableExternalImages = true;
 
-			reportParameters[9] = new ReportParameter(Resources.StringPool.ReadString(61668), pp);
+			reportParameters[9] = new ReportParameter(Resources.StringPool.ReadString(61668), logoPath);
 			reportParameters[10] = new ReportParameter(Resources.StringPool.ReadString(61677), preparedBy);
 			reportParameters[11] = new ReportParameter(Resources.StringPool.ReadString(61700), totalAmountText);
             reportParameters[12] = new ReportParameter(Resources.StringPool.ReadString(61717), p_7);
