@@ -12,7 +12,7 @@ namespace Quanlybanhang
 		{
 			if (productNameTextBox.Text.Contains(Resources.StringPool.ReadString(1627)))
 			{
-				bool flag = ShowNotification(Resources.StringPool.ReadString(5140), "", "", "", "", "", Resources.StringPool.ReadString(2203), 450, 147, false);
+				ShowNotification(Resources.StringPool.ReadString(5140), "", "", "", "", "", Resources.StringPool.ReadString(2203), 450, 147, false);
 				productNameTextBox.Focus();
 			}
 			else
@@ -180,7 +180,7 @@ namespace Quanlybanhang
 					if (selectAllCheckBox.Checked)
 					{
 						selectAllCheckBox.Checked = false;
-						bool flag = ShowNotification(Resources.StringPool.ReadString(93513), "", "", "", "", "", Resources.StringPool.ReadString(2203), 450, 147, false);
+						ShowNotification(Resources.StringPool.ReadString(93513), "", "", "", "", "", Resources.StringPool.ReadString(2203), 450, 147, false);
 					}
 					return;
 				}
@@ -215,7 +215,7 @@ namespace Quanlybanhang
 				else
 				{
 					recordsGrid.CurrentCell.Value = false;
-					bool flag = ShowNotification(Resources.StringPool.ReadString(123531), Resources.StringPool.ReadString(123622), "", "", "", "", Resources.StringPool.ReadString(2203), 450, 167, false);
+					ShowNotification(Resources.StringPool.ReadString(123531), Resources.StringPool.ReadString(123622), "", "", "", "", Resources.StringPool.ReadString(2203), 450, 167, false);
 					return;
 				}
 				hasParseError = true;
@@ -409,7 +409,7 @@ namespace Quanlybanhang
 		{
 			if (codeTextBox.Text == "")
 			{
-				bool flag = ShowNotification(Resources.StringPool.ReadString(123675), "", "", "", "", "", Resources.StringPool.ReadString(2203), 250, 147, false);
+				ShowNotification(Resources.StringPool.ReadString(123675), "", "", "", "", "", Resources.StringPool.ReadString(2203), 250, 147, false);
 				codeTextBox.Focus();
 				codeTextBox.Select();
 				return;
@@ -430,7 +430,7 @@ namespace Quanlybanhang
 			}
 			if (dateTextBox.Text == "" || dateTextBox.Text == Resources.StringPool.ReadString(1377))
 			{
-				bool flag2 = ShowNotification(Resources.StringPool.ReadString(80527), "", "", "", "", "", Resources.StringPool.ReadString(2203), 250, 147, false);
+				ShowNotification(Resources.StringPool.ReadString(80527), "", "", "", "", "", Resources.StringPool.ReadString(2203), 250, 147, false);
 				dateTextBox.Focus();
 				dateTextBox.Select();
 				return;
@@ -492,7 +492,7 @@ namespace Quanlybanhang
 				}
 				else
 				{
-					bool flag3 = ShowNotification(Resources.StringPool.ReadString(129519), "", "", "", "", "", Resources.StringPool.ReadString(2203), 400, 147, false);
+					ShowNotification(Resources.StringPool.ReadString(129519), "", "", "", "", "", Resources.StringPool.ReadString(2203), 400, 147, false);
 				}
 			}
 			ResetForm();

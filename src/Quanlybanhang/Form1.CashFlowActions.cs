@@ -72,7 +72,7 @@ namespace Quanlybanhang
 			}
 			if (invoiceGrid.RowCount <= 0)
 			{
-				bool shown = ShowMessageDialog(StringPool.ReadString(72041), "", "", "", "", "", StringPool.ReadString(2203), 250, 147, false);
+				ShowMessageDialog(StringPool.ReadString(72041), "", "", "", "", "", StringPool.ReadString(2203), 250, 147, false);
 			}
 			Cursor.Current = Cursors.Default;
 		}
@@ -116,7 +116,7 @@ namespace Quanlybanhang
 			}
 			if (!flag)
 			{
-				bool shown = ShowMessageDialog(StringPool.ReadString(79328), "", "", "", "", "", StringPool.ReadString(2203), 250, 147, false);
+				ShowMessageDialog(StringPool.ReadString(79328), "", "", "", "", "", StringPool.ReadString(2203), 250, 147, false);
 			}
 			else
 			{
@@ -136,7 +136,7 @@ namespace Quanlybanhang
 							if (!dataAccess.ExecuteUpdateRepairOnly(sqlQuery))
 							{
 								dataAccess.CloseConnection();
-								bool shown = ShowMessageDialog(StringPool.ReadString(2949), "", "", "", "", "", StringPool.ReadString(2203), 400, 147, false);
+								ShowMessageDialog(StringPool.ReadString(2949), "", "", "", "", "", StringPool.ReadString(2203), 400, 147, false);
 								return;
 							}
 							deletePrompted = true;
@@ -159,7 +159,7 @@ namespace Quanlybanhang
 		{
 			if (!bool_ManHinh_ThuChi_XoaThuChi)
 			{
-				bool shown = ShowMessageDialog(StringPool.ReadString(67613), "", "", "", "", "", StringPool.ReadString(2203), 450, 147, false);
+				ShowMessageDialog(StringPool.ReadString(67613), "", "", "", "", "", StringPool.ReadString(2203), 450, 147, false);
 				return;
 			}
 			bool flag = false;
@@ -192,7 +192,7 @@ namespace Quanlybanhang
 							if (!dataAccess.ExecuteUpdateRepairOnly(sqlQuery))
 							{
 								dataAccess.CloseConnection();
-								bool shown = ShowMessageDialog(StringPool.ReadString(2949), "", "", "", "", "", StringPool.ReadString(2203), 400, 147, false);
+								ShowMessageDialog(StringPool.ReadString(2949), "", "", "", "", "", StringPool.ReadString(2203), 400, 147, false);
 								return;
 							}
 							deletePrompted = true;
@@ -266,7 +266,7 @@ namespace Quanlybanhang
 		{
 			if (!bool_ManHinh_ThuChi_SuaThuChi)
 			{
-				bool shown = ShowMessageDialog(StringPool.ReadString(67613), "", "", "", "", "", StringPool.ReadString(2203), 450, 147, false);
+				ShowMessageDialog(StringPool.ReadString(67613), "", "", "", "", "", StringPool.ReadString(2203), 450, 147, false);
 				return;
 			}
 			ThuChi thuChi = new ThuChi(FourthCheckGrid.CurrentRow.Cells[4].Value.ToString(), "");
@@ -284,7 +284,7 @@ namespace Quanlybanhang
 		{
 			if (!bool_ManHinh_ThuChi_XoaThuChi)
 			{
-				bool shown = ShowMessageDialog(StringPool.ReadString(67613), "", "", "", "", "", StringPool.ReadString(2203), 450, 147, false);
+				ShowMessageDialog(StringPool.ReadString(67613), "", "", "", "", "", StringPool.ReadString(2203), 450, 147, false);
 				return;
 			}
 			bool flag = dataAccess.OpenConnection();
@@ -296,7 +296,7 @@ namespace Quanlybanhang
 					if (!dataAccess.ExecuteUpdateRepairOnly(sqlQuery))
 					{
 						dataAccess.CloseConnection();
-						bool shown = ShowMessageDialog(StringPool.ReadString(2949), "", "", "", "", "", StringPool.ReadString(2203), 400, 147, false);
+						ShowMessageDialog(StringPool.ReadString(2949), "", "", "", "", "", StringPool.ReadString(2203), 400, 147, false);
 						return;
 					}
 					deletePrompted = true;
@@ -325,7 +325,7 @@ namespace Quanlybanhang
 		{
 			if (FourthCheckGrid.RowCount == 0)
 			{
-				bool shown = ShowMessageDialog(StringPool.ReadString(72041), "", "", "", "", "", StringPool.ReadString(2203), 250, 147, false);
+				ShowMessageDialog(StringPool.ReadString(72041), "", "", "", "", "", StringPool.ReadString(2203), 250, 147, false);
 				return;
 			}
 			if (dtpFromDate.Text == dtpToDate.Text)

@@ -12,7 +12,7 @@ namespace Quanlybanhang
 		{
 			if (!bool_ManHinh_BanHang_XoaDonHang)
 			{
-				bool flag = ShowMessageDialog(StringPool.ReadString(67613), "", "", "", "", "", StringPool.ReadString(2203), 450, 147, false);
+				ShowMessageDialog(StringPool.ReadString(67613), "", "", "", "", "", StringPool.ReadString(2203), 450, 147, false);
 			}
 			else
 			{
@@ -85,7 +85,7 @@ namespace Quanlybanhang
 									if (!dataAccess.ExecuteUpdateRepairOnly(sqlQuery))
 									{
 										dataAccess.CloseConnection();
-										bool flag = ShowMessageDialog(StringPool.ReadString(2949), "", "", "", "", "", StringPool.ReadString(2203), 400, 147, false);
+										ShowMessageDialog(StringPool.ReadString(2949), "", "", "", "", "", StringPool.ReadString(2203), 400, 147, false);
 										return;
 									}
 									deletePrompted = true;
@@ -105,7 +105,7 @@ namespace Quanlybanhang
 						catch
 						{
 							dataAccess.CloseConnection();
-							bool flag = ShowMessageDialog(StringPool.ReadString(2949), "", "", "", "", "", StringPool.ReadString(2203), 400, 147, false);
+							ShowMessageDialog(StringPool.ReadString(2949), "", "", "", "", "", StringPool.ReadString(2203), 400, 147, false);
 							return;
 						}
 					}

@@ -59,7 +59,7 @@ namespace Quanlybanhang
             // If the search field is empty then give error and reset the values.
             if (amountTextBox.Text == "")
             {
-                Boolean returnToF = ShowMessageDialog(StringPool.ReadString(72527), "", "", "", "", "", StringPool.ReadString(2203), 270, 147, false);
+                ShowMessageDialog(StringPool.ReadString(72527), "", "", "", "", "", StringPool.ReadString(2203), 270, 147, false);
                 codeTextBox.Text = "";
                 amountTextBox.Text = "";
                 Boolean returnTbDichvu = codeTextBox.Focus();
@@ -82,7 +82,7 @@ namespace Quanlybanhang
                         worktime = datePicker.Value - dateFrom.Value;
                         if (worktime.Seconds < 0)
                         {
-                            Boolean ok = ShowMessageDialog(StringPool.ReadString(71367), "", "", "", "", "", StringPool.ReadString(2203), 400, 147, false);
+                            ShowMessageDialog(StringPool.ReadString(71367), "", "", "", "", "", StringPool.ReadString(2203), 400, 147, false);
                             amountBox.Text = StringPool.ReadString(1377);
                             orderGrid.Rows.Clear();
                             return;
@@ -113,7 +113,7 @@ namespace Quanlybanhang
                 }
                 else
                 {
-                    Boolean noName = ShowMessageDialog(StringPool.ReadString(72801), "", "", "", "", "", StringPool.ReadString(2203), 270, 147, false);
+                    ShowMessageDialog(StringPool.ReadString(72801), "", "", "", "", "", StringPool.ReadString(2203), 270, 147, false);
                     codeTextBox.Text = "";
                     amountTextBox.Text = "";
                     Boolean focusF = codeTextBox.Focus();
@@ -122,7 +122,7 @@ namespace Quanlybanhang
             }
             catch
             {
-                Boolean noNameCatch = ShowMessageDialog(StringPool.ReadString(72801), "", "", "", "", "", StringPool.ReadString(2203), 270, 147, false);
+                ShowMessageDialog(StringPool.ReadString(72801), "", "", "", "", "", StringPool.ReadString(2203), 270, 147, false);
                 codeTextBox.Text = "";
                 amountTextBox.Text = "";
                 Boolean focusF = codeTextBox.Focus();
@@ -406,7 +406,7 @@ namespace Quanlybanhang
             else
             {
                 amountBox.Text = StringPool.ReadString(1377);
-                Boolean ok = ShowMessageDialog(StringPool.ReadString(72041), "", "", "", "", "", StringPool.ReadString(2203), 250, 147, false);
+                ShowMessageDialog(StringPool.ReadString(72041), "", "", "", "", "", StringPool.ReadString(2203), 250, 147, false);
             }
             Cursor.Current = Cursors.Default;
         }

@@ -72,7 +72,7 @@ namespace Quanlybanhang
 
             if (searchResultsGrid.RowCount <= 0)
             {
-                bool ckh = ShowMessageDialog(StringPool.ReadString(72041), "", "", "", "", "", StringPool.ReadString(2203), 250, 147, false);
+                ShowMessageDialog(StringPool.ReadString(72041), "", "", "", "", "", StringPool.ReadString(2203), 250, 147, false);
             }
 
             Cursor.Current = Cursors.Default;
@@ -121,7 +121,7 @@ namespace Quanlybanhang
             }
             if (ischecked == false)
             {
-                bool ckh = ShowMessageDialog(StringPool.ReadString(79328), "", "", "", "", "", StringPool.ReadString(2203), 250, 147, false);
+                ShowMessageDialog(StringPool.ReadString(79328), "", "", "", "", "", StringPool.ReadString(2203), 250, 147, false);
             }
             else
             {
@@ -139,7 +139,7 @@ namespace Quanlybanhang
                                 if (!dataAccess.ExecuteUpdateRepairOnly(sqlQuery))
                                 {
                                     dataAccess.CloseConnection();
-                                    bool ckh1 = ShowMessageDialog(StringPool.ReadString(2949), "", "", "", "", "", StringPool.ReadString(2203), 400, 147, false);
+                                    ShowMessageDialog(StringPool.ReadString(2949), "", "", "", "", "", StringPool.ReadString(2203), 400, 147, false);
                                     return;
                                 }
                                 deletePrompted = true;
@@ -204,7 +204,7 @@ namespace Quanlybanhang
                 TimeSpan t = secondEndDatePicker.Value - secondStartDatePicker.Value;
                 if (t.Seconds < 0)
                 {
-                    bool ckh = ShowMessageDialog(StringPool.ReadString(71367), "", "", "", "", "", StringPool.ReadString(2203), 400, 147, false);
+                    ShowMessageDialog(StringPool.ReadString(71367), "", "", "", "", "", StringPool.ReadString(2203), 400, 147, false);
                     return;
                 }
                 wheredate = StringPool.ReadString(75047) + string.Format(StringPool.ReadString(75100), secondStartDatePicker.Value) + StringPool.ReadString(71765) + string.Format(StringPool.ReadString(75100), secondEndDatePicker.Value);
@@ -244,7 +244,7 @@ namespace Quanlybanhang
 
             if (secondSearchResultsGrid.RowCount <= 0)
             {
-                bool ckh = ShowMessageDialog(StringPool.ReadString(72041), "", "", "", "", "", StringPool.ReadString(2203), 250, 147, false);
+                ShowMessageDialog(StringPool.ReadString(72041), "", "", "", "", "", StringPool.ReadString(2203), 250, 147, false);
             }
 
             Cursor.Current = Cursors.Default;

@@ -132,7 +132,7 @@ namespace Quanlybanhang
         {
             if (bool_ManHinh_BanHang_KhachHang_Sua == false)
             {
-                bool ok = ShowMessageDialog(Resources.StringPool.ReadString(67613), "", "", "", "", "", Resources.StringPool.ReadString(2203), 450, 147, false);
+                ShowMessageDialog(Resources.StringPool.ReadString(67613), "", "", "", "", "", Resources.StringPool.ReadString(2203), 450, 147, false);
                 return;
             }
             if (customerGrid.CurrentRow != null && customerGrid.CurrentRow.Selected)
@@ -146,7 +146,7 @@ namespace Quanlybanhang
             }
             else
             {
-                bool ok = ShowMessageDialog(Resources.StringPool.ReadString(67696), "", "", "", "", "", Resources.StringPool.ReadString(2203), 250, 147, false);
+                ShowMessageDialog(Resources.StringPool.ReadString(67696), "", "", "", "", "", Resources.StringPool.ReadString(2203), 250, 147, false);
             }
 
             if (bool_refresh)
@@ -161,7 +161,7 @@ namespace Quanlybanhang
         {
             if (bool_ManHinh_BanHang_KhachHang_Xoa == false)
             {
-                bool ok = ShowMessageDialog(Resources.StringPool.ReadString(67613), "", "", "", "", "", Resources.StringPool.ReadString(2203), 450, 147, false);
+                ShowMessageDialog(Resources.StringPool.ReadString(67613), "", "", "", "", "", Resources.StringPool.ReadString(2203), 450, 147, false);
                 return;
             }
             bool b = false;
@@ -174,7 +174,7 @@ namespace Quanlybanhang
             }
             if (b == false)
             {
-                bool ok = ShowMessageDialog(Resources.StringPool.ReadString(67696), "", "", "", "", "", Resources.StringPool.ReadString(2203), 250, 147, false);
+                ShowMessageDialog(Resources.StringPool.ReadString(67696), "", "", "", "", "", Resources.StringPool.ReadString(2203), 250, 147, false);
                 return;
             }
 

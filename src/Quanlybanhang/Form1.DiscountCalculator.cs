@@ -43,7 +43,7 @@ namespace Quanlybanhang
         {
             if (static_str_user_nhom != StringPool.ReadString(6514))
             {
-                var l = ShowMessageDialog("Admin đã khóa mở tất cả bạn phải chuyển quyền mở bàn mới có thể mở bàn", "", "", "", "", "", StringPool.ReadString(2203), 450, 147, false);
+                ShowMessageDialog("Admin đã khóa mở tất cả bạn phải chuyển quyền mở bàn mới có thể mở bàn", "", "", "", "", "", StringPool.ReadString(2203), 450, 147, false);
                 return;
             }
 
@@ -92,7 +92,7 @@ namespace Quanlybanhang
         {
             if (static_str_user_nhom != StringPool.ReadString(6514))
             {
-                var d = ShowMessageDialog("Admin đã khóa mở tất cả bạn phải chuyển quyền mở bàn mới có thể mở bàn", "", "", "", "", "", StringPool.ReadString(2203), 450, 147, false);
+                ShowMessageDialog("Admin đã khóa mở tất cả bạn phải chuyển quyền mở bàn mới có thể mở bàn", "", "", "", "", "", StringPool.ReadString(2203), 450, 147, false);
                 return;
             }
 
@@ -253,7 +253,7 @@ namespace Quanlybanhang
                 {
                     if (discountTypeComboBox.SelectedIndex == 0)
                     {
-                        var r = ShowMessageDialog("giảm giá quá giá trị hóa đơn", "", "", "", "", "", StringPool.ReadString(2203), 450, 147, false);
+                        ShowMessageDialog("giảm giá quá giá trị hóa đơn", "", "", "", "", "", StringPool.ReadString(2203), 450, 147, false);
                         RemainTextBox.Text = "";
                     }
                 }
@@ -295,7 +295,7 @@ namespace Quanlybanhang
                 {
                     if (discountTypeComboBox.SelectedIndex == 0)
                     {
-                        var m = ShowMessageDialog("không thể giảm giá > 100%", "", "", "", "", "", StringPool.ReadString(2203), 450, 147, false);
+                        ShowMessageDialog("không thể giảm giá > 100%", "", "", "", "", "", StringPool.ReadString(2203), 450, 147, false);
                         CategoryComboBox.Text = "";
                     }
                 }

@@ -73,14 +73,14 @@ namespace Quanlybanhang
         {
             if (bool_ManHinh_BanHang_CapNhatDonHang == false)
             {
-                bool b_Xem = ShowMessageDialog(StringPool.ReadString(67613), "", "", "", "", "", StringPool.ReadString(2203), 450, 147, false);
+                ShowMessageDialog(StringPool.ReadString(67613), "", "", "", "", "", StringPool.ReadString(2203), 450, 147, false);
                 return;
             }
             else
             {
                 if (!(SalesDetailGrid.CurrentRow.Cells[15].Value.ToString() == StringPool.ReadString(1377) || SalesDetailGrid.CurrentRow.Cells[15].Value.ToString() == StringPool.ReadString(1867)))
                 {
-                    bool b_Xem111 = ShowMessageDialog(StringPool.ReadString(87146), "", "", "", "", "", StringPool.ReadString(2203), 450, 147, false);
+                    ShowMessageDialog(StringPool.ReadString(87146), "", "", "", "", "", StringPool.ReadString(2203), 450, 147, false);
                     return;
                 }
                 try
@@ -105,7 +105,7 @@ namespace Quanlybanhang
                 }
                 catch
                 {
-                    bool b_Warning = ShowMessageDialog(StringPool.ReadString(70380), "", "", "", "", "", StringPool.ReadString(2203), 200, 147, false);
+                    ShowMessageDialog(StringPool.ReadString(70380), "", "", "", "", "", StringPool.ReadString(2203), 200, 147, false);
                 }
             }
         }
@@ -180,7 +180,7 @@ namespace Quanlybanhang
                 }
                 catch
                 {
-                    bool b_Warning = ShowMessageDialog(StringPool.ReadString(70380), "", "", "", "", "", StringPool.ReadString(2203), 200, 147, false);
+                    ShowMessageDialog(StringPool.ReadString(70380), "", "", "", "", "", StringPool.ReadString(2203), 200, 147, false);
                 }
             }
         }
@@ -213,7 +213,7 @@ namespace Quanlybanhang
                     bool_refresh = false;
                 }
                 catch { 
-                    bool b_Warning111 = ShowMessageDialog(StringPool.ReadString(70380), "", "", "", "", "", StringPool.ReadString(2203), 200, 147, false); 
+                    ShowMessageDialog(StringPool.ReadString(70380), "", "", "", "", "", StringPool.ReadString(2203), 200, 147, false); 
                 }
             }
         }

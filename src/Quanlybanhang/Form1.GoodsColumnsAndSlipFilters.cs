@@ -37,7 +37,7 @@ namespace Quanlybanhang
 			{
 				this.productGrid.Columns[5].Visible = false;
 				this.checkBox03.Checked = false;
-				bool flag = ShowMessageDialog(Resources.StringPool.ReadString(67613), "", "", "", "", "", Resources.StringPool.ReadString(2203), 450, 147, false);
+				ShowMessageDialog(Resources.StringPool.ReadString(67613), "", "", "", "", "", Resources.StringPool.ReadString(2203), 450, 147, false);
 				return;
 			}
 		}
@@ -148,7 +148,7 @@ namespace Quanlybanhang
 		{
 			if (!bool_ManHinh_HangHoa_TonKho)
 			{
-				bool flag = ShowMessageDialog(Resources.StringPool.ReadString(67613), "", "", "", "", "", Resources.StringPool.ReadString(2203), 450, 147, false);
+				ShowMessageDialog(Resources.StringPool.ReadString(67613), "", "", "", "", "", Resources.StringPool.ReadString(2203), 450, 147, false);
 				return;
 			}
 			currentMode = 0;
@@ -197,7 +197,7 @@ namespace Quanlybanhang
 				sta_str_MaKH_NhapHang = "";
 				if (!bool_ManHinh_NhapHang_KhachHang_Them)
 				{
-					bool flag2 = ShowMessageDialog(Resources.StringPool.ReadString(81609), Resources.StringPool.ReadString(81686), "", "", "", "", Resources.StringPool.ReadString(2203), 450, 147, false);
+					ShowMessageDialog(Resources.StringPool.ReadString(81609), Resources.StringPool.ReadString(81686), "", "", "", "", Resources.StringPool.ReadString(2203), 450, 147, false);
 				}
 				else
 				{
@@ -206,7 +206,7 @@ namespace Quanlybanhang
 					bool flag3 = sta_str_MaKH_NhapHang == "";
 					if (flag3)
 					{
-						bool flag4 = ShowMessageDialog(Resources.StringPool.ReadString(72527), "", "", "", "", "", Resources.StringPool.ReadString(2203), 250, 147, false);
+						ShowMessageDialog(Resources.StringPool.ReadString(72527), "", "", "", "", "", Resources.StringPool.ReadString(2203), 250, 147, false);
 						return;
 					}
 					this.StockTextBox.Text = sta_str_MaKH_NhapHang;
@@ -357,7 +357,7 @@ namespace Quanlybanhang
 			bool flag = this.comboBox03.SelectedIndex == 1 || this.comboBox03.SelectedIndex == 7;
 			if (flag)
 			{
-				bool flag2 = ShowMessageDialog(Resources.StringPool.ReadString(91725), "", "", "", "", "", Resources.StringPool.ReadString(2203), 400, 147, false);
+				ShowMessageDialog(Resources.StringPool.ReadString(91725), "", "", "", "", "", Resources.StringPool.ReadString(2203), 400, 147, false);
 				this.comboBox03.SelectedIndex = 0;
 			}
 			else
@@ -381,7 +381,7 @@ namespace Quanlybanhang
 			bool flag = this.comboBox01.SelectedIndex == 1 || this.comboBox01.SelectedIndex == 7;
 			if (flag)
 			{
-				bool flag2 = ShowMessageDialog(Resources.StringPool.ReadString(91725), "", "", "", "", "", Resources.StringPool.ReadString(2203), 400, 147, false);
+				ShowMessageDialog(Resources.StringPool.ReadString(91725), "", "", "", "", "", Resources.StringPool.ReadString(2203), 400, 147, false);
 				this.comboBox01.SelectedIndex = 0;
 			}
 			else

@@ -12,7 +12,7 @@ namespace Quanlybanhang
         {
             if (! bool_ManHinh_HangHoa_Export)
             {
-                bool kq = ShowMessageDialog(StringPool.ReadString(67613), "", "", "", "", "", StringPool.ReadString(2203), 450, 147, false);
+                ShowMessageDialog(StringPool.ReadString(67613), "", "", "", "", "", StringPool.ReadString(2203), 450, 147, false);
                 return;
             }
 

@@ -30,7 +30,7 @@ namespace Quanlybanhang
             }
             if (ReceiptGrid.Rows.Count == 0)
             {
-                bool emptyShown = ShowMessageDialog(StringPool.ReadString(81319), "", "", "", "", "", StringPool.ReadString(2203), 250, 147, false);
+                ShowMessageDialog(StringPool.ReadString(81319), "", "", "", "", "", StringPool.ReadString(2203), 250, 147, false);
                 bool searchFocused = textSearchKeyword.Focus();
                 return;
             }
@@ -52,14 +52,14 @@ namespace Quanlybanhang
                 sta_str_MaKH_NhapHang = "";
                 if (!bool_ManHinh_NhapHang_KhachHang_Them)
                 {
-                    bool deniedShown = ShowMessageDialog(StringPool.ReadString(81609), StringPool.ReadString(81686), "", "", "", "", StringPool.ReadString(2203), 450, 147, false);
+                    ShowMessageDialog(StringPool.ReadString(81609), StringPool.ReadString(81686), "", "", "", "", StringPool.ReadString(2203), 450, 147, false);
                     return;
                 }
                 KhachHang_Auto customerForm = new KhachHang_Auto(SaleCodeTextBox.Text, QuantityTextBox.Text, ExpiryTextBox.Text, true);
                 DialogResult ScChon = customerForm.ShowDialog();
                 if (sta_str_MaKH_NhapHang == "")
                 {
-                    bool noCustomerShown = ShowMessageDialog(StringPool.ReadString(72527), "", "", "", "", "", StringPool.ReadString(2203), 250, 147, false);
+                    ShowMessageDialog(StringPool.ReadString(72527), "", "", "", "", "", StringPool.ReadString(2203), 250, 147, false);
                     return;
                 }
                 StockTextBox.Text = sta_str_MaKH_NhapHang;
@@ -227,7 +227,7 @@ namespace Quanlybanhang
                         if (!dataAccess.ExecuteUpdateRepairOnly(sqlQuery))
                         {
                             dataAccess.CloseConnection();
-                            bool debtErrorShown = ShowMessageDialog(StringPool.ReadString(2949), "", "", "", "", "", StringPool.ReadString(2203), 400, 147, false);
+                            ShowMessageDialog(StringPool.ReadString(2949), "", "", "", "", "", StringPool.ReadString(2203), 400, 147, false);
                             return;
                         }
                         if (SupplierComboBox.Text != "")
@@ -252,7 +252,7 @@ namespace Quanlybanhang
                 if (!dataAccess.ExecuteUpdateWithCount(sqlQuery))
                 {
                     dataAccess.CloseConnection();
-                    bool errorShown = ShowMessageDialog(StringPool.ReadString(2949), "", "", "", "", "", StringPool.ReadString(2203), 400, 147, false);
+                    ShowMessageDialog(StringPool.ReadString(2949), "", "", "", "", "", StringPool.ReadString(2203), 400, 147, false);
                     return;
                 }
 

@@ -11,7 +11,7 @@ namespace Quanlybanhang
         {
             if (!bool_ManHinh_NhapHang_XoaDonHang)
             {
-                bool flag = ShowMessageDialog(StringPool.ReadString(67613), "", "", "", "", "", StringPool.ReadString(2203), 450, 147, false);
+                ShowMessageDialog(StringPool.ReadString(67613), "", "", "", "", "", StringPool.ReadString(2203), 450, 147, false);
             }
             else
             {
@@ -35,7 +35,7 @@ namespace Quanlybanhang
                 }
                 if (!flag2)
                 {
-                    bool flag = ShowMessageDialog(StringPool.ReadString(73115), "", "", "", "", "", StringPool.ReadString(2203), 270, 147, false);
+                    ShowMessageDialog(StringPool.ReadString(73115), "", "", "", "", "", StringPool.ReadString(2203), 270, 147, false);
                 }
                 else if (ShowMessageDialog(StringPool.ReadString(73160), StringPool.ReadString(73257), "", "", "", StringPool.ReadString(67896), StringPool.ReadString(67901), 420, 147, true))
                 {
@@ -240,7 +240,7 @@ namespace Quanlybanhang
         {
             if (!customerTextBox.ReadOnly)
             {
-                bool flag = ShowMessageDialog(StringPool.ReadString(72527), "", "", "", "", "", StringPool.ReadString(2203), 250, 147, false);
+                ShowMessageDialog(StringPool.ReadString(72527), "", "", "", "", "", StringPool.ReadString(2203), 250, 147, false);
                 return;
             }
             allChecked = true;

@@ -21,7 +21,7 @@ namespace Quanlybanhang
         {
             if (CartGrid.Rows.Count == 0)
             {
-                bool i = ShowMessageDialog(Resources.StringPool.ReadString(81319), "", "", "", "", "", Resources.StringPool.ReadString(2203), 250, 147, false);
+                ShowMessageDialog(Resources.StringPool.ReadString(81319), "", "", "", "", "", Resources.StringPool.ReadString(2203), 250, 147, false);
                 bool j = textSearchCategory.Focus();
                 return;
             }
@@ -42,7 +42,7 @@ namespace Quanlybanhang
                 sta_str_MaKH_BanHang = "";
                 if (!bool_ManHinh_BanHang_KhachHang_Them)
                 {
-                    bool ai = ShowMessageDialog(Resources.StringPool.ReadString(81609), Resources.StringPool.ReadString(81686), "", "", "", "", Resources.StringPool.ReadString(2203), 450, 147, false);
+                    ShowMessageDialog(Resources.StringPool.ReadString(81609), Resources.StringPool.ReadString(81686), "", "", "", "", Resources.StringPool.ReadString(2203), 450, 147, false);
                 }
                 else
                 {
@@ -144,7 +144,7 @@ namespace Quanlybanhang
         {
             if (CustomerNameTextBox.ReadOnly)
             {
-                bool j = ShowMessageDialog(Resources.StringPool.ReadString(80370), Resources.StringPool.ReadString(80415), "", "", "", "", Resources.StringPool.ReadString(2203), 450, 147, false);
+                ShowMessageDialog(Resources.StringPool.ReadString(80370), Resources.StringPool.ReadString(80415), "", "", "", "", Resources.StringPool.ReadString(2203), 450, 147, false);
             }
         }
 

@@ -49,7 +49,7 @@ namespace Quanlybanhang
 			printToPicker.Value = new DateTime(printToPicker.Value.Year, printToPicker.Value.Month, printToPicker.Value.Day, 23, 59, 59);
 			TimeSpan differenceTime = printToPicker.Value - printFromPicker.Value;
 			if (differenceTime.Seconds < 0) {
-				bool checkinfo = ShowMessageDialog(Resources.StringPool.ReadString(71367), "", "", "", "", "", Resources.StringPool.ReadString(2203), 400, 147, false);
+				ShowMessageDialog(Resources.StringPool.ReadString(71367), "", "", "", "", "", Resources.StringPool.ReadString(2203), 400, 147, false);
 				creditTextBox.Text = Resources.StringPool.ReadString(1377);
 				amountPaidBox.Text = Resources.StringPool.ReadString(1377);
 				balanceTextBox.Text = Resources.StringPool.ReadString(1377);
@@ -294,7 +294,7 @@ namespace Quanlybanhang
 				creditTextBox.Text = Resources.StringPool.ReadString(1377);
 				amountPaidBox.Text = Resources.StringPool.ReadString(1377);
 				balanceTextBox.Text = Resources.StringPool.ReadString(1377);
-				bool checkinfo = ShowMessageDialog(Resources.StringPool.ReadString(72041), "", "", "", "", "", Resources.StringPool.ReadString(2203), 250, 147, false);
+				ShowMessageDialog(Resources.StringPool.ReadString(72041), "", "", "", "", "", Resources.StringPool.ReadString(2203), 250, 147, false);
 			}
 			this.Cursor = Cursors.Default;
 		}

@@ -187,7 +187,7 @@ namespace Quanlybanhang
 				}
 				this.rowIndex++;
 			}
-			bool answered = this.ShowMessageDialog(Resources.StringPool.ReadString(98881), "", "", "", "", "", Resources.StringPool.ReadString(2203), 300, 147, false);
+			this.ShowMessageDialog(Resources.StringPool.ReadString(98881), "", "", "", "", "", Resources.StringPool.ReadString(2203), 300, 147, false);
 		}
 
 		private void OnProductNameTextChanged(object sender, EventArgs e)
@@ -304,7 +304,7 @@ namespace Quanlybanhang
 				}
 				this.rowIndex++;
 			}
-			bool answered = this.ShowMessageDialog(Resources.StringPool.ReadString(98824), "", "", "", "", "", Resources.StringPool.ReadString(2203), 300, 147, false);
+			this.ShowMessageDialog(Resources.StringPool.ReadString(98824), "", "", "", "", "", Resources.StringPool.ReadString(2203), 300, 147, false);
 		}
 
 		private void OnProductCodeTextChanged(object sender, EventArgs e)

@@ -179,13 +179,13 @@ namespace Quanlybanhang
             }
             if (selectedItemCode == "")
             {
-                bool shown = ShowMessageDialog("Không có hàng hóa nào được chọn!", "", "", "", "", "", "OK", 250, 147, false);
+                ShowMessageDialog("Không có hàng hóa nào được chọn!", "", "", "", "", "", "OK", 250, 147, false);
 
                 return;
             }
             if (NameTextBox.Text == "Hàng hóa" || NameTextBox.Text == "")
             {
-                bool shown = ShowMessageDialog("Thiếu tên hàng hóa !", "", "", "", "", "", "OK", 250, 147, false);
+                ShowMessageDialog("Thiếu tên hàng hóa !", "", "", "", "", "", "OK", 250, 147, false);
                 bool focused = NameTextBox.Focus();
                 return;
             }
@@ -300,18 +300,18 @@ namespace Quanlybanhang
             }
             if (selectedItemCode == "")
             {
-                bool shown = ShowMessageDialog("Không có hàng hóa nào được chọn!", "", "", "", "", "", "OK", 250, 147, false);
+                ShowMessageDialog("Không có hàng hóa nào được chọn!", "", "", "", "", "", "OK", 250, 147, false);
                 return;
             }
             if (EmailTextBox.Text == "Hàng hóa" || EmailTextBox.Text == "")
             {
-                bool shown = ShowMessageDialog("Thiếu tên hàng hóa !", "", "", "", "", "", "OK", 250, 147, false);
+                ShowMessageDialog("Thiếu tên hàng hóa !", "", "", "", "", "", "OK", 250, 147, false);
                 bool focused = EmailTextBox.Focus();
                 return;
             }
             if (CustomerNameTextBox.Text == "")
             {
-                bool shown = ShowMessageDialog("Thiếu đơn giá hàng hóa !", "", "", "", "", "", "OK", 250, 147, false);
+                ShowMessageDialog("Thiếu đơn giá hàng hóa !", "", "", "", "", "", "OK", 250, 147, false);
                 CustomerNameTextBox.Focus();
                 return;
             }

@@ -35,7 +35,7 @@ namespace Quanlybanhang
             }
             if (count == 0)
             {
-                bool hide_header = ShowMessageDialog(StringPool.ReadString(70380), "", "", "", "", "", StringPool.ReadString(2203), 200, 147, false);
+                ShowMessageDialog(StringPool.ReadString(70380), "", "", "", "", "", StringPool.ReadString(2203), 200, 147, false);
                 return;
             }
             if (fromDatePicker.Text == toDatePicker.Text)
@@ -54,7 +54,7 @@ namespace Quanlybanhang
         {
             if (reportTypeCombo.SelectedIndex == 1 || reportTypeCombo.SelectedIndex == 7)
             {
-                bool hide_header = ShowMessageDialog(StringPool.ReadString(91725), "", "", "", "", "", StringPool.ReadString(2203), 400, 147, false);
+                ShowMessageDialog(StringPool.ReadString(91725), "", "", "", "", "", StringPool.ReadString(2203), 400, 147, false);
                 reportTypeCombo.SelectedIndex = 0;
             }
             else if (reportTypeCombo.SelectedIndex == 0 || reportTypeCombo.SelectedIndex == 2 || reportTypeCombo.SelectedIndex == 3 || reportTypeCombo.SelectedIndex == 4 || reportTypeCombo.SelectedIndex == 5 || reportTypeCombo.SelectedIndex == 6)
@@ -81,7 +81,7 @@ namespace Quanlybanhang
         {
             if (secondaryReportTypeCombo.SelectedIndex == 1 || secondaryReportTypeCombo.SelectedIndex == 7)
             {
-                bool hide_header = ShowMessageDialog(StringPool.ReadString(91725), "", "", "", "", "", StringPool.ReadString(2203), 400, 147, false);
+                ShowMessageDialog(StringPool.ReadString(91725), "", "", "", "", "", StringPool.ReadString(2203), 400, 147, false);
                 secondaryReportTypeCombo.SelectedIndex = 0;
             }
             else if (secondaryReportTypeCombo.SelectedIndex == 0 || secondaryReportTypeCombo.SelectedIndex == 2 || secondaryReportTypeCombo.SelectedIndex == 3 || secondaryReportTypeCombo.SelectedIndex == 4 || secondaryReportTypeCombo.SelectedIndex == 5 || secondaryReportTypeCombo.SelectedIndex == 6)
@@ -370,7 +370,7 @@ namespace Quanlybanhang
         {
             if (!bool_ManHinh_BaoHanh_NhanBaoHanh)
             {
-                bool hide_header = ShowMessageDialog(StringPool.ReadString(67613), "", "", "", "", "", StringPool.ReadString(2203), 450, 147, false);
+                ShowMessageDialog(StringPool.ReadString(67613), "", "", "", "", "", StringPool.ReadString(2203), 450, 147, false);
                 return;
             }
             tabControl01.SelectedIndex = 0;
@@ -408,7 +408,7 @@ namespace Quanlybanhang
         {
             if (!bool_ManHinh_BaoHanh_GuiBaoHanh)
             {
-                bool hide_header = ShowMessageDialog(StringPool.ReadString(67613), "", "", "", "", "", StringPool.ReadString(2203), 450, 147, false);
+                ShowMessageDialog(StringPool.ReadString(67613), "", "", "", "", "", StringPool.ReadString(2203), 450, 147, false);
                 return;
             }
             tabControl01.SelectedIndex = 1;
@@ -481,7 +481,7 @@ namespace Quanlybanhang
         {
             if (!bool_ManHinh_BanHang_KhachHang_ThemNhom)
             {
-                bool hide_header = ShowMessageDialog(StringPool.ReadString(67613), "", "", "", "", "", StringPool.ReadString(2203), 450, 147, false);
+                ShowMessageDialog(StringPool.ReadString(67613), "", "", "", "", "", StringPool.ReadString(2203), 450, 147, false);
                 return;
             }
             NhomKhachHang nhomKhachHang = new NhomKhachHang();

@@ -128,7 +128,7 @@ namespace Quanlybanhang
             }
             if (this.reportGrid4.RowCount <= 0)
             {
-                bool answer = this.ShowMessageDialog(Resources.StringPool.ReadString(72041), "", "", "", "", "", Resources.StringPool.ReadString(2203), 250, 147, false);
+                this.ShowMessageDialog(Resources.StringPool.ReadString(72041), "", "", "", "", "", Resources.StringPool.ReadString(2203), 250, 147, false);
             }
             this.Cursor = System.Windows.Forms.Cursors.Default;
         }
@@ -283,7 +283,7 @@ namespace Quanlybanhang
             }
             if (this.reportGrid4.RowCount <= 0)
             {
-                bool answer = this.ShowMessageDialog(Resources.StringPool.ReadString(72041), "", "", "", "", "", Resources.StringPool.ReadString(2203), 250, 147, false);
+                this.ShowMessageDialog(Resources.StringPool.ReadString(72041), "", "", "", "", "", Resources.StringPool.ReadString(2203), 250, 147, false);
             }
             this.Cursor = System.Windows.Forms.Cursors.Default;
         }

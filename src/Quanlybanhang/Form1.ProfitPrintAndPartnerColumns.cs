@@ -161,7 +161,7 @@ namespace Quanlybanhang
 		{
 			if (reportGrid4.RowCount == 0)
 			{
-				bool shown = ShowMessageDialog(StringPool.ReadString(72041), "", "", "", "", "", StringPool.ReadString(2203), 250, 147, false);
+				ShowMessageDialog(StringPool.ReadString(72041), "", "", "", "", "", StringPool.ReadString(2203), 250, 147, false);
 				return;
 			}
 			Print printForm;

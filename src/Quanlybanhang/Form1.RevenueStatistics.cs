@@ -15,7 +15,7 @@ namespace Quanlybanhang
             TimeSpan Days = toDatePicker.Value - fromDatePicker4.Value;
             if (Days.Seconds < 0) // Kiểm tra hợp lệ thông tin đầu vào.
             {
-                bool k = ShowMessageDialog(StringPool.ReadString(71367), "", "", "", "", "", StringPool.ReadString(2203), 400, 147, false);
+                ShowMessageDialog(StringPool.ReadString(71367), "", "", "", "", "", StringPool.ReadString(2203), 400, 147, false);
                 return;
             }
 
@@ -120,7 +120,7 @@ namespace Quanlybanhang
             TimeSpan Days = toMonthPicker.Value - fromMonthPicker.Value;
             if (Days.Days < 0)  // Kiểm tra hợp lệ thông tin đầu vào.
             {
-                bool k = ShowMessageDialog(StringPool.ReadString(71367), "", "", "", "", "", StringPool.ReadString(2203), 400, 147, false);
+                ShowMessageDialog(StringPool.ReadString(71367), "", "", "", "", "", StringPool.ReadString(2203), 400, 147, false);
                 return;
             }
 
@@ -211,7 +211,7 @@ namespace Quanlybanhang
             catch { }
             if (reportGrid.RowCount <= 0)
             {
-                bool k = ShowMessageDialog(StringPool.ReadString(72041), "", "", "", "", "", StringPool.ReadString(2203), 250, 147, false);
+                ShowMessageDialog(StringPool.ReadString(72041), "", "", "", "", "", StringPool.ReadString(2203), 250, 147, false);
             }
             this.Cursor = Cursors.Default;
         }
@@ -225,7 +225,7 @@ namespace Quanlybanhang
             TimeSpan Days = toYearPicker.Value - fromYearPicker.Value;
             if (Days.Days < 0)  // Kiểm tra hợp lệ thông tin đầu vào.
             {
-                bool k = ShowMessageDialog(StringPool.ReadString(71367), "", "", "", "", "", StringPool.ReadString(2203), 400, 147, false);
+                ShowMessageDialog(StringPool.ReadString(71367), "", "", "", "", "", StringPool.ReadString(2203), 400, 147, false);
                 return;
             }
 
@@ -316,7 +316,7 @@ namespace Quanlybanhang
             catch { }
             if (reportGrid.RowCount <= 0)
             {
-                bool k = ShowMessageDialog(StringPool.ReadString(72041), "", "", "", "", "", StringPool.ReadString(2203), 250, 147, false);
+                ShowMessageDialog(StringPool.ReadString(72041), "", "", "", "", "", StringPool.ReadString(2203), 250, 147, false);
             }
             this.Cursor = Cursors.Default; //Trở lại biểu tượng chuột mặc định 
         }

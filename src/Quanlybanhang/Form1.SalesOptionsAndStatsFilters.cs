@@ -150,7 +150,7 @@ namespace Quanlybanhang
 		{
 			if (static_str_user_nhom != Resources.StringPool.ReadString(6514))
 			{
-				bool num = ShowMessageDialog(Resources.StringPool.ReadString(67613), "", "", "", "", "", Resources.StringPool.ReadString(2203), 450, 147, false);
+				ShowMessageDialog(Resources.StringPool.ReadString(67613), "", "", "", "", "", Resources.StringPool.ReadString(2203), 450, 147, false);
 				return;
 			}
 			if (bool_NhanVienBanHang)

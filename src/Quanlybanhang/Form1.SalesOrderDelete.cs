@@ -100,7 +100,7 @@ namespace Quanlybanhang
                                 {
                                     dataAccess.CloseConnection();
 
-                                    bool shown = ShowMessageDialog(Resources.StringPool.ReadString(2949), "", "", "", "", "", Resources.StringPool.ReadString(2203), 400, 147, false);
+                                    ShowMessageDialog(Resources.StringPool.ReadString(2949), "", "", "", "", "", Resources.StringPool.ReadString(2203), 400, 147, false);
                                     return;
                                 }
                                 deletePrompted = true;

@@ -45,7 +45,7 @@ namespace Quanlybanhang
             TimeSpan ngayTK = (toDatePicker.Value - fromDatePicker.Value);
             if (ngayTK.Seconds < 0)
             {
-                bool kiemtragiatri43 = ShowMessageDialog(StringPool.ReadString(71367), "", "", "", "", "", StringPool.ReadString(2203), 400, 147, false);
+                ShowMessageDialog(StringPool.ReadString(71367), "", "", "", "", "", StringPool.ReadString(2203), 400, 147, false);
                 codeTextBox2.Text = StringPool.ReadString(1377);
                 nameTextBox.Text = StringPool.ReadString(1377);
                 balanceBox.Text = StringPool.ReadString(1377);
@@ -508,7 +508,7 @@ namespace Quanlybanhang
                 nameTextBox.Text = StringPool.ReadString(1377);
                 balanceBox.Text = StringPool.ReadString(1377);
 
-                bool kiemtragiatri42 = ShowMessageDialog(StringPool.ReadString(72041), "", "", "", "", "", StringPool.ReadString(2203), 250, 147, false);
+                ShowMessageDialog(StringPool.ReadString(72041), "", "", "", "", "", StringPool.ReadString(2203), 250, 147, false);
             }
 
             Cursor = Cursors.Default;

@@ -11,7 +11,7 @@
     		{
     			if (!bool_ManHinh_BanHang_KhachHang)
     			{
-    				bool result = ShowMessageDialog(Resources.StringPool.ReadString(67613), "", "", "", "", "", Resources.StringPool.ReadString(2203), 450, 147, false);
+    				ShowMessageDialog(Resources.StringPool.ReadString(67613), "", "", "", "", "", Resources.StringPool.ReadString(2203), 450, 147, false);
     				return;
     			}
     			currentMode = 0;
@@ -64,7 +64,7 @@
     		{
     			if (!bool_ManHinh_BanHang_CongNo)
     			{
-    				bool result = ShowMessageDialog(Resources.StringPool.ReadString(67613), "", "", "", "", "", Resources.StringPool.ReadString(2203), 450, 147, false);
+    				ShowMessageDialog(Resources.StringPool.ReadString(67613), "", "", "", "", "", Resources.StringPool.ReadString(2203), 450, 147, false);
     				return;
     			}
     			currentMode = 0;
@@ -179,7 +179,7 @@
     		{
     			if (!bool_ManHinh_NhapHang_KhachHang)
     			{
-    				bool result = ShowMessageDialog(Resources.StringPool.ReadString(67613), "", "", "", "", "", Resources.StringPool.ReadString(2203), 450, 147, false);
+    				ShowMessageDialog(Resources.StringPool.ReadString(67613), "", "", "", "", "", Resources.StringPool.ReadString(2203), 450, 147, false);
     				return;
     			}
     			currentMode = 0;
@@ -203,7 +203,7 @@
     		{
     			if (!bool_ManHinh_NhapHang_BaoCao)
     			{
-    				bool result = ShowMessageDialog(Resources.StringPool.ReadString(67613), "", "", "", "", "", Resources.StringPool.ReadString(2203), 450, 147, false);
+    				ShowMessageDialog(Resources.StringPool.ReadString(67613), "", "", "", "", "", Resources.StringPool.ReadString(2203), 450, 147, false);
     				return;
     			}
     			currentMode = 0;
@@ -352,7 +352,7 @@
     		{
     			if (!bool_ManHinh_HangHoa_HangHoa)
     			{
-    				bool result = ShowMessageDialog(Resources.StringPool.ReadString(67613), "", "", "", "", "", Resources.StringPool.ReadString(2203), 450, 147, false);
+    				ShowMessageDialog(Resources.StringPool.ReadString(67613), "", "", "", "", "", Resources.StringPool.ReadString(2203), 450, 147, false);
     				return;
     			}
     			currentMode = 0;
@@ -425,7 +425,7 @@
     		{
     			if (!bool_ManHinh_NhanVien_NhanVien)
     			{
-    				bool result = ShowMessageDialog(Resources.StringPool.ReadString(67613), "", "", "", "", "", Resources.StringPool.ReadString(2203), 450, 147, false);
+    				ShowMessageDialog(Resources.StringPool.ReadString(67613), "", "", "", "", "", Resources.StringPool.ReadString(2203), 450, 147, false);
     				return;
     			}
     			currentMode = 0;

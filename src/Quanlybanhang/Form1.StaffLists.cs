@@ -29,7 +29,7 @@ namespace Quanlybanhang
                 TimeSpan ste2 = toDatePicker6.Value - fromDatePicker5.Value;
                 if (ste2.Seconds < 0)
                 {
-                    bool ste4 = ShowMessageDialog(StringPool.ReadString(71367), "", "", "", "", "", StringPool.ReadString(2203), 400, 147, false);
+                    ShowMessageDialog(StringPool.ReadString(71367), "", "", "", "", "", StringPool.ReadString(2203), 400, 147, false);
                     return;
                 }
                 cmd_xstk_loc = StringPool.ReadString(75047) + string.Format(StringPool.ReadString(75100), fromDatePicker5.Value) + StringPool.ReadString(71765) + string.Format(StringPool.ReadString(75100), toDatePicker6.Value);
@@ -88,7 +88,7 @@ namespace Quanlybanhang
             }
             if (reportGrid3.RowCount <= 0)
             {
-                bool ste5 = ShowMessageDialog(StringPool.ReadString(72041), "", "", "", "", "", StringPool.ReadString(2203), 250, 147, false);
+                ShowMessageDialog(StringPool.ReadString(72041), "", "", "", "", "", StringPool.ReadString(2203), 250, 147, false);
             }
             Cursor.Current = Cursors.Default;
         }

@@ -147,7 +147,7 @@ namespace Quanlybanhang
                                             if (!dataAccess.ExecuteUpdateRepairOnly(sqlQuery))
                                             {
                                                 dataAccess.CloseConnection();
-                                                bool alert = ShowMessageDialog(StringPool.ReadString(2949), "", "", "", "",
+                                                ShowMessageDialog(StringPool.ReadString(2949), "", "", "", "",
                                                     "",
                                                     StringPool.ReadString(2203),
                                                     400, 147,
@@ -319,7 +319,7 @@ namespace Quanlybanhang
                 if (!dataAccess.ExecuteUpdateRepairOnly(sqlQuery))
                 {
                     dataAccess.CloseConnection();
-                    bool alert = ShowMessageDialog(StringPool.ReadString(2949), "", "", "", "",
+                    ShowMessageDialog(StringPool.ReadString(2949), "", "", "", "",
                         "",
                         StringPool.ReadString(2203),
                         400, 147,

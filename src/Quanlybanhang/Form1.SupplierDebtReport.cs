@@ -51,7 +51,7 @@ namespace Quanlybanhang
             }
             if (customerTextBox.Text == "")
             {
-                bool ck = ShowMessageDialog(StringPool.ReadString(72527), "", "", "", "", "", StringPool.ReadString(2203), 270, 147, false);
+                ShowMessageDialog(StringPool.ReadString(72527), "", "", "", "", "", StringPool.ReadString(2203), 270, 147, false);
                 txtCustomerName.Text = "";
                 customerTextBox.Text = "";
                 bool cl = txtCustomerName.Focus();
@@ -74,7 +74,7 @@ namespace Quanlybanhang
                         KhoangThoiGian = dateFilterToPicker.Value - dateFilterFromPicker.Value;
                         if (KhoangThoiGian.Seconds < 0)
                         {
-                            bool dt = ShowMessageDialog(StringPool.ReadString(71367), "", "", "", "", "", StringPool.ReadString(2203), 400, 147, false);
+                            ShowMessageDialog(StringPool.ReadString(71367), "", "", "", "", "", StringPool.ReadString(2203), 400, 147, false);
                             txtTotal2.Text = StringPool.ReadString(1377);
                             ImportDetailGrid.Rows.Clear();
                             return;
@@ -99,7 +99,7 @@ namespace Quanlybanhang
                 }
                 else
                 {
-                    bool gh = ShowMessageDialog(StringPool.ReadString(72801), "", "", "", "", "", StringPool.ReadString(2203), 270, 147, false);
+                    ShowMessageDialog(StringPool.ReadString(72801), "", "", "", "", "", StringPool.ReadString(2203), 270, 147, false);
                     txtCustomerName.Text = "";
                     customerTextBox.Text = "";
                     bool gi = txtCustomerName.Focus();
@@ -382,7 +382,7 @@ namespace Quanlybanhang
             else
             {
                 txtTotal2.Text = StringPool.ReadString(1377);
-                bool aoy = ShowMessageDialog(StringPool.ReadString(72041), "", "", "", "", "", StringPool.ReadString(2203), 250, 147, false);
+                ShowMessageDialog(StringPool.ReadString(72041), "", "", "", "", "", StringPool.ReadString(2203), 250, 147, false);
             }
 
             Cursor.Current = Cursors.Default;

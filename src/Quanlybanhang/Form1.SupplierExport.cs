@@ -108,7 +108,7 @@ namespace Quanlybanhang
         {
             if (bool_ManHinh_HangHoa_Import == false)
             {
-                bool result = ShowMessageDialog(Resources.StringPool.ReadString(67613), "", "", "", "", "", Resources.StringPool.ReadString(2203), 450, 147, false);
+                ShowMessageDialog(Resources.StringPool.ReadString(67613), "", "", "", "", "", Resources.StringPool.ReadString(2203), 450, 147, false);
                 return;
             }
 

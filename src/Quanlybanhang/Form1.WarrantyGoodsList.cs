@@ -255,12 +255,12 @@ namespace Quanlybanhang
                 }
                 catch
                 {
-                    bool dang = ShowMessageDialog(StringPool.ReadString(69907), "", "", "", "", "", StringPool.ReadString(2203), 250, 147, false);
+                    ShowMessageDialog(StringPool.ReadString(69907), "", "", "", "", "", StringPool.ReadString(2203), 250, 147, false);
                 }
             }
             else
             {
-                bool bool_xacnhan = ShowMessageDialog(StringPool.ReadString(69907), "", "", "", "", "", StringPool.ReadString(2203), 250, 147, false);
+                ShowMessageDialog(StringPool.ReadString(69907), "", "", "", "", "", StringPool.ReadString(2203), 250, 147, false);
             }
             if (bool_refresh == true)//Load lại data
             {

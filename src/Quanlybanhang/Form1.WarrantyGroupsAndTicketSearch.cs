@@ -37,7 +37,7 @@ namespace Quanlybanhang
         {
             if (static_str_user_nhom != "Administrator")
             {
-                bool r = ShowMessageDialog("Sorry_24x24_2",
+                ShowMessageDialog("Sorry_24x24_2",
                 "", "", "", "", "", "Dialog Sound",
                 450, 147, false);
                 return;
@@ -45,7 +45,7 @@ namespace Quanlybanhang
 
             if(dgvSelectedReturns.CurrentRow.Index == 0)
             {
-                bool r = ShowMessageDialog("Agt_Error_48x48_32",
+                ShowMessageDialog("Agt_Error_48x48_32",
                 "", "", "", "", "", "Dialog Sound",
                 250, 147, false);
                 return;
@@ -62,14 +62,14 @@ namespace Quanlybanhang
                 }
                 catch
                 {
-                    bool r = ShowMessageDialog("Agt_Error_48x48_32",
+                    ShowMessageDialog("Agt_Error_48x48_32",
                 "", "", "", "", "", "Dialog Sound",
                 250, 147, false);
                 }
             }
             else
             {
-                bool r = ShowMessageDialog("Agt_Error_48x48_32",
+                ShowMessageDialog("Agt_Error_48x48_32",
                 "", "", "", "", "", "Dialog Sound",
                 250, 147, false);
             }
@@ -88,7 +88,7 @@ namespace Quanlybanhang
         {
             if (static_str_user_nhom != "Administrator")
             {
-                bool r = ShowMessageDialog("Sorry_24x24_2",
+                ShowMessageDialog("Sorry_24x24_2",
                 "", "", "", "", "", "Dialog Sound",
                 450, 147, false);
                 return;
@@ -96,14 +96,14 @@ namespace Quanlybanhang
 
             if (dgvSelectedReturns.CurrentRow.Index == 0)
             {
-                bool r = ShowMessageDialog("Agt_Error_48x48_32",
+                ShowMessageDialog("Agt_Error_48x48_32",
                 "", "", "", "", "", "Dialog Sound",
                 250, 147, false);
                 return;
             }
             if (dgvSelectedReturns.CurrentRow.Selected == false)
             {
-                bool r = ShowMessageDialog("Agt_Error_48x48_32",
+                ShowMessageDialog("Agt_Error_48x48_32",
                 "", "", "", "", "", "Dialog Sound",
                 250, 147, false);
                 return;
@@ -238,7 +238,7 @@ namespace Quanlybanhang
             TimeSpan songay = toDatePicker5.Value - fromDatePicker.Value;
             if (songay.Seconds < 0)
             {
-                bool r = ShowMessageDialog("Ngày bắt đầu phải nhỏ hơn ngày kết thúc.",
+                ShowMessageDialog("Ngày bắt đầu phải nhỏ hơn ngày kết thúc.",
                 "", "", "", "", "", "Dialog Sound",
                 400, 147, false);
 
@@ -324,7 +324,7 @@ namespace Quanlybanhang
             }
             if (mainDataGrid.RowCount <= 0)
             {
-                bool r = ShowMessageDialog("Không tìm thấy gì.",
+                ShowMessageDialog("Không tìm thấy gì.",
                 "", "", "", "", "", "Dialog Sound",
                 250, 147, false);
             }

@@ -209,7 +209,7 @@ namespace Quanlybanhang
         {
             if (searchTextBox4.Text == "")
             {
-                bool shown = ShowMessageDialog(StringPool.ReadString(93122), "", "", "", "", "", StringPool.ReadString(2203), 250, 147, false);
+                ShowMessageDialog(StringPool.ReadString(93122), "", "", "", "", "", StringPool.ReadString(2203), 250, 147, false);
                 bool focused = searchTextBox4.Focus();
                 searchTextBox4.Select();
             }
@@ -231,7 +231,7 @@ namespace Quanlybanhang
                 }
                 if (quantityTextBox.Text == "" || quantityTextBox.Text == StringPool.ReadString(1377))
                 {
-                    bool quantityShown = ShowMessageDialog(StringPool.ReadString(80527), "", "", "", "", "", StringPool.ReadString(2203), 250, 147, false);
+                    ShowMessageDialog(StringPool.ReadString(80527), "", "", "", "", "", StringPool.ReadString(2203), 250, 147, false);
                     bool quantityFocused = quantityTextBox.Focus();
                     quantityTextBox.Select();
                 }
@@ -299,7 +299,7 @@ namespace Quanlybanhang
         {
             if (itemNameTextBox.Text.Contains(StringPool.ReadString(1627)))
             {
-                bool shown = ShowMessageDialog(StringPool.ReadString(93303), "", "", "", "", "", StringPool.ReadString(2203), 450, 147, false);
+                ShowMessageDialog(StringPool.ReadString(93303), "", "", "", "", "", StringPool.ReadString(2203), 450, 147, false);
                 bool focused = itemNameTextBox.Focus();
             }
             else
@@ -308,7 +308,7 @@ namespace Quanlybanhang
                 {
                     if (unitInputTextBox.Text.Contains(StringPool.ReadString(1627)))
                     {
-                        bool shown = ShowMessageDialog(StringPool.ReadString(93362), "", "", "", "", "", StringPool.ReadString(2203), 450, 147, false);
+                        ShowMessageDialog(StringPool.ReadString(93362), "", "", "", "", "", StringPool.ReadString(2203), 450, 147, false);
                         unitInputTextBox.Focus();
                         return;
                     }
@@ -329,7 +329,7 @@ namespace Quanlybanhang
                 }
                 else if (noteTextBox.Text.Contains(StringPool.ReadString(1627)))
                 {
-                    bool shown = ShowMessageDialog(StringPool.ReadString(93425), "", "", "", "", "", StringPool.ReadString(2203), 450, 147, false);
+                    ShowMessageDialog(StringPool.ReadString(93425), "", "", "", "", "", StringPool.ReadString(2203), 450, 147, false);
                     bool focused = noteTextBox.Focus();
                 }
                 else
@@ -353,7 +353,7 @@ namespace Quanlybanhang
                     if (IsActiveCheckBox.Checked)
                     {
                         IsActiveCheckBox.Checked = false;
-                        bool shown = ShowMessageDialog(StringPool.ReadString(93513), "", "", "", "", "", StringPool.ReadString(2203), 450, 147, false);
+                        ShowMessageDialog(StringPool.ReadString(93513), "", "", "", "", "", StringPool.ReadString(2203), 450, 147, false);
                     }
                     return;
                 }

@@ -133,7 +133,7 @@ namespace Quanlybanhang
 
             if (t_XacDinh.Seconds < 0)
             {
-                bool mTra = ShowMessageDialog(Resources.StringPool
+                ShowMessageDialog(Resources.StringPool
                     .ReadString(71367), "", "", "", "", "", Resources.StringPool.ReadString(2203),
                     400, 147, false);
 
@@ -220,7 +220,7 @@ namespace Quanlybanhang
             catch { }
             if (exportGrid.RowCount <= 0)
             {
-                bool mTra = ShowMessageDialog(Resources.StringPool
+                ShowMessageDialog(Resources.StringPool
                     .ReadString(72041), "", "", "", "", "", Resources.StringPool.ReadString(2203),
                     250, 147, false);
             }

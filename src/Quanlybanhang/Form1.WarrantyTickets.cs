@@ -82,7 +82,7 @@ namespace Quanlybanhang
         {
             if (!bool_ManHinh_BaoHanh_CapNhatNhanBaoHanh)
             {
-                var shown = ShowMessageDialog(StringPool.ReadString(67613), "", "", "", "", "",
+                ShowMessageDialog(StringPool.ReadString(67613), "", "", "", "", "",
                     StringPool.ReadString(2203), 450, 147, false);
             }
             else
@@ -105,7 +105,7 @@ namespace Quanlybanhang
                 }
                 catch
                 {
-                    bool shown = ShowMessageDialog(StringPool.ReadString(70380), "", "", "", "", "",
+                    ShowMessageDialog(StringPool.ReadString(70380), "", "", "", "", "",
                         StringPool.ReadString(2203), 200, 147, false);
                 }
             }
@@ -122,7 +122,7 @@ namespace Quanlybanhang
             if (mainDataGrid.CurrentRow.Cells[20].Value.ToString() ==
                 "(null)")
             {
-                var answer = ShowMessageDialog(StringPool.ReadString(97151), "", "", "", "", "",
+                ShowMessageDialog(StringPool.ReadString(97151), "", "", "", "", "",
                     StringPool.ReadString(2203), 550, 147, false);
             }
             else
@@ -139,7 +139,7 @@ namespace Quanlybanhang
 
             dataAccess.ExecuteUpdateWithCount(Update_TenPhieuIn());
 
-            var answer = ShowMessageDialog(StringPool.ReadString(103605), "", "", "", "", "",
+            ShowMessageDialog(StringPool.ReadString(103605), "", "", "", "", "",
                 StringPool.ReadString(2203), 350, 147, false);
 
             Close();
@@ -415,7 +415,7 @@ namespace Quanlybanhang
                     if (!dataAccess.ExecuteUpdateRepairOnly(sqlQuery))
                     {
                         dataAccess.CloseConnection();
-                        var answer = ShowMessageDialog(StringPool.ReadString(2949), "", "", "", "", "",
+                        ShowMessageDialog(StringPool.ReadString(2949), "", "", "", "", "",
                             StringPool.ReadString(2203), 400, 147, false);
                         return;
                     }
@@ -463,7 +463,7 @@ namespace Quanlybanhang
 
                 if (!anyChecked)
                 {
-                    var answer = ShowMessageDialog(StringPool.ReadString(73115), "", "", "", "", "",
+                    ShowMessageDialog(StringPool.ReadString(73115), "", "", "", "", "",
                         StringPool.ReadString(2203), 270, 147, false);
                 }
                 else if (ShowMessageDialog(StringPool.ReadString(73160), "", "", "", "",
@@ -496,7 +496,7 @@ namespace Quanlybanhang
                             if (!dataAccess.ExecuteUpdateRepairOnly(sqlQuery))
                             {
                                 dataAccess.CloseConnection();
-                                var answer = ShowMessageDialog(StringPool.ReadString(2949), "", "", "", "", "",
+                                ShowMessageDialog(StringPool.ReadString(2949), "", "", "", "", "",
                                     StringPool.ReadString(2203), 400, 147, false);
                                 return;
                             }

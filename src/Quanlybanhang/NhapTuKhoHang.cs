@@ -375,12 +375,12 @@ namespace Quanlybanhang
             }
             if (str == "")
             {
-                bool a1 = ShowMessageDialog("Vui lòng chọn sản phẩm!", "", "", "", "", "", "Đóng", 250, 147, false);
+                ShowMessageDialog("Vui lòng chọn sản phẩm!", "", "", "", "", "", "Đóng", 250, 147, false);
                 return;
             }
             if (txtDoanhThuThuc.Text == "0" || txtDoanhThuThuc.Text =="")
             {
-                bool a1 = ShowMessageDialog("Vui lòng nhập số lượng!", "", "", "", "", "", "Đóng", 250, 147, false);
+                ShowMessageDialog("Vui lòng nhập số lượng!", "", "", "", "", "", "Đóng", 250, 147, false);
                 bool a2 = txtDoanhThuThuc.Focus();
                 return;
             }
@@ -516,7 +516,7 @@ namespace Quanlybanhang
         {
             if (datagrid_donhang.Rows.Count == 0)
             {
-                bool a = ShowMessageDialog("Chưa chọn mặt hàng!", "", "", "", "", "", "Đóng", 250, 147, false);
+                ShowMessageDialog("Chưa chọn mặt hàng!", "", "", "", "", "", "Đóng", 250, 147, false);
                 bool b = txt_tim.Focus();
                 return;
             }
@@ -806,7 +806,7 @@ namespace Quanlybanhang
                         }
                         else
                         {
-                            bool d = ShowMessageDialog("Không tìm thấy hàng hóa", "Bạn chưa có trong phiếu bán hàng :" + datagrid_donhang.Rows[i].Cells[0].Value.ToString(), "", "", "", "", "Đóng", 370, 147, false);
+                            ShowMessageDialog("Không tìm thấy hàng hóa", "Bạn chưa có trong phiếu bán hàng :" + datagrid_donhang.Rows[i].Cells[0].Value.ToString(), "", "", "", "", "Đóng", 370, 147, false);
                             DataAccess.CloseConnection();
                             return;
                         }

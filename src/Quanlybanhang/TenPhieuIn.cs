@@ -60,7 +60,7 @@ namespace Quanlybanhang
             Form1.static_NoiDung_BaoHanh = txtNoiDungBaoHanh.Text;
 
             DataAccess.ExecuteUpdateWithCount(Form1.Update_TenPhieuIn());
-            bool a = ShowThongBao("Sửa thành công", "", "", "", "", "", "Nhắc nhở", 200, 147, false);
+            ShowThongBao("Sửa thành công", "", "", "", "", "", "Nhắc nhở", 200, 147, false);
 
             Close();
         }

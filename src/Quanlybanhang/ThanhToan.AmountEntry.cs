@@ -66,7 +66,7 @@ namespace Quanlybanhang
             {
                 if (textBoxPhone.Text == "")
                 {
-                    bool l = ShowNotice(("Nhập tiền khách trả đi chứ!"), "", "", "", "", "", ("Thông báo"), 250, 147, false);
+                    ShowNotice(("Nhập tiền khách trả đi chứ!"), "", "", "", "", "", ("Thông báo"), 250, 147, false);
                     return;
                 }
                 CalculateChange();
@@ -185,7 +185,7 @@ namespace Quanlybanhang
             {
                 if (textBoxAmountPaid.Text == "")
                 {
-                    bool l = ShowNotice(("Nhập tiền khách trả đi chứ!"), "", "", "", "", "", ("Thông báo"), 250, 147, false);
+                    ShowNotice(("Nhập tiền khách trả đi chứ!"), "", "", "", "", "", ("Thông báo"), 250, 147, false);
                     return;
                 }
                 CalculateRefund();

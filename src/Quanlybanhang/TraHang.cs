@@ -1065,7 +1065,7 @@ namespace Quanlybanhang
             switch (CheckQuantity(dataGridView1.CurrentRow.Cells[0].Value.ToString(), tt))
             {
                 case false:
-                    bool kt = ShowMessage("Số lượng trả không thể lớn hơn số lượng khi bán !", "", "", "", "", "", "VƯỢT QUÁ SỐ LƯỢNG", 400, 147, false);
+                    ShowMessage("Số lượng trả không thể lớn hơn số lượng khi bán !", "", "", "", "", "", "VƯỢT QUÁ SỐ LƯỢNG", 400, 147, false);
                     return;
 
             }
@@ -1202,7 +1202,7 @@ namespace Quanlybanhang
             switch (str_nhap == "")
             {
                 case true:
-                    bool kt = ShowMessage("Chọn mặt hàng muốn trả !", "", "", "", "", "", "VƯỢT QUÁ SỐ LƯỢNG", 250, 147, false);
+                    ShowMessage("Chọn mặt hàng muốn trả !", "", "", "", "", "", "VƯỢT QUÁ SỐ LƯỢNG", 250, 147, false);
 
                     return;
             }
@@ -1210,7 +1210,7 @@ namespace Quanlybanhang
             switch (textBox427.Text == "0" || textBox427.Text == "")
             {
                 case true:
-                    bool kt2 = ShowMessage("Số lượng không được để 0 !", "", "", "", "", "", "VƯỢT QUÁ SỐ LƯỢNG", 250, 147, false);
+                    ShowMessage("Số lượng không được để 0 !", "", "", "", "", "", "VƯỢT QUÁ SỐ LƯỢNG", 250, 147, false);
                     bool focused = textBox427.Focus();
                     return;
             }
@@ -1219,7 +1219,7 @@ namespace Quanlybanhang
             {
                 case true:
 
-                    bool kt3 = ShowMessage("Nhập giá !", "", "", "", "", "", "VƯỢT QUÁ SỐ LƯỢNG", 250, 147, false);
+                    ShowMessage("Nhập giá !", "", "", "", "", "", "VƯỢT QUÁ SỐ LƯỢNG", 250, 147, false);
                     bool obb = textBox425.Focus();
 
                     return;
@@ -1228,7 +1228,7 @@ namespace Quanlybanhang
             switch (CheckQuantity(str_nhap, Convert.ToDouble(textBox427.Text.Replace(",", ""))))
             {
                 case false:
-                    bool kt5 = ShowMessage("Số lượng trả không thể lớn hơn số lượng khi bán !", "", "", "", "", "", "VƯỢT QUÁ SỐ LƯỢNG", 400, 147, false);
+                    ShowMessage("Số lượng trả không thể lớn hơn số lượng khi bán !", "", "", "", "", "", "VƯỢT QUÁ SỐ LƯỢNG", 400, 147, false);
                     return;
             }
 
@@ -1579,7 +1579,7 @@ namespace Quanlybanhang
                 {
                     case true:
                         dataAccess.CloseConnection();
-                        bool kt1 = ShowMessage("Thanh toán thất bại ! Vui lòng kiểm tra lỗi.", "", "", "", "", "", "Không có hóa đơn", 400, 147, false);
+                        ShowMessage("Thanh toán thất bại ! Vui lòng kiểm tra lỗi.", "", "", "", "", "", "Không có hóa đơn", 400, 147, false);
                         return;
                     default:
                         break;
@@ -1646,7 +1646,7 @@ namespace Quanlybanhang
                                 {
                                     case true:
                                         dataAccess.CloseConnection();
-                                        bool kt1 = ShowMessage("Thanh toán thất bại ! Vui lòng kiểm tra lỗi.", "", "", "", "", "", "Không có hóa đơn", 400, 147, false);
+                                        ShowMessage("Thanh toán thất bại ! Vui lòng kiểm tra lỗi.", "", "", "", "", "", "Không có hóa đơn", 400, 147, false);
                                         return;
                                     default:
                                         break;
@@ -1694,7 +1694,7 @@ namespace Quanlybanhang
 
             dataAccess.CloseConnection();
 
-            bool done = ShowMessage("Thanh toán thành công", "", "", "", "", "", "TỚI BẢNG GIÁ", 300, 147, false);
+            ShowMessage("Thanh toán thành công", "", "", "", "", "", "TỚI BẢNG GIÁ", 300, 147, false);
 
 
             Form1.bool_refresh = true;
@@ -1750,7 +1750,7 @@ namespace Quanlybanhang
             switch (textBox27.Text.Contains("."))
             {
                 case true:
-                    bool shown = ShowMessage("Hóa đơn bán hàng sỉ không thể trả lại ! Vui lòng truy cập: Form hóa đơn có nút 'Trả hàng' đằng cuối bảng.", "", "", "", "", "", "HÓA ĐƠN SỈ", 450, 147, false);
+                    ShowMessage("Hóa đơn bán hàng sỉ không thể trả lại ! Vui lòng truy cập: Form hóa đơn có nút 'Trả hàng' đằng cuối bảng.", "", "", "", "", "", "HÓA ĐƠN SỈ", 450, 147, false);
                     textBox27.Focus();
 
                     break;
@@ -1799,7 +1799,7 @@ namespace Quanlybanhang
             switch (CheckQuantity(dataGridView7.CurrentRow.Cells[0].Value.ToString(), tt))
             {
                 case false:
-                    bool kt = ShowMessage("Số lượng trả không thể lớn hơn số lượng khi bán !", "", "", "", "", "", "VƯỢT QUÁ SỐ LƯỢNG", 400, 147, false);
+                    ShowMessage("Số lượng trả không thể lớn hơn số lượng khi bán !", "", "", "", "", "", "VƯỢT QUÁ SỐ LƯỢNG", 400, 147, false);
                     return;
 
             }
