@@ -315,11 +315,11 @@ namespace Quanlybanhang
                     }
                     else if (this.selectAllCheckBox.Checked)
                     {
-                        DialogResult dialogResult = new Print_PhieuBaoHanh(this.orderCode, 2).ShowDialog();
+                        new Print_PhieuBaoHanh(this.orderCode, 2).ShowDialog();
                     }
                     else
                     {
-                        DialogResult dialogResult2 = new Print_PhieuBaoHanh(this.orderCode, 1).ShowDialog();
+                        new Print_PhieuBaoHanh(this.orderCode, 1).ShowDialog();
                     }
                 }
             }

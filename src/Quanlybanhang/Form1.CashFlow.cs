@@ -154,7 +154,7 @@ namespace Quanlybanhang
 			else
 			{
 				var thuChi2 = new ThuChi();
-				DialogResult dialogResult = thuChi2.ShowDialog();
+				thuChi2.ShowDialog();
 			}
 
 			if (bool_refresh)

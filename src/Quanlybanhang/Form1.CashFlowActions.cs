@@ -100,7 +100,7 @@ namespace Quanlybanhang
 			if (invoiceGrid.CurrentRow.Cells[8].Value.ToString() == StringPool.ReadString(7174))
 			{
 				NhatKyThuChi nhatKyThuChi = new NhatKyThuChi(invoiceGrid.CurrentRow.Cells[9].Value.ToString());
-				DialogResult dialogResult = nhatKyThuChi.ShowDialog();
+				nhatKyThuChi.ShowDialog();
 			}
 		}
 
@@ -270,7 +270,7 @@ namespace Quanlybanhang
 				return;
 			}
 			ThuChi thuChi = new ThuChi(FourthCheckGrid.CurrentRow.Cells[4].Value.ToString(), "");
-			DialogResult dialogResult = thuChi.ShowDialog();
+			thuChi.ShowDialog();
 			if (bool_refresh)
 			{
 				dataAccess.OpenConnection();
@@ -331,17 +331,17 @@ namespace Quanlybanhang
 			if (dtpFromDate.Text == dtpToDate.Text)
 			{
 				Print printView = new Print(true, 16, dtpFromDate.Text, FourthCheckGrid, reportSubtitleTextBox.Text, reportTitleTextBox.Text, "");
-				DialogResult dialogResult = printView.ShowDialog();
+				printView.ShowDialog();
 				return;
 			}
 			Print printView2 = new Print(true, 16, dtpFromDate.Text + StringPool.ReadString(70409) + dtpToDate.Text, FourthCheckGrid, reportSubtitleTextBox.Text, reportTitleTextBox.Text, "");
-			DialogResult dialogResult2 = printView2.ShowDialog();
+			printView2.ShowDialog();
 		}
 
 		private void PrintTransactionVoucher(object sender, EventArgs e)
 		{
 			Print printView = new Print(17, FourthCheckGrid.CurrentRow.Cells[4].Value.ToString());
-			DialogResult dialogResult = printView.ShowDialog();
+			printView.ShowDialog();
 		}
 
 		private void OnGridCellClickRefresh(object sender, DataGridViewCellEventArgs e)

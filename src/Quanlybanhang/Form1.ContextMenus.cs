@@ -157,7 +157,7 @@ namespace Quanlybanhang
                 return;
             }
             NhomSanPham f = new NhomSanPham(dgvSelected.CurrentRow.Cells[0].Value.ToString());
-            DialogResult dl = f.ShowDialog();
+            f.ShowDialog();
 
 
             if (bool_refresh)
@@ -527,7 +527,7 @@ namespace Quanlybanhang
             }
 
             PhucHoiDuLieu f = new PhucHoiDuLieu();
-            DialogResult dl = f.ShowDialog();
+            f.ShowDialog();
         }
 
         private void OnToggleCheckboxCell(object sender, DataGridViewCellEventArgs e)

@@ -23,7 +23,7 @@ namespace Quanlybanhang
 				else
 				{
 					ThanhToan thanhToan = new ThanhToan(orderGrid.CurrentRow.Cells[13].Value.ToString(), orderGrid.CurrentRow.Cells[14].Value.ToString());
-					DialogResult dialogResult = thanhToan.ShowDialog();
+					thanhToan.ShowDialog();
 					if (bool_refresh)
 					{
 						LoadReport2();
@@ -99,7 +99,7 @@ namespace Quanlybanhang
 			if (num == 1)
 			{
 				Print print = new Print(orderId.Replace(Resources.StringPool.ReadString(2580), ""));
-				DialogResult dialogResult = print.ShowDialog();
+				print.ShowDialog();
 				return;
 			}
 			if (useComputedTotal)

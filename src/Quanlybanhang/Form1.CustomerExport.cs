@@ -96,7 +96,7 @@ namespace Quanlybanhang {
                 return;
             } else {
                 Import_Excel import_Excel = new Import_Excel(true);
-                DialogResult result = import_Excel.ShowDialog();
+                import_Excel.ShowDialog();
                 bool check = dataAccess.OpenConnection();
                 ReloadPurchaseGroups();
                 LoadComboData();

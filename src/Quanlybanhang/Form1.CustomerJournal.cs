@@ -164,7 +164,7 @@ namespace Quanlybanhang
                 return;
             }
             NhatKyKhachHang nhatkycongviec = new NhatKyKhachHang(searchResultsGrid.Rows[e.RowIndex].Cells[6].Value.ToString(), false);
-            DialogResult result = nhatkycongviec.ShowDialog();
+            nhatkycongviec.ShowDialog();
         }
 
         private void SecondSearchTextBoxEnter(object sender, EventArgs e)

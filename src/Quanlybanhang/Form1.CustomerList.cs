@@ -118,7 +118,7 @@ namespace Quanlybanhang
                 return;
             }
             KhachHang_Form f1 = new KhachHang_Form();
-            DialogResult dia_kq = f1.ShowDialog();
+            f1.ShowDialog();
 
             if (bool_refresh)
             {
@@ -140,7 +140,7 @@ namespace Quanlybanhang
                 try
                 {
                     KhachHang_Form f1 = new KhachHang_Form(customerGrid.CurrentRow.Cells[1].Value.ToString());
-                    DialogResult dia_kq = f1.ShowDialog();
+                    f1.ShowDialog();
                 }
                 catch { ShowMessageDialog(Resources.StringPool.ReadString(67696), "", "", "", "", "", Resources.StringPool.ReadString(2203), 250, 147, false); }
             }

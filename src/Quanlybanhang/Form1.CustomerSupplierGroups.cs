@@ -107,7 +107,7 @@ namespace Quanlybanhang
                 try
                 {
                     NhomKhachHang NKH = new NhomKhachHang(filterGrid.CurrentRow.Cells[0].Value.ToString());
-                    DialogResult DR = NKH.ShowDialog();
+                    NKH.ShowDialog();
                 }
                 catch //nếu có bug
                 {
@@ -195,7 +195,7 @@ namespace Quanlybanhang
             }
                
             NhomKhachHang NKH = new NhomKhachHang(filterGrid.CurrentRow.Cells[0].Value.ToString());
-            DialogResult DR = NKH.ShowDialog();
+            NKH.ShowDialog();
 
             if (bool_refresh == true)
             {
@@ -224,7 +224,7 @@ namespace Quanlybanhang
                
 
             NhomKhachHang NKH = new NhomKhachHang(true);
-            DialogResult DR = NKH.ShowDialog();
+            NKH.ShowDialog();
 
             if (bool_refresh == true)
             {
@@ -258,7 +258,7 @@ namespace Quanlybanhang
                 try
                 {
                     NhomKhachHang NKH = new NhomKhachHang(categoryGrid.CurrentRow.Cells[0].Value.ToString(),true);
-                    DialogResult DR = NKH.ShowDialog();
+                    NKH.ShowDialog();
                 }
                 catch //nếu có bug
                 {

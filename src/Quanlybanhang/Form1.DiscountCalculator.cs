@@ -216,13 +216,13 @@ namespace Quanlybanhang
         private void OpenStockCheckDialog(object sender, EventArgs e)
         {
             var f = new KiemTraSoLuongTonKho();
-            var k = f.ShowDialog();
+            f.ShowDialog();
         }
 
         private void OpenTransferCustomerDialog(object sender, EventArgs e)
         {
             var f = new ChuyenKhachHang(SalesDetailGrid.CurrentRow.Cells[14].Value.ToString(), SalesDetailGrid.CurrentRow.Cells[15].Value.ToString());
-            var k = f.ShowDialog();
+            f.ShowDialog();
             if (bool_refresh)
             {
                 if (str_quanlybanhang == StringPool.ReadString(1377))

@@ -482,7 +482,7 @@ namespace Quanlybanhang
 				return;
 			}
 			Import_Excel import_Excel = new Import_Excel();
-			DialogResult dialogResult = import_Excel.ShowDialog();
+			import_Excel.ShowDialog();
 			dataAccess.OpenConnection();
 			ReloadSalesGroups();
 			ReloadAllLists();

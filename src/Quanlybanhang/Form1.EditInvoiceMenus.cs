@@ -54,7 +54,7 @@ namespace Quanlybanhang
                 try
                 {
                     NhomNhanVien frm_NhomNhanVien = new NhomNhanVien(EmployeeGrid.CurrentRow.Cells[0].Value.ToString());
-                    System.Windows.Forms.DialogResult result_NhomKhachHang = frm_NhomNhanVien.ShowDialog();
+                    frm_NhomNhanVien.ShowDialog();
                 }
                 catch { }
                 
@@ -86,7 +86,7 @@ namespace Quanlybanhang
                 try
                 {
                     CapNhatDonHang frm_CapNhatDonHang = new CapNhatDonHang(SalesDetailGrid.CurrentRow.Cells[14].Value.ToString(), SalesDetailGrid.CurrentRow.Cells[15].Value.ToString());
-                    System.Windows.Forms.DialogResult result = frm_CapNhatDonHang.ShowDialog();
+                    frm_CapNhatDonHang.ShowDialog();
                     if (bool_refresh == true)
                     {
                         if (str_quanlybanhang == StringPool.ReadString(1377))
@@ -127,7 +127,7 @@ namespace Quanlybanhang
                 try
                 {
                     CapNhatDonHang frm_CapNhatDonHang = new CapNhatDonHang(orderGrid.CurrentRow.Cells[13].Value.ToString(), orderGrid.CurrentRow.Cells[14].Value.ToString());
-                    System.Windows.Forms.DialogResult result = frm_CapNhatDonHang.ShowDialog();
+                    frm_CapNhatDonHang.ShowDialog();
                     if (bool_refresh == true)
                     {
                         LoadReport2();
@@ -161,7 +161,7 @@ namespace Quanlybanhang
                 try
                 {
                     CapNhatDonHang frm_CapNhatDonHang = new CapNhatDonHang(ImportOrdersGrid.CurrentRow.Cells[14].Value.ToString(), ImportOrdersGrid.CurrentRow.Cells[15].Value.ToString(), true);
-                    System.Windows.Forms.DialogResult result = frm_CapNhatDonHang.ShowDialog();
+                    frm_CapNhatDonHang.ShowDialog();
                     if (bool_refresh == true)
                     {
                         if (str_quanlybanhang == StringPool.ReadString(1377))
@@ -202,7 +202,7 @@ namespace Quanlybanhang
                 try
                 {
                     CapNhatDonHang frm_CapNhatDonHang = new CapNhatDonHang(ImportDetailGrid.CurrentRow.Cells[13].Value.ToString(), ImportDetailGrid.CurrentRow.Cells[14].Value.ToString(), true);
-                    System.Windows.Forms.DialogResult result = frm_CapNhatDonHang.ShowDialog();
+                    frm_CapNhatDonHang.ShowDialog();
                     if (bool_refresh == true)
                     {
                         LoadReportData();

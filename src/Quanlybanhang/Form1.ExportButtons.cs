@@ -95,7 +95,7 @@ namespace Quanlybanhang
             try
             {
                 TraHang traHang = new TraHang(1, ImportOrdersGrid.CurrentRow.Cells[14].Value.ToString());
-                DialogResult dialogResult = traHang.ShowDialog();
+                traHang.ShowDialog();
                 if (bool_refresh)
                 {
                     if (str_quanlybanhang == StringPool.ReadString(1377))

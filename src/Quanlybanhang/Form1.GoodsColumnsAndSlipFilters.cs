@@ -202,7 +202,7 @@ namespace Quanlybanhang
 				else
 				{
 					khachHang_Auto = new KhachHang_Auto(this.SaleCodeTextBox.Text, this.QuantityTextBox.Text, this.ExpiryTextBox.Text, true);
-					DialogResult dialogResult = khachHang_Auto.ShowDialog();
+					khachHang_Auto.ShowDialog();
 					bool flag3 = sta_str_MaKH_NhapHang == "";
 					if (flag3)
 					{
@@ -227,11 +227,11 @@ namespace Quanlybanhang
 			if (flag7)
 			{
 				print = new Print(this.ReceiptGrid, this.SaleCodeTextBox.Text, this.QuantityTextBox.Text, this.ExpiryTextBox.Text);
-				DialogResult dialogResult = print.ShowDialog();
+				print.ShowDialog();
 				return;
 			}
 			print = new Print(this.ReceiptGrid, this.StockTextBox.Text);
-			DialogResult dialogResult2 = print.ShowDialog();
+			print.ShowDialog();
 		}
 
 		private void OnPrintButtonClick(object sender, EventArgs e)
@@ -301,7 +301,7 @@ namespace Quanlybanhang
 			if (flag6)
 			{
 				print = new Print(3, this.printFromPicker.Text, this.ImportOrdersGrid, this.creditTextBox.Text, this.balanceTextBox.Text, this.amountPaidBox.Text, true, true, this.noteTextBox.Text);
-				DialogResult dialogResult = print.ShowDialog();
+				print.ShowDialog();
 			}
 			else
 			{

@@ -20,7 +20,7 @@ namespace Quanlybanhang
         private void ShowDebtList(object sender, EventArgs e)
         {
             DanhSachNoTien thunotien = new DanhSachNoTien(true);
-            DialogResult dr = thunotien.ShowDialog();
+            thunotien.ShowDialog();
         }
 
         private void OpenDebtPayment(object sender, EventArgs e)
@@ -85,7 +85,7 @@ namespace Quanlybanhang
             }
             {
                 DuongDanDuLieu guilydulieu = new DuongDanDuLieu();
-                DialogResult ketqua = guilydulieu.ShowDialog();
+                guilydulieu.ShowDialog();
             }
         }
 
@@ -97,7 +97,7 @@ namespace Quanlybanhang
                 return;
             }
             NgayLamViec ngaylamviec = new NgayLamViec();
-            DialogResult dr = ngaylamviec.ShowDialog();
+            ngaylamviec.ShowDialog();
             {
                 if (bool_ChinhSuaNgayLamViec)
                 {
@@ -151,7 +151,7 @@ namespace Quanlybanhang
                 return;
             }
             NhomSanPham nhomsanpham = new NhomSanPham();
-            DialogResult chondv = nhomsanpham.ShowDialog();
+            nhomsanpham.ShowDialog();
             if (bool_refresh)
             {
                 bool load = dataAccess.OpenConnection();
@@ -178,7 +178,7 @@ namespace Quanlybanhang
                 try
                 {
                     NhomSanPham nhomsanpham = new NhomSanPham(dgvSelected.CurrentRow.Cells[0].Value.ToString());
-                    DialogResult chondv = nhomsanpham.ShowDialog();
+                    nhomsanpham.ShowDialog();
                 }
                 catch
                 {

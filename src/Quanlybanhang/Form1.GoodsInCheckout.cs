@@ -56,7 +56,7 @@ namespace Quanlybanhang
                     return;
                 }
                 KhachHang_Auto customerForm = new KhachHang_Auto(SaleCodeTextBox.Text, QuantityTextBox.Text, ExpiryTextBox.Text, true);
-                DialogResult ScChon = customerForm.ShowDialog();
+                customerForm.ShowDialog();
                 if (sta_str_MaKH_NhapHang == "")
                 {
                     ShowMessageDialog(StringPool.ReadString(72527), "", "", "", "", "", StringPool.ReadString(2203), 250, 147, false);

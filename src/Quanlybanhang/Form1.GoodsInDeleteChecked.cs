@@ -213,12 +213,12 @@ namespace Quanlybanhang
             else if (printFromPicker.Text == printToPicker.Text)
             {
                 Print form = new Print(3, printFromPicker.Text, ImportOrdersGrid, creditTextBox.Text, balanceTextBox.Text, amountPaidBox.Text, true, true, noteTextBox.Text);
-                DialogResult dialogResult = form.ShowDialog();
+                form.ShowDialog();
             }
             else
             {
                 Print form2 = new Print(3, printFromPicker.Text + StringPool.ReadString(70409) + printToPicker.Text, ImportOrdersGrid, creditTextBox.Text, balanceTextBox.Text, amountPaidBox.Text, true, true, noteTextBox.Text);
-                DialogResult dialogResult2 = form2.ShowDialog();
+                form2.ShowDialog();
             }
         }
 

@@ -47,7 +47,7 @@ namespace Quanlybanhang
                 else
                 {
                     KhachHang_Auto a = new KhachHang_Auto(ProductCodeTextBox.Text, UnitTextBox.Text, DiscountTextBox.Text);
-                    DialogResult am = a.ShowDialog();
+                    a.ShowDialog();
                     if (sta_str_MaKH_BanHang == "")
                     {
                         ShowMessageDialog(Resources.StringPool.ReadString(72527), "", "", "", "", "", Resources.StringPool.ReadString(2203), 250, 147, false);
@@ -68,11 +68,11 @@ namespace Quanlybanhang
             if (ProductNameTextBox.Text == "")
             {
                 Print b = new Print(CartGrid, ProductCodeTextBox.Text, UnitTextBox.Text, DiscountTextBox.Text, DescriptionTextBox.Text);
-                DialogResult bc = b.ShowDialog();
+                b.ShowDialog();
                 return;
             }
             Print c = new Print(CartGrid, ProductNameTextBox.Text, DescriptionTextBox.Text, discountTypeComboBox.SelectedIndex.ToString(), CategoryComboBox.Text, RemainTextBox.Text, ReferenceTextBox.Text, AddressTextBox.Text);
-            DialogResult bl = c.ShowDialog();
+            c.ShowDialog();
         }
 
         private void HandlePrintClick(object sender, System.EventArgs e)

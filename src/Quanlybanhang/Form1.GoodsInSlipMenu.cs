@@ -18,7 +18,7 @@ namespace Quanlybanhang
 		private void OnImportNoteClick(object sender, EventArgs e)
 		{
 			GhiChu ghiChu = new GhiChu(this.ImportOrdersGrid.CurrentRow.Cells[14].Value.ToString(), 1);
-			DialogResult dialogResult = ghiChu.ShowDialog();
+			ghiChu.ShowDialog();
 			if (Form1.bool_refresh)
 			{
 				bool flag = Form1.str_quanlybanhang == StringPool.ReadString(1377);
@@ -217,7 +217,7 @@ namespace Quanlybanhang
 					else
 					{
 						ThanhToan thanhToan = new ThanhToan(this.ImportDetailGrid.CurrentRow.Cells[13].Value.ToString(), this.ImportDetailGrid.CurrentRow.Cells[14].Value.ToString(), true);
-						DialogResult dialogResult = thanhToan.ShowDialog();
+						thanhToan.ShowDialog();
 						bool flag3 = Form1.bool_refresh;
 						if (flag3)
 						{
@@ -236,13 +236,13 @@ namespace Quanlybanhang
 		private void OnPrintClick(object sender, EventArgs e)
 		{
 			Print print = new Print(this.ImportDetailGrid.CurrentRow.Cells[13].Value.ToString(), true);
-			DialogResult dialogResult = print.ShowDialog();
+			print.ShowDialog();
 		}
 
 		private void OnPaymentNoteClick(object sender, EventArgs e)
 		{
 			GhiChu ghiChu = new GhiChu(this.ImportDetailGrid.CurrentRow.Cells[13].Value.ToString(), 1);
-			DialogResult dialogResult = ghiChu.ShowDialog();
+			ghiChu.ShowDialog();
 			bool flag = Form1.bool_refresh;
 			if (flag)
 			{

@@ -23,7 +23,7 @@ namespace Quanlybanhang
                 if (str_quanlybanhang == Resources.StringPool.ReadString(1870))
                 {
                     SanPham aForm = new SanPham();
-                    DialogResult form_sanphamBChanh = aForm.ShowDialog();
+                    aForm.ShowDialog();
                 }
                 else
                 {
@@ -35,7 +35,7 @@ namespace Quanlybanhang
                     else
                     {
                         SanPham aForm = new SanPham();
-                        DialogResult form_sanphamBChanh = aForm.ShowDialog();
+                        aForm.ShowDialog();
                     }
                 }
                 

@@ -124,7 +124,7 @@ namespace Quanlybanhang
                 if (resultTable.Rows.Count > 0)
                 {
                     KiemTraSoLuongTonKho stockCheckForm = new KiemTraSoLuongTonKho();
-                    DialogResult dialresult_down = stockCheckForm.ShowDialog();
+                    stockCheckForm.ShowDialog();
                 }
             }
             RefreshPermissionControls();

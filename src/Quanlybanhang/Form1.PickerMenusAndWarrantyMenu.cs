@@ -41,12 +41,12 @@ namespace Quanlybanhang
             if (fromDatePicker.Text == toDatePicker.Text)
             {
                 Print printPage = new Print(3, fromDatePicker.Text, SalesDetailGrid, codeTextBox2.Text, balanceBox.Text, nameTextBox.Text, false, false, noteTextBox.Text);
-                DialogResult dr = printPage.ShowDialog();
+                printPage.ShowDialog();
             }
             else
             {
                 Print printPage = new Print(3, fromDatePicker.Text + StringPool.ReadString(70409) + toDatePicker.Text, SalesDetailGrid, codeTextBox2.Text, balanceBox.Text, nameTextBox.Text, false, false, noteTextBox.Text);
-                DialogResult dr = printPage.ShowDialog();
+                printPage.ShowDialog();
             }
         }
 
@@ -485,7 +485,7 @@ namespace Quanlybanhang
                 return;
             }
             NhomKhachHang nhomKhachHang = new NhomKhachHang();
-            DialogResult dhom = nhomKhachHang.ShowDialog();
+            nhomKhachHang.ShowDialog();
             if (bool_refresh)
             {
                 dataAccess.OpenConnection();

@@ -96,11 +96,11 @@ namespace Quanlybanhang
 			if (fromDatePicker6.Text == toDatePicker2.Text)
 			{
 				printForm = new Print(10, fromDatePicker6.Text, reportGrid4, totalTextBox.Text, StringPool.ReadString(1870), 0);
-				DialogResult result = printForm.ShowDialog();
+				printForm.ShowDialog();
 				return;
 			}
 			Print rangePrintForm = new Print(10, fromDatePicker6.Text + StringPool.ReadString(70409) + toDatePicker2.Text, reportGrid4, totalTextBox.Text, StringPool.ReadString(1870), 0);
-			DialogResult rangeResult = rangePrintForm.ShowDialog();
+			rangePrintForm.ShowDialog();
 		}
 
 		private void printReport2Button_Click(object sender, EventArgs e)
@@ -118,7 +118,7 @@ namespace Quanlybanhang
 				return;
 			}
 			Print rangePrintForm = new Print(9, fromDatePicker2.Text + StringPool.ReadString(70409) + toDatePicker3.Text, reportGrid2, totalTextBox5.Text, StringPool.ReadString(1867), true, 1, headerTextBox.Text);
-			DialogResult rangeResult = rangePrintForm.ShowDialog();
+			rangePrintForm.ShowDialog();
 		}
 
 		private void printTypeReportButton_Click(object sender, EventArgs e)
@@ -132,7 +132,7 @@ namespace Quanlybanhang
 			if (typeFromPicker.Text == typeToPicker.Text)
 			{
 				printForm = new Print(9, typeFromPicker.Text, typeResultGrid, typeTotalBox.Text, StringPool.ReadString(1377), true, 1, typeHeaderTextBox.Text);
-				DialogResult result = printForm.ShowDialog();
+				printForm.ShowDialog();
 				return;
 			}
 			Print rangePrintForm = new Print(9, typeFromPicker.Text + StringPool.ReadString(70409) + typeToPicker.Text, typeResultGrid, typeTotalBox.Text, StringPool.ReadString(1377), true, 1, typeHeaderTextBox.Text);
@@ -154,7 +154,7 @@ namespace Quanlybanhang
 				return;
 			}
 			Print rangePrintForm = new Print(9, fromPicker.Text + StringPool.ReadString(70409) + toPicker.Text, resultGrid, totalBox.Text, StringPool.ReadString(1870), true, 1, headerTextBox.Text);
-			DialogResult rangeResult = rangePrintForm.ShowDialog();
+			rangePrintForm.ShowDialog();
 		}
 
 		private void printMonthReportButton_Click(object sender, EventArgs e)
@@ -168,11 +168,11 @@ namespace Quanlybanhang
 			if (monthFromPicker.Text == monthToPicker.Text)
 			{
 				printForm = new Print(10, monthFromPicker.Text, reportGrid4, totalTextBox.Text, StringPool.ReadString(1867), 0);
-				DialogResult result = printForm.ShowDialog();
+				printForm.ShowDialog();
 				return;
 			}
 			Print rangePrintForm = new Print(10, monthFromPicker.Text + StringPool.ReadString(70409) + monthToPicker.Text, reportGrid4, totalTextBox.Text, StringPool.ReadString(1867), 0);
-			DialogResult rangeResult = rangePrintForm.ShowDialog();
+			rangePrintForm.ShowDialog();
 		}
 
 		private void printPeriodReportButton_Click(object sender, EventArgs e)
@@ -190,7 +190,7 @@ namespace Quanlybanhang
 				return;
 			}
 			Print rangePrintForm = new Print(10, dtpk_thongke_tungay.Text + StringPool.ReadString(70409) + dtpk_thongke_denngay.Text, reportGrid4, totalTextBox.Text, StringPool.ReadString(1377), 0);
-			DialogResult rangeResult = rangePrintForm.ShowDialog();
+			rangePrintForm.ShowDialog();
 		}
 
 		private void profitReportButton_Click(object sender, EventArgs e)
@@ -213,7 +213,7 @@ namespace Quanlybanhang
 				return;
 			}
 			Print rangePrintForm = new Print(12, dtpk_thongke_tungay.Text + StringPool.ReadString(70409) + dtpk_thongke_denngay.Text, dgv_thongke, lbl_thongke_tongtien.Text, profitAmountBox.Text, true);
-			DialogResult rangeResult = rangePrintForm.ShowDialog();
+			rangePrintForm.ShowDialog();
 		}
 
 		private void tab4Button_MouseMove(object sender, MouseEventArgs e)
@@ -294,7 +294,7 @@ namespace Quanlybanhang
 				}
 			}
 			Print printForm = new Print(13, itemTable);
-			DialogResult result = printForm.ShowDialog();
+			printForm.ShowDialog();
 		}
 
 		private void saleEmailCheckBox_CheckedChanged(object sender, EventArgs e)

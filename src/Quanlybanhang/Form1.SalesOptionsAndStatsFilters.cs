@@ -90,7 +90,7 @@ namespace Quanlybanhang
 			}
 			else
 			{
-				DialogResult dialogResult = new Print(9, dateTimePicker1.Text + Resources.StringPool.ReadString(70409) + dateTimePicker2.Text, dataGridView4, label161.Text, Resources.StringPool.ReadString(1870), true, "", true, "").ShowDialog();
+				new Print(9, dateTimePicker1.Text + Resources.StringPool.ReadString(70409) + dateTimePicker2.Text, dataGridView4, label161.Text, Resources.StringPool.ReadString(1870), true, "", true, "").ShowDialog();
 			}
 		}
 

@@ -79,12 +79,12 @@ public partial class Form1 : Form
 		if(fromDatePicker4.Text == toDatePicker.Text)
 		{
 			objprint = new Print(true,8,fromDatePicker4.Text,reportGrid,totalTextBox3.Text,Resources.StringPool.ReadString(1377),reportNoteTextBox.Text);
-			DialogResult result = objprint.ShowDialog();
+			objprint.ShowDialog();
 		}
 		else
 		{
 			objprint = new Print(true,8,fromDatePicker4.Text + Resources.StringPool.ReadString(70409) + toDatePicker.Text,reportGrid,totalTextBox3.Text,Resources.StringPool.ReadString(1377),reportNoteTextBox.Text);
-			DialogResult result = objprint.ShowDialog();
+			objprint.ShowDialog();
 		}
     }
 
@@ -97,12 +97,12 @@ public partial class Form1 : Form
 		if(fromMonthPicker.Text == toMonthPicker.Text)
 		{
 			objprint = new Print(true,8,fromMonthPicker.Text,reportGrid,totalTextBox3.Text,Resources.StringPool.ReadString(1867),reportNoteTextBox.Text);
-			DialogResult result = objprint.ShowDialog();
+			objprint.ShowDialog();
 		}
 		else
 		{
 			objprint = new Print(true,8,fromMonthPicker.Text + Resources.StringPool.ReadString(70409) + toMonthPicker.Text,reportGrid,totalTextBox3.Text,Resources.StringPool.ReadString(1867),reportNoteTextBox.Text);
-			DialogResult result = objprint.ShowDialog();
+			objprint.ShowDialog();
 		}
     }
 
@@ -115,7 +115,7 @@ public partial class Form1 : Form
 		if(fromYearPicker.Text == toYearPicker.Text)
 		{
 			objprint = new Print(true,8,fromYearPicker.Text,reportGrid,totalTextBox3.Text,Resources.StringPool.ReadString(1870),reportNoteTextBox.Text);
-			DialogResult result = objprint.ShowDialog();
+			objprint.ShowDialog();
 		}
 		else
 		{
@@ -133,7 +133,7 @@ public partial class Form1 : Form
 		if(dateTimePicker1.Text == dateTimePicker2.Text)
 		{
 			objprint = new Print(9,dateTimePicker1.Text,dgvSummary,txtSummaryTotal.Text,Resources.StringPool.ReadString(1377),true,"",txtSummaryNote.Text);
-			DialogResult result = objprint.ShowDialog();
+			objprint.ShowDialog();
 		}
 		else
 		{
@@ -157,7 +157,7 @@ public partial class Form1 : Form
 		if(dtpDetailFrom.Text == dtpDetailTo.Text)
 		{
 			objprint = new Print(9,dtpDetailFrom.Text,dgvDetail,txtDetailTotal.Text + Resources.StringPool.ReadString(2580) + txtDetailSum.Text,Resources.StringPool.ReadString(1867),true,txtProductCode.Text,txtDetailNote.Text);
-			DialogResult result = objprint.ShowDialog();
+			objprint.ShowDialog();
 		}
 		else
 		{
@@ -177,12 +177,12 @@ public partial class Form1 : Form
 		if(dateTimePicker6.Text == dateTimePicker5.Text)
 		{
 			objprint = new Print(9,dateTimePicker6.Text,dataGridView4,label161.Text,Resources.StringPool.ReadString(1870),true,"","");
-			DialogResult result = objprint.ShowDialog();
+			objprint.ShowDialog();
 		}
 		else
 		{
 			objprint = new Print(9,dateTimePicker6.Text + Resources.StringPool.ReadString(70409) + dateTimePicker5.Text,dataGridView4,label161.Text,Resources.StringPool.ReadString(1870),true,"","");
-			DialogResult result = objprint.ShowDialog();
+			objprint.ShowDialog();
 		}
     }
 
@@ -191,7 +191,7 @@ public partial class Form1 : Form
 		if(bool_ManHinh_NhanVien_ThemNhom)
 		{
 			NhomNhanVien objnew = new NhomNhanVien();
-			DialogResult result = objnew.ShowDialog();
+			objnew.ShowDialog();
 			if(bool_refresh)
 			{
 				dataAccess.OpenConnection();
@@ -214,7 +214,7 @@ public partial class Form1 : Form
 					try
 					{
 						NhomNhanVien objedit = new NhomNhanVien(EmployeeGrid.CurrentRow.Cells[0].Value.ToString());
-						DialogResult result = objedit.ShowDialog();
+						objedit.ShowDialog();
 					}
 					catch{ShowMessageDialog("Hãy chọn một nhóm nhân viên!", "", "", "", "", "", Resources.StringPool.ReadString(2203), 250, 147, false);}
 				else
@@ -245,7 +245,7 @@ public partial class Form1 : Form
 					try
 					{
 						NhomNhanVien objedit = new NhomNhanVien(EmployeeGrid.CurrentRow.Cells[0].Value.ToString());
-						DialogResult result = objedit.ShowDialog();
+						objedit.ShowDialog();
 					}
 					catch{ShowMessageDialog("Hãy chọn một nhóm nhân viên!", "", "", "", "", "", Resources.StringPool.ReadString(2203), 250, 147, false);}
 				else
@@ -317,7 +317,7 @@ public partial class Form1 : Form
 		if(bool_ManHinh_NhanVien_SuaNhom)
 		{
 			NhomNhanVien objedit = new NhomNhanVien(EmployeeGrid.CurrentRow.Cells[0].Value.ToString());
-			DialogResult result = objedit.ShowDialog();
+			objedit.ShowDialog();
 			if(bool_refresh)
 			{
 				dataAccess.OpenConnection();

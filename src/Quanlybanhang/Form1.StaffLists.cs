@@ -243,7 +243,7 @@ namespace Quanlybanhang
         private void ShowPrintDialog(object sender, EventArgs e)
         {
             Print print1 = new Print(orderGrid.CurrentRow.Cells[13].Value.ToString());
-            DialogResult ste6 = print1.ShowDialog();
+            print1.ShowDialog();
         }
 
         private void HandleEmptyClick(object sender, EventArgs e)
@@ -301,7 +301,7 @@ namespace Quanlybanhang
         private void EditNote(object sender, EventArgs e)
         {
             GhiChu print2 = new GhiChu(SalesDetailGrid.CurrentRow.Cells[14].Value.ToString(), 0);
-            DialogResult ste3 = print2.ShowDialog();
+            print2.ShowDialog();
             if (bool_refresh)
             {
                 if (str_quanlybanhang == StringPool.ReadString(1377))

@@ -285,7 +285,7 @@ namespace Quanlybanhang
         private void ShowPrintNameDialog(object sender, EventArgs e)
         {
             if (!bool_ManHinh_TenPhieuIn) { ShowMessageDialog(StringPool.ReadString(67613), "", "", "", "", "", StringPool.ReadString(2203), 450, 147, false); return; }
-            TenPhieuIn frm = new TenPhieuIn(); DialogResult dl = frm.ShowDialog();
+            TenPhieuIn frm = new TenPhieuIn(); frm.ShowDialog();
         }
     }
 }

@@ -257,7 +257,7 @@ namespace Quanlybanhang
             {
                 NhapSoTienTra nhaptratienkhach = new NhapSoTienTra(ThirdCheckGrid.CurrentRow.Cells[1].Value.ToString(),
                     ThirdCheckGrid.CurrentRow.Cells[2].Value.ToString(), true);
-                DialogResult dialogResult = nhaptratienkhach.ShowDialog();
+                nhaptratienkhach.ShowDialog();
             }
             catch { }
         }
@@ -362,7 +362,7 @@ namespace Quanlybanhang
                     return;
                 }
                 ThanhToan cn = new ThanhToan(ImportOrdersGrid.CurrentRow.Cells[14].Value.ToString(), ImportOrdersGrid.CurrentRow.Cells[15].Value.ToString(), true);
-                DialogResult dialogResult = cn.ShowDialog();
+                cn.ShowDialog();
                 if (bool_refresh)
                 {
                     RefreshReport3();

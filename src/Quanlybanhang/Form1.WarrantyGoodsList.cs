@@ -240,17 +240,17 @@ namespace Quanlybanhang
                     if (str_quanlybanhang == StringPool.ReadString(1870))
                     {
                         SanPham SanPham_f = new SanPham(productGrid.CurrentRow.Cells[1].Value.ToString());
-                        DialogResult dlr = SanPham_f.ShowDialog();
+                        SanPham_f.ShowDialog();
                     }
                     else if (bool_CheDoBaohanh == false)
                     {
                         SanPham_NullBaoHanh SanPham_NullBaoHanh_f = new SanPham_NullBaoHanh(productGrid.CurrentRow.Cells[1].Value.ToString());
-                        DialogResult dlr = SanPham_NullBaoHanh_f.ShowDialog();
+                        SanPham_NullBaoHanh_f.ShowDialog();
                     }
                     else
                     {
                         SanPham SanPham_f = new SanPham(productGrid.CurrentRow.Cells[1].Value.ToString());
-                        DialogResult dlr = SanPham_f.ShowDialog();
+                        SanPham_f.ShowDialog();
                     }
                 }
                 catch

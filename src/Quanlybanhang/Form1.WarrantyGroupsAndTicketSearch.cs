@@ -20,7 +20,7 @@ namespace Quanlybanhang
 
             NhomSanPhamBaoHanh dg = new NhomSanPhamBaoHanh();
 
-            DialogResult result = dg.ShowDialog();
+            dg.ShowDialog();
 
             if (bool_refresh == true)
             {

@@ -234,7 +234,7 @@ namespace Quanlybanhang {
                 ShowMessageDialog(static_str_quanlybanhang, "", "", "", "", "", "", 450, 147, false);
             } else {
                 KhachHang_Form form = new KhachHang_Form(true);
-                DialogResult dialogResult = form.ShowDialog();
+                form.ShowDialog();
                 if (bool_refresh) {
                     dataAccess.OpenConnection();
                     LoadComboData();

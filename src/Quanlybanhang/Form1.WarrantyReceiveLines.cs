@@ -67,7 +67,7 @@ namespace Quanlybanhang
         private void ShowProductDescriptionFromCell1(object sender, EventArgs e)
         {
             MoTaSanPham descriptionForm = new MoTaSanPham(productGrid.CurrentRow.Cells[1].Value.ToString());
-            DialogResult result = descriptionForm.ShowDialog();
+            descriptionForm.ShowDialog();
             if (bool_refresh)
             {
                 bool opened = dataAccess.OpenConnection();
@@ -80,7 +80,7 @@ namespace Quanlybanhang
         private void ShowProductDescriptionFromCell0(object sender, EventArgs e)
         {
             MoTaSanPham descriptionForm = new MoTaSanPham(ProductGrid.CurrentRow.Cells[0].Value.ToString());
-            DialogResult result = descriptionForm.ShowDialog();
+            descriptionForm.ShowDialog();
             if (bool_refresh)
             {
                 bool opened = dataAccess.OpenConnection();
@@ -92,7 +92,7 @@ namespace Quanlybanhang
         private void ShowSelectedProductDescription(object sender, EventArgs e)
         {
             MoTaSanPham descriptionForm = new MoTaSanPham(ItemGrid.CurrentRow.Cells[0].Value.ToString());
-            DialogResult result = descriptionForm.ShowDialog();
+            descriptionForm.ShowDialog();
             if (bool_refresh)
             {
                 bool opened = dataAccess.OpenConnection();

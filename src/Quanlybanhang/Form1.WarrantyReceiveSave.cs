@@ -35,7 +35,7 @@ namespace Quanlybanhang
                     return;
                 }
                 KhachHang_Auto fr_KhachHang = new KhachHang_Auto(TextBoxBarcode.Text, ModelTextBox.Text, ImportPriceTextBox.Text);
-                DialogResult dg_ds = fr_KhachHang.ShowDialog();
+                fr_KhachHang.ShowDialog();
                 if (sta_str_MaKH_BanHang == "")
                 {
                     ShowMessageDialog(Resources.StringPool.ReadString(72527), "", "", "", "", "", Resources.StringPool.ReadString(2203), 250, 147, false);
@@ -49,7 +49,7 @@ namespace Quanlybanhang
                 if (str_ManHinhDoiMoiBaoHanh == Resources.StringPool.ReadString(1867))
                 {
                     DoiMoiBaoHanh fr_DoiMoiBaoHanh = new DoiMoiBaoHanh(TextBoxBarcode.Text, ColorTextBox.Text, ModelTextBox.Text, ImportPriceTextBox.Text, ReturnGrid);
-                    DialogResult dg_ds = fr_DoiMoiBaoHanh.ShowDialog();
+                    fr_DoiMoiBaoHanh.ShowDialog();
                 }
                 else
                 {
@@ -245,7 +245,7 @@ namespace Quanlybanhang
                     if (IsActiveCheckBox.Checked == true || rowCheckBox.Checked == true)
                     {
                         Print_PhieuBaoHanh fr_In = new Print_PhieuBaoHanh(warrantyCode, 2);
-                        DialogResult dg_ds = fr_In.ShowDialog();
+                        fr_In.ShowDialog();
                     }
                     else
                     {

@@ -312,7 +312,7 @@ namespace Quanlybanhang
             try
             {
                 CapNhatGuiBaoHanh capnhat = new CapNhatGuiBaoHanh(warrantyGrid.CurrentRow.Cells[14].Value.ToString());
-                DialogResult dr = capnhat.ShowDialog();
+                capnhat.ShowDialog();
                 if (bool_refresh)
                 {
                     bool beginLoadSuccess = dataAccess.OpenConnection();

@@ -21,7 +21,7 @@ namespace Quanlybanhang
             }
             bool_refresh = false;
             NhapTuKhoHang NhapTuKhoHang = new NhapTuKhoHang(0);
-            DialogResult DialogResult = NhapTuKhoHang.ShowDialog();
+            NhapTuKhoHang.ShowDialog();
 
             if (bool_refresh)
             {

@@ -235,7 +235,7 @@ namespace Quanlybanhang
         private void OpenNoteDialog(object sender, EventArgs e)
         {
             GhiChu GhiChu = new GhiChu(exportGrid.CurrentRow.Cells[10].Value.ToString(), 4);
-            DialogResult Layer = GhiChu.ShowDialog();
+            GhiChu.ShowDialog();
             if (bool_refresh)
             {
                 dataAccess.OpenConnection();

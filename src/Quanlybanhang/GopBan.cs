@@ -243,7 +243,7 @@ namespace Quanlybanhang
         {
             Form1.bool_ok = false;
             ThongBao thongBao = new ThongBao(message, detail1, detail2, detail3, detail4, acceptText, cancelText, width, height, showAccept);
-            DialogResult dialog = thongBao.ShowDialog();
+            thongBao.ShowDialog();
             return Form1.bool_ok;
         }
         

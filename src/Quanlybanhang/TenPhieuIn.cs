@@ -69,7 +69,7 @@ namespace Quanlybanhang
         {
             Form1.bool_ok = false;
             ThongBao thongBao = new ThongBao(noiDung, dong1, dong2, dong3, dong4, dong5, tieuDe, rong, cao, tuyChon);
-            DialogResult ketQua = thongBao.ShowDialog();
+            thongBao.ShowDialog();
             return Form1.bool_ok;
         }
 

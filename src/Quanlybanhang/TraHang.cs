@@ -726,7 +726,7 @@ namespace Quanlybanhang
         {
             Form1.bool_ok = false;
             ThongBao thongBao = new ThongBao(line1, line2, line3, line4, line5, line6, title, width, height, confirm);
-            DialogResult result = thongBao.ShowDialog();
+            thongBao.ShowDialog();
             return Form1.bool_ok;
         }
 
