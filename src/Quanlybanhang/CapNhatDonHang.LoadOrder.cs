@@ -28,7 +28,7 @@ namespace Quanlybanhang
 				// Ctrl + T: chuyen den o tim kiem
 				else if (keyData == (Keys.T | Keys.Control))
 				{
-					bool exit_ctrl_T = SearchTextBox.Focus();
+					SearchTextBox.Focus();
 					return true;
 				}
 			}

@@ -22,7 +22,7 @@ namespace Quanlybanhang
 				{
 					try
 					{
-						bool a = salesDebtViewButton.Focus();
+						salesDebtViewButton.Focus();
 				}
 				catch{ /* Ignore */ }
 			}

@@ -62,7 +62,7 @@ namespace Quanlybanhang
                 ShowMessageDialog(StringPool.ReadString(72527), "", "", "", "", "", StringPool.ReadString(2203), 270, 147, false);
                 codeTextBox.Text = "";
                 amountTextBox.Text = "";
-                Boolean returnTbDichvu = codeTextBox.Focus();
+                codeTextBox.Focus();
                 return;
             }
 
@@ -116,7 +116,7 @@ namespace Quanlybanhang
                     ShowMessageDialog(StringPool.ReadString(72801), "", "", "", "", "", StringPool.ReadString(2203), 270, 147, false);
                     codeTextBox.Text = "";
                     amountTextBox.Text = "";
-                    Boolean focusF = codeTextBox.Focus();
+                    codeTextBox.Focus();
                     return;
                 }
             }
@@ -125,7 +125,7 @@ namespace Quanlybanhang
                 ShowMessageDialog(StringPool.ReadString(72801), "", "", "", "", "", StringPool.ReadString(2203), 270, 147, false);
                 codeTextBox.Text = "";
                 amountTextBox.Text = "";
-                Boolean focusF = codeTextBox.Focus();
+                codeTextBox.Focus();
                 return;
             }
 

@@ -392,7 +392,7 @@ namespace Quanlybanhang
                 }
                 else
                 {
-                    bool temp = addSaleButton.Focus();
+                    addSaleButton.Focus();
                 }
             }
         }

@@ -209,7 +209,7 @@ namespace Quanlybanhang
         private void FocusOnEnter(object sender, KeyEventArgs e)
         {
             if (e.KeyCode == Keys.Return) {
-                var b = nextInputControl.Focus();
+                nextInputControl.Focus();
             }
         }
 

@@ -175,7 +175,7 @@ namespace Quanlybanhang
 			if (this.ReceiptGrid.Rows.Count == 0)
 			{
 				ShowMessageDialog(Resources.StringPool.ReadString(81319), "", "", "", "", "", Resources.StringPool.ReadString(2203), 250, 147, false);
-				bool flag = this.textSearchKeyword.Focus();
+				this.textSearchKeyword.Focus();
 				return;
 			}
 			sta_str_MaKH_NhapHang = "";

@@ -25,13 +25,13 @@ namespace Quanlybanhang
             if (PhoneTextBox.Text.Contains(StringPool.ReadString(1627)))
             {
                 ShowMessageDialog(StringPool.ReadString(5140), "", "", "", "", "", StringPool.ReadString(2203), 450, 147, false);
-                bool phoneFocused = PhoneTextBox.Focus();
+                PhoneTextBox.Focus();
                 return;
             }
             if (ReceiptGrid.Rows.Count == 0)
             {
                 ShowMessageDialog(StringPool.ReadString(81319), "", "", "", "", "", StringPool.ReadString(2203), 250, 147, false);
-                bool searchFocused = textSearchKeyword.Focus();
+                textSearchKeyword.Focus();
                 return;
             }
             //nếu ko có chọn khách hàng

@@ -22,7 +22,7 @@ namespace Quanlybanhang
             if (CartGrid.Rows.Count == 0)
             {
                 ShowMessageDialog(Resources.StringPool.ReadString(81319), "", "", "", "", "", Resources.StringPool.ReadString(2203), 250, 147, false);
-                bool j = textSearchCategory.Focus();
+                textSearchCategory.Focus();
                 return;
             }
             sta_str_MaKH_BanHang = "";
@@ -134,10 +134,10 @@ namespace Quanlybanhang
                     SaveImportItem();
                     return;
                 }
-                bool c = NoteTextBox.Focus();
+                NoteTextBox.Focus();
                 return;
             }
-            bool d = CustomerNameTextBox.Focus();
+            CustomerNameTextBox.Focus();
         }
 
         private void ShowReadOnlyWarning(object sender, System.EventArgs e)
@@ -211,7 +211,7 @@ namespace Quanlybanhang
             catch
             {
             }
-            bool ad = EmailTextBox.Focus();
+            EmailTextBox.Focus();
             EmailTextBox.SelectAll();
         }
 
@@ -326,7 +326,7 @@ namespace Quanlybanhang
                     CustomerNameTextBox.Text = ReceiptGrid.Rows[e.RowIndex].Cells[3].Value.ToString();
                     ReceiptGrid.CurrentCell = ReceiptGrid.Rows[e.RowIndex].Cells[e.ColumnIndex];
                     ReceiptGrid.Rows[e.RowIndex].Selected = true;
-                    bool p = ReceiptGrid.Focus();
+                    ReceiptGrid.Focus();
                 }
             }
             catch
@@ -359,13 +359,13 @@ namespace Quanlybanhang
                         return;
                     }
                     quantityComboBox.DroppedDown = false;
-                    bool b = NoteTextBox.Focus();
+                    NoteTextBox.Focus();
                     return;
                 }
                 else
                 {
                     quantityComboBox.DroppedDown = false;
-                    bool c = CustomerNameTextBox.Focus();
+                    CustomerNameTextBox.Focus();
                     return;
                 }
             }
@@ -379,7 +379,7 @@ namespace Quanlybanhang
                         return;
                     }
                     quantityComboBox.DroppedDown = false;
-                    bool e2 = NoteTextBox.Focus();
+                    NoteTextBox.Focus();
                     NoteTextBox.SelectAll();
                     return;
                 }
@@ -435,7 +435,7 @@ namespace Quanlybanhang
                 {
                     if (!bool_KhuyenMai_BanHang)
                     {
-                        bool d = addSaleButton.Focus();
+                        addSaleButton.Focus();
                         return;
                     }
                     BrandTextBox.Focus();
@@ -480,7 +480,7 @@ namespace Quanlybanhang
                 {
                     if (e.KeyCode == Keys.Tab)
                     {
-                        bool d = EmailTextBox.Focus();
+                        EmailTextBox.Focus();
                         EmailTextBox.SelectAll();
                         return;
                     }
@@ -489,7 +489,7 @@ namespace Quanlybanhang
                 {
                     if (!bool_KhuyenMai_NhapHang)
                     {
-                        bool f = addImportButton.Focus();
+                        addImportButton.Focus();
                         return;
                     }
                     NoteTextBox.Focus();

@@ -140,7 +140,7 @@ namespace Quanlybanhang
 			{
 				if (!this.txtProductName.ReadOnly)
 				{
-					bool focused = this.txtProductName.Focus();
+					this.txtProductName.Focus();
 					this.txtProductName.SelectAll();
 				}
 				if (!this.txtProductName.ReadOnly && this.cboProductName.Items[0].ToString() != Resources.StringPool.ReadString(72041))
@@ -182,7 +182,7 @@ namespace Quanlybanhang
 					this.txtUnit.Text = this.DetailTable.Rows[this.rowIndex][4].ToString();
 					this.txtProductCode.Text = this.DetailTable.Rows[this.rowIndex][0].ToString();
 					this.cboProductName.DroppedDown = false;
-					bool focused = this.btnConfirm.Focus();
+					this.btnConfirm.Focus();
 					return;
 				}
 				this.rowIndex++;
@@ -244,7 +244,7 @@ namespace Quanlybanhang
 					}
 					this.rowIndex++;
 				}
-				bool focused = this.btnConfirm.Focus();
+				this.btnConfirm.Focus();
 			}
 			catch
 			{
@@ -257,7 +257,7 @@ namespace Quanlybanhang
 			{
 				if (!this.txtProductCode.ReadOnly)
 				{
-					bool focused = this.txtProductCode.Focus();
+					this.txtProductCode.Focus();
 					this.txtProductCode.SelectAll();
 				}
 				if (!this.txtProductCode.ReadOnly && this.cboProductCode.Items[0].ToString() != Resources.StringPool.ReadString(72041))
@@ -276,7 +276,7 @@ namespace Quanlybanhang
 			{
 				if (this.cboProductCode.Items.Count > 0 && this.cboProductCode.Items[0].ToString() != Resources.StringPool.ReadString(72041))
 				{
-					bool focused = this.cboProductCode.Focus();
+					this.cboProductCode.Focus();
 					this.cboProductCode.SelectedIndex = 0;
 				}
 				return;
@@ -299,7 +299,7 @@ namespace Quanlybanhang
 					this.txtUnit.Text = this.customerListTable.Rows[this.rowIndex][3].ToString();
 					this.txtProductCode.Text = this.customerListTable.Rows[this.rowIndex][0].ToString();
 					this.cboProductCode.DroppedDown = false;
-					bool confirmFocused = this.btnConfirm.Focus();
+					this.btnConfirm.Focus();
 					return;
 				}
 				this.rowIndex++;
@@ -361,7 +361,7 @@ namespace Quanlybanhang
 					}
 					this.rowIndex++;
 				}
-				bool focused = this.btnConfirm.Focus();
+				this.btnConfirm.Focus();
 			}
 			catch
 			{
@@ -408,7 +408,7 @@ namespace Quanlybanhang
 					}
 					this.rowIndex++;
 				}
-				bool focused = this.btnConfirm.Focus();
+				this.btnConfirm.Focus();
 			}
 			catch
 			{

@@ -186,13 +186,13 @@ namespace Quanlybanhang
             if (NameTextBox.Text == "Hàng hóa" || NameTextBox.Text == "")
             {
                 ShowMessageDialog("Thiếu tên hàng hóa !", "", "", "", "", "", "OK", 250, 147, false);
-                bool focused = NameTextBox.Focus();
+                NameTextBox.Focus();
                 return;
             }
             if (PriceTextBox.Text == "")
             {
                 ShowMessageDialog("Thiếu đơn giá hàng hóa !", "", "", "", "", "", "OK", 250, 147, false);
-                bool focused = PriceTextBox.Focus();
+                PriceTextBox.Focus();
                 return;
             }
             try
@@ -250,7 +250,7 @@ namespace Quanlybanhang
             BrandTextBox.Text = "";
             UpdateSaleTotals();
             RefreshSalesGrid();
-            bool searchFocused = textSearchCategory.Focus();
+            textSearchCategory.Focus();
             textSearchCategory.SelectAll();
         }
 
@@ -306,7 +306,7 @@ namespace Quanlybanhang
             if (EmailTextBox.Text == "Hàng hóa" || EmailTextBox.Text == "")
             {
                 ShowMessageDialog("Thiếu tên hàng hóa !", "", "", "", "", "", "OK", 250, 147, false);
-                bool focused = EmailTextBox.Focus();
+                EmailTextBox.Focus();
                 return;
             }
             if (CustomerNameTextBox.Text == "")

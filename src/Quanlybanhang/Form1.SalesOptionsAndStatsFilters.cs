@@ -244,7 +244,7 @@ namespace Quanlybanhang
 		{
 			if (e.KeyCode == Keys.Return || e.KeyCode == Keys.Tab)
 			{
-				bool flag = button09.Focus();
+				button09.Focus();
 			}
 		}
 
@@ -252,7 +252,7 @@ namespace Quanlybanhang
 		{
 			if (e.KeyCode == Keys.Return || e.KeyCode == Keys.Tab)
 			{
-				bool flag = NameTextBox.Focus();
+				NameTextBox.Focus();
 				NameTextBox.SelectAll();
 			}
 		}
@@ -261,7 +261,7 @@ namespace Quanlybanhang
 		{
 			if (e.KeyCode == Keys.Return || e.KeyCode == Keys.Tab)
 			{
-				bool flag = EmailTextBox.Focus();
+				EmailTextBox.Focus();
 				EmailTextBox.SelectAll();
 			}
 		}
@@ -278,7 +278,7 @@ namespace Quanlybanhang
 		{
 			if (e.KeyCode == Keys.Return || e.KeyCode == Keys.Tab)
 			{
-				bool flag = button21.Focus();
+				button21.Focus();
 			}
 		}
 

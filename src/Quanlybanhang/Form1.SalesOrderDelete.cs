@@ -198,7 +198,7 @@ namespace Quanlybanhang
                 {
                     customerGrid.CurrentCell = customerGrid.Rows[e.RowIndex].Cells[e.ColumnIndex];
                     customerGrid.Rows[e.RowIndex].Selected = true;
-                    bool focused = customerGrid.Focus();
+                    customerGrid.Focus();
                 }
             }
             catch { }

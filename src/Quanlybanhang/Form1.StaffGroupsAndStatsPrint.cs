@@ -339,7 +339,7 @@ public partial class Form1 : Form
 			{
 				EmployeeGrid.CurrentCell = EmployeeGrid.Rows[e.RowIndex].Cells[e.ColumnIndex];
 				EmployeeGrid.Rows[e.RowIndex].Selected = true;
-				bool change_state_special_index = EmployeeGrid.Focus();
+				EmployeeGrid.Focus();
 			}
 		}
 		catch { }

@@ -54,7 +54,7 @@ namespace Quanlybanhang
                 ShowMessageDialog(StringPool.ReadString(72527), "", "", "", "", "", StringPool.ReadString(2203), 270, 147, false);
                 txtCustomerName.Text = "";
                 customerTextBox.Text = "";
-                bool cl = txtCustomerName.Focus();
+                txtCustomerName.Focus();
                 return;
             }
             string customerCode = customerTextBox.Text.Replace("'", "''");
@@ -102,7 +102,7 @@ namespace Quanlybanhang
                     ShowMessageDialog(StringPool.ReadString(72801), "", "", "", "", "", StringPool.ReadString(2203), 270, 147, false);
                     txtCustomerName.Text = "";
                     customerTextBox.Text = "";
-                    bool gi = txtCustomerName.Focus();
+                    txtCustomerName.Focus();
                     return;
                 }
             }
@@ -111,7 +111,7 @@ namespace Quanlybanhang
                 ShowMessageDialog(StringPool.ReadString(72801), "", "", "", "", "", StringPool.ReadString(2203), 270, 147, false);
                 txtCustomerName.Text = "";
                 customerTextBox.Text = "";
-                bool gv = txtCustomerName.Focus();
+                txtCustomerName.Focus();
                 return;
             }
 

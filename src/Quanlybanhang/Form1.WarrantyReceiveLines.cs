@@ -137,12 +137,12 @@ namespace Quanlybanhang
             {
                 if (unitComboBox.Items.Count == 0)
                 {
-                    bool focused = unitInputTextBox.Focus();
+                    unitInputTextBox.Focus();
                     unitInputTextBox.SelectAll();
                 }
                 else
                 {
-                    bool focused = unitComboBox.Focus();
+                    unitComboBox.Focus();
                 }
             }
         }
@@ -150,7 +150,7 @@ namespace Quanlybanhang
         {
             if (e.KeyCode == Keys.Return)
             {
-                bool focused = searchBox2.Focus();
+                searchBox2.Focus();
                 searchBox2.SelectAll();
             }
         }
@@ -158,7 +158,7 @@ namespace Quanlybanhang
         {
             if (e.KeyCode == Keys.Return)
             {
-                bool focused = quantityTextBox.Focus();
+                quantityTextBox.Focus();
                 quantityTextBox.SelectAll();
             }
         }
@@ -166,7 +166,7 @@ namespace Quanlybanhang
         {
             if (e.KeyCode == Keys.Return)
             {
-                bool focused = priceTextBox.Focus();
+                priceTextBox.Focus();
                 priceTextBox.SelectAll();
             }
         }
@@ -174,7 +174,7 @@ namespace Quanlybanhang
         {
             if (e.KeyCode == Keys.Return)
             {
-                bool focused = noteTextBox.Focus();
+                noteTextBox.Focus();
             }
         }
         private void AllowDigitsOnlyKeyPress(object sender, KeyPressEventArgs e)
@@ -210,7 +210,7 @@ namespace Quanlybanhang
             if (searchTextBox4.Text == "")
             {
                 ShowMessageDialog(StringPool.ReadString(93122), "", "", "", "", "", StringPool.ReadString(2203), 250, 147, false);
-                bool focused = searchTextBox4.Focus();
+                searchTextBox4.Focus();
                 searchTextBox4.Select();
             }
             else
@@ -224,7 +224,7 @@ namespace Quanlybanhang
                 else
                 {
                     statusText = searchTextBox4.Text;
-                    bool codeFocused = searchTextBox4.Focus();
+                    searchTextBox4.Focus();
                     searchTextBox4.SelectAll();
                     ShowMessageDialog(StringPool.ReadString(93254), statusText, "", "", "", "", StringPool.ReadString(2203), 350, 147, false);
                     return;
@@ -232,7 +232,7 @@ namespace Quanlybanhang
                 if (quantityTextBox.Text == "" || quantityTextBox.Text == StringPool.ReadString(1377))
                 {
                     ShowMessageDialog(StringPool.ReadString(80527), "", "", "", "", "", StringPool.ReadString(2203), 250, 147, false);
-                    bool quantityFocused = quantityTextBox.Focus();
+                    quantityTextBox.Focus();
                     quantityTextBox.Select();
                 }
                 else
@@ -300,7 +300,7 @@ namespace Quanlybanhang
             if (itemNameTextBox.Text.Contains(StringPool.ReadString(1627)))
             {
                 ShowMessageDialog(StringPool.ReadString(93303), "", "", "", "", "", StringPool.ReadString(2203), 450, 147, false);
-                bool focused = itemNameTextBox.Focus();
+                itemNameTextBox.Focus();
             }
             else
             {
@@ -318,19 +318,19 @@ namespace Quanlybanhang
                     if (unitComboBox.Text.Contains(StringPool.ReadString(1627)))
                     {
                         ShowMessageDialog(StringPool.ReadString(93362), "", "", "", "", "", StringPool.ReadString(2203), 450, 147, false);
-                        bool focused = unitComboBox.Focus();
+                        unitComboBox.Focus();
                         return;
                     }
                 }
                 if (SearchTextBox.Text.Contains(StringPool.ReadString(1627)))
                 {
                     ShowMessageDialog(StringPool.ReadString(5140), "", "", "", "", "", StringPool.ReadString(2203), 450, 147, false);
-                    bool focused = SearchTextBox.Focus();
+                    SearchTextBox.Focus();
                 }
                 else if (noteTextBox.Text.Contains(StringPool.ReadString(1627)))
                 {
                     ShowMessageDialog(StringPool.ReadString(93425), "", "", "", "", "", StringPool.ReadString(2203), 450, 147, false);
-                    bool focused = noteTextBox.Focus();
+                    noteTextBox.Focus();
                 }
                 else
                 {
@@ -434,7 +434,7 @@ namespace Quanlybanhang
             catch
             {
             }
-            bool focused = searchTextBox4.Focus();
+            searchTextBox4.Focus();
         }
     }
 }

@@ -13,7 +13,7 @@ namespace Quanlybanhang
             if (SearchTextBox.Text.Contains(StringPool.ReadString(1627)))
             {
                 ShowMessageDialog(StringPool.ReadString(5140), "", "", "", "", "", StringPool.ReadString(2203), 450, 147, false);
-                bool temp = SearchTextBox.Focus();
+                SearchTextBox.Focus();
             }
             else
             {

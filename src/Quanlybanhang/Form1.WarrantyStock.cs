@@ -422,7 +422,7 @@ namespace Quanlybanhang
 
                     exportGrid.Rows[e.RowIndex].Selected = true;
                     
-                    bool mTra = exportGrid.Focus();
+                    exportGrid.Focus();
                     try
                     {
                         bool mTra2 = exportGrid.CurrentRow.Selected;

@@ -142,7 +142,7 @@ namespace Quanlybanhang
             }
             if ((msg.Msg == 0x100) && ((keyData == (Keys.T | Keys.Control))))
             {
-                bool a = txt_tim.Focus();
+                txt_tim.Focus();
                 return true;
             }
             return false;
@@ -381,7 +381,7 @@ namespace Quanlybanhang
             if (txtDoanhThuThuc.Text == "0" || txtDoanhThuThuc.Text =="")
             {
                 ShowMessageDialog("Vui lòng nhập số lượng!", "", "", "", "", "", "Đóng", 250, 147, false);
-                bool a2 = txtDoanhThuThuc.Focus();
+                txtDoanhThuThuc.Focus();
                 return;
             }
             kt = false;
@@ -437,7 +437,7 @@ namespace Quanlybanhang
                 {
                     datagrid_donhang.CurrentCell = datagrid_donhang.Rows[e.RowIndex].Cells[e.ColumnIndex];
                     datagrid_donhang.Rows[e.RowIndex].Selected = true;
-                    bool a = datagrid_donhang.Focus();
+                    datagrid_donhang.Focus();
                 } 
             }
             catch { }
@@ -517,7 +517,7 @@ namespace Quanlybanhang
             if (datagrid_donhang.Rows.Count == 0)
             {
                 ShowMessageDialog("Chưa chọn mặt hàng!", "", "", "", "", "", "Đóng", 250, 147, false);
-                bool b = txt_tim.Focus();
+                txt_tim.Focus();
                 return;
             }
             string str_soluong = "";
@@ -922,7 +922,7 @@ namespace Quanlybanhang
             {
                 try
                 {
-                    bool b = datagrid_hanghoa.Focus();
+                    datagrid_hanghoa.Focus();
                     datagrid_hanghoa.Rows[0].Selected = true;
                 }
                 catch { }
@@ -958,7 +958,7 @@ namespace Quanlybanhang
                         return;
                     e.SuppressKeyPress = true;
                     txtDoanhThuThuc.Text = "1";
-                    bool b = txtDoanhThuThuc.Focus();
+                    txtDoanhThuThuc.Focus();
                     txtDoanhThuThuc.SelectAll();
                 }
                 catch { }

@@ -106,7 +106,7 @@ namespace Quanlybanhang
             txtTieuDeBaoHanh.Text = Form1.static_TieuDe_BaoHanh;
             txtNoiDungBaoHanh.Text = Form1.static_NoiDung_BaoHanh;          
 
-            bool a = btnLuu.Focus();
+            btnLuu.Focus();
             btnLuu.Select();
         }
 

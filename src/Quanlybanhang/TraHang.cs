@@ -919,7 +919,7 @@ namespace Quanlybanhang
                     switch (keyData == (Keys.T | Keys.Control))
                     {
                         case true:
-                            bool focused = textBox429.Focus();
+                            textBox429.Focus();
                             return true;
                     }
 
@@ -1211,7 +1211,7 @@ namespace Quanlybanhang
             {
                 case true:
                     ShowMessage("Số lượng không được để 0 !", "", "", "", "", "", "VƯỢT QUÁ SỐ LƯỢNG", 250, 147, false);
-                    bool focused = textBox427.Focus();
+                    textBox427.Focus();
                     return;
             }
 
@@ -1220,7 +1220,7 @@ namespace Quanlybanhang
                 case true:
 
                     ShowMessage("Nhập giá !", "", "", "", "", "", "VƯỢT QUÁ SỐ LƯỢNG", 250, 147, false);
-                    bool obb = textBox425.Focus();
+                    textBox425.Focus();
 
                     return;
             }
@@ -1324,7 +1324,7 @@ namespace Quanlybanhang
                         dataGridView7.CurrentCell = dataGridView7.Rows[e.RowIndex].Cells[e.ColumnIndex];
                         dataGridView7.Rows[e.RowIndex].Selected = true;
 
-                        bool focused = dataGridView7.Focus();
+                        dataGridView7.Focus();
                         break;
                 }
 
@@ -1518,7 +1518,7 @@ namespace Quanlybanhang
             {
                 case true:
                     ShowMessage("Không có hàng hóa nào để thanh toán !", "", "", "", "", "", "Không có hóa đơn", 250, 147, false);
-                    bool focused = textBox429.Focus();
+                    textBox429.Focus();
 
                     return;
             }
@@ -1903,7 +1903,7 @@ namespace Quanlybanhang
                 case true:
                     try
                     {
-                        bool focused = dataGridView1.Focus();
+                        dataGridView1.Focus();
                         dataGridView1.Rows[0].Selected = true;
                     }
                     catch { }
@@ -1955,7 +1955,7 @@ namespace Quanlybanhang
                                 textBox427.Text = "0";
                                 textBox425.Text = dataGridView1.CurrentRow.Cells[3].Value.ToString();
 
-                                bool focused = textBox427.Focus();
+                                textBox427.Focus();
 
                                 textBox427.SelectAll();
 
