@@ -73,7 +73,7 @@ namespace Quanlybanhang
 				for (int i = 0; i < queryResult.Rows.Count; i++)
 				{
 					codeComboBox.Items.Add(queryResult.Rows[i][0].ToString());
-					var row = gridDataTable.Rows.Add(
+					gridDataTable.Rows.Add(
 					queryResult.Rows[i][0].ToString(),
 					queryResult.Rows[i][1].ToString().ToLower() + queryResult.Rows[i][2].ToString().ToLower(),
 					queryResult.Rows[i][3].ToString());
@@ -467,7 +467,7 @@ namespace Quanlybanhang
 					editMode = 1;
 					if (customerComboBox.Items.Count == 0)
 					{
-						var row = recordsGrid.Rows.Add(
+						recordsGrid.Rows.Add(
 						codeTextBox.Text,
 						nameTextBox.Text,
 						fallbackTextBox.Text,
@@ -479,7 +479,7 @@ namespace Quanlybanhang
 					}
 					else
 					{
-						var row = recordsGrid.Rows.Add(
+						recordsGrid.Rows.Add(
 						codeTextBox.Text,
 						nameTextBox.Text,
 						customerComboBox.Text,

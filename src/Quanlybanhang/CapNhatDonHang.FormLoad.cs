@@ -24,13 +24,13 @@ namespace Quanlybanhang
             {
                 comboBoxPaymentMethod.Hide();
             }
-            DataColumn cotmahang = DisplayTable.Columns.Add("mã hàng");
+            DisplayTable.Columns.Add("mã hàng");
             DisplayTable.Columns.Add("mã kho");
-            DataColumn cotsoluong = DisplayTable.Columns.Add("số lượng");
+            DisplayTable.Columns.Add("số lượng");
             DisplayTable.Columns.Add("thành tiền");
-            DataColumn Hoten = DisplayTable.Columns.Add("khách hàng");
+            DisplayTable.Columns.Add("khách hàng");
             dataTableDetails.Columns.Add("khách hàng");
-            DataColumn Hoten2 = dataTableDetails.Columns.Add("số tiền nợ");
+            dataTableDetails.Columns.Add("số tiền nợ");
 
             int col_mahang, col_soluong, col_dongia;
             col_mahang = OrderGrid.Columns.Add("mã kho", "mã kho");//0

@@ -110,7 +110,7 @@ namespace Quanlybanhang
 		private void LoadComboBoxItems()
 		{
 			this.OptionComboBox.Items.Clear();
-			int n = this.OptionComboBox.Items.Add(StringPool.ReadString(66525));
+			this.OptionComboBox.Items.Add(StringPool.ReadString(66525));
 			try
 			{
 				this.OrderTable = this.dataAccess.QueryTable(StringPool.ReadString(6322));
@@ -142,13 +142,13 @@ namespace Quanlybanhang
 				for (int i = 0; i < this.OrderTable.Rows.Count; i++)
 				{
 					this.Amount = Convert.ToDouble(this.OrderTable.Rows[i][7].ToString());
-					int n = this.OrderGrid.Rows.Add(new object[]
+					this.OrderGrid.Rows.Add(new object[]
 					{
 					this.OrderTable.Rows[i][0].ToString(),
 					this.OrderTable.Rows[i][1].ToString(),
 					this.FormatAmount(this.Amount.ToString())
 					});
-					DataRow row = this.DisplayTable.Rows.Add(new object[]
+					this.DisplayTable.Rows.Add(new object[]
 					{
 					this.OrderTable.Rows[i][0].ToString(),
 					this.OrderTable.Rows[i][1].ToString(),

@@ -89,9 +89,9 @@ namespace Quanlybanhang
 
             reportTable = new DataTable();
 
-            DataColumn column = reportTable.Columns.Add("ID Phiếu", typeof(string));
-            DataColumn column1 = reportTable.Columns.Add("Thu", typeof(string));
-            DataColumn column2 = reportTable.Columns.Add("Chi", typeof(string));
+            reportTable.Columns.Add("ID Phiếu", typeof(string));
+            reportTable.Columns.Add("Thu", typeof(string));
+            reportTable.Columns.Add("Chi", typeof(string));
 
             rowIndex = 0;
 
@@ -279,9 +279,9 @@ namespace Quanlybanhang
 
             reportTable = new DataTable();
 
-            DataColumn column = reportTable.Columns.Add("ID Phiếu", typeof(string));
-            DataColumn column1 = reportTable.Columns.Add("Thu", typeof(string));
-            DataColumn column2 = reportTable.Columns.Add("Chi", typeof(string));
+            reportTable.Columns.Add("ID Phiếu", typeof(string));
+            reportTable.Columns.Add("Thu", typeof(string));
+            reportTable.Columns.Add("Chi", typeof(string));
 
             dataAccess.OpenConnection();
 

@@ -126,11 +126,11 @@ namespace Quanlybanhang
                 resultTable = this.dataAccess.QueryTable(StringPool.ReadString(66711));
                 for (rowIndex = 0; rowIndex < resultTable.Rows.Count; rowIndex++)
                 {
-                    int num = this.NameComboBox.Items.Add(this.FormatCode(resultTable.Rows[rowIndex][0].ToString()));
-                    int num2 = this.cboProductCode.Items.Add(this.FormatCode(resultTable.Rows[rowIndex][0].ToString()));
-                    int num3 = this.SecondaryCodeCombo.Items.Add(this.FormatCode(resultTable.Rows[rowIndex][0].ToString()));
-                    int num4 = this.ComboBoxProductName.Items.Add(this.FormatCode(resultTable.Rows[rowIndex][0].ToString()));
-                    DataRow dataRow = this.CodeTable.Rows.Add(new object[]
+                    this.NameComboBox.Items.Add(this.FormatCode(resultTable.Rows[rowIndex][0].ToString()));
+                    this.cboProductCode.Items.Add(this.FormatCode(resultTable.Rows[rowIndex][0].ToString()));
+                    this.SecondaryCodeCombo.Items.Add(this.FormatCode(resultTable.Rows[rowIndex][0].ToString()));
+                    this.ComboBoxProductName.Items.Add(this.FormatCode(resultTable.Rows[rowIndex][0].ToString()));
+                    this.CodeTable.Rows.Add(new object[]
                     {
                         this.FormatCode(resultTable.Rows[rowIndex][0].ToString()),
                         resultTable.Rows[rowIndex][1].ToString(),
@@ -169,16 +169,16 @@ namespace Quanlybanhang
                 }
                 for (int i = 0; i < this.ProductTable.Rows.Count; i++)
                 {
-                    int num11 = this.codeComboBox.Items.Add(this.ProductTable.Rows[i][1]);
-                    int num12 = this.SecondaryNameCombo.Items.Add(this.ProductTable.Rows[i][1]);
-                    int num13 = this.ComboBoxCode.Items.Add(this.ProductTable.Rows[i][1]);
-                    int num14 = this.cboProductName.Items.Add(this.ProductTable.Rows[i][1]);
+                    this.codeComboBox.Items.Add(this.ProductTable.Rows[i][1]);
+                    this.SecondaryNameCombo.Items.Add(this.ProductTable.Rows[i][1]);
+                    this.ComboBoxCode.Items.Add(this.ProductTable.Rows[i][1]);
+                    this.cboProductName.Items.Add(this.ProductTable.Rows[i][1]);
                     try
                     {
                         if (this.ProductTable.Rows[i][3].ToString() != "")
                         {
-                            int num15 = this.PrimaryDetailCombo.Items.Add(this.ProductTable.Rows[i][3]);
-                            int num16 = this.SecondaryDetailCombo.Items.Add(this.ProductTable.Rows[i][3]);
+                            this.PrimaryDetailCombo.Items.Add(this.ProductTable.Rows[i][3]);
+                            this.SecondaryDetailCombo.Items.Add(this.ProductTable.Rows[i][3]);
                             this.ColorComboBox.Items.Add(this.ProductTable.Rows[i][3]);
                             this.cboCategory.Items.Add(this.ProductTable.Rows[i][3]);
                         }

@@ -38,9 +38,9 @@ namespace Quanlybanhang
 						try
 						{
 							itemTable = new DataTable();
-							DataColumn dataColumn = itemTable.Columns.Add(StringPool.ReadString(10244), typeof(string));
-							DataColumn dataColumn2 = itemTable.Columns.Add(StringPool.ReadString(64099), typeof(string));
-							DataColumn dataColumn3 = itemTable.Columns.Add(StringPool.ReadString(1472), typeof(string));
+							itemTable.Columns.Add(StringPool.ReadString(10244), typeof(string));
+							itemTable.Columns.Add(StringPool.ReadString(64099), typeof(string));
+							itemTable.Columns.Add(StringPool.ReadString(1472), typeof(string));
 							entryParts = customerInfo.Split(new string[]
 							{
 								StringPool.ReadString(1856)

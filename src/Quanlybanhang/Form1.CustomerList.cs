@@ -44,7 +44,7 @@ namespace Quanlybanhang
                     customerCodeComboA.Items.Add(FormatCode(resultTable.Rows[rowIndex][0].ToString()));
                     cboProductCode.Items.Add(FormatCode(resultTable.Rows[rowIndex][0].ToString()));
                     BrandComboBox.Items.Add(FormatCode(resultTable.Rows[rowIndex][0].ToString()));
-                    int iii = ComboBoxSupplier.Items.Add(FormatCode(resultTable.Rows[rowIndex][0].ToString()));
+                    ComboBoxSupplier.Items.Add(FormatCode(resultTable.Rows[rowIndex][0].ToString()));
                     customerListTable.Rows.Add(FormatCode(resultTable.Rows[rowIndex][0].ToString()), resultTable.Rows[rowIndex][1].ToString(), resultTable.Rows[rowIndex][3].ToString(), resultTable.Rows[rowIndex][5].ToString());
                 }
             }
@@ -60,19 +60,19 @@ namespace Quanlybanhang
                 }
                 for (int row = 0; row <= DetailTable.Rows.Count - 1; row++)
                 {
-                    int addTochecked1 = productNameComboB.Items.Add(DetailTable.Rows[row][1]);
-                    int addTochecked2 = ModelComboBox.Items.Add(DetailTable.Rows[row][1]);
-                    int addTochecked3 = ComboBoxSearchCode.Items.Add(DetailTable.Rows[row][1]);
-                    int addTochecked4 = cboProductName.Items.Add(DetailTable.Rows[row][1]);
+                    productNameComboB.Items.Add(DetailTable.Rows[row][1]);
+                    ModelComboBox.Items.Add(DetailTable.Rows[row][1]);
+                    ComboBoxSearchCode.Items.Add(DetailTable.Rows[row][1]);
+                    cboProductName.Items.Add(DetailTable.Rows[row][1]);
 
                     try
                     {
                         if (DetailTable.Rows[row][3].ToString() != "")
                         {
-                            int addTochecked5 = paymentMethodCombo.Items.Add(DetailTable.Rows[row][3]);
-                            int addTochecked6 = GroupComboBox.Items.Add(DetailTable.Rows[row][3]);
-                            int addTochecked7 = StatusComboBox.Items.Add(DetailTable.Rows[row][3]);
-                            int addTochecked8 = cboCategory.Items.Add(DetailTable.Rows[row][3]);
+                            paymentMethodCombo.Items.Add(DetailTable.Rows[row][3]);
+                            GroupComboBox.Items.Add(DetailTable.Rows[row][3]);
+                            StatusComboBox.Items.Add(DetailTable.Rows[row][3]);
+                            cboCategory.Items.Add(DetailTable.Rows[row][3]);
                         }
                     }
                     catch { }

@@ -16,10 +16,10 @@ namespace Quanlybanhang
         {
             filterGrid.Rows.Clear();
             DataGridViewRowCollection rowsbanhang = filterGrid.Rows;
-            int index = rowsbanhang.Add(new object[] { "[ Tất cả ]" });
+            rowsbanhang.Add(new object[] { "[ Tất cả ]" });
 
             comboBox_KhachHang_BanHang_Nhom.Items.Clear();
-            int index_cb_BanHang = comboBox_KhachHang_BanHang_Nhom.Items.Add("[ Tất cả ]");
+            comboBox_KhachHang_BanHang_Nhom.Items.Add("[ Tất cả ]");
            
             try
             {
@@ -27,7 +27,7 @@ namespace Quanlybanhang
                 for (rowIndex = 0; rowIndex < resultTable.Rows.Count; rowIndex++)
                 {
                     rowsbanhang.Add(new object[] { resultTable.Rows[rowIndex][0].ToString() });
-                    int cb_index = comboBox_KhachHang_BanHang_Nhom.Items.Add(resultTable.Rows[rowIndex][0].ToString());
+                    comboBox_KhachHang_BanHang_Nhom.Items.Add(resultTable.Rows[rowIndex][0].ToString());
                 }
             }
             catch
@@ -53,10 +53,10 @@ namespace Quanlybanhang
         {
             categoryGrid.Rows.Clear();
             DataGridViewRowCollection rowsbanhang = categoryGrid.Rows;
-            int index = rowsbanhang.Add(new object[] { "[ Tất cả ]" });
+            rowsbanhang.Add(new object[] { "[ Tất cả ]" });
 
             groupFilterComboBox.Items.Clear();
-            int index_cb_BanHang = groupFilterComboBox.Items.Add("[ Tất cả ]");
+            groupFilterComboBox.Items.Add("[ Tất cả ]");
           
             try
             {
@@ -64,7 +64,7 @@ namespace Quanlybanhang
                 for (rowIndex = 0; rowIndex < resultTable.Rows.Count; rowIndex++)
                 {
                     rowsbanhang.Add(new object[] { resultTable.Rows[rowIndex][0].ToString() });
-                    int cb_index = groupFilterComboBox.Items.Add(resultTable.Rows[rowIndex][0].ToString());
+                    groupFilterComboBox.Items.Add(resultTable.Rows[rowIndex][0].ToString());
                 }
             }
             catch

@@ -36,8 +36,8 @@ namespace Quanlybanhang
                 }
                 DataGridView dt1 = new DataGridView();
                 dt1.AllowUserToAddRows = false;
-                int nb = dt1.Columns.Add("MA_KHACH", "MA_KHACH");
-                int ncn = dt1.Columns.Add("MA_PHIEU", "MA_PHIEU");
+                dt1.Columns.Add("MA_KHACH", "MA_KHACH");
+                dt1.Columns.Add("MA_PHIEU", "MA_PHIEU");
                 dt1.Rows.Add("MA_KHACH", ThirdCheckGrid.CurrentRow.Cells[1].Value.ToString());
                 PhieuBaoNo phieubaono = new PhieuBaoNo(dt1, true);
                 phieubaono.ShowDialog();
@@ -253,7 +253,7 @@ namespace Quanlybanhang
             DG_HangHoa_List.Rows.Clear();
             bool layma = false;
             itemTable = new DataTable();
-            DataColumn column = itemTable.Columns.Add("MA_SAN");
+            itemTable.Columns.Add("MA_SAN");
             rowIndex = 0;
             while (rowIndex < dgvListNhomSP.RowCount)
             {
@@ -264,7 +264,7 @@ namespace Quanlybanhang
                         layma = true;
                         break;
                     }
-                    DataRow row = itemTable.Rows.Add(dgvListNhomSP.Rows[rowIndex].Cells[0].Value.ToString());
+                    itemTable.Rows.Add(dgvListNhomSP.Rows[rowIndex].Cells[0].Value.ToString());
                 }
                 rowIndex = rowIndex + 1;
             }

@@ -259,7 +259,7 @@ namespace Quanlybanhang
             }
             if (!ItemExists)
             {
-                int bu = ReceiptGrid.Rows.Add(new object[]
+                ReceiptGrid.Rows.Add(new object[]
                 {
                     ItemGrid.CurrentRow.Cells[0].Value.ToString(),
                     EmployeeName,

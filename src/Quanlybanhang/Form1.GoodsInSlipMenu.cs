@@ -95,7 +95,7 @@ namespace Quanlybanhang
 								array[0] = this.itemName;
 								array[1] = this.runningTotal.ToString();
 								array[2] = this.itemUnit;
-								DataRow dataRow = rows.Add(array);
+								rows.Add(array);
 							}
 							this.rowIndex = 0;
 							while (this.rowIndex < this.itemTable.Rows.Count)

@@ -17,7 +17,7 @@ namespace Quanlybanhang
             reportTable = new DataTable();
             reportTable.Columns.Add("Mã");
             reportTable.Columns.Add("Tên KH");
-            DataColumn col = reportTable.Columns.Add("SĐT");
+            reportTable.Columns.Add("SĐT");
             Boolean check = dataAccess.OpenConnection();
 
             for (rowIndex = 0; rowIndex < ImportDetailGrid.RowCount; rowIndex++)
@@ -47,7 +47,7 @@ namespace Quanlybanhang
                             if (IsKeyAvailable(Ma) == true)
                             {
 
-                                DataRow row = reportTable.Rows.Add(Ma, "Tên khách:" + TenKH, "");
+                                reportTable.Rows.Add(Ma, "Tên khách:" + TenKH, "");
                             }
                         }
                         else
@@ -68,7 +68,7 @@ namespace Quanlybanhang
 
                                         if (IsKeyAvailable(Ma) == true)
                                         {
-                                            DataRow row = reportTable.Rows.Add(Ma, TenKH, "SĐT");
+                                            reportTable.Rows.Add(Ma, TenKH, "SĐT");
                                         }
 
                                     }
@@ -82,7 +82,7 @@ namespace Quanlybanhang
                             {
                                 if (IsKeyAvailable(Ma) == true)
                                 {
-                                    DataRow row = reportTable.Rows.Add(Ma, TenKH, "");
+                                    reportTable.Rows.Add(Ma, TenKH, "");
                                 }
                             }
                             else
@@ -97,7 +97,7 @@ namespace Quanlybanhang
 
                                         if (IsKeyAvailable(Ma) == true)
                                         {
-                                            DataRow row = reportTable.Rows.Add(Ma, TenKH, "");
+                                            reportTable.Rows.Add(Ma, TenKH, "");
                                         }
                                     }
                                     catch { }

@@ -202,13 +202,13 @@ namespace Quanlybanhang
 					{
 						if (this.DetailTable.Rows[this.rowIndex][2].ToString().Contains(this.RemoveVietnameseDiacritics(this.txtProductName.Text).ToLower()))
 						{
-							int added = this.cboProductName.Items.Add(this.DetailTable.Rows[this.rowIndex][1].ToString());
+							this.cboProductName.Items.Add(this.DetailTable.Rows[this.rowIndex][1].ToString());
 						}
 						this.rowIndex++;
 					}
 					if (this.cboProductName.Items.Count == 0)
 					{
-						int added2 = this.cboProductName.Items.Add(Resources.StringPool.ReadString(72041));
+						this.cboProductName.Items.Add(Resources.StringPool.ReadString(72041));
 						this.cboProductName.DroppedDown = false;
 					}
 					else
@@ -319,13 +319,13 @@ namespace Quanlybanhang
 					{
 						if (this.customerListTable.Rows[this.rowIndex][0].ToString().Contains(this.txtProductCode.Text))
 						{
-							int added = this.cboProductCode.Items.Add(this.customerListTable.Rows[this.rowIndex][0].ToString());
+							this.cboProductCode.Items.Add(this.customerListTable.Rows[this.rowIndex][0].ToString());
 						}
 						this.rowIndex++;
 					}
 					if (this.cboProductCode.Items.Count == 0)
 					{
-						int added2 = this.cboProductCode.Items.Add(Resources.StringPool.ReadString(72041));
+						this.cboProductCode.Items.Add(Resources.StringPool.ReadString(72041));
 						this.cboProductCode.DroppedDown = false;
 					}
 					else

@@ -419,7 +419,7 @@ namespace Quanlybanhang
             {
                 for (rowIndex = 0; rowIndex < table.Rows.Count; rowIndex++)
                 {
-                    int index = quantityComboBox.Items.Add(FormatAmount(table.Rows[rowIndex][0].ToString()));
+                    quantityComboBox.Items.Add(FormatAmount(table.Rows[rowIndex][0].ToString()));
                 }
             }
         }

@@ -359,14 +359,14 @@ namespace Quanlybanhang
         {
             EmployeeGrid.Rows.Clear();
             object[] row0 = new object[] { static_str_mauday };
-            int icre1 = EmployeeGrid.Rows.Add(row0);
+            EmployeeGrid.Rows.Add(row0);
             try
             {
                 resultTable = dataAccess.ExecuteQuery("select name from group_users");
                 for (rowIndex = 0; rowIndex < resultTable.Rows.Count; rowIndex++)
                 {
                     object[] row = new object[] { resultTable.Rows[rowIndex][0].ToString() };
-                    int icre = EmployeeGrid.Rows.Add(row);
+                    EmployeeGrid.Rows.Add(row);
                 }
             }
             catch { }
@@ -385,13 +385,13 @@ namespace Quanlybanhang
             categoryComboBox.Items.Clear();
             dgvSelected.Rows.Clear();
             object[] row0 = new object[] { static_str_mauday };
-            int icre1 = dgvSelected.Rows.Add(row0);
+            dgvSelected.Rows.Add(row0);
             dgvListNhomSP.Rows.Clear();
             object[] row1 = new object[] { static_str_mauday };
-            int icre2 = dgvListNhomSP.Rows.Add(row1);
+            dgvListNhomSP.Rows.Add(row1);
             dgvSelectedLines.Rows.Clear();
             object[] row2 = new object[] { static_str_mauday };
-            int icre3 = dgvSelectedLines.Rows.Add(row2);
+            dgvSelectedLines.Rows.Add(row2);
             cbbNhomHD_ThemMaVach.Items.Add(static_str_mauday);
             categoryComboBox.Items.Add(static_str_mauday);
             cboMenuGroup.Items.Add(static_str_mauday);

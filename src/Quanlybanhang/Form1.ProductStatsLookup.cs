@@ -327,11 +327,11 @@ namespace Quanlybanhang
 		private void PrintSelectedRows(object sender, System.EventArgs e)
 		{
 			itemTable = new DataTable();
-			DataColumn column = itemTable.Columns.Add(StringPool.ReadString(68792));
+			itemTable.Columns.Add(StringPool.ReadString(68792));
 			rowIndex = 0;
 			while ((rowIndex < dgvSelected.RowCount)) {
 				if (dgvSelected.Rows[rowIndex].Selected) {
-					DataRow newRow = itemTable.Rows.Add(new string[] {dgvSelected.Rows[rowIndex].Cells[0].Value.ToString()});
+					itemTable.Rows.Add(new string[] {dgvSelected.Rows[rowIndex].Cells[0].Value.ToString()});
 				}
 				rowIndex++;
 			}
@@ -348,7 +348,7 @@ namespace Quanlybanhang
 				itemTable.Columns.Add(StringPool.ReadString(68792));
 				rowIndex = 0;
 				while ((rowIndex < dgvSelected.RowCount)) {
-					DataRow newRow = itemTable.Rows.Add(new string[] {dgvSelected.Rows[rowIndex].Cells[0].Value.ToString()});
+					itemTable.Rows.Add(new string[] {dgvSelected.Rows[rowIndex].Cells[0].Value.ToString()});
 					rowIndex++;
 				}
 			}

@@ -110,7 +110,7 @@ namespace Quanlybanhang
                 catch
                 {
                 }
-                int rowIndex = this.reportGrid4.Rows.Add(currentDate, revenue, cost, profit);
+                this.reportGrid4.Rows.Add(currentDate, revenue, cost, profit);
                 currentDate = currentDate.AddYears(-1);
                 span = currentDate.Subtract(this.fromDatePicker6.Value);
                 index = span.Days;
@@ -151,11 +151,11 @@ namespace Quanlybanhang
             int index = span.Days;
             bool connected = this.dataAccess.OpenConnection();
             this.itemTable = new System.Data.DataTable();
-            System.Data.DataColumn column1 = this.itemTable.Columns.Add(Resources.StringPool.ReadString(89577));
-            System.Data.DataColumn column2 = this.itemTable.Columns.Add(Resources.StringPool.ReadString(89592));
-            System.Data.DataColumn column3 = this.itemTable.Columns.Add(Resources.StringPool.ReadString(89607));
-            System.Data.DataColumn column4 = this.itemTable.Columns.Add(Resources.StringPool.ReadString(89622));
-            System.Data.DataColumn column5 = this.itemTable.Columns.Add(Resources.StringPool.ReadString(89637));
+            this.itemTable.Columns.Add(Resources.StringPool.ReadString(89577));
+            this.itemTable.Columns.Add(Resources.StringPool.ReadString(89592));
+            this.itemTable.Columns.Add(Resources.StringPool.ReadString(89607));
+            this.itemTable.Columns.Add(Resources.StringPool.ReadString(89622));
+            this.itemTable.Columns.Add(Resources.StringPool.ReadString(89637));
             for (; index >= 0; index = span.Days)
             {
                 this.sqlQuery = Resources.StringPool.ReadString(89652) + currentMonth.Month + Resources.StringPool.ReadString(84181) + currentMonth.Year;
@@ -165,7 +165,7 @@ namespace Quanlybanhang
                     int rowIndex = 0;
                     while (rowIndex < this.resultTable.Rows.Count)
                     {
-                        System.Data.DataRow row = this.itemTable.Rows.Add(this.resultTable.Rows[rowIndex][0].ToString(), this.resultTable.Rows[rowIndex][1].ToString(), this.resultTable.Rows[rowIndex][2].ToString(), this.resultTable.Rows[rowIndex][3].ToString(), this.resultTable.Rows[rowIndex][4].ToString());
+                        this.itemTable.Rows.Add(this.resultTable.Rows[rowIndex][0].ToString(), this.resultTable.Rows[rowIndex][1].ToString(), this.resultTable.Rows[rowIndex][2].ToString(), this.resultTable.Rows[rowIndex][3].ToString(), this.resultTable.Rows[rowIndex][4].ToString());
                         rowIndex += 1;
                     }
                 }
@@ -265,7 +265,7 @@ namespace Quanlybanhang
                 catch
                 {
                 }
-                int gridRow = this.reportGrid4.Rows.Add(currentMonth, revenue, cost, profit);
+                this.reportGrid4.Rows.Add(currentMonth, revenue, cost, profit);
                 currentMonth = currentMonth.AddMonths(-1);
                 span = currentMonth.Subtract(this.monthFromPicker.Value);
                 index = span.Days;

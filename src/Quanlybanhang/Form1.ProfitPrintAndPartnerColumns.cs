@@ -255,7 +255,7 @@ namespace Quanlybanhang
 		private void printItemListButton_Click(object sender, EventArgs e)
 		{
 			itemTable = new DataTable();
-			DataColumn column = itemTable.Columns.Add(StringPool.ReadString(68792));
+			itemTable.Columns.Add(StringPool.ReadString(68792));
 			rowIndex = 0;
 			bool containsAll;
 			while (rowIndex < dgvSelectedLines.RowCount)
@@ -282,14 +282,14 @@ namespace Quanlybanhang
 			if (containsAll || itemTable.Rows.Count == 0)
 			{
 				itemTable = new DataTable();
-				DataColumn newColumn = itemTable.Columns.Add(StringPool.ReadString(68792));
+				itemTable.Columns.Add(StringPool.ReadString(68792));
 				rowIndex = 0;
 				while (rowIndex < dgvSelectedLines.RowCount)
 				{
 					DataRowCollection newRows = itemTable.Rows;
 					object[] newValues = new object[1];
 					newValues[0] = dgvSelectedLines.Rows[rowIndex].Cells[0].Value.ToString();
-					DataRow addedRow = newRows.Add(newValues);
+					newRows.Add(newValues);
 					rowIndex++;
 				}
 			}

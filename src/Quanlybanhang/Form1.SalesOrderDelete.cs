@@ -51,8 +51,8 @@ namespace Quanlybanhang
                     {
                         itemTable = new DataTable();
                         itemTable.Columns.Add(Resources.StringPool.ReadString(10244));
-                        DataColumn col2_1 = itemTable.Columns.Add(Resources.StringPool.ReadString(64099));
-                        DataColumn col3_1 = itemTable.Columns.Add(Resources.StringPool.ReadString(1472));
+                        itemTable.Columns.Add(Resources.StringPool.ReadString(64099));
+                        itemTable.Columns.Add(Resources.StringPool.ReadString(1472));
                         entryParts = customerInfo.Split(new string[] { Resources.StringPool.ReadString(1856) }, StringSplitOptions.None);
 
                         for (int i1 = 0; i1 < entryParts.Length; i1 += 7)
@@ -76,7 +76,7 @@ namespace Quanlybanhang
                             }
                             catch { }
 
-                            DataRow _row = itemTable.Rows.Add(itemName, runningTotal.ToString(), itemUnit);
+                            itemTable.Rows.Add(itemName, runningTotal.ToString(), itemUnit);
 
                         }
 

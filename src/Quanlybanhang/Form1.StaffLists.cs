@@ -72,7 +72,7 @@ namespace Quanlybanhang
                         statusText,
                         resultTable.Rows[rowIndex][0].ToString()
                     };
-                    int num = rows.Add(values);
+                    rows.Add(values);
                 }
             }
             catch
@@ -135,7 +135,7 @@ namespace Quanlybanhang
                                 sourceTable.Rows[rowIndex][5].ToString(),
                                 sourceTable.Rows[rowIndex][6].ToString()
                             };
-                            int num6 = rows7.Add(values);
+                            rows7.Add(values);
                         }
                     }
                     catch
@@ -153,7 +153,7 @@ namespace Quanlybanhang
                             sourceTable.Rows[rowIndex][5].ToString(),
                             sourceTable.Rows[rowIndex][6].ToString()
                         };
-                        int num7 = rows8.Add(values);
+                        rows8.Add(values);
                     }
                 }
                 rowIndex++;

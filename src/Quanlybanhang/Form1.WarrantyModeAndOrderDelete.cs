@@ -43,9 +43,9 @@ namespace Quanlybanhang {
                                 if (actionType == "Quản lý bán hàng" || actionType == "Quản lý thay máy" || actionType == "Nhân viên bảo hành" || actionType == "OrderProducts_Bill" || actionType == "OrderProducts_BillPTY") {
                                     try {
                                         itemTable = new DataTable();
-                                        DataColumn column = itemTable.Columns.Add("ID");
-                                        DataColumn column2 = itemTable.Columns.Add("Tên sản phẩm");
-                                        DataColumn column3 = itemTable.Columns.Add("NHAP");
+                                        itemTable.Columns.Add("ID");
+                                        itemTable.Columns.Add("Tên sản phẩm");
+                                        itemTable.Columns.Add("NHAP");
                                         entryParts = customerInfo.Split(new string[]
                                         {
                                             "&@#&"

@@ -273,7 +273,7 @@ namespace Quanlybanhang
                             values[5] = noteTextBox.Text;
                             values[6] = searchBox2.Text;
                             values[7] = itemUnit;
-                            int index = rows.Add(values);
+                            rows.Add(values);
                         }
                         else
                         {
@@ -287,7 +287,7 @@ namespace Quanlybanhang
                             values[5] = noteTextBox.Text;
                             values[6] = searchBox2.Text;
                             values[7] = itemUnit;
-                            int index = rows.Add(values);
+                            rows.Add(values);
                         }
                     }
                     ResetInputFields();
@@ -396,13 +396,13 @@ namespace Quanlybanhang
                         }
                         else if (itemsTable.Rows[rowIndex][4].ToString() == categoryFilterComboBox.Text)
                         {
-                            int index = suggestionComboBox.Items.Add(itemsTable.Rows[rowIndex][0].ToString());
+                            suggestionComboBox.Items.Add(itemsTable.Rows[rowIndex][0].ToString());
                         }
                     }
                 }
                 if (suggestionComboBox.Items.Count == 0)
                 {
-                    int index = suggestionComboBox.Items.Add(StringPool.ReadString(72041));
+                    suggestionComboBox.Items.Add(StringPool.ReadString(72041));
                     suggestionComboBox.DroppedDown = false;
                 }
                 else

@@ -163,7 +163,7 @@ namespace Quanlybanhang
                     {
                         completedDateText = "";
                     }
-                    int index = resultGrid2.Rows.Add(
+                    resultGrid2.Rows.Add(
                         (rowIndex + 1).ToString(),
                         ImageResources.Checked_Checkbox_256,
                         dateText,

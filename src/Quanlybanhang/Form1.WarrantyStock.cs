@@ -193,7 +193,7 @@ namespace Quanlybanhang
                             if (RemoveVietnameseDiacritics(itemName).ToLower().Contains(RemoveVietnameseDiacritics(txtWStockKeyword.Text).ToLower()))
                             {
                                 currentValue = entryParts[partIndex + 1].ToString();
-                                int rowIndex2 = exportGrid.Rows.Add("", null, "", "", "", "", itemName, currentValue, "", "", documentKey, resultTable.Rows[rowIndex][8].ToString(), resultTable.Rows[rowIndex][2].ToString());
+                                exportGrid.Rows.Add("", null, "", "", "", "", itemName, currentValue, "", "", documentKey, resultTable.Rows[rowIndex][8].ToString(), resultTable.Rows[rowIndex][2].ToString());
                             }
                         }
 
@@ -201,7 +201,7 @@ namespace Quanlybanhang
                         {
                             itemName = entryParts[partIndex].ToString();
                             currentValue = entryParts[partIndex + 1].ToString();
-                            int rowIndex2 = exportGrid.Rows.Add("", null, "", "", "", "", itemName, currentValue, "", "", documentKey, resultTable.Rows[rowIndex][8].ToString(), resultTable.Rows[rowIndex][2].ToString());
+                            exportGrid.Rows.Add("", null, "", "", "", "", itemName, currentValue, "", "", documentKey, resultTable.Rows[rowIndex][8].ToString(), resultTable.Rows[rowIndex][2].ToString());
                         }
                     }      
 

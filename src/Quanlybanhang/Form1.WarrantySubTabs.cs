@@ -62,8 +62,8 @@ namespace Quanlybanhang
 								try
 								{
 									itemTable = new DataTable();
-									DataColumn Mabaohanh = itemTable.Columns.Add("Mabaohanh");
-									DataColumn Trigia = itemTable.Columns.Add("Trigia");
+									itemTable.Columns.Add("Mabaohanh");
+									itemTable.Columns.Add("Trigia");
 									sqlQuery = "SELECT HangHoa FROM BaoHanh WHERE Ma = '" + resultGrid2.Rows[rowIndex].Cells[17].Value.ToString().Replace("'", "''") + "'";
 									resultTable = dataAccess.ExecuteQuery(sqlQuery);
 									entryParts = resultTable.Rows[0][0].ToString().Split(new string[] { Resources.StringPool.ReadString(1856) }, StringSplitOptions.None);

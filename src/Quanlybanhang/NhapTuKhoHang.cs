@@ -83,7 +83,7 @@ namespace Quanlybanhang
                 tbl = DataAccess.QueryTable("SELECT Ten FROM NhomHang");
                 for (int i = 0; i < tbl.Rows.Count; i++)
                 {
-                    int index = cbGuiHang.Items.Add(tbl.Rows[i][0].ToString());
+                    cbGuiHang.Items.Add(tbl.Rows[i][0].ToString());
                 }
             }
             catch { }
@@ -177,8 +177,8 @@ namespace Quanlybanhang
             }
             tblCheck.Columns.Add("Ten");
             tblCheck.Columns.Add("Gia");
-            DataColumn dt = tblCheck.Columns.Add("So");
-            DataColumn dt1 = tblCheck.Columns.Add("Ma");
+            tblCheck.Columns.Add("So");
+            tblCheck.Columns.Add("Ma");
             tblCheck.Columns.Add("DonViTinh");
             datagrid_hanghoa.Columns.Add("Ma", "Ma");
             datagrid_hanghoa.Columns.Add("Tên", "Tên");
@@ -196,8 +196,8 @@ namespace Quanlybanhang
             DataAccess.OpenConnection();
             if (mode == 1 || mode == 3)
             {
-                DataColumn dt3 = tblhanghoadc.Columns.Add("Ma");
-                DataColumn dt4 = tblhanghoadc.Columns.Add("Số");
+                tblhanghoadc.Columns.Add("Ma");
+                tblhanghoadc.Columns.Add("Số");
                 str = "Select StrArr_HangHoaDieuChinh , GhiChu from PhieuNhapHang  WHERE SoChungTu ='" + chuan_sql(str_madonhang) + "'";
                 tbl = DataAccess.QueryTable(str);
                 txt_thanhtien.Text = tbl.Rows[0][1].ToString();
@@ -207,8 +207,8 @@ namespace Quanlybanhang
                     manhomhang = sub_str[i].ToString();
                     str_gia = sub_str[i + 1].ToString();
                     str_gia = conver_string2(str_gia);
-                    int n = datagrid_donhang.Rows.Add(manhomhang, str_gia);
-                    DataRow r = tblhanghoadc.Rows.Add(manhomhang, str_gia);
+                    datagrid_donhang.Rows.Add(manhomhang, str_gia);
+                    tblhanghoadc.Rows.Add(manhomhang, str_gia);
                 }
             }
             init_cbGuiHang();
@@ -288,7 +288,7 @@ namespace Quanlybanhang
             }
             if (!kt)
             {
-                int n = datagrid_donhang.Rows.Add(datagrid_hanghoa.CurrentRow.Cells[0].Value.ToString(), conver_string(int_soluongmoi.ToString()));
+                datagrid_donhang.Rows.Add(datagrid_hanghoa.CurrentRow.Cells[0].Value.ToString(), conver_string(int_soluongmoi.ToString()));
             }
             try
             {
@@ -334,7 +334,7 @@ namespace Quanlybanhang
             }
             if (!kt)
             {
-                int n = datagrid_donhang.Rows.Add(datagrid_donhang.CurrentRow.Cells[0].Value.ToString(), conver_string(int_soluongmoi.ToString()));
+                datagrid_donhang.Rows.Add(datagrid_donhang.CurrentRow.Cells[0].Value.ToString(), conver_string(int_soluongmoi.ToString()));
             }
             try
             {
@@ -396,7 +396,7 @@ namespace Quanlybanhang
             }
             if (!kt)
             {
-                int n = datagrid_donhang.Rows.Add(str, txtDoanhThuThuc.Text);
+                datagrid_donhang.Rows.Add(str, txtDoanhThuThuc.Text);
             }
             try
             {
@@ -890,13 +890,13 @@ namespace Quanlybanhang
                 {
                     if (cbGuiHang.SelectedIndex == 0)
                     {
-                        int n = datagrid_hanghoa.Rows.Add(tblCheck.Rows[i][0].ToString(), tblCheck.Rows[i][1].ToString(), tblCheck.Rows[i][2].ToString());
+                        datagrid_hanghoa.Rows.Add(tblCheck.Rows[i][0].ToString(), tblCheck.Rows[i][1].ToString(), tblCheck.Rows[i][2].ToString());
                     }
                     else
                     {
                         if (tblCheck.Rows[i][4].ToString() == cbGuiHang.Text)
                         {
-                            int n = datagrid_hanghoa.Rows.Add(tblCheck.Rows[i][0].ToString(), tblCheck.Rows[i][1].ToString(), tblCheck.Rows[i][2].ToString());
+                            datagrid_hanghoa.Rows.Add(tblCheck.Rows[i][0].ToString(), tblCheck.Rows[i][1].ToString(), tblCheck.Rows[i][2].ToString());
                         }
                     }
                 }

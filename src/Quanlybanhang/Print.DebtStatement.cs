@@ -127,7 +127,7 @@ namespace Quanlybanhang
                     else
                     {
                         i_rows_dg++;
-                        DataRow dr_ = reportTable.Rows.Add(l_tempSTT.ToString(), s_NgayBH, "", "", "",
+                        reportTable.Rows.Add(l_tempSTT.ToString(), s_NgayBH, "", "", "",
                                             itemsGrid.Rows[i_rows_dg].Cells[5].Value.ToString(), itemsGrid.Rows[i_rows_dg].Cells[6].Value.ToString(),
                                             itemsGrid.Rows[i_rows_dg].Cells[7].Value.ToString(), itemsGrid.Rows[i_rows_dg].Cells[8].Value.ToString(),
                                              itemsGrid.Rows[i_rows_dg].Cells[9].Value.ToString(), approvedBy);

@@ -67,13 +67,13 @@ namespace Quanlybanhang
                     }
                     if (!showDetails)
                     {
-                        DataRow dataRow = reportTable.Rows.Add(invoiceCount.ToString(),
+                        reportTable.Rows.Add(invoiceCount.ToString(),
                             str_ten_KH, str_ten_Ban_Hang, "", "", "", "", "", "", invoiceTotal, "");
                     }
                     else
                     {
                         rowIndex++;
-                        DataRow dataRow1 = reportTable.Rows.Add(invoiceCount.ToString(),
+                        reportTable.Rows.Add(invoiceCount.ToString(),
                         str_ten_KH, str_ten_Ban_Hang, "", "",
                         itemsGrid.Rows[rowIndex].Cells[6].Value.ToString(),
                         itemsGrid.Rows[rowIndex].Cells[7].Value.ToString(),
@@ -85,7 +85,7 @@ namespace Quanlybanhang
                 }
                 else if (itemsGrid.Rows[rowIndex].Cells[14].Value.ToString() == str_tra_hang)
                 {
-                    DataRow dataRow2 = reportTable.Rows.Add("", "", "",
+                    reportTable.Rows.Add("", "", "",
                         "", "",
                         itemsGrid.Rows[rowIndex].Cells[6].Value.ToString(),
                         itemsGrid.Rows[rowIndex].Cells[7].Value.ToString(),

@@ -47,7 +47,7 @@ namespace Quanlybanhang
             while (dem < 5)
             {
                 dem = dem + 1;
-                DataRow txt01 = reportTable.Rows.Add(dem.ToString(), "", "", "", "", "", "", "", "", "");
+                reportTable.Rows.Add(dem.ToString(), "", "", "", "", "", "", "", "", "");
             }
 
             string str_MaPhieu = "";

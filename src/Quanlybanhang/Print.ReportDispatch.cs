@@ -119,7 +119,7 @@ namespace Quanlybanhang
             {
                 paperSizeComboBox.Items.Clear();
                 paperSizeComboBox.Items.Add(StringPool.ReadString(137217));
-                int value2 = paperSizeComboBox.Items.Add(StringPool.ReadString(137262));
+                paperSizeComboBox.Items.Add(StringPool.ReadString(137262));
             }
             if (reportType == 2)
             {
@@ -261,8 +261,8 @@ namespace Quanlybanhang
                 if (Form1.bool_ManHinh_HangHoa_HienThiGiaMua)
                 {
                     paperSizeComboBox.Items.Clear();
-                    int value3 = paperSizeComboBox.Items.Add(StringPool.ReadString(137217));
-                    int value4 = paperSizeComboBox.Items.Add(StringPool.ReadString(137262));
+                    paperSizeComboBox.Items.Add(StringPool.ReadString(137217));
+                    paperSizeComboBox.Items.Add(StringPool.ReadString(137262));
                     paperSizeComboBox.Show();
                     paperSizeComboBox.SelectedIndex = 0;
                     paperSizeComboBox.Size = new Size(200, 28);
@@ -344,17 +344,17 @@ namespace Quanlybanhang
             reportTable = new DataTable();
             DataSet value = new DataSet();
             value.Tables.Add(reportTable);
-            DataColumn dataColumn = reportTable.Columns.Add(StringPool.ReadString(61376));
+            reportTable.Columns.Add(StringPool.ReadString(61376));
             reportTable.Columns.Add(StringPool.ReadString(61383));
-            DataColumn dataColumn2 = reportTable.Columns.Add(StringPool.ReadString(61392));
+            reportTable.Columns.Add(StringPool.ReadString(61392));
             reportTable.Columns.Add(StringPool.ReadString(61417));
-            DataColumn dataColumn3 = reportTable.Columns.Add(StringPool.ReadString(61440));
-            DataColumn dataColumn4 = reportTable.Columns.Add(StringPool.ReadString(61457));
+            reportTable.Columns.Add(StringPool.ReadString(61440));
+            reportTable.Columns.Add(StringPool.ReadString(61457));
             reportTable.Columns.Add(StringPool.ReadString(61472));
             reportTable.Columns.Add(StringPool.ReadString(61491));
-            DataColumn dataColumn5 = reportTable.Columns.Add(StringPool.ReadString(61506));
+            reportTable.Columns.Add(StringPool.ReadString(61506));
             reportTable.Columns.Add(StringPool.ReadString(61519));
-            DataColumn dataColumn6 = reportTable.Columns.Add(StringPool.ReadString(49154));
+            reportTable.Columns.Add(StringPool.ReadString(49154));
             if (reportType == 14 || reportType == 141)
             {
                 reportTable.Columns[7].DataType = typeof(long);

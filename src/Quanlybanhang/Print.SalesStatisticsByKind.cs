@@ -58,7 +58,7 @@ namespace Quanlybanhang
             while (rowIndex < 5)
             {
                 rowIndex++;
-                DataRow row = reportTable.Rows.Add(new object[] { rowIndex.ToString(), "", "", "", "", "", "", "", "", "" });
+                reportTable.Rows.Add(new object[] { rowIndex.ToString(), "", "", "", "", "", "", "", "", "" });
             }
             string receiptNumber = "", address = "", phone = "", date = "";
             string header = "STORE INFORMATION\n" +

@@ -24,12 +24,12 @@ namespace Quanlybanhang
             if (orderMode == 0)
             {
                 ProductGrid.Columns.Clear();
-                int c01 = ProductGrid.Columns.Add(Resources.StringPool.ReadString(1455), Resources.StringPool.ReadString(1455));
-                int c02 = ProductGrid.Columns.Add(Resources.StringPool.ReadString(1472), Resources.StringPool.ReadString(1472));
-                int c03 = ProductGrid.Columns.Add(Resources.StringPool.ReadString(1485), Resources.StringPool.ReadString(1485));
-                int c04 = ProductGrid.Columns.Add(Resources.StringPool.ReadString(1490), Resources.StringPool.ReadString(1490));
-                int c05 = ProductGrid.Columns.Add(Resources.StringPool.ReadString(1505), Resources.StringPool.ReadString(1505));
-                int c06 = ProductGrid.Columns.Add(Resources.StringPool.ReadString(1526), Resources.StringPool.ReadString(1526));
+                ProductGrid.Columns.Add(Resources.StringPool.ReadString(1455), Resources.StringPool.ReadString(1455));
+                ProductGrid.Columns.Add(Resources.StringPool.ReadString(1472), Resources.StringPool.ReadString(1472));
+                ProductGrid.Columns.Add(Resources.StringPool.ReadString(1485), Resources.StringPool.ReadString(1485));
+                ProductGrid.Columns.Add(Resources.StringPool.ReadString(1490), Resources.StringPool.ReadString(1490));
+                ProductGrid.Columns.Add(Resources.StringPool.ReadString(1505), Resources.StringPool.ReadString(1505));
+                ProductGrid.Columns.Add(Resources.StringPool.ReadString(1526), Resources.StringPool.ReadString(1526));
                 ProductGrid.Columns[0].ValueType = typeof(string);
                 ProductGrid.Columns[1].ValueType = typeof(string);
                 ProductGrid.Columns[2].ValueType = typeof(double);
@@ -110,11 +110,11 @@ namespace Quanlybanhang
                 {
                     BillGrid.Columns.Clear();
 
-                    int rank1 = BillGrid.Columns.Add(Resources.StringPool.ReadString(1771), Resources.StringPool.ReadString(1771));
-                    int rank2 = BillGrid.Columns.Add(Resources.StringPool.ReadString(1798), Resources.StringPool.ReadString(1798));
-                    int rank3 = BillGrid.Columns.Add(Resources.StringPool.ReadString(1821), Resources.StringPool.ReadString(1821));
-                    int rank4 = BillGrid.Columns.Add(Resources.StringPool.ReadString(1832), Resources.StringPool.ReadString(1832));
-                    int rank5 = BillGrid.Columns.Add(Resources.StringPool.ReadString(1845), Resources.StringPool.ReadString(1845));
+                    BillGrid.Columns.Add(Resources.StringPool.ReadString(1771), Resources.StringPool.ReadString(1771));
+                    BillGrid.Columns.Add(Resources.StringPool.ReadString(1798), Resources.StringPool.ReadString(1798));
+                    BillGrid.Columns.Add(Resources.StringPool.ReadString(1821), Resources.StringPool.ReadString(1821));
+                    BillGrid.Columns.Add(Resources.StringPool.ReadString(1832), Resources.StringPool.ReadString(1832));
+                    BillGrid.Columns.Add(Resources.StringPool.ReadString(1845), Resources.StringPool.ReadString(1845));
 
                     BillGrid.Columns[0].ValueType = typeof(string);
                     BillGrid.Columns[1].ValueType = typeof(string);
@@ -272,11 +272,11 @@ namespace Quanlybanhang
                 else
                 {
                     ProductGrid.Columns.Clear();
-                    int col3 = ProductGrid.Columns.Add(Resources.StringPool.ReadString(1967), Resources.StringPool.ReadString(1967));
-                    int col1 = ProductGrid.Columns.Add(Resources.StringPool.ReadString(1976), Resources.StringPool.ReadString(1976));
-                    int col2 = ProductGrid.Columns.Add(Resources.StringPool.ReadString(1999), Resources.StringPool.ReadString(1999));
-                    int col4 = ProductGrid.Columns.Add(Resources.StringPool.ReadString(2018), Resources.StringPool.ReadString(2018));
-                    int col5 = ProductGrid.Columns.Add(Resources.StringPool.ReadString(1949), Resources.StringPool.ReadString(1949));
+                    ProductGrid.Columns.Add(Resources.StringPool.ReadString(1967), Resources.StringPool.ReadString(1967));
+                    ProductGrid.Columns.Add(Resources.StringPool.ReadString(1976), Resources.StringPool.ReadString(1976));
+                    ProductGrid.Columns.Add(Resources.StringPool.ReadString(1999), Resources.StringPool.ReadString(1999));
+                    ProductGrid.Columns.Add(Resources.StringPool.ReadString(2018), Resources.StringPool.ReadString(2018));
+                    ProductGrid.Columns.Add(Resources.StringPool.ReadString(1949), Resources.StringPool.ReadString(1949));
                     ProductGrid.Columns[0].ValueType = typeof(string);
                     ProductGrid.Columns[1].ValueType = typeof(string);
                     ProductGrid.Columns[2].ValueType = typeof(string);
@@ -325,11 +325,11 @@ namespace Quanlybanhang
             {
                 labelStatus.Text = string.Format(Resources.StringPool.ReadString(1724), DateTime.Now);
                 ProductGrid.Size = new Size(652, 400);
-                int col1 = ProductGrid.Columns.Add(Resources.StringPool.ReadString(1967), Resources.StringPool.ReadString(1967));
-                int col2 = ProductGrid.Columns.Add(Resources.StringPool.ReadString(1976), Resources.StringPool.ReadString(1976));
-                int col3 = ProductGrid.Columns.Add(Resources.StringPool.ReadString(1999), Resources.StringPool.ReadString(1999));
-                int col4 = ProductGrid.Columns.Add(Resources.StringPool.ReadString(2018), Resources.StringPool.ReadString(2018));
-                int col5 = ProductGrid.Columns.Add(Resources.StringPool.ReadString(1949), Resources.StringPool.ReadString(1949));
+                ProductGrid.Columns.Add(Resources.StringPool.ReadString(1967), Resources.StringPool.ReadString(1967));
+                ProductGrid.Columns.Add(Resources.StringPool.ReadString(1976), Resources.StringPool.ReadString(1976));
+                ProductGrid.Columns.Add(Resources.StringPool.ReadString(1999), Resources.StringPool.ReadString(1999));
+                ProductGrid.Columns.Add(Resources.StringPool.ReadString(2018), Resources.StringPool.ReadString(2018));
+                ProductGrid.Columns.Add(Resources.StringPool.ReadString(1949), Resources.StringPool.ReadString(1949));
 
                 ProductGrid.Columns[0].ValueType = typeof(string);
                 ProductGrid.Columns[1].ValueType = typeof(string);

@@ -933,17 +933,17 @@ namespace Quanlybanhang
         private void TraHang_Load(object sender, EventArgs e)
         {
             dt_b.Columns.Add("stt");
-            DataColumn dc2 = dt_b.Columns.Add("mh");
-            DataColumn dc3 = dt_b.Columns.Add("tenhang");
-            DataColumn dc4 = dt_b.Columns.Add("timkiem");
-            DataColumn dc5 = dt_b.Columns.Add("tt");
+            dt_b.Columns.Add("mh");
+            dt_b.Columns.Add("tenhang");
+            dt_b.Columns.Add("timkiem");
+            dt_b.Columns.Add("tt");
             dt_b.Columns.Add("tong");
 
-            int com_so_0 = dataGridView1.Columns.Add("mahang", "Mã hàng");
-            int com_so = dataGridView1.Columns.Add("stt", "stt");
-            int com_so_2 = dataGridView1.Columns.Add("tenhang", "Tên hàng");
-            int com_so_3 = dataGridView1.Columns.Add("soluong", "Số lượng");
-            int com_so_4 = dataGridView1.Columns.Add("tongtien", "Tổng tiền");
+            dataGridView1.Columns.Add("mahang", "Mã hàng");
+            dataGridView1.Columns.Add("stt", "stt");
+            dataGridView1.Columns.Add("tenhang", "Tên hàng");
+            dataGridView1.Columns.Add("soluong", "Số lượng");
+            dataGridView1.Columns.Add("tongtien", "Tổng tiền");
 
             dataGridView1.Columns[2].FillWeight = 30;
             dataGridView1.Columns[1].DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleCenter;
@@ -957,9 +957,9 @@ namespace Quanlybanhang
             dataGridView7.Columns.Add("mahanghoa", "Mã hàng hóa");
             dataGridView7.Columns.Add("stt", "stt");
             dataGridView7.Columns.Add("tenhanghoa", "Tên hàng hóa");
-            int com_soload6 = dataGridView7.Columns.Add("cot4", "Số lượng");
-            int com_soload7 = dataGridView7.Columns.Add("cot5", "Tổng tiền");
-            int com_soload9 = dataGridView7.Columns.Add("cot10", "Lý do");
+            dataGridView7.Columns.Add("cot4", "Số lượng");
+            dataGridView7.Columns.Add("cot5", "Tổng tiền");
+            dataGridView7.Columns.Add("cot10", "Lý do");
 
             dataGridView7.Columns[1].Visible = false;
             dataGridView7.Columns[5].Visible = false;
