@@ -15,7 +15,7 @@ namespace Quanlybanhang
             }
             this.lastAddress = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
             this.lastPhone = DateTime.Now.ToString("yyyy-MM-dd");
-            bool flag = this.dataAccess.OpenConnection();
+            this.dataAccess.OpenConnection();
             try
             {
                 this.recordCode = "";
@@ -289,7 +289,7 @@ namespace Quanlybanhang
                             {
                                 this.lastCode = Resources.StringPool.ReadString(94295) + this.paidAmount + Resources.StringPool.ReadString(73780) + EscapeSql(this.recordsGrid.Rows[l].Cells[0].Value.ToString()) + Resources.StringPool.ReadString(1627);
                             }
-                            bool flag4 = this.dataAccess.ExecuteUpdateWithCount(this.lastCode);
+                            this.dataAccess.ExecuteUpdateWithCount(this.lastCode);
                         }
                     }
                 }
@@ -303,7 +303,7 @@ namespace Quanlybanhang
                     for (int j = 0; j < this.summaryTable.Rows.Count; j++)
                     {
                         this.lastCode = Resources.StringPool.ReadString(73910) + Convert.ToInt64(this.summaryTable.Rows[j][1].ToString().Replace(Resources.StringPool.ReadString(1765), "")) + Resources.StringPool.ReadString(73780) + EscapeSql(this.summaryTable.Rows[j][0].ToString()) + Resources.StringPool.ReadString(1627);
-                        bool flag5 = this.dataAccess.ExecuteUpdateWithCount(this.lastCode);
+                        this.dataAccess.ExecuteUpdateWithCount(this.lastCode);
                     }
                 }
                 if (this.ShowNotification(this.formattedTotal, "", "", "", "", Resources.StringPool.ReadString(6652), Resources.StringPool.ReadString(2203), 400, 150, true))

@@ -287,7 +287,7 @@ namespace Quanlybanhang
 				ShowMessageDialog(StringPool.ReadString(67613), "", "", "", "", "", StringPool.ReadString(2203), 450, 147, false);
 				return;
 			}
-			bool flag = dataAccess.OpenConnection();
+			dataAccess.OpenConnection();
 			try
 			{
 				sqlQuery = StringPool.ReadString(101389) + FourthCheckGrid.CurrentRow.Cells[4].Value.ToString().Replace("'", "''") + StringPool.ReadString(1627);

@@ -17,13 +17,13 @@ namespace Quanlybanhang
         private void OnPrintReceiptCheckedChanged(object sender, EventArgs e)
         {
             bool_CauHinhInHoaDon_InTrucTienRaGiay_NhapHang = cb_CauHinhInHoaDon_InTrucTienRaGiay_NhapHang.Checked;
-            bool bo = dataAccess.ExecuteUpdateWithCount(Update_CauHinh());
+            dataAccess.ExecuteUpdateWithCount(Update_CauHinh());
         }
 
         private void OnPrinterTypeChanged2(object sender, EventArgs e)
         {
             int_CauHinhInHoaDon_LoaiMayIn_NhapHang = comboBox1.SelectedIndex;
-            bool bo = dataAccess.ExecuteUpdateWithCount(Update_CauHinh());
+            dataAccess.ExecuteUpdateWithCount(Update_CauHinh());
         }
             
         #region Xoa san pham trong Phieu Nhap Hang

@@ -17,7 +17,7 @@ namespace Quanlybanhang
 			else
 			{
 				deletePrompted = false;
-				bool result = dataAccess.OpenConnection();
+				dataAccess.OpenConnection();
 				logPrefix = orderGrid.CurrentRow.Cells[13].Value.ToString();
 				actionType = orderGrid.CurrentRow.Cells[14].Value.ToString();
 				itemsSummary = "";
@@ -92,12 +92,12 @@ namespace Quanlybanhang
 								}
 								else
 								{
-									bool flag = dataAccess.ExecuteUpdateRepairOnly(sqlQuery);
+									dataAccess.ExecuteUpdateRepairOnly(sqlQuery);
 								}
 								if (actionType == StringPool.ReadString(71910))
 								{
 									sqlQuery = StringPool.ReadString(73910) + enteredValue + StringPool.ReadString(73780) + EscapeSqlLiteral(itemTable.Rows[rowIndex][0].ToString()) + StringPool.ReadString(1627);
-									bool flag = dataAccess.ExecuteUpdateRepairOnly(sqlQuery);
+									dataAccess.ExecuteUpdateRepairOnly(sqlQuery);
 								}
 								rowIndex++;
 							}
@@ -139,16 +139,16 @@ namespace Quanlybanhang
 								}
 							}
 							sqlQuery = StringPool.ReadString(74245) + orderNumber + StringPool.ReadString(74344) + EscapeSqlLiteral(statusText) + StringPool.ReadString(74383) + documentKey + StringPool.ReadString(1627);
-							bool flag2 = dataAccess.ExecuteUpdateRepairOnly(sqlQuery);
+							dataAccess.ExecuteUpdateRepairOnly(sqlQuery);
 						}
 						catch
 						{
 						}
 					}
 					logEntry = logPrefix + Form1.static_str_user + string.Format(StringPool.ReadString(5569), DateTime.Now);
-					bool flag3 = dataAccess.ExecuteUpdateRepairOnly(StringPool.ReadString(74428) + EscapeSqlLiteral(logEntry) + StringPool.ReadString(2858) + EscapeSqlLiteral(Form1.static_str_user) + StringPool.ReadString(2858) + EscapeSqlLiteral(orderKey) + StringPool.ReadString(2858) + EscapeSqlLiteral(receiptBody) + StringPool.ReadString(2858) + string.Format(StringPool.ReadString(2865), DateTime.Now) + StringPool.ReadString(2858) + EscapeSqlLiteral(customerInfo) + StringPool.ReadString(74503) + EscapeSqlLiteral(RemoveVietnameseDiacritics(documentNo).ToLower()) + StringPool.ReadString(2858) + EscapeSqlLiteral(RemoveVietnameseDiacritics(itemsSummary).ToLower()) + StringPool.ReadString(6195));
+					dataAccess.ExecuteUpdateRepairOnly(StringPool.ReadString(74428) + EscapeSqlLiteral(logEntry) + StringPool.ReadString(2858) + EscapeSqlLiteral(Form1.static_str_user) + StringPool.ReadString(2858) + EscapeSqlLiteral(orderKey) + StringPool.ReadString(2858) + EscapeSqlLiteral(receiptBody) + StringPool.ReadString(2858) + string.Format(StringPool.ReadString(2865), DateTime.Now) + StringPool.ReadString(2858) + EscapeSqlLiteral(customerInfo) + StringPool.ReadString(74503) + EscapeSqlLiteral(RemoveVietnameseDiacritics(documentNo).ToLower()) + StringPool.ReadString(2858) + EscapeSqlLiteral(RemoveVietnameseDiacritics(itemsSummary).ToLower()) + StringPool.ReadString(6195));
 					sqlQuery = StringPool.ReadString(74516) + logPrefix + StringPool.ReadString(1627);
-					bool flag4 = dataAccess.ExecuteUpdateRepairOnly(sqlQuery);
+					dataAccess.ExecuteUpdateRepairOnly(sqlQuery);
 					LoadSalesData();
 					LoadSelectionResults();
 					dataAccess.CloseConnection();

@@ -97,7 +97,7 @@ namespace Quanlybanhang {
             } else {
                 Import_Excel import_Excel = new Import_Excel(true);
                 import_Excel.ShowDialog();
-                bool check = dataAccess.OpenConnection();
+                dataAccess.OpenConnection();
                 ReloadPurchaseGroups();
                 LoadComboData();
                 dataAccess.CloseConnection();

@@ -126,7 +126,7 @@ namespace Quanlybanhang
             else
             {
                 deletePrompted = false;
-                bool checks = dataAccess.OpenConnection();
+                dataAccess.OpenConnection();
                 for (int i = searchResultsGrid.RowCount - 1; i >= 0; i--)
                 {
                     if ((bool)searchResultsGrid.Rows[i].Cells[0].Value == true)

@@ -122,7 +122,7 @@ namespace Quanlybanhang
 
             if (bool_refresh)
             {
-                bool ok = dataAccess.OpenConnection();
+                dataAccess.OpenConnection();
                 ReloadAllLists();
                 dataAccess.CloseConnection();
             }
@@ -151,7 +151,7 @@ namespace Quanlybanhang
 
             if (bool_refresh)
             {
-                bool ok = dataAccess.OpenConnection();
+                dataAccess.OpenConnection();
                 ReloadAllLists();
                 dataAccess.CloseConnection();
             }
@@ -202,7 +202,7 @@ namespace Quanlybanhang
                         string fullRecord = resultTable.Rows[0][0].ToString() + Resources.StringPool.ReadString(5562) + statusText + Resources.StringPool.ReadString(5562) + resultTable.Rows[0][2].ToString() + Resources.StringPool.ReadString(5562) + resultTable.Rows[0][3].ToString() + Resources.StringPool.ReadString(5562) + resultTable.Rows[0][4].ToString() + Resources.StringPool.ReadString(5562) + resultTable.Rows[0][5].ToString() + Resources.StringPool.ReadString(5562) + resultTable.Rows[0][6].ToString() + Resources.StringPool.ReadString(5562) + resultTable.Rows[0][7].ToString() + Resources.StringPool.ReadString(5562) + resultTable.Rows[0][8].ToString() + Resources.StringPool.ReadString(5562) + resultTable.Rows[0][9].ToString() + Resources.StringPool.ReadString(5562) + resultTable.Rows[0][10].ToString() + Resources.StringPool.ReadString(5562) + resultTable.Rows[0][11].ToString() + Resources.StringPool.ReadString(5562);
                         logEntry = logPrefix + static_str_user + string.Format(Resources.StringPool.ReadString(5569), DateTime.Now);
 
-                        bool ok1 = dataAccess.ExecuteUpdateRepairOnly(Resources.StringPool.ReadString(68198) + EscapeSql(logEntry) + Resources.StringPool.ReadString(2858) + EscapeSql(static_str_user) + Resources.StringPool.ReadString(2858) + EscapeSql(customerGrid.Rows[row].Cells[1].Value.ToString()) + Resources.StringPool.ReadString(2858) + EscapeSql(resultTable.Rows[0][2].ToString()) + Resources.StringPool.ReadString(2858) + string.Format(Resources.StringPool.ReadString(2865), DateTime.Now) + Resources.StringPool.ReadString(2858) + EscapeSql(fullRecord) + Resources.StringPool.ReadString(2858) + EscapeSql(fullRecord) + Resources.StringPool.ReadString(2858) + EscapeSql(RemoveVietnameseDiacritics(resultTable.Rows[0][2].ToString()).ToLower()) + Resources.StringPool.ReadString(68277));
+                        dataAccess.ExecuteUpdateRepairOnly(Resources.StringPool.ReadString(68198) + EscapeSql(logEntry) + Resources.StringPool.ReadString(2858) + EscapeSql(static_str_user) + Resources.StringPool.ReadString(2858) + EscapeSql(customerGrid.Rows[row].Cells[1].Value.ToString()) + Resources.StringPool.ReadString(2858) + EscapeSql(resultTable.Rows[0][2].ToString()) + Resources.StringPool.ReadString(2858) + string.Format(Resources.StringPool.ReadString(2865), DateTime.Now) + Resources.StringPool.ReadString(2858) + EscapeSql(fullRecord) + Resources.StringPool.ReadString(2858) + EscapeSql(fullRecord) + Resources.StringPool.ReadString(2858) + EscapeSql(RemoveVietnameseDiacritics(resultTable.Rows[0][2].ToString()).ToLower()) + Resources.StringPool.ReadString(68277));
 
                         try
                         {

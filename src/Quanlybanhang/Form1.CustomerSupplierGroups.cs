@@ -480,7 +480,7 @@ namespace Quanlybanhang
             }
             UpdateSalesPromotionVisibility();
 
-            bool temp = dataAccess.ExecuteUpdateWithCount(Update_CauHinh());
+            dataAccess.ExecuteUpdateWithCount(Update_CauHinh());
         }
 
         //==========================================================
@@ -497,7 +497,7 @@ namespace Quanlybanhang
                 SalesDetailGrid.Columns[3].Visible = false;
             }
 
-            bool temp = dataAccess.ExecuteUpdateWithCount(Update_CauHinh());
+            dataAccess.ExecuteUpdateWithCount(Update_CauHinh());
         }
 
         private void OnReportInvoiceNumberCheckedChanged(object sender, EventArgs e)
@@ -513,7 +513,7 @@ namespace Quanlybanhang
                 SalesDetailGrid.Columns[4].Visible = false;
             }
 
-            bool temp = dataAccess.ExecuteUpdateWithCount(Update_CauHinh());
+            dataAccess.ExecuteUpdateWithCount(Update_CauHinh());
         }
 
         private void OnReportUnitCheckedChanged(object sender, EventArgs e)
@@ -529,7 +529,7 @@ namespace Quanlybanhang
                 SalesDetailGrid.Columns[7].Visible = false;
             }
 
-            bool temp = dataAccess.ExecuteUpdateWithCount(Update_CauHinh());
+            dataAccess.ExecuteUpdateWithCount(Update_CauHinh());
         }
 
         private void OnReportPromotionCheckedChanged(object sender, EventArgs e)
@@ -545,7 +545,7 @@ namespace Quanlybanhang
                 SalesDetailGrid.Columns[11].Visible = false;
             }
 
-            bool temp = dataAccess.ExecuteUpdateWithCount(Update_CauHinh());
+            dataAccess.ExecuteUpdateWithCount(Update_CauHinh());
         }
 
         private void OnReportNoteCheckedChanged(object sender, EventArgs e)
@@ -561,7 +561,7 @@ namespace Quanlybanhang
                 SalesDetailGrid.Columns[17].Visible = false;
             }
 
-            bool temp = dataAccess.ExecuteUpdateWithCount(Update_CauHinh());
+            dataAccess.ExecuteUpdateWithCount(Update_CauHinh());
         }
 
         //==========================================================
@@ -577,7 +577,7 @@ namespace Quanlybanhang
             }
             UpdatePurchasePromotionVisibility();
 
-            bool temp = dataAccess.ExecuteUpdateWithCount(Update_CauHinh());
+            dataAccess.ExecuteUpdateWithCount(Update_CauHinh());
         }
 
         //==========================================================

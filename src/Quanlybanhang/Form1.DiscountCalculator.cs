@@ -198,7 +198,7 @@ namespace Quanlybanhang
             {
                 Str_KiemTraSoLuongTonKho = stockQuantityTextBox.Text.Replace(StringPool.ReadString(1765), "");
 
-                var void_false = dataAccess.ExecuteUpdateWithCount(Update_TenPhieuIn());
+                dataAccess.ExecuteUpdateWithCount(Update_TenPhieuIn());
             }
             catch
             {

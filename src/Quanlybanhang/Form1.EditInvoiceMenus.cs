@@ -26,14 +26,14 @@ namespace Quanlybanhang
                     {
                         //Xoa
                         string str_MaNhom = EmployeeGrid.CurrentRow.Cells[0].Value.ToString().Replace("'", "''");
-                        bool boo_OpenNewConnection = dataAccess.OpenConnection();
+                        dataAccess.OpenConnection();
                         if (dataAccess.ExecuteUpdateRepairOnly(StringPool.ReadString(86984) + str_MaNhom + StringPool.ReadString(1627)) == false)
                         {
                             dataAccess.CloseConnection();
                             ShowMessageDialog(StringPool.ReadString(2949), "", "", "", "", "", StringPool.ReadString(2203), 400, 147, false);
                             return;
                         }
-                        bool num_result = dataAccess.ExecuteUpdateRepairOnly(StringPool.ReadString(87069) + str_MaNhom + StringPool.ReadString(1627));
+                        dataAccess.ExecuteUpdateRepairOnly(StringPool.ReadString(87069) + str_MaNhom + StringPool.ReadString(1627));
                         Load_dsspmuansi();
                         ReloadAllLists2();
                         dataAccess.CloseConnection();
@@ -60,7 +60,7 @@ namespace Quanlybanhang
                 
                 if (bool_refresh == true)
                 {
-                    bool boo_OpenNewConnection = dataAccess.OpenConnection();
+                    dataAccess.OpenConnection();
                     Load_dsspmuansi();
                     ReloadAllLists2();
                     dataAccess.CloseConnection();
@@ -97,7 +97,7 @@ namespace Quanlybanhang
                         {
                             RunReportQuery();
                         }
-                        bool boo_OpenNewConnection = dataAccess.OpenConnection();
+                        dataAccess.OpenConnection();
                         LoadSalesData();
                         dataAccess.CloseConnection();
                     }
@@ -131,7 +131,7 @@ namespace Quanlybanhang
                     if (bool_refresh == true)
                     {
                         LoadReport2();
-                        bool boo_OpenNewConnection = dataAccess.OpenConnection();
+                        dataAccess.OpenConnection();
                         LoadSalesData();
                         dataAccess.CloseConnection();
                     }
@@ -172,7 +172,7 @@ namespace Quanlybanhang
                         {
                             RefreshReport();
                         }
-                        bool boo_OpenNewConnection = dataAccess.OpenConnection();
+                        dataAccess.OpenConnection();
                         LoadSalesData();
                         dataAccess.CloseConnection();
                     }
@@ -206,7 +206,7 @@ namespace Quanlybanhang
                     if (bool_refresh == true)
                     {
                         LoadReportData();
-                        bool boo_OpenNewConnection = dataAccess.OpenConnection();
+                        dataAccess.OpenConnection();
                         LoadSalesData();
                         dataAccess.CloseConnection();
                     }

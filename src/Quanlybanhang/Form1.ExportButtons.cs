@@ -106,7 +106,7 @@ namespace Quanlybanhang
                     {
                         this.RefreshReport();
                     }
-                    bool flag = dataAccess.OpenConnection();
+                    dataAccess.OpenConnection();
                     this.LoadSalesData();
                     dataAccess.CloseConnection();
                 }

@@ -9,7 +9,7 @@ namespace Quanlybanhang
 		private void ToggleUnitColumn(object sender, EventArgs e)
 		{
 			bool_HangHoa_DonViTinh = this.checkBox02.Checked;
-			bool flag = dataAccess.ExecuteUpdateWithCount(Update_CauHinh());
+			dataAccess.ExecuteUpdateWithCount(Update_CauHinh());
 			if (bool_HangHoa_DonViTinh)
 			{
 				this.productGrid.Columns[3].Visible = true;
@@ -45,7 +45,7 @@ namespace Quanlybanhang
 		private void ToggleSellPrice1Column(object sender, EventArgs e)
 		{
 			bool_HangHoa_GiaBan1 = this.checkBox04.Checked;
-			bool flag = dataAccess.ExecuteUpdateWithCount(Update_CauHinh());
+			dataAccess.ExecuteUpdateWithCount(Update_CauHinh());
 			if (bool_HangHoa_GiaBan1)
 			{
 				this.productGrid.Columns[6].Visible = true;
@@ -81,7 +81,7 @@ namespace Quanlybanhang
 		private void ToggleNoteColumn(object sender, EventArgs e)
 		{
 			bool_HangHoa_GhiChu = this.checkBox_DataGridView_HangHoa_GhiChu.Checked;
-			bool flag = dataAccess.ExecuteUpdateWithCount(Update_CauHinh());
+			dataAccess.ExecuteUpdateWithCount(Update_CauHinh());
 			if (bool_HangHoa_GhiChu)
 			{
 				this.productGrid.Columns[10].Visible = true;
@@ -122,7 +122,7 @@ namespace Quanlybanhang
 
 		private void HandleGridCellClick(object sender, DataGridViewCellEventArgs e)
 		{
-			bool flag = dataAccess.OpenConnection();
+			dataAccess.OpenConnection();
 			this.RecalculateTotals();
 			dataAccess.CloseConnection();
 		}
@@ -218,7 +218,7 @@ namespace Quanlybanhang
 			bool flag5 = sta_str_MaKH_NhapHang != "";
 			if (flag5)
 			{
-				bool flag6 = dataAccess.OpenConnection();
+				dataAccess.OpenConnection();
 				this.LoadComboData();
 				dataAccess.CloseConnection();
 			}

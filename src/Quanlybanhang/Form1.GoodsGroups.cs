@@ -154,7 +154,7 @@ namespace Quanlybanhang
             nhomsanpham.ShowDialog();
             if (bool_refresh)
             {
-                bool load = dataAccess.OpenConnection();
+                dataAccess.OpenConnection();
                 Loadcbbor_va_list_thuocnhom();
                 dataAccess.CloseConnection();
             }
@@ -191,7 +191,7 @@ namespace Quanlybanhang
             }
             if (bool_refresh)
             {
-                bool load = dataAccess.OpenConnection();
+                dataAccess.OpenConnection();
                 Loadcbbor_va_list_thuocnhom();
                 LoadSalesData();
                 dataAccess.CloseConnection();
@@ -345,7 +345,7 @@ namespace Quanlybanhang
             nhomsanpham.ShowDialog();
             if (bool_refresh)
             {
-                bool load = dataAccess.OpenConnection();
+                dataAccess.OpenConnection();
                 Loadcbbor_va_list_thuocnhom();
                 LoadSalesData();
                 dataAccess.CloseConnection();

@@ -64,7 +64,7 @@ namespace Quanlybanhang
                 }
                 StockTextBox.Text = sta_str_MaKH_NhapHang;
             }
-            bool connected = dataAccess.OpenConnection();
+            dataAccess.OpenConnection();
             if (sta_str_MaKH_NhapHang != "")
             {
                 LoadComboData();
@@ -268,7 +268,7 @@ namespace Quanlybanhang
                     {
                     }
                     sqlQuery = StringPool.ReadString(73819) + enteredValue + StringPool.ReadString(5873) + ReceiptGrid.Rows[rowIndex].Cells[3].Value.ToString().Replace(StringPool.ReadString(1765), "") + StringPool.ReadString(73780) + ReceiptGrid.Rows[rowIndex].Cells[0].Value.ToString() + StringPool.ReadString(1627);
-                    bool executed = dataAccess.ExecuteUpdateWithCount(sqlQuery);
+                    dataAccess.ExecuteUpdateWithCount(sqlQuery);
                     rowIndex++;
                 }
                 LoadSalesData();

@@ -61,7 +61,7 @@ namespace Quanlybanhang
             }
             if (sta_str_MaKH_BanHang != "")
             {
-                bool av = dataAccess.OpenConnection();
+                dataAccess.OpenConnection();
                 ReloadAllLists();
                 dataAccess.CloseConnection();
             }
@@ -532,14 +532,14 @@ namespace Quanlybanhang
             if (!cb_luuSoLuong_NhapHang.Checked)
             {
                 bool_luusoluong_NhapHang = false;
-                bool g = dataAccess.ExecuteUpdateRepairOnly(Resources.StringPool.ReadString(83000) + static_str_user.Replace("'", "''") + Resources.StringPool.ReadString(1627));
+                dataAccess.ExecuteUpdateRepairOnly(Resources.StringPool.ReadString(83000) + static_str_user.Replace("'", "''") + Resources.StringPool.ReadString(1627));
             }
             else
             {
                 bool_luusoluong_NhapHang = true;
                 LoadImportDocumentCodes();
             }
-            bool j = dataAccess.ExecuteUpdateRepairOnly(Update_CauHinh());
+            dataAccess.ExecuteUpdateRepairOnly(Update_CauHinh());
             dataAccess.CloseConnection();
         }
 

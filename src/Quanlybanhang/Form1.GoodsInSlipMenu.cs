@@ -124,7 +124,7 @@ namespace Quanlybanhang
 								}
 								else
 								{
-									bool flag7 = this.dataAccess.ExecuteUpdateRepairOnly(this.sqlQuery);
+									this.dataAccess.ExecuteUpdateRepairOnly(this.sqlQuery);
 								}
 								this.rowIndex++;
 							}
@@ -167,7 +167,7 @@ namespace Quanlybanhang
 									}
 								}
 								this.sqlQuery = StringPool.ReadString(78730) + this.orderNumber.ToString() + StringPool.ReadString(74344) + this.statusText.Replace("'", "''") + StringPool.ReadString(74383) + this.documentKey + StringPool.ReadString(1627);
-								bool flag10 = this.dataAccess.ExecuteUpdateRepairOnly(this.sqlQuery);
+								this.dataAccess.ExecuteUpdateRepairOnly(this.sqlQuery);
 							}
 							catch
 							{
@@ -175,9 +175,9 @@ namespace Quanlybanhang
 						}
 					}
 					this.logEntry = this.logPrefix + Form1.static_str_user + string.Format(StringPool.ReadString(5569), DateTime.Now);
-					bool flag11 = this.dataAccess.ExecuteUpdateRepairOnly(StringPool.ReadString(78847) + this.logEntry.Replace("'", "''") + StringPool.ReadString(2858) + Form1.static_str_user.Replace("'", "''") + StringPool.ReadString(2858) + this.orderKey.Replace("'", "''") + StringPool.ReadString(2858) + this.receiptBody.Replace("'", "''") + StringPool.ReadString(2858) + string.Format(StringPool.ReadString(2865), DateTime.Now) + StringPool.ReadString(2858) + this.customerInfo.Replace("'", "''") + StringPool.ReadString(74503) + this.RemoveVietnameseDiacritics(this.documentNo).ToLower().Replace("'", "''") + StringPool.ReadString(2858) + this.RemoveVietnameseDiacritics(this.itemsSummary).ToLower().Replace("'", "''") + StringPool.ReadString(6195));
+					this.dataAccess.ExecuteUpdateRepairOnly(StringPool.ReadString(78847) + this.logEntry.Replace("'", "''") + StringPool.ReadString(2858) + Form1.static_str_user.Replace("'", "''") + StringPool.ReadString(2858) + this.orderKey.Replace("'", "''") + StringPool.ReadString(2858) + this.receiptBody.Replace("'", "''") + StringPool.ReadString(2858) + string.Format(StringPool.ReadString(2865), DateTime.Now) + StringPool.ReadString(2858) + this.customerInfo.Replace("'", "''") + StringPool.ReadString(74503) + this.RemoveVietnameseDiacritics(this.documentNo).ToLower().Replace("'", "''") + StringPool.ReadString(2858) + this.RemoveVietnameseDiacritics(this.itemsSummary).ToLower().Replace("'", "''") + StringPool.ReadString(6195));
 					this.sqlQuery = StringPool.ReadString(78940) + this.logPrefix + StringPool.ReadString(1627);
-					bool flag12 = this.dataAccess.ExecuteUpdateRepairOnly(this.sqlQuery);
+					this.dataAccess.ExecuteUpdateRepairOnly(this.sqlQuery);
 					this.LoadSalesData();
 					this.dataAccess.CloseConnection();
 					bool flag13 = Form1.str_quanlybanhang == StringPool.ReadString(1377);

@@ -18,7 +18,7 @@ namespace Quanlybanhang
             reportTable.Columns.Add("Mã");
             reportTable.Columns.Add("Tên KH");
             reportTable.Columns.Add("SĐT");
-            Boolean check = dataAccess.OpenConnection();
+            dataAccess.OpenConnection();
 
             for (rowIndex = 0; rowIndex < ImportDetailGrid.RowCount; rowIndex++)
             {

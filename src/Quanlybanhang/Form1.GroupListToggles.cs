@@ -25,7 +25,7 @@ namespace Quanlybanhang
                 this.splitSales.Location = new Point(0, 39);
                 this.splitSales.Size = new Size(this.splitSales.Size.Width, this.splitSales.Size.Height - 34);
             }
-            bool saved = this.dataAccess.ExecuteUpdateWithCount(Update_CauHinh());
+            this.dataAccess.ExecuteUpdateWithCount(Update_CauHinh());
         }
 
         private void OnSalesSplitterMoved(object sender, SplitterEventArgs e)
@@ -58,7 +58,7 @@ namespace Quanlybanhang
 				this.splitImport.Location = new Point(0, 37);
 				this.splitImport.Size = new Size(this.splitImport.Size.Width, this.splitImport.Size.Height - 30);
 			}
-			bool saved = this.dataAccess.ExecuteUpdateWithCount(Update_CauHinh());
+			this.dataAccess.ExecuteUpdateWithCount(Update_CauHinh());
 		}
 
 		private void OnImportSplitterMoved(object sender, SplitterEventArgs e)
@@ -75,7 +75,7 @@ namespace Quanlybanhang
 		private void OnImportTableChanged(object sender, EventArgs e)
 		{
 			int_NhapHang_SoTo = this.cboImportTable.SelectedIndex;
-			bool saved = this.dataAccess.ExecuteUpdateWithCount(Update_CauHinh());
+			this.dataAccess.ExecuteUpdateWithCount(Update_CauHinh());
 		}
 
 		private void OnHintPanelMouseEnter(object sender, MouseEventArgs e)

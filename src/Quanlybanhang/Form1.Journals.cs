@@ -129,7 +129,7 @@ namespace Quanlybanhang
             {
                 deletePrompted = false;
 
-                bool kt = dataAccess.BeginTran();
+                dataAccess.BeginTran();
                 for (int m = dgv_khachhang.RowCount - 1; m >= 0; m--)
                 {
 
@@ -333,7 +333,7 @@ namespace Quanlybanhang
             {
                 deletePrompted = false;
 
-                bool kt = dataAccess.BeginTran();
+                dataAccess.BeginTran();
                 for (int m = secondSearchResultsGrid.RowCount - 1; m >= 0; m--)
                 {
                     if (Convert.ToBoolean(secondSearchResultsGrid.Rows[m].Cells[0].Value) == true)
@@ -393,7 +393,7 @@ namespace Quanlybanhang
             {
                 deletePrompted = false;
 
-                bool kt = dataAccess.BeginTran();
+                dataAccess.BeginTran();
                 for (int m = searchResultsGrid.RowCount - 1; m >= 0; m--)
                 {
                     if (Convert.ToBoolean(searchResultsGrid.Rows[m].Cells[0].Value) == true)

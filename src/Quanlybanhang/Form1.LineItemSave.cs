@@ -224,9 +224,9 @@ namespace Quanlybanhang
             }
             if (bool_luusoluong == true)
             {
-                bool opened = dataAccess.OpenConnection();
+                dataAccess.OpenConnection();
                 sqlQuery = "Delete from HangHoa_Thao where MaHang='" + QuoteSql(NameTextBox.Text.Replace(GroupSeparator(), "")) + "' and HangHoa_Thao.TenDangNhap='" + QuoteSql(static_str_user) + "'";
-                bool deleted = dataAccess.ExecuteUpdateRepairOnly(sqlQuery);
+                dataAccess.ExecuteUpdateRepairOnly(sqlQuery);
                 dataAccess.ExecuteUpdateRepairOnly("INSERT INTO HangHoa_Thao VALUES ('" + QuoteSql(NameTextBox.Text.Replace(GroupSeparator(), "")) + "','" + QuoteSql(static_str_user) + "')");
                 LoadSaleDocumentCodes();
                 dataAccess.CloseConnection();
@@ -344,9 +344,9 @@ namespace Quanlybanhang
             }
             if (bool_luusoluong_NhapHang == true)
             {
-                bool opened = dataAccess.OpenConnection();
+                dataAccess.OpenConnection();
                 sqlQuery = "Delete from HangHoa_Thao_NhapHang where MaHang='" + QuoteSql(EmailTextBox.Text.Replace(GroupSeparator(), "")) + "' and TenDangNhap='" + QuoteSql(static_str_user) + "'";
-                bool deleted = dataAccess.ExecuteUpdateRepairOnly(sqlQuery);
+                dataAccess.ExecuteUpdateRepairOnly(sqlQuery);
                 dataAccess.ExecuteUpdateRepairOnly("INSERT INTO HangHoa_Thao_NhapHang VALUES ('" + QuoteSql(EmailTextBox.Text.Replace(GroupSeparator(), "")) + "','" + QuoteSql(static_str_user) + "')");
                 LoadImportDocumentCodes();
                 dataAccess.CloseConnection();

@@ -194,7 +194,7 @@ namespace Quanlybanhang
 
         void RefreshGridData(object sender, EventArgs e)
         {
-            bool gr = dataAccess.OpenConnection();
+            dataAccess.OpenConnection();
             ReloadAllLists();
             dataAccess.CloseConnection();
         }
@@ -233,7 +233,7 @@ namespace Quanlybanhang
 
         void ResetAllSearches(object sender, EventArgs e)
         {
-            bool gr = dataAccess.OpenConnection();
+            dataAccess.OpenConnection();
             LoadSalesData();
             dataAccess.CloseConnection();
             try
@@ -260,28 +260,28 @@ namespace Quanlybanhang
 
         void RefreshFirstList(object sender, EventArgs e)
         {
-            bool gr = dataAccess.OpenConnection();
+            dataAccess.OpenConnection();
             LoadComboData();
             dataAccess.CloseConnection();
         }
 
         void RefreshSecondList(object sender, EventArgs e)
         {
-            bool gr = dataAccess.OpenConnection();
+            dataAccess.OpenConnection();
             ReloadSalesGroups();
             dataAccess.CloseConnection();
         }
 
         void RefreshThirdList(object sender, EventArgs e)
         {
-            bool gr = dataAccess.OpenConnection();
+            dataAccess.OpenConnection();
             LoadSalesData();
             dataAccess.CloseConnection();
         }
 
         void RefreshFourthList(object sender, EventArgs e)
         {
-            bool gr = dataAccess.OpenConnection();
+            dataAccess.OpenConnection();
             ReloadPurchaseGroups();
             dataAccess.CloseConnection();
         }
@@ -305,7 +305,7 @@ namespace Quanlybanhang
 
         void RefreshSixthList(object sender, EventArgs e)
         {
-            bool gr = dataAccess.OpenConnection();
+            dataAccess.OpenConnection();
             ReloadSalesGroups();
             dataAccess.CloseConnection();
         }
@@ -333,7 +333,7 @@ namespace Quanlybanhang
 
         void RefreshSeventhList(object sender, EventArgs e)
         {
-            bool gr = dataAccess.OpenConnection();
+            dataAccess.OpenConnection();
             RecalculateTotals();
             dataAccess.CloseConnection();
         }

@@ -26,10 +26,10 @@ namespace Quanlybanhang
             int index = 0;
             this.resultTable = this.dataAccess.ExecuteQuery(this.sqlQuery);
             Resources.OleDbDataAccessBase store = new Resources.OleDbDataAccessBase();
-            bool opened = store.OpenProtectedConnection();
+            store.OpenProtectedConnection();
             try
             {
-                bool cleared = store.ExecuteUpdateRepairOnly(Resources.StringPool.ReadString(89186));
+                store.ExecuteUpdateRepairOnly(Resources.StringPool.ReadString(89186));
                 for (index = 0; index <= this.resultTable.Rows.Count - 1; index++)
                 {
                     if (this.resultTable.Rows[index][3].ToString() != Resources.StringPool.ReadString(1946))
@@ -75,17 +75,17 @@ namespace Quanlybanhang
                             }
                             if (this.resultTable.Rows[index][3].ToString() == Resources.StringPool.ReadString(71907))
                             {
-                                bool returnSaved = store.ExecuteUpdateRepairOnly(Resources.StringPool.ReadString(89233) + this.resultTable.Rows[index][1].ToString() + Resources.StringPool.ReadString(2848) + (quantity * -1) + Resources.StringPool.ReadString(1765) + salePrice + Resources.StringPool.ReadString(1765) + costPrice + Resources.StringPool.ReadString(1765) + (revenue * -1) + Resources.StringPool.ReadString(1765) + (cost * -1) + Resources.StringPool.ReadString(1765) + (profit * -1) + Resources.StringPool.ReadString(85607));
+                                store.ExecuteUpdateRepairOnly(Resources.StringPool.ReadString(89233) + this.resultTable.Rows[index][1].ToString() + Resources.StringPool.ReadString(2848) + (quantity * -1) + Resources.StringPool.ReadString(1765) + salePrice + Resources.StringPool.ReadString(1765) + costPrice + Resources.StringPool.ReadString(1765) + (revenue * -1) + Resources.StringPool.ReadString(1765) + (cost * -1) + Resources.StringPool.ReadString(1765) + (profit * -1) + Resources.StringPool.ReadString(85607));
                             }
                             else
                             {
-                                bool saleSaved = store.ExecuteUpdateRepairOnly(Resources.StringPool.ReadString(89233) + this.resultTable.Rows[index][1].ToString() + Resources.StringPool.ReadString(2848) + quantity + Resources.StringPool.ReadString(1765) + salePrice + Resources.StringPool.ReadString(1765) + costPrice + Resources.StringPool.ReadString(1765) + revenue + Resources.StringPool.ReadString(1765) + cost + Resources.StringPool.ReadString(1765) + profit + Resources.StringPool.ReadString(85607));
+                                store.ExecuteUpdateRepairOnly(Resources.StringPool.ReadString(89233) + this.resultTable.Rows[index][1].ToString() + Resources.StringPool.ReadString(2848) + quantity + Resources.StringPool.ReadString(1765) + salePrice + Resources.StringPool.ReadString(1765) + costPrice + Resources.StringPool.ReadString(1765) + revenue + Resources.StringPool.ReadString(1765) + cost + Resources.StringPool.ReadString(1765) + profit + Resources.StringPool.ReadString(85607));
                             }
                         }
                     }
                     else
                     {
-                        bool otherSaved = store.ExecuteUpdateRepairOnly(Resources.StringPool.ReadString(89233) + this.resultTable.Rows[index][1].ToString() + Resources.StringPool.ReadString(85610) + this.resultTable.Rows[index][4].ToString() + Resources.StringPool.ReadString(82574) + this.resultTable.Rows[index][4].ToString() + Resources.StringPool.ReadString(82574) + this.resultTable.Rows[index][4].ToString() + Resources.StringPool.ReadString(85607));
+                        store.ExecuteUpdateRepairOnly(Resources.StringPool.ReadString(89233) + this.resultTable.Rows[index][1].ToString() + Resources.StringPool.ReadString(85610) + this.resultTable.Rows[index][4].ToString() + Resources.StringPool.ReadString(82574) + this.resultTable.Rows[index][4].ToString() + Resources.StringPool.ReadString(82574) + this.resultTable.Rows[index][4].ToString() + Resources.StringPool.ReadString(85607));
                     }
                 }
             }
@@ -149,7 +149,7 @@ namespace Quanlybanhang
             }
             System.DateTime currentMonth = this.monthToPicker.Value;
             int index = span.Days;
-            bool connected = this.dataAccess.OpenConnection();
+            this.dataAccess.OpenConnection();
             this.itemTable = new System.Data.DataTable();
             this.itemTable.Columns.Add(Resources.StringPool.ReadString(89577));
             this.itemTable.Columns.Add(Resources.StringPool.ReadString(89592));
@@ -177,8 +177,8 @@ namespace Quanlybanhang
             }
             this.dataAccess.CloseConnection();
             Resources.OleDbDataAccessBase store = new Resources.OleDbDataAccessBase();
-            bool opened = store.OpenProtectedConnection();
-            bool cleared = store.ExecuteUpdateRepairOnly(Resources.StringPool.ReadString(89186));
+            store.OpenProtectedConnection();
+            store.ExecuteUpdateRepairOnly(Resources.StringPool.ReadString(89186));
             try
             {
                 index = 0;
@@ -227,17 +227,17 @@ namespace Quanlybanhang
                             }
                             if (this.itemTable.Rows[index][3].ToString() == Resources.StringPool.ReadString(71907))
                             {
-                                bool returnSaved = store.ExecuteUpdateRepairOnly(Resources.StringPool.ReadString(89233) + this.itemTable.Rows[index][1].ToString() + Resources.StringPool.ReadString(2848) + (quantity * -1) + Resources.StringPool.ReadString(1765) + salePrice + Resources.StringPool.ReadString(1765) + costPrice + Resources.StringPool.ReadString(1765) + (revenue * -1) + Resources.StringPool.ReadString(1765) + (cost * -1) + Resources.StringPool.ReadString(1765) + (profit * -1) + Resources.StringPool.ReadString(85607));
+                                store.ExecuteUpdateRepairOnly(Resources.StringPool.ReadString(89233) + this.itemTable.Rows[index][1].ToString() + Resources.StringPool.ReadString(2848) + (quantity * -1) + Resources.StringPool.ReadString(1765) + salePrice + Resources.StringPool.ReadString(1765) + costPrice + Resources.StringPool.ReadString(1765) + (revenue * -1) + Resources.StringPool.ReadString(1765) + (cost * -1) + Resources.StringPool.ReadString(1765) + (profit * -1) + Resources.StringPool.ReadString(85607));
                             }
                             else
                             {
-                                bool saleSaved = store.ExecuteUpdateRepairOnly(Resources.StringPool.ReadString(89233) + this.itemTable.Rows[index][1].ToString() + Resources.StringPool.ReadString(2848) + quantity + Resources.StringPool.ReadString(1765) + salePrice + Resources.StringPool.ReadString(1765) + costPrice + Resources.StringPool.ReadString(1765) + revenue + Resources.StringPool.ReadString(1765) + cost + Resources.StringPool.ReadString(1765) + profit + Resources.StringPool.ReadString(85607));
+                                store.ExecuteUpdateRepairOnly(Resources.StringPool.ReadString(89233) + this.itemTable.Rows[index][1].ToString() + Resources.StringPool.ReadString(2848) + quantity + Resources.StringPool.ReadString(1765) + salePrice + Resources.StringPool.ReadString(1765) + costPrice + Resources.StringPool.ReadString(1765) + revenue + Resources.StringPool.ReadString(1765) + cost + Resources.StringPool.ReadString(1765) + profit + Resources.StringPool.ReadString(85607));
                             }
                         }
                     }
                     else
                     {
-                        bool otherSaved = store.ExecuteUpdateRepairOnly(Resources.StringPool.ReadString(89233) + this.itemTable.Rows[index][1].ToString() + Resources.StringPool.ReadString(85610) + this.itemTable.Rows[index][4].ToString() + Resources.StringPool.ReadString(82574) + this.itemTable.Rows[index][4].ToString() + Resources.StringPool.ReadString(82574) + this.itemTable.Rows[index][4].ToString() + Resources.StringPool.ReadString(85607));
+                        store.ExecuteUpdateRepairOnly(Resources.StringPool.ReadString(89233) + this.itemTable.Rows[index][1].ToString() + Resources.StringPool.ReadString(85610) + this.itemTable.Rows[index][4].ToString() + Resources.StringPool.ReadString(82574) + this.itemTable.Rows[index][4].ToString() + Resources.StringPool.ReadString(82574) + this.itemTable.Rows[index][4].ToString() + Resources.StringPool.ReadString(85607));
                     }
                     index += 1;
                 }

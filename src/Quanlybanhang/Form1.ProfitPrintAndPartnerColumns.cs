@@ -346,7 +346,7 @@ namespace Quanlybanhang
 		private void saleFaxCheckBox_CheckedChanged(object sender, EventArgs e)
 		{
 			bool_BanHang_KhacHang_Fax = saleFaxCheckBox.Checked;
-			bool saved = dataAccess.ExecuteUpdateWithCount(Update_CauHinh());
+			dataAccess.ExecuteUpdateWithCount(Update_CauHinh());
 			if (bool_BanHang_KhacHang_Fax)
 			{
 				customerGrid.Columns[11].Visible = true;
@@ -358,7 +358,7 @@ namespace Quanlybanhang
 		private void saleNoteCheckBox_CheckedChanged(object sender, EventArgs e)
 		{
 			bool_BanHang_KhacHang_GhiChu = saleNoteCheckBox.Checked;
-			bool saved = dataAccess.ExecuteUpdateWithCount(Update_CauHinh());
+			dataAccess.ExecuteUpdateWithCount(Update_CauHinh());
 			if (bool_BanHang_KhacHang_GhiChu)
 			{
 				customerGrid.Columns[12].Visible = true;
@@ -370,7 +370,7 @@ namespace Quanlybanhang
 		private void importEmailCheckBox_CheckedChanged(object sender, EventArgs e)
 		{
 			bool_NhapHang_KhacHang_Email = importEmailCheckBox.Checked;
-			bool saved = dataAccess.ExecuteUpdateWithCount(Update_CauHinh());
+			dataAccess.ExecuteUpdateWithCount(Update_CauHinh());
 			if (bool_NhapHang_KhacHang_Email)
 			{
 				ThirdCheckGrid.Columns[7].Visible = true;
@@ -382,7 +382,7 @@ namespace Quanlybanhang
 		private void importTaxCodeCheckBox_CheckedChanged(object sender, EventArgs e)
 		{
 			bool_NhapHang_KhacHang_MaSoThue = importTaxCodeCheckBox.Checked;
-			bool saved = dataAccess.ExecuteUpdateWithCount(Update_CauHinh());
+			dataAccess.ExecuteUpdateWithCount(Update_CauHinh());
 			if (bool_NhapHang_KhacHang_MaSoThue)
 			{
 				ThirdCheckGrid.Columns[8].Visible = true;
@@ -394,7 +394,7 @@ namespace Quanlybanhang
 		private void importAccountNumberCheckBox_CheckedChanged(object sender, EventArgs e)
 		{
 			bool_NhapHang_KhacHang_SoTaiKhoan = importAccountNumberCheckBox.Checked;
-			bool saved = dataAccess.ExecuteUpdateWithCount(Update_CauHinh());
+			dataAccess.ExecuteUpdateWithCount(Update_CauHinh());
 			if (bool_NhapHang_KhacHang_SoTaiKhoan)
 			{
 				ThirdCheckGrid.Columns[9].Visible = true;
@@ -417,7 +417,7 @@ namespace Quanlybanhang
 		private void importFaxCheckBox_CheckedChanged(object sender, EventArgs e)
 		{
 			bool_NhapHang_KhacHang_Fax = importFaxCheckBox.Checked;
-			bool saved = dataAccess.ExecuteUpdateWithCount(Update_CauHinh());
+			dataAccess.ExecuteUpdateWithCount(Update_CauHinh());
 			if (bool_NhapHang_KhacHang_Fax)
 			{
 				ThirdCheckGrid.Columns[11].Visible = true;

@@ -29,7 +29,7 @@ namespace Quanlybanhang
             Cursor.Current = Cursors.WaitCursor;
 
             reportGrid.Rows.Clear();
-            bool Nguyen_Tac = dataAccess.OpenConnection();
+            dataAccess.OpenConnection();
             long Total_Revenue = 0;
             long GoodsRevenue = 0;
             long Sale = 0;
@@ -134,7 +134,7 @@ namespace Quanlybanhang
             Cursor.Current = Cursors.WaitCursor;
 
             reportGrid.Rows.Clear();
-            bool Nguyen_Tac = dataAccess.OpenConnection();
+            dataAccess.OpenConnection();
             long Total_Revenue = 0;
             long GoodsRevenue = 0;
             long Sale = 0;
@@ -239,7 +239,7 @@ namespace Quanlybanhang
             Cursor.Current = Cursors.WaitCursor;
 
             reportGrid.Rows.Clear();
-            bool Nguyen_Tac = dataAccess.OpenConnection();
+            dataAccess.OpenConnection();
             long Total_Revenue = 0;
             long GoodsRevenue = 0;
             long Sale = 0;

@@ -161,7 +161,7 @@ namespace Quanlybanhang
 				StaffCodeTextBox.Hide();
 				CashierTextBox.Enabled = false;
 				CashierTextBox.Hide();
-				bool flag0 = dataAccess.ExecuteUpdateWithCount(Update_TenPhieuIn());
+				dataAccess.ExecuteUpdateWithCount(Update_TenPhieuIn());
 			}
 			else
 			{
@@ -171,7 +171,7 @@ namespace Quanlybanhang
 				StaffCodeTextBox.Show();
 				CashierTextBox.Enabled = true;
 				CashierTextBox.Show();
-				bool flag = dataAccess.ExecuteUpdateWithCount(Update_TenPhieuIn());
+				dataAccess.ExecuteUpdateWithCount(Update_TenPhieuIn());
 			}
 		}
 
@@ -201,7 +201,7 @@ namespace Quanlybanhang
 			int_BanHang_CongNo_CuMoi = comboBox_kieu_cn_KH.SelectedIndex;
 			int_NhapHang_BaoCao_CuMoi = cbB_NhapHang_tonghop.SelectedIndex;
 			int_NhapHang_CongNo_CuMoi = comboBox_kieu_cn_NCC.SelectedIndex;
-			bool flag = dataAccess.ExecuteUpdateWithCount(Update_CauHinh());
+			dataAccess.ExecuteUpdateWithCount(Update_CauHinh());
 		}
 
 		private void OnCategoryChanged(object sender, EventArgs e)
@@ -372,7 +372,7 @@ namespace Quanlybanhang
 					comboBox02.Show();
 				}
 			}
-			bool flag = dataAccess.ExecuteUpdateWithCount(Update_CauHinh());
+			dataAccess.ExecuteUpdateWithCount(Update_CauHinh());
 		}
 
 		private void ToggleImportScreenPayment(object sender, EventArgs e)
@@ -390,7 +390,7 @@ namespace Quanlybanhang
 					comboBox05.Show();
 				}
 			}
-			bool flag = dataAccess.ExecuteUpdateWithCount(Update_CauHinh());
+			dataAccess.ExecuteUpdateWithCount(Update_CauHinh());
 		}
 	}
 }

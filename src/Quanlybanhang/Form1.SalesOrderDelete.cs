@@ -21,7 +21,7 @@ namespace Quanlybanhang
 
 
             deletePrompted = false;
-            bool connected = dataAccess.OpenConnection();
+            dataAccess.OpenConnection();
 
             logPrefix = SalesDetailGrid.CurrentRow.Cells[14].Value.ToString();
             actionType = SalesDetailGrid.CurrentRow.Cells[15].Value.ToString();
@@ -113,7 +113,7 @@ namespace Quanlybanhang
                             if (actionType == Resources.StringPool.ReadString(71910))
                             {
                                 sqlQuery = Resources.StringPool.ReadString(73910) + enteredValue + Resources.StringPool.ReadString(73780) + itemTable.Rows[rowIndex][0].ToString().Replace("'", "''") + Resources.StringPool.ReadString(1627);
-                                bool updated = dataAccess.ExecuteUpdateRepairOnly(sqlQuery);
+                                dataAccess.ExecuteUpdateRepairOnly(sqlQuery);
                             }
                             rowIndex = rowIndex + 1;
                         }
@@ -157,7 +157,7 @@ namespace Quanlybanhang
                         }
 
                         sqlQuery = Resources.StringPool.ReadString(74245) + orderNumber + Resources.StringPool.ReadString(74344) + statusText.Replace("'", "''") + Resources.StringPool.ReadString(74383) + documentKey + Resources.StringPool.ReadString(1627);
-                        bool updated = dataAccess.ExecuteUpdateRepairOnly(sqlQuery);
+                        dataAccess.ExecuteUpdateRepairOnly(sqlQuery);
                     }
                     catch { }
                 }

@@ -29,7 +29,7 @@ namespace Quanlybanhang
                     statusText = StringPool.ReadString(71434) + cboSummaryFilter.Text.Replace("'", "''") + StringPool.ReadString(1627);
                 }
                 dgvSummary.Rows.Clear();
-                bool ket_noi = dataAccess.OpenConnection();
+                dataAccess.OpenConnection();
                 sqlQuery = StringPool.ReadString(84238) + statusText + StringPool.ReadString(72746) + String.Format("'{0:yyyy-MM-dd HH:mm:ss}", dateTimePicker1.Value) + "'  AND '" + String.Format("{0:yyyy-MM-dd HH:mm:ss}'", dateTimePicker2.Value) + StringPool.ReadString(84504);
                 double tongtien = 0;
                 double tiencodinh = 0;
@@ -117,8 +117,8 @@ namespace Quanlybanhang
                 {
                     resultTable = dataAccess.ExecuteQuery(sqlQuery);
                     OleDbDataAccessBase store = new OleDbDataAccessBase();
-                    bool ket_noi1 = store.OpenProtectedConnection();
-                    bool gsebp = store.ExecuteUpdateRepairOnly(StringPool.ReadString(85511));
+                    store.OpenProtectedConnection();
+                    store.ExecuteUpdateRepairOnly(StringPool.ReadString(85511));
                     for (rowIndex = 0; rowIndex < resultTable.Rows.Count; rowIndex++)
                     {
                         if (resultTable.Rows[rowIndex][2].ToString() != StringPool.ReadString(1946))
@@ -133,7 +133,7 @@ namespace Quanlybanhang
                                     tongtien = System.Convert.ToDouble(mahangsoquy[k + 3].Replace(StringPool.ReadString(1765), "")) * System.Convert.ToDouble(mahangsoquy[k + 4].Replace(StringPool.ReadString(1765), ""));
                                     tiencodinh -= tongtien;
 
-                                    bool them1 = store.ExecuteUpdateRepairOnly(StringPool.ReadString(85550) + mahangsoquy[k + 1].Replace("'", "''") + StringPool.ReadString(2848) + (tienhang * -1).ToString() + StringPool.ReadString(1765) + (tongtien * -1).ToString() + StringPool.ReadString(85607));
+                                    store.ExecuteUpdateRepairOnly(StringPool.ReadString(85550) + mahangsoquy[k + 1].Replace("'", "''") + StringPool.ReadString(2848) + (tienhang * -1).ToString() + StringPool.ReadString(1765) + (tongtien * -1).ToString() + StringPool.ReadString(85607));
                                 }
                             }
                             else
@@ -172,7 +172,7 @@ namespace Quanlybanhang
                                         tiencodinh += tongtien;
                                     }
 
-                                    bool them1 = store.ExecuteUpdateRepairOnly(StringPool.ReadString(85550) + mahangsoquy1[k + 1].Replace("'", "''") + StringPool.ReadString(2848) + tienhang + StringPool.ReadString(1765) + tongtien + StringPool.ReadString(85607));
+                                    store.ExecuteUpdateRepairOnly(StringPool.ReadString(85550) + mahangsoquy1[k + 1].Replace("'", "''") + StringPool.ReadString(2848) + tienhang + StringPool.ReadString(1765) + tongtien + StringPool.ReadString(85607));
                                 }
                             }
                         }
@@ -180,7 +180,7 @@ namespace Quanlybanhang
                         {
                             tongtien = System.Convert.ToDouble(resultTable.Rows[rowIndex][3].ToString());
                             tiencodinh += tongtien;
-                            bool them1 = store.ExecuteUpdateRepairOnly(StringPool.ReadString(85550) + resultTable.Rows[rowIndex][0].ToString() + StringPool.ReadString(85610) + tongtien + StringPool.ReadString(85607));
+                            store.ExecuteUpdateRepairOnly(StringPool.ReadString(85550) + resultTable.Rows[rowIndex][0].ToString() + StringPool.ReadString(85610) + tongtien + StringPool.ReadString(85607));
                         }
                     }
                     if (cboDetailSort.SelectedIndex == 0)
@@ -243,7 +243,7 @@ namespace Quanlybanhang
             {
                 Cursor.Current = Cursors.WaitCursor;
                 dataGridView4.Rows.Clear();
-                bool ket_noi = dataAccess.OpenConnection();
+                dataAccess.OpenConnection();
                 sqlQuery = StringPool.ReadString(86077) + String.Format("'{0:yyyy-MM-dd HH:mm:ss}", dateTimePicker6.Value) + "'  AND '" + String.Format("{0:yyyy-MM-dd HH:mm:ss}'", dateTimePicker5.Value) + StringPool.ReadString(86397);
                 double tongtien = 0;
                 double tiencodinh = 0;

@@ -288,7 +288,7 @@ public partial class Form1 : Form
 							}
 						
 							//Ngược lại thì xóa nhóm
-							bool reset_sql_group_users = dataAccess.ExecuteUpdateRepairOnly("DELETE FROM group_users WHERE name = '" + EmployeeGrid.CurrentRow.Cells[0].Value.ToString().Replace("'", "''") + "'");
+							dataAccess.ExecuteUpdateRepairOnly("DELETE FROM group_users WHERE name = '" + EmployeeGrid.CurrentRow.Cells[0].Value.ToString().Replace("'", "''") + "'");
 							Load_dsspmuansi();
 							ReloadAllLists2();
 							dataAccess.CloseConnection();

@@ -65,7 +65,7 @@ namespace Quanlybanhang
             if (dong)
             {
                 deletePrompted = false;
-                bool ktra = dataAccess.OpenConnection();
+                dataAccess.OpenConnection();
 
                 rowIndex = 0;
                 while (rowIndex < ImportDetailGrid.RowCount)
@@ -159,7 +159,7 @@ namespace Quanlybanhang
                                         }
                                         else
                                         {
-                                            bool alert = dataAccess.ExecuteUpdateRepairOnly(sqlQuery);
+                                            dataAccess.ExecuteUpdateRepairOnly(sqlQuery);
                                         }
                                     }
                                 }
@@ -213,7 +213,7 @@ namespace Quanlybanhang
 
                             logEntry = logPrefix + static_str_user + string.Format(StringPool.ReadString(5569), DateTime.Now);
 
-                            bool loadEnd = dataAccess.ExecuteUpdateRepairOnly(StringPool.ReadString(78847)
+                            dataAccess.ExecuteUpdateRepairOnly(StringPool.ReadString(78847)
                                     + logEntry
                                     + StringPool.ReadString(2858)
                                     + static_str_user
@@ -280,7 +280,7 @@ namespace Quanlybanhang
 
             if (bool_refresh)
             {
-                bool ktra = dataAccess.OpenConnection();
+                dataAccess.OpenConnection();
                 LoadComboData();
                 dataAccess.CloseConnection();
             }

@@ -114,7 +114,7 @@ namespace Quanlybanhang
 
             Import_Excel importForm = new Import_Excel(1);
             importForm.ShowDialog();
-            bool opened = dataAccess.OpenConnection();
+            dataAccess.OpenConnection();
             Loadcbbor_va_list_thuocnhom();
             LoadSalesData();
             RefreshResults();

@@ -264,7 +264,7 @@ namespace Quanlybanhang
             }
             if (bool_refresh == true)//Load lại data
             {
-                bool hh_delete = dataAccess.OpenConnection();
+                dataAccess.OpenConnection();
                 LoadSalesData();
                 dataAccess.CloseConnection();
             }

@@ -24,7 +24,7 @@ namespace Quanlybanhang
 
             if (bool_refresh == true)
             {
-                var a = dataAccess.OpenConnection();
+                dataAccess.OpenConnection();
                 ReloadGroups();
                 warrantyForm.CapNhatNhomBaoHanh();
                 dataAccess.CloseConnection();
@@ -76,7 +76,7 @@ namespace Quanlybanhang
 
             if (bool_refresh == true)
             {
-                var a = dataAccess.OpenConnection();
+                dataAccess.OpenConnection();
                 ReloadGroups();
                 warrantyForm.CapNhatNhomBaoHanh();
                 dataAccess.CloseConnection();
@@ -114,7 +114,7 @@ namespace Quanlybanhang
 
             if (xoa)
             {
-                var ketnoi = dataAccess.OpenConnection();
+                dataAccess.OpenConnection();
                 if (!dataAccess.ExecuteUpdateRepairOnly("delete from Nhom_Bao_Hanh_Hang where Ten_Nhom='" +
                     dgvSelectedReturns.CurrentRow.Cells[0].Value.ToString().Replace("'", "''") + "'"))
                 {
@@ -166,7 +166,7 @@ namespace Quanlybanhang
         }
         private void OnGroupCellClick(object sender, DataGridViewCellEventArgs e)
         {
-            var ketnoi = dataAccess.OpenConnection();
+            dataAccess.OpenConnection();
             LoadShortSelectionResults();
             dataAccess.CloseConnection();
         }
@@ -186,7 +186,7 @@ namespace Quanlybanhang
             if (e.KeyCode == Keys.Return)
             {
                 statusIcon.Image = Resources.ImageResources.Checked_Checkbox_256;
-                var ketnoi = dataAccess.OpenConnection();
+                dataAccess.OpenConnection();
                 RunSearch();
                 dataAccess.CloseConnection();
             }
@@ -334,7 +334,7 @@ namespace Quanlybanhang
         private void OnSearchButtonClick2(object sender, EventArgs e)
 
         {
-            var tieude = dataAccess.OpenConnection();
+            dataAccess.OpenConnection();
             RunSearch();
             dataAccess.CloseConnection();
         }

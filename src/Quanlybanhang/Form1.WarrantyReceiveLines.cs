@@ -49,12 +49,12 @@ namespace Quanlybanhang
             {
                 CurrentCustomerType = int_LoaiKhachHang;
             }
-            bool saved = dataAccess.ExecuteUpdateWithCount(Update_CauHinh());
+            dataAccess.ExecuteUpdateWithCount(Update_CauHinh());
         }
         private void ToggleDescriptionColumn(object sender, EventArgs e)
         {
             bool_HangHoa_MoTa = showDescriptionCheckBox.Checked;
-            bool saved = dataAccess.ExecuteUpdateWithCount(Update_CauHinh());
+            dataAccess.ExecuteUpdateWithCount(Update_CauHinh());
             if (bool_HangHoa_MoTa)
             {
                 productGrid.Columns[11].Visible = true;
@@ -70,7 +70,7 @@ namespace Quanlybanhang
             descriptionForm.ShowDialog();
             if (bool_refresh)
             {
-                bool opened = dataAccess.OpenConnection();
+                dataAccess.OpenConnection();
                 LoadSalesData();
                 RefreshResults();
                 dataAccess.CloseConnection();
@@ -83,7 +83,7 @@ namespace Quanlybanhang
             descriptionForm.ShowDialog();
             if (bool_refresh)
             {
-                bool opened = dataAccess.OpenConnection();
+                dataAccess.OpenConnection();
                 LoadSalesData();
                 dataAccess.CloseConnection();
             }
@@ -95,7 +95,7 @@ namespace Quanlybanhang
             descriptionForm.ShowDialog();
             if (bool_refresh)
             {
-                bool opened = dataAccess.OpenConnection();
+                dataAccess.OpenConnection();
                 LoadSalesData();
                 dataAccess.CloseConnection();
             }

@@ -36,7 +36,7 @@ namespace Quanlybanhang
             if (e.KeyCode == Keys.Return)
             {
                 checkIconLabel.Image = (Image)ImageResources.Checked_Checkbox_256;
-                bool temp = dataAccess.OpenConnection();
+                dataAccess.OpenConnection();
                 RunReport();
                 dataAccess.CloseConnection();
             }

@@ -115,7 +115,7 @@ namespace Quanlybanhang
                         {
                             enteredValue = Convert.ToInt64(ReturnGrid.Rows[a].Cells[3].Value.ToString().Replace(Resources.StringPool.ReadString(1765), ""));
                             sqlQuery = Resources.StringPool.ReadString(82672) + enteredValue + Resources.StringPool.ReadString(73780) + EscapeSql(ReturnGrid.Rows[a].Cells[0].Value.ToString()) + Resources.StringPool.ReadString(1627);
-                            bool a1 = dataAccess.ExecuteUpdateWithCount(sqlQuery);
+                            dataAccess.ExecuteUpdateWithCount(sqlQuery);
                         }
                     }
                     catch
@@ -132,7 +132,7 @@ namespace Quanlybanhang
                     return;
                 }
             }
-            bool a0 = dataAccess.OpenConnection();
+            dataAccess.OpenConnection();
             if (sta_str_MaKH_BanHang != "") { ReloadAllLists(); }
             try
             {
@@ -224,7 +224,7 @@ namespace Quanlybanhang
                     if (LocationTextBox.Text != Resources.StringPool.ReadString(1377))
                     {
                         sqlQuery = Resources.StringPool.ReadString(82405) + warrantyCode + Resources.StringPool.ReadString(2848) + LocationTextBox.Text.Replace(Resources.StringPool.ReadString(1765), "") + Resources.StringPool.ReadString(2853) + currentDate + Resources.StringPool.ReadString(2858) + static_str_user + Resources.StringPool.ReadString(2848) + loginLevel + Resources.StringPool.ReadString(94286) + ColorTextBox.Text + Resources.StringPool.ReadString(2858) + dateText + Resources.StringPool.ReadString(94195) + SearchTextBox.Text + Resources.StringPool.ReadString(94256) + SearchTextBox.Text + Resources.StringPool.ReadString(1964) + RemoveVietnameseDiacritics(SearchTextBox.Text) + Resources.StringPool.ReadString(82483);
-                        bool a1 = dataAccess.ExecuteUpdateWithCount(sqlQuery);
+                        dataAccess.ExecuteUpdateWithCount(sqlQuery);
                     }
                 }
                 if (IsActiveCheckBox.Checked == false && rowCheckBox.Checked == false)

@@ -315,7 +315,7 @@ namespace Quanlybanhang
                 capnhat.ShowDialog();
                 if (bool_refresh)
                 {
-                    bool beginLoadSuccess = dataAccess.OpenConnection();
+                    dataAccess.OpenConnection();
                     SearchWarrantyRecords();
                     if (int_GiaoDienBaoHanh == 0)
                         LoadShortSelectionResults();

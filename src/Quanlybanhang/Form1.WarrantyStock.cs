@@ -25,7 +25,7 @@ namespace Quanlybanhang
 
             if (bool_refresh)
             {
-                bool result = dataAccess.OpenConnection();
+                dataAccess.OpenConnection();
                 LoadSalesData();
                 LoadSelectionResults();
                 dataAccess.CloseConnection();
@@ -248,7 +248,7 @@ namespace Quanlybanhang
             if (e.KeyCode == Keys.Return)
             {
                 selectAllIcon.Image = Resources.ImageResources.Checked_Checkbox_256;
-                bool result = dataAccess.OpenConnection();
+                dataAccess.OpenConnection();
 
                 LoadInventoryRows();
                 dataAccess.CloseConnection();
@@ -265,7 +265,7 @@ namespace Quanlybanhang
 
         private void ReloadRows(object sender, System.EventArgs e)
         {
-            bool result = dataAccess.OpenConnection();
+            dataAccess.OpenConnection();
             LoadInventoryRows();
             dataAccess.CloseConnection();
         }
@@ -283,7 +283,7 @@ namespace Quanlybanhang
                 exportGrid.Columns[3].Visible = false;
             }
 
-            bool hhg = dataAccess.ExecuteUpdateWithCount(Update_CauHinh());
+            dataAccess.ExecuteUpdateWithCount(Update_CauHinh());
         }
 
         private void DocumentNumberColumn_CheckedChanged(object sender, System.EventArgs e)
@@ -299,7 +299,7 @@ namespace Quanlybanhang
                 exportGrid.Columns[4].Visible = false;
             }
 
-            bool ggg = dataAccess.ExecuteUpdateWithCount(Update_CauHinh());
+            dataAccess.ExecuteUpdateWithCount(Update_CauHinh());
         }
 
         private void NoteColumn_CheckedChanged(object sender, System.EventArgs e)
@@ -315,7 +315,7 @@ namespace Quanlybanhang
                 exportGrid.Columns[8].Visible = false;
             }
 
-            bool ggg1 = dataAccess.ExecuteUpdateWithCount(Update_CauHinh());
+            dataAccess.ExecuteUpdateWithCount(Update_CauHinh());
         }
 
         private void FilterMode_SelectedIndexChanged(object sender, System.EventArgs e)
@@ -460,7 +460,7 @@ namespace Quanlybanhang
 
             if (bool_refresh)
             {
-                bool result = dataAccess.OpenConnection();
+                dataAccess.OpenConnection();
                 LoadInventoryRows();
                 LoadSalesData();
                 LoadSelectionResults();

@@ -95,7 +95,7 @@ namespace Quanlybanhang
 
                         if (bool_refresh == true)
                         {
-                        bool opened = dataAccess.OpenConnection();
+                        dataAccess.OpenConnection();
                         RunSearch();
                         LoadShortSelectionResults();
                         dataAccess.CloseConnection();
@@ -177,7 +177,7 @@ namespace Quanlybanhang
                     mainDataGrid.Columns[4].Visible = false;
                 }
 
-                var result = dataAccess.ExecuteUpdateWithCount(Update_CauHinh());
+                dataAccess.ExecuteUpdateWithCount(Update_CauHinh());
             }
         }
 
@@ -195,7 +195,7 @@ namespace Quanlybanhang
                     mainDataGrid.Columns[7].Visible = false;
                 }
 
-                var result = dataAccess.ExecuteUpdateWithCount(Update_CauHinh());
+                dataAccess.ExecuteUpdateWithCount(Update_CauHinh());
             }
         }
 
@@ -213,7 +213,7 @@ namespace Quanlybanhang
                     mainDataGrid.Columns[8].Visible = false;
                 }
 
-                var result = dataAccess.ExecuteUpdateWithCount(Update_CauHinh());
+                dataAccess.ExecuteUpdateWithCount(Update_CauHinh());
             }
         }
 
@@ -231,7 +231,7 @@ namespace Quanlybanhang
                     mainDataGrid.Columns[9].Visible = false;
                 }
 
-                var result = dataAccess.ExecuteUpdateWithCount(Update_CauHinh());
+                dataAccess.ExecuteUpdateWithCount(Update_CauHinh());
             }
         }
 
@@ -249,7 +249,7 @@ namespace Quanlybanhang
                     mainDataGrid.Columns[10].Visible = false;
                 }
 
-                var result = dataAccess.ExecuteUpdateWithCount(Update_CauHinh());
+                dataAccess.ExecuteUpdateWithCount(Update_CauHinh());
             }
         }
 
@@ -285,7 +285,7 @@ namespace Quanlybanhang
                     mainDataGrid.Columns[12].Visible = false;
                 }
 
-                var result = dataAccess.ExecuteUpdateWithCount(Update_CauHinh());
+                dataAccess.ExecuteUpdateWithCount(Update_CauHinh());
             }
         }
 
@@ -303,7 +303,7 @@ namespace Quanlybanhang
                     mainDataGrid.Columns[13].Visible = false;
                 }
 
-                var result = dataAccess.ExecuteUpdateWithCount(Update_CauHinh());
+                dataAccess.ExecuteUpdateWithCount(Update_CauHinh());
             }
         }
 
@@ -321,7 +321,7 @@ namespace Quanlybanhang
                     mainDataGrid.Columns[14].Visible = false;
                 }
 
-                var result = dataAccess.ExecuteUpdateWithCount(Update_CauHinh());
+                dataAccess.ExecuteUpdateWithCount(Update_CauHinh());
             }
         }
 
@@ -339,7 +339,7 @@ namespace Quanlybanhang
                     mainDataGrid.Columns[15].Visible = false;
                 }
 
-                var result = dataAccess.ExecuteUpdateWithCount(Update_CauHinh());
+                dataAccess.ExecuteUpdateWithCount(Update_CauHinh());
             }
         }
 
@@ -357,7 +357,7 @@ namespace Quanlybanhang
                     mainDataGrid.Columns[16].Visible = false;
                 }
 
-                var result = dataAccess.ExecuteUpdateWithCount(Update_CauHinh());
+                dataAccess.ExecuteUpdateWithCount(Update_CauHinh());
             }
         }
 
@@ -388,7 +388,7 @@ namespace Quanlybanhang
             }
             else
             {
-                var opened = dataAccess.OpenConnection();
+                dataAccess.OpenConnection();
                 resultTable =
                     dataAccess.QueryTable(
                         StringPool.ReadString(103678) +
@@ -471,7 +471,7 @@ namespace Quanlybanhang
 
                 {
                     deletePrompted = false;
-                    var opened = dataAccess.OpenConnection();
+                    dataAccess.OpenConnection();
                     for (rowIndex = 0; rowIndex < mainDataGrid.RowCount; rowIndex++)
                     {
                         if (mainDataGrid.Rows[rowIndex].Cells[18].Value.ToString() ==
@@ -524,7 +524,7 @@ namespace Quanlybanhang
             if (bool_refresh == true)
             {
                 {
-                    var opened = dataAccess.OpenConnection();
+                    dataAccess.OpenConnection();
                     LoadShortSelectionResults();
                     dataAccess.CloseConnection();
                 }

@@ -208,7 +208,7 @@ namespace Quanlybanhang
         
         private void GopBan_Load(object sender, EventArgs e)
         {
-            bool opened = db.OpenConnection();
+            db.OpenConnection();
             if (this.isMerge)
             {
                 label13.Text = ("Gộp bàn: " + currentTable);

@@ -522,7 +522,7 @@ namespace Quanlybanhang
             }
             string str_soluong = "";
             Int64 int_count = 0;
-            bool loi = DataAccess.OpenConnection();
+            DataAccess.OpenConnection();
             try
             {
                 str_soluong = "";
@@ -584,7 +584,7 @@ namespace Quanlybanhang
                         str = "update Hanghoa set SoLuong =SoLuong-" + int_count + " where Ma='" + chuan_sql(datagrid_donhang.Rows[i].Cells[0].Value.ToString()) + "'";
                         DataAccess.ExecuteUpdateRepairOnly(str);
                         str = "update Hanghoa set SoLuongGiu =SoLuongGiu+" + int_count + " where Ma='" + chuan_sql(datagrid_donhang.Rows[i].Cells[0].Value.ToString()) + "'";
-                        bool timm = DataAccess.ExecuteUpdateRepairOnly(str);
+                        DataAccess.ExecuteUpdateRepairOnly(str);
                     }
                 }
                 else if (mode == 1)
@@ -736,7 +736,7 @@ namespace Quanlybanhang
                     {
                         int_count = Convert.ToInt64(datagrid_donhang.Rows[i].Cells[1].Value.ToString().Replace(".", ""));
                         str = "update Hanghoa set SoLuong =SoLuong+" + int_count + " where Ma='" + chuan_sql(datagrid_donhang.Rows[i].Cells[0].Value.ToString()) + "'";
-                        bool timm = DataAccess.ExecuteUpdateRepairOnly(str);
+                        DataAccess.ExecuteUpdateRepairOnly(str);
                         str = "update Hanghoa set SoLuongGiu =SoLuongGiu-" + int_count + " where Ma='" + chuan_sql(datagrid_donhang.Rows[i].Cells[0].Value.ToString()) + "'";
                         DataAccess.ExecuteUpdateRepairOnly(str);
                     }

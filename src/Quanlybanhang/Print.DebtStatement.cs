@@ -196,7 +196,7 @@ namespace Quanlybanhang
 
             l_tempSTT = l_temp - l_tempCK;
             footerNote = FormatNumber(l_tempSTT.ToString());
-            bool bool_temp = database.OpenConnection();
+            database.OpenConnection();
             s_NgayBH = StringPool.ReadString(110682) + EscapeSqlText(branchCode) + StringPool.ReadString(110854) + EscapeSqlText(customerCode);
             itemsTable = database.QueryTable(s_NgayBH);
             if (itemsTable.Rows.Count > 0)

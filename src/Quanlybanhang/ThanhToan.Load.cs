@@ -55,7 +55,7 @@ namespace Quanlybanhang
                 string string_sql = Resources.StringPool.ReadString(1535) + cashierName + Resources.StringPool.ReadString(1584)
                     + invoiceCode + Resources.StringPool.ReadString(1627);
                 resultTable = new DataTable();
-                bool b = dataAccess.OpenConnection();
+                dataAccess.OpenConnection();
                 resultTable = dataAccess.ExecuteQuery(string_sql);
 
                 string_sql = Resources.StringPool.ReadString(1630) + cashierName + Resources.StringPool.ReadString(1697) + resultTable.Rows[0][6].ToString();

@@ -969,7 +969,7 @@ namespace Quanlybanhang
             dataGridView7.Columns[0].FillWeight = 200;
             dataGridView7.Columns[2].FillWeight = 50;
 
-            bool connected = dataAccess.OpenConnection();
+            dataAccess.OpenConnection();
 
             LoadInvoice();
 
@@ -1527,7 +1527,7 @@ namespace Quanlybanhang
             string code = "";
             double lu_ca = 0;
 
-            bool connected = dataAccess.OpenConnection();
+            dataAccess.OpenConnection();
 
             try
             {
@@ -1601,7 +1601,7 @@ namespace Quanlybanhang
                             break;
                     }
 
-                    bool ak = dataAccess.ExecuteUpdateRepairOnly(str_noidung);
+                    dataAccess.ExecuteUpdateRepairOnly(str_noidung);
 
 
                 }
@@ -1674,7 +1674,7 @@ namespace Quanlybanhang
                                         break;
                                 }
 
-                                bool kt2 = dataAccess.ExecuteUpdateRepairOnly(str_noidung);
+                                dataAccess.ExecuteUpdateRepairOnly(str_noidung);
 
                                 break;
                             default:

@@ -113,7 +113,7 @@ namespace Resources
             try
             {
                 DataAdapter = new OleDbDataAdapter(sql, Connection);
-                int k = DataAdapter.Fill(Data_Table_Bien);
+                DataAdapter.Fill(Data_Table_Bien);
             }
             catch
             {
@@ -149,14 +149,14 @@ namespace Resources
                 {
                     Command = new OleDbCommand(sql, Connection);
 
-                    int i = Command.ExecuteNonQuery();
+                    Command.ExecuteNonQuery();
                     if (ConnectionString.Contains(StringPool.ReadString(105447)) == false)
                     {
                         
                         if (sql.Contains(StringPool.ReadString(105802)) == false)
                         {
                             Command = new OleDbCommand(StringPool.ReadString(105835), Connection);
-                            int r = Command.ExecuteNonQuery();
+                            Command.ExecuteNonQuery();
                         }
                     }
                 CloseConnection();
@@ -193,7 +193,7 @@ namespace Resources
                         {
 
                             Command = new OleDbCommand(StringPool.ReadString(105835), Connection);
-                            int r = Command.ExecuteNonQuery();
+                            Command.ExecuteNonQuery();
                         }
                     }
                  
@@ -243,7 +243,7 @@ namespace Resources
                     {
 
                         Command = new OleDbCommand(StringPool.ReadString(105835), Connection);
-                        int r = Command.ExecuteNonQuery();
+                        Command.ExecuteNonQuery();
                     }
                 }
                     
@@ -261,7 +261,7 @@ namespace Resources
             try
             {
                 Command = new OleDbCommand(sql, Connection);
-                int i = Command.ExecuteNonQuery();
+                Command.ExecuteNonQuery();
                 if (ConnectionString.Contains(StringPool.ReadString(105447)) == false)
                 {
                    
@@ -269,7 +269,7 @@ namespace Resources
                     {
 
                         Command = new OleDbCommand(StringPool.ReadString(105835), Connection);
-                        int r = Command.ExecuteNonQuery();
+                        Command.ExecuteNonQuery();
                     }
                 }
                    

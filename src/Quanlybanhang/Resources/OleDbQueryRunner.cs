@@ -20,7 +20,7 @@ namespace Resources
 		{
 			adapter = new OleDbDataAdapter(command);
 			dataSet = new DataSet();
-			int index = adapter.Fill(dataSet, "Table");
+			adapter.Fill(dataSet, "Table");
 			connection.Close();
 			connection.Dispose();
 			connection = null;
