@@ -149,7 +149,7 @@ namespace Quanlybanhang
                                         }
                                         else
                                         {
-                                            bool bool_RemoveValues = RemoveKey(documentId);
+                                            RemoveKey(documentId);
                                         }
                                     }
                                     catch

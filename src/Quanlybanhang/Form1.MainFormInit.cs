@@ -455,7 +455,7 @@ namespace Quanlybanhang
             {
                 dgv_truycaptrangchu[0, rowIndex].Value = ((CheckBox)dgv_truycaptrangchu.Controls.Find("cbHeader", true)[0]).Checked;
             }
-            bool k = dgv_truycaptrangchu.EndEdit();
+            dgv_truycaptrangchu.EndEdit();
         }
         private void cbHeader_searchResults_CheckedChanged(object sender, EventArgs e)
         {
@@ -463,7 +463,7 @@ namespace Quanlybanhang
             {
                 searchResultsGrid[0, rowIndex].Value = ((CheckBox)searchResultsGrid.Controls.Find("cbHeader_tthn", true)[0]).Checked;
             }
-            bool tam = searchResultsGrid.EndEdit();
+            searchResultsGrid.EndEdit();
         }
         private void cbHeader_secondSearchResults_CheckedChanged(object sender, EventArgs e)
         {
@@ -479,7 +479,7 @@ namespace Quanlybanhang
             {
                 searchResultsGrid[0, rowIndex].Value = ((CheckBox)searchResultsGrid.Controls.Find("cbHeader_vts", true)[0]).Checked;
             }
-            bool df = searchResultsGrid.EndEdit();
+            searchResultsGrid.EndEdit();
         }
         private void cbHeader_invoice_CheckedChanged(object sender, EventArgs e)
         {
@@ -487,7 +487,7 @@ namespace Quanlybanhang
             {
                 invoiceGrid[0, rowIndex].Value = ((CheckBox)invoiceGrid.Controls.Find("cbHeader", true)[0]).Checked;
             }
-            bool yt = invoiceGrid.EndEdit();
+            invoiceGrid.EndEdit();
         }
         private void cbHeader_reportGrid3_CheckedChanged(object sender, EventArgs e)
         {
@@ -495,7 +495,7 @@ namespace Quanlybanhang
             {
                 reportGrid3[0, rowIndex].Value = ((CheckBox)reportGrid3.Controls.Find("cbHeader", true)[0]).Checked;
             }
-            bool vty = reportGrid3.EndEdit();
+            reportGrid3.EndEdit();
         }
         private void cbHeader_truycaputrungthu_CheckedChanged(object sender, EventArgs e)
         {
@@ -503,7 +503,7 @@ namespace Quanlybanhang
             {
                 dgv_truycaputrungthu[0, rowIndex].Value = ((CheckBox)dgv_truycaputrungthu.Controls.Find("cbHeader", true)[0]).Checked;
             }
-            bool u = dgv_truycaputrungthu.EndEdit();
+            dgv_truycaputrungthu.EndEdit();
         }
         private void cbHeader_product_CheckedChanged(object sender, EventArgs e)
         {
@@ -511,7 +511,7 @@ namespace Quanlybanhang
             {
                 productGrid[0, rowIndex].Value = ((CheckBox)productGrid.Controls.Find("cbHeader", true)[0]).Checked;
             }
-            bool i = productGrid.EndEdit();
+            productGrid.EndEdit();
         }
     }
 }

@@ -978,8 +978,8 @@ namespace Quanlybanhang
 
         private void pictureBox1_MouseDown(object sender, System.Windows.Forms.MouseEventArgs e)
         {
-            bool b = ReleaseCapture();
-            int a = SendMessage(this.Handle, WM_NCLBUTTONDOWN, HT_CAPTION, 0);
+            ReleaseCapture();
+            SendMessage(this.Handle, WM_NCLBUTTONDOWN, HT_CAPTION, 0);
         }
         private void outline_Paint(object sender, System.Windows.Forms.PaintEventArgs e)
         {

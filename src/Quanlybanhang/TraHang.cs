@@ -1852,8 +1852,8 @@ namespace Quanlybanhang
 
         private void panel4_MouseDown(object sender, MouseEventArgs e)
         {
-            bool a = ReleaseCapture();
-            int m = SendMessage(this.Handle, WM_NCLBUTTONDOWN, HT_CAPTION, 0);
+            ReleaseCapture();
+            SendMessage(this.Handle, WM_NCLBUTTONDOWN, HT_CAPTION, 0);
         }
 
         private void TraHang_Paint(object sender, PaintEventArgs e)

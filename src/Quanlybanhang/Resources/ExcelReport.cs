@@ -43,7 +43,7 @@ namespace Resources
             }
             Marshal.ReleaseComObject(workbook);
             Marshal.ReleaseComObject(worksheet);
-            int num = Marshal.ReleaseComObject(excelApp);
+            Marshal.ReleaseComObject(excelApp);
         }
 
         public void HideExcel()

@@ -21,7 +21,7 @@ namespace Resources
 		public static void ApplyDatePattern(string pattern)
 		{
 			uint localeId = Resources.LocaleOverride.GetUserDefaultLCID();
-			bool succeeded = Resources.LocaleOverride.SetLocaleInfo(localeId, 31, pattern);
+			Resources.LocaleOverride.SetLocaleInfo(localeId, 31, pattern);
 			Resources.LocaleOverride.SetLocaleInfo(localeId, 29, Resources.StringPool.ReadString(2473));
 		}
 
