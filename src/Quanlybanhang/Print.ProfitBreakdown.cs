@@ -37,7 +37,6 @@ namespace Quanlybanhang
             }
             catch { }
 
-            string TayCheckData = ""; 
             int rowIndex = 0;
 
             for (rowIndex = 0; rowIndex < itemsGrid.Rows.Count; rowIndex++)
@@ -96,16 +95,12 @@ namespace Quanlybanhang
                                         StringPool.ReadString(111146) +
                                          String.Format(StringPool.ReadString(111157), DateTime.Now);
            
-            string TayTrangThai = reportTitle;
-
-            string TayGioRaVao = "";
-
             reportParameters[0] = new ReportParameter(StringPool.ReadString(61538), TayTienHang);
             reportParameters[1] = new ReportParameter(StringPool.ReadString(61547), TayTienGiamGia);
             reportParameters[2] = new ReportParameter(StringPool.ReadString(61558), TayCongNo);
             reportParameters[3] = new ReportParameter(StringPool.ReadString(61571), TayThanhToan);
             reportParameters[4] = new ReportParameter(StringPool.ReadString(61590), dateText);    
-            reportParameters[5] = new ReportParameter(StringPool.ReadString(61440), TayTrangThai);
+            reportParameters[5] = new ReportParameter(StringPool.ReadString(61440), reportTitle);
             reportParameters[6] = new ReportParameter(StringPool.ReadString(61611), customerName);
             reportParameters[7] = new ReportParameter(StringPool.ReadString(61624), companyAddress);
             reportParameters[8] = new ReportParameter(StringPool.ReadString(61643), companyPhone);
@@ -122,7 +117,7 @@ namespace Quanlybanhang
             
             reportParameters[10] = new ReportParameter(StringPool.ReadString(61677), preparedBy);
             reportParameters[11] = new ReportParameter(StringPool.ReadString(61700), totalAmountText);
-            reportParameters[12] = new ReportParameter(StringPool.ReadString(61717), TayGioRaVao);
+            reportParameters[12] = new ReportParameter(StringPool.ReadString(61717), "");
             if (customerName == "" && companyAddress == "" && companyPhone == "" && logoFileName == "" && extraNote == "")
             {
                 reportParameters[13] = new ReportParameter(StringPool.ReadString(61744), "");
@@ -147,7 +142,7 @@ namespace Quanlybanhang
             reportParameters[20] = new ReportParameter(StringPool.ReadString(61941), reportMode.ToString());
             reportParameters[21] = new ReportParameter(StringPool.ReadString(61950), StringPool.ReadString(61840));
             reportParameters[22] = new ReportParameter(StringPool.ReadString(61985), StringPool.ReadString(61812));
-            reportParameters[23] = new ReportParameter(StringPool.ReadString(62022), TayCheckData);
+            reportParameters[23] = new ReportParameter(StringPool.ReadString(62022), "");
             if (totalAmountText.Contains(StringPool.ReadString(1768)))
                 reportParameters[24] = new ReportParameter(StringPool.ReadString(62035), StringPool.ReadString(91596) + database.NumberToWords(totalAmountText.Replace(StringPool.ReadString(1768), "")));
             else

@@ -62,24 +62,18 @@ namespace Quanlybanhang
                 ++index;
                 this.reportTable.Rows.Add(new object[] { index.ToString(), "", "", "", "", "", "", "", "", "" });
             }
-            string str4 = "";
-            string str5 = "";
-            string str6 = "";
-            string str7 = "";
             string Datetimenow = StringPool.ReadString(111094)
                + string.Format(StringPool.ReadString(111105), DateTime.Now)
                + StringPool.ReadString(111118)
                + string.Format(StringPool.ReadString(111133), DateTime.Now)
                + StringPool.ReadString(111146)
                + string.Format(StringPool.ReadString(111157), DateTime.Now);
-            string Hinhthucthanhtoan = this.reportTitle;
-            string hiLengTr0ng = "";
-            this.reportParameters[0] = new ReportParameter(StringPool.ReadString(61538), str4);
-            this.reportParameters[1] = new ReportParameter(StringPool.ReadString(61547), str5);
-            this.reportParameters[2] = new ReportParameter(StringPool.ReadString(61558), str6);
-            this.reportParameters[3] = new ReportParameter(StringPool.ReadString(61571), str7);
+            this.reportParameters[0] = new ReportParameter(StringPool.ReadString(61538), "");
+            this.reportParameters[1] = new ReportParameter(StringPool.ReadString(61547), "");
+            this.reportParameters[2] = new ReportParameter(StringPool.ReadString(61558), "");
+            this.reportParameters[3] = new ReportParameter(StringPool.ReadString(61571), "");
             this.reportParameters[4] = new ReportParameter(StringPool.ReadString(61590), Datetimenow);
-            this.reportParameters[5] = new ReportParameter(StringPool.ReadString(61440), Hinhthucthanhtoan);
+            this.reportParameters[5] = new ReportParameter(StringPool.ReadString(61440), this.reportTitle);
             this.reportParameters[6] = new ReportParameter(StringPool.ReadString(61611), this.customerName);
             this.reportParameters[7] = new ReportParameter(StringPool.ReadString(61624), this.companyAddress);
             this.reportParameters[8] = new ReportParameter(StringPool.ReadString(61643), this.companyPhone);
@@ -95,7 +89,7 @@ namespace Quanlybanhang
             this.reportParameters[9] = new ReportParameter(StringPool.ReadString(61668), logoPath);
             this.reportParameters[10] = new ReportParameter(StringPool.ReadString(61677), this.preparedBy);
             this.reportParameters[11] = new ReportParameter(StringPool.ReadString(61700), this.totalAmountText);
-            this.reportParameters[12] = new ReportParameter(StringPool.ReadString(61717), hiLengTr0ng);
+            this.reportParameters[12] = new ReportParameter(StringPool.ReadString(61717), "");
             if (this.customerName == "" && this.companyAddress == ""
                 && this.companyPhone == ""
                 && this.logoFileName == ""

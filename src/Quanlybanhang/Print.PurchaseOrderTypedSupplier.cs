@@ -23,7 +23,6 @@ namespace Quanlybanhang
             catch { }
             double total=0 ;
             long ttgKM = 0;
-            string SoImei = "";
             for (int i = 0; i < itemsGrid.Rows.Count; i++)
             {
                 total += Convert.ToDouble(itemsGrid.Rows[i].Cells[2].Value.ToString().Replace(Resources.StringPool.ReadString(1765), ""));
@@ -51,7 +50,6 @@ namespace Quanlybanhang
           
             string dateText=Resources.StringPool.ReadString(111094) + String.Format(Resources.StringPool.ReadString(111105), DateTime.Now) + Resources.StringPool.ReadString(111118) + String.Format(Resources.StringPool.ReadString(111133), DateTime.Now) + Resources.StringPool.ReadString(111146) + String.Format(Resources.StringPool.ReadString(111157), DateTime.Now);
 
-            string MaSoThue = reportTitle;
             reportParameters[0] = new ReportParameter(Resources.StringPool.ReadString(61538), manv);
             reportParameters[1] = new ReportParameter(Resources.StringPool.ReadString(61547), tennv);          
             reportParameters[2] = new ReportParameter(Resources.StringPool.ReadString(61558), phuongthuctt);
@@ -59,7 +57,7 @@ namespace Quanlybanhang
 
             reportParameters[4] = new ReportParameter(Resources.StringPool.ReadString(61590), dateText);
 
-            reportParameters[5] = new ReportParameter(Resources.StringPool.ReadString(61440), MaSoThue);
+            reportParameters[5] = new ReportParameter(Resources.StringPool.ReadString(61440), reportTitle);
             reportParameters[6] = new ReportParameter(Resources.StringPool.ReadString(61611), customerName);
             reportParameters[7] = new ReportParameter(Resources.StringPool.ReadString(61624), companyAddress);
             reportParameters[8] = new ReportParameter(Resources.StringPool.ReadString(61643), companyPhone);
@@ -113,7 +111,7 @@ namespace Quanlybanhang
             reportParameters[21] = new ReportParameter(Resources.StringPool.ReadString(61950), Resources.StringPool.ReadString(61840));
 
             reportParameters[22] = new ReportParameter(Resources.StringPool.ReadString(61985), Resources.StringPool.ReadString(61812));
-            reportParameters[23] = new ReportParameter(Resources.StringPool.ReadString(62022), SoImei);
+            reportParameters[23] = new ReportParameter(Resources.StringPool.ReadString(62022), "");
              reportParameters[24] = new ReportParameter(Resources.StringPool.ReadString(62035), Resources.StringPool.ReadString(1377));
              reportParameters[25] = new ReportParameter(Resources.StringPool.ReadString(62058), reportName);
              reportViewer.LocalReport.SetParameters(reportParameters);

@@ -38,7 +38,6 @@ namespace Quanlybanhang
 			{
 			}
 
-			string imei = "";
 			int i = 0;
 			i = 0;
 			while (i < itemsGrid.Rows.Count)
@@ -134,7 +133,7 @@ namespace Quanlybanhang
 			reportParameters[20] = new ReportParameter(Resources.StringPool.ReadString(61941), reportMode.ToString());
 			reportParameters[21] = new ReportParameter(Resources.StringPool.ReadString(61950), Resources.StringPool.ReadString(61840));
 			reportParameters[22] = new ReportParameter(Resources.StringPool.ReadString(61985), Resources.StringPool.ReadString(61812));
-			reportParameters[23] = new ReportParameter(Resources.StringPool.ReadString(62022), imei);
+			reportParameters[23] = new ReportParameter(Resources.StringPool.ReadString(62022), "");
 			reportParameters[24] = new ReportParameter(Resources.StringPool.ReadString(62035), database.NumberToWords(totalAmountText));
 			reportParameters[25] = new ReportParameter(Resources.StringPool.ReadString(62058), reportName);
 			reportViewer.LocalReport.SetParameters(reportParameters);
