@@ -89,16 +89,16 @@ namespace Quanlybanhang
             // 
             // splitContainer.Panel1
             // 
-            splitContainer.Panel1.Controls.Add((System.Windows.Forms.Control)OptionComboBox);
-            splitContainer.Panel1.Controls.Add((System.Windows.Forms.Control)labelProduct);
-            splitContainer.Panel1.Controls.Add((System.Windows.Forms.Control)hintLabel);
-            splitContainer.Panel1.Controls.Add((System.Windows.Forms.Control)SearchTextBox);
-            splitContainer.Panel1.Controls.Add((System.Windows.Forms.Control)OrderGrid);
+            splitContainer.Panel1.Controls.Add(OptionComboBox);
+            splitContainer.Panel1.Controls.Add(labelProduct);
+            splitContainer.Panel1.Controls.Add(hintLabel);
+            splitContainer.Panel1.Controls.Add(SearchTextBox);
+            splitContainer.Panel1.Controls.Add(OrderGrid);
             // 
             // splitContainer.Panel2
             // 
             splitContainer.Panel2.BackColor = System.Drawing.SystemColors.Control;
-            splitContainer.Panel2.Controls.Add((System.Windows.Forms.Control)panelTop);
+            splitContainer.Panel2.Controls.Add(panelTop);
             splitContainer.Size = new System.Drawing.Size(975, 572);
             splitContainer.SplitterDistance = 446;
             splitContainer.TabIndex = 1;
@@ -129,7 +129,7 @@ namespace Quanlybanhang
             labelProduct.Size = new System.Drawing.Size(59, 20);
             labelProduct.TabIndex = 121;
             labelProduct.Text = "label24";
-            toolTip.SetToolTip((System.Windows.Forms.Control)labelProduct, "Chọn vào nút ở đầu của bảng để sắp xếp theo cột danh sách đơn hàng.\nChọn vào nút ở đ" +
+            toolTip.SetToolTip(labelProduct, "Chọn vào nút ở đầu của bảng để sắp xếp theo cột danh sách đơn hàng.\nChọn vào nút ở đ" +
                     "ầu dòng của bảng để xem chi tiết đơn hàng");
 
             // 
@@ -213,28 +213,28 @@ namespace Quanlybanhang
             panelTop.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
             panelTop.BackColor = System.Drawing.SystemColors.Control;
             panelTop.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
-            panelTop.Controls.Add((System.Windows.Forms.Control)PromotionTextBox);
-            panelTop.Controls.Add((System.Windows.Forms.Control)PromotionLabel);
-            panelTop.Controls.Add((System.Windows.Forms.Control)textBoxOrderCode);
-            panelTop.Controls.Add((System.Windows.Forms.Control)labelOrderCode);
-            panelTop.Controls.Add((System.Windows.Forms.Control)textBoxCustomerName);
-            panelTop.Controls.Add((System.Windows.Forms.Control)labelCustomerName);
-            panelTop.Controls.Add((System.Windows.Forms.Control)textBoxDate);
-            panelTop.Controls.Add((System.Windows.Forms.Control)labelDate);
-            panelTop.Controls.Add((System.Windows.Forms.Control)labelTotal);
-            panelTop.Controls.Add((System.Windows.Forms.Control)priceTextBox2);
-            panelTop.Controls.Add((System.Windows.Forms.Control)comboBoxStatus);
-            panelTop.Controls.Add((System.Windows.Forms.Control)panelFooter);
-            panelTop.Controls.Add((System.Windows.Forms.Control)labelNote);
-            panelTop.Controls.Add((System.Windows.Forms.Control)searchTextBox);
-            panelTop.Controls.Add((System.Windows.Forms.Control)priceTextBox);
-            panelTop.Controls.Add((System.Windows.Forms.Control)ItemGrid);
-            panelTop.Controls.Add((System.Windows.Forms.Control)labelDetails);
-            panelTop.Controls.Add((System.Windows.Forms.Control)labelSearch);
-            panelTop.Controls.Add((System.Windows.Forms.Control)ActionButton);
-            panelTop.Controls.Add((System.Windows.Forms.Control)textBoxQuantity);
-            panelTop.Controls.Add((System.Windows.Forms.Control)labelQuantity);
-            panelTop.Controls.Add((System.Windows.Forms.Control)textBoxPrice);
+            panelTop.Controls.Add(PromotionTextBox);
+            panelTop.Controls.Add(PromotionLabel);
+            panelTop.Controls.Add(textBoxOrderCode);
+            panelTop.Controls.Add(labelOrderCode);
+            panelTop.Controls.Add(textBoxCustomerName);
+            panelTop.Controls.Add(labelCustomerName);
+            panelTop.Controls.Add(textBoxDate);
+            panelTop.Controls.Add(labelDate);
+            panelTop.Controls.Add(labelTotal);
+            panelTop.Controls.Add(priceTextBox2);
+            panelTop.Controls.Add(comboBoxStatus);
+            panelTop.Controls.Add(panelFooter);
+            panelTop.Controls.Add(labelNote);
+            panelTop.Controls.Add(searchTextBox);
+            panelTop.Controls.Add(priceTextBox);
+            panelTop.Controls.Add(ItemGrid);
+            panelTop.Controls.Add(labelDetails);
+            panelTop.Controls.Add(labelSearch);
+            panelTop.Controls.Add(ActionButton);
+            panelTop.Controls.Add(textBoxQuantity);
+            panelTop.Controls.Add(labelQuantity);
+            panelTop.Controls.Add(textBoxPrice);
             panelTop.Location = new System.Drawing.Point(3, 3);
             panelTop.Name = "deleted_7";
             panelTop.Size = new System.Drawing.Size(520, 566);
@@ -249,7 +249,7 @@ namespace Quanlybanhang
             PromotionTextBox.Size = new System.Drawing.Size(82, 26);
             PromotionTextBox.TabIndex = 81;
             PromotionTextBox.TextAlign = System.Windows.Forms.HorizontalAlignment.Right;
-            toolTip.SetToolTip((System.Windows.Forms.Control)PromotionTextBox, "Số điện thoại");
+            toolTip.SetToolTip(PromotionTextBox, "Số điện thoại");
 
             PromotionTextBox.TextChanged += new System.EventHandler(OnQuantityEnter);
 
@@ -266,7 +266,7 @@ namespace Quanlybanhang
             PromotionLabel.Size = new System.Drawing.Size(56, 20);
             PromotionLabel.TabIndex = 80;
             PromotionLabel.Text = "Số fax";
-            toolTip.SetToolTip((System.Windows.Forms.Control)PromotionLabel, "Số điện thoại");
+            toolTip.SetToolTip(PromotionLabel, "Số điện thoại");
             // 
             // textBoxOrderCode
             // 
@@ -355,7 +355,7 @@ namespace Quanlybanhang
             priceTextBox2.Size = new System.Drawing.Size(82, 26);
             priceTextBox2.TabIndex = 77;
             priceTextBox2.TextAlign = System.Windows.Forms.HorizontalAlignment.Right;
-            toolTip.SetToolTip((System.Windows.Forms.Control)priceTextBox2, "Shift + F8 cập nhật\n\nShift + F10 Ngày vừa nhập");
+            toolTip.SetToolTip(priceTextBox2, "Shift + F8 cập nhật\n\nShift + F10 Ngày vừa nhập");
             priceTextBox2.Click += new System.EventHandler(OnProductComboEnter);
 
             priceTextBox2.TextChanged += new System.EventHandler(OnPriceEnter);
@@ -378,17 +378,17 @@ namespace Quanlybanhang
             // 
             panelFooter.Anchor = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
             panelFooter.BackColor = System.Drawing.SystemColors.GradientActiveCaption;
-            panelFooter.Controls.Add((System.Windows.Forms.Control)comboBoxUnit);
-            panelFooter.Controls.Add((System.Windows.Forms.Control)discountTextBox);
-            panelFooter.Controls.Add((System.Windows.Forms.Control)balanceTextBox);
-            panelFooter.Controls.Add((System.Windows.Forms.Control)originalAmountTextBox);
-            panelFooter.Controls.Add((System.Windows.Forms.Control)comboBoxEmployee);
-            panelFooter.Controls.Add((System.Windows.Forms.Control)labelEmployee);
-            panelFooter.Controls.Add((System.Windows.Forms.Control)comboBoxCustomer);
-            panelFooter.Controls.Add((System.Windows.Forms.Control)comboBoxPaymentMethod);
-            panelFooter.Controls.Add((System.Windows.Forms.Control)labelFooter);
-            panelFooter.Controls.Add((System.Windows.Forms.Control)buttonSave);
-            panelFooter.Controls.Add((System.Windows.Forms.Control)buttonCancel);
+            panelFooter.Controls.Add(comboBoxUnit);
+            panelFooter.Controls.Add(discountTextBox);
+            panelFooter.Controls.Add(balanceTextBox);
+            panelFooter.Controls.Add(originalAmountTextBox);
+            panelFooter.Controls.Add(comboBoxEmployee);
+            panelFooter.Controls.Add(labelEmployee);
+            panelFooter.Controls.Add(comboBoxCustomer);
+            panelFooter.Controls.Add(comboBoxPaymentMethod);
+            panelFooter.Controls.Add(labelFooter);
+            panelFooter.Controls.Add(buttonSave);
+            panelFooter.Controls.Add(buttonCancel);
             panelFooter.Location = new System.Drawing.Point(-5, 432);
             panelFooter.Name = "deleted_21";
             panelFooter.Size = new System.Drawing.Size(529, 133);
@@ -555,7 +555,7 @@ namespace Quanlybanhang
             labelNote.Size = new System.Drawing.Size(33, 20);
             labelNote.TabIndex = 74;
             labelNote.Text = "Kho:";
-            toolTip.SetToolTip((System.Windows.Forms.Control)labelNote, "Shift + F8 cập nhật\n\nShift + F10 Ngày vừa nhập");
+            toolTip.SetToolTip(labelNote, "Shift + F8 cập nhật\n\nShift + F10 Ngày vừa nhập");
             // 
             // searchTextBox
             // 
@@ -579,7 +579,7 @@ namespace Quanlybanhang
             priceTextBox.Size = new System.Drawing.Size(119, 26);
             priceTextBox.TabIndex = 75;
             priceTextBox.TextAlign = System.Windows.Forms.HorizontalAlignment.Right;
-            toolTip.SetToolTip((System.Windows.Forms.Control)priceTextBox, "f3");
+            toolTip.SetToolTip(priceTextBox, "f3");
 
             priceTextBox.TextChanged += new System.EventHandler(OnQuantityEnter);
 
@@ -727,7 +727,7 @@ namespace Quanlybanhang
             // panelHeader
             // 
             panelHeader.BackColor = System.Drawing.SystemColors.Control;
-            panelHeader.Controls.Add((System.Windows.Forms.Control)splitContainer);
+            panelHeader.Controls.Add(splitContainer);
             panelHeader.Location = new System.Drawing.Point(5, 34);
             panelHeader.Name = "deleted_49";
             panelHeader.Size = new System.Drawing.Size(975, 572);
@@ -737,9 +737,9 @@ namespace Quanlybanhang
             // 
             panelTitle.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
             panelTitle.BackColor = System.Drawing.SystemColors.MenuHighlight;
-            panelTitle.Controls.Add((System.Windows.Forms.Control)buttonClose);
-            panelTitle.Controls.Add((System.Windows.Forms.Control)pictureBoxLogo);
-            panelTitle.Controls.Add((System.Windows.Forms.Control)labelTitle);
+            panelTitle.Controls.Add(buttonClose);
+            panelTitle.Controls.Add(pictureBoxLogo);
+            panelTitle.Controls.Add(labelTitle);
             panelTitle.Location = new System.Drawing.Point(1, 1);
             panelTitle.Name = "deleted_57";
             panelTitle.Size = new System.Drawing.Size(982, 35);
@@ -811,8 +811,8 @@ namespace Quanlybanhang
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.BackColor = System.Drawing.SystemColors.MenuHighlight;
             ClientSize = new System.Drawing.Size(984, 610);
-            this.Controls.Add((System.Windows.Forms.Control)panelTitle);
-            this.Controls.Add((System.Windows.Forms.Control)panelHeader);
+            this.Controls.Add(panelTitle);
+            this.Controls.Add(panelHeader);
             FormBorderStyle = System.Windows.Forms.FormBorderStyle.None;
             Icon = (System.Drawing.Icon)resources.GetObject("Favicon");
             KeyPreview = true;
