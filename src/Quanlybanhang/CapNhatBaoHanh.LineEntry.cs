@@ -168,7 +168,7 @@ namespace Quanlybanhang
         }
         private void AdjustDropDownWidth(ComboBox myCombo)
         {
-            ComboBox senderComboBox = (ComboBox)myCombo;
+            ComboBox senderComboBox = myCombo;
             int width = senderComboBox.DropDownWidth;
             Graphics g = senderComboBox.CreateGraphics();
             Font font = senderComboBox.Font;
@@ -177,7 +177,7 @@ namespace Quanlybanhang
                 ? SystemInformation.VerticalScrollBarWidth : 0;
 
             int newWidth;
-            foreach (string s in ((ComboBox)(myCombo)).Items)
+            foreach (string s in myCombo.Items)
             {
                 newWidth = (int)g.MeasureString(s, font).Width + vertScrollBarWidth;
                 if (width < newWidth)

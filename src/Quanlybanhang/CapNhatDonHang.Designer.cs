@@ -521,7 +521,7 @@ namespace Quanlybanhang
             // 
             buttonSave.Anchor = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right;
             buttonSave.Font = new System.Drawing.Font("Lilly_.Lilly", 12f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, (byte)0);
-            buttonSave.Image = (System.Drawing.Image)Resources.ImageResources.Save;
+            buttonSave.Image = Resources.ImageResources.Save;
             buttonSave.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
             buttonSave.Location = new System.Drawing.Point(369, 100);
             buttonSave.Name = "deleted_30";
@@ -535,7 +535,7 @@ namespace Quanlybanhang
             // 
             buttonCancel.Anchor = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right;
             buttonCancel.Font = new System.Drawing.Font("Lilly_.Lilly", 12f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, (byte)0);
-            buttonCancel.Image = (System.Drawing.Image)Resources.ImageResources.Delete;
+            buttonCancel.Image = Resources.ImageResources.Delete;
             buttonCancel.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
             buttonCancel.Location = new System.Drawing.Point(446, 100);
             buttonCancel.Name = "deleted_31";
@@ -648,7 +648,7 @@ namespace Quanlybanhang
             // menuItemDelete
             // 
             menuItemDelete.Font = new System.Drawing.Font("Lilly_.Lilly", 12f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, (byte)0);
-            menuItemDelete.Image = (System.Drawing.Image)Resources.ImageResources.Delete;
+            menuItemDelete.Image = Resources.ImageResources.Delete;
             menuItemDelete.Name = "deleted_40";
             menuItemDelete.Size = new System.Drawing.Size(103, 26);
             menuItemDelete.Text = "Xóa";
@@ -679,7 +679,7 @@ namespace Quanlybanhang
             // ActionButton
             // 
             ActionButton.Font = new System.Drawing.Font("Lilly_.Lilly", 12f, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, (byte)0);
-            ActionButton.Image = (System.Drawing.Image)Resources.ImageResources.add_icon;
+            ActionButton.Image = Resources.ImageResources.add_icon;
             ActionButton.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
             ActionButton.Location = new System.Drawing.Point(442, 124);
             ActionButton.Name = "deleted_43";
@@ -750,7 +750,7 @@ namespace Quanlybanhang
             // 
             buttonClose.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right;
             buttonClose.BackColor = System.Drawing.Color.Maroon;
-            buttonClose.BackgroundImage = (System.Drawing.Image)Resources.ImageResources.window_close;
+            buttonClose.BackgroundImage = Resources.ImageResources.window_close;
             buttonClose.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Center;
             buttonClose.Cursor = System.Windows.Forms.Cursors.Hand;
             buttonClose.FlatAppearance.BorderSize = 0;
@@ -765,7 +765,7 @@ namespace Quanlybanhang
             // 
             // pictureBoxLogo
             // 
-            pictureBoxLogo.BackgroundImage = (System.Drawing.Image)Resources.ImageResources.BanHangPro;
+            pictureBoxLogo.BackgroundImage = Resources.ImageResources.BanHangPro;
             pictureBoxLogo.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Stretch;
             pictureBoxLogo.Location = new System.Drawing.Point(7, 10);
             pictureBoxLogo.Name = "deleted_59";

@@ -268,7 +268,7 @@ namespace Quanlybanhang
         private void OnCheckboxChecked(object sender, System.EventArgs e)
         {
             itemsAllSelected = true;
-            selectAllItemsIcon.Image = (System.Drawing.Image)Resources.ImageResources.Checked_Checkbox_256;
+            selectAllItemsIcon.Image = Resources.ImageResources.Checked_Checkbox_256;
             BuildReport3();
         }
 
@@ -276,7 +276,7 @@ namespace Quanlybanhang
         private void PrintReport_Click(object sender, System.EventArgs e)
         {
             itemsAllSelected = true;
-            selectAllItemsIcon.Image = (System.Drawing.Image)Resources.ImageResources.Checked_Checkbox_256;
+            selectAllItemsIcon.Image = Resources.ImageResources.Checked_Checkbox_256;
             if (str_quanlybanhang == Resources.StringPool.ReadString(1377))
             {
                 BuildReport3();

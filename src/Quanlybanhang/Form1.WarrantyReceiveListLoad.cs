@@ -35,7 +35,7 @@ namespace Quanlybanhang
         {
             if (e.KeyCode == Keys.Return)
             {
-                checkIconLabel.Image = (Image)ImageResources.Checked_Checkbox_256;
+                checkIconLabel.Image = ImageResources.Checked_Checkbox_256;
                 dataAccess.OpenConnection();
                 RunReport();
                 dataAccess.CloseConnection();
@@ -45,7 +45,7 @@ namespace Quanlybanhang
         private void RunReport()
         {
             isSearching = true;
-            checkIconLabel.Image = (Image)ImageResources.Checked_Checkbox_256;
+            checkIconLabel.Image = ImageResources.Checked_Checkbox_256;
             orderNumber = 0;
             string keyWord = "";
             if (filterComboBox3.SelectedIndex == 0)

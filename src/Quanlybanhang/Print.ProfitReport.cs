@@ -128,7 +128,7 @@ namespace Quanlybanhang
                 this.reportParameters[24] = new ReportParameter(StringPool.ReadString(62035),
                   this.database.NumberToWords(this.totalAmountText));
             this.reportParameters[25] = new ReportParameter(StringPool.ReadString(62058), this.reportName);
-            this.reportViewer.LocalReport.SetParameters((IEnumerable<ReportParameter>)this.reportParameters);
+            this.reportViewer.LocalReport.SetParameters(this.reportParameters);
             this.reportViewer.ProcessingMode = ProcessingMode.Local;
             this.reportViewer.LocalReport.DataSources.Add(new ReportDataSource(StringPool.ReadString(62104), this.reportTable));
             this.reportViewer.RefreshReport();

@@ -325,7 +325,7 @@ namespace Quanlybanhang
             // button213
             // 
             this.button213.Font = new Font(StringPool.ReadString(14), 12F, FontStyle.Bold, GraphicsUnit.Point, ((byte)(0)));
-            this.button213.Image = ((Image)(ImageResources.add_icon));
+            this.button213.Image = ImageResources.add_icon;
             this.button213.ImageAlign = ContentAlignment.MiddleLeft;
             this.button213.Location = new Point(379, 101);
             this.button213.Name = StringPool.ReadString(17588);
@@ -379,7 +379,7 @@ namespace Quanlybanhang
             // 
             this.button212.Anchor = ((AnchorStyles)((AnchorStyles.Bottom | AnchorStyles.Right)));
             this.button212.Font = new Font(StringPool.ReadString(14), 12F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
-            this.button212.Image = ((Image)(ImageResources.Save));
+            this.button212.Image = ImageResources.Save;
             this.button212.ImageAlign = ContentAlignment.MiddleLeft;
             this.button212.Location = new Point(397, 40);
             this.button212.Name = StringPool.ReadString(17478);
@@ -393,7 +393,7 @@ namespace Quanlybanhang
             // 
             this.button211.Anchor = ((AnchorStyles)((AnchorStyles.Bottom | AnchorStyles.Right)));
             this.button211.Font = new Font(StringPool.ReadString(14), 12F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
-            this.button211.Image = ((Image)(ImageResources.Delete));
+            this.button211.Image = ImageResources.Delete;
             this.button211.ImageAlign = ContentAlignment.MiddleLeft;
             this.button211.Location = new Point(474, 40);
             this.button211.Name = StringPool.ReadString(17507);
@@ -566,7 +566,7 @@ namespace Quanlybanhang
             // traToolStripMenuItem
             // 
             this.traToolStripMenuItem.Font = new Font(StringPool.ReadString(7074), 12F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
-            this.traToolStripMenuItem.Image = ((Image)(ImageResources.Delete));
+            this.traToolStripMenuItem.Image = ImageResources.Delete;
             this.traToolStripMenuItem.Name = StringPool.ReadString(7091);
             this.traToolStripMenuItem.Size = new Size(103, 26);
             this.traToolStripMenuItem.Text = StringPool.ReadString(7128);
@@ -645,7 +645,7 @@ namespace Quanlybanhang
             // 
             this.button214.Anchor = ((AnchorStyles)((AnchorStyles.Top | AnchorStyles.Right)));
             this.button214.BackColor = Color.Maroon;
-            this.button214.BackgroundImage = ((Image)(ImageResources.window_close));
+            this.button214.BackgroundImage = ImageResources.window_close;
             this.button214.BackgroundImageLayout = ImageLayout.Center;
             this.button214.Cursor = Cursors.Hand;
             this.button214.FlatAppearance.BorderSize = 0;
@@ -660,7 +660,7 @@ namespace Quanlybanhang
             // 
             // pictureBox1
             // 
-            this.pictureBox1.BackgroundImage = ((Image)(ImageResources.BanHangPro));
+            this.pictureBox1.BackgroundImage = ImageResources.BanHangPro;
             this.pictureBox1.BackgroundImageLayout = ImageLayout.Stretch;
             this.pictureBox1.Location = new Point(7, 10);
             this.pictureBox1.Name = StringPool.ReadString(1203);
