@@ -88,7 +88,7 @@ namespace Quanlybanhang
                     No = Convert.ToInt64(resultTable.Rows[0][0].ToString());
                 }
                 catch { }
-                Subtotal = Convert.ToInt64(GoodsRevenue) - Convert.ToInt64(Sale) + Convert.ToInt64(Purchase) - Convert.ToInt64(No);
+                Subtotal = GoodsRevenue - Sale + Purchase - No;
 
                 Total_Revenue += Subtotal;
                 reportGrid.Rows.Add(Date, GoodsRevenue, -Sale, Purchase, -No, Subtotal);
@@ -192,7 +192,7 @@ namespace Quanlybanhang
                 }
                 catch { }
 
-                Subtotal = Convert.ToInt64(GoodsRevenue) - Convert.ToInt64(Sale) + Convert.ToInt64(Purchase) - Convert.ToInt64(No);
+                Subtotal = GoodsRevenue - Sale + Purchase - No;
 
                 Total_Revenue += Subtotal;
                 reportGrid.Rows.Add(Date, GoodsRevenue, -Sale, Purchase, -No, Subtotal);
@@ -297,7 +297,7 @@ namespace Quanlybanhang
                 }
                 catch { }
 
-                Subtotal = Convert.ToInt64(GoodsRevenue) - Convert.ToInt64(Sale) + Convert.ToInt64(Purchase) - Convert.ToInt64(No);
+                Subtotal = GoodsRevenue - Sale + Purchase - No;
 
                 Total_Revenue += Subtotal;
                 reportGrid.Rows.Add(Date, GoodsRevenue, -Sale, Purchase, -No, Subtotal);

@@ -285,7 +285,7 @@ namespace Quanlybanhang
             currentPage = 1;
             // tạo
             string pth = "";
-            string ctg = string.Format(("{0:yyyy}"), Convert.ToDateTime(System.DateTime.Now));
+            string ctg = string.Format(("{0:yyyy}"), System.DateTime.Now);
             try
             {
                 resultTable = dataAccess.QueryTable(("Select  MAX(STT) from BangHoaDon" + this.cashierName + "  where  strftime('%m',ThoiGian)=strftime('%m','" + string.Format("{0:yyyy-MM-dd}", System.DateTime.Now) + "' ) "));

@@ -683,7 +683,7 @@ namespace Resources
             double rounded = Math.Round(value, 0);
             string temp = System.Convert.ToString(rounded);
 
-            int ten = System.Convert.ToInt32(temp.Length / 3);
+            int ten = temp.Length / 3;
             int sohangdu = temp.Length - (ten * 3);
 
 
@@ -693,12 +693,12 @@ namespace Resources
             sign = "";
             if (sohangdu == 1)
             {
-                s2 = "00" + System.Convert.ToString(rounded.ToString().Trim().Substring(0, 1)).Trim();
+                s2 = "00" + rounded.ToString().Trim().Substring(0, 1).Trim();
 
             }
             if (sohangdu == 2)
             {
-                s2 = "0" + System.Convert.ToString(rounded.ToString().Trim().Substring(0, 2)).Trim();
+                s2 = "0" + rounded.ToString().Trim().Substring(0, 2).Trim();
             }
             if (sohangdu == 0)
             {
@@ -708,7 +708,7 @@ namespace Resources
 
             if (rounded.ToString().Length > 2)
             {
-                sodu = System.Convert.ToString(rounded.ToString().Trim().Substring(sohangdu, rounded.ToString().Length - sohangdu)).Trim();
+                sodu = rounded.ToString().Trim().Substring(sohangdu, rounded.ToString().Length - sohangdu).Trim();
 
             }
 
