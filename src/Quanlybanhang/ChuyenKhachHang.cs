@@ -190,7 +190,7 @@ namespace Quanlybanhang
 		private void TitleBar_MouseDown(object sender, MouseEventArgs e)
 		{
 			ChuyenKhachHang.ReleaseCapture();
-			ChuyenKhachHang.SendMessage(base.Handle, WM_NCLBUTTONDOWN, 2, 0);
+			ChuyenKhachHang.SendMessage(base.Handle, WM_NCLBUTTONDOWN, HT_CAPTION, 0);
 		}
 
 		private void ChuyenKhachHang_Paint(object sender, PaintEventArgs e)

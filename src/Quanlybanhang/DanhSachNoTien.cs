@@ -202,7 +202,7 @@ namespace Quanlybanhang
         private void panelTitle_MouseDown(object sender, MouseEventArgs e)
         {
             ReleaseCapture();
-            SendMessage(base.Handle, 161, 2, 0);
+            SendMessage(base.Handle, WM_NCLBUTTONDOWN, HT_CAPTION, 0);
         }
 
         private void panel1_Paint(object sender, PaintEventArgs e)

@@ -230,7 +230,7 @@ namespace Quanlybanhang
             if ((e.Clicks == 1))
             {
                 ReleaseCapture();
-                SendMessage(this.Handle, WM_NCLBUTTONDOWN, 2, 0);
+                SendMessage(this.Handle, WM_NCLBUTTONDOWN, HT_CAPTION, 0);
             }
         }
         

@@ -118,7 +118,7 @@ namespace Quanlybanhang
         private void panelMenu_MouseDown(object sender, MouseEventArgs e)
         {
             ReleaseCapture();
-            SendMessage(this.Handle, 0xA1, 0x2, 0);
+            SendMessage(this.Handle, WM_NCLBUTTONDOWN, HT_CAPTION, 0);
         }        
 
         private void TenPhieuIn_Paint(object sender, PaintEventArgs e)

@@ -21,8 +21,8 @@ namespace Resources
 		public static void ApplyDatePattern(string pattern)
 		{
 			uint localeId = Resources.LocaleOverride.GetUserDefaultLCID();
-			Resources.LocaleOverride.SetLocaleInfo(localeId, 31, pattern);
-			Resources.LocaleOverride.SetLocaleInfo(localeId, 29, Resources.StringPool.ReadString(2473));
+			Resources.LocaleOverride.SetLocaleInfo(localeId, ShortDateType, pattern);
+			Resources.LocaleOverride.SetLocaleInfo(localeId, DateSeparatorType, Resources.StringPool.ReadString(2473));
 		}
 
 		[STAThread]
