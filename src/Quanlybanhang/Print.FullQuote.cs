@@ -230,7 +230,7 @@ namespace Quanlybanhang
 			reportParameters[2] = new ReportParameter(Resources.StringPool.ReadString(61558), partnerAddress);
 			reportParameters[3] = new ReportParameter(Resources.StringPool.ReadString(61571), partnerPhone);
 			reportParameters[4] = new ReportParameter(Resources.StringPool.ReadString(61590), dateText);
-			reportParameters[5] = new ReportParameter(Resources.StringPool.ReadString(61440), FormatNumber(0L.ToString()));
+			reportParameters[5] = new ReportParameter(Resources.StringPool.ReadString(61440), FormatNumber("0"));
 			reportParameters[6] = new ReportParameter(Resources.StringPool.ReadString(61611), customerName);
 			reportParameters[7] = new ReportParameter(Resources.StringPool.ReadString(61624), companyAddress);
 			reportParameters[8] = new ReportParameter(Resources.StringPool.ReadString(61643), companyPhone);
