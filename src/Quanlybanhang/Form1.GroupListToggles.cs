@@ -157,11 +157,7 @@ namespace Quanlybanhang
 		{
 			if (e.KeyCode == Keys.Down)
 			{
-				if (this.cboProductName.Items.Count > 0 && this.cboProductName.Items[0].ToString() != Resources.StringPool.ReadString(72041))
-				{
-					this.cboProductName.Focus();
-					this.cboProductName.SelectedIndex = 0;
-				}
+				SelectFirstMatch(this.cboProductName, Resources.StringPool.ReadString(72041));
 				return;
 			}
 			if (e.KeyCode != Keys.Return)
@@ -274,11 +270,7 @@ namespace Quanlybanhang
 		{
 			if (e.KeyCode == Keys.Down)
 			{
-				if (this.cboProductCode.Items.Count > 0 && this.cboProductCode.Items[0].ToString() != Resources.StringPool.ReadString(72041))
-				{
-					this.cboProductCode.Focus();
-					this.cboProductCode.SelectedIndex = 0;
-				}
+				SelectFirstMatch(this.cboProductCode, Resources.StringPool.ReadString(72041));
 				return;
 			}
 			if (e.KeyCode != Keys.Return)

@@ -13,6 +13,16 @@ namespace Quanlybanhang
             return "'" + (text ?? "").Replace("'", "''") + "'";
         }
 
+        // Down in a look-up box picks the list's first entry, unless the list is empty or shows only its not-found text.
+        private static void SelectFirstMatch(ComboBox list, params string[] notFound)
+        {
+            if (list.Items.Count > 0 && Array.IndexOf(notFound, list.Items[0].ToString()) < 0)
+            {
+                list.Focus();
+                list.SelectedIndex = 0;
+            }
+        }
+
         // The text without its Vietnamese marks, by the program's own table (pool 4197 -> 4467): the search
         // columns (TenKhongDau, TuKhoa, TimKiem) that the windows written for the program fill.
         internal static string BoDau(string text)

@@ -53,10 +53,7 @@ namespace Quanlybanhang
 		private void HandleNameComboKeyDown(object sender, System.Windows.Forms.KeyEventArgs e)
 		{
 			if ((e.KeyCode == Keys.Down)) {
-				if (cboProductName.Items.Count > 0 && cboProductName.Items[0].ToString() != StringPool.ReadString(72041)) {
-					cboProductName.Focus();
-					cboProductName.SelectedIndex = 0;
-				}
+				SelectFirstMatch(cboProductName, StringPool.ReadString(72041));
 			} else if ((e.KeyCode == Keys.Return)) {
 				rowIndex = 0;
 				
@@ -147,10 +144,7 @@ namespace Quanlybanhang
 		private void HandleCodeComboKeyDown(object sender, System.Windows.Forms.KeyEventArgs e)
 		{
 			if ((e.KeyCode == Keys.Down)) {
-				if (cboProductCode.Items.Count > 0 && cboProductCode.Items[0].ToString() != StringPool.ReadString(72041)) {
-					cboProductCode.Focus();
-					cboProductCode.SelectedIndex = 0;
-				}
+				SelectFirstMatch(cboProductCode, StringPool.ReadString(72041));
 			} else if ((e.KeyCode == Keys.Return)) {
 				rowIndex = 0;
 				while ((rowIndex < CodeTable.Rows.Count)) {
@@ -239,10 +233,7 @@ namespace Quanlybanhang
 		private void HandleDetailComboKeyDown(object sender, System.Windows.Forms.KeyEventArgs e)
 		{
 			if ((e.KeyCode == Keys.Down)) {
-				if (cboCategory.Items.Count > 0 && cboCategory.Items[0].ToString() != StringPool.ReadString(72041)) {
-					cboCategory.Focus();
-					cboCategory.SelectedIndex = 0;
-				}
+				SelectFirstMatch(cboCategory, StringPool.ReadString(72041));
 			} else if ((e.KeyCode == Keys.Return)) {
 				try {
 					rowIndex = 0;

@@ -36,11 +36,7 @@ namespace Quanlybanhang
         {
             if (e.KeyCode == Keys.Down)
             {
-                if (customerCodeComboA.Items.Count > 0 && customerCodeComboA.Items[0].ToString() != "Không tìm thấy tên nhà cung cấp")
-                {
-                    customerCodeComboA.Focus();
-                    customerCodeComboA.SelectedIndex = 0;
-                }
+                SelectFirstMatch(customerCodeComboA, "Không tìm thấy tên nhà cung cấp");
             }
             else if (e.KeyCode == Keys.Enter)
             {
@@ -123,11 +119,7 @@ namespace Quanlybanhang
         {
             if (e.KeyCode == Keys.Down)
             {
-                if (paymentMethodCombo.Items.Count > 0 && paymentMethodCombo.Items[0].ToString() != "Không tìm thấy tên nhà cung cấp")
-                {
-                    paymentMethodCombo.Focus();
-                    paymentMethodCombo.SelectedIndex = 0;
-                }
+                SelectFirstMatch(paymentMethodCombo, "Không tìm thấy tên nhà cung cấp");
             }
             else if (e.KeyCode == Keys.Enter)
             {
@@ -301,11 +293,7 @@ namespace Quanlybanhang
         {
             if (e.KeyCode == Keys.Down)
             {
-                if (suggestionComboBox.Items.Count > 0 && suggestionComboBox.Items[0].ToString() != "Không tìm thấy tên nhà cung cấp" && suggestionComboBox.Items[0].ToString() != Resources.StringPool.ReadString(72041))
-                {
-                    suggestionComboBox.Focus();
-                    suggestionComboBox.SelectedIndex = 0;
-                }
+                SelectFirstMatch(suggestionComboBox, "Không tìm thấy tên nhà cung cấp", Resources.StringPool.ReadString(72041));
             }
             else if (e.KeyCode == Keys.Enter)
             {
@@ -426,11 +414,7 @@ namespace Quanlybanhang
         {
             if (e.KeyCode == Keys.Down)
             {
-                if (ComboBoxCode.Items.Count > 0 && ComboBoxCode.Items[0].ToString() != "Không tìm thấy tên nhà cung cấp")
-                {
-                    ComboBoxCode.Focus();
-                    ComboBoxCode.SelectedIndex = 0;
-                }
+                SelectFirstMatch(ComboBoxCode, "Không tìm thấy tên nhà cung cấp");
             }
             else if (e.KeyCode == Keys.Enter)
             {

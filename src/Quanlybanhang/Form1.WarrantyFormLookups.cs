@@ -54,11 +54,7 @@ namespace Quanlybanhang
         {
             if (e.KeyCode == Keys.Down)
             {
-                if (ComboBoxProductName.Items.Count > 0 && ComboBoxProductName.Items[0].ToString() != Resources.StringPool.ReadString(72041))
-                {
-                    ComboBoxProductName.Focus();
-                    ComboBoxProductName.SelectedIndex = 0;
-                }
+                SelectFirstMatch(ComboBoxProductName, Resources.StringPool.ReadString(72041));
                 return;
             }
             if (e.KeyCode == Keys.Return)
@@ -166,11 +162,7 @@ namespace Quanlybanhang
         {
             if (e.KeyCode == Keys.Down)
             {
-                if (ColorComboBox.Items.Count > 0 && ColorComboBox.Items[0].ToString() != Resources.StringPool.ReadString(72041))
-                {
-                    ColorComboBox.Focus();
-                    ColorComboBox.SelectedIndex = 0;
-                }
+                SelectFirstMatch(ColorComboBox, Resources.StringPool.ReadString(72041));
                 return;
             }
             if (e.KeyCode == Keys.Return)
@@ -281,11 +273,7 @@ namespace Quanlybanhang
         {
             if (e.KeyCode == Keys.Down)
             {
-                if (CategoryCombo.Items.Count > 0 && CategoryCombo.Items[0].ToString() != Resources.StringPool.ReadString(72041) && CategoryCombo.Items[0].ToString() != "Không tìm thấy tên nhà cung cấp")
-                {
-                    CategoryCombo.Focus();
-                    CategoryCombo.SelectedIndex = 0;
-                }
+                SelectFirstMatch(CategoryCombo, Resources.StringPool.ReadString(72041), "Không tìm thấy tên nhà cung cấp");
                 return;
             }
             if (e.KeyCode == Keys.Return)
@@ -335,11 +323,7 @@ namespace Quanlybanhang
         {
             if (e.KeyCode == Keys.Down)
             {
-                if (ComboBoxSearchCode.Items.Count > 0 && ComboBoxSearchCode.Items[0].ToString() != Resources.StringPool.ReadString(72041))
-                {
-                    ComboBoxSearchCode.Focus();
-                    ComboBoxSearchCode.SelectedIndex = 0;
-                }
+                SelectFirstMatch(ComboBoxSearchCode, Resources.StringPool.ReadString(72041));
                 return;
             }
             if (e.KeyCode == Keys.Return)

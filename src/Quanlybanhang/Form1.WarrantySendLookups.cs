@@ -11,11 +11,7 @@ namespace Quanlybanhang
         {
             if (e.KeyCode == Keys.Down)
             {
-                if (ComboBoxSupplier.Items.Count > 0 && ComboBoxSupplier.Items[0].ToString() != "Trống")
-                {
-                    ComboBoxSupplier.Focus();
-                    ComboBoxSupplier.SelectedIndex = 0;
-                }
+                SelectFirstMatch(ComboBoxSupplier, "Trống");
             }
             else if (e.KeyCode == Keys.Enter)
             {
@@ -131,11 +127,7 @@ namespace Quanlybanhang
         {
             if (e.KeyCode == Keys.Down)
             {
-                if (StatusComboBox.Items.Count > 0 && StatusComboBox.Items[0].ToString() != "Trống")
-                {
-                    StatusComboBox.Focus();
-                    StatusComboBox.SelectedIndex = 0;
-                }
+                SelectFirstMatch(StatusComboBox, "Trống");
             }
             else if (e.KeyCode == Keys.Enter)
             {
