@@ -36,9 +36,12 @@ namespace System.Data.OleDb
         {
             Inner = new SqliteCommand(commandText, connection.Inner);
             Connection = connection;
+            Parameters = new OleDbParameterCollection(Inner.Parameters);
         }
 
         public OleDbConnection Connection { get; }
+
+        public OleDbParameterCollection Parameters { get; }
 
         public int ExecuteNonQuery()
         {
@@ -61,6 +64,19 @@ namespace System.Data.OleDb
         }
 
         public void Dispose() => Inner.Dispose();
+    }
+
+    // OLE DB binds parameters by position, to the "?" placeholders in order; their names are not read.
+    public class OleDbParameterCollection
+    {
+        private readonly SqliteParameterCollection inner;
+
+        internal OleDbParameterCollection(SqliteParameterCollection inner)
+        {
+            this.inner = inner;
+        }
+
+        public void AddWithValue(string parameterName, object value) => inner.Add(new SqliteParameter { Value = value });
     }
 
     public class OleDbDataAdapter

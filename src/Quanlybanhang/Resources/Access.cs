@@ -107,12 +107,12 @@ namespace Resources
             catch { }
         }
 
-        protected DataTable FillTable(string sql)
+        protected DataTable FillTable(string sql, params object[] values)
         {
             Data_Table_Bien = new DataTable();
             try
             {
-                DataAdapter = new OleDbDataAdapter(sql, Connection);
+                DataAdapter = new OleDbDataAdapter(NewCommand(sql, values));
                 DataAdapter.Fill(Data_Table_Bien);
             }
             catch
@@ -122,7 +122,7 @@ namespace Resources
             return Data_Table_Bien;
         }
 
-        public DataTable ExecuteQuery(string sql)
+        public DataTable ExecuteQuery(string sql, params object[] values)
         {
 
             Data_Table = null;
@@ -131,7 +131,7 @@ namespace Resources
                 if (OpenConnection())
                 {
                   
-                    Data_Table = FillTable(sql);
+                    Data_Table = FillTable(sql, values);
                     CloseConnection();
                 }
             }
@@ -140,14 +140,14 @@ namespace Resources
         }
 
  
-        public bool ExecuteUpdateWithCount(string sql)
+        public bool ExecuteUpdateWithCount(string sql, params object[] values)
         {
 
             if (OpenConnection())
             {
                 try
                 {
-                    Command = new OleDbCommand(sql, Connection);
+                    Command = NewCommand(sql, values);
 
                     Command.ExecuteNonQuery();
                     if (ConnectionString.Contains(StringPool.ReadString(105447)) == false)
@@ -176,14 +176,14 @@ namespace Resources
         }
 
 
-        public bool ExecuteUpdateAndRepair(string sql)
+        public bool ExecuteUpdateAndRepair(string sql, params object[] values)
         {
 
             if (OpenConnection())
             {
                 try
                 {
-                    Command = new OleDbCommand(sql, Connection);
+                    Command = NewCommand(sql, values);
 
                     Command.ExecuteNonQuery();
                      
@@ -214,14 +214,14 @@ namespace Resources
         }
 
 
-        public DataTable QueryTable(string sql)
+        public DataTable QueryTable(string sql, params object[] values)
         {
 
             Data_Table = null;
             try
             {
      
-                Data_Table = FillTable(sql);
+                Data_Table = FillTable(sql, values);
               
             }
             catch { }
@@ -231,11 +231,11 @@ namespace Resources
         //Ham thuc hien cap nhat hoac xoa du lieu
 
 
-        public bool ExecuteUpdateRepairOnly(string sql)
+        public bool ExecuteUpdateRepairOnly(string sql, params object[] values)
         {
             try
             {
-                Command = new OleDbCommand(sql, Connection);
+                Command = NewCommand(sql, values);
                 Command.ExecuteNonQuery();
                 if (ConnectionString.Contains(StringPool.ReadString(105447)) == false)
                 {
@@ -256,11 +256,11 @@ namespace Resources
 
             return true;
         }
-        public bool ExecuteUpdateCounted(string sql)
+        public bool ExecuteUpdateCounted(string sql, params object[] values)
         {
             try
             {
-                Command = new OleDbCommand(sql, Connection);
+                Command = NewCommand(sql, values);
                 Command.ExecuteNonQuery();
                 if (ConnectionString.Contains(StringPool.ReadString(105447)) == false)
                 {
@@ -284,6 +284,17 @@ namespace Resources
         }
 
 
+
+        // The command of sql, with values for its "?" placeholders, in order
+        private OleDbCommand NewCommand(string sql, object[] values)
+        {
+            OleDbCommand command = new OleDbCommand(sql, Connection);
+            foreach (object value in values)
+            {
+                command.Parameters.AddWithValue("?", value);
+            }
+            return command;
+        }
 
         //Giao dịch: mở kết nối và bắt đầu, rồi ghi nhận hoặc hủy các lệnh đã chạy trên kết nối đó
         public bool BeginTran()
