@@ -528,6 +528,7 @@ namespace Quanlybanhang.Tests
                 Assert.Equal(new[] { "HD2", "20,000", "5,000", "15,000" }, owing);
                 Assert.Equal(new[] { "PT1", "HD2", "20,000", "5,000", "15,000" }, binh);
                 Assert.Contains("BÁO CÁO BÁN HÀNG", page);
+                Assert.Contains("Tổng số: 15,000", page);
                 Assert.Equal(2, page.Split('\n').Count(l => l.Contains("\tTrần Thị Bình\t")));
                 Assert.Contains("\tCòn nợ:\t15,000\t", page);
             }
