@@ -213,7 +213,7 @@ namespace Quanlybanhang
             }
             else if (searchFieldComboBox.SelectedIndex == 1)
             {
-                query = "and (lower(Ma_Hang_Bao_Hanh) like '%" + RemoveVietnameseDiacritics(searchTextBox.Text).ToLower().Replace("'", "''") + "%')";
+                query = "and (lower(S_Seri) like '%" + RemoveVietnameseDiacritics(searchTextBox.Text).ToLower().Replace("'", "''") + "%')";
             }
             else if (searchFieldComboBox.SelectedIndex == 2)
             {

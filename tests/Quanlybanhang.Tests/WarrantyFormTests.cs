@@ -105,6 +105,10 @@ namespace Quanlybanhang.Tests
                 Assert.Equal("Nguyễn Văn An", tickets.Rows[0].Cells[5].Value);
                 Assert.Equal("Chuột không dây", tickets.Rows[1].Cells[6].Value);
                 Assert.Equal("SN-0042", tickets.Rows[1].Cells[7].Value);
+                TestData.Find<ComboBox>(main, "searchFieldComboBox").SelectedIndex = 1;
+                TestData.Find<TextBox>(main, "searchTextBox").Text = "sn-0042";
+                TestData.Key(TestData.Find<TextBox>(main, "searchTextBox"), Keys.Return);
+                Assert.Equal(new[] { code, "" }, Column(tickets, 4));
 
                 string slip = null;
                 TestData.Answer<Print_PhieuBaoHanh>(window =>
