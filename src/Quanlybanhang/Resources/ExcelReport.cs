@@ -87,7 +87,7 @@ namespace Resources
             }
             range.Font.Bold = bold;
             range.ColumnWidth = columnWidth;
-            if (fontColor.Equals(""))
+            if (fontColor.Equals("White"))
             {
                 range.Font.Color = Color.White.ToArgb();
                 return;
