@@ -168,6 +168,10 @@ namespace Quanlybanhang
                         }
                         catch
                         {
+                            if (Convert.ToString(ImportOrdersGrid.Rows[rowIndex].Cells[13].Value) == StringPool.ReadString(2031))
+                            {
+                                ShowMessageDialog(StringPool.ReadString(2949), "", "", "", "", "", StringPool.ReadString(2203), 400, 147, false);
+                            }
                         }
                         rowIndex++;
                     }

@@ -413,6 +413,37 @@ namespace Quanlybanhang.Tests
         }
 
         [Fact]
+        public void ACheckedSlipDeletedElsewhereSinceTheListWasShownIsReportedAsAnError()
+        {
+            TestData.NewDataFile();
+            string today = DateTime.Now.ToString("yyyy-MM-dd");
+            Assert.True(Data.ExecuteUpdateWithCount("INSERT INTO BangHoaDon_NhapHang VALUES('PC1',4000,'" + today + "','admin',1,4000,1,'" + today + " 00:00:01','NH1','','','3','','')"));
+            Form1 main = OpenGoodsIn();
+            try
+            {
+                ShowList(main);
+                Assert.True(Data.ExecuteUpdateWithCount("DELETE FROM BangHoaDon_NhapHang"));
+                string[] messages = new string[2];
+                TestData.Answer<ThongBao>(dialog =>
+                {
+                    TestData.Answer<ThongBao>(error =>
+                    {
+                        messages[0] = error.Controls["lblNoiDung"].Text;
+                        Reply(messages, 1, true);
+                        TestData.Find<Button>(error, "btnDongY").PerformClick();
+                    });
+                    TestData.Find<Button>(dialog, "btnDongY").PerformClick();
+                });
+                TestData.Find<Button>(main, "btnImportReportDelete").PerformClick();
+                Assert.Equal(new[] { "Có lỗi xảy ra, xin vui lòng thử lại!", "Không có dữ liệu!" }, messages);
+            }
+            finally
+            {
+                main.Close();
+            }
+        }
+
+        [Fact]
         public void GoodsReturnedToTheSupplierLowerTheStockAndTheDebt()
         {
             TestData.NewDataFile();
