@@ -123,6 +123,11 @@ namespace Quanlybanhang
             string maNV = (Form1.static_str_user ?? "").Replace("'", "''");
             string tenNV = Form1.static_str_ten_user ?? "";
             long conLai = soTien;
+            if (!dataAccess.BeginTran())
+            {
+                ShowMessage("Lỗi ghi dữ liệu!", 250);
+                return;
+            }
             foreach (DataRow row in hoaDon.Rows)
             {
                 if (conLai <= 0)
@@ -135,8 +140,9 @@ namespace Quanlybanhang
                 string maPhieu = bayGio.ToString("ddMMyyyy") + (bool_nhaCungCap ? "PC" : "PT") + stt;
                 string phieu = "INSERT INTO " + Bang + " VALUES('" + maPhieu + "'," + tra + ",'" + ngay + "','" + maNV + "'," + stt + "," + tra
                     + "," + MaSql + ",'" + thoiGian + "','" + maHoaDon.Replace("'", "''") + "','','','3','','')";
-                if (!dataAccess.ExecuteUpdateWithCount(phieu))
+                if (!dataAccess.ExecuteUpdateCounted(phieu))
                 {
+                    dataAccess.RoleBackTran();
                     ShowMessage("Lỗi ghi dữ liệu!", 250);
                     return;
                 }
@@ -144,12 +150,18 @@ namespace Quanlybanhang
                 string loai = row[11].ToString() == "0" || row[11].ToString() == "1" ? "2" : row[11].ToString();
                 string capNhat = "UPDATE " + Bang + " SET DaTra = " + (Convert.ToInt64(row[5]) + tra) + ", ThanhToan = '" + (lichSu + row[9]).Replace("'", "''")
                     + "', Loai = '" + loai + "' WHERE Ma = '" + maHoaDon.Replace("'", "''") + "'";
-                if (!dataAccess.ExecuteUpdateWithCount(capNhat))
+                if (!dataAccess.ExecuteUpdateCounted(capNhat))
                 {
+                    dataAccess.RoleBackTran();
                     ShowMessage("Lỗi ghi dữ liệu!", 250);
                     return;
                 }
                 conLai -= tra;
+            }
+            if (!dataAccess.CommitTran())
+            {
+                ShowMessage("Lỗi ghi dữ liệu!", 250);
+                return;
             }
             DialogResult = DialogResult.OK;
             Close();
@@ -160,10 +172,10 @@ namespace Quanlybanhang
             Close();
         }
 
-        // The next running number of the day's documents (GenerateBillCode's MAX(STT) + 1).
+        // The next running number of the day's documents (GenerateBillCode's MAX(STT) + 1), read in the open transaction.
         private long SoThuTu(string ngay)
         {
-            DataTable stt = dataAccess.ExecuteQuery("SELECT IFNULL(MAX(STT), 0) FROM " + Bang + " WHERE Ngay = '" + ngay + "'");
+            DataTable stt = dataAccess.QueryTable("SELECT IFNULL(MAX(STT), 0) FROM " + Bang + " WHERE Ngay = '" + ngay + "'");
             if (stt != null && stt.Rows.Count > 0)
             {
                 return Convert.ToInt64(stt.Rows[0][0]) + 1;

@@ -220,8 +220,8 @@ namespace Quanlybanhang.Tests
                 TestData.Click(TestData.Find<Label>(main, "labelImportListActive"));
                 DataGridView suppliers = TestData.Find<DataGridView>(main, "ThirdCheckGrid");
                 suppliers.CurrentCell = suppliers.Rows[0].Cells[1];
-                string shownName = null, shownDebt = null, typed = null;
-                string[] refusals = new string[2];
+                string shownName = null, shownDebt = null, typed = null, afterFailure = null;
+                string[] refusals = new string[3];
                 TestData.Answer<NhapSoTienTra>(form =>
                 {
                     shownName = TestData.Find<TextBox>(form, "txtTen").Text;
@@ -243,13 +243,24 @@ namespace Quanlybanhang.Tests
                     save.PerformClick();
                     amount.Text = "400000";
                     typed = amount.Text;
+                    // A write that fails at the second invoice leaves nothing of the payment.
+                    Assert.True(Data().ExecuteUpdateWithCount("CREATE TRIGGER Loi BEFORE UPDATE OF DaTra ON BangHoaDon_NhapHang WHEN OLD.Ma = '02032024NH1' BEGIN SELECT RAISE(ABORT, 'Loi'); END"));
+                    TestData.Answer<ThongBao>(dialog =>
+                    {
+                        refusals[2] = dialog.Controls["lblNoiDung"].Text;
+                        TestData.Find<Button>(dialog, "btnDongY").PerformClick();
+                    });
+                    save.PerformClick();
+                    afterFailure = Data().ExecuteQuery("SELECT COUNT(*) || ' ' || SUM(DaTra) FROM BangHoaDon_NhapHang").Rows[0][0].ToString();
+                    Assert.True(Data().ExecuteUpdateWithCount("DROP TRIGGER Loi"));
                     save.PerformClick();
                 });
                 MenuItem(main, "mnuSupplierPay").PerformClick();
 
                 Assert.Equal("Công ty Minh Phát", shownName);
                 Assert.Equal("800,000", shownDebt);
-                Assert.Equal(new[] { "Chưa nhập số tiền!", "Số tiền trả lớn hơn số tiền còn nợ (800,000)!" }, refusals);
+                Assert.Equal(new[] { "Chưa nhập số tiền!", "Số tiền trả lớn hơn số tiền còn nợ (800,000)!", "Lỗi ghi dữ liệu!" }, refusals);
+                Assert.Equal("2 0", afterFailure);
                 Assert.Equal("400,000", typed);
                 Assert.Equal(400000L, Data().ExecuteQuery("SELECT SUM(TongTien) - SUM(DaTra) FROM BangHoaDon_NhapHang WHERE MaKH = 1").Rows[0][0]);
 
