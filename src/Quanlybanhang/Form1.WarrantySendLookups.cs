@@ -401,18 +401,16 @@ namespace Quanlybanhang
 
             logEntry = logPrefix + static_str_user + string.Format(StringPool.ReadString(5569), DateTime.Now);
 
-            string valueSeparator = StringPool.ReadString(2858);
-            string logQuery = StringPool.ReadString(68198)
-                + logEntry + valueSeparator
-                + static_str_user + valueSeparator
-                + orderCode + valueSeparator
-                + resultTable.Rows[0][2].ToString() + valueSeparator
-                + string.Format(StringPool.ReadString(2865), DateTime.Now) + valueSeparator
-                + rowData + valueSeparator
-                + rowData + valueSeparator
-                + RemoveVietnameseDiacritics(resultTable.Rows[0][2].ToString()).ToLower()
-                + StringPool.ReadString(68277);
-            dataAccess.ExecuteUpdateRepairOnly(logQuery);
+            string logQuery = "INSERT INTO NhatKyKhachHang VALUES (?,?,?,?,?,?,?,?,'2')";
+            dataAccess.ExecuteUpdateRepairOnly(logQuery,
+                logEntry,
+                static_str_user,
+                orderCode,
+                resultTable.Rows[0][2].ToString(),
+                string.Format(StringPool.ReadString(2865), DateTime.Now),
+                rowData,
+                rowData,
+                RemoveVietnameseDiacritics(resultTable.Rows[0][2].ToString()).ToLower());
 
             sqlQuery = StringPool.ReadString(68290) + orderCode;
             if (!dataAccess.ExecuteUpdateRepairOnly(sqlQuery))

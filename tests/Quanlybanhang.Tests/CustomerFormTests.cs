@@ -299,17 +299,17 @@ namespace Quanlybanhang.Tests
         public void ACustomerDeletedFromTheSalesScreensListLeavesAHistoryRow()
         {
             TestData.NewDataFile();
-            Assert.True(new Resources.OleDbDataAccessBase().ExecuteUpdateWithCount("INSERT INTO KhachHang (Ten, DienThoai, TenKhongDau) VALUES ('Nguyễn Văn An', '0901234567', 'nguyen van an'), ('Trần Thị Bình', '0912345678', 'tran thi binh')"));
+            Assert.True(new Resources.OleDbDataAccessBase().ExecuteUpdateWithCount("INSERT INTO KhachHang (Ten, DienThoai, TenKhongDau) VALUES ('Nhà sách O''Hara', '0901234567', 'nha sach o''hara'), ('Trần Thị Bình', '0912345678', 'tran thi binh')"));
             Form1 main = MainWindowTests.LogInAndOpen("admin", "admin");
             try
             {
                 DataGridView list = TestData.Find<DataGridView>(main, "OrderGrid");
-                list.CurrentCell = list.Rows[RowOf(list, 0, "Nguyễn Văn An")].Cells[0];
+                list.CurrentCell = list.Rows[RowOf(list, 0, "Nhà sách O'Hara")].Cells[0];
                 string[] messages = Messages(() => TestData.Find<ContextMenuStrip>(main, "salesCustomerMenu").Items["salesCustomerDeleteItem"].PerformClick());
 
-                Assert.Equal(string.Join(Environment.NewLine, "Bạn có chắc chắn muốn xóa những mục đã chọn?", "Mã đối tác: 00001", "Tên đối tác:Nguyễn Văn An", "Lưu ý :", "Dữ liệu sẽ không thể khôi phục!"), messages.Single());
+                Assert.Equal(string.Join(Environment.NewLine, "Bạn có chắc chắn muốn xóa những mục đã chọn?", "Mã đối tác: 00001", "Tên đối tác:Nhà sách O'Hara", "Lưu ý :", "Dữ liệu sẽ không thể khôi phục!"), messages.Single());
                 Assert.Equal(new object[] { "Trần Thị Bình" }, Query("SELECT Ten FROM KhachHang").Rows.Cast<DataRow>().Select(r => r[0]).ToArray());
-                Assert.Equal(new object[] { "admin", "00001", "Nguyễn Văn An", "2" }, Query("SELECT NV, MaKhach, TenKhach, ThaoTac FROM NhatKyKhachHang").Rows[0].ItemArray);
+                Assert.Equal(new object[] { "admin", "00001", "Nhà sách O'Hara", "nha sach o'hara", "2" }, Query("SELECT NV, MaKhach, TenKhach, TenKD, ThaoTac FROM NhatKyKhachHang").Rows[0].ItemArray);
                 Assert.Equal(new[] { "Trần Thị Bình" }, Column(list, 0));
             }
             finally
