@@ -96,7 +96,7 @@ namespace Quanlybanhang
                             }
                             try
                             {
-                                itemName = itemName + Resources.StringPool.ReadString(82301) + EscapeSql(ReturnGrid.Rows[i].Cells[0].Value.ToString()) + Resources.StringPool.ReadString(1856) + resultTable.Rows[0][1].ToString() + Resources.StringPool.ReadString(1856) + ReturnGrid.Rows[i].Cells[3].Value.ToString() + Resources.StringPool.ReadString(93900) + resultTable.Rows[0][2].ToString() + Resources.StringPool.ReadString(1856);
+                                itemName = itemName + Resources.StringPool.ReadString(82301) + ReturnGrid.Rows[i].Cells[0].Value.ToString() + Resources.StringPool.ReadString(1856) + resultTable.Rows[0][1].ToString() + Resources.StringPool.ReadString(1856) + ReturnGrid.Rows[i].Cells[3].Value.ToString() + Resources.StringPool.ReadString(93900) + resultTable.Rows[0][2].ToString() + Resources.StringPool.ReadString(1856);
                             }
                             catch { }
                         }
@@ -104,8 +104,8 @@ namespace Quanlybanhang
                         warrantyCode = GenerateOrderCode(false);
                         currentDate = DateTime.Now.ToString("yyyy-MM-dd");
                         dateText = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
-                        sqlQuery = Resources.StringPool.ReadString(82405) + warrantyCode + Resources.StringPool.ReadString(5551) + currentDate + Resources.StringPool.ReadString(2858) + static_str_user + Resources.StringPool.ReadString(2848) + orderNumber + Resources.StringPool.ReadString(82574) + ColorTextBox.Text + Resources.StringPool.ReadString(2853) + dateText + Resources.StringPool.ReadString(2858) + itemName + Resources.StringPool.ReadString(74503) + SearchTextBox.Text + Resources.StringPool.ReadString(93935) + SearchTextBox.Text + Resources.StringPool.ReadString(1964) + RemoveVietnameseDiacritics(SearchTextBox.Text) + Resources.StringPool.ReadString(82483);
-                        if (dataAccess.ExecuteUpdateWithCount(sqlQuery) == false)
+                        sqlQuery = "INSERT INTO BangHoaDon VALUES(?,0,?,?,?,0,?,?,?,'',?,'6',?,'')";
+                        if (dataAccess.ExecuteUpdateWithCount(sqlQuery, warrantyCode, currentDate, static_str_user, orderNumber, ColorTextBox.Text, dateText, itemName, SearchTextBox.Text, SearchTextBox.Text + " " + RemoveVietnameseDiacritics(SearchTextBox.Text)) == false)
                         {
                             dataAccess.CloseConnection();
                             ShowMessageDialog(Resources.StringPool.ReadString(2949), "", "", "", "", "", Resources.StringPool.ReadString(2203), 400, 147, false);

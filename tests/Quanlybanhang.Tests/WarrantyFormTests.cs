@@ -913,7 +913,7 @@ namespace Quanlybanhang.Tests
         public void AReplacementTickedFromTheStartOpensItsWindowAndOnceTheUserTurnsItOffIsSavedWithoutIt()
         {
             TestData.NewDataFile();
-            Assert.True(Data.ExecuteUpdateWithCount("INSERT INTO HangHoa (Ma, DonViTinh, SoLuong, SoLuongGiu) VALUES ('Máy in Canon', 'Cái', 5, 3)"));
+            Assert.True(Data.ExecuteUpdateWithCount("INSERT INTO HangHoa (Ma, DonViTinh, SoLuong, SoLuongGiu, BaoHanh) VALUES ('Máy in Canon', 'Cái', 5, 3, '12 tháng ''chính hãng''')"));
             Assert.True(Data.ExecuteUpdateWithCount("INSERT INTO KhachHang (Ten, DienThoai) VALUES ('Nguyễn Văn An', '0901234567')"));
             Form1 main = OpenTicketScreen();
             try
@@ -934,6 +934,7 @@ namespace Quanlybanhang.Tests
 
                 Assert.Equal(new[] { "Đã lưu hóa đơn! Bạn có muốn in hóa đơn không?" }, messages);
                 Assert.Equal(1L, Convert.ToInt64(Row("SELECT STT FROM BangHoaDon WHERE Loai = '6'")[0]));
+                Assert.Equal("0---->Máy in Canon---->Cái---->1---->0---->0---->12 tháng 'chính hãng'", Row("SELECT HangHoa FROM BangHoaDon WHERE Loai = '6'")[0]);
                 Assert.Equal("3", Row("SELECT Loai FROM BaoHanh")[0]);
             }
             finally
