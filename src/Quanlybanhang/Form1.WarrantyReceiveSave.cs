@@ -143,8 +143,8 @@ namespace Quanlybanhang
                 {
                     try
                     {
-                        itemName = itemName + EscapeSql(ReturnGrid.Rows[rowIndex].Cells[0].Value.ToString()) + Resources.StringPool.ReadString(1856) + ReturnGrid.Rows[rowIndex].Cells[1].Value.ToString() + Resources.StringPool.ReadString(1856) + ReturnGrid.Rows[rowIndex].Cells[2].Value.ToString() + Resources.StringPool.ReadString(1856) + ReturnGrid.Rows[rowIndex].Cells[3].Value.ToString() + Resources.StringPool.ReadString(1856) + ReturnGrid.Rows[rowIndex].Cells[4].Value.ToString() + Resources.StringPool.ReadString(1856) + ReturnGrid.Rows[rowIndex].Cells[5].Value.ToString() + Resources.StringPool.ReadString(1856) + ReturnGrid.Rows[rowIndex].Cells[6].Value.ToString() + Resources.StringPool.ReadString(1856) + ReturnGrid.Rows[rowIndex].Cells[7].Value.ToString() + Resources.StringPool.ReadString(1856) + Resources.StringPool.ReadString(73104) + Resources.StringPool.ReadString(1856) + "2" + Resources.StringPool.ReadString(1856) + "3" + Resources.StringPool.ReadString(1856) + "4" + Resources.StringPool.ReadString(1856);
-                        itemNames = itemNames + Resources.StringPool.ReadString(1964) + EscapeSql(ReturnGrid.Rows[rowIndex].Cells[0].Value.ToString()) + Resources.StringPool.ReadString(1964) + ReturnGrid.Rows[rowIndex].Cells[1].Value.ToString() + Resources.StringPool.ReadString(1964) + ReturnGrid.Rows[rowIndex].Cells[2].Value.ToString() + Resources.StringPool.ReadString(1964) + ReturnGrid.Rows[rowIndex].Cells[6].Value.ToString();
+                        itemName = itemName + ReturnGrid.Rows[rowIndex].Cells[0].Value.ToString() + Resources.StringPool.ReadString(1856) + ReturnGrid.Rows[rowIndex].Cells[1].Value.ToString() + Resources.StringPool.ReadString(1856) + ReturnGrid.Rows[rowIndex].Cells[2].Value.ToString() + Resources.StringPool.ReadString(1856) + ReturnGrid.Rows[rowIndex].Cells[3].Value.ToString() + Resources.StringPool.ReadString(1856) + ReturnGrid.Rows[rowIndex].Cells[4].Value.ToString() + Resources.StringPool.ReadString(1856) + ReturnGrid.Rows[rowIndex].Cells[5].Value.ToString() + Resources.StringPool.ReadString(1856) + ReturnGrid.Rows[rowIndex].Cells[6].Value.ToString() + Resources.StringPool.ReadString(1856) + ReturnGrid.Rows[rowIndex].Cells[7].Value.ToString() + Resources.StringPool.ReadString(1856) + Resources.StringPool.ReadString(73104) + Resources.StringPool.ReadString(1856) + "2" + Resources.StringPool.ReadString(1856) + "3" + Resources.StringPool.ReadString(1856) + "4" + Resources.StringPool.ReadString(1856);
+                        itemNames = itemNames + Resources.StringPool.ReadString(1964) + ReturnGrid.Rows[rowIndex].Cells[0].Value.ToString() + Resources.StringPool.ReadString(1964) + ReturnGrid.Rows[rowIndex].Cells[1].Value.ToString() + Resources.StringPool.ReadString(1964) + ReturnGrid.Rows[rowIndex].Cells[2].Value.ToString() + Resources.StringPool.ReadString(1964) + ReturnGrid.Rows[rowIndex].Cells[6].Value.ToString();
                     }
                     catch { }
                 }
@@ -167,13 +167,13 @@ namespace Quanlybanhang
 
                     if (comboBox12.SelectedIndex == 0)
                     {
-                        sqlQuery = Resources.StringPool.ReadString(94102) + warrantyCode + Resources.StringPool.ReadString(5551) + currentDate + Resources.StringPool.ReadString(2858) + static_str_user + Resources.StringPool.ReadString(2848) + loginLevel + Resources.StringPool.ReadString(82574) + ColorTextBox.Text + Resources.StringPool.ReadString(2853) + dateText + Resources.StringPool.ReadString(2858) + itemName + Resources.StringPool.ReadString(74503) + SearchTextBox.Text + Resources.StringPool.ReadString(82596) + SearchTextBox.Text + Resources.StringPool.ReadString(1964) + RemoveVietnameseDiacritics(SearchTextBox.Text) + Resources.StringPool.ReadString(2858) + warrantyCheckBox.Checked + Resources.StringPool.ReadString(2858) + dt_NgayBaoHanh.Value.ToString("yyyy-MM-dd HH:mm:ss") + Resources.StringPool.ReadString(2858) + itemNames + Resources.StringPool.ReadString(2858) + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + Resources.StringPool.ReadString(5471);
+                        sqlQuery = "INSERT INTO BaoHanh VALUES(?,0,?,?,?,0,?,?,?,'',?,'2',?,?,?,?,?)";
                     }
                     else
                     {
-                        sqlQuery = Resources.StringPool.ReadString(94102) + warrantyCode + Resources.StringPool.ReadString(5551) + currentDate + Resources.StringPool.ReadString(2858) + static_str_user + Resources.StringPool.ReadString(2848) + loginLevel + Resources.StringPool.ReadString(82574) + ColorTextBox.Text + Resources.StringPool.ReadString(2853) + dateText + Resources.StringPool.ReadString(2858) + itemName + Resources.StringPool.ReadString(74503) + SearchTextBox.Text + Resources.StringPool.ReadString(94165) + SearchTextBox.Text + Resources.StringPool.ReadString(1964) + RemoveVietnameseDiacritics(SearchTextBox.Text) + Resources.StringPool.ReadString(2858) + warrantyCheckBox.Checked + Resources.StringPool.ReadString(2858) + dt_NgayBaoHanh.Value.ToString("yyyy-MM-dd HH:mm:ss") + Resources.StringPool.ReadString(2858) + itemNames + Resources.StringPool.ReadString(2858) + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + Resources.StringPool.ReadString(5471);
+                        sqlQuery = "INSERT INTO BaoHanh VALUES(?,0,?,?,?,0,?,?,?,'',?,'7',?,?,?,?,?)";
                     }
-                    if (dataAccess.ExecuteUpdateRepairOnly(sqlQuery) == false)
+                    if (dataAccess.ExecuteUpdateRepairOnly(sqlQuery, warrantyCode, currentDate, static_str_user, loginLevel, ColorTextBox.Text, dateText, itemName, SearchTextBox.Text, SearchTextBox.Text + " " + RemoveVietnameseDiacritics(SearchTextBox.Text), warrantyCheckBox.Checked.ToString(), dt_NgayBaoHanh.Value.ToString("yyyy-MM-dd HH:mm:ss"), itemNames, DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss")) == false)
                     {
                         dataAccess.CloseConnection();
                         ShowMessageDialog(Resources.StringPool.ReadString(2949), "", "", "", "", "", Resources.StringPool.ReadString(2203), 400, 147, false);
@@ -184,14 +184,14 @@ namespace Quanlybanhang
                 {
                     if (IsActiveCheckBox.Checked == true || rowCheckBox.Checked == true)
                     {
-                        sqlQuery = Resources.StringPool.ReadString(94102) + warrantyCode + Resources.StringPool.ReadString(2848) + LocationTextBox.Text.Replace(Resources.StringPool.ReadString(1765), "") + Resources.StringPool.ReadString(2853) + currentDate + Resources.StringPool.ReadString(2858) + static_str_user + Resources.StringPool.ReadString(2848) + loginLevel + Resources.StringPool.ReadString(1765) + LocationTextBox.Text.Replace(Resources.StringPool.ReadString(1765), "") + Resources.StringPool.ReadString(1765) + ColorTextBox.Text + Resources.StringPool.ReadString(2853) + dateText + Resources.StringPool.ReadString(2858) + itemName + Resources.StringPool.ReadString(74503) + SearchTextBox.Text + Resources.StringPool.ReadString(94180) + SearchTextBox.Text + Resources.StringPool.ReadString(1964) + RemoveVietnameseDiacritics(SearchTextBox.Text) + Resources.StringPool.ReadString(2858) + warrantyCheckBox.Checked + Resources.StringPool.ReadString(2858) + dt_NgayBaoHanh.Value.ToString("yyyy-MM-dd HH:mm:ss") + Resources.StringPool.ReadString(2858) + itemNames + Resources.StringPool.ReadString(2858) + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + Resources.StringPool.ReadString(5471);
+                        sqlQuery = "INSERT INTO BaoHanh VALUES(?,?,?,?,?,?,?,?,?,'',?,'3',?,?,?,?,?)";
                     }
                     else
                     {
-                        sqlQuery = Resources.StringPool.ReadString(94102) + warrantyCode + Resources.StringPool.ReadString(2848) + LocationTextBox.Text.Replace(Resources.StringPool.ReadString(1765), "") + Resources.StringPool.ReadString(2853) + currentDate + Resources.StringPool.ReadString(2858) + static_str_user + Resources.StringPool.ReadString(2848) + loginLevel + Resources.StringPool.ReadString(1765) + LocationTextBox.Text.Replace(Resources.StringPool.ReadString(1765), "") + Resources.StringPool.ReadString(1765) + ColorTextBox.Text + Resources.StringPool.ReadString(2853) + dateText + Resources.StringPool.ReadString(2858) + itemName + Resources.StringPool.ReadString(74503) + SearchTextBox.Text + Resources.StringPool.ReadString(82468) + SearchTextBox.Text + Resources.StringPool.ReadString(1964) + RemoveVietnameseDiacritics(SearchTextBox.Text) + Resources.StringPool.ReadString(2858) + warrantyCheckBox.Checked + Resources.StringPool.ReadString(2858) + dt_NgayBaoHanh.Value.ToString("yyyy-MM-dd HH:mm:ss") + Resources.StringPool.ReadString(2858) + itemNames + Resources.StringPool.ReadString(2858) + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + Resources.StringPool.ReadString(5471);
+                        sqlQuery = "INSERT INTO BaoHanh VALUES(?,?,?,?,?,?,?,?,?,'',?,'0',?,?,?,?,?)";
                     }
                     statusText = Resources.StringPool.ReadString(82314);
-                    if (!dataAccess.ExecuteUpdateWithCount(sqlQuery))
+                    if (!dataAccess.ExecuteUpdateWithCount(sqlQuery, warrantyCode, LocationTextBox.Text.Replace(Resources.StringPool.ReadString(1765), ""), currentDate, static_str_user, loginLevel, LocationTextBox.Text.Replace(Resources.StringPool.ReadString(1765), ""), ColorTextBox.Text, dateText, itemName, SearchTextBox.Text, SearchTextBox.Text + " " + RemoveVietnameseDiacritics(SearchTextBox.Text), warrantyCheckBox.Checked.ToString(), dt_NgayBaoHanh.Value.ToString("yyyy-MM-dd HH:mm:ss"), itemNames, DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss")))
                     {
                         dataAccess.CloseConnection();
                         ShowMessageDialog(Resources.StringPool.ReadString(2949), "", "", "", "", "", Resources.StringPool.ReadString(2203), 400, 147, false);
@@ -200,22 +200,22 @@ namespace Quanlybanhang
 
                     if (LocationTextBox.Text != Resources.StringPool.ReadString(1377))
                     {
-                        sqlQuery = Resources.StringPool.ReadString(82405) + warrantyCode + Resources.StringPool.ReadString(2848) + LocationTextBox.Text.Replace(Resources.StringPool.ReadString(1765), "") + Resources.StringPool.ReadString(2853) + currentDate + Resources.StringPool.ReadString(2858) + static_str_user + Resources.StringPool.ReadString(2848) + loginLevel + Resources.StringPool.ReadString(1765) + LocationTextBox.Text.Replace(Resources.StringPool.ReadString(1765), "") + Resources.StringPool.ReadString(2853) + ColorTextBox.Text + Resources.StringPool.ReadString(2858) + dateText + Resources.StringPool.ReadString(94195) + SearchTextBox.Text + Resources.StringPool.ReadString(94256) + SearchTextBox.Text + Resources.StringPool.ReadString(1964) + RemoveVietnameseDiacritics(SearchTextBox.Text) + Resources.StringPool.ReadString(82483);
-                        dataAccess.ExecuteUpdateWithCount(sqlQuery);
+                        sqlQuery = "INSERT INTO BangHoaDon VALUES(?,?,?,?,?,?,?,?,'Phí sửa chữa bảo hành','',?,'8',?,'')";
+                        dataAccess.ExecuteUpdateWithCount(sqlQuery, warrantyCode, LocationTextBox.Text.Replace(Resources.StringPool.ReadString(1765), ""), currentDate, static_str_user, loginLevel, LocationTextBox.Text.Replace(Resources.StringPool.ReadString(1765), ""), ColorTextBox.Text, dateText, SearchTextBox.Text, SearchTextBox.Text + " " + RemoveVietnameseDiacritics(SearchTextBox.Text));
                     }
                 }
                 else
                 {
                     if (IsActiveCheckBox.Checked == true || rowCheckBox.Checked == true)
                     {
-                        sqlQuery = Resources.StringPool.ReadString(94102) + warrantyCode + Resources.StringPool.ReadString(2848) + LocationTextBox.Text.Replace(Resources.StringPool.ReadString(1765), "") + Resources.StringPool.ReadString(2853) + currentDate + Resources.StringPool.ReadString(2858) + static_str_user + Resources.StringPool.ReadString(2848) + loginLevel + Resources.StringPool.ReadString(82574) + ColorTextBox.Text + Resources.StringPool.ReadString(2853) + dateText + Resources.StringPool.ReadString(2858) + itemName + Resources.StringPool.ReadString(74503) + SearchTextBox.Text + Resources.StringPool.ReadString(94271) + SearchTextBox.Text + Resources.StringPool.ReadString(1964) + RemoveVietnameseDiacritics(SearchTextBox.Text) + Resources.StringPool.ReadString(2858) + warrantyCheckBox.Checked + Resources.StringPool.ReadString(2858) + dt_NgayBaoHanh.Value.ToString("yyyy-MM-dd HH:mm:ss") + Resources.StringPool.ReadString(2858) + itemNames + Resources.StringPool.ReadString(2858) + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + Resources.StringPool.ReadString(5471);
+                        sqlQuery = "INSERT INTO BaoHanh VALUES(?,?,?,?,?,0,?,?,?,'',?,'4',?,?,?,?,?)";
                     }
                     else
                     {
-                        sqlQuery = Resources.StringPool.ReadString(94102) + warrantyCode + Resources.StringPool.ReadString(2848) + LocationTextBox.Text.Replace(Resources.StringPool.ReadString(1765), "") + Resources.StringPool.ReadString(2853) + currentDate + Resources.StringPool.ReadString(2858) + static_str_user + Resources.StringPool.ReadString(2848) + loginLevel + Resources.StringPool.ReadString(82574) + ColorTextBox.Text + Resources.StringPool.ReadString(2853) + dateText + Resources.StringPool.ReadString(2858) + itemName + Resources.StringPool.ReadString(74503) + SearchTextBox.Text + Resources.StringPool.ReadString(82581) + SearchTextBox.Text + Resources.StringPool.ReadString(1964) + RemoveVietnameseDiacritics(SearchTextBox.Text) + Resources.StringPool.ReadString(2858) + warrantyCheckBox.Checked + Resources.StringPool.ReadString(2858) + dt_NgayBaoHanh.Value.ToString("yyyy-MM-dd HH:mm:ss") + Resources.StringPool.ReadString(2858) + itemNames + Resources.StringPool.ReadString(2858) + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + Resources.StringPool.ReadString(5471);
+                        sqlQuery = "INSERT INTO BaoHanh VALUES(?,?,?,?,?,0,?,?,?,'',?,'1',?,?,?,?,?)";
                     }
                     statusText = Resources.StringPool.ReadString(82497);
-                    if (!dataAccess.ExecuteUpdateWithCount(sqlQuery))
+                    if (!dataAccess.ExecuteUpdateWithCount(sqlQuery, warrantyCode, LocationTextBox.Text.Replace(Resources.StringPool.ReadString(1765), ""), currentDate, static_str_user, loginLevel, ColorTextBox.Text, dateText, itemName, SearchTextBox.Text, SearchTextBox.Text + " " + RemoveVietnameseDiacritics(SearchTextBox.Text), warrantyCheckBox.Checked.ToString(), dt_NgayBaoHanh.Value.ToString("yyyy-MM-dd HH:mm:ss"), itemNames, DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss")))
                     {
                         dataAccess.CloseConnection();
                         ShowMessageDialog(Resources.StringPool.ReadString(2949), "", "", "", "", "", Resources.StringPool.ReadString(2203), 400, 147, false);
@@ -223,8 +223,8 @@ namespace Quanlybanhang
                     }
                     if (LocationTextBox.Text != Resources.StringPool.ReadString(1377))
                     {
-                        sqlQuery = Resources.StringPool.ReadString(82405) + warrantyCode + Resources.StringPool.ReadString(2848) + LocationTextBox.Text.Replace(Resources.StringPool.ReadString(1765), "") + Resources.StringPool.ReadString(2853) + currentDate + Resources.StringPool.ReadString(2858) + static_str_user + Resources.StringPool.ReadString(2848) + loginLevel + Resources.StringPool.ReadString(94286) + ColorTextBox.Text + Resources.StringPool.ReadString(2858) + dateText + Resources.StringPool.ReadString(94195) + SearchTextBox.Text + Resources.StringPool.ReadString(94256) + SearchTextBox.Text + Resources.StringPool.ReadString(1964) + RemoveVietnameseDiacritics(SearchTextBox.Text) + Resources.StringPool.ReadString(82483);
-                        dataAccess.ExecuteUpdateWithCount(sqlQuery);
+                        sqlQuery = "INSERT INTO BangHoaDon VALUES(?,?,?,?,?,0,?,?,'Phí sửa chữa bảo hành','',?,'8',?,'')";
+                        dataAccess.ExecuteUpdateWithCount(sqlQuery, warrantyCode, LocationTextBox.Text.Replace(Resources.StringPool.ReadString(1765), ""), currentDate, static_str_user, loginLevel, ColorTextBox.Text, dateText, SearchTextBox.Text, SearchTextBox.Text + " " + RemoveVietnameseDiacritics(SearchTextBox.Text));
                     }
                 }
                 if (IsActiveCheckBox.Checked == false && rowCheckBox.Checked == false)

@@ -356,7 +356,7 @@ namespace Quanlybanhang.Tests
             try
             {
                 AddTicketLine(main, "Máy in Canon", "CN-1", "Kẹt giấy", "1", "150000", "01/2026", "Dây nguồn");
-                AddTicketLine(main, "Hộp mực", "", "Mờ", "2", "20000");
+                AddTicketLine(main, "Hộp mực", "", "Mờ", "2", "20000", "", "Vỏ hộp 'zin'");
                 Assert.Equal("170,000", TestData.Find<TextBox>(main, "LocationTextBox").Text);
                 TestData.Find<TextBox>(main, "TextBoxBarcode").Text = "Trần Thị Bình";
                 TestData.Find<TextBox>(main, "ModelTextBox").Text = "0912000111";
@@ -394,7 +394,7 @@ namespace Quanlybanhang.Tests
                 Assert.Equal("True", ticket["HenTra"]);
                 Assert.StartsWith("2026-12-20", ticket["NgayHenTra"].ToString());
                 Assert.Equal(Lines(new[] { "Máy in Canon", "CN-1", "Kẹt giấy", "1", "150,000", "01/2026", "Dây nguồn", "Cái", "False", "2", "3", "4" },
-                    new[] { "Hộp mực", "", "Mờ", "2", "20,000", "", "", "Hộp", "False", "2", "3", "4" }), ticket["HangHoa"]);
+                    new[] { "Hộp mực", "", "Mờ", "2", "20,000", "", "Vỏ hộp 'zin'", "Hộp", "False", "2", "3", "4" }), ticket["HangHoa"]);
                 Assert.Equal(1.0, Held("Máy in Canon"));
                 Assert.Equal(2.0, Held("Hộp mực"));
                 Assert.Equal("8", Row("SELECT Loai FROM BangHoaDon WHERE Ma = '" + code + "'")[0]);
