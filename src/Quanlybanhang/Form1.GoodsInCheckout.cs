@@ -119,6 +119,7 @@ namespace Quanlybanhang
                     DateTime dt3ttt = workDatePicker.Value.AddSeconds(1);
                     currentUserRole = dt3ttt.ToString("yyyy-MM-dd HH:mm:ss");
                 }
+                object[] sqlValues;
                 // không lấy thông tin thanh toán ở màn hình thanh toán khi không phải nhập hàng
                 if (!bool_ManHinhThanhToan_NhapHang)
                 {
@@ -130,16 +131,19 @@ namespace Quanlybanhang
                         {
                             if (!bool_ChietKhau_NhapHang)
                             {
-                                sqlQuery = StringPool.ReadString(82767) + warrantyCode + StringPool.ReadString(2848) + BarcodeTextBox.Text.Replace(StringPool.ReadString(1765), "") + StringPool.ReadString(2853) + currentDate + StringPool.ReadString(2858) + CashierTextBox.Text + StringPool.ReadString(2848) + orderNumber + StringPool.ReadString(1765) + BarcodeTextBox.Text.Replace(StringPool.ReadString(1765), "") + StringPool.ReadString(1765) + StockTextBox.Text + StringPool.ReadString(2853) + dateText + StringPool.ReadString(2858) + itemName + StringPool.ReadString(74503) + PhoneTextBox.Text + StringPool.ReadString(82468) + PhoneTextBox.Text + StringPool.ReadString(1964) + RemoveVietnameseDiacritics(PhoneTextBox.Text) + StringPool.ReadString(82483);
+                                sqlQuery = "INSERT INTO BangHoaDon_NhapHang VALUES(?,?,?,?,?,?,?,?,?,'',?,'0',?,'')";
+                                sqlValues = new object[] { warrantyCode, BarcodeTextBox.Text.Replace(StringPool.ReadString(1765), ""), currentDate, CashierTextBox.Text, orderNumber, BarcodeTextBox.Text.Replace(StringPool.ReadString(1765), ""), StockTextBox.Text, dateText, itemName, PhoneTextBox.Text, PhoneTextBox.Text + StringPool.ReadString(1964) + RemoveVietnameseDiacritics(PhoneTextBox.Text) };
                             }
                             else
                             {
-                                sqlQuery = StringPool.ReadString(82767) + warrantyCode + StringPool.ReadString(2848) + BarcodeTextBox.Text.Replace(StringPool.ReadString(1765), "") + StringPool.ReadString(2853) + currentDate + StringPool.ReadString(2858) + CashierTextBox.Text + StringPool.ReadString(2848) + orderNumber + StringPool.ReadString(1765) + BarcodeTextBox.Text.Replace(StringPool.ReadString(1765), "") + StringPool.ReadString(1765) + StockTextBox.Text + StringPool.ReadString(2853) + dateText + StringPool.ReadString(2858) + itemName + StringPool.ReadString(74503) + PhoneTextBox.Text + StringPool.ReadString(82468) + PhoneTextBox.Text + StringPool.ReadString(1964) + RemoveVietnameseDiacritics(PhoneTextBox.Text) + StringPool.ReadString(2858) + DiscountTypeComboBox.SelectedIndex.ToString() + StringPool.ReadString(2580) + SupplierComboBox.Text.Replace(StringPool.ReadString(82494), "") + StringPool.ReadString(2580) + ReturnReasonTextBox.Text + StringPool.ReadString(2580) + WarrantyTextBox.Text + StringPool.ReadString(5471);
+                                sqlQuery = "INSERT INTO BangHoaDon_NhapHang VALUES(?,?,?,?,?,?,?,?,?,'',?,'0',?,?)";
+                                sqlValues = new object[] { warrantyCode, BarcodeTextBox.Text.Replace(StringPool.ReadString(1765), ""), currentDate, CashierTextBox.Text, orderNumber, BarcodeTextBox.Text.Replace(StringPool.ReadString(1765), ""), StockTextBox.Text, dateText, itemName, PhoneTextBox.Text, PhoneTextBox.Text + StringPool.ReadString(1964) + RemoveVietnameseDiacritics(PhoneTextBox.Text), DiscountTypeComboBox.SelectedIndex.ToString() + StringPool.ReadString(2580) + SupplierComboBox.Text.Replace(StringPool.ReadString(82494), "") + StringPool.ReadString(2580) + ReturnReasonTextBox.Text + StringPool.ReadString(2580) + WarrantyTextBox.Text };
                             }
                         }
                         else
                         {
-                            sqlQuery = StringPool.ReadString(82767) + warrantyCode + StringPool.ReadString(2848) + BarcodeTextBox.Text.Replace(StringPool.ReadString(1765), "") + StringPool.ReadString(2853) + currentDate + StringPool.ReadString(2858) + CashierTextBox.Text + StringPool.ReadString(2848) + orderNumber + StringPool.ReadString(1765) + BarcodeTextBox.Text.Replace(StringPool.ReadString(1765), "") + StringPool.ReadString(1765) + StockTextBox.Text + StringPool.ReadString(2853) + dateText + StringPool.ReadString(2858) + itemName + StringPool.ReadString(74503) + PhoneTextBox.Text + StringPool.ReadString(82468) + PhoneTextBox.Text + StringPool.ReadString(1964) + RemoveVietnameseDiacritics(PhoneTextBox.Text) + StringPool.ReadString(82483);
+                            sqlQuery = "INSERT INTO BangHoaDon_NhapHang VALUES(?,?,?,?,?,?,?,?,?,'',?,'0',?,'')";
+                            sqlValues = new object[] { warrantyCode, BarcodeTextBox.Text.Replace(StringPool.ReadString(1765), ""), currentDate, CashierTextBox.Text, orderNumber, BarcodeTextBox.Text.Replace(StringPool.ReadString(1765), ""), StockTextBox.Text, dateText, itemName, PhoneTextBox.Text, PhoneTextBox.Text + StringPool.ReadString(1964) + RemoveVietnameseDiacritics(PhoneTextBox.Text) };
                         }
                     }
                     else
@@ -149,16 +153,19 @@ namespace Quanlybanhang
                         {
                             if (!bool_ChietKhau_NhapHang)
                             {
-                                sqlQuery = StringPool.ReadString(82767) + warrantyCode + StringPool.ReadString(2848) + BarcodeTextBox.Text.Replace(StringPool.ReadString(1765), "") + StringPool.ReadString(2853) + currentDate + StringPool.ReadString(2858) + CashierTextBox.Text + StringPool.ReadString(2848) + orderNumber + StringPool.ReadString(82574) + StockTextBox.Text + StringPool.ReadString(2853) + dateText + StringPool.ReadString(2858) + itemName + StringPool.ReadString(74503) + PhoneTextBox.Text + StringPool.ReadString(82581) + PhoneTextBox.Text + StringPool.ReadString(1964) + RemoveVietnameseDiacritics(PhoneTextBox.Text) + StringPool.ReadString(82483);
+                                sqlQuery = "INSERT INTO BangHoaDon_NhapHang VALUES(?,?,?,?,?,0,?,?,?,'',?,'1',?,'')";
+                                sqlValues = new object[] { warrantyCode, BarcodeTextBox.Text.Replace(StringPool.ReadString(1765), ""), currentDate, CashierTextBox.Text, orderNumber, StockTextBox.Text, dateText, itemName, PhoneTextBox.Text, PhoneTextBox.Text + StringPool.ReadString(1964) + RemoveVietnameseDiacritics(PhoneTextBox.Text) };
                             }
                             else
                             {
-                                sqlQuery = StringPool.ReadString(82767) + warrantyCode + StringPool.ReadString(2848) + BarcodeTextBox.Text.Replace(StringPool.ReadString(1765), "") + StringPool.ReadString(2853) + currentDate + StringPool.ReadString(2858) + CashierTextBox.Text + StringPool.ReadString(2848) + orderNumber + StringPool.ReadString(82574) + StockTextBox.Text + StringPool.ReadString(2853) + dateText + StringPool.ReadString(2858) + itemName + StringPool.ReadString(74503) + PhoneTextBox.Text + StringPool.ReadString(82581) + PhoneTextBox.Text + StringPool.ReadString(1964) + RemoveVietnameseDiacritics(PhoneTextBox.Text) + StringPool.ReadString(2858) + DiscountTypeComboBox.SelectedIndex.ToString() + StringPool.ReadString(2580) + SupplierComboBox.Text.Replace(StringPool.ReadString(82494), "") + StringPool.ReadString(2580) + ReturnReasonTextBox.Text + StringPool.ReadString(2580) + WarrantyTextBox.Text + StringPool.ReadString(5471);
+                                sqlQuery = "INSERT INTO BangHoaDon_NhapHang VALUES(?,?,?,?,?,0,?,?,?,'',?,'1',?,?)";
+                                sqlValues = new object[] { warrantyCode, BarcodeTextBox.Text.Replace(StringPool.ReadString(1765), ""), currentDate, CashierTextBox.Text, orderNumber, StockTextBox.Text, dateText, itemName, PhoneTextBox.Text, PhoneTextBox.Text + StringPool.ReadString(1964) + RemoveVietnameseDiacritics(PhoneTextBox.Text), DiscountTypeComboBox.SelectedIndex.ToString() + StringPool.ReadString(2580) + SupplierComboBox.Text.Replace(StringPool.ReadString(82494), "") + StringPool.ReadString(2580) + ReturnReasonTextBox.Text + StringPool.ReadString(2580) + WarrantyTextBox.Text };
                             }
                         }
                         else
                         {
-                            sqlQuery = StringPool.ReadString(82767) + warrantyCode + StringPool.ReadString(2848) + BarcodeTextBox.Text.Replace(StringPool.ReadString(1765), "") + StringPool.ReadString(2853) + currentDate + StringPool.ReadString(2858) + CashierTextBox.Text + StringPool.ReadString(2848) + orderNumber + StringPool.ReadString(82574) + StockTextBox.Text + StringPool.ReadString(2853) + dateText + StringPool.ReadString(2858) + itemName + StringPool.ReadString(74503) + PhoneTextBox.Text + StringPool.ReadString(82581) + PhoneTextBox.Text + StringPool.ReadString(1964) + RemoveVietnameseDiacritics(PhoneTextBox.Text) + StringPool.ReadString(82483);
+                            sqlQuery = "INSERT INTO BangHoaDon_NhapHang VALUES(?,?,?,?,?,0,?,?,?,'',?,'1',?,'')";
+                            sqlValues = new object[] { warrantyCode, BarcodeTextBox.Text.Replace(StringPool.ReadString(1765), ""), currentDate, CashierTextBox.Text, orderNumber, StockTextBox.Text, dateText, itemName, PhoneTextBox.Text, PhoneTextBox.Text + StringPool.ReadString(1964) + RemoveVietnameseDiacritics(PhoneTextBox.Text) };
                         }
                     }
                 }
@@ -173,16 +180,19 @@ namespace Quanlybanhang
                         {
                             if (!bool_ChietKhau_NhapHang)
                             {
-                                sqlQuery = StringPool.ReadString(82767) + warrantyCode + StringPool.ReadString(2848) + BarcodeTextBox.Text.Replace(StringPool.ReadString(1765), "") + StringPool.ReadString(2853) + currentDate + StringPool.ReadString(2858) + CashierTextBox.Text + StringPool.ReadString(2848) + orderNumber + StringPool.ReadString(1765) + BarcodeTextBox.Text.Replace(StringPool.ReadString(1765), "") + StringPool.ReadString(1765) + StockTextBox.Text + StringPool.ReadString(2853) + dateText + StringPool.ReadString(2858) + itemName + StringPool.ReadString(74503) + PhoneTextBox.Text + StringPool.ReadString(82468) + PhoneTextBox.Text + StringPool.ReadString(1964) + RemoveVietnameseDiacritics(PhoneTextBox.Text) + StringPool.ReadString(82483);
+                                sqlQuery = "INSERT INTO BangHoaDon_NhapHang VALUES(?,?,?,?,?,?,?,?,?,'',?,'0',?,'')";
+                                sqlValues = new object[] { warrantyCode, BarcodeTextBox.Text.Replace(StringPool.ReadString(1765), ""), currentDate, CashierTextBox.Text, orderNumber, BarcodeTextBox.Text.Replace(StringPool.ReadString(1765), ""), StockTextBox.Text, dateText, itemName, PhoneTextBox.Text, PhoneTextBox.Text + StringPool.ReadString(1964) + RemoveVietnameseDiacritics(PhoneTextBox.Text) };
                             }
                             else
                             {
-                                sqlQuery = StringPool.ReadString(82767) + warrantyCode + StringPool.ReadString(2848) + BarcodeTextBox.Text.Replace(StringPool.ReadString(1765), "") + StringPool.ReadString(2853) + currentDate + StringPool.ReadString(2858) + CashierTextBox.Text + StringPool.ReadString(2848) + orderNumber + StringPool.ReadString(1765) + BarcodeTextBox.Text.Replace(StringPool.ReadString(1765), "") + StringPool.ReadString(1765) + StockTextBox.Text + StringPool.ReadString(2853) + dateText + StringPool.ReadString(2858) + itemName + StringPool.ReadString(74503) + PhoneTextBox.Text + StringPool.ReadString(82468) + PhoneTextBox.Text + StringPool.ReadString(1964) + RemoveVietnameseDiacritics(PhoneTextBox.Text) + StringPool.ReadString(2858) + DiscountTypeComboBox.SelectedIndex.ToString() + StringPool.ReadString(2580) + SupplierComboBox.Text.Replace(StringPool.ReadString(82494), "") + StringPool.ReadString(2580) + ReturnReasonTextBox.Text + StringPool.ReadString(2580) + WarrantyTextBox.Text + StringPool.ReadString(5471);
+                                sqlQuery = "INSERT INTO BangHoaDon_NhapHang VALUES(?,?,?,?,?,?,?,?,?,'',?,'0',?,?)";
+                                sqlValues = new object[] { warrantyCode, BarcodeTextBox.Text.Replace(StringPool.ReadString(1765), ""), currentDate, CashierTextBox.Text, orderNumber, BarcodeTextBox.Text.Replace(StringPool.ReadString(1765), ""), StockTextBox.Text, dateText, itemName, PhoneTextBox.Text, PhoneTextBox.Text + StringPool.ReadString(1964) + RemoveVietnameseDiacritics(PhoneTextBox.Text), DiscountTypeComboBox.SelectedIndex.ToString() + StringPool.ReadString(2580) + SupplierComboBox.Text.Replace(StringPool.ReadString(82494), "") + StringPool.ReadString(2580) + ReturnReasonTextBox.Text + StringPool.ReadString(2580) + WarrantyTextBox.Text };
                             }
                         }
                         else
                         {
-                            sqlQuery = StringPool.ReadString(82767) + warrantyCode + StringPool.ReadString(2848) + BarcodeTextBox.Text.Replace(StringPool.ReadString(1765), "") + StringPool.ReadString(2853) + currentDate + StringPool.ReadString(2858) + CashierTextBox.Text + StringPool.ReadString(2848) + orderNumber + StringPool.ReadString(1765) + BarcodeTextBox.Text.Replace(StringPool.ReadString(1765), "") + StringPool.ReadString(1765) + StockTextBox.Text + StringPool.ReadString(2853) + dateText + StringPool.ReadString(2858) + itemName + StringPool.ReadString(74503) + PhoneTextBox.Text + StringPool.ReadString(82468) + PhoneTextBox.Text + StringPool.ReadString(1964) + RemoveVietnameseDiacritics(PhoneTextBox.Text) + StringPool.ReadString(82483);
+                            sqlQuery = "INSERT INTO BangHoaDon_NhapHang VALUES(?,?,?,?,?,?,?,?,?,'',?,'0',?,'')";
+                            sqlValues = new object[] { warrantyCode, BarcodeTextBox.Text.Replace(StringPool.ReadString(1765), ""), currentDate, CashierTextBox.Text, orderNumber, BarcodeTextBox.Text.Replace(StringPool.ReadString(1765), ""), StockTextBox.Text, dateText, itemName, PhoneTextBox.Text, PhoneTextBox.Text + StringPool.ReadString(1964) + RemoveVietnameseDiacritics(PhoneTextBox.Text) };
                         }
                     }
                     else if (str_TienThanhToan_BanHang == StringPool.ReadString(1377))
@@ -193,16 +203,19 @@ namespace Quanlybanhang
                         {
                             if (!bool_ChietKhau_NhapHang)
                             {
-                                sqlQuery = StringPool.ReadString(82767) + warrantyCode + StringPool.ReadString(2848) + BarcodeTextBox.Text.Replace(StringPool.ReadString(1765), "") + StringPool.ReadString(2853) + currentDate + StringPool.ReadString(2858) + CashierTextBox.Text + StringPool.ReadString(2848) + orderNumber + StringPool.ReadString(82574) + StockTextBox.Text + StringPool.ReadString(2853) + dateText + StringPool.ReadString(2858) + itemName + StringPool.ReadString(74503) + PhoneTextBox.Text + StringPool.ReadString(82581) + PhoneTextBox.Text + StringPool.ReadString(1964) + RemoveVietnameseDiacritics(PhoneTextBox.Text) + StringPool.ReadString(82483);
+                                sqlQuery = "INSERT INTO BangHoaDon_NhapHang VALUES(?,?,?,?,?,0,?,?,?,'',?,'1',?,'')";
+                                sqlValues = new object[] { warrantyCode, BarcodeTextBox.Text.Replace(StringPool.ReadString(1765), ""), currentDate, CashierTextBox.Text, orderNumber, StockTextBox.Text, dateText, itemName, PhoneTextBox.Text, PhoneTextBox.Text + StringPool.ReadString(1964) + RemoveVietnameseDiacritics(PhoneTextBox.Text) };
                             }
                             else
                             {
-                                sqlQuery = StringPool.ReadString(82767) + warrantyCode + StringPool.ReadString(2848) + BarcodeTextBox.Text.Replace(StringPool.ReadString(1765), "") + StringPool.ReadString(2853) + currentDate + StringPool.ReadString(2858) + CashierTextBox.Text + StringPool.ReadString(2848) + orderNumber + StringPool.ReadString(82574) + StockTextBox.Text + StringPool.ReadString(2853) + dateText + StringPool.ReadString(2858) + itemName + StringPool.ReadString(74503) + PhoneTextBox.Text + StringPool.ReadString(82581) + PhoneTextBox.Text + StringPool.ReadString(1964) + RemoveVietnameseDiacritics(PhoneTextBox.Text) + StringPool.ReadString(2858) + DiscountTypeComboBox.SelectedIndex.ToString() + StringPool.ReadString(2580) + SupplierComboBox.Text.Replace(StringPool.ReadString(82494), "") + StringPool.ReadString(2580) + ReturnReasonTextBox.Text + StringPool.ReadString(2580) + WarrantyTextBox.Text + StringPool.ReadString(5471);
+                                sqlQuery = "INSERT INTO BangHoaDon_NhapHang VALUES(?,?,?,?,?,0,?,?,?,'',?,'1',?,?)";
+                                sqlValues = new object[] { warrantyCode, BarcodeTextBox.Text.Replace(StringPool.ReadString(1765), ""), currentDate, CashierTextBox.Text, orderNumber, StockTextBox.Text, dateText, itemName, PhoneTextBox.Text, PhoneTextBox.Text + StringPool.ReadString(1964) + RemoveVietnameseDiacritics(PhoneTextBox.Text), DiscountTypeComboBox.SelectedIndex.ToString() + StringPool.ReadString(2580) + SupplierComboBox.Text.Replace(StringPool.ReadString(82494), "") + StringPool.ReadString(2580) + ReturnReasonTextBox.Text + StringPool.ReadString(2580) + WarrantyTextBox.Text };
                             }
                         }
                         else
                         {
-                            sqlQuery = StringPool.ReadString(82767) + warrantyCode + StringPool.ReadString(2848) + BarcodeTextBox.Text.Replace(StringPool.ReadString(1765), "") + StringPool.ReadString(2853) + currentDate + StringPool.ReadString(2858) + CashierTextBox.Text + StringPool.ReadString(2848) + orderNumber + StringPool.ReadString(82574) + StockTextBox.Text + StringPool.ReadString(2853) + dateText + StringPool.ReadString(2858) + itemName + StringPool.ReadString(74503) + PhoneTextBox.Text + StringPool.ReadString(82581) + PhoneTextBox.Text + StringPool.ReadString(1964) + RemoveVietnameseDiacritics(PhoneTextBox.Text) + StringPool.ReadString(82483);
+                            sqlQuery = "INSERT INTO BangHoaDon_NhapHang VALUES(?,?,?,?,?,0,?,?,?,'',?,'1',?,'')";
+                            sqlValues = new object[] { warrantyCode, BarcodeTextBox.Text.Replace(StringPool.ReadString(1765), ""), currentDate, CashierTextBox.Text, orderNumber, StockTextBox.Text, dateText, itemName, PhoneTextBox.Text, PhoneTextBox.Text + StringPool.ReadString(1964) + RemoveVietnameseDiacritics(PhoneTextBox.Text) };
                         }
 
                     }
@@ -212,7 +225,7 @@ namespace Quanlybanhang
                         cashierCode = "";
                         try
                         {
-                            resultTable = dataAccess.QueryTable(StringPool.ReadString(2583) + CashierTextBox.Text + StringPool.ReadString(1627));
+                            resultTable = dataAccess.QueryTable("SELECT name FROM users WHERE id = ?", CashierTextBox.Text);
                             if (resultTable.Rows.Count > 0)
                             {
                                 cashierCode = resultTable.Rows[0][0].ToString();
@@ -223,8 +236,9 @@ namespace Quanlybanhang
                         }
                         currentBranch = GenerateBillCode(true);
                         statusText = dateText + StringPool.ReadString(1856) + str_TienThanhToan_BanHang.Replace(StringPool.ReadString(1768), "") + StringPool.ReadString(1856) + CashierTextBox.Text + StringPool.ReadString(1856) + cashierCode + StringPool.ReadString(1856) + currentBranch + StringPool.ReadString(1856);
-                        sqlQuery = StringPool.ReadString(82767) + currentBranch + StringPool.ReadString(2848) + str_TienThanhToan_BanHang.Replace(StringPool.ReadString(1765), "") + StringPool.ReadString(2853) + currentUserName + StringPool.ReadString(2858) + CashierTextBox.Text + StringPool.ReadString(2848) + billNumber + StringPool.ReadString(1765) + str_TienThanhToan_BanHang.Replace(StringPool.ReadString(1765), "") + StringPool.ReadString(1765) + StockTextBox.Text + StringPool.ReadString(2853) + currentUserRole + StringPool.ReadString(2858) + warrantyCode + StringPool.ReadString(2912);
-                        if (!dataAccess.ExecuteUpdateRepairOnly(sqlQuery))
+                        sqlQuery = "INSERT INTO BangHoaDon_NhapHang VALUES(?,?,?,?,?,?,?,?,?,'','','3','','')";
+                        sqlValues = new object[] { currentBranch, str_TienThanhToan_BanHang.Replace(StringPool.ReadString(1765), ""), currentUserName, CashierTextBox.Text, billNumber, str_TienThanhToan_BanHang.Replace(StringPool.ReadString(1765), ""), StockTextBox.Text, currentUserRole, warrantyCode };
+                        if (!dataAccess.ExecuteUpdateRepairOnly(sqlQuery, sqlValues))
                         {
                             dataAccess.CloseConnection();
                             ShowMessageDialog(StringPool.ReadString(2949), "", "", "", "", "", StringPool.ReadString(2203), 400, 147, false);
@@ -234,22 +248,25 @@ namespace Quanlybanhang
                         {
                             if (!bool_ChietKhau_NhapHang)
                             {
-                                sqlQuery = StringPool.ReadString(82767) + warrantyCode + StringPool.ReadString(2848) + BarcodeTextBox.Text.Replace(StringPool.ReadString(1765), "") + StringPool.ReadString(2853) + currentDate + StringPool.ReadString(2858) + CashierTextBox.Text + StringPool.ReadString(2848) + orderNumber + StringPool.ReadString(1765) + str_TienThanhToan_BanHang.Replace(StringPool.ReadString(1765), "") + StringPool.ReadString(1765) + StockTextBox.Text + StringPool.ReadString(2853) + dateText + StringPool.ReadString(2858) + itemName + StringPool.ReadString(2858) + statusText + StringPool.ReadString(2858) + PhoneTextBox.Text + StringPool.ReadString(82596) + PhoneTextBox.Text + StringPool.ReadString(1964) + RemoveVietnameseDiacritics(PhoneTextBox.Text) + StringPool.ReadString(82483);
+                                sqlQuery = "INSERT INTO BangHoaDon_NhapHang VALUES(?,?,?,?,?,?,?,?,?,?,?,'2',?,'')";
+                                sqlValues = new object[] { warrantyCode, BarcodeTextBox.Text.Replace(StringPool.ReadString(1765), ""), currentDate, CashierTextBox.Text, orderNumber, str_TienThanhToan_BanHang.Replace(StringPool.ReadString(1765), ""), StockTextBox.Text, dateText, itemName, statusText, PhoneTextBox.Text, PhoneTextBox.Text + StringPool.ReadString(1964) + RemoveVietnameseDiacritics(PhoneTextBox.Text) };
                             }
                             else
                             {
-                                sqlQuery = StringPool.ReadString(82767) + warrantyCode + StringPool.ReadString(2848) + BarcodeTextBox.Text.Replace(StringPool.ReadString(1765), "") + StringPool.ReadString(2853) + currentDate + StringPool.ReadString(2858) + CashierTextBox.Text + StringPool.ReadString(2848) + orderNumber + StringPool.ReadString(1765) + str_TienThanhToan_BanHang.Replace(StringPool.ReadString(1765), "") + StringPool.ReadString(1765) + StockTextBox.Text + StringPool.ReadString(2853) + dateText + StringPool.ReadString(2858) + itemName + StringPool.ReadString(2858) + statusText + StringPool.ReadString(2858) + PhoneTextBox.Text + StringPool.ReadString(82596) + PhoneTextBox.Text + StringPool.ReadString(1964) + RemoveVietnameseDiacritics(PhoneTextBox.Text) + StringPool.ReadString(2858) + DiscountTypeComboBox.SelectedIndex.ToString() + StringPool.ReadString(2580) + SupplierComboBox.Text.Replace(StringPool.ReadString(82494), "") + StringPool.ReadString(2580) + ReturnReasonTextBox.Text + StringPool.ReadString(2580) + WarrantyTextBox.Text + StringPool.ReadString(5471);
+                                sqlQuery = "INSERT INTO BangHoaDon_NhapHang VALUES(?,?,?,?,?,?,?,?,?,?,?,'2',?,?)";
+                                sqlValues = new object[] { warrantyCode, BarcodeTextBox.Text.Replace(StringPool.ReadString(1765), ""), currentDate, CashierTextBox.Text, orderNumber, str_TienThanhToan_BanHang.Replace(StringPool.ReadString(1765), ""), StockTextBox.Text, dateText, itemName, statusText, PhoneTextBox.Text, PhoneTextBox.Text + StringPool.ReadString(1964) + RemoveVietnameseDiacritics(PhoneTextBox.Text), DiscountTypeComboBox.SelectedIndex.ToString() + StringPool.ReadString(2580) + SupplierComboBox.Text.Replace(StringPool.ReadString(82494), "") + StringPool.ReadString(2580) + ReturnReasonTextBox.Text + StringPool.ReadString(2580) + WarrantyTextBox.Text };
                             }
                         }
                         else
                         {
-                            sqlQuery = StringPool.ReadString(82767) + warrantyCode + StringPool.ReadString(2848) + BarcodeTextBox.Text.Replace(StringPool.ReadString(1765), "") + StringPool.ReadString(2853) + currentDate + StringPool.ReadString(2858) + CashierTextBox.Text + StringPool.ReadString(2848) + orderNumber + StringPool.ReadString(1765) + str_TienThanhToan_BanHang.Replace(StringPool.ReadString(1765), "") + StringPool.ReadString(1765) + StockTextBox.Text + StringPool.ReadString(2853) + dateText + StringPool.ReadString(2858) + itemName + StringPool.ReadString(2858) + statusText + StringPool.ReadString(2858) + PhoneTextBox.Text + StringPool.ReadString(82596) + PhoneTextBox.Text + StringPool.ReadString(1964) + RemoveVietnameseDiacritics(PhoneTextBox.Text) + StringPool.ReadString(82483);
+                            sqlQuery = "INSERT INTO BangHoaDon_NhapHang VALUES(?,?,?,?,?,?,?,?,?,?,?,'2',?,'')";
+                            sqlValues = new object[] { warrantyCode, BarcodeTextBox.Text.Replace(StringPool.ReadString(1765), ""), currentDate, CashierTextBox.Text, orderNumber, str_TienThanhToan_BanHang.Replace(StringPool.ReadString(1765), ""), StockTextBox.Text, dateText, itemName, statusText, PhoneTextBox.Text, PhoneTextBox.Text + StringPool.ReadString(1964) + RemoveVietnameseDiacritics(PhoneTextBox.Text) };
                         }
                         statusText = StringPool.ReadString(82611);
                     }
 
                 }
-                if (!dataAccess.ExecuteUpdateWithCount(sqlQuery))
+                if (!dataAccess.ExecuteUpdateWithCount(sqlQuery, sqlValues))
                 {
                     dataAccess.CloseConnection();
                     ShowMessageDialog(StringPool.ReadString(2949), "", "", "", "", "", StringPool.ReadString(2203), 400, 147, false);

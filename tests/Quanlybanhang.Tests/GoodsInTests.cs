@@ -156,6 +156,7 @@ namespace Quanlybanhang.Tests
                 Assert.Equal("2,950", TestData.Find<TextBox>(main, "ReturnReasonTextBox").Text);
                 Assert.Equal("26,550", TestData.Find<TextBox>(main, "BarcodeTextBox").Text);
                 TestData.Find<ComboBox>(main, "comboBox05").SelectedIndex = 1;
+                TestData.Find<ComboBox>(main, "CashierTextBox").Text = "Lê O'Hara";
                 string[] message = new string[1];
                 Reply(message, 0, false);
                 TestData.Find<Button>(main, "btnImportCheckout").PerformClick();
@@ -166,6 +167,7 @@ namespace Quanlybanhang.Tests
                 Assert.EndsWith("NH1", code);
                 Assert.Equal(new object[] { code, 26550L, 0L, 1L, "1---->Bút bi---->Cây---->5---->3,500---->0---->---->0---->Thước kẻ---->Cái---->2---->6,000---->0---->", "1", "0#10#2,950#29,500" },
                     slip.Rows.Cast<DataRow>().Single().ItemArray);
+                Assert.Equal("Lê O'Hara", Value("SELECT MaNV FROM BangHoaDon_NhapHang"));
                 Assert.Equal("16.0 3500", Value("SELECT SoLuong || ' ' || GiaMua FROM HangHoa WHERE Ma = 'Bút bi'"));
                 Assert.Equal(6.0, Convert.ToDouble(Value("SELECT SoLuong FROM HangHoa WHERE Ma = 'Thước kẻ'")));
                 Assert.Equal(0, TestData.Find<DataGridView>(main, "ReceiptGrid").RowCount);
