@@ -83,6 +83,7 @@ namespace Quanlybanhang.Tests
                 ClickCell(TestData.Find<DataGridView>(main, "ProductGrid"), 0, "Bút bi");
                 TestData.Find<TextBox>(main, "NameTextBox").Text = "2";
                 TestData.Find<Button>(main, "addSaleButton").PerformClick();
+                TestData.Find<ComboBox>(main, "StaffCodeTextBox").Text = "Lê O'Hara";
 
                 string shownTotal = null, shownRest = null;
                 string[] message = new string[1];
@@ -109,6 +110,7 @@ namespace Quanlybanhang.Tests
                 DataRow receipt = Row("SELECT * FROM BangHoaDon WHERE Loai = '3'");
                 Assert.Equal(4000L, Convert.ToInt64(receipt["TongTien"]));
                 Assert.Equal(invoice["Ma"], receipt["HangHoa"]);
+                Assert.Equal(new object[] { "Lê O'Hara", "Lê O'Hara" }, new[] { invoice["MaNV"], receipt["MaNV"] });
                 Assert.Equal(8.0, Convert.ToDouble(Row("SELECT SoLuong FROM HangHoa WHERE Ma = 'Bút bi'")[0]));
                 Assert.Equal(0, TestData.Find<DataGridView>(main, "CartGrid").Rows.Count);
 
