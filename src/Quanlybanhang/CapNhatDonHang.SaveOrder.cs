@@ -26,6 +26,7 @@ namespace Quanlybanhang
 				phoneNumber = "";
 				subtotal = 0.0;
 				shippingFee = 0.0;
+				object[] sqlValues;
 				if (documentType == "")
 				{
 					for (int row = 0; row < ItemGrid.RowCount; row++)
@@ -133,25 +134,29 @@ namespace Quanlybanhang
 						if (comboBoxCustomer.Text != "")
 						{
 							paymentMethod = comboBoxEmployee.SelectedIndex.ToString() + Resources.StringPool.ReadString(5562) + comboBoxCustomer.Text.Replace(Resources.StringPool.ReadString(82494), "") + Resources.StringPool.ReadString(5562) + discountTextBox.Text + Resources.StringPool.ReadString(5562) + originalAmountTextBox.Text;
-							searchText = Resources.StringPool.ReadString(124415) + balanceTextBox.Text.Replace(Resources.StringPool.ReadString(1765), "") + Resources.StringPool.ReadString(124488) + comboBoxUnit.Text + Resources.StringPool.ReadString(124511) + balanceTextBox.Text.Replace(Resources.StringPool.ReadString(1765), "") + Resources.StringPool.ReadString(5779) + discountCode + Resources.StringPool.ReadString(122907) + textBoxDate.Text + Resources.StringPool.ReadString(122936) + textBoxDate.Text + Resources.StringPool.ReadString(1964) + RemoveDiacritics(textBoxDate.Text) + Resources.StringPool.ReadString(124544) + comboBoxEmployee.SelectedIndex.ToString() + Resources.StringPool.ReadString(2580) + comboBoxCustomer.Text.Replace(Resources.StringPool.ReadString(82494), "") + Resources.StringPool.ReadString(2580) + discountTextBox.Text + Resources.StringPool.ReadString(2580) + originalAmountTextBox.Text + Resources.StringPool.ReadString(74383) + orderCode + Resources.StringPool.ReadString(1627);
+							searchText = "UPDATE BangHoaDon SET TongTien = ?, MaNV = ?, DaTra = ?, HangHoa = ?, GhiChu = ?, TimKiem = ?, ChietKhau = ? WHERE Ma = ?";
+							sqlValues = new object[] { balanceTextBox.Text.Replace(Resources.StringPool.ReadString(1765), ""), comboBoxUnit.Text, balanceTextBox.Text.Replace(Resources.StringPool.ReadString(1765), ""), discountCode, textBoxDate.Text, textBoxDate.Text + Resources.StringPool.ReadString(1964) + RemoveDiacritics(textBoxDate.Text), comboBoxEmployee.SelectedIndex.ToString() + Resources.StringPool.ReadString(2580) + comboBoxCustomer.Text.Replace(Resources.StringPool.ReadString(82494), "") + Resources.StringPool.ReadString(2580) + discountTextBox.Text + Resources.StringPool.ReadString(2580) + originalAmountTextBox.Text, orderCode };
 						}
 						else
 						{
-							searchText = Resources.StringPool.ReadString(124415) + balanceTextBox.Text.Replace(Resources.StringPool.ReadString(1765), "") + Resources.StringPool.ReadString(124488) + comboBoxUnit.Text + Resources.StringPool.ReadString(124511) + balanceTextBox.Text.Replace(Resources.StringPool.ReadString(1765), "") + Resources.StringPool.ReadString(5779) + discountCode + Resources.StringPool.ReadString(122907) + textBoxDate.Text + Resources.StringPool.ReadString(122936) + textBoxDate.Text + Resources.StringPool.ReadString(1964) + RemoveDiacritics(textBoxDate.Text) + Resources.StringPool.ReadString(124577) + orderCode + Resources.StringPool.ReadString(1627);
+							searchText = "UPDATE BangHoaDon SET TongTien = ?, MaNV = ?, DaTra = ?, HangHoa = ?, GhiChu = ?, TimKiem = ?, ChietKhau = '' WHERE Ma = ?";
+							sqlValues = new object[] { balanceTextBox.Text.Replace(Resources.StringPool.ReadString(1765), ""), comboBoxUnit.Text, balanceTextBox.Text.Replace(Resources.StringPool.ReadString(1765), ""), discountCode, textBoxDate.Text, textBoxDate.Text + Resources.StringPool.ReadString(1964) + RemoveDiacritics(textBoxDate.Text), orderCode };
 							paymentMethod = Resources.StringPool.ReadString(124169);
 						}
 					}
 					else if (comboBoxCustomer.Text != "")
 					{
 						paymentMethod = comboBoxEmployee.SelectedIndex.ToString() + Resources.StringPool.ReadString(5562) + comboBoxCustomer.Text.Replace(Resources.StringPool.ReadString(82494), "") + Resources.StringPool.ReadString(5562) + discountTextBox.Text + Resources.StringPool.ReadString(5562) + originalAmountTextBox.Text;
-						searchText = Resources.StringPool.ReadString(124415) + balanceTextBox.Text.Replace(Resources.StringPool.ReadString(1765), "") + Resources.StringPool.ReadString(124488) + comboBoxUnit.Text + Resources.StringPool.ReadString(124654) + discountCode + Resources.StringPool.ReadString(122907) + textBoxDate.Text + Resources.StringPool.ReadString(122936) + textBoxDate.Text + Resources.StringPool.ReadString(1964) + RemoveDiacritics(textBoxDate.Text) + Resources.StringPool.ReadString(124544) + comboBoxEmployee.SelectedIndex.ToString() + Resources.StringPool.ReadString(2580) + comboBoxCustomer.Text.Replace(Resources.StringPool.ReadString(82494), "") + Resources.StringPool.ReadString(2580) + discountTextBox.Text + Resources.StringPool.ReadString(2580) + originalAmountTextBox.Text + Resources.StringPool.ReadString(74383) + orderCode + Resources.StringPool.ReadString(1627);
+						searchText = "UPDATE BangHoaDon SET TongTien = ?, MaNV = ?, HangHoa = ?, GhiChu = ?, TimKiem = ?, ChietKhau = ? WHERE Ma = ?";
+						sqlValues = new object[] { balanceTextBox.Text.Replace(Resources.StringPool.ReadString(1765), ""), comboBoxUnit.Text, discountCode, textBoxDate.Text, textBoxDate.Text + Resources.StringPool.ReadString(1964) + RemoveDiacritics(textBoxDate.Text), comboBoxEmployee.SelectedIndex.ToString() + Resources.StringPool.ReadString(2580) + comboBoxCustomer.Text.Replace(Resources.StringPool.ReadString(82494), "") + Resources.StringPool.ReadString(2580) + discountTextBox.Text + Resources.StringPool.ReadString(2580) + originalAmountTextBox.Text, orderCode };
 					}
 					else
 					{
 						paymentMethod = Resources.StringPool.ReadString(124169);
-						searchText = Resources.StringPool.ReadString(124415) + balanceTextBox.Text.Replace(Resources.StringPool.ReadString(1765), "") + Resources.StringPool.ReadString(124488) + comboBoxUnit.Text + Resources.StringPool.ReadString(124654) + discountCode + Resources.StringPool.ReadString(122907) + textBoxDate.Text + Resources.StringPool.ReadString(122936) + textBoxDate.Text + Resources.StringPool.ReadString(1964) + RemoveDiacritics(textBoxDate.Text) + Resources.StringPool.ReadString(124577) + orderCode + Resources.StringPool.ReadString(1627);
+						searchText = "UPDATE BangHoaDon SET TongTien = ?, MaNV = ?, HangHoa = ?, GhiChu = ?, TimKiem = ?, ChietKhau = '' WHERE Ma = ?";
+						sqlValues = new object[] { balanceTextBox.Text.Replace(Resources.StringPool.ReadString(1765), ""), comboBoxUnit.Text, discountCode, textBoxDate.Text, textBoxDate.Text + Resources.StringPool.ReadString(1964) + RemoveDiacritics(textBoxDate.Text), orderCode };
 					}
-					if (!dataAccess.ExecuteUpdateRepairOnly(searchText))
+					if (!dataAccess.ExecuteUpdateRepairOnly(searchText, sqlValues))
 					{
 						dataAccess.CloseConnection();
 						ShowNotification(Resources.StringPool.ReadString(2949), "", "", "", "", "", Resources.StringPool.ReadString(2203), 400, 147, false);
@@ -209,25 +214,29 @@ namespace Quanlybanhang
 						if (comboBoxCustomer.Text != "")
 						{
 							paymentMethod = comboBoxEmployee.SelectedIndex.ToString() + Resources.StringPool.ReadString(5562) + comboBoxCustomer.Text.Replace(Resources.StringPool.ReadString(82494), "") + Resources.StringPool.ReadString(5562) + discountTextBox.Text + Resources.StringPool.ReadString(5562) + originalAmountTextBox.Text;
-							searchText = Resources.StringPool.ReadString(124743) + balanceTextBox.Text.Replace(Resources.StringPool.ReadString(1765), "") + Resources.StringPool.ReadString(124488) + comboBoxUnit.Text + Resources.StringPool.ReadString(124511) + balanceTextBox.Text.Replace(Resources.StringPool.ReadString(1765), "") + Resources.StringPool.ReadString(5779) + discountCode + Resources.StringPool.ReadString(122907) + textBoxDate.Text + Resources.StringPool.ReadString(122936) + textBoxDate.Text + Resources.StringPool.ReadString(1964) + RemoveDiacritics(textBoxDate.Text) + Resources.StringPool.ReadString(124544) + comboBoxEmployee.SelectedIndex.ToString() + Resources.StringPool.ReadString(2580) + comboBoxCustomer.Text.Replace(Resources.StringPool.ReadString(82494), "") + Resources.StringPool.ReadString(2580) + discountTextBox.Text + Resources.StringPool.ReadString(2580) + originalAmountTextBox.Text + Resources.StringPool.ReadString(74383) + orderCode + Resources.StringPool.ReadString(1627);
+							searchText = "UPDATE BangHoaDon_NhapHang SET TongTien = ?, MaNV = ?, DaTra = ?, HangHoa = ?, GhiChu = ?, TimKiem = ?, ChietKhau = ? WHERE Ma = ?";
+							sqlValues = new object[] { balanceTextBox.Text.Replace(Resources.StringPool.ReadString(1765), ""), comboBoxUnit.Text, balanceTextBox.Text.Replace(Resources.StringPool.ReadString(1765), ""), discountCode, textBoxDate.Text, textBoxDate.Text + Resources.StringPool.ReadString(1964) + RemoveDiacritics(textBoxDate.Text), comboBoxEmployee.SelectedIndex.ToString() + Resources.StringPool.ReadString(2580) + comboBoxCustomer.Text.Replace(Resources.StringPool.ReadString(82494), "") + Resources.StringPool.ReadString(2580) + discountTextBox.Text + Resources.StringPool.ReadString(2580) + originalAmountTextBox.Text, orderCode };
 						}
 						else
 						{
-							searchText = Resources.StringPool.ReadString(124743) + balanceTextBox.Text.Replace(Resources.StringPool.ReadString(1765), "") + Resources.StringPool.ReadString(124488) + comboBoxUnit.Text + Resources.StringPool.ReadString(124511) + balanceTextBox.Text.Replace(Resources.StringPool.ReadString(1765), "") + Resources.StringPool.ReadString(5779) + discountCode + Resources.StringPool.ReadString(122907) + textBoxDate.Text + Resources.StringPool.ReadString(122936) + textBoxDate.Text + Resources.StringPool.ReadString(1964) + RemoveDiacritics(textBoxDate.Text) + Resources.StringPool.ReadString(74383) + orderCode + Resources.StringPool.ReadString(1627);
+							searchText = "UPDATE BangHoaDon_NhapHang SET TongTien = ?, MaNV = ?, DaTra = ?, HangHoa = ?, GhiChu = ?, TimKiem = ? WHERE Ma = ?";
+							sqlValues = new object[] { balanceTextBox.Text.Replace(Resources.StringPool.ReadString(1765), ""), comboBoxUnit.Text, balanceTextBox.Text.Replace(Resources.StringPool.ReadString(1765), ""), discountCode, textBoxDate.Text, textBoxDate.Text + Resources.StringPool.ReadString(1964) + RemoveDiacritics(textBoxDate.Text), orderCode };
 							paymentMethod = Resources.StringPool.ReadString(124169);
 						}
 					}
 					else if (comboBoxCustomer.Text != "")
 					{
 						paymentMethod = comboBoxEmployee.SelectedIndex.ToString() + Resources.StringPool.ReadString(5562) + comboBoxCustomer.Text.Replace(Resources.StringPool.ReadString(82494), "") + Resources.StringPool.ReadString(5562) + discountTextBox.Text + Resources.StringPool.ReadString(5562) + originalAmountTextBox.Text;
-						searchText = Resources.StringPool.ReadString(124743) + balanceTextBox.Text.Replace(Resources.StringPool.ReadString(1765), "") + Resources.StringPool.ReadString(124488) + comboBoxUnit.Text + Resources.StringPool.ReadString(124654) + discountCode + Resources.StringPool.ReadString(122907) + textBoxDate.Text + Resources.StringPool.ReadString(122936) + textBoxDate.Text + Resources.StringPool.ReadString(1964) + RemoveDiacritics(textBoxDate.Text) + Resources.StringPool.ReadString(124544) + comboBoxEmployee.SelectedIndex.ToString() + Resources.StringPool.ReadString(2580) + comboBoxCustomer.Text.Replace(Resources.StringPool.ReadString(82494), "") + Resources.StringPool.ReadString(2580) + discountTextBox.Text + Resources.StringPool.ReadString(2580) + originalAmountTextBox.Text + Resources.StringPool.ReadString(74383) + orderCode + Resources.StringPool.ReadString(1627);
+						searchText = "UPDATE BangHoaDon_NhapHang SET TongTien = ?, MaNV = ?, HangHoa = ?, GhiChu = ?, TimKiem = ?, ChietKhau = ? WHERE Ma = ?";
+						sqlValues = new object[] { balanceTextBox.Text.Replace(Resources.StringPool.ReadString(1765), ""), comboBoxUnit.Text, discountCode, textBoxDate.Text, textBoxDate.Text + Resources.StringPool.ReadString(1964) + RemoveDiacritics(textBoxDate.Text), comboBoxEmployee.SelectedIndex.ToString() + Resources.StringPool.ReadString(2580) + comboBoxCustomer.Text.Replace(Resources.StringPool.ReadString(82494), "") + Resources.StringPool.ReadString(2580) + discountTextBox.Text + Resources.StringPool.ReadString(2580) + originalAmountTextBox.Text, orderCode };
 					}
 					else
 					{
-						searchText = Resources.StringPool.ReadString(124743) + balanceTextBox.Text.Replace(Resources.StringPool.ReadString(1765), "") + Resources.StringPool.ReadString(124488) + comboBoxUnit.Text + Resources.StringPool.ReadString(124654) + discountCode + Resources.StringPool.ReadString(122907) + textBoxDate.Text + Resources.StringPool.ReadString(122936) + textBoxDate.Text + Resources.StringPool.ReadString(1964) + RemoveDiacritics(textBoxDate.Text) + Resources.StringPool.ReadString(74383) + orderCode + Resources.StringPool.ReadString(1627);
+						searchText = "UPDATE BangHoaDon_NhapHang SET TongTien = ?, MaNV = ?, HangHoa = ?, GhiChu = ?, TimKiem = ? WHERE Ma = ?";
+						sqlValues = new object[] { balanceTextBox.Text.Replace(Resources.StringPool.ReadString(1765), ""), comboBoxUnit.Text, discountCode, textBoxDate.Text, textBoxDate.Text + Resources.StringPool.ReadString(1964) + RemoveDiacritics(textBoxDate.Text), orderCode };
 						paymentMethod = Resources.StringPool.ReadString(124169);
 					}
-					if (!dataAccess.ExecuteUpdateRepairOnly(searchText))
+					if (!dataAccess.ExecuteUpdateRepairOnly(searchText, sqlValues))
 					{
 						dataAccess.CloseConnection();
 						ShowNotification(Resources.StringPool.ReadString(2949), "", "", "", "", "", Resources.StringPool.ReadString(2203), 400, 147, false);

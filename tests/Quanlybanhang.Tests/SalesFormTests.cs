@@ -440,6 +440,7 @@ namespace Quanlybanhang.Tests
             string now = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
             // 2 pens less 10%, paid in full.
             Assert.True(data.ExecuteUpdateWithCount("INSERT INTO BangHoaDon VALUES ('HD1', 9000, '" + now.Substring(0, 10) + "', 'admin', 1, 9000, 1, '" + now + "', '0---->Bút bi---->Cây---->2---->5,000---->3,000---->', '', '', '0', '', '0#10#1,000#10,000')"));
+            Assert.True(data.ExecuteUpdateWithCount("INSERT INTO users (id, name, group_users, password) VALUES ('O''Hara', 'Nhân viên O''Hara', 'Thu ngân', '123')"));
             Form1 main = MainWindowTests.LogInAndOpen("admin", "admin");
             try
             {
@@ -461,6 +462,7 @@ namespace Quanlybanhang.Tests
                     ClickCell(TestData.Find<DataGridView>(edit, "OrderGrid"), 0, "Thước kẻ");
                     TestData.Find<TextBox>(edit, "priceTextBox2").Text = "1";
                     TestData.Find<Button>(edit, "ActionButton").PerformClick();
+                    TestData.Find<ComboBox>(edit, "comboBoxUnit").SelectedItem = "O'Hara";
                     AnswerSavedMessage(message);
                     TestData.Find<Button>(edit, "buttonSave").PerformClick();
                 });
@@ -472,6 +474,7 @@ namespace Quanlybanhang.Tests
                 Assert.Equal(19800L, Convert.ToInt64(invoice["DaTra"]));
                 Assert.Equal("0#10#2,200#22,000", invoice["ChietKhau"]);
                 Assert.Equal("0---->Bút bi---->Cây---->3---->5,000---->3,000---->---->0---->Thước kẻ---->Cái---->1---->7,000---->4,000---->", invoice["HangHoa"]);
+                Assert.Equal("O'Hara", invoice["MaNV"]);
                 Assert.Equal(7.0, Convert.ToDouble(Row("SELECT SoLuong FROM HangHoa WHERE Ma = 'Bút bi'")[0]));
                 Assert.Equal(9.0, Convert.ToDouble(Row("SELECT SoLuong FROM HangHoa WHERE Ma = 'Thước kẻ'")[0]));
                 DataRow journal = Row("SELECT * FROM NhatKyBanHang");
