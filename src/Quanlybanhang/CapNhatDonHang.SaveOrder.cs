@@ -164,7 +164,7 @@ namespace Quanlybanhang
 					}
 					oldOrderCode = searchKeyword + Resources.StringPool.ReadString(5562) + balanceTextBox.Text + Resources.StringPool.ReadString(5562) + unitName + Resources.StringPool.ReadString(5562) + paymentMethod + Resources.StringPool.ReadString(5562);
 					string logEntryId = textBoxCustomerName.Text + Form1.static_str_user + string.Format(Resources.StringPool.ReadString(5569), DateTime.Now);
-					dataAccess.ExecuteUpdateRepairOnly(Resources.StringPool.ReadString(74428) + logEntryId + Resources.StringPool.ReadString(2858) + Form1.static_str_user + Resources.StringPool.ReadString(2858) + searchTextBox.Text + Resources.StringPool.ReadString(2858) + oldOrderCode + Resources.StringPool.ReadString(2858) + string.Format(Resources.StringPool.ReadString(2865), DateTime.Now) + Resources.StringPool.ReadString(2858) + oldCustomerCode + Resources.StringPool.ReadString(2858) + employeeCode + Resources.StringPool.ReadString(2858) + RemoveDiacritics(textBoxPrice.Text).ToLower() + Resources.StringPool.ReadString(2858) + RemoveDiacritics(productName2).ToLower() + Resources.StringPool.ReadString(5699));
+					dataAccess.ExecuteUpdateRepairOnly("INSERT INTO NhatKyBanHang VALUES (?,?,?,?,?,?,?,?,?,'0')", logEntryId, Form1.static_str_user, searchTextBox.Text, oldOrderCode, string.Format(Resources.StringPool.ReadString(2865), DateTime.Now), oldCustomerCode, employeeCode, RemoveDiacritics(textBoxPrice.Text).ToLower(), RemoveDiacritics(productName2).ToLower());
 					for (int row = 0; row < ItemGrid.RowCount; row++)
 					{
 						shippingFee = Convert.ToDouble(ItemGrid.Rows[row].Cells[2].Value.ToString().Replace(Resources.StringPool.ReadString(1765), ""));
@@ -244,7 +244,7 @@ namespace Quanlybanhang
 					}
 					oldOrderCode = searchKeyword + Resources.StringPool.ReadString(5562) + balanceTextBox.Text + Resources.StringPool.ReadString(5562) + unitName + Resources.StringPool.ReadString(5562) + paymentMethod + Resources.StringPool.ReadString(5562);
 					string logEntryId = textBoxCustomerName.Text + Form1.static_str_user + string.Format(Resources.StringPool.ReadString(5569), DateTime.Now);
-					dataAccess.ExecuteUpdateRepairOnly(Resources.StringPool.ReadString(78847) + logEntryId + Resources.StringPool.ReadString(2858) + Form1.static_str_user + Resources.StringPool.ReadString(2858) + searchTextBox.Text + Resources.StringPool.ReadString(2858) + oldOrderCode + Resources.StringPool.ReadString(2858) + string.Format(Resources.StringPool.ReadString(2865), DateTime.Now) + Resources.StringPool.ReadString(2858) + oldCustomerCode + Resources.StringPool.ReadString(2858) + employeeCode + Resources.StringPool.ReadString(2858) + RemoveDiacritics(textBoxPrice.Text).ToLower() + Resources.StringPool.ReadString(2858) + RemoveDiacritics(productName2).ToLower() + Resources.StringPool.ReadString(5699));
+					dataAccess.ExecuteUpdateRepairOnly("INSERT INTO NhatKyBanHang_NhapHang VALUES (?,?,?,?,?,?,?,?,?,'0')", logEntryId, Form1.static_str_user, searchTextBox.Text, oldOrderCode, string.Format(Resources.StringPool.ReadString(2865), DateTime.Now), oldCustomerCode, employeeCode, RemoveDiacritics(textBoxPrice.Text).ToLower(), RemoveDiacritics(productName2).ToLower());
 					for (int row = 0; row < ItemGrid.RowCount; row++)
 					{
 						shippingFee = Convert.ToDouble(ItemGrid.Rows[row].Cells[2].Value.ToString().Replace(Resources.StringPool.ReadString(1765), ""));

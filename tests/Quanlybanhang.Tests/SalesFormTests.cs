@@ -436,7 +436,7 @@ namespace Quanlybanhang.Tests
             TestData.NewDataFile();
             Resources.OleDbDataAccessBase data = new Resources.OleDbDataAccessBase();
             Assert.True(data.ExecuteUpdateWithCount("INSERT INTO HangHoa (Ma, DonViTinh, GiaBan1, SoLuong, GiaMua) VALUES ('Bút bi', 'Cây', 5000, 8, 3000), ('Thước kẻ', 'Cái', 7000, 10, 4000)"));
-            Assert.True(data.ExecuteUpdateWithCount("INSERT INTO KhachHang (Ten, DienThoai) VALUES ('Nguyễn Văn An', '0901234567')"));
+            Assert.True(data.ExecuteUpdateWithCount("INSERT INTO KhachHang (Ten, DienThoai) VALUES ('Nhà sách O''Hara', '0901234567')"));
             string now = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
             // 2 pens less 10%, paid in full.
             Assert.True(data.ExecuteUpdateWithCount("INSERT INTO BangHoaDon VALUES ('HD1', 9000, '" + now.Substring(0, 10) + "', 'admin', 1, 9000, 1, '" + now + "', '0---->Bút bi---->Cây---->2---->5,000---->3,000---->', '', '', '0', '', '0#10#1,000#10,000')"));
@@ -480,6 +480,7 @@ namespace Quanlybanhang.Tests
                 DataRow journal = Row("SELECT * FROM NhatKyBanHang");
                 Assert.Equal("0---->Bút bi---->Cây---->2---->5,000---->3,000---->", journal["ChiTiet"]);
                 Assert.Equal("0", journal["ThaoTac"]);
+                Assert.Equal("nha sach o'hara", journal["TimKiem"]);
             }
             finally
             {
