@@ -21,7 +21,7 @@ namespace Quanlybanhang
             dataAccess.OpenConnection();
             try
             {
-                resultTable = dataAccess.QueryTable(Resources.StringPool.ReadString(2583) + comboPaymentMethod.Text + Resources.StringPool.ReadString(1627));
+                resultTable = dataAccess.QueryTable("SELECT name FROM users WHERE id = ?", comboPaymentMethod.Text);
                 if (resultTable.Rows.Count > 0)
                 {
                     paymentMethodId = resultTable.Rows[0][0].ToString();
@@ -58,8 +58,8 @@ namespace Quanlybanhang
                             debtAmount = Convert.ToInt64(TotalTextBox.Text.Replace(Resources.StringPool.ReadString(1765), "")) + Convert.ToInt64(textBoxCustomerCode.Text.Replace(Resources.StringPool.ReadString(1765), ""));
                             if (ShowNotice(Resources.StringPool.ReadString(2679), "", "", "", "", Resources.StringPool.ReadString(2672), Resources.StringPool.ReadString(2203), 450, 147, true))
                             {
-                                sql = Resources.StringPool.ReadString(2784) + cashierName + Resources.StringPool.ReadString(2829) + receiptCode + Resources.StringPool.ReadString(2848) + textBoxPhone.Text.Replace(Resources.StringPool.ReadString(1765), "") + Resources.StringPool.ReadString(2853) + string.Format(Resources.StringPool.ReadString(2228), System.DateTime.Now) + Resources.StringPool.ReadString(2858) + comboPaymentMethod.Text + Resources.StringPool.ReadString(2848) + invoiceSeqTwo + Resources.StringPool.ReadString(1765) + textBoxPhone.Text.Replace(Resources.StringPool.ReadString(1765), "") + Resources.StringPool.ReadString(1765) + labelChange.Text + Resources.StringPool.ReadString(2853) + string.Format(Resources.StringPool.ReadString(2865), System.DateTime.Now) + Resources.StringPool.ReadString(2858) + invoiceCode + Resources.StringPool.ReadString(2912);
-                                if (!dataAccess.ExecuteUpdateRepairOnly(sql))
+                                sql = "INSERT INTO BangHoaDon" + cashierName + " VALUES(?,?,?,?,?,?,?,?,?,'','','3','','')";
+                                if (!dataAccess.ExecuteUpdateRepairOnly(sql, receiptCode, textBoxPhone.Text.Replace(Resources.StringPool.ReadString(1765), ""), string.Format(Resources.StringPool.ReadString(2228), System.DateTime.Now), comboPaymentMethod.Text, invoiceSeqTwo, textBoxPhone.Text.Replace(Resources.StringPool.ReadString(1765), ""), labelChange.Text, string.Format(Resources.StringPool.ReadString(2865), System.DateTime.Now), invoiceCode))
                                 {
                                     dataAccess.CloseConnection();
                                     ShowNotice(Resources.StringPool.ReadString(2949), "", "", "", "", "", Resources.StringPool.ReadString(2203), 400, 147, false);
@@ -67,13 +67,13 @@ namespace Quanlybanhang
                                 }
                                 if (orderType == Resources.StringPool.ReadString(1867))
                                 {
-                                    sql = Resources.StringPool.ReadString(3022) + cashierName + Resources.StringPool.ReadString(3057) + debtAmount.ToString() + Resources.StringPool.ReadString(3096) + paymentNote + Resources.StringPool.ReadString(3279) + invoiceCode + Resources.StringPool.ReadString(1627);
+                                    sql = "UPDATE BangHoaDon" + cashierName + " SET DaTra = ?, ThanhToan = ?, Loai = '2' WHERE Ma = ?";
                                 }
                                 else
                                 {
-                                    sql = Resources.StringPool.ReadString(3022) + cashierName + Resources.StringPool.ReadString(3057) + debtAmount.ToString() + Resources.StringPool.ReadString(3096) + paymentNote + Resources.StringPool.ReadString(3137) + invoiceCode + Resources.StringPool.ReadString(1627);
+                                    sql = "UPDATE BangHoaDon" + cashierName + " SET DaTra = ?, ThanhToan = ? WHERE Ma = ?";
                                 }
-                                dataAccess.ExecuteUpdateWithCount(sql);
+                                dataAccess.ExecuteUpdateWithCount(sql, debtAmount.ToString(), paymentNote, invoiceCode);
                                 if (changeAmount == Resources.StringPool.ReadString(1377))
                                 {
                                     ShowNotice(Resources.StringPool.ReadString(3184), "", "", "", "", Resources.StringPool.ReadString(2672), Resources.StringPool.ReadString(2203), 250, 147, false);
@@ -87,8 +87,8 @@ namespace Quanlybanhang
                         }
                         else
                         {
-                            sql = Resources.StringPool.ReadString(2784) + cashierName + Resources.StringPool.ReadString(2829) + receiptCode + Resources.StringPool.ReadString(2848) + textBoxPhone.Text.Replace(Resources.StringPool.ReadString(1765), "") + Resources.StringPool.ReadString(2853) + string.Format(Resources.StringPool.ReadString(2228), System.DateTime.Now) + Resources.StringPool.ReadString(2858) + comboPaymentMethod.Text + Resources.StringPool.ReadString(2848) + invoiceSeqTwo + Resources.StringPool.ReadString(1765) + textBoxPhone.Text.Replace(Resources.StringPool.ReadString(1765), "") + Resources.StringPool.ReadString(1765) + labelChange.Text + Resources.StringPool.ReadString(2853) + string.Format(Resources.StringPool.ReadString(2865), System.DateTime.Now) + Resources.StringPool.ReadString(2858) + invoiceCode + Resources.StringPool.ReadString(2912);
-                            if (!dataAccess.ExecuteUpdateWithCount(sql))
+                            sql = "INSERT INTO BangHoaDon" + cashierName + " VALUES(?,?,?,?,?,?,?,?,?,'','','3','','')";
+                            if (!dataAccess.ExecuteUpdateWithCount(sql, receiptCode, textBoxPhone.Text.Replace(Resources.StringPool.ReadString(1765), ""), string.Format(Resources.StringPool.ReadString(2228), System.DateTime.Now), comboPaymentMethod.Text, invoiceSeqTwo, textBoxPhone.Text.Replace(Resources.StringPool.ReadString(1765), ""), labelChange.Text, string.Format(Resources.StringPool.ReadString(2865), System.DateTime.Now), invoiceCode))
                             {
                                 dataAccess.CloseConnection();
                                 ShowNotice(Resources.StringPool.ReadString(2949), "", "", "", "", "", Resources.StringPool.ReadString(2203), 400, 147, false);
@@ -96,13 +96,13 @@ namespace Quanlybanhang
                             }
                             if (orderType == Resources.StringPool.ReadString(1867))
                             {
-                                sql = Resources.StringPool.ReadString(3022) + cashierName + Resources.StringPool.ReadString(3057) + TotalTextBox.Text.Replace(Resources.StringPool.ReadString(1765), "") + Resources.StringPool.ReadString(3096) + paymentNote + Resources.StringPool.ReadString(3279) + invoiceCode + Resources.StringPool.ReadString(1627);
+                                sql = "UPDATE BangHoaDon" + cashierName + " SET DaTra = ?, ThanhToan = ?, Loai = '2' WHERE Ma = ?";
                             }
                             else
                             {
-                                sql = Resources.StringPool.ReadString(3022) + cashierName + Resources.StringPool.ReadString(3057) + TotalTextBox.Text.Replace(Resources.StringPool.ReadString(1765), "") + Resources.StringPool.ReadString(3096) + paymentNote + Resources.StringPool.ReadString(3137) + invoiceCode + Resources.StringPool.ReadString(1627);
+                                sql = "UPDATE BangHoaDon" + cashierName + " SET DaTra = ?, ThanhToan = ? WHERE Ma = ?";
                             }
-                            dataAccess.ExecuteUpdateWithCount(sql);
+                            dataAccess.ExecuteUpdateWithCount(sql, TotalTextBox.Text.Replace(Resources.StringPool.ReadString(1765), ""), paymentNote, invoiceCode);
                             if (changeAmount == Resources.StringPool.ReadString(1377))
                             {
                                 ShowNotice(Resources.StringPool.ReadString(3184), "", "", "", "", Resources.StringPool.ReadString(2672), Resources.StringPool.ReadString(2203), 250, 147, false);
@@ -136,15 +136,15 @@ namespace Quanlybanhang
                             debtAmount = Convert.ToInt64(TotalTextBox.Text.Replace(Resources.StringPool.ReadString(1765), "")) + Convert.ToInt64(textBoxCustomerCode.Text.Replace(Resources.StringPool.ReadString(1765), ""));
                             if (ShowNotice(Resources.StringPool.ReadString(2679), "", "", "", "", Resources.StringPool.ReadString(2672), Resources.StringPool.ReadString(2203), 450, 147, true))
                             {
-                                sql = Resources.StringPool.ReadString(2784) + cashierName + Resources.StringPool.ReadString(2829) + receiptCode + Resources.StringPool.ReadString(2848) + TotalTextBox.Text.Replace(Resources.StringPool.ReadString(1765), "") + Resources.StringPool.ReadString(2853) + string.Format(Resources.StringPool.ReadString(2228), System.DateTime.Now) + Resources.StringPool.ReadString(2858) + comboPaymentMethod.Text + Resources.StringPool.ReadString(2848) + invoiceSeqThree + Resources.StringPool.ReadString(2853) + textBoxPhone.Text.Replace(Resources.StringPool.ReadString(1765), "") + Resources.StringPool.ReadString(2848) + labelChange.Text + Resources.StringPool.ReadString(2853) + string.Format(Resources.StringPool.ReadString(2865), System.DateTime.Now) + Resources.StringPool.ReadString(2858) + itemDetails + Resources.StringPool.ReadString(2858) + paymentNote + Resources.StringPool.ReadString(3248);
-                                if (!dataAccess.ExecuteUpdateWithCount(sql))
+                                sql = "INSERT INTO BangHoaDon" + cashierName + " VALUES(?,?,?,?,?,?,?,?,?,?,'','4','','')";
+                                if (!dataAccess.ExecuteUpdateWithCount(sql, receiptCode, TotalTextBox.Text.Replace(Resources.StringPool.ReadString(1765), ""), string.Format(Resources.StringPool.ReadString(2228), System.DateTime.Now), comboPaymentMethod.Text, invoiceSeqThree, textBoxPhone.Text.Replace(Resources.StringPool.ReadString(1765), ""), labelChange.Text, string.Format(Resources.StringPool.ReadString(2865), System.DateTime.Now), itemDetails, paymentNote))
                                 {
                                     dataAccess.CloseConnection();
                                     ShowNotice(Resources.StringPool.ReadString(2949), "", "", "", "", "", Resources.StringPool.ReadString(2203), 400, 147, false);
                                     return;
                                 }
-                                sql = Resources.StringPool.ReadString(2784) + cashierName + Resources.StringPool.ReadString(2829) + paymentReceiptCode + Resources.StringPool.ReadString(2848) + textBoxPhone.Text.Replace(Resources.StringPool.ReadString(1765), "") + Resources.StringPool.ReadString(2853) + string.Format(Resources.StringPool.ReadString(2228), System.DateTime.Now) + Resources.StringPool.ReadString(2858) + comboPaymentMethod.Text + Resources.StringPool.ReadString(2848) + invoiceSeqTwo + Resources.StringPool.ReadString(1765) + textBoxPhone.Text.Replace(Resources.StringPool.ReadString(1765), "") + Resources.StringPool.ReadString(1765) + labelChange.Text + Resources.StringPool.ReadString(2853) + string.Format(Resources.StringPool.ReadString(2865), System.DateTime.Now) + Resources.StringPool.ReadString(2858) + receiptCode + Resources.StringPool.ReadString(2912);
-                                dataAccess.ExecuteUpdateWithCount(sql);
+                                sql = "INSERT INTO BangHoaDon" + cashierName + " VALUES(?,?,?,?,?,?,?,?,?,'','','3','','')";
+                                dataAccess.ExecuteUpdateWithCount(sql, paymentReceiptCode, textBoxPhone.Text.Replace(Resources.StringPool.ReadString(1765), ""), string.Format(Resources.StringPool.ReadString(2228), System.DateTime.Now), comboPaymentMethod.Text, invoiceSeqTwo, textBoxPhone.Text.Replace(Resources.StringPool.ReadString(1765), ""), labelChange.Text, string.Format(Resources.StringPool.ReadString(2865), System.DateTime.Now), receiptCode);
                                 for (rowIndex = 0; rowIndex < gridSource.RowCount; rowIndex++)
                                 {
                                     try
@@ -154,13 +154,13 @@ namespace Quanlybanhang
                                             itemNames = gridSource.Rows[rowIndex].Cells[11].Value.ToString().Split('#');
                                             if (gridSource.Rows[rowIndex].Cells[14].Value.ToString() == Resources.StringPool.ReadString(1377) || gridSource.Rows[rowIndex].Cells[14].Value.ToString() == Resources.StringPool.ReadString(1867))
                                             {
-                                                sql = Resources.StringPool.ReadString(3022) + cashierName + Resources.StringPool.ReadString(3057) + itemNames[0].ToString().Replace(Resources.StringPool.ReadString(1765), "") + Resources.StringPool.ReadString(3279) + gridSource.Rows[rowIndex].Cells[13].Value.ToString() + Resources.StringPool.ReadString(1627);
+                                                sql = "UPDATE BangHoaDon" + cashierName + " SET DaTra = ?, Loai = '2' WHERE Ma = ?";
                                             }
                                             else
                                             {
-                                                sql = Resources.StringPool.ReadString(3022) + cashierName + Resources.StringPool.ReadString(3057) + itemNames[0].ToString().Replace(Resources.StringPool.ReadString(1765), "") + Resources.StringPool.ReadString(3137) + gridSource.Rows[rowIndex].Cells[13].Value.ToString() + Resources.StringPool.ReadString(1627);
+                                                sql = "UPDATE BangHoaDon" + cashierName + " SET DaTra = ? WHERE Ma = ?";
                                             }
-                                            dataAccess.ExecuteUpdateWithCount(sql);
+                                            dataAccess.ExecuteUpdateWithCount(sql, itemNames[0].ToString().Replace(Resources.StringPool.ReadString(1765), ""), gridSource.Rows[rowIndex].Cells[13].Value.ToString());
                                         }
                                     }
                                     catch
@@ -180,15 +180,15 @@ namespace Quanlybanhang
                         }
                         else
                         {
-                            sql = Resources.StringPool.ReadString(2784) + cashierName + Resources.StringPool.ReadString(2829) + receiptCode + Resources.StringPool.ReadString(2848) + TotalTextBox.Text.Replace(Resources.StringPool.ReadString(1765), "") + Resources.StringPool.ReadString(2853) + string.Format(Resources.StringPool.ReadString(2228), System.DateTime.Now) + Resources.StringPool.ReadString(2858) + comboPaymentMethod.Text + Resources.StringPool.ReadString(2848) + invoiceSeqThree + Resources.StringPool.ReadString(2853) + textBoxPhone.Text.Replace(Resources.StringPool.ReadString(1765), "") + Resources.StringPool.ReadString(2848) + labelChange.Text + Resources.StringPool.ReadString(2853) + string.Format(Resources.StringPool.ReadString(2865), System.DateTime.Now) + Resources.StringPool.ReadString(2858) + itemDetails + Resources.StringPool.ReadString(2858) + paymentNote + Resources.StringPool.ReadString(3248);
-                            if (!dataAccess.ExecuteUpdateWithCount(sql))
+                            sql = "INSERT INTO BangHoaDon" + cashierName + " VALUES(?,?,?,?,?,?,?,?,?,?,'','4','','')";
+                            if (!dataAccess.ExecuteUpdateWithCount(sql, receiptCode, TotalTextBox.Text.Replace(Resources.StringPool.ReadString(1765), ""), string.Format(Resources.StringPool.ReadString(2228), System.DateTime.Now), comboPaymentMethod.Text, invoiceSeqThree, textBoxPhone.Text.Replace(Resources.StringPool.ReadString(1765), ""), labelChange.Text, string.Format(Resources.StringPool.ReadString(2865), System.DateTime.Now), itemDetails, paymentNote))
                             {
                                 dataAccess.CloseConnection();
                                 ShowNotice(Resources.StringPool.ReadString(2949), "", "", "", "", "", Resources.StringPool.ReadString(2203), 400, 147, false);
                                 return;
                             }
-                            sql = Resources.StringPool.ReadString(2784) + cashierName + Resources.StringPool.ReadString(2829) + paymentReceiptCode + Resources.StringPool.ReadString(2848) + textBoxPhone.Text.Replace(Resources.StringPool.ReadString(1765), "") + Resources.StringPool.ReadString(2853) + string.Format(Resources.StringPool.ReadString(2228), System.DateTime.Now) + Resources.StringPool.ReadString(2858) + comboPaymentMethod.Text + Resources.StringPool.ReadString(2848) + invoiceSeqTwo + Resources.StringPool.ReadString(1765) + textBoxPhone.Text.Replace(Resources.StringPool.ReadString(1765), "") + Resources.StringPool.ReadString(1765) + labelChange.Text + Resources.StringPool.ReadString(2853) + string.Format(Resources.StringPool.ReadString(2865), System.DateTime.Now) + Resources.StringPool.ReadString(2858) + receiptCode + Resources.StringPool.ReadString(2912);
-                            dataAccess.ExecuteUpdateWithCount(sql);
+                            sql = "INSERT INTO BangHoaDon" + cashierName + " VALUES(?,?,?,?,?,?,?,?,?,'','','3','','')";
+                            dataAccess.ExecuteUpdateWithCount(sql, paymentReceiptCode, textBoxPhone.Text.Replace(Resources.StringPool.ReadString(1765), ""), string.Format(Resources.StringPool.ReadString(2228), System.DateTime.Now), comboPaymentMethod.Text, invoiceSeqTwo, textBoxPhone.Text.Replace(Resources.StringPool.ReadString(1765), ""), labelChange.Text, string.Format(Resources.StringPool.ReadString(2865), System.DateTime.Now), receiptCode);
                             for (rowPosition = 0; rowPosition < gridSource.RowCount; rowPosition++)
                             {
                                 try
@@ -198,13 +198,13 @@ namespace Quanlybanhang
                                         itemNames = gridSource.Rows[rowPosition].Cells[11].Value.ToString().Split('#');
                                         if (gridSource.Rows[rowPosition].Cells[14].Value.ToString() == Resources.StringPool.ReadString(1377) || gridSource.Rows[rowPosition].Cells[14].Value.ToString() == Resources.StringPool.ReadString(1867))
                                         {
-                                            sql = Resources.StringPool.ReadString(3022) + cashierName + Resources.StringPool.ReadString(3057) + itemNames[0].ToString().Replace(Resources.StringPool.ReadString(1765), "") + Resources.StringPool.ReadString(3279) + gridSource.Rows[rowPosition].Cells[13].Value.ToString() + Resources.StringPool.ReadString(1627);
+                                            sql = "UPDATE BangHoaDon" + cashierName + " SET DaTra = ?, Loai = '2' WHERE Ma = ?";
                                         }
                                         else
                                         {
-                                            sql = Resources.StringPool.ReadString(3022) + cashierName + Resources.StringPool.ReadString(3057) + itemNames[0].ToString().Replace(Resources.StringPool.ReadString(1765), "") + Resources.StringPool.ReadString(3137) + gridSource.Rows[rowPosition].Cells[13].Value.ToString() + Resources.StringPool.ReadString(1627);
+                                            sql = "UPDATE BangHoaDon" + cashierName + " SET DaTra = ? WHERE Ma = ?";
                                         }
-                                        dataAccess.ExecuteUpdateWithCount(sql);
+                                        dataAccess.ExecuteUpdateWithCount(sql, itemNames[0].ToString().Replace(Resources.StringPool.ReadString(1765), ""), gridSource.Rows[rowPosition].Cells[13].Value.ToString());
                                     }
                                 }
                                 catch

@@ -326,6 +326,8 @@ namespace Quanlybanhang.Tests
             AddCustomer();
             AddSale("HD1", 500000, 9);
             AddSale("HD2", 300000, 10);
+            // A cashier's name with an apostrophe.
+            Assert.True(Data().ExecuteUpdateWithCount("UPDATE users SET name = 'Quản trị O''Hara' WHERE id = 'admin'"));
             Form1 main = MainWindowTests.LogInAndOpen("admin", "admin");
             try
             {
@@ -360,7 +362,7 @@ namespace Quanlybanhang.Tests
                 DataTable paidInvoice = Data().ExecuteQuery("SELECT DaTra, Loai, ThanhToan FROM BangHoaDon WHERE Ma = 'HD1'");
                 Assert.Equal(new object[] { 500000L, "2" }, paidInvoice.Rows[0].ItemArray.Take(2).ToArray());
                 string code = ReceiptCode("HC/", 2);
-                Assert.Equal(DateTime.Now.ToString("dd/MM/yyyy") + "---->500,000---->admin---->Quản trị---->" + code + "---->", paidInvoice.Rows[0][2]);
+                Assert.Equal(DateTime.Now.ToString("dd/MM/yyyy") + "---->500,000---->admin---->Quản trị O'Hara---->" + code + "---->", paidInvoice.Rows[0][2]);
                 DataTable receipt = Data().ExecuteQuery("SELECT Ma, TongTien, DaTra, MaKH, HangHoa, MaNV FROM BangHoaDon WHERE Loai = '3'");
                 Assert.Equal(new object[] { code, 500000L, 500000L, 1L, "HD1", "admin" }, receipt.Rows.Cast<DataRow>().Single().ItemArray);
                 Assert.Equal("300,000", total.Text);
@@ -446,6 +448,7 @@ namespace Quanlybanhang.Tests
             AddCustomer();
             AddSale("HD1", 500000, 9);
             AddSale("HD2", 300000, 10);
+            Assert.True(Data().ExecuteUpdateWithCount("UPDATE users SET name = 'Quản trị O''Hara' WHERE id = 'admin'"));
             Form1 main = MainWindowTests.LogInAndOpen("admin", "admin");
             try
             {
