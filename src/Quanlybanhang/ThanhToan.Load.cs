@@ -52,15 +52,14 @@ namespace Quanlybanhang
                 ProductGrid.Columns[5].FillWeight = 50;
                 ProductGrid.EnableHeadersVisualStyles = false;
 
-                string string_sql = Resources.StringPool.ReadString(1535) + cashierName + Resources.StringPool.ReadString(1584)
-                    + invoiceCode + Resources.StringPool.ReadString(1627);
+                string string_sql = "SELECT * FROM BangHoaDon" + cashierName + " WHERE Ma = ?";
                 resultTable = new DataTable();
                 dataAccess.OpenConnection();
-                resultTable = dataAccess.ExecuteQuery(string_sql);
+                resultTable = dataAccess.ExecuteQuery(string_sql, invoiceCode);
 
-                string_sql = Resources.StringPool.ReadString(1630) + cashierName + Resources.StringPool.ReadString(1697) + resultTable.Rows[0][6].ToString();
+                string_sql = "SELECT Ten, DiaChi FROM KhachHang" + cashierName + " WHERE Ma=?";
                 DataTable dt = new DataTable();
-                dt = dataAccess.ExecuteQuery(string_sql);
+                dt = dataAccess.ExecuteQuery(string_sql, resultTable.Rows[0][6].ToString());
                 dataAccess.CloseConnection();
 
                 labelDiscount.Text = dt.Rows[0][0].ToString();

@@ -326,7 +326,8 @@ namespace Quanlybanhang.Tests
             AddCustomer();
             AddSale("HD1", 500000, 9);
             AddSale("HD2", 300000, 10);
-            // A cashier's name with an apostrophe.
+            // An invoice code and a cashier's name with an apostrophe.
+            Assert.True(Data().ExecuteUpdateWithCount("UPDATE BangHoaDon SET Ma = 'HD''1' WHERE Ma = 'HD1'"));
             Assert.True(Data().ExecuteUpdateWithCount("UPDATE users SET name = 'Quản trị O''Hara' WHERE id = 'admin'"));
             Form1 main = MainWindowTests.LogInAndOpen("admin", "admin");
             try
@@ -334,9 +335,9 @@ namespace Quanlybanhang.Tests
                 DataGridView invoices = OpenCustomerDebts(main);
                 TextBox total = TestData.Find<TextBox>(main, "amountBox");
                 Assert.Equal("800,000", total.Text);
-                ClickRow(invoices, 13, "HD1");
+                ClickRow(invoices, 13, "HD'1");
                 Assert.Equal("300,000", total.Text);
-                ClickRow(invoices, 13, "HD1");
+                ClickRow(invoices, 13, "HD'1");
                 ClickRow(invoices, 13, "HD2");
                 Assert.Equal("500,000", total.Text);
 
@@ -359,12 +360,12 @@ namespace Quanlybanhang.Tests
                 Assert.Equal("100,000", shownChange);
                 Assert.Equal("Tiền trả lại: ", changeLabel);
                 Assert.Equal("Đã lưu!" + Environment.NewLine + "Tiền thừa trả khách: 100,000", messages[0]);
-                DataTable paidInvoice = Data().ExecuteQuery("SELECT DaTra, Loai, ThanhToan FROM BangHoaDon WHERE Ma = 'HD1'");
+                DataTable paidInvoice = Data().ExecuteQuery("SELECT DaTra, Loai, ThanhToan FROM BangHoaDon WHERE Ma = 'HD''1'");
                 Assert.Equal(new object[] { 500000L, "2" }, paidInvoice.Rows[0].ItemArray.Take(2).ToArray());
                 string code = ReceiptCode("HC/", 2);
                 Assert.Equal(DateTime.Now.ToString("dd/MM/yyyy") + "---->500,000---->admin---->Quản trị O'Hara---->" + code + "---->", paidInvoice.Rows[0][2]);
                 DataTable receipt = Data().ExecuteQuery("SELECT Ma, TongTien, DaTra, MaKH, HangHoa, MaNV FROM BangHoaDon WHERE Loai = '3'");
-                Assert.Equal(new object[] { code, 500000L, 500000L, 1L, "HD1", "admin" }, receipt.Rows.Cast<DataRow>().Single().ItemArray);
+                Assert.Equal(new object[] { code, 500000L, 500000L, 1L, "HD'1", "admin" }, receipt.Rows.Cast<DataRow>().Single().ItemArray);
                 Assert.Equal("300,000", total.Text);
             }
             finally
