@@ -350,8 +350,8 @@ namespace Quanlybanhang
                 ProductGrid.Columns[4].SortMode = DataGridViewColumnSortMode.NotSortable;
 
 
-                string string_sql = Resources.StringPool.ReadString(1630) + cashierName + Resources.StringPool.ReadString(1697) + customerCode;
-                resultTable = dataAccess.ExecuteQuery(string_sql);
+                string string_sql = "SELECT Ten, DiaChi FROM KhachHang" + cashierName + " WHERE Ma=?";
+                resultTable = dataAccess.ExecuteQuery(string_sql, customerCode);
 
                 labelDiscount.Text = resultTable.Rows[0][0].ToString();
 
