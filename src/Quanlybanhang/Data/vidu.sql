@@ -353,7 +353,7 @@ CREATE TABLE KhachHang (
 
 -- Suppliers: the goods-in twin of KhachHang, same columns. The name is KhachHang + the goods-in suffix (pool 3352,
 -- "_NhapHang"), because the code builds partner-table names by appending that suffix (Print branchCode with pool
--- 111174/1697, ThanhToan.Load.cs 1630/1697, DanhSachNoTien 119511/119717); every customer/supplier pool pair
+-- 111174/1697, ThanhToan.Load.cs, DanhSachNoTien 119511/119717); every customer/supplier pool pair
 -- differs by exactly those 9 characters (66711/67144, 66802/67253, 92707/92843, 73596/78349, 68290/77721).
 -- SELECT * readers: pool 67144 (Form1.CustomerList.cs LoadComboData -> customerListTable [0][1][3][5]),
 -- pool 92843 (Form1.SupplierExport.cs OnExportCustomersClick [0]..[11],[13]).
@@ -382,7 +382,7 @@ CREATE TABLE KhachHang_NhapHang (
 -- format dates with the culture). Packed text columns (HangHoa, ThanhToan, ChietKhau) are described in notes.md.
 
 -- The sales ledger: one row per document. Loai (type code, pool 1-char entries):
---   '0' sale paid in cash (82468)      '1' sale on debt (82581)        '2' sale with payment history (82596, 3279)
+--   '0' sale paid in cash (82468)      '1' sale on debt                '2' sale with payment history (3279)
 --   '3' payment receipt (63473, 2912)  '4' several-invoice payment summary (71904, 3248)
 --   '5' return (71907, TraHang 146608) '6' sale from held stock (71910) '7'/'8' warranty fees (1943/1946, warranty area)
 -- Columns by position (every INSERT is "INSERT INTO BangHoaDon VALUES('...", 14 values, no column list):
@@ -393,9 +393,9 @@ CREATE TABLE KhachHang_NhapHang (
 --   [9] ThanhToan packed payment history (type 2), the returned invoice's code (type 5), payment note (type 4)
 --   [10] GhiChu note   [11] Loai type   [12] TimKiem = GhiChu + ' ' + GhiChu without diacritics
 --   [13] ChietKhau packed discount "type#rate#amount#subtotal" ('' = none)
--- Writers: pool 82405 (Form1.SalesCheckout.cs CheckoutAndPrintInvoice; TraHang.cs Checkout; warranty
---   Form1.WarrantyReceiveSave.cs, DoiMoiBaoHanh, CapNhatBaoHanh.SaveTicket.cs), 2784+2829 (ThanhToan.PayRemainder.cs
---   SavePayment, ThanhToan.PayUnpaid.cs SubmitPayment), 3022..3279 (payments), 124415.. (CapNhatDonHang.SaveOrder),
+-- Writers: Form1.SalesCheckout.cs CheckoutAndPrintInvoice, Form1.WarrantyReceiveSave.cs, ThanhToan.PayUnpaid.cs
+--   SubmitPayment, pool 82405 (TraHang.cs Checkout; warranty DoiMoiBaoHanh, CapNhatBaoHanh.SaveTicket.cs), 2784+2829
+--   (ThanhToan.PayRemainder.cs SavePayment), 3022..3279 (payments), CapNhatDonHang.SaveOrder,
 --   74245/74516 (deletes: Form1.SalesDeleteChecked.cs SendOrderReport, Form1.CustomerDebtOrderDelete.cs ProcessOrder,
 --   Form1.SalesOrderDelete.cs HandleOrderAction), 146971 (TraHang refund), GhiChu (new form: UPDATE GhiChu/TimKiem),
 --   ChuyenKhachHang (mended literal: UPDATE MaKH).
@@ -423,9 +423,9 @@ CREATE INDEX BangHoaDon_ThoiGian ON BangHoaDon (ThoiGian);
 CREATE INDEX BangHoaDon_MaKH ON BangHoaDon (MaKH);
 
 -- The goods-in ledger: the twin of BangHoaDon (name + pool 3352 "_NhapHang"), same columns and type codes; MaKH is
--- KhachHang_NhapHang.Ma (the supplier). Writers: pool 82767 (Form1.GoodsInCheckout.cs ProcessCheckout; TraHang(1, ..)),
+-- KhachHang_NhapHang.Ma (the supplier). Writers: Form1.GoodsInCheckout.cs ProcessCheckout, pool 82767 (TraHang(1, ..)),
 -- 2784+"_NhapHang"+2829 / 3022+"_NhapHang" (ThanhToan(code, type, true) and ThanhToan(code, grid, true)),
--- 124743 (CapNhatDonHang goods-in), 78730/78940 (Form1.SupplierDebtDeleteChecked.cs DeleteOrder,
+-- CapNhatDonHang.SaveOrder (goods-in), 78730/78940 (Form1.SupplierDebtDeleteChecked.cs DeleteOrder,
 -- Form1.GoodsInDeleteChecked.cs ConfirmDeleteOrder, Form1.StaffLogAndSlipDelete.cs ProcessSelectedOrder,
 -- Form1.GoodsInSlipMenu.cs OnImportEditClick), 147113 (TraHang refund).
 -- Readers: pool 1535+"_NhapHang" (Print, ThanhToan), 79045 (Form1.SupplierDebtReport.cs LoadReportData: same positions
@@ -555,7 +555,7 @@ CREATE TABLE NhatKyThaoTac (
 -- SELECT * reader: pool 100229 + 74949 [+ 74980 TenKD | 100135 MaKhach | 75018 NV] [+ 75047 Ngay] + 75295
 -- (Form1.CustomerJournal.cs LoadSearchResults: [0] key, [1], [2], [3], [4] ToDateTime, [8]); Form1.Journals.cs
 -- DeleteCheckedCustomers (mended literal). Writers: 68198 + .. + 68277 (Form1.CustomerList.cs
--- DeleteCustomersClick, Form1.WarrantySendLookups.cs OnSaveOrderClick: 8 values then ThaoTac '2'), 100312 (delete by
+-- DeleteCustomersClick) and Form1.WarrantySendLookups.cs OnSaveOrderClick: 8 values then ThaoTac '2'; 100312 (delete by
 -- Ma, Form1.CustomerJournal.cs SaveCheckedRowsClick); KhachHang_Form (new code: '0' adds and '1' edits).
 -- Reader by key: NhatKyKhachHang form (new).
 CREATE TABLE NhatKyKhachHang (
@@ -604,8 +604,8 @@ CREATE TABLE NhatKyHangHoa (
 -- (Form1.CustomerJournal.cs LoadSecondSearchResults: [0] key, [1], [2], [3] split by 5562 -> parts 0,1,3 (every row
 -- needs at least 4 parts, or the listing stops at that row), [4] ToDateTime, [9]).
 -- Writers: 74428 + .. + 74503 + .. + 6195 (deletes: Form1.SalesOrderDelete.cs HandleOrderAction,
--- Form1.CustomerDebtOrderDelete.cs ProcessOrder; ThaoTac '1'), 74428 + .. + 5699 (CapNhatDonHang.SaveOrder.cs
--- SaveOrder, edits: ThaoTac '0'); Form1.Journals.cs DeleteCheckedInvoices (mended literal, delete by Ma).
+-- Form1.CustomerDebtOrderDelete.cs ProcessOrder; ThaoTac '1'), CapNhatDonHang.SaveOrder.cs
+-- SaveOrder (edits: ThaoTac '0'); Form1.Journals.cs DeleteCheckedInvoices (mended literal, delete by Ma).
 -- Readers by key: NhatKyBanHang, NhatKyBanHang_CapNhat, _NullCongNo, _CapNhat_Null (new forms).
 CREATE TABLE NhatKyBanHang (
     Ma TEXT NOT NULL DEFAULT '',                       -- [0] key (5569)
@@ -622,7 +622,7 @@ CREATE TABLE NhatKyBanHang (
 
 -- Goods-in journal: the twin (+ 3352). Writers: 78847 + .. + 6195 (Form1.SupplierDebtDeleteChecked.cs DeleteOrder,
 -- Form1.StaffLogAndSlipDelete.cs ProcessSelectedOrder, Form1.GoodsInDeleteChecked.cs ConfirmDeleteOrder,
--- Form1.GoodsInSlipMenu.cs OnImportEditClick: ThaoTac '1'), 78847 + .. + 5699 (CapNhatDonHang SaveOrder, goods-in
+-- Form1.GoodsInSlipMenu.cs OnImportEditClick: ThaoTac '1'), CapNhatDonHang SaveOrder (goods-in
 -- edits: '0'). Read by key by NhatKyBanHang*(ma, true); listed, searched and deleted by Form1.Journals.cs
 -- SearchRecords / DeleteCheckedEntriesAndRefresh ("Phiếu nhập đã xóa").
 CREATE TABLE NhatKyBanHang_NhapHang (
@@ -710,15 +710,14 @@ END;
 -- Column ORDER is part of the schema: the readers named above each table read result columns by position.
 -- The first 13 columns of BaoHanh/BaoHanh_Gui carry the sales ledger's names (p_sales draft: BangHoaDon Ma, TongTien,
 -- Ngay, MaNV, STT, DaTra, MaKH, ThoiGian, HangHoa, ThanhToan, GhiChu, Loai, TimKiem) because the INSERT fragments
--- (2848 2853 2858 1765 74503 82574 82468 82581 82596 5471) and the SQL fragments 2364, 3279, 71111, 71165, 71216,
+-- (2848 2853 2858 1765 74503 82574 82468 5471) and the SQL fragments 2364, 3279, 71111, 71165, 71216,
 -- 71257, 71308, 71765, 71780, 72486, 122907, 122936 are shared with the sales statements (notes.md §2).
 -- Dates: TEXT 'yyyy-MM-dd HH:mm:ss' ('yyyy-MM-dd' for Ngay), after the mends in mends.md. 'True'/'False' flags are
 -- C# bool.ToString() (pool 2031 / 73104).
 
 -- Received warranty tickets (phiếu nhận bảo hành; the ReturnGrid form, layout 1). [0..12] = the sales ledger layout,
--- [13..16] = the warranty columns that pool 94102 ... 5471 append.
--- Writers: pool 94102 (+5551/2848/2853/2858/1765/82574/74503/82468/82581/82596/94165/94180/94271/5471:
---   Form1.WarrantyReceiveSave.cs ProcessWarrantyOrder), 128597+122866+... (CapNhatBaoHanh.SaveTicket.cs
+-- [13..16] = the warranty columns.
+-- Writers: Form1.WarrantyReceiveSave.cs ProcessWarrantyOrder, 128597+122866+... (CapNhatBaoHanh.SaveTicket.cs
 --   PrintWarrantySlip, the update), 97517 (Form1.WarrantyReceiveListMenu.cs DeleteWarrantyLabelClick),
 --   Form1.WarrantySubTabs.cs SyncWarrantyData (mended literal DELETE), GhiChu(code, 2) (missing form: GhiChu, TimKiem).
 -- Readers: view BaoHanh_KhachHang; pool 97270 (DeleteWarrantyLabelClick: [0] MaKH [1] ThoiGian), 97408 ([0] HangHoa:
