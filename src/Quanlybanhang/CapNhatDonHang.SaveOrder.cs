@@ -32,7 +32,7 @@ namespace Quanlybanhang
 					for (int row = 0; row < ItemGrid.RowCount; row++)
 					{
 						DataGridViewRow gridRow = ItemGrid.Rows[row];
-						OrderTable = dataAccess.QueryTable(Resources.StringPool.ReadString(81737) + gridRow.Cells[0].Value.ToString() + Resources.StringPool.ReadString(1627));
+						OrderTable = dataAccess.QueryTable("SELECT GiaMua, SoLuong FROM HangHoa WHERE Ma = ?", gridRow.Cells[0].Value.ToString());
 						if (OrderTable.Rows.Count > 0)
 						{
 							phoneNumber = FormatCurrency(OrderTable.Rows[0][0].ToString());
@@ -175,14 +175,14 @@ namespace Quanlybanhang
 						catch
 						{
 						}
-						searchText = Resources.StringPool.ReadString(73689) + shippingFee + Resources.StringPool.ReadString(73780) + ItemGrid.Rows[row].Cells[0].Value.ToString() + Resources.StringPool.ReadString(1627);
-						dataAccess.ExecuteUpdateRepairOnly(searchText);
+						searchText = "UPDATE HangHoa SET SoLuong = SoLuong - (" + shippingFee + ") WHERE Ma = ?";
+						dataAccess.ExecuteUpdateRepairOnly(searchText, ItemGrid.Rows[row].Cells[0].Value.ToString());
 					}
 					for (int detail = 0; detail < dataTableDetails.Rows.Count; detail++)
 					{
 						shippingFee = Convert.ToDouble(dataTableDetails.Rows[detail][1].ToString());
-						searchText = Resources.StringPool.ReadString(73819) + shippingFee + Resources.StringPool.ReadString(73780) + dataTableDetails.Rows[detail][0].ToString() + Resources.StringPool.ReadString(1627);
-						dataAccess.ExecuteUpdateRepairOnly(searchText);
+						searchText = "UPDATE HangHoa SET SoLuong = SoLuong + (" + shippingFee + ") WHERE Ma = ?";
+						dataAccess.ExecuteUpdateRepairOnly(searchText, dataTableDetails.Rows[detail][0].ToString());
 					}
 				}
 				else
@@ -255,14 +255,14 @@ namespace Quanlybanhang
 						catch
 						{
 						}
-						searchText = Resources.StringPool.ReadString(73819) + shippingFee + Resources.StringPool.ReadString(5873) + ItemGrid.Rows[row].Cells[3].Value.ToString().Replace(Resources.StringPool.ReadString(1765), "") + Resources.StringPool.ReadString(73780) + ItemGrid.Rows[row].Cells[0].Value.ToString() + Resources.StringPool.ReadString(1627);
-						dataAccess.ExecuteUpdateRepairOnly(searchText);
+						searchText = "UPDATE HangHoa SET SoLuong = SoLuong + (" + shippingFee + "), GiaMua = (?) WHERE Ma = ?";
+						dataAccess.ExecuteUpdateRepairOnly(searchText, ItemGrid.Rows[row].Cells[3].Value.ToString().Replace(Resources.StringPool.ReadString(1765), ""), ItemGrid.Rows[row].Cells[0].Value.ToString());
 					}
 					for (int detail = 0; detail < dataTableDetails.Rows.Count; detail++)
 					{
 						shippingFee = Convert.ToDouble(dataTableDetails.Rows[detail][1].ToString());
-						searchText = Resources.StringPool.ReadString(73689) + shippingFee + Resources.StringPool.ReadString(73780) + dataTableDetails.Rows[detail][0].ToString() + Resources.StringPool.ReadString(1627);
-						dataAccess.ExecuteUpdateRepairOnly(searchText);
+						searchText = "UPDATE HangHoa SET SoLuong = SoLuong - (" + shippingFee + ") WHERE Ma = ?";
+						dataAccess.ExecuteUpdateRepairOnly(searchText, dataTableDetails.Rows[detail][0].ToString());
 					}
 				}
 				if (ShowNotification(Resources.StringPool.ReadString(82611), "", "", "", "", Resources.StringPool.ReadString(6652), Resources.StringPool.ReadString(2203), 400, 150, true))

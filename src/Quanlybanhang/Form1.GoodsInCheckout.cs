@@ -284,8 +284,8 @@ namespace Quanlybanhang
                     catch
                     {
                     }
-                    sqlQuery = StringPool.ReadString(73819) + enteredValue + StringPool.ReadString(5873) + ReceiptGrid.Rows[rowIndex].Cells[3].Value.ToString().Replace(StringPool.ReadString(1765), "") + StringPool.ReadString(73780) + ReceiptGrid.Rows[rowIndex].Cells[0].Value.ToString() + StringPool.ReadString(1627);
-                    dataAccess.ExecuteUpdateWithCount(sqlQuery);
+                    sqlQuery = "UPDATE HangHoa SET SoLuong = SoLuong + (" + enteredValue + "), GiaMua = (?) WHERE Ma = ?";
+                    dataAccess.ExecuteUpdateWithCount(sqlQuery, ReceiptGrid.Rows[rowIndex].Cells[3].Value.ToString().Replace(StringPool.ReadString(1765), ""), ReceiptGrid.Rows[rowIndex].Cells[0].Value.ToString());
                     rowIndex++;
                 }
                 LoadSalesData();

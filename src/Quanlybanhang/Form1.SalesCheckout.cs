@@ -79,7 +79,7 @@ namespace Quanlybanhang
                 rowIndex = 0;
                 while (rowIndex < CartGrid.RowCount)
                 {
-                    resultTable = dataAccess.QueryTable(Resources.StringPool.ReadString(81737) + CartGrid.Rows[rowIndex].Cells[0].Value.ToString() + Resources.StringPool.ReadString(1627));
+                    resultTable = dataAccess.QueryTable("SELECT GiaMua, SoLuong FROM HangHoa WHERE Ma = ?", CartGrid.Rows[rowIndex].Cells[0].Value.ToString());
                     if (resultTable.Rows.Count > 0)
                     {
                         formattedAmount = FormatAmount(resultTable.Rows[0][0].ToString());
@@ -318,8 +318,8 @@ namespace Quanlybanhang
                         enteredValue = enteredValue + Convert.ToDouble(CartGrid.Rows[rowIndex].Cells[6].Value.ToString().Replace(Resources.StringPool.ReadString(1765), ""));
                     }
                     catch { }
-                    sqlQuery = Resources.StringPool.ReadString(82672) + enteredValue + Resources.StringPool.ReadString(73780) + CartGrid.Rows[rowIndex].Cells[0].Value.ToString() + Resources.StringPool.ReadString(1627);
-                    dataAccess.ExecuteQuery(sqlQuery);
+                    sqlQuery = "UPDATE HangHoa SET SoLuong = SoLuong - (" + enteredValue + ") WHERE Ma = ?";
+                    dataAccess.ExecuteQuery(sqlQuery, CartGrid.Rows[rowIndex].Cells[0].Value.ToString());
                     rowIndex++;
                 }
                 LoadSalesData();

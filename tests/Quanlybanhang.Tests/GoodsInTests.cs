@@ -134,6 +134,7 @@ namespace Quanlybanhang.Tests
         public void GoodsReceivedOnDebtWithPromotionAndDiscountRaiseTheStockAndShowInTheListAndTheSuppliersDebt()
         {
             TestData.NewDataFile();
+            Assert.True(Data.ExecuteUpdateWithCount("INSERT INTO HangHoa (Ma, DonViTinh, GiaBan1, SoLuong, GiaMua) VALUES ('Thước kẻ ''nhựa''', 'Cái', 8000, 4, 6000)"));
             Form1 main = OpenGoodsIn();
             try
             {
@@ -148,7 +149,7 @@ namespace Quanlybanhang.Tests
                 TestData.Find<TextBox>(main, "EmailTextBox").Text = "5";
                 TestData.Find<TextBox>(main, "NoteTextBox").Text = "1";
                 TestData.Find<Button>(main, "addImportButton").PerformClick();
-                AddLine(main, "Thước kẻ", "2", null);
+                AddLine(main, "Thước kẻ 'nhựa'", "2", null);
                 ComboBox rate = TestData.Find<ComboBox>(main, "SupplierComboBox");
                 rate.Text = "10";
                 Raise(rate, "OnLeave");
@@ -165,11 +166,11 @@ namespace Quanlybanhang.Tests
                 DataTable slip = Data.ExecuteQuery("SELECT Ma, TongTien, DaTra, MaKH, HangHoa, Loai, ChietKhau FROM BangHoaDon_NhapHang");
                 string code = slip.Rows[0][0].ToString();
                 Assert.EndsWith("NH1", code);
-                Assert.Equal(new object[] { code, 26550L, 0L, 1L, "1---->Bút bi---->Cây---->5---->3,500---->0---->---->0---->Thước kẻ---->Cái---->2---->6,000---->0---->", "1", "0#10#2,950#29,500" },
+                Assert.Equal(new object[] { code, 26550L, 0L, 1L, "1---->Bút bi---->Cây---->5---->3,500---->0---->---->0---->Thước kẻ 'nhựa'---->Cái---->2---->6,000---->0---->", "1", "0#10#2,950#29,500" },
                     slip.Rows.Cast<DataRow>().Single().ItemArray);
                 Assert.Equal("Lê O'Hara", Value("SELECT MaNV FROM BangHoaDon_NhapHang"));
                 Assert.Equal("16.0 3500", Value("SELECT SoLuong || ' ' || GiaMua FROM HangHoa WHERE Ma = 'Bút bi'"));
-                Assert.Equal(6.0, Convert.ToDouble(Value("SELECT SoLuong FROM HangHoa WHERE Ma = 'Thước kẻ'")));
+                Assert.Equal(6.0, Convert.ToDouble(Value("SELECT SoLuong FROM HangHoa WHERE Ma = 'Thước kẻ ''nhựa'''")));
                 Assert.Equal(0, TestData.Find<DataGridView>(main, "ReceiptGrid").RowCount);
                 ClickCell(TestData.Find<DataGridView>(main, "ItemGrid"), 0, "Bút bi");
                 Assert.Equal("3,500", price.Text);

@@ -73,14 +73,14 @@ namespace Quanlybanhang.Tests
         {
             TestData.NewDataFile();
             Resources.OleDbDataAccessBase data = new Resources.OleDbDataAccessBase();
-            Assert.True(data.ExecuteUpdateWithCount("INSERT INTO HangHoa (Ma, DonViTinh, GiaBan1, SoLuong, GiaMua) VALUES ('Bút bi', 'Cây', 5000, 10, 3000)"));
+            Assert.True(data.ExecuteUpdateWithCount("INSERT INTO HangHoa (Ma, DonViTinh, GiaBan1, SoLuong, GiaMua) VALUES ('Bút bi ''Thiên Long''', 'Cây', 5000, 10, 3000)"));
             Assert.True(data.ExecuteUpdateWithCount("INSERT INTO KhachHang (Ten, DienThoai) VALUES ('Nguyễn Văn An', '0901234567')"));
             Form1 main = MainWindowTests.LogInAndOpen("admin", "admin");
             try
             {
                 TestData.Find<CheckBox>(main, "cbChucNang_BanHang").Checked = true;
                 TestData.Find<ComboBox>(main, "codeComboBox").SelectedItem = "Nguyễn Văn An";
-                ClickCell(TestData.Find<DataGridView>(main, "ProductGrid"), 0, "Bút bi");
+                ClickCell(TestData.Find<DataGridView>(main, "ProductGrid"), 0, "Bút bi 'Thiên Long'");
                 TestData.Find<TextBox>(main, "NameTextBox").Text = "2";
                 TestData.Find<Button>(main, "addSaleButton").PerformClick();
                 TestData.Find<ComboBox>(main, "StaffCodeTextBox").Text = "Lê O'Hara";
@@ -105,13 +105,13 @@ namespace Quanlybanhang.Tests
                 Assert.Equal(10000L, Convert.ToInt64(invoice["TongTien"]));
                 Assert.Equal(4000L, Convert.ToInt64(invoice["DaTra"]));
                 Assert.Equal(1L, Convert.ToInt64(invoice["MaKH"]));
-                Assert.Equal("0---->Bút bi---->Cây---->2---->5,000---->3,000---->", invoice["HangHoa"]);
+                Assert.Equal("0---->Bút bi 'Thiên Long'---->Cây---->2---->5,000---->3,000---->", invoice["HangHoa"]);
                 Assert.Equal("2", invoice["Loai"]);
                 DataRow receipt = Row("SELECT * FROM BangHoaDon WHERE Loai = '3'");
                 Assert.Equal(4000L, Convert.ToInt64(receipt["TongTien"]));
                 Assert.Equal(invoice["Ma"], receipt["HangHoa"]);
                 Assert.Equal(new object[] { "Lê O'Hara", "Lê O'Hara" }, new[] { invoice["MaNV"], receipt["MaNV"] });
-                Assert.Equal(8.0, Convert.ToDouble(Row("SELECT SoLuong FROM HangHoa WHERE Ma = 'Bút bi'")[0]));
+                Assert.Equal(8.0, Convert.ToDouble(Row("SELECT SoLuong FROM HangHoa WHERE Ma = 'Bút bi ''Thiên Long'''")[0]));
                 Assert.Equal(0, TestData.Find<DataGridView>(main, "CartGrid").Rows.Count);
 
                 // The sale in the invoice list and in the customer's history.
@@ -435,7 +435,7 @@ namespace Quanlybanhang.Tests
         {
             TestData.NewDataFile();
             Resources.OleDbDataAccessBase data = new Resources.OleDbDataAccessBase();
-            Assert.True(data.ExecuteUpdateWithCount("INSERT INTO HangHoa (Ma, DonViTinh, GiaBan1, SoLuong, GiaMua) VALUES ('Bút bi', 'Cây', 5000, 8, 3000), ('Thước kẻ', 'Cái', 7000, 10, 4000)"));
+            Assert.True(data.ExecuteUpdateWithCount("INSERT INTO HangHoa (Ma, DonViTinh, GiaBan1, SoLuong, GiaMua) VALUES ('Bút bi', 'Cây', 5000, 8, 3000), ('Thước kẻ ''Hồng Hà''', 'Cái', 7000, 10, 4000)"));
             Assert.True(data.ExecuteUpdateWithCount("INSERT INTO KhachHang (Ten, DienThoai) VALUES ('Nhà sách O''Hara', '0901234567')"));
             string now = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
             // 2 pens less 10%, paid in full.
@@ -459,7 +459,7 @@ namespace Quanlybanhang.Tests
                     ClickCell(lines, 0, "Bút bi");
                     TestData.Find<TextBox>(edit, "priceTextBox2").Text = "3";
                     TestData.Find<Button>(edit, "ActionButton").PerformClick();
-                    ClickCell(TestData.Find<DataGridView>(edit, "OrderGrid"), 0, "Thước kẻ");
+                    ClickCell(TestData.Find<DataGridView>(edit, "OrderGrid"), 0, "Thước kẻ 'Hồng Hà'");
                     TestData.Find<TextBox>(edit, "priceTextBox2").Text = "1";
                     TestData.Find<Button>(edit, "ActionButton").PerformClick();
                     TestData.Find<ComboBox>(edit, "comboBoxUnit").SelectedItem = "O'Hara";
@@ -473,10 +473,10 @@ namespace Quanlybanhang.Tests
                 Assert.Equal(19800L, Convert.ToInt64(invoice["TongTien"]));
                 Assert.Equal(19800L, Convert.ToInt64(invoice["DaTra"]));
                 Assert.Equal("0#10#2,200#22,000", invoice["ChietKhau"]);
-                Assert.Equal("0---->Bút bi---->Cây---->3---->5,000---->3,000---->---->0---->Thước kẻ---->Cái---->1---->7,000---->4,000---->", invoice["HangHoa"]);
+                Assert.Equal("0---->Bút bi---->Cây---->3---->5,000---->3,000---->---->0---->Thước kẻ 'Hồng Hà'---->Cái---->1---->7,000---->4,000---->", invoice["HangHoa"]);
                 Assert.Equal("O'Hara", invoice["MaNV"]);
                 Assert.Equal(7.0, Convert.ToDouble(Row("SELECT SoLuong FROM HangHoa WHERE Ma = 'Bút bi'")[0]));
-                Assert.Equal(9.0, Convert.ToDouble(Row("SELECT SoLuong FROM HangHoa WHERE Ma = 'Thước kẻ'")[0]));
+                Assert.Equal(9.0, Convert.ToDouble(Row("SELECT SoLuong FROM HangHoa WHERE Ma = 'Thước kẻ ''Hồng Hà'''")[0]));
                 DataRow journal = Row("SELECT * FROM NhatKyBanHang");
                 Assert.Equal("0---->Bút bi---->Cây---->2---->5,000---->3,000---->", journal["ChiTiet"]);
                 Assert.Equal("0", journal["ThaoTac"]);

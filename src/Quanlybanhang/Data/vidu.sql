@@ -279,8 +279,9 @@ CREATE TABLE NhomHang (
 -- [0][1][6][7][10][12]), LoadSalesData (Form1.GoodsListLoad.cs, mended literal: [0]..[13]), RecalculateTotals
 -- (Form1.GoodsGroups.cs, mended literals: [0][1][7][8]), NhapTuKhoHang.init_datagrid_hanghoa (mended literal:
 -- [0][1][6][7][10][12]).
--- Explicit-list readers: pool 81737, 81134, 82848, 93151, 93693, 69156, 129317, 139355.., 139854.., 140026; writers:
--- pool 73689/73819/82672 (+5873) on SoLuong/GiaMua, 73910/94295/129216 on SoLuongGiu, 70021 (delete), 80054 (group).
+-- Explicit-list readers: the checkouts and CapNhatDonHang.SaveOrder, pool 81134, 82848, 93151, 93693, 69156, 129317,
+-- 139355.., 139854.., 140026; writers: the same and pool 73689/73819/82672 on SoLuong/GiaMua, 73910/94295/129216 on
+-- SoLuongGiu, 70021 (delete), 80054 (group).
 CREATE TABLE HangHoa (
     Ma TEXT PRIMARY KEY,                       -- [0]  Tên hàng / mã hàng (the key)
     DonViTinh TEXT NOT NULL DEFAULT '',        -- [1]  unit
