@@ -57,8 +57,9 @@ namespace Quanlybanhang
                     str_ten_Ban_Hang = itemsGrid.Rows[rowIndex].Cells[5].Value.ToString();
                     invoiceTotal = itemsGrid.Rows[rowIndex].Cells[11].Value.ToString();
                     string[] amounts = itemsGrid.Rows[rowIndex].Cells[12].Value.ToString().Replace(",", "").Split('#');
-                    totalAmount += Convert.ToInt64(amounts[0]);
-                    paidAmount += Convert.ToInt64(amounts[0]) - (amounts[1] == "" ? 0 : Convert.ToInt64(amounts[1]));
+                    long documentTotal = Convert.ToInt64(amounts[0]);
+                    totalAmount += documentTotal;
+                    paidAmount += documentTotal - (amounts[1] == "" ? 0 : Convert.ToInt64(amounts[1]));
                     Boolean showDetails = true;
                     if (!isImportReport)
                     {
